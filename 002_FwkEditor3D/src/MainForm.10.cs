@@ -1,0 +1,141 @@
+using System;
+using System.Windows.Forms;
+
+using Welnevan.Math.LinearAlgebra;
+
+using Welnevan.Presentation.Graphic;
+using Welnevan.Presentation.Graphic.Devices;
+using Welnevan.Presentation.Controls;
+using Welnevan.Presentation.Tools.DockWindows;
+using Welnevan.Presentation.Undo;
+using Welnevan.Presentation.GraphicPanel;
+using Welnevan.Presentation.ColorSettings;
+using Welnevan.Presentation.TranslationSystem;
+using Welnevan.Presentation.Winforms.Tools;
+using Welnevan.Presentation.Winforms.Framework;
+using Welnevan.AppFwExt.ProjectFramework;
+using Welnevan.Presentation.Winforms.Framework.Tools;
+using DevComponents.DotNetBar;
+using NotificationMessage = Welnevan.Presentation.Notification.NotificationMessage;
+using Welnevan.Presentation.Notification;
+using Welnevan.Presentation.Notification.GUI.Winforms;
+using Welnevan.Kernel.Tools;
+using Welnevan.Math.Statistics;
+using Welnevan.Math.Geometry;
+using Welnevan.Presentation.Graphic.Scenegraph;
+using Presentation.Winforms.GraphicPanel;
+
+using Framework3D.VirtualDatabase;
+using Framework3D.Geometry;
+using Framework3D.Geometry.CoveringFaceDims;
+using Framework3D.StrucPosition;
+using Framework3D.CalculationData;
+using FwkEditor3D.FaceDivision;
+using Framework3D.FaceDivisionChanges;
+
+using Welnevan.Wireframe;
+using Welnevan.ParametricBlocks;
+
+using HatchStyle = Framework3D.Geometry.HatchStyle;
+using HydroWireframeEdge = Framework3D.Geometry.HydroWireframeEdge;
+using HydroWireframeEdgeList = Framework3D.Geometry.HydroWireframeEdgeList;
+using HydroWireframeVertex = Framework3D.Geometry.HydroWireframeVertex;
+using HydroWireframeFace = Framework3D.Geometry.HydroWireframeFace;
+using SchemeCircle = Framework3D.Geometry.SchemeCircle;
+using SchemeLine = Framework3D.Geometry.SchemeLine;
+using SchemeVertex = Framework3D.Geometry.SchemeVertex;
+using SchemeDimension = Framework3D.Geometry.SchemeDimension;
+using SchemeRectangle = Framework3D.Geometry.SchemeRectangle;
+using SchemeSegment = Framework3D.Geometry.SchemeSegment;
+using SchemeArc = Framework3D.Geometry.SchemeArc;
+using TextDescription = Framework3D.Geometry.TextDescription;
+using TextContainer = Framework3D.Geometry.TextContainer;
+using GlassSegment = Framework3D.Geometry.GlassSegment;
+using Glass = Framework3D.Geometry.Glass;
+using Framework3D;
+using FwkEditor3D.VisualObjects;
+using FwkEditor3D.Scripts;
+
+
+using Welnevan.Math.Statistics.Sorting;
+using Welnevan.Presentation.Winforms;
+using Welnevan.Presentation.Winforms.Framework.Printing;
+using Welnevan.Presentation.Graphic.Designs;
+using Framework3D.Wpf.XmlTools;
+using Welnevan.Wireframe.Connection;
+using Welnevan.Presentation.Tools;
+using Welnevan.Kernel.Persistency;
+
+
+namespace FwkEditor3D
+{
+    /// <summary>
+    /// Window contains the visual main user interface.
+    /// </summary>
+    public partial class MainForm : System.Windows.Forms.UserControl
+    {
+
+        #region Rendering Events
+        /// <summary>
+        /// Draws the scene through whichever graphics back end the context is. An OpenGL context
+        /// takes the GL path and returns early, so the DirectX path runs only for a DxContext.
+        /// </summary>
+        private void Panel_3D1_Render(object sender, RenderEventArgs e)
+        {
+
+
+
+            // A context that is not yet loaded has nothing to draw into, so the frame is skipped.
+            if (!e.Context.IsLoaded)
+                return;
+
+            GlContext glContext = e.Context as GlContext;
+            if (glContext != null)
+            {
+                // The prerender pass must run before the render pass in both the GL and the DX
+                // branch.
+                Scene.PrerenderGL();
+                Scene.RenderGL();
+                return;
+            }
+
+            DxContext dxContext = e.Context as DxContext;
+            if (dxContext != null)
+            {
+                // The scene is handed the DirectX device before prerendering, because the DX
+                // passes work on that device.
+                Kernel.dotnet.SceneGraph.Scene.SetDevicePtr(dxContext.Device);
+                Scene.PrerenderDX();
+                Scene.RenderDX(dxContext.DeviceContext);
+            }
+
+
+
+        }
+        #endregion
+
+        #region UndoMethods
+
+        /// <summary>
+        /// Rebuilds the lock dimension tree of one covering face against all covering faces of the
+        /// wireframe. A null face is ignored.
+        /// </summary>
+        private void UpdateCoveringFaceLockDimensionTree(HydroWireframeCoveringFace cov)
+        {
+            if (cov != null)
+                cov.updateLockDimensionTree(framework3D.Wireframe.CoveringFaces);
+        }
+
+        #endregion
+
+        #region Nested Classes
+
+        /// <summary>
+        /// Carries a building block paired with an object parameter and its new double value.
+        /// </summary>
+        public delegate void UpdateHeightsDelegate(Tuple<BuildingBlock, Tuple<ObjectParameter, double>> parameter);
+
+        #endregion
+
+    }
+}

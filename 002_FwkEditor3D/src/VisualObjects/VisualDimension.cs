@@ -1,0 +1,18 @@
+namespace FwkEditor3D.VisualObjects
+{
+    /// <summary>
+    /// Binds a scene object to an arbitrary data object through Data.
+    /// </summary>
+    public class VisualDimension : IBindedObject
+    {
+        #region IBindedObject Member
+
+        public object Data
+        {
+            get;
+            set;
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,22 @@
+namespace Velranex
+{
+	using System.Windows.Forms;
+	using EvnoroComponents;
+
+	public partial class Dlg_WF_BalustradeDimension : Form
+    {
+        /// <summary>
+        /// Called only when disposing; sap also runs on the finalizer path.
+        /// </summary>
+        private void sao()
+        {
+            if (components != null)
+            {
+                components.Dispose();
+            }
+            sap();
+        }
+
+        
+    }
+}

@@ -1,0 +1,20 @@
+namespace Welnevan.GridManager.Commands {
+	/// <summary>
+	/// The numeric values are explicit, so reordering the members does not change stored or passed
+	/// values.
+	/// </summary>
+	public enum ChainingMode { LockOutlineOnlyOne = 0, LockOutlineShiftOtherDivisions = 1, UnlockedShiftOtherDivisions = 2 }
+
+	public enum BayExtensionMode { Minus = 0, Center = 1, Plus = 2 }
+	public enum BayExtensionModeFilter {
+		None  = 0,
+		Minus = 1,
+		Plus  = 2,
+		/// <summary>
+		/// Both equals Minus | Plus (1 | 2 = 3), so a filter value can be tested bitwise for either
+		/// side.
+		/// </summary>
+		Both  = 3,
+	}
+
+}

@@ -1,0 +1,14 @@
+using Welnevan.AppFwExt.CommandFoundation;
+using Welnevan.AppFwExt;
+using Welnevan.Math.Geometry;
+using Welnevan.AppFwExt.ApplicationServices;
+
+namespace Welnevan.GridManager.Descriptors {
+	/// <summary>
+	/// Implementations report whether the descriptor holds enough data to run its command.
+	/// </summary>
+	public interface ICommandDescriptor {
+		bool IsValid { get; }
+	}
+
+}

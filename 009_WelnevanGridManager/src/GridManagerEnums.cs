@@ -1,0 +1,63 @@
+using System;
+
+namespace Welnevan.GridManager{
+	public interface IRootTemplateProxy {
+		bool IsFixedDivision (double position);
+	}
+	
+	public enum InfillImportMode{
+		DropAllExisting = 0,
+		DropSimilar = 1,
+		KeepSimilar = 2,
+		KeepAllExisting = 3
+	}
+	
+	/// <summary>
+	/// Bit flags selecting which grid parts are shown or handled. The composite members are unions
+	/// of single bits.
+	/// </summary>
+	[Flags]
+	public enum GMEntities:uint{
+		None			  = 0b_0000_0000_0000_0000_0000_0000_0000_0000,
+		NetNodes 		  = 0b_0000_0000_0000_0000_0000_0000_0000_0001,
+		VerticalNetComponents= 0b_0000_0000_0000_0000_0000_0000_0000_0010,
+		HorizontalNetComponents= 0b_0000_0000_0000_0000_0000_0000_0000_0100,
+		NetComponents		=VerticalNetComponents | HorizontalNetComponents,
+		OnlyVisibleNc		  =0b_0000_0000_0000_0000_0000_0000_0000_1000,
+		Contour			  =0b_0000_0000_0000_0000_0000_0000_0001_0000,
+		InnerStraightSegments=0b_0000_0000_0000_0000_0000_0000_0010_0000,
+		StraightSegments      =Contour | InnerStraightSegments,
+		Intersections		  =0b_0000_0000_0000_0000_0000_0000_0100_0000,
+		ArcSegments		  =0b_0000_0000_0000_0000_0000_0000_1000_0000,
+		Segments			  =StraightSegments | ArcSegments,
+		VerticalXCPositions	  =0b_0000_0000_0000_0000_0000_0001_0000_0000,
+		HorizontalXCPositions = 0b_0000_0000_0000_0000_0000_0010_0000_0000,
+		ExternConnections	   =VerticalXCPositions | HorizontalXCPositions,
+
+		ArcSubdivisionSegments = 0b_0000_0000_0000_0000_0000_0100_0000_0000,
+		ArcSubdivisionNodes	  =0b_0000_0000_0000_0000_0000_1000_0000_0000,
+		VerticalArcTangents	  =0b_0000_0000_0000_0000_0001_0000_0000_0000,
+		HorizontalArcTangents =0b_0000_0000_0000_0000_0010_0000_0000_0000,
+		PolygonShape          =0b_0000_0000_0000_0000_0100_0000_0000_0000,
+		OverallDimensions	  =0b_0000_0000_0000_0000_1000_0000_0000_0000,
+		DetailedDimensions	  =0b_0000_0000_0000_0001_0000_0000_0000_0000,
+		Dimensions			  = OverallDimensions | DetailedDimensions,
+		Infills				  = 0b_0000_0000_0000_0010_0000_0000_0000_0000,
+		HorizontalBayHandles  = 0b_0000_0000_0000_0100_0000_0000_0000_0000,
+		VerticalBayHandles	  = 0b_0000_0000_0000_1000_0000_0000_0000_0000,
+		BayHandles = HorizontalBayHandles | VerticalBayHandles,
+		SegmentChains		  = 0b_0000_0000_0001_0000_0000_0000_0000_0000,
+		SegmentChainSections  = 0b_0000_0000_0010_0000_0000_0000_0000_0000,
+		SCSideCuttings		  = 0b_0000_0000_0100_0000_0000_0000_0000_0000,
+		XDimensions			  = 0b_0000_0000_1000_0000_0000_0000_0000_0000,
+		UserEntity4 = 0b_0000_1000_0000_0000_0000_0000_0000_0000,
+		UserEntity3 = 0b_0001_0000_0000_0000_0000_0000_0000_0000,
+		UserEntity2 = 0b_0010_0000_0000_0000_0000_0000_0000_0000,
+		UserEntity1 = 0b_0100_0000_0000_0000_0000_0000_0000_0000,
+		/// <summary>
+		/// All leaves OnlyVisibleNc and the bits above XDimensions up to UserEntity4 unset. The top
+		/// bit is unset as well, so UserEntity1 to UserEntity4 are not included.
+		/// </summary>
+		All	 = 0b_1111_1111_1111_1111_1100_1111_1111_0111,
+	}
+}

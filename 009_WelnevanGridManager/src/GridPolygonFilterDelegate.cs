@@ -1,0 +1,9 @@
+namespace Welnevan.GridManager
+{
+    /// <summary>
+    /// Has no members.
+    /// </summary>
+    class GridPolygonFilterDelegate
+    {
+    }
+}

@@ -1,0 +1,65 @@
+using System;
+
+namespace ScenePlugins
+{
+    public unsafe partial class EditSketchPlugin : ScenePlugin, IDisposable
+    {
+
+        #region Fields
+        
+        EditSketchPluginNative* _nativePlugin;
+        #endregion Fields
+
+        #region Methods
+        
+        /// <summary>
+        /// The finalizer also releases the native plugin when Dispose is never called.
+        /// </summary>
+        ~EditSketchPlugin() => Dispose(false);
+
+        public override IntPtr GetNativePlugin()
+        {
+            IntPtr nativePlugin = new IntPtr(_nativePlugin);
+            return nativePlugin;
+        }
+
+        /// <summary>
+        /// Reports that sketch editing takes part in undo and redo.
+        /// </summary>
+        public override bool UsesUndoRedo()
+        {
+            return true;
+        }
+
+        #endregion Methods
+
+        #region Plugin dispose functions
+
+        void DisposeNativePlugin()
+        {
+            ReleaseNativePlugin();
+        }
+
+        // MANAGED WRAPPER
+
+        protected virtual void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                DisposeNativePlugin();
+            }
+            else
+            {
+                ReleaseNativePlugin();
+            }
+        }
+
+        public sealed override void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+
+        #endregion Plugin dispose functions
+    }
+}

@@ -1,0 +1,11 @@
+namespace Welnevan.AppFwExt.ProjectFramework
+{
+	/// <summary>
+	/// Chooses whether a view reuses its parent's context or creates its own.
+	/// </summary>
+	public enum ViewContextInheritanceMode
+	{
+		InheritViewContext,
+		DefineOwnViewContext,
+	}
+}

@@ -1,0 +1,15 @@
+namespace Welnevan.AppFwExt.Workflow
+{
+	/// <summary>
+	/// Values run 0 to 4 in declaration order, so reordering changes any stored or compared
+	/// numbers.
+	/// </summary>
+	public enum PhaseGroupState
+	{
+		Uninitialized,
+		Initialized,
+		Deserialized,
+		Running,
+		Suspended
+	}
+}

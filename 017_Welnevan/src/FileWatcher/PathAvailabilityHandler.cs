@@ -1,0 +1,7 @@
+namespace Welnevan.FileWatcher
+{
+    /// <summary>
+    /// Handler for path availability events.
+    /// </summary>
+    public delegate void PathAvailabilityHandler(object sender, PathAvailablitiyEventArgs e);
+}

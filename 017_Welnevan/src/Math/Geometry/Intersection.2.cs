@@ -1,0 +1,39 @@
+namespace Welnevan.Math.Geometry
+{
+	using System;
+
+	using Welnevan.Math.LinearAlgebra;
+
+	public enum IntersectionType
+	{
+		/// <summary>
+		/// Undefined is -1, so None is 0, the default value.
+		/// </summary>
+		Undefined = -1,
+		None,
+		Point,
+		Line,
+		LineSegment,
+		Ray,
+		Circle,
+		Arc,
+		Plane,
+	}
+
+	[Flags]
+	public enum IntersectionInfo
+	{
+		Nothing = 0,
+		EndPointOnInnerPoint = 1,
+		InnerPointOnEndPoint = 2,
+		EndPointOnEndPoint = 4,
+		CommonLine = 8,
+		CommonCircle = 16,
+		Tangent = 32, // a tangential touch, only for circles and arcs
+		
+		/// <summary>
+		/// Any is 63, the union of all six info bits (1 + 2 + 4 + 8 + 16 + 32).
+		/// </summary>
+		Any = EndPointOnInnerPoint | InnerPointOnEndPoint | EndPointOnEndPoint | CommonLine | CommonCircle | Tangent
+	}
+}

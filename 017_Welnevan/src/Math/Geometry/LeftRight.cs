@@ -1,0 +1,11 @@
+namespace Welnevan.Math.Geometry
+{
+	/// <summary>
+	/// Values are 0 and 1, unlike Side, which starts at 1.
+	/// </summary>
+	public enum LeftRight
+	{
+		Left,
+		Right
+	}
+}

@@ -1,0 +1,11 @@
+namespace Welnevan.Math.Geometry
+{
+	/// <summary>
+	/// Top is 0, so it is the default value.
+	/// </summary>
+	public enum TopBottom
+	{
+		Top,
+		Bottom
+	}
+}

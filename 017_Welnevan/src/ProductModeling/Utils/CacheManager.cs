@@ -1,0 +1,9 @@
+namespace Welnevan.ProductModeling.Utils
+{
+    public class CacheManager
+    {
+        public CacheManager()
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace HPermissionManagement.EditDialogPermissions
+{
+    /// <summary>
+    /// Distinguishes Windows Forms dialogs from MFC dialogs.
+    /// </summary>
+    enum PermissionSourceMode
+    {
+        WindowsForms,
+        MFC
+    }
+}

@@ -1,0 +1,65 @@
+using System;
+using Welnevan.SerializationBase;
+using Welnevan.Serialization.Attributes;
+
+namespace Kernel.dotnet.Framework
+{
+    /// <summary>
+    /// Wraps a native framework type reference and caches whether its model object is current, so
+    /// the native rebuild runs only when something has invalidated it.
+    /// </summary>
+    public class NodeTypeReferencePtr : TypeReferencePtr
+    {
+        [Skip] private NodeNumberingMode mNodeNumMode;
+        [Skip] private bool isModelObjectValid;
+
+        public unsafe NodeTypeReferencePtr(H_FrameworkTypeReference* ptr) : base(ptr)
+        {
+            isModelObjectValid = false;
+            UpdateData();
+        }
+
+        public void InvalidateModelObject()
+        {
+            //Das cache-kennzeichen, ob das Model-Object aktuell ist wird auf false gesetzt
+            isModelObjectValid = false;
+        }
+
+        public bool IsModelObjectValid
+        {
+            get { return isModelObjectValid; }
+        }
+
+        public unsafe bool UpdateModelObject(FrameworkPtr framework, H_ErrorPtr error)
+        {
+            bool success = true;
+            // The native call runs only when the cache is stale; a valid cache returns true
+            // without touching native state.
+            if (!isModelObjectValid)
+            {
+                success = (Module1.gkb(pointer, (H_GenFramework*) framework.ToPointer(), error.ToPointer()) == 1);
+                // Data is reread and the cache is marked valid even when the native call fails, so
+                // a failed update is not retried until the next invalidation.
+                UpdateData();
+                isModelObjectValid = true;
+            }
+            return success;
+        }
+
+        public NodeNumberingMode NodeNumMode 
+        {
+            get { return mNodeNumMode; }
+            set { mNodeNumMode = value; }
+        }
+
+        public EndNodeType EndType
+        {
+            set {  }
+        }
+
+        public override string GetTypeName()
+        {
+            return "NodeTypeReferencePtr";
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using Kernel.dotnet;
+
+namespace Kernel.dotnet
+{
+	public class H_ErrorPtr : ErrorPointerBase
+	{
+		public unsafe virtual void PopId()
+		{
+			Module1.fwl(pointer);
+		}
+
+		public unsafe void Merge(H_ErrorPtr e)
+		{
+			Module1.gpr(pointer, e.pointer);
+		}
+	}
+}

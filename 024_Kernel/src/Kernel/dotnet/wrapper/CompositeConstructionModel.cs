@@ -1,0 +1,16 @@
+namespace Kernel.dotnet.wrapper
+{
+	[ContextClass(TranslateID = 74, DefaultLabel = "Composite Construction Model")]
+	public unsafe class CompositeConstructionModel : ShapeModel
+	{
+        #region Pointeur
+        /// <summary>
+        /// The cast assumes this model came from a composite construction pointer.
+        /// </summary>
+        private H_CompositeConstructionModel* CompositeConstructionModelPointer()
+        {
+            return (H_CompositeConstructionModel*)pointer;
+        }
+		#endregion Pointeur
+	}
+}

@@ -1,0 +1,68 @@
+#pragma warning disable 1591
+using System.Security;
+using System.Security.Cryptography;
+using System.Security.Permissions;
+using Translator;
+
+namespace Kernel.dotnet.wrapper
+{
+    /// <summary>
+    /// Read-only report view of wind and snow results for one zone.
+    /// </summary>
+    [global::ContextClass(TranslateID = 834, DefaultLabel = "Wind And Snow Results Zone")]
+    public class WindAndSnowResultsZone : Kernel.dotnet.ZoneResultBase
+    {
+        [global::ContextProperty(TranslateID = 835, DefaultLabel = "Wind")]
+        public double Wind
+        {
+            get
+            {
+                unsafe
+                {
+                    return Module1.tzz(pointer);
+                }
+            }
+        }
+
+        [global::ContextProperty(TranslateID = 836, DefaultLabel = "Snow")]
+        public double Snow
+        {
+            get
+            {
+                unsafe
+                {
+                    return Module1.tzy(pointer);
+                }
+            }
+        }
+
+        [global::ContextProperty(TranslateID = 52, DefaultLabel = "Name")]
+        public string Name
+        {
+            get
+            {
+                unsafe
+                {
+                    // A single native signed byte is read. ToString formats it as a decimal
+                    // number, so a value of 65 prints as "65".
+                    sbyte value = Module1.uaa(pointer);
+                    return value.ToString();
+                }
+            }
+        }
+
+        [global::ContextProperty(TranslateID = 837, DefaultLabel = "Is Wind And Snow")]
+        public bool IsSnowAndWind
+        {
+            get
+            {
+                unsafe
+                {
+                    // The flag comes straight from the native side. No check is made against the
+                    // Wind or Snow values.
+                    return Module1.tzx(pointer);
+                }
+            }
+        }
+    }
+}

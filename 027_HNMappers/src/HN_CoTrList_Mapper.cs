@@ -1,0 +1,13 @@
+using GenericHost;
+using HMerge.Base;
+
+namespace HN_Mappers
+{
+    /// <summary>
+    /// Only a constructor is defined.
+    /// </summary>
+    unsafe public class HN_CoTrList_Mapper
+    {
+        public HN_CoTrList_Mapper() { }
+    }
+}

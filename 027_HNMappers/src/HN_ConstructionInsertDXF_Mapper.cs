@@ -1,0 +1,11 @@
+using HMerge.Base;
+
+namespace HN_Mappers
+{
+    /// <summary>
+    /// Maps InsertDXF commands. Every member of this class sits in another part of it.
+    /// </summary>
+    public class HN_ConstructionInsertDXF_Mapper
+    {
+    }
+}

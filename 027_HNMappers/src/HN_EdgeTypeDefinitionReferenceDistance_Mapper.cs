@@ -1,0 +1,11 @@
+using HMerge.Base;
+
+namespace HN_Mappers
+{
+    /// <summary>
+    /// Holds no mapping members.
+    /// </summary>
+    public class HN_EdgeTypeDefinitionReferenceDistance_Mapper
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using HMerge;
+using HMerge.Base;
+
+namespace HN_Mappers
+{
+    /// <summary>
+    /// Has no members; this type is not mapped.
+    /// </summary>
+    public class HN_EdgeTypeDefinitionVeList_Mapper
+    {
+    }
+}

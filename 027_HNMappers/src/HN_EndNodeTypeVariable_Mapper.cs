@@ -1,0 +1,27 @@
+using System;
+using GenericHost;
+using HMerge.Base;
+
+namespace HN_Mappers
+{
+    /// <summary>
+    /// Exposes the end node type as a single leaf that holds only its native address.
+    /// </summary>
+    unsafe public class HN_EndNodeTypeVariable_Mapper
+    {
+        public HN_EndNodeTypeVariable_Mapper() { }
+        public INode GetComposite(H_EndNodeTypeVariable* expr,string key)
+        {
+               string name="m_pEndNodeType";
+                IntPtr ptr1 = new IntPtr(expr->EndNodeType());
+                
+                // The key has a space after the mapper name.
+                return new LeafNode( key+"HN_EndNodeTypeVariable_Mapper "+ name, name, (object)ptr1);
+
+        }
+
+       
+    }
+
+
+}

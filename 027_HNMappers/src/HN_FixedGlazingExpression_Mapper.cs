@@ -1,0 +1,76 @@
+using System;
+using Common;
+using HMerge.Base;
+using System.Windows.Forms;
+
+namespace HN_Mappers
+{
+	/// <summary>
+	/// Builds tree nodes for the individual kinds of fixed glazing expression.
+	/// </summary>
+	public class HN_FixedGlazingExpression_Mapper
+	{
+		public HN_FixedGlazingExpression_Mapper()
+		{
+		}
+
+		/// <summary>
+		/// Returns a composite tagged with a class id, so a consumer can tell the variant type
+		/// apart.
+		/// </summary>
+		private unsafe ICompositeNode GetCompositeH_FixedGlazingVariable(H_FixedGlazingVariable* expr, String key)
+		{
+			key = key + ".H_FixedGlazingVariable.";
+			ICompositeNode node;
+			INode[] nodes = new INode[0];
+
+			// The composite starts empty; its children are added afterwards.
+			node = new CompositeNode(key + "H_FixedGlazingVariable", "Fixed glazing Variable", nodes);
+
+			node.ContainedObjectClassId = (int)ClassIds.H_FIXEDGLAZINGVARIABLE;
+
+
+			// Parameter:H_String*
+			// Node: LeafNode
+			node.Children.Add((INode)new LeafNode(key + "H_FixedGlazingVariable", "Glazing variable", (object)new string(expr->VariableName)));
+			return node;
+		}
+
+		/// <summary>
+		/// Builds a composite with the glass table type number, the total thickness and the glass
+		/// composition.
+		/// </summary>
+		private unsafe ICompositeNode GetCompositeH_GlassTableExpression(H_GlassTableExpression* expr, String key)
+		{
+			key = key + ".H_GlassTableExpression.";
+			ICompositeNode node;
+			INode[] nodes = new INode[0];
+
+			node = new CompositeNode(key + "H_GlassTableExpression", "Glass table expression", nodes);
+
+			node.ContainedObjectClassId = (int)ClassIds.H_GLASSTABLEEXPRESSION;
+
+			HN_DbTypeIdExpression_Mapper hN_DbTypeIdExpression_Mapper = new HN_DbTypeIdExpression_Mapper();
+
+
+			// Parameter:H_DbTypeIdExpression*
+			// Node: CompositeNode
+			String key1;
+			key1 = "Number";
+			node.Children.Add((INode)new CompositeNode(key + key1, key1,
+				hN_DbTypeIdExpression_Mapper.GetComposite(expr->GlassTabelTypeExpression, key + "dbExprMapper")));
+
+			
+
+			// Parameter:H_String*
+			// Node: LeafNode
+			node.Children.Add((INode)new LeafNode(key + "TotalThickness", "Total thickness", (object)new string(expr->Thickness)));
+
+			// Parameter:H_String*
+			// Node: LeafNode
+			node.Children.Add((INode)new LeafNode(key + "GlassComposition", "Glass composition", (object)new string(expr->Composition)));
+
+			return node;
+		}
+	}
+}

@@ -1,0 +1,15 @@
+using HMerge.Base;
+
+namespace HN_Mappers
+{
+	/// <summary>
+	/// Holds no members beyond a parameterless constructor.
+	/// </summary>
+	public class HN_GapVsExpressionList_Mapper
+	{
+		public HN_GapVsExpressionList_Mapper()
+		{
+		}
+
+	}
+}

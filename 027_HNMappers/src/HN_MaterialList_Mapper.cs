@@ -1,0 +1,15 @@
+using HMerge.Base;
+
+namespace HN_Mappers
+{
+    public partial class HN_MaterialList_Mapper
+    {
+        /// <summary>
+        /// Uses the label "Material list" for the node.
+        /// </summary>
+        public unsafe INode GetComposite(H_MaterialList* expr, string key)
+        {
+            return GetComposite(expr, key, "Material list");
+        }
+    }
+}

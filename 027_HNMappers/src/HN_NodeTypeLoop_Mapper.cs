@@ -1,0 +1,15 @@
+// HN_NodeTypeLoop_Mapper.cs
+using HMerge.Base;
+
+namespace HN_Mappers
+{
+    /// <summary>
+    /// Holds no mapping members at all.
+    /// </summary>
+    public class HN_NodeTypeLoop_Mapper
+	{
+		public HN_NodeTypeLoop_Mapper()
+		{
+		}
+	}
+}

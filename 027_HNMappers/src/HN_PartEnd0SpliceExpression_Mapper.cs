@@ -1,0 +1,35 @@
+// HN_PartEnd0SpliceExpression_Mapper.cs
+using HMerge.Base;
+
+namespace HN_Mappers
+{
+	/// <summary>
+	/// A splice part end is handled through the general part-end mapper.
+	/// </summary>
+	public class HN_PartEnd0SpliceExpression_Mapper
+	{
+		public HN_PartEnd0SpliceExpression_Mapper()
+		{
+		}
+		public unsafe INode[] GetComposite(H_PartEnd0SpliceExpression* expr, string key)
+		{
+			INode[] array;
+			HN_PartEnd0Expression_Mapper hn_PartEnd0Expression_Mapper;
+			hn_PartEnd0Expression_Mapper = new HN_PartEnd0Expression_Mapper();
+			// The pointer is recast to the base record type, so this record must begin with that
+			// base layout.
+			array = hn_PartEnd0Expression_Mapper.GetComposite((H_PartEnd0Expression*)expr, key + typeof(HN_PartEnd0SpliceExpression_Mapper).Name + "base");
+			return array;
+		}
+
+		/// <summary>
+		/// Write-back goes through the base mapper with the same recast pointer.
+		/// </summary>
+		public unsafe void GetObject(H_PartEnd0SpliceExpression* expr, ICompositeNode node)
+		{
+			HN_PartEnd0Expression_Mapper hn_PartEnd0Expression_Mapper;
+			hn_PartEnd0Expression_Mapper = new HN_PartEnd0Expression_Mapper();
+			hn_PartEnd0Expression_Mapper.GetObject((H_PartEnd0Expression*)expr, node);
+		}
+	}
+}

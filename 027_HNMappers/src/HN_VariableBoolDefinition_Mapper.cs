@@ -1,0 +1,14 @@
+using GenericHost;
+using HMerge.Base;
+
+namespace HN_Mappers
+{
+    /// <summary>
+    /// Only a constructor is defined.
+    /// </summary>
+    unsafe public class HN_VariableBoolDefinition_Mapper
+    {
+        public HN_VariableBoolDefinition_Mapper() { }
+    }
+
+}

@@ -1,0 +1,22 @@
+using GenericHost;
+using HMerge.Base;
+
+namespace HN_Mappers
+{
+    unsafe public partial class HN_VariableVeListDefinition_Mapper
+    {
+        public HN_VariableVeListDefinition_Mapper() { }
+
+        /// <summary>
+        /// Delegates to GetCompositeFromVariableList, which is declared in another part of this
+        /// partial class.
+        /// </summary>
+        public HMerge.Base.INode[] GetComposite(H_VariableVeListDefinition* expr,string key)
+        {
+            
+              return  GetCompositeFromVariableList(expr, key);
+
+        }
+        
+    }
+}

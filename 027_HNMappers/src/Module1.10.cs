@@ -1,0 +1,65 @@
+using System;
+using System.Drawing;
+
+using HMerge.Base;
+using HN_Mappers;
+
+internal unsafe partial class Module1
+{
+    /// <summary>
+    /// Color and Number are stored as the value itself in the pointer slot, not as an address, and
+    /// Export stores the value returned by its getter.
+    /// </summary>
+    internal static unsafe ICompositeNode __ToNodes(HN_Layer_Mapper* @this, H_Layer* layer)
+    {
+      INode[] inodes = new INode[0];
+      IntPtr zero = new IntPtr((void*) layer);
+      ICompositeNode childs = new CompositeNode(nameof (HN_Layer_Mapper), "Layer", zero, inodes);
+      IntPtr num1 = new IntPtr((void*) __Layer_Get_Description(layer));
+      childs.Children.Add((INode) new LeafNode(nameof (HN_Layer_Mapper) + ".Description", "Description", (object) new string((char*) alloc_string(__Layer_Get_Description(layer))), num1));
+      IntPtr num2 = new IntPtr((void*) __Layer_Get_LayerName(layer));
+      childs.Children.Add((INode) new LeafNode(nameof (HN_Layer_Mapper) + ".LayerName", "Layer name", (object) new string((char*) alloc_string(__Layer_Get_LayerName(layer))), num2));
+      IntPtr num3 = new IntPtr((int) __Layer_Get_Color(layer));
+      int val = (int) __Layer_Get_Color(layer);
+      childs.Children.Add((INode) new LeafNode(nameof (HN_Layer_Mapper) + ".Color", "Color", (object) val.ToString(), num3));
+      IntPtr num4 = new IntPtr(__Layer_Get_Export(layer));
+      string data;
+      if (__Layer_Get_Export(layer) != (byte) 0)
+      {
+        data = "True";
+      }
+      else
+      {
+        data = "False";
+      }
+      childs.Children.Add((INode) new LeafNode(nameof (HN_Layer_Mapper) + ".Export", "Export", (object) data, num4));
+      IntPtr num5 = new IntPtr((int) __Layer_Get_Number(layer));
+      short val1 = __Layer_Get_Number(layer);
+      childs.Children.Add((INode) new LeafNode(nameof (HN_Layer_Mapper) + ".Number", "Number", (object) val1.ToString(), num5));
+      return childs;
+    }
+
+    /// <summary>
+    /// Writes into the layer that the top node points to and then assigns it to the target layer.
+    /// The children must stay in the order Description, LayerName, Color, Export, Number.
+    /// </summary>
+    internal static unsafe void __ToObject(HN_Layer_Mapper* @this, ICompositeNode topNode, HP_Layer* layer)
+    {
+      IntPtr objectPointer = ((INode) topNode).ObjectPointer;
+      H_Layer* pointer = (H_Layer*) objectPointer.ToPointer();
+      IntPtr intPtr1 = ((INode) (ILeafNode) topNode.Children[0]).ObjectPointer;
+      H_String* objectPointer1 = (H_String*) intPtr1.ToPointer();
+      __String_op_assign(__Layer_Get_Description(pointer), objectPointer1);
+      IntPtr intPtr2 = ((INode) (ILeafNode) topNode.Children[1]).ObjectPointer;
+      H_String* objectPointer2 = (H_String*) intPtr2.ToPointer();
+      __String_op_assign(__Layer_Get_LayerName(pointer), objectPointer2);
+      IntPtr intPtr3 = ((INode) (ILeafNode) topNode.Children[2]).ObjectPointer;
+      // The value is narrowed to a byte, so the color keeps only its low 8 bits.
+      __Layer_Set_Color(pointer, (byte) intPtr3.ToInt32());
+      IntPtr intPtr4 = ((INode) (ILeafNode) topNode.Children[3]).ObjectPointer;
+      __Layer_Set_Export(pointer, intPtr4.ToInt32());
+      IntPtr intPtr5 = ((INode) (ILeafNode) topNode.Children[4]).ObjectPointer;
+      __Layer_Set_Number(pointer, (short) intPtr5.ToInt32());
+      __Layer_op_assign(layer, pointer);
+    }
+}

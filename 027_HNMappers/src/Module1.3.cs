@@ -1,0 +1,53 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Security.Cryptography;
+
+using HMerge.Base;
+using HN_Mappers;
+
+internal unsafe partial class Module1
+{
+    /// <summary>
+    /// Hashes the first size bytes of the writer buffer with SHA-1 to build an identifier.
+    /// </summary>
+    internal static unsafe string __GenerateNodeID(HN_Drawing_Mapper* @this, uint size, H_MemoryBufferWriter* buff)
+    {
+      byte[] rgbBuff = new byte[(int) size];
+      IntPtr source = new IntPtr((void*) __MemoryBufferWriter_Get_Buff(buff));
+      Marshal.Copy(source, rgbBuff, 0, (int) size);
+      byte[] numArray = new SHA1CryptoServiceProvider().ComputeHash(rgbBuff);
+      // The result starts with 20 spaces, one per hash byte, and each byte is then appended in hex
+      // without zero padding, so 0x0A adds "A" and 0xAB adds "AB".
+      string str1 = new string(' ', numArray.Length);
+      int index = 0;
+      if (0 < numArray.Length)
+      {
+        do
+        {
+          string str2 = str1 + numArray[index].ToString("X");
+          str1 = str2;
+          ++index;
+        }
+        while (index < numArray.Length);
+      }
+      return str1;
+    }
+
+    /// <summary>
+    /// Resets the drawing, then copies in the native drawing that the leaf points to.
+    /// </summary>
+    internal static unsafe void __ToObject(HN_Drawing_Mapper* @this, H_Drawing* drawing, INode node)
+    {
+      __Drawing_InitData(drawing);
+      IntPtr num = ((Node) (LeafNode) node).ObjectPointer;
+      __Drawing_op_assign(drawing, (H_Drawing*) num.ToPointer());
+    }
+
+    internal static unsafe void __ToObject(HN_Drawing_Mapper* @this, H_Drawing* drawing, ICompositeNode topNode)
+    {
+    }
+
+    internal static unsafe void __ToObject(HN_Drawing_Mapper* @this, H_ClampingDirection* clampingDirection, INode node)
+    {
+    }
+}

@@ -1,0 +1,11 @@
+namespace Welnevan.MathF.Extrusion
+{
+   public enum AnchorType
+   {
+      Center,
+      BottomLeft,
+      BottomRight,
+      TopRight,
+      TopLeft
+   }
+}

@@ -1,0 +1,29 @@
+using Welnevan.AppFwExt.ProjectFramework;
+using Welnevan.VisualModeler3.scene;
+using Welnevan.VisualModeler3.scene.nodes;
+using Welnevan.VisualModeler3.Appearance;
+using Kernel.dotnet;
+using Welnevan.AppFwExt.ProjectFramework.events;
+using Welnevan.Math.LinearAlgebra;
+using Welnevan.MathF.LinearAlgebra;
+
+namespace Framework3D.AfterExecution
+{
+    /// <summary>
+    /// Piece node; the casts send it to the SG_Element overloads of the visitor, which has none for
+    /// this type.
+    /// </summary>
+    public class SG_Piece : SG_Element
+    {
+        public SG_Piece(IViewContext pViewContext)
+            : base(pViewContext)
+        { }
+
+        public override void accept(SG_Visitor visitor)
+        {
+            visitor.visiting((SG_Element)this);
+            acceptChildren(visitor);
+            visitor.visited((SG_Element)this);
+        }
+    }
+}

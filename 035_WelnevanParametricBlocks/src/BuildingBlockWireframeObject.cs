@@ -1,0 +1,22 @@
+using Welnevan.Serialization;
+using Welnevan.Wireframe;
+using Welnevan.Math.LinearAlgebra;
+using Welnevan.BuildingBlocks;
+using Welnevan.AppFwExt.ProjectFramework;
+using Welnevan.ObjectWorld;
+
+using Welnevan.Serialization.Attributes;
+using Welnevan.GraphicGL;
+
+namespace Welnevan.ParametricBlocks {
+    public class BuildingBlockWireframeObject : WireframeObject {
+        /// <summary>
+        /// Stored as a reference on serialization, so the chain is not written as part of this
+        /// object.
+        /// </summary>
+        [RefAttribute]
+        public BuildingBlockChain BuildingBlockChain {get; set;}
+
+        protected internal BuildingBlockWireframeObject() : base() {}
+    }
+}

@@ -1,0 +1,22 @@
+using Presentation.Winforms.Framework.Tools.GridManager.CPMultiselection;
+using Welnevan.Wireframe;
+
+namespace Presentation.Winforms.Framework.Tools.GridManager.ResourcePreservation
+{
+    /// <summary>
+    /// Defines which persistence method is used to save or load covering planes.
+    /// </summary>
+    public enum CoveringPlaneIdentificationMode
+    {
+        /// <summary>
+        /// Covering planes are saves and loaded by reference.
+        /// <see cref="CoveringPlane"/>
+        /// </summary>
+        ByReference,
+
+        /// <summary>
+        /// Covering planes are saved and loaded by their id.
+        /// </summary>
+        ByInitialId
+    }
+}

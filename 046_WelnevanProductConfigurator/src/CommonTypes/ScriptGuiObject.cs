@@ -1,0 +1,13 @@
+namespace Welnevan.ProductConfigurator.CommonTypes
+{
+
+	// Class containing one GuiElement
+	/****************************************/
+	public class ScriptGuiObject  {
+
+		/****************************************/
+		public ScriptGuiObject() { }
+
+	}
+
+}

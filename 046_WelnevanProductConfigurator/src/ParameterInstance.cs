@@ -1,0 +1,40 @@
+using System;
+using Welnevan.RubyScripting;
+using Welnevan.RubyScripting.Utils;
+using Welnevan.RubyScripting.Typing;
+using Welnevan.RubyScripting.ParameterManagement;
+using Welnevan.MathF.LinearAlgebra;
+using Welnevan.ProductModeling;
+using Welnevan.ProductConfigurator.Configuration;
+using Welnevan.ProductConfigurator.Utils;
+
+namespace Welnevan.ProductConfigurator
+{
+	public delegate void ParameterUpdateDelegate(
+		FunctionalityInstance functionalityInstance,
+		ParameterInstance paramter,
+		object oldValue);
+
+	[Flags]
+	public enum UpdateOptions
+	{
+		None = 0,
+		/// <summary>
+		/// The update bits reuse the FunctionalityFlags values, so the two enums can be cast into
+		/// each other for these bits.
+		/// </summary>
+		UpdateVisualModel = (int)FunctionalityFlags.VisualModel,
+		UpdateGUI = (int)FunctionalityFlags.GUI,
+		UpdateDrawing = (int)FunctionalityFlags.Drawing,
+		UpdateWireframeModel = (int)FunctionalityFlags.Wireframe,
+		UpdateReport = (int)FunctionalityFlags.Report,
+
+		/// <summary>
+		/// Control bits start at bit 10 so they never overlap the functionality bits.
+		/// </summary>
+		Nonrecursive = 1 << 10,
+		ForceSequentialEvaluation = 1 << 11,
+		ForceInternalProductCaching = 1 << 12,
+		DebugMode = 1 << 20
+	}
+}

@@ -1,0 +1,36 @@
+using Welnevan.RubyScripting.Metadata;
+using System;
+
+namespace Welnevan.RubyScripting.Attributes
+{
+    /// <summary>
+    /// Not inherited, so each script interface class must carry it itself.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = false, Inherited = false)]
+    public class ScriptInterfaceAttribute : Attribute
+    {
+        /// <summary>
+        /// Methods of the interface are collected only when this is true.
+        /// </summary>
+        public bool IncludeOnlyMarkedMembers { get; set; }
+        public bool IncludeProperties { get; set; }
+
+        public ScriptInterfaceAttribute()
+        {
+            IncludeOnlyMarkedMembers = true;
+            IncludeProperties = false;
+        }
+    }
+
+    /// <summary>
+    /// Turns off the marked-members-only rule and turns on properties.
+    /// </summary>
+    public class ImplicitScriptInterfaceAttribute : ScriptInterfaceAttribute
+    {
+        public ImplicitScriptInterfaceAttribute()
+        {
+            IncludeOnlyMarkedMembers = false;
+            IncludeProperties = true;
+        }
+    }
+}

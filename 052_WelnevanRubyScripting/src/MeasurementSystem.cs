@@ -1,0 +1,5 @@
+namespace Welnevan.RubyScripting
+{
+    public delegate void PrintMessageDelegate(string message);
+    public enum MeasurementSystem { Metric, Imperial };
+}

@@ -1,0 +1,15 @@
+namespace Welnevan.RubyScripting.ParameterManagement
+{
+    /// <summary>
+    /// Kinds of source a parameter value can come from.
+    /// </summary>
+    public enum ValueChangeType
+    {
+        StaticDefault,
+        DynamicDefault,
+        Callobject,
+        UserGUI,
+        UserProgrammatic,
+        Locked
+    }
+}

@@ -1,0 +1,21 @@
+namespace RenviRen.Structure.GridManager
+{
+    /// <summary>
+    /// Specifies the resource preservation mode used by the structure.
+    /// </summary>
+    public enum ResourcePreservationMode
+    {
+        /// <summary>
+        /// No resource preservation
+        /// </summary>
+        None = 0,
+        /// <summary>
+        /// Take an initial snapshot of resources and preserve them every time.
+        /// </summary>
+        InitialSnapshot,  
+        /// <summary>
+        /// Snapshot of all resources is taken whenever a new resource is discovered.
+        /// </summary>
+        ResourceWatcher
+    }
+}

@@ -1,0 +1,11 @@
+namespace Welnevan.VisualModeler3.Appearance
+{
+	/// <summary>
+	/// Line pattern used for pen drawing.
+	/// </summary>
+	public enum PenStyle
+	{
+		Solid,
+		Dashed
+	}
+}

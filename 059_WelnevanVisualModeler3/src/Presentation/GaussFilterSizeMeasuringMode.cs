@@ -1,0 +1,10 @@
+namespace Welnevan.VisualModeler3.Presentation
+{
+	/// <summary>
+	/// Sets whether the filter size is measured in world units or in shadow map pixels.
+	/// </summary>
+	public enum GaussFilterSizeMeasuringMode
+	{
+		WorldUnits, ShadowMapPixels
+	}
+}

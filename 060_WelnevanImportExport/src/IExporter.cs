@@ -1,0 +1,11 @@
+using System.IO;
+
+namespace Welnevan.ImportExport
+{
+    public interface IExporter
+    {
+        MemoryStream WriteToStream();
+
+        void WriteToFile(string fileName);
+    }
+}

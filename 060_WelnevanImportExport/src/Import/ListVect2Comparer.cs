@@ -1,0 +1,43 @@
+using System.Collections.Generic;
+using System.Linq;
+using Welnevan.Math.LinearAlgebra;
+
+namespace Welnevan.ImportExport.Import
+{
+    /// <summary>
+    /// Treats two vertex lists as equal when they match pointwise within tolerance in the same
+    /// order or fully reversed. Cyclic rotations are not matched.
+    /// </summary>
+    public class ListVect2Comparer : IEqualityComparer<List<Vect2>>
+    {
+        public bool Equals(List<Vect2> xVertices, List<Vect2> yVertices)
+        {
+            if (xVertices.Count != yVertices.Count)
+                return false;
+
+            var equals = true;
+            for (int i = 0; i < xVertices.Count; i++)
+            {
+                equals &= xVertices[i].ApproximateEquals(yVertices[i]);
+            }
+            if (equals)
+                return true;
+
+            equals = true;
+            for (int i = 0; i < xVertices.Count; i++)
+            {
+                equals &= xVertices[i].ApproximateEquals(yVertices[yVertices.Count - i - 1]);
+            }
+            return equals;
+        }
+
+        /// <summary>
+        /// Exact per-vertex hashes and an order-dependent fold do not fit Equals for reversed or
+        /// near-equal lists. This is only sound where lookups scan linearly, as List.Contains does.
+        /// </summary>
+        public int GetHashCode(List<Vect2> obj)
+        {
+            return obj.Aggregate(19, (current, item) => current * 31 + item.GetHashCode());
+        }
+    }
+}

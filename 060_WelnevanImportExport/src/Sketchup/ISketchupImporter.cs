@@ -1,0 +1,7 @@
+namespace Welnevan.ImportExport.Sketchup
+{
+	public interface ISketchupImporter
+	{
+		bool ReadFromFile(string path);
+	}
+}
