@@ -1,0 +1,21 @@
+#!/bin/sh
+# Builds Velranex.sln and runs the xunit tests under Mono; ends with "N passed, N failed".
+cd "$(dirname "$0")" || exit 1
+export MONO_IOMAP=all
+dotnet build Velranex.sln -c Debug -nologo -v q -clp:ErrorsOnly || { echo "build failed"; echo "0 passed, 1 failed"; exit 1; }
+RUNNER=$(ls "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
+DLL=tests/Velranex.Tests/bin/Debug/net48/Velranex.Tests.dll
+OUT=$(mktemp)
+if [ -z "$DISPLAY" ]; then RUN="xvfb-run -a -s '-screen 0 1280x1024x24'"; else RUN=""; fi
+eval $RUN mono "$RUNNER" "$DLL" -noappdomain -parallel none -xml tests/results.xml "$@" 2>&1 | tee "$OUT"
+RC=$?
+TOTAL=$(grep -o 'Total: [0-9]*' "$OUT" | tail -1 | grep -o '[0-9]*')
+FAILED=$(grep -o 'Failed: [0-9]*' "$OUT" | tail -1 | grep -o '[0-9]*')
+ERRORS=$(grep -o 'Errors: [0-9]*' "$OUT" | tail -1 | grep -o '[0-9]*')
+SKIPPED=$(grep -o 'Skipped: [0-9]*' "$OUT" | tail -1 | grep -o '[0-9]*')
+rm -f "$OUT"
+TOTAL=${TOTAL:-0}; FAILED=$(( ${FAILED:-1} + ${ERRORS:-0} )); SKIPPED=${SKIPPED:-0}
+PASSED=$(( TOTAL - FAILED + ${ERRORS:-0} - SKIPPED ))
+[ "$TOTAL" -eq 0 ] && PASSED=0
+echo "$PASSED passed, $FAILED failed"
+[ "$FAILED" -eq 0 ] && [ "$TOTAL" -gt 0 ]
