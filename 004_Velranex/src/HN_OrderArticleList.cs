@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using CCSAPIWIN32;
 using H_CalcTypes;
 using H_List;
 using System.Collections;

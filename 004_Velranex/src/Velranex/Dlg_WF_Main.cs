@@ -14,7 +14,6 @@ using Microsoft.Win32;
 using ERP_Services;
 
 using velranexPma;
-using LicensingCreationToolsDevTwo;
 using Presentation.Winforms.CustomControls;
 using Presentation.Winforms.Utilities;
 using System.Threading.Tasks;

@@ -8,7 +8,6 @@ using System.Xml.XPath;
 using System.Windows.Threading;
 
 using Velranex;
-using LICENSETOOLSLib;
 using OldSceneGraph;
 using Presentation.Winforms;
 using Presentation.Winforms.Utils;
