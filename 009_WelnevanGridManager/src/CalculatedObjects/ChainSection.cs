@@ -13,7 +13,6 @@ using Welnevan.AppFwExt.WpfHelpers;
 using Welnevan.ProductModeling;
 using Welnevan.Shapes;
 using Welnevan.GridManager.Commands;
-using SharpGL.SceneGraph;
 using Welnevan.VisualDrawing.SharpGLExtensions;
 
 namespace Welnevan.GridManager.CalculatedObjects{

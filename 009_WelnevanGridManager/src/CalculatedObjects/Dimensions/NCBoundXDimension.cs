@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using OpenTK;
 using OpenTK.Graphics;
-using SharpGL;
 using Geom = Welnevan.Math.Geometry;
 using Welnevan.AppFwExt.ProjectFramework;
 using Welnevan.AppFwExt.ProjectFramework.Memento;

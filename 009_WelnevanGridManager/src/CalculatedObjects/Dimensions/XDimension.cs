@@ -8,8 +8,6 @@ using Welnevan.Math;
 using Welnevan.Math.Geometry;
 using Welnevan.VisualDrawing.SharpGLExtensions;
 using OpenTK.Graphics;
-using SharpGL;
-using SharpGL.SceneGraph;
 using Welnevan.ProductModeling;
 
 namespace Welnevan.GridManager.CalculatedObjects.Dimensions {

@@ -9,7 +9,6 @@ using Welnevan.Math.Geometry;
 using Welnevan.GridManager.Commands;
 using Welnevan.VisualDrawing.SharpGLExtensions;
 using OpenTK.Graphics;
-using SharpGL;
 using Welnevan.GridManager.Rendering.VisualChildren;
 using Welnevan.GridManager.Rendering.VisualOptions;
 using Welnevan.ProductModeling;
