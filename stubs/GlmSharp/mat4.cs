@@ -1,6 +1,9 @@
-// GlmSharp replacement (stubs/GlmSharp): 4x4 float matrix, column-major (mCR = column C, row R) as the
-// callers write it (new mat4(column0..., column3...), m[0] the first element), only the members they use.
+// GlmSharp replacement (stubs/GlmSharp): 4x4 float matrix for column vectors, stored column-major (mCR = column C,
+// row R) as the callers write it (new mat4(column0..., column3...), m[0] the first element), only the members they
+// use. The maths is handed on to System.Numerics.Matrix4x4, the same matrix for row vectors: field mCR is its
+// M(C+1)(R+1), and a * b here is b * a there.
 using System;
+using N = System.Numerics.Matrix4x4;
 
 namespace GlmSharp
 {
@@ -23,131 +26,69 @@ namespace GlmSharp
             this.m30 = m30; this.m31 = m31; this.m32 = m32; this.m33 = m33;
         }
 
-        private mat4(float[] v)
-            : this(v[0], v[1], v[2], v[3], v[4], v[5], v[6], v[7], v[8], v[9], v[10], v[11], v[12], v[13], v[14], v[15]) { }
+        private mat4(N m)
+            : this(m.M11, m.M12, m.M13, m.M14, m.M21, m.M22, m.M23, m.M24,
+                   m.M31, m.M32, m.M33, m.M34, m.M41, m.M42, m.M43, m.M44) { }
 
-        public static mat4 Identity => new mat4(1, 0, 0, 0, 0, 1, 0, 0, 0, 0, 1, 0, 0, 0, 0, 1);
+        private N ToNumerics() =>
+            new N(m00, m01, m02, m03, m10, m11, m12, m13, m20, m21, m22, m23, m30, m31, m32, m33);
+
+        private float[] ToArray() =>
+            new[] { m00, m01, m02, m03, m10, m11, m12, m13, m20, m21, m22, m23, m30, m31, m32, m33 };
+
+        public static mat4 Identity => new mat4(N.Identity);
 
         /// <summary>Element by column-major index (0..15).</summary>
         public float this[int index]
         {
             get { return ToArray()[index]; }
-            set { var a = ToArray(); a[index] = value; this = new mat4(a); }
+            set
+            {
+                var a = ToArray();
+                a[index] = value;
+                this = new mat4(a[0], a[1], a[2], a[3], a[4], a[5], a[6], a[7],
+                                a[8], a[9], a[10], a[11], a[12], a[13], a[14], a[15]);
+            }
         }
 
-        /// <summary>Element at column <paramref name="col"/>, row <paramref name="row"/>.</summary>
-        private float this[int col, int row]
-        {
-            get { return this[col * 4 + row]; }
-            set { this[col * 4 + row] = value; }
-        }
-
-        private float[] ToArray() =>
-            new[] { m00, m01, m02, m03, m10, m11, m12, m13, m20, m21, m22, m23, m30, m31, m32, m33 };
-
-        /// <summary>The inverse (Gauss-Jordan with partial pivoting); a singular matrix gives NaN entries.</summary>
+        /// <summary>The inverse; a singular matrix gives NaN entries.</summary>
         public mat4 Inverse
         {
             get
             {
-                var a = new double[4, 8];
-                for (int r = 0; r < 4; r++)
-                {
-                    for (int c = 0; c < 4; c++) a[r, c] = this[c, r];
-                    a[r, 4 + r] = 1;
-                }
-                for (int c = 0; c < 4; c++)
-                {
-                    int p = c;
-                    for (int r = c + 1; r < 4; r++) if (Math.Abs(a[r, c]) > Math.Abs(a[p, c])) p = r;
-                    for (int k = 0; k < 8; k++) { var t = a[c, k]; a[c, k] = a[p, k]; a[p, k] = t; }
-                    double d = a[c, c];
-                    for (int k = 0; k < 8; k++) a[c, k] /= d;
-                    for (int r = 0; r < 4; r++)
-                    {
-                        if (r == c) continue;
-                        double f = a[r, c];
-                        if (f != 0) for (int k = 0; k < 8; k++) a[r, k] -= f * a[c, k];
-                    }
-                }
-                var m = new mat4();
-                for (int r = 0; r < 4; r++) for (int c = 0; c < 4; c++) m[c, r] = (float)a[r, 4 + c];
-                return m;
+                N.Invert(ToNumerics(), out var inverse);
+                return new mat4(inverse);
             }
         }
 
-        public static mat4 Translate(float x, float y, float z)
-        {
-            var m = Identity;
-            m.m30 = x; m.m31 = y; m.m32 = z;
-            return m;
-        }
-
-        public static mat4 Translate(vec3 v) => Translate(v.x, v.y, v.z);
-
-        public static mat4 Scale(float x, float y, float z)
-        {
-            var m = Identity;
-            m.m00 = x; m.m11 = y; m.m22 = z;
-            return m;
-        }
-
-        public static mat4 Scale(vec3 v) => Scale(v.x, v.y, v.z);
-        public static mat4 Scale(float s) => Scale(s, s, s);
+        public static mat4 Translate(vec3 v) => new mat4(N.CreateTranslation(v.x, v.y, v.z));
+        public static mat4 Scale(vec3 v) => new mat4(N.CreateScale(v.x, v.y, v.z));
+        public static mat4 Scale(float s) => new mat4(N.CreateScale(s));
 
         /// <summary>Right-handed rotation by <paramref name="angle"/> radians about <paramref name="axis"/>.</summary>
         public static mat4 Rotate(float angle, vec3 axis)
         {
             var n = axis.Normalized;
-            float c = (float)Math.Cos(angle), s = (float)Math.Sin(angle), t = 1 - c;
-            float x = n.x, y = n.y, z = n.z;
-            return new mat4(
-                t * x * x + c, t * x * y + s * z, t * x * z - s * y, 0,
-                t * x * y - s * z, t * y * y + c, t * y * z + s * x, 0,
-                t * x * z + s * y, t * y * z - s * x, t * z * z + c, 0,
-                0, 0, 0, 1);
+            return new mat4(N.CreateFromAxisAngle(new System.Numerics.Vector3(n.x, n.y, n.z), angle));
         }
 
-        public static mat4 RotateX(float angle) => Rotate(angle, new vec3(1, 0, 0));
-        public static mat4 RotateY(float angle) => Rotate(angle, new vec3(0, 1, 0));
-        public static mat4 RotateZ(float angle) => Rotate(angle, new vec3(0, 0, 1));
+        public static mat4 RotateX(float angle) => new mat4(N.CreateRotationX(angle));
+        public static mat4 RotateY(float angle) => new mat4(N.CreateRotationY(angle));
+        public static mat4 RotateZ(float angle) => new mat4(N.CreateRotationZ(angle));
 
-        public static mat4 operator *(mat4 a, mat4 b)
+        public static mat4 operator *(mat4 a, mat4 b) => new mat4(b.ToNumerics() * a.ToNumerics());
+
+        public static vec4 operator *(mat4 m, vec4 v)
         {
-            var m = new mat4();
-            for (int c = 0; c < 4; c++)
-                for (int r = 0; r < 4; r++)
-                {
-                    float s = 0;
-                    for (int k = 0; k < 4; k++) s += a[k, r] * b[c, k];
-                    m[c, r] = s;
-                }
-            return m;
+            var r = System.Numerics.Vector4.Transform(new System.Numerics.Vector4(v.x, v.y, v.z, v.w), m.ToNumerics());
+            return new vec4(r.X, r.Y, r.Z, r.W);
         }
-
-        public static vec4 operator *(mat4 m, vec4 v) => new vec4(
-            m.m00 * v.x + m.m10 * v.y + m.m20 * v.z + m.m30 * v.w,
-            m.m01 * v.x + m.m11 * v.y + m.m21 * v.z + m.m31 * v.w,
-            m.m02 * v.x + m.m12 * v.y + m.m22 * v.z + m.m32 * v.w,
-            m.m03 * v.x + m.m13 * v.y + m.m23 * v.z + m.m33 * v.w);
 
         public static bool operator ==(mat4 a, mat4 b) => a.Equals(b);
         public static bool operator !=(mat4 a, mat4 b) => !a.Equals(b);
 
-        public bool Equals(mat4 o)
-        {
-            var a = ToArray(); var b = o.ToArray();
-            for (int i = 0; i < 16; i++) if (!a[i].Equals(b[i])) return false;
-            return true;
-        }
-
+        public bool Equals(mat4 o) => ToNumerics().Equals(o.ToNumerics());
         public override bool Equals(object obj) => obj is mat4 m && Equals(m);
-
-        public override int GetHashCode()
-        {
-            int h = 0;
-            foreach (var f in ToArray()) h = h * 397 ^ f.GetHashCode();
-            return h;
-        }
+        public override int GetHashCode() => ToNumerics().GetHashCode();
     }
 }

@@ -3,8 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using OpenTK;
-using OpenTK.Graphics;
 using Geom = Welnevan.Math.Geometry;
 using Welnevan.AppFwExt.ProjectFramework;
 using Welnevan.AppFwExt.ProjectFramework.Memento;

@@ -11,7 +11,6 @@ using Welnevan.GridManager.Rendering;
 using Welnevan.Math;
 using Welnevan.Math.Geometry;
 using Welnevan.VisualDrawing.SharpGLExtensions;
-using OpenTK.Graphics;
 using Welnevan.ProductModeling;
 
 namespace Welnevan.GridManager.CalculatedObjects.Dimensions {

@@ -7,7 +7,6 @@ using Welnevan.GridManager.GridObjects;
 using Welnevan.Math;
 using Welnevan.Math.Geometry;
 using Welnevan.VisualDrawing.SharpGLExtensions;
-using OpenTK.Graphics;
 using Welnevan.ProductModeling;
 
 namespace Welnevan.GridManager.CalculatedObjects.Dimensions {

@@ -8,7 +8,6 @@ using Welnevan.Math;
 using Welnevan.Math.Geometry;
 using Welnevan.GridManager.Commands;
 using Welnevan.VisualDrawing.SharpGLExtensions;
-using OpenTK.Graphics;
 using Welnevan.GridManager.Rendering.VisualChildren;
 using Welnevan.GridManager.Rendering.VisualOptions;
 using Welnevan.ProductModeling;
