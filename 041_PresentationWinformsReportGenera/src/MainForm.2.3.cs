@@ -10,9 +10,6 @@ using static System.Windows.Forms.QueryContinueDragEventArgs;
 using System.Windows.Automation.Text;
 using System.Deployment.Internal;
 using TXTextControl;
-using TXTextControl.DocumentServer.OCR;
-using TXTextControl.Annotations;
-using TXTextControl.DocumentServer.Zugferd.Schemas.Report_1p0;
 
 namespace Presentation.Winforms.ReportGenerator
 {

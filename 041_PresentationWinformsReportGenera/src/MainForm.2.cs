@@ -1,6 +1,5 @@
 using DevComponents.DotNetBar;
 using DevComponents.Editors;
-using FastColoredTextBoxNS;
 using Kernel.dotnet;
 using Kernel.dotnet.cli.ReportGenerator;
 using Kernel.dotnet.ReportGenerator;
@@ -20,10 +19,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Forms;
 using TXTextControl;
-using TXTextControl.DocumentServer.Barcode;
-using TXTextControl.DocumentServer.MailMerge;
-using TXTextControl.DocumentServer.Text;
-using TXTextControl.DocumentServer.Text.Find;
 using Application = System.Windows.Forms.Application;
 using Cursors = System.Windows.Forms.Cursors;
 using Image = System.Drawing.Image;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 
-using FastColoredTextBoxNS;
 
 using DevComponents.DotNetBar;
 using Microsoft.VisualBasic;

@@ -9,8 +9,6 @@ using DevComponents.DotNetBar.SuperGrid;
 using DevComponents.DotNetBar.Metro;
 
 using TXTextControl;
-using TXTextControl.DocumentServer.Fields;
-using TXTextControl.DocumentServer.TextBoxes;
 
 using Kernel.dotnet.ReportGenerator;
 using Kernel.dotnet;
