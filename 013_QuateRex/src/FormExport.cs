@@ -4,8 +4,6 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 
-using Autodesk.Revit.DB;
-using Autodesk.Revit.DB.Architecture;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
 using Autodesk.Revit.Attributes;
