@@ -4,7 +4,7 @@ using System;
 namespace GlmSharp
 {
     [Serializable]
-    public struct dvec3 : IEquatable<dvec3>
+    public struct dvec3
     {
         public double x;
         public double y;
@@ -12,7 +12,7 @@ namespace GlmSharp
 
         public dvec3(double x, double y, double z) { this.x = x; this.y = y; this.z = z; }
 
-        public double Length => Math.Sqrt(x * x + y * y + z * z);
+        private double Length => Math.Sqrt(x * x + y * y + z * z);
         public dvec3 Normalized => new dvec3(x / Length, y / Length, z / Length);
 
         public static double Dot(dvec3 a, dvec3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
@@ -20,12 +20,5 @@ namespace GlmSharp
             Math.Abs(a.x - b.x) <= eps && Math.Abs(a.y - b.y) <= eps && Math.Abs(a.z - b.z) <= eps;
 
         public static dvec3 operator -(dvec3 a) => new dvec3(-a.x, -a.y, -a.z);
-        public static bool operator ==(dvec3 a, dvec3 b) => a.Equals(b);
-        public static bool operator !=(dvec3 a, dvec3 b) => !a.Equals(b);
-
-        public bool Equals(dvec3 o) => x.Equals(o.x) && y.Equals(o.y) && z.Equals(o.z);
-        public override bool Equals(object obj) => obj is dvec3 v && Equals(v);
-        public override int GetHashCode() => (x.GetHashCode() * 397 ^ y.GetHashCode()) * 397 ^ z.GetHashCode();
-        public override string ToString() => x + ", " + y + ", " + z;
     }
 }

@@ -8,12 +8,12 @@ using N = System.Numerics.Matrix4x4;
 namespace GlmSharp
 {
     [Serializable]
-    public struct mat4 : IEquatable<mat4>
+    public struct mat4
     {
-        public float m00, m01, m02, m03;
-        public float m10, m11, m12, m13;
-        public float m20, m21, m22, m23;
-        public float m30, m31, m32, m33;
+        private float m00, m01, m02, m03;
+        private float m10, m11, m12, m13;
+        private float m20, m21, m22, m23;
+        private float m30, m31, m32, m33;
 
         public mat4(float m00, float m01, float m02, float m03,
                     float m10, float m11, float m12, float m13,
@@ -83,12 +83,5 @@ namespace GlmSharp
             var r = System.Numerics.Vector4.Transform(new System.Numerics.Vector4(v.x, v.y, v.z, v.w), m.ToNumerics());
             return new vec4(r.X, r.Y, r.Z, r.W);
         }
-
-        public static bool operator ==(mat4 a, mat4 b) => a.Equals(b);
-        public static bool operator !=(mat4 a, mat4 b) => !a.Equals(b);
-
-        public bool Equals(mat4 o) => ToNumerics().Equals(o.ToNumerics());
-        public override bool Equals(object obj) => obj is mat4 m && Equals(m);
-        public override int GetHashCode() => ToNumerics().GetHashCode();
     }
 }

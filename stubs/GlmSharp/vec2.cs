@@ -4,7 +4,7 @@ using System;
 namespace GlmSharp
 {
     [Serializable]
-    public struct vec2 : IEquatable<vec2>
+    public struct vec2
     {
         public float x;
         public float y;
@@ -13,7 +13,7 @@ namespace GlmSharp
         public vec2(float v) : this(v, v) { }
         public vec2(vec2 v) : this(v.x, v.y) { }
 
-        public float Length => (float)Math.Sqrt(x * x + y * y);
+        private float Length => (float)Math.Sqrt(x * x + y * y);
         public vec2 Normalized => this / Length;
 
         public static bool ApproxEqual(vec2 a, vec2 b, float eps = 0.1f) =>
@@ -25,12 +25,5 @@ namespace GlmSharp
         public static vec2 operator *(vec2 a, float s) => new vec2(a.x * s, a.y * s);
         public static vec2 operator *(float s, vec2 a) => a * s;
         public static vec2 operator /(vec2 a, float s) => new vec2(a.x / s, a.y / s);
-        public static bool operator ==(vec2 a, vec2 b) => a.Equals(b);
-        public static bool operator !=(vec2 a, vec2 b) => !a.Equals(b);
-
-        public bool Equals(vec2 o) => x.Equals(o.x) && y.Equals(o.y);
-        public override bool Equals(object obj) => obj is vec2 v && Equals(v);
-        public override int GetHashCode() => x.GetHashCode() * 397 ^ y.GetHashCode();
-        public override string ToString() => x + ", " + y;
     }
 }

@@ -4,7 +4,7 @@ using System;
 namespace GlmSharp
 {
     [Serializable]
-    public struct vec3 : IEquatable<vec3>
+    public struct vec3
     {
         public float x;
         public float y;
@@ -31,12 +31,5 @@ namespace GlmSharp
         public static vec3 operator *(vec3 a, float s) => new vec3(a.x * s, a.y * s, a.z * s);
         public static vec3 operator *(float s, vec3 a) => a * s;
         public static vec3 operator /(vec3 a, float s) => new vec3(a.x / s, a.y / s, a.z / s);
-        public static bool operator ==(vec3 a, vec3 b) => a.Equals(b);
-        public static bool operator !=(vec3 a, vec3 b) => !a.Equals(b);
-
-        public bool Equals(vec3 o) => x.Equals(o.x) && y.Equals(o.y) && z.Equals(o.z);
-        public override bool Equals(object obj) => obj is vec3 v && Equals(v);
-        public override int GetHashCode() => (x.GetHashCode() * 397 ^ y.GetHashCode()) * 397 ^ z.GetHashCode();
-        public override string ToString() => x + ", " + y + ", " + z;
     }
 }

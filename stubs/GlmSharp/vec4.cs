@@ -4,7 +4,7 @@ using System;
 namespace GlmSharp
 {
     [Serializable]
-    public struct vec4 : IEquatable<vec4>
+    public struct vec4
     {
         public float x;
         public float y;
@@ -16,13 +16,5 @@ namespace GlmSharp
         public vec4(vec3 xyz, float w) : this(xyz.x, xyz.y, xyz.z, w) { }
 
         public vec3 xyz => new vec3(x, y, z);
-
-        public static bool operator ==(vec4 a, vec4 b) => a.Equals(b);
-        public static bool operator !=(vec4 a, vec4 b) => !a.Equals(b);
-
-        public bool Equals(vec4 o) => x.Equals(o.x) && y.Equals(o.y) && z.Equals(o.z) && w.Equals(o.w);
-        public override bool Equals(object obj) => obj is vec4 v && Equals(v);
-        public override int GetHashCode() => ((x.GetHashCode() * 397 ^ y.GetHashCode()) * 397 ^ z.GetHashCode()) * 397 ^ w.GetHashCode();
-        public override string ToString() => x + ", " + y + ", " + z + ", " + w;
     }
 }

@@ -13,14 +13,7 @@ namespace OpenTK.Platform.Windows
 {
     public class WinWindowInfo : IWindowInfo
     {
-        public WinWindowInfo(IntPtr handle, WinWindowInfo parent)
-        {
-            Handle = handle;
-            Parent = parent;
-        }
-
-        public IntPtr Handle { get; }
-        public WinWindowInfo Parent { get; }
+        public WinWindowInfo(IntPtr handle, WinWindowInfo parent) { }
 
         public void Dispose() { }
     }

@@ -5,7 +5,7 @@ namespace TXTextControl
 {
     public enum StreamType { InternalUnicodeFormat, RichTextFormat, AdobePDF, WordprocessingML }
     public enum BinaryStreamType { AdobePDF = 0, WordprocessingML = 1, InternalUnicodeFormat = 2 }
-    public enum AppendSettings { None = 0, DoPageBreak = 8 }
+    public enum AppendSettings { DoPageBreak = 8 }
     public enum ImageSaveMode { AsBitmap = 1 }
     public enum FontUnderlineStyle { Single = 16912, None = 20992 }
     public enum TextFrameInsertionMode { AsCharacter }

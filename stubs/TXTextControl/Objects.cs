@@ -33,7 +33,6 @@ namespace TXTextControl
     {
         public int ID { get; set; }
         public string Name { get; set; }
-        public string Text { get; set; }
     }
 
     public class HypertextLink
@@ -96,13 +95,8 @@ namespace TXTextControl
 
     public class InputPosition
     {
-        public InputPosition(int textPosition, TextFieldPosition textFieldPosition)
-        {
-            TextPosition = textPosition;
-            TextFieldPosition = textFieldPosition;
-        }
+        public InputPosition(int textPosition, TextFieldPosition textFieldPosition) { TextPosition = textPosition; }
 
         public int TextPosition { get; }
-        public TextFieldPosition TextFieldPosition { get; }
     }
 }

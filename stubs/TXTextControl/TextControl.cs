@@ -66,7 +66,6 @@ namespace TXTextControl
         public ViewMode ViewMode { get; set; }
         public bool ControlChars { get; set; }
         public PageSize PageSize { get; set; } = new PageSize(826.771653543307, 1169.291338582677);
-        public PageMargins PageMargins { get; set; } = new PageMargins(100, 100, 100, 100);
 
         public EditMode EditMode
         {

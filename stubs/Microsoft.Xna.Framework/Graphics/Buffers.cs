@@ -6,9 +6,7 @@ namespace Microsoft.Xna.Framework.Graphics
 {
     public class VertexDeclaration
     {
-        internal VertexDeclaration(Type vertexType) { VertexType = vertexType; }
-
-        internal Type VertexType { get; }
+        internal VertexDeclaration() { }
     }
 
     public class VertexBuffer : GraphicsResource
@@ -16,17 +14,10 @@ namespace Microsoft.Xna.Framework.Graphics
         private Array _data;
 
         public VertexBuffer(GraphicsDevice device, VertexDeclaration declaration, int vertexCount, BufferUsage usage)
-            : base(device)
-        {
-            VertexDeclaration = declaration;
-            VertexCount = vertexCount;
-        }
+            : base(device) { }
 
         public VertexBuffer(GraphicsDevice device, Type vertexType, int vertexCount, BufferUsage usage)
-            : this(device, new VertexDeclaration(vertexType), vertexCount, usage) { }
-
-        public VertexDeclaration VertexDeclaration { get; }
-        public int VertexCount { get; }
+            : this(device, new VertexDeclaration(), vertexCount, usage) { }
 
         public void SetData<T>(T[] data) where T : struct => _data = (T[])data.Clone();
     }
@@ -38,11 +29,9 @@ namespace Microsoft.Xna.Framework.Graphics
         public IndexBuffer(GraphicsDevice device, IndexElementSize elementSize, int indexCount, BufferUsage usage)
             : base(device)
         {
-            IndexElementSize = elementSize;
             IndexCount = indexCount;
         }
 
-        public IndexElementSize IndexElementSize { get; }
         public int IndexCount { get; }
 
         public void SetData<T>(T[] data) where T : struct => _data = (T[])data.Clone();

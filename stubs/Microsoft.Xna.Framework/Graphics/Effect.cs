@@ -85,7 +85,7 @@ namespace Microsoft.Xna.Framework.Graphics
     {
         internal EffectPass(string name) { Name = name; }
 
-        public string Name { get; }
+        internal string Name { get; }
 
         public void Apply() { }
     }

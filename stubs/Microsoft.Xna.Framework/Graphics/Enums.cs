@@ -3,13 +3,13 @@ using System;
 
 namespace Microsoft.Xna.Framework.Graphics
 {
-    public enum BufferUsage { None, WriteOnly }
+    public enum BufferUsage { WriteOnly }
     [Flags] public enum ClearOptions { Target = 1, DepthBuffer = 2 }
     public enum CullMode { None, CullClockwiseFace, CullCounterClockwiseFace }
     public enum DepthFormat { None, Depth24Stencil8 }
     public enum FillMode { Solid, WireFrame }
     public enum GraphicsDeviceStatus { Normal, Lost, NotReset }
-    public enum GraphicsProfile { Reach, HiDef }
+    public enum GraphicsProfile { HiDef }
     public enum IndexElementSize { SixteenBits, ThirtyTwoBits }
     public enum PresentInterval { Default }
     public enum PrimitiveType { TriangleList, LineList, LineStrip }

@@ -1,5 +1,5 @@
 // XNA Framework stand-in (stubs/Microsoft.Xna.Framework): textures and render targets. An image stream is read with
-// System.Drawing for its size; render targets keep their size and formats. Nothing is uploaded or drawn.
+// System.Drawing for its size; render targets keep their size. Nothing is uploaded or drawn.
 using System.Drawing;
 using System.IO;
 
@@ -36,17 +36,6 @@ namespace Microsoft.Xna.Framework.Graphics
 
         public RenderTarget2D(GraphicsDevice device, int width, int height, bool mipMap, SurfaceFormat format,
             DepthFormat depthFormat, int multiSampleCount, RenderTargetUsage usage)
-            : base(device, width, height)
-        {
-            Format = format;
-            DepthStencilFormat = depthFormat;
-            MultiSampleCount = multiSampleCount;
-            RenderTargetUsage = usage;
-        }
-
-        public SurfaceFormat Format { get; }
-        public DepthFormat DepthStencilFormat { get; }
-        public int MultiSampleCount { get; }
-        public RenderTargetUsage RenderTargetUsage { get; }
+            : base(device, width, height) { }
     }
 }

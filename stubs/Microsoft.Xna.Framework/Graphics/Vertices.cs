@@ -3,7 +3,7 @@ namespace Microsoft.Xna.Framework.Graphics
 {
     public struct VertexPositionColor
     {
-        public static readonly VertexDeclaration VertexDeclaration = new VertexDeclaration(typeof(VertexPositionColor));
+        public static readonly VertexDeclaration VertexDeclaration = new VertexDeclaration();
 
         public Vector3 Position;
         public Color Color;
@@ -13,7 +13,7 @@ namespace Microsoft.Xna.Framework.Graphics
 
     public struct VertexPositionTexture
     {
-        public static readonly VertexDeclaration VertexDeclaration = new VertexDeclaration(typeof(VertexPositionTexture));
+        public static readonly VertexDeclaration VertexDeclaration = new VertexDeclaration();
 
         public Vector3 Position;
         public Vector2 TextureCoordinate;
@@ -27,10 +27,6 @@ namespace Microsoft.Xna.Framework.Graphics
 
     public struct VertexPositionNormalTexture
     {
-        public static readonly VertexDeclaration VertexDeclaration = new VertexDeclaration(typeof(VertexPositionNormalTexture));
-
-        public Vector3 Position;
-        public Vector3 Normal;
-        public Vector2 TextureCoordinate;
+        public static readonly VertexDeclaration VertexDeclaration = new VertexDeclaration();
     }
 }

@@ -8,7 +8,7 @@ namespace TXTextControl.DataVisualization
     {
         public BarcodeFrame(TXBarcodeControl barcode) { Barcode = barcode; }
 
-        public TXBarcodeControl Barcode { get; }
+        internal TXBarcodeControl Barcode { get; }
         public bool Sizeable { get; set; }
     }
 
