@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using System.Linq;
 using Process = System.Diagnostics.Process;
 using HtmlAgilityPack;
+using HtmlDocument = HtmlAgilityPack.HtmlDocument;
 using System.Net;
 
 namespace H_InterfacePLM
