@@ -917,7 +917,7 @@ namespace GdiDrawingControl
                         //snapped to the nearest 15 degrees
                         double orig = (mGismoPoints[1] - mGismoPoints[0]).Angle;
                         mAngle = (mMousePosW - mCenterPoint).Angle;
-                        double step = (MathConstants.PI / 180) * 15;
+                        double step = (System.Math.PI / 180) * 15;
                         // Truncation toward zero plus the half-step check rounds to the nearest
                         // 15° step, e.g. 37° gives a=2, r=7°, so 30°. For negative angles r is
                         // negative and never exceeds half a step, so the result rounds toward
@@ -938,7 +938,7 @@ namespace GdiDrawingControl
                         {
                             //snapped to the nearest 15 degrees
                             mAngle = (mMousePosW - mCenterPoint).Angle - mStartAngle;
-                            double step = (MathConstants.PI / 180) * 15;
+                            double step = (System.Math.PI / 180) * 15;
                             int a = (int)(mAngle / step);
                             double r = mAngle - (a * step);
                             mAngle = a * step;

@@ -49,8 +49,8 @@ namespace GdiDrawingControl.CadDrawing
     {
      CurrentConstraint = Constraint.Parallel;
     }
-    else if (ApproximateComparer.Default.Equals(_constraintAngle, MathUtil.HalfPI)
-     || ApproximateComparer.Default.IsZero(_constraintAngle + MathUtil.HalfPI))
+    else if (ApproximateComparer.Default.Equals(_constraintAngle, BaseMath.HalfPI)
+     || ApproximateComparer.Default.IsZero(_constraintAngle + BaseMath.HalfPI))
     {
      CurrentConstraint = Constraint.Perpendicular;
     }
@@ -81,7 +81,7 @@ namespace GdiDrawingControl.CadDrawing
     switch (_constraint)
     {
      case Constraint.Parallel: _constraintAngle = 0f; break;
-     case Constraint.Perpendicular: _constraintAngle = MathUtil.HalfPI; break;
+     case Constraint.Perpendicular: _constraintAngle = BaseMath.HalfPI; break;
     }
    }
   }

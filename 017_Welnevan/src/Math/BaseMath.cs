@@ -18,8 +18,16 @@ namespace Welnevan.Math
         public const double PI = System.Math.PI;
         ///<summary>PI times 2.</summary>
         public const double TwoPI = System.Math.PI * 2;
+        ///<summary>PI times 2.</summary>
+        public const double TwoPi = TwoPI;
         ///<summary>PI over 2.</summary>
         public const double HalfPI = System.Math.PI / 2;
+        ///<summary>90 degrees in radians.</summary>
+        public const double RAD90 = HalfPI;
+        ///<summary>Multiply degrees by this to get radians.</summary>
+        public const double DEG2RAD = System.Math.PI / 180.0;
+        ///<summary>Multiply degrees by this to get radians.</summary>
+        public const double Deg2RadFact = DEG2RAD;
         ///<summary>PI over 4.</summary>
         public const double PIOver4 = System.Math.PI / 4;
         /// <summary>
@@ -124,7 +132,7 @@ namespace Welnevan.Math
         /// </summary>
         /// <param name="rad">A radian value.</param>
         /// <returns>The degree representation of the input ball measure angle.</returns>
-        public static double Rad2Deg( double rad ) { return rad * OneDegreeInRadianReciproc; }
+        public static double Rad2Deg( this double rad ) { return rad * OneDegreeInRadianReciproc; }
 
         /// <summary>
         /// Gets the opposite orientation of the input.

@@ -314,8 +314,6 @@ namespace Welnevan.ProductModeling
 	[AttributeUsage( AttributeTargets.Property )]
 	public class ParameterAttribute : System.Attribute { }
 
-	public class ProductModelEnabledPrimitiveTypeAttribute : System.Attribute { }
-
 	[AttributeUsage( AttributeTargets.Class )]
 	public class ProductComponentAttribute : TraitOwnerAttributeBase
 	{

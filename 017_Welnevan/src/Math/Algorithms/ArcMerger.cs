@@ -99,7 +99,7 @@ namespace Welnevan.Math.Algorithms
                 // A merged sweep of about zero, or of a full 2π turn, is dropped from the result.
                 // So a ring closed from arcs yields nothing.
                 if (!(ApproximateComparer.Default.IsZero(newArc.SweepAngle) 
-                        || ApproximateComparer.Default.Equals(newArc.SweepAngle, Constants.TwoPI)))
+                        || ApproximateComparer.Default.Equals(newArc.SweepAngle, BaseMath.TwoPI)))
                 {
                     radialDirctions.Add(newArc);
                 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using Welnevan.Math.LinearAlgebra;
 using Welnevan.Math.Topology;
 using Welnevan.Utils;
 using Welnevan.Math.Algorithms.InternalClasses;
@@ -106,7 +107,7 @@ namespace Welnevan.Math.Algorithms
             TVertex next = default(TVertex);
             foreach (var edge in from.Edges)
             {
-                var opposite = edge.OppositeVertex(from);
+                var opposite = edge.OppositeVertex<TVertex>(from);
                 if (IsEdgeBanned(from, opposite))
                     continue;
                 if (BAD(opposite))

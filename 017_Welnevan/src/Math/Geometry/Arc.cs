@@ -751,7 +751,7 @@ namespace Welnevan.Math.Geometry
 
 		public override Intersection Intersect(Circle circle, ref ApproximateComparer apx)
 		{
-			return IntersectionUtil.Intersect((ICurve2)this, circle);
+			return circle.Intersect(this, ref apx);
 		}
 
 		public override Intersection Intersect(Arc arc, ref ApproximateComparer apx)

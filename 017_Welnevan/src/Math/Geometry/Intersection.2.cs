@@ -24,6 +24,7 @@ namespace Welnevan.Math.Geometry
 	public enum IntersectionInfo
 	{
 		Nothing = 0,
+		None = Nothing,
 		EndPointOnInnerPoint = 1,
 		InnerPointOnEndPoint = 2,
 		EndPointOnEndPoint = 4,
@@ -34,6 +35,11 @@ namespace Welnevan.Math.Geometry
 		/// <summary>
 		/// Any is 63, the union of all six info bits (1 + 2 + 4 + 8 + 16 + 32).
 		/// </summary>
-		Any = EndPointOnInnerPoint | InnerPointOnEndPoint | EndPointOnEndPoint | CommonLine | CommonCircle | Tangent
+		Any = EndPointOnInnerPoint | InnerPointOnEndPoint | EndPointOnEndPoint | CommonLine | CommonCircle | Tangent,
+
+		/// <summary>
+		/// A point lies on a line (not one of the six bits of Any).
+		/// </summary>
+		PointOnLine = 64
 	}
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Topology = Welnevan.Math.Topology;
 using Welnevan.Math.LinearAlgebra;
-using Welnevan.Math.BaseDataStructures;
 
 namespace Welnevan.Math.Geometry
 {

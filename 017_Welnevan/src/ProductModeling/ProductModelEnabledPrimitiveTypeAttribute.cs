@@ -1,0 +1,4 @@
+namespace Welnevan.ProductModeling
+{
+	public class ProductModelEnabledPrimitiveTypeAttribute : System.Attribute { }
+}
