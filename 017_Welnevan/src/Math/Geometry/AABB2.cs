@@ -195,6 +195,11 @@ namespace Welnevan.Math.Geometry
         public Interval IntervalOnAxis(Axis axis) { return axis == Axis.X ? new Interval(Min.x, Max.x) : new Interval(Min.y, Max.y); }
 
         /// <summary>
+        /// The box as a counterclockwise polygon.
+        /// </summary>
+        public SimplePolygon2 ToPolygon() { return new SimplePolygon2(Corners); }
+
+        /// <summary>
         /// The box around the transformed corners.
         /// </summary>
         public AABB2 Transform(ref Matrix3x3 m)

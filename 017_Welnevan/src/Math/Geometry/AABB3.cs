@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using Welnevan.Math.LinearAlgebra;
+using Welnevan.Math.Topology;
 
 namespace Welnevan.Math.Geometry
 {
@@ -38,6 +39,11 @@ namespace Welnevan.Math.Geometry
             foreach (var p in points)
                 UnionWith(p);
         }
+
+        /// <summary>
+        /// The box around the vertices' coordinates.
+        /// </summary>
+        public AABB3(IEnumerable<IVertex3> vertices) : this(vertices.Select(v => v.Coords)) { }
 
         public double SizeX { get { return Max.x - Min.x; } }
         public double SizeY { get { return Max.y - Min.y; } }

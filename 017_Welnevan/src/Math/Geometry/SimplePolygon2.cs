@@ -398,6 +398,47 @@ namespace Welnevan.Math.Geometry
         }
 
         /// <summary>
+        /// The pieces of the arc that lie inside the polygon, in the arc's direction.
+        /// </summary>
+        public List<Arc> CutByContour(Arc arc)
+        {
+            var apx = ApproximateComparer.Default;
+            var angles = new List<double> { 0, arc.SweepAngle };
+            foreach (var edge in ContourLines)
+            {
+                var isec = arc.Intersect(edge, ref apx);
+                var points = new List<Vect2>();
+                if (isec.IntersectionType == IntersectionType.Point)
+                    points.Add(isec.GetVect2());
+                else if (isec.IntersectionType == IntersectionType.LineSegment)
+                {
+                    points.Add(isec.GetLineSegment2().Start);
+                    points.Add(isec.GetLineSegment2().End);
+                }
+                foreach (var p in points)
+                {
+                    double a = (p - arc.Center).Angle - arc.StartAngle;
+                    a %= BaseMath.TwoPI;
+                    if (a < 0)
+                        a += BaseMath.TwoPI;
+                    if (a <= arc.SweepAngle)
+                        angles.Add(a);
+                }
+            }
+            angles.Sort();
+            var pieces = new List<Arc>();
+            for (int i = 0; i + 1 < angles.Count; i++)
+            {
+                double sweep = angles[i + 1] - angles[i];
+                if (apx.IsZero(sweep * arc.Radius))
+                    continue;
+                if (ContainsPointInside(arc.PointAtAngle(arc.StartAngle + angles[i] + sweep / 2), ref apx))
+                    pieces.Add(new Arc(arc.Center, arc.Radius, arc.StartAngle + angles[i], sweep));
+            }
+            return pieces;
+        }
+
+        /// <summary>
         /// True when the incoming segment and the outgoing segment overlap on a common piece.
         /// </summary>
         public static bool IncomingLinePointOneIsCovered(LineSegment2 incoming, LineSegment2 outgoing)

@@ -22,6 +22,16 @@ namespace Welnevan.Math.Geometry
         /// </summary>
         public Matrix4x4 InverseTransformation { get; private set; }
 
+        /// <summary>
+        /// True when p lies in the polygon's plane (within the default tolerance) and inside the
+        /// polygon or on its border.
+        /// </summary>
+        public bool ContainsPoint(Vect3 p)
+        {
+            Vect3 local = InverseTransformation.HomogeneTransform(p);
+            return ApproximateComparer.Default.IsZero(local.z) && Polygon2.ContainsPoint(local.XY);
+        }
+
         public SimplePolygon3(SimplePolygon2 polygon2, Vect3 origin, Vect3 normal, Matrix4x4 transformation)
         {
             Polygon2 = polygon2;

@@ -44,6 +44,11 @@ namespace Welnevan.Math.LinearAlgebra
 
         public Vect2(Vect2 v) : this(v.x, v.y) { }
 
+        /// <summary>
+        /// The x and y of a 3-D vector.
+        /// </summary>
+        public Vect2(Vect3 v) : this(v.x, v.y) { }
+
         #endregion
 
         #region Properties
@@ -173,6 +178,11 @@ namespace Welnevan.Math.LinearAlgebra
         public void Scale(double s) { x *= s; y *= s; }
 
         public void Negate() { x = -x; y = -y; }
+
+        /// <summary>
+        /// Rotates this vector in place counterclockwise by angle (radians) about the origin.
+        /// </summary>
+        public void Rotate(double angle) { this = Rotate(this, angle); }
 
         public void NormalizeInplace()
         {

@@ -196,6 +196,10 @@ namespace Welnevan.Math.LinearAlgebra
         /// </summary>
         public void Rotate(double angle, Vect3 axis, Vect3 offset) { this = offset + Rotate(this - offset, angle, axis); }
 
+        public void Rotate(double angle, Axis axis) { this = Rotate(this, angle, axis); }
+
+        public void Rotate(double angle, Axis axis, Vect3 offset) { this = offset + Rotate(this - offset, angle, axis); }
+
         #endregion
 
         #region Static vector functions
