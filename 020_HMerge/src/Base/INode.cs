@@ -5,7 +5,8 @@ namespace HMerge.Base
     public enum NodeType
     {
         Leaf,
-        Composite
+        Composite,
+        Value = Leaf
     }
 
     /// <summary>
