@@ -66,7 +66,7 @@ namespace FwkEditor3D
             get { return horibleTimerByFred; }
         }
 
-        public static void CheckContextMenuStrip(Control control, ContextMenuStrip menu, BuildtecComponents.VelranexMenuStripButton stripMenuButton)
+        public static void CheckContextMenuStrip(Control control, ContextMenuStrip menu, EvnoroComponents.VelranexMenuStripButton stripMenuButton)
         {
             // The "as" cast gives null for any control that is not a MainForm, so this walks up
             // the parent chain until it reaches the hosting MainForm or runs out of parents.
@@ -124,7 +124,7 @@ namespace FwkEditor3D
             else
             {
 
-                BuildtecComponents.VelranexMenuStripButton stripMenuButton = (ObjectsToCheck.ElementAt(1) as BuildtecComponents.VelranexMenuStripButton);
+                EvnoroComponents.VelranexMenuStripButton stripMenuButton = (ObjectsToCheck.ElementAt(1) as EvnoroComponents.VelranexMenuStripButton);
 
                 System.Drawing.Point caretLocation = menu.PointToClient(Cursor.Position);
                 if (caretLocation.X < 0 || caretLocation.Y < 0 || caretLocation.X >= menu.Size.Width || caretLocation.Y >= menu.Size.Height)

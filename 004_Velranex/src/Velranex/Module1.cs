@@ -1,4 +1,4 @@
-using BuildtecComponents;
+using EvnoroComponents;
 using DevComponents.DotNetBar;
 using HDialogsControllers;
 using HDialogsDataModels;

@@ -1,0 +1,11 @@
+using DevComponents.DotNetBar;
+
+namespace EvnoroComponents
+{
+    /// <summary>
+    /// The program's label: a DotNetBar LabelX.
+    /// </summary>
+    public class VelranexLabel : LabelX
+    {
+    }
+}
