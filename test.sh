@@ -7,7 +7,7 @@ RUNNER=$(ls "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.
 DLL=tests/Velranex.Tests/bin/Debug/net48/Velranex.Tests.dll
 OUT=$(mktemp)
 if [ -z "$DISPLAY" ]; then RUN="xvfb-run -a -s '-screen 0 1280x1024x24'"; else RUN=""; fi
-eval $RUN mono "$RUNNER" "$DLL" -noappdomain -parallel none -xml tests/results.xml "$@" 2>&1 | tee "$OUT"
+eval $RUN mono "$RUNNER" "$DLL" -noappdomain -parallel none "$@" 2>&1 | tee "$OUT"
 RC=$?
 TOTAL=$(grep -o 'Total: [0-9]*' "$OUT" | tail -1 | grep -o '[0-9]*')
 FAILED=$(grep -o 'Failed: [0-9]*' "$OUT" | tail -1 | grep -o '[0-9]*')
