@@ -45,7 +45,7 @@ namespace Welnevan.ProductModeling.Data
 
         private void ForwardMessageToEventAggregator(RepositoryChangedMessage obj)
         {
-            CoreEvents.PublishOnCurrentThread(_eventAggregator, obj);
+            _eventAggregator.PublishOnCurrentThread(obj);
         }
     }
 }

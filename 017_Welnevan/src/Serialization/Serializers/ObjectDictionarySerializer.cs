@@ -83,7 +83,7 @@ namespace Welnevan.Serialization.Serializers
 
         private static IEnumerable<Tuple<object, NodeType>> FormatStuff(IEnumerable<object> asd, bool child)
         {
-            var nt = child ? NodeType.Element : NodeType.WeakElement;
+            var nt = child ? NodeType.Child : NodeType.Ref;
             return asd.Select(o => new Tuple<object, NodeType>(o, nt));
         }
 

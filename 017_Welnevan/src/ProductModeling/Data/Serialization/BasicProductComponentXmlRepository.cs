@@ -9,7 +9,6 @@ using Welnevan.ProductModeling.Data.Errors;
 using Welnevan.ProductModeling.DefinitionDOM;
 using Welnevan.ProductModeling.DefinitionDOM.AggregateRootGraph;
 using Welnevan.ProductModeling.DefinitionDOM.MetaObjects;
-using CoreEvents = Welnevan.Utils.Common.CoreEvents;
 using Log = Welnevan.Utils.Log;
 using Welnevan.ModelMapping.Data;
 

@@ -99,7 +99,7 @@ namespace Welnevan.ProductModeling.DefinitionDOM.AggregateRootGraph
 
 			// The changed node is sent as the source so that its own cached copy is dropped along
 			// with those of its dependents.
-			CoreEvents.PublishOnCurrentThread(_eventAggregator, new AggregateRootsInvalidatedMessage(dependantEntries, new AggregateRootsInvalidatedMessage.Entry(changedNode)));
+			_eventAggregator.PublishOnCurrentThread(new AggregateRootsInvalidatedMessage(dependantEntries, new AggregateRootsInvalidatedMessage.Entry(changedNode)));
 		}
 
 		private readonly IEventAggregator _eventAggregator;
