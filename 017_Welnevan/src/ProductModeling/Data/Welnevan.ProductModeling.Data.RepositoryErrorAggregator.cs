@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 using Welnevan.ProductModeling.Data.Errors;
+using Welnevan.Utils;
 
 namespace Welnevan.ProductModeling.Data
 {

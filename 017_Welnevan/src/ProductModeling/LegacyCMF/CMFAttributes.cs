@@ -39,7 +39,7 @@ namespace Welnevan.ProductModeling.LegacyCMF
     /// <summary>
     /// Specifies the id for a CMF object.
     /// </summary>
-    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Struct | AttributeTargets.Enum, Inherited = true)]
+    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Struct | AttributeTargets.Enum | AttributeTargets.Property, Inherited = true)]
     public class IdAttribute : Attribute
     {
     }

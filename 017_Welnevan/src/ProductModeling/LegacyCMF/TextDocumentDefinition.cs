@@ -72,6 +72,15 @@ namespace Welnevan.ProductModeling.LegacyCMF
             return CreateAndRegister(library, (IEnumerable<string>)searchPatterns);
         }
 
+        /// <summary>
+        /// Writes the Text of the root ManagedText as UTF-8; the stream stays open.
+        /// </summary>
+        public override void Serialize(object rootObject, Stream stream, ManagedSerializationContext ctx)
+        {
+            using (var writer = new StreamWriter(stream, new System.Text.UTF8Encoding(false), 4096, true))
+                writer.Write(((ManagedText)rootObject).Text);
+        }
+
         public override object Deserialize(Stream stream, ManagedDeserializationContext ctx)
         {
             // The whole stream becomes the Text of a single ManagedText. StreamReader detects the

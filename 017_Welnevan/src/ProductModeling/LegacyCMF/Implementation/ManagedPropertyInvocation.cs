@@ -56,6 +56,11 @@ namespace Welnevan.ProductModeling.LegacyCMF.Implementation
             throw new InvalidOperationException("ManagedPropertyInvocator.Proceed() Must not be called!");
         }
 
+        public IInvocationProceedInfo CaptureProceedInfo()
+        {
+            throw new InvalidOperationException("ManagedPropertyInvocator.CaptureProceedInfo() Must not be called!");
+        }
+
         public virtual void InvokeMethodOnTarget()
         {
             // Calls the accessor on the target object, not the proxy, so the processors are not

@@ -1,6 +1,6 @@
 using System;
 
-namespace Welnevan.ProductModeling.Data
+namespace Welnevan.ProductModeling
 {
     /// <summary>
     /// The version of a product model (major.minor).
