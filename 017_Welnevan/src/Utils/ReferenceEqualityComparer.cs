@@ -4,14 +4,25 @@ using System.Runtime.CompilerServices;
 namespace Welnevan.Utils
 {
     /// <summary>
-    /// Compares objects by identity, ignoring any Equals and GetHashCode overrides.
+    /// Compares by identity, ignoring any Equals/GetHashCode override.
     /// </summary>
     public class ReferenceEqualityComparer<T> : IEqualityComparer<T> where T : class
     {
-        public bool Equals(T x, T y) { return ReferenceEquals(x, y); }
+        public bool Equals(T x, T y)
+        {
+            return ReferenceEquals(x, y);
+        }
 
-        public int GetHashCode(T obj) { return RuntimeHelpers.GetHashCode(obj); }
+        public int GetHashCode(T obj)
+        {
+            return RuntimeHelpers.GetHashCode(obj);
+        }
     }
 
-    public class ReferenceEqualityComparer : ReferenceEqualityComparer<object> { }
+    /// <summary>
+    /// The comparer for objects of any type.
+    /// </summary>
+    public class ReferenceEqualityComparer : ReferenceEqualityComparer<object>
+    {
+    }
 }
