@@ -70,7 +70,7 @@ namespace Kernel.dotnet.MemoryBuffer
         }
     }
 
-    public unsafe class HN_MemorySizer : IHN_MemoryWriter, System.IDisposable
+    public unsafe partial class HN_MemorySizer : IHN_MemoryWriter, System.IDisposable
     {
         protected unsafe H_MemorySizer* nativeSizer;
         public unsafe HN_MemorySizer()
