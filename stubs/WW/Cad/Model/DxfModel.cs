@@ -163,3 +163,28 @@ namespace WW.Cad.Model
         }
     }
 }
+
+namespace WW.Cad.Model
+{
+    /// <summary>A reference to a model object; references to the same object are equal, and Null refers to none.</summary>
+    public sealed class DxfObjectReference
+    {
+        private readonly object _target;
+
+        public static readonly DxfObjectReference Null = new DxfObjectReference(null);
+
+        private DxfObjectReference(object target)
+        {
+            _target = target;
+        }
+
+        public static DxfObjectReference GetReference(object target) => target == null ? Null : new DxfObjectReference(target);
+
+        public object Value => _target;
+
+        public override bool Equals(object obj) => obj is DxfObjectReference r && ReferenceEquals(r._target, _target);
+        public override int GetHashCode() => _target == null ? 0 : System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(_target);
+        public static bool operator ==(DxfObjectReference a, DxfObjectReference b) => Equals(a, b);
+        public static bool operator !=(DxfObjectReference a, DxfObjectReference b) => !Equals(a, b);
+    }
+}

@@ -283,6 +283,33 @@ namespace WW.Cad.Model.Entities
                     invoker?.Undone(this);
                 }
             }
+
+            /// <summary>Removing the entity at an index as an undoable command; undo puts it back there.</summary>
+            public class Remove : IUndoableCommand
+            {
+                private readonly DxfEntityCollection _collection;
+                private readonly int _index;
+                private readonly DxfEntity _entity;
+
+                public Remove(DxfEntityCollection collection, int index)
+                {
+                    _collection = collection;
+                    _index = index;
+                    _entity = collection[index];
+                }
+
+                public void Do(CommandInvoker invoker)
+                {
+                    _collection.Remove(_entity);
+                    invoker?.Done(this);
+                }
+
+                public void Undo(CommandInvoker invoker)
+                {
+                    _collection.Insert(System.Math.Min(_index, _collection.Count), _entity);
+                    invoker?.Undone(this);
+                }
+            }
         }
     }
 

@@ -131,6 +131,8 @@ namespace WW.Cad.Model.Entities
 
                     public Point2D Position { get; set; }
                     public double Bulge { get; set; }
+                    public double X => Position.X;
+                    public double Y => Position.Y;
 
                     /// <summary>Transforms the position; a mirroring transform reverses the bulge.</summary>
                     public void TransformMe(Matrix4D m)

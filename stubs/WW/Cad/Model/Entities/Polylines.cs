@@ -55,6 +55,13 @@ namespace WW.Cad.Model.Entities
             Position = position;
         }
 
+        public DxfVertex2D(double x, double y) : this(new Point2D(x, y))
+        {
+        }
+
+        public double X => Position.X;
+        public double Y => Position.Y;
+
         public Point2D Position { get; set; }
         public double Bulge { get; set; }
         public double StartWidth { get; set; }
@@ -125,6 +132,7 @@ namespace WW.Cad.Model.Entities
 
     public class DxfVertex2DCollection : List<DxfVertex2D>, IVertex2DCollection
     {
+        public void Add(Point2D position) => Add(new DxfVertex2D(position));
         public IVertex2D GetIVertex2D(int index) => this[index];
     }
 
@@ -223,6 +231,8 @@ namespace WW.Cad.Model.Entities
             public double Bulge { get; set; }
             public double StartWidth { get; set; }
             public double EndWidth { get; set; }
+            public double X => Position.X;
+            public double Y => Position.Y;
 
             public void CopyFrom(Vertex other)
             {
