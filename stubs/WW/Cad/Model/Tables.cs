@@ -129,7 +129,12 @@ namespace WW.Cad.Model.Tables
         public DxfModel Model
         {
             get { return Entities.Model; }
-            internal set { Entities.Model = value; }
+            internal set
+            {
+                Entities.Model = value;
+                foreach (var e in Entities)
+                    e.Model = value;
+            }
         }
     }
 
