@@ -40,6 +40,16 @@ namespace Welnevan.Math.Geometry
 		/// <summary>
 		/// A point lies on a line (not one of the six bits of Any).
 		/// </summary>
-		PointOnLine = 64
+		PointOnLine = 64,
+
+		/// <summary>
+		/// For a ray meeting a segment or a point: the hit is at an end of the segment
+		/// (OnBounds), at the start of the ray (FromStart), at the start of the ray inside the
+		/// segment (Internal), or ray and segment run along one line (Parallel).
+		/// </summary>
+		OnBounds = 128,
+		FromStart = 256,
+		Internal = 512,
+		Parallel = 1024
 	}
 }

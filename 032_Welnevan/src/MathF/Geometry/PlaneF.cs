@@ -656,6 +656,15 @@ namespace Welnevan.MathF.Geometry
 			z = rnd;
 		}
 
+		/// <summary>
+		/// True when p lies in the box or on its border.
+		/// </summary>
+		public bool ContainsPoint(Vect3F p) {
+			var d = p - _center;
+			return Abs(d * _orientation.Column1) <= _halfSize1 && Abs(d * _orientation.Column2) <= _halfSize2 &&
+				Abs(d * _orientation.Column3) <= _halfSize3;
+		}
+
 		public IBoundingBox3F Transform(ref Matrix4F t) {
 			// t is passed by ref and normalized in place, so the caller's matrix is changed.
 			t.Normalize();

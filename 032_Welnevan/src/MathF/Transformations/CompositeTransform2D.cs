@@ -1,5 +1,4 @@
 using System;
-using Welnevan.FrameworkCore.Serialization.Xml;
 using Welnevan.Math;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.ProductModeling;

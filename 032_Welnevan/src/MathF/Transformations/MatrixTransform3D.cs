@@ -4,7 +4,6 @@ using Welnevan.Math;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.ProductModeling;
 using System.CodeDom;
-using Welnevan.MathF.Rigid;
 
 namespace Welnevan.MathF.Transformations
 {

@@ -9,7 +9,6 @@ using Welnevan.MathF.Extrusion;
 using Welnevan.MathF.LinearAlgebra;
 using Welnevan.MathF.Topology;
 using Welnevan.Utils;
-using Poly2Tri;
 
 namespace Welnevan.MathF.Utils
 {
