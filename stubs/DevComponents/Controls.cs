@@ -1,0 +1,205 @@
+// Replacement for DevComponents DotNetBar, written from its callers (not the maker's code): the
+// stand-alone controls. Each derives from the matching Windows Forms control; style settings are
+// kept as set.
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace DevComponents.DotNetBar
+{
+    /// <summary>Shows a tooltip text for controls that carry one.</summary>
+    internal static class Tooltips
+    {
+        private static ToolTip _tip;
+
+        internal static void Set(Control control, string text)
+        {
+            if (_tip == null) _tip = new ToolTip();
+            _tip.SetToolTip(control, text);
+        }
+    }
+
+    /// <summary>A button; with AutoCheckOnClick it toggles Checked, with sub-items a click drops them down.</summary>
+    public class ButtonX : Button, IItemHost
+    {
+        private string _tooltip = "";
+        private bool _checked;
+
+        public ButtonX()
+        {
+            SubItems = new SubItemsCollection((IItemHost)this);
+        }
+
+        public SubItemsCollection SubItems { get; }
+        public eButtonColor ColorTable { get; set; }
+        public eDotNetBarStyle Style { get; set; }
+        public RoundRectangleShapeDescriptor Shape { get; set; }
+        public eButtonTextAlignment TextAlignment { get; set; }
+        public int ImageTextSpacing { get; set; }
+        public bool AutoCheckOnClick { get; set; }
+
+        public eImagePosition ImagePosition
+        {
+            get { return TextImageRelation == TextImageRelation.ImageAboveText ? eImagePosition.Top : TextImageRelation == TextImageRelation.TextBeforeImage ? eImagePosition.Right : eImagePosition.Left; }
+            set { TextImageRelation = value == eImagePosition.Top ? TextImageRelation.ImageAboveText : value == eImagePosition.Right ? TextImageRelation.TextBeforeImage : TextImageRelation.ImageBeforeText; }
+        }
+
+        public bool Checked
+        {
+            get { return _checked; }
+            set
+            {
+                if (_checked == value) return;
+                _checked = value;
+                FlatStyle = value ? FlatStyle.Flat : FlatStyle.Standard;
+                Invalidate();
+            }
+        }
+
+        public string Tooltip
+        {
+            get { return _tooltip; }
+            set
+            {
+                _tooltip = value ?? "";
+                Tooltips.Set(this, _tooltip);
+            }
+        }
+
+        protected override void OnClick(EventArgs e)
+        {
+            if (AutoCheckOnClick) Checked = !Checked;
+            base.OnClick(e);
+            if (SubItems.Count == 0) return;
+            var menu = new ContextMenuStrip();
+            ItemViews.Fill(menu.Items, SubItems, true);
+            menu.Closed += (s, a) => ItemViews.Release(menu.Items);
+            menu.Show(this, new Point(0, Height));
+        }
+
+        Control IItemHost.HostControl
+        {
+            get { return this; }
+        }
+
+        void IItemHost.ItemsChanged()
+        {
+        }
+    }
+
+    public class LabelX : Label
+    {
+    }
+
+    /// <summary>A panel; its style is kept as set.</summary>
+    public class PanelEx : Panel
+    {
+        public Color CanvasColor { get; set; }
+        public eDotNetBarStyle ColorSchemeStyle { get; set; }
+        public ItemStyle Style { get; } = new ItemStyle();
+    }
+
+    /// <summary>A property grid.</summary>
+    public class AdvPropertyGrid : PropertyGrid
+    {
+        public Color GridLinesColor
+        {
+            get { return LineColor; }
+            set { LineColor = value; }
+        }
+    }
+
+    public class ExpandedChangeEventArgs : EventArgs
+    {
+    }
+
+    public delegate void ExpandChangeEventHandler(object sender, ExpandedChangeEventArgs e);
+
+    /// <summary>An expandable panel (the callers use only the type).</summary>
+    public class ExpandablePanel : Panel
+    {
+    }
+}
+
+namespace DevComponents.DotNetBar.Controls
+{
+    /// <summary>A group box with a caption; its style is kept as set.</summary>
+    public class GroupPanel : GroupBox
+    {
+        public Color CanvasColor { get; set; }
+        public eDotNetBarStyle ColorSchemeStyle { get; set; }
+        public bool DrawTitleBox { get; set; }
+        public ElementStyle Style { get; } = new ElementStyle();
+    }
+
+    public class TextBoxX : TextBox
+    {
+        public ElementStyle Border { get; } = new ElementStyle();
+    }
+
+    /// <summary>A check box; CheckedChanging lets a handler refuse the change.</summary>
+    public class CheckBoxX : CheckBox
+    {
+        public eCheckBoxStyle CheckBoxStyle { get; set; }
+        public object CheckValue { get; set; }
+
+        public event CheckBoxXChangeEventHandler CheckedChanging;
+
+        protected override void OnClick(EventArgs e)
+        {
+            var args = new CheckBoxXChangeEventArgs();
+            CheckedChanging?.Invoke(this, args);
+            if (args.Cancel) return;
+            base.OnClick(e);
+        }
+    }
+
+    public class CheckBoxXChangeEventArgs : EventArgs
+    {
+        public bool Cancel { get; set; }
+    }
+
+    public delegate void CheckBoxXChangeEventHandler(object sender, CheckBoxXChangeEventArgs e);
+
+    public class ComboBoxEx : ComboBox
+    {
+    }
+
+    public class DataGridViewX : DataGridView
+    {
+        public bool PaintEnhancedSelection { get; set; }
+    }
+
+    public class ProgressBarX : ProgressBar
+    {
+    }
+
+    /// <summary>A rich text box; RichTextBox gives the box itself.</summary>
+    public class RichTextBoxEx : RichTextBox
+    {
+        public ElementStyle BackgroundStyle { get; } = new ElementStyle();
+
+        public RichTextBox RichTextBox
+        {
+            get { return this; }
+        }
+    }
+
+    /// <summary>A track bar whose value moves by Step.</summary>
+    public class Slider : TrackBar
+    {
+        public int Step
+        {
+            get { return SmallChange; }
+            set { SmallChange = value; }
+        }
+
+        public bool TrackMarker { get; set; }
+        public bool EnableMarkup { get; set; }
+        public bool LabelVisible { get; set; }
+        public eSliderLabelPosition LabelPosition { get; set; }
+        public string IncreaseTooltip { get; set; }
+        public string DecreaseTooltip { get; set; }
+    }
+}
