@@ -25,5 +25,9 @@ namespace Kernel.dotnet
 		{
 			pointer = null;
 		}
+
+		public virtual void Release()
+		{
+		}
 	}
 }

@@ -6,6 +6,10 @@ namespace Kernel.dotnet
 {
     public class HN_CrossSectionDimensionConfig : NativeObjectBase, IDisposable
     {
+        public unsafe HN_CrossSectionDimensionConfig(H_CrossSectionDimensionConfig* t) : base(t)
+        {
+        }
+
         /// <summary>
         /// The finalizer path also ends in Dispose(true); either way only the pointer is cleared
         /// and no native free is made here.

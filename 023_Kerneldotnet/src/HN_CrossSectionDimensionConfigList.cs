@@ -6,6 +6,10 @@ namespace Kernel.dotnet
 {
     public class HN_CrossSectionDimensionConfigList : NativeListBase, IDisposable
     {
+        public unsafe HN_CrossSectionDimensionConfigList(H_CrossSectionDimensionConfigList* t) : base(t)
+        {
+        }
+
         [HandleProcessCorruptedStateExceptions]
         protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {

@@ -43,7 +43,7 @@ namespace Kernel.dotnet
         /// </summary>
         private void ClearPointer()
         {
-            this.pointer = 0;
+            this.pointer = null;
         }
 
         /// <summary>

@@ -7,6 +7,10 @@ namespace Kernel.dotnet
 
     public partial class HN_ExcelCellStylePtr : ExcelCellStyleBase, IDisposable
     {
+        public unsafe HN_ExcelCellStylePtr(H_ExcelCellStyle* t) : base(t)
+        {
+        }
+
         private void ReleaseOnDispose()
         {
             this.Release();

@@ -6,6 +6,10 @@ namespace Kernel.dotnet
 {
     public class HN_LayerPtr : LayerPointerWrapper, IDisposable
     {
+        public unsafe HN_LayerPtr(H_Layer* t) : base(t)
+        {
+        }
+
         protected virtual unsafe void Dispose(bool managed)
         {
         }

@@ -7,6 +7,10 @@ namespace Kernel.dotnet
 
     public unsafe class HN_OtherConfiguration : OtherConfigurationBase, IDisposable
     {
+        public HN_OtherConfiguration(H_OtherConfiguration* t) : base(t)
+        {
+        }
+
         /// <summary>
         /// DimensionConfiguration
         /// </summary>
@@ -18,7 +22,7 @@ namespace Kernel.dotnet
         }
         private void ClearPointer()
         {
-            this.pointer = 0;
+            this.pointer = null;
         }
 
         /// <summary>

@@ -1,6 +1,5 @@
 using System;
-using Kernel.dotnet.Layer;
-using Kernel.dotnet.Object;
+using Layer;
 using System.Runtime.InteropServices;
 
 namespace Kernel.dotnet

@@ -2,7 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 using GlmSharp;
 using Kernel.dotnet.color;
-using Kernel.dotnet.Layer;
+using Layer;
 
 namespace Kernel.dotnet
 {

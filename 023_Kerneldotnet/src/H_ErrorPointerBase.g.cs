@@ -4,6 +4,10 @@ namespace Kernel.dotnet
 {
 	public class H_ErrorPtr : ErrorPointerBase
 	{
+		public unsafe H_ErrorPtr(H_Error* t) : base(t)
+		{
+		}
+
 		public unsafe virtual void PopId()
 		{
 			Module1.fwl(pointer);

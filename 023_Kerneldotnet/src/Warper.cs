@@ -14,6 +14,9 @@ namespace Kernel.dotnet
 	/// Objet qui encapsule un objet natif de type HN_LengthPartPtr
 	/// </summary>
 	public class HN_LengthPartPtr : PartDataBase {
+		public unsafe HN_LengthPartPtr(H_LengthPart* t) : base(t) {
+		}
+
 		/// <summary>
 		/// Checked and the cached article fields live only on the managed side; nothing here writes
 		/// them to the native part.
@@ -125,6 +128,9 @@ namespace Kernel.dotnet
 	/// Objet qui encapsule un objet natif de type HN_LengthArticleSet
 	/// </summary>
 	public class HN_LengthArticleSet : LengthArticleSetHandle {
+		public unsafe HN_LengthArticleSet(H_LengthArticleSet* t) : base(t) {
+		}
+
 		private string description;
 		private bool saw;
 		private bool print;
@@ -231,6 +237,9 @@ namespace Kernel.dotnet
 	/// Objet qui encapsule un objet natif de type H_OrderListPart
 	/// </summary>
 	public class HN_OrderListPartPtr : OrderListPartHandle {
+		public unsafe HN_OrderListPartPtr(H_OrderListPart* t) : base(t) {
+		}
+
 		/// <summary>
 		/// The native short is boxed; unbox it as short, not int.
 		/// </summary>
@@ -657,6 +666,9 @@ namespace Kernel.dotnet {
 	/// Objet qui encapsule un objet natif de type H_DoubleVariableExpression
 	/// </summary>
 	public class H_DoubleVariableExpressionPtr : DoubleVariableExpressionHandle {
+		public unsafe H_DoubleVariableExpressionPtr(H_DoubleVariableExpression* t) : base(t) {
+		}
+
 		/// <summary>
 		/// Hides object.GetType and returns the native expression kind as an int, not a
 		/// System.Type.
@@ -669,6 +681,9 @@ namespace Kernel.dotnet {
 	/// Objet qui encapsule un objet natif de type H_DoubleVariableDistanceExpression
 	/// </summary>
 	public class H_DoubleVariableDistanceExpressionPtr : H_DoubleVariableExpressionPtr {
+		public unsafe H_DoubleVariableDistanceExpressionPtr(H_DoubleVariableExpression* t) : base(t) {
+		}
+
 		/// <summary>
 		/// The kernel returns the address of the first node; it is read as a 64-bit value and gmd
 		/// gives that node's type.
@@ -688,6 +703,9 @@ namespace Kernel.dotnet {
 	/// Objet qui encapsule un objet natif de type H_DoubleVariableAngleExpression
 	/// </summary>
 	public class H_DoubleVariableAngleExpressionPtr : H_DoubleVariableExpressionPtr {
+		public unsafe H_DoubleVariableAngleExpressionPtr(H_DoubleVariableExpression* t) : base(t) {
+		}
+
 		/// <summary>
 		/// Angle expressions have three nodes read the same way as the distance ones.
 		/// </summary>
@@ -711,21 +729,21 @@ namespace Kernel.dotnet {
 	/// Objet qui encapsule un objet natif de type H_ERPExportConfig
 	/// </summary>
 	public class ErpExportConfigHandle {
-		protected unsafe H_ERPExportConfig* pointer;
+		protected unsafe HP_ERPExportConfig* pointer;
 		/// <summary>
 		/// Starts without a native object, so ToPointer returns null until pointer is set.
 		/// </summary>
 		public unsafe ErpExportConfigHandle() {
 			pointer = null;
 		}
-		public virtual unsafe H_ERPExportConfig* ToPointer() {
+		public virtual unsafe HP_ERPExportConfig* ToPointer() {
 			return pointer;
 		}
 		/// <summary>
 		/// Stays a no-op while pointer is still the null set by the constructor.
 		/// </summary>
 		public virtual unsafe void Release() {
-			H_ERPExportConfig* hERPExportConfig = pointer;
+			HP_ERPExportConfig* hERPExportConfig = pointer;
 			if (hERPExportConfig != null) {
 				Module1.gmm(hERPExportConfig);
 				Module1.delete((void*)hERPExportConfig, 192ul);

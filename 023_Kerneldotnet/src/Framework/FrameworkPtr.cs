@@ -8,6 +8,10 @@ namespace Kernel.dotnet.Framework
     /// </summary>
     public class FrameworkPtr : Framework3DHandle
     {
+        public unsafe FrameworkPtr(H_3DFramework* t) : base(t)
+        {
+        }
+
         private NodeTypeReferenceList nodeTypeReferenceList;
 
         private EdgeTypeReferenceList edgeTypeReferenceList;

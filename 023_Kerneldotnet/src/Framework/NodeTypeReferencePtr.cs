@@ -10,6 +10,13 @@ namespace Kernel.dotnet.Framework
     /// </summary>
     public class NodeTypeReferencePtr : TypeReferencePtr
     {
+        /// <summary>
+        /// A new native type reference, for an object pasted from the clipboard.
+        /// </summary>
+        public unsafe NodeTypeReferencePtr() : this(Module1.FrameworkTypeReference_New())
+        {
+        }
+
         [Skip] private NodeNumberingMode mNodeNumMode;
         [Skip] private bool isModelObjectValid;
 

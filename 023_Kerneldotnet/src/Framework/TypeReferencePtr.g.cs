@@ -35,6 +35,32 @@ namespace Kernel.dotnet.Framework
 
 		public bool Editable => isEditable;
 
+		public unsafe TypeReferencePtr(H_FrameworkTypeReference* ptr)
+		{
+			pointer = ptr;
+			errors = new M_Error();
+		}
+
+		/// <summary>
+		/// Rereads the name, texts, sub type and editability from the native type reference.
+		/// </summary>
+		protected virtual unsafe void UpdateData()
+		{
+			name = new string(Module1.FrameworkTypeReference_Name(pointer));
+			description = new string(Module1.FrameworkTypeReference_Description(pointer));
+			idCode = new string(Module1.FrameworkTypeReference_IdCode(pointer));
+			subType = Module1.FrameworkTypeReference_SubType(pointer);
+			isEditable = Module1.FrameworkTypeReference_IsEditable(pointer);
+		}
+
+		/// <summary>
+		/// The native type reference belongs to its framework; the wrapper only lets go of it.
+		/// </summary>
+		public virtual unsafe void Release()
+		{
+			pointer = null;
+		}
+
 		public unsafe bool IsUsed
 		{
 			get

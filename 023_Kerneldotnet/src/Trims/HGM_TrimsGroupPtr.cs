@@ -2,6 +2,10 @@ namespace Kernel.dotnet.Trims
 {
     public class HGM_TrimsGroupPtr : TrimsGroupHandle
     {
+        public unsafe HGM_TrimsGroupPtr(HGM_TrimsGroup* t) : base(t)
+        {
+        }
+
         /// <summary>
         /// Converts the kernel's native string for the given trims type into a managed string.
         /// </summary>

@@ -638,6 +638,32 @@ namespace Kernel.dotnet.EPD
             // staying non-null.
             this._transportList = new ObservableCollection<string>();
         }
+
+        /// <summary>
+        /// Refills the list with the means of transport the kernel knows.
+        /// </summary>
+        public unsafe void Init()
+        {
+            this._transportList.Clear();
+            int count = Module1.EPD_TransportCount();
+            for (int i = 0; i < count; i++)
+            {
+                this._transportList.Add(new string(Module1.EPD_TransportName(i)));
+            }
+        }
+
+        /// <summary>
+        /// Gives the job the transport distance entered for each means of transport.
+        /// </summary>
+        public unsafe void SetTransportDistanceList(List<KeyValuePair<string, double>> distances, IntPtr job)
+        {
+            foreach (KeyValuePair<string, double> distance in distances)
+            {
+                IntPtr name = Marshal.StringToHGlobalUni(distance.Key);
+                Module1.EPD_SetTransportDistance((H_Job*)job.ToPointer(), (char*)name.ToPointer(), distance.Value);
+                Marshal.FreeHGlobal(name);
+            }
+        }
     }
 }
 
@@ -650,6 +676,16 @@ namespace Kernel.dotnet.ExcelIO
 
         public HN_ExcelIO()
         {
+        }
+
+        /// <summary>
+        /// Has the kernel write the rows held by the native Excel data to the file.
+        /// </summary>
+        public unsafe void MapToDictionary(H_ExcelIO* excelIO, string filePath)
+        {
+            IntPtr path = Marshal.StringToHGlobalUni(filePath);
+            NativeKernel.ExcelIO_Export(excelIO, (char*)path.ToPointer());
+            Marshal.FreeHGlobal(path);
         }
     }
 }

@@ -1,0 +1,9 @@
+namespace Kernel.dotnet.AutoUpdateDB
+{
+    /// <summary>
+    /// State of a database update patch.
+    /// </summary>
+    public enum ePatchState
+    {
+    }
+}

@@ -1,0 +1,22 @@
+namespace Kernel.dotnet
+{
+    public partial class HN_Scene
+    {
+        /// <summary>
+        /// Lets go of the native scene and frees the scene callback; a second call does nothing.
+        /// </summary>
+        private unsafe void ReleaseUnmanaged()
+        {
+            if (this._sceneCallback != null)
+            {
+                Module1.delete(this._sceneCallback);
+                this._sceneCallback = null;
+            }
+            if (this._scene != null)
+            {
+                Module1.delete(this._scene);
+                this._scene = null;
+            }
+        }
+    }
+}

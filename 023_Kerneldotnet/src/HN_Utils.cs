@@ -1,0 +1,16 @@
+namespace Kernel.dotnet
+{
+    /// <summary>
+    /// Conversions between native kernel values and managed ones.
+    /// </summary>
+    public static class HN_Utils
+    {
+        /// <summary>
+        /// The text of a native string.
+        /// </summary>
+        public static unsafe string StdString_To_String(void* nativeString)
+        {
+            return new string(Module1.StdString_CStr(nativeString));
+        }
+    }
+}

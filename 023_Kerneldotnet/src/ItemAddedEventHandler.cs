@@ -1,0 +1,4 @@
+namespace Kernel.dotnet
+{
+    public delegate void ItemAddedEventHandler(object sender, ArrayAddedEventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace Kernel.dotnet
+{
+    public delegate void ItemRemovedEventHandler(object sender, ArrayRemovedEventArgs e);
+}

@@ -1,0 +1,6 @@
+using System;
+
+namespace Kernel.dotnet
+{
+    public delegate void ListClearedEventHandler(object sender, EventArgs e);
+}

@@ -1,0 +1,68 @@
+namespace Kernel.dotnet
+{
+    /// <summary>
+    /// Language of a text. NONE stands for the program language of the user; the named languages are
+    /// the user languages in the order the report generator shows their flags.
+    /// </summary>
+    public enum eLanguageCode
+    {
+        NONE = -1,
+        LNG_USER1 = 0,
+        LNG_USER2,
+        LNG_USER3,
+        LNG_USER4,
+        LNG_USER5,
+        LNG_USER6,
+        LNG_USER7,
+        LNG_USER8,
+        LNG_USER9,
+        LNG_USER10,
+        LNG_USER11,
+        LNG_USER12,
+        LNG_USER13,
+        LNG_USER14,
+        LNG_USER15,
+        LNG_USER16,
+        LNG_USER17,
+        LNG_USER18,
+        LNG_USER19,
+        LNG_USER20,
+        LNG_USER21,
+        LNG_USER22,
+        LNG_USER23,
+        LNG_USER24,
+        LNG_USER25,
+        LNG_USER26,
+        LNG_ZUGFERD,
+        LNG_UNKNOWN,
+        LNG_COUNT,
+        LANGUAGE_CODE_LAST_ELEMENT = LNG_COUNT,
+        /// <summary>The developer language.</summary>
+        _UNKNOWN_ = LNG_UNKNOWN,
+        GERMAN = LNG_USER1,
+        ENGLISH_UK = LNG_USER2,
+        FRENCH = LNG_USER3,
+        DUTCH = LNG_USER4,
+        ITALIAN = LNG_USER5,
+        PORTUGUESE = LNG_USER6,
+        POLISH = LNG_USER7,
+        SWEDISH = LNG_USER8,
+        NORWEGIAN = LNG_USER9,
+        DANISH = LNG_USER10,
+        CZECH = LNG_USER11,
+        RUSSIAN = LNG_USER12,
+        SPANISH = LNG_USER13,
+        PORTUGUESE_BRASIL = LNG_USER14,
+        GREEK = LNG_USER15,
+        BELARUSIAN = LNG_USER16,
+        BULGARIAN = LNG_USER17,
+        BOSNIAN = LNG_USER18,
+        CROATIAN = LNG_USER19,
+        HUNGARIAN = LNG_USER20,
+        ROMANIAN = LNG_USER21,
+        SERBIAN = LNG_USER22,
+        SLOVAK = LNG_USER23,
+        SLOVENIAN = LNG_USER24,
+        UKRAINIAN = LNG_USER25
+    }
+}
