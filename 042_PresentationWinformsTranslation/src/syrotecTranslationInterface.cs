@@ -59,6 +59,7 @@ namespace Presentation.Winforms.Translation
         /// forms.
         /// </summary>
         public static Translation syrotecTranslationInterface;
+        public static Translation amadeusTranslationInterface { get => syrotecTranslationInterface; set => syrotecTranslationInterface = value; }
 
         /// <summary>
         /// SessionBegin.

@@ -24,6 +24,7 @@ namespace HPermissionManagement.Base
         /// PT_ALLOW_GROUP
         /// </summary>
         PT_ALLOW_GROUP = 1,
+        PT_ALLOW_DATATYPE = PT_ALLOW_ADDITIONAL,
 
     }
     /// <summary>

@@ -90,7 +90,7 @@ namespace HPermissionManagement.EditDialogPermissions
       this.Mode = PermissionUpdateMode.None;
       this.SourceMode = PermissionSourceMode.MFC;
       this.ActivatorForm.ControlClick += 
-        new HPermissionManagement.Base.ControlClickedHandler(ActivatorForm_ControlClick);
+        new HPermissionManagement.ControlClickedHandler(ActivatorForm_ControlClick);
 
       this.Populate_ActivatorPermissions(permissions);
     }

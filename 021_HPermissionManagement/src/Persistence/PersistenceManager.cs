@@ -1,5 +1,5 @@
 using HPermissionManagement.Base;
-using Microsoft.Win32;
+using System.Windows.Forms;
 using System;
 using System.IO;
 using System.Linq;
@@ -23,7 +23,7 @@ namespace HPermissionManagement.Persistence
                 SaveFileDialog sfd = new SaveFileDialog();
                 sfd.DefaultExt = ".perm";
                 sfd.Filter = "Permission backup file (.perm)|*.perm";
-                if (sfd.ShowDialog() == true)
+                if (sfd.ShowDialog() == DialogResult.OK)
                     fileName = sfd.FileName;
                 else
                     return;
@@ -46,7 +46,7 @@ namespace HPermissionManagement.Persistence
                 OpenFileDialog ofd = new OpenFileDialog();
                 ofd.DefaultExt = ".perm";
                 ofd.Filter = "Permission backup file (.perm)|*.perm";
-                if (ofd.ShowDialog() == true)
+                if (ofd.ShowDialog() == DialogResult.OK)
                     fileName = ofd.FileName;
                 else 
                     return null; 
