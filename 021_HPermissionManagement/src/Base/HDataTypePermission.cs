@@ -2,6 +2,7 @@ using System.Collections.Generic;
 
 namespace HPermissionManagement.Base
 {
+    [System.Serializable]
     public class HDataTypePermission
     {
 

@@ -6,6 +6,7 @@ namespace HPermissionManagement.Base
     /// One node in a tree of access entries; Children starts empty and can be replaced through its
     /// public setter.
     /// </summary>
+    [System.Serializable]
     public class HDataTypePermissionAccess
     {
         public string Key { get; private set; }

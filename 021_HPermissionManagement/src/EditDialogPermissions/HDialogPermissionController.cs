@@ -139,30 +139,30 @@ namespace HPermissionManagement.EditDialogPermissions
         // --- Remove from event handlers
         EventHandlerList listEventDelegates;
         // Relies on the non-public Events property and on EventHandlerList keeping a linked list
-        // in fields named head, next, handler and key. If the framework's internal layout differs,
-        // GetProperty or GetField returns null and this throws.
+        // in fields named head, next, handler and key (.NET Framework) or _head, _next, _handler and
+        // _key (Mono). With any other layout, GetProperty or GetField returns null and this throws.
         listEventDelegates = (EventHandlerList)control.GetType().GetProperty("Events",
             BindingFlags.NonPublic | BindingFlags.Instance).GetValue(control, null);
 
         //Remove Event Handlers
         for (Object obj =
-            listEventDelegates.GetType().GetField("head",
-            BindingFlags.NonPublic | BindingFlags.Instance).GetValue(listEventDelegates);
+            (listEventDelegates.GetType().GetField("head",
+            BindingFlags.NonPublic | BindingFlags.Instance) ?? listEventDelegates.GetType().GetField("_head", BindingFlags.NonPublic | BindingFlags.Instance)).GetValue(listEventDelegates);
             obj != null;
-            obj = (Object)obj.GetType().GetField("next",
-            BindingFlags.NonPublic | BindingFlags.Instance).GetValue(obj))
+            obj = (Object)(obj.GetType().GetField("next",
+            BindingFlags.NonPublic | BindingFlags.Instance) ?? obj.GetType().GetField("_next", BindingFlags.NonPublic | BindingFlags.Instance)).GetValue(obj))
         {
-          Delegate tempHandler = (Delegate)obj.GetType().GetField("handler",
-              BindingFlags.NonPublic | BindingFlags.Instance).GetValue(obj);
-          Object key = obj.GetType().GetField("key",
-                BindingFlags.NonPublic | BindingFlags.Instance).GetValue(obj);
+          Delegate tempHandler = (Delegate)(obj.GetType().GetField("handler",
+              BindingFlags.NonPublic | BindingFlags.Instance) ?? obj.GetType().GetField("_handler", BindingFlags.NonPublic | BindingFlags.Instance)).GetValue(obj);
+          Object key = (obj.GetType().GetField("key",
+                BindingFlags.NonPublic | BindingFlags.Instance) ?? obj.GetType().GetField("_key", BindingFlags.NonPublic | BindingFlags.Instance)).GetValue(obj);
           if (tempHandler != null && key != null)
           {
             // Removing while walking is tolerated because the next link is read from the current
             // node after RemoveHandler returns.
             listEventDelegates.RemoveHandler(key, tempHandler);
             System.Diagnostics.Trace.WriteLine("Removed handler from " +
-              tempHandler.Target.ToString() + " (" + tempHandler.Method.ToString() + ")");
+              tempHandler.Target + " (" + tempHandler.Method.ToString() + ")");
           }
         }
 
