@@ -143,6 +143,7 @@ namespace DevComponents.DotNetBar.Controls
     {
         public eCheckBoxStyle CheckBoxStyle { get; set; }
         public object CheckValue { get; set; }
+        public Color TextColor { get { return ForeColor; } set { ForeColor = value; } }
 
         public event CheckBoxXChangeEventHandler CheckedChanging;
 

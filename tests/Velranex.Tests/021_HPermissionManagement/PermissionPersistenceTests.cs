@@ -1,0 +1,63 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using HPermissionManagement.Base;
+using HPermissionManagement.EditDialogPermissions;
+using HPermissionManagement.Persistence;
+using Xunit;
+
+namespace Velranex.Tests.PermissionManagement
+{
+    public class PermissionPersistenceTests
+    {
+        [Fact]
+        public void ASavedAndReloadedPermissionHidesTheControlItNamesWhenTheControllerWalksAForm()
+        {
+            var dialog = new HDialogPermission("Velranex.Dlg_WF_Order, Velranex", "Order");
+            dialog.ControlsPermission.Add(new HControlPermission("btnOrder", true, false));
+            var repository = new HPermissionRepository();
+            repository.Store(new HPermission { DialogPermissions = new List<HDialogPermission> { dialog } });
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".perm");
+            try
+            {
+                new PersistenceManager().SavePermission(new PersistenceObject { Repository = repository, Roles = new List<RolePersistence>() }, file);
+                PersistenceObject loaded = new PersistenceManager().LoadPermission(file);
+
+                using (var form = new Form())
+                {
+                    var button = new Button { Name = "btnOrder" };
+                    var box = new TextBox { Name = "tbCode" };
+                    form.Controls.Add(button);
+                    form.Controls.Add(box);
+                    var controller = new HDialogPermissionController(form, null, loaded.Repository.GetDialogPermission("Order").ControlsPermission);
+
+                    Assert.Equal(new[] { "btnOrder" }, controller.HiddenControls.Select(c => c.Key));
+                    Assert.Equal(Color.Tomato, button.BackColor);
+                    Assert.Empty(controller.DisabledControls);
+                }
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void ALoadThatFindsNoPermissionBackupFailsWithAFileLoadError()
+        {
+            string file = Path.GetTempFileName();
+            try
+            {
+                File.WriteAllText(file, "not a backup");
+                Assert.Throws<FileLoadException>(() => new PersistenceManager().LoadPermission(file));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+    }
+}
