@@ -5,7 +5,7 @@
 // query sums those of the triangles it names. The covariance is that of a uniform density on the triangles:
 // C = sum(A_i / 12 * (9 m_i m_i^T + p p^T + q q^T + r r^T)) / A - m m^T, with m_i the centroid of the triangle
 // (p, q, r) and m the area-weighted mean of the centroids.
-using System;
+
 
 namespace Welnevan.NativeUtils
 {
@@ -28,7 +28,7 @@ namespace Welnevan.NativeUtils
                 double ux = q[0] - p[0], uy = q[1] - p[1], uz = q[2] - p[2];
                 double vx = r[0] - p[0], vy = r[1] - p[1], vz = r[2] - p[2];
                 double cx = uy * vz - uz * vy, cy = uz * vx - ux * vz, cz = ux * vy - uy * vx;
-                double area = 0.5 * Math.Sqrt(cx * cx + cy * cy + cz * cz);
+                double area = 0.5 * System.Math.Sqrt(cx * cx + cy * cy + cz * cz);
                 _area[t] = area;
                 double[] m = new double[3];
                 for (int k = 0; k < 3; k++)

@@ -7,7 +7,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace Welnevan.NativeUtils
+namespace Welnevan.MathF.Utils
 {
     public static class TriangulatorImpl
     {

@@ -324,6 +324,11 @@ namespace Welnevan.Math.LinearAlgebra
             return CreateScale(scale) * CreateAffineTransform(position, angle);
         }
 
+        public static Matrix3x3 CreateAffineTransform(Vect2 position, double angle, double uniformScale)
+        {
+            return CreateUniformScale(uniformScale) * CreateAffineTransform(position, angle);
+        }
+
         /// <summary>
         /// The reflection across the line through origin with the given direction.
         /// </summary>

@@ -6,6 +6,9 @@ namespace Welnevan.MathF.Extrusion
       BottomLeft,
       BottomRight,
       TopRight,
-      TopLeft
+      TopLeft,
+      BottomCenter,
+      CenterRight,
+      CenterCenter
    }
 }

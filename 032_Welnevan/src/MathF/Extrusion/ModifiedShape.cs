@@ -57,7 +57,7 @@ namespace Welnevan.MathF.Extrusion
         /// </summary>
         /// <param name="idx"></param>
         /// <param name="smoothingTechnique"></param>
-        public override void ChangeSmoothing(int idx, NativeUtils.SmoothingTechnique smoothingTechnique)
+        public override void ChangeSmoothing(int idx, SmoothingTechnique smoothingTechnique)
         {
             // The shape holds no smoothing of its own, so the change lands on the wrapped
             // instance. Any other holder of that same base profile object sees it too.

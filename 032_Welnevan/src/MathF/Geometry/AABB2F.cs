@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using Welnevan.Math;
 using Welnevan.Math.Geometry;
 using Welnevan.MathF.LinearAlgebra;
 
@@ -93,6 +94,35 @@ namespace Welnevan.MathF.Geometry
         }
 
         public bool Contains(AABB2F other) { return Contains(other.Min) && Contains(other.Max); }
+
+        /// <summary>
+        /// True when both ends of the segment lie in the box, grown by the tolerance.
+        /// </summary>
+        public bool ContainsSegment(LineSegment2 segment, ref ApproximateComparerF apx)
+        {
+            return ContainsApx(segment.Start, ref apx) && ContainsApx(segment.End, ref apx);
+        }
+
+        private bool ContainsApx(Vect2F p, ref ApproximateComparerF apx)
+        {
+            return apx.IsGreaterOrEqual(p.x, Min.x) && apx.IsLessOrEqual(p.x, Max.x)
+                && apx.IsGreaterOrEqual(p.y, Min.y) && apx.IsLessOrEqual(p.y, Max.y);
+        }
+
+        /// <summary>
+        /// True when the segment meets a side of the box.
+        /// </summary>
+        public bool IntersectsContour(LineSegment2 segment, ref ApproximateComparer apx)
+        {
+            Vect2F[] c = Corners;
+            for (int i = 0; i < 4; i++)
+            {
+                var side = new LineSegment2(c[i], c[(i + 1) % 4]);
+                if (IntersectionUtil.Intersect(segment, side, ref apx) != IntersectionType.None)
+                    return true;
+            }
+            return false;
+        }
 
         public static explicit operator AABB2(AABB2F b) { return new AABB2 { Min = b.Min, Max = b.Max }; }
 

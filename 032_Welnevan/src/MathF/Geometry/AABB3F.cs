@@ -110,6 +110,14 @@ namespace Welnevan.MathF.Geometry
             return new AABB3F(m.HomogeneTransformAll(Corners));
         }
 
+        /// <summary>
+        /// Replaces the box by the box around its transformed corners.
+        /// </summary>
+        public void TransformLocal(ref Matrix4F m)
+        {
+            this = Transform(m);
+        }
+
         IBoundingBox3F IBoundingBox3F.Transform(ref Matrix4F m) { return Transform(m); }
 
         public static explicit operator AABB3(AABB3F b) { return new AABB3 { Min = b.Min, Max = b.Max }; }

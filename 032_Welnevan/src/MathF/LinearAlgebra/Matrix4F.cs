@@ -99,6 +99,27 @@ namespace Welnevan.MathF.LinearAlgebra
         }
 
         /// <summary>
+        /// True when the transform mirrors, so that it turns the orientation of faces over.
+        /// </summary>
+        public bool IsOrientationReversing { get { return Linear.Det < 0; } }
+
+        /// <summary>
+        /// Splits the linear part as T * Q (row vectors): Q (rotation) has orthonormal rows, the
+        /// rows of this matrix made orthonormal one after the other, so its determinant has the
+        /// sign of this matrix's, and T (reflection) is lower triangular with a positive diagonal.
+        /// Both come without translation.
+        /// </summary>
+        public void DecomposeQR(out Matrix4F rotation, out Matrix4F reflection)
+        {
+            Vect3F r1 = Row1, r2 = Row2, r3 = Row3;
+            Vect3F q1 = r1.Normalized;
+            Vect3F q2 = (r2 - q1 * (r2 * q1)).Normalized;
+            Vect3F q3 = (r3 - q1 * (r3 * q1) - q2 * (r3 * q2)).Normalized;
+            rotation = new Matrix4F(new Matrix3F(q1, q2, q3));
+            reflection = new Matrix4F(new Matrix3F(r1 * q1, 0, 0, r2 * q1, r2 * q2, 0, r3 * q1, r3 * q2, r3 * q3));
+        }
+
+        /// <summary>
         /// The upper left 3x3 (linear) part.
         /// </summary>
         public Matrix3F Linear

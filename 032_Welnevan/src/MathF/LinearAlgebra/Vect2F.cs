@@ -103,7 +103,7 @@ namespace Welnevan.MathF.LinearAlgebra
 
         public static implicit operator Vect2(Vect2F v) { return new Vect2(v.x, v.y); }
 
-        public static explicit operator Vect2F(Vect2 v) { return new Vect2F((float)v.x, (float)v.y); }
+        public static implicit operator Vect2F(Vect2 v) { return new Vect2F((float)v.x, (float)v.y); }
 
         public static Vect2F[] ToVect2FArray(IList<Vect2> vs)
         {

@@ -132,6 +132,8 @@ namespace Welnevan.MathF.LinearAlgebra
 
         public Vect3 ToVect3() { return new Vect3(x, y, z); }
 
+        public Vect3F ToVect3F() { return this; }
+
         public Vect2F ToVect2F() { return new Vect2F(x, y); }
 
         #endregion

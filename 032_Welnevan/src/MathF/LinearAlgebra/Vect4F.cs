@@ -88,6 +88,8 @@ namespace Welnevan.MathF.LinearAlgebra
             }
         }
 
+        public Vect3 ToVect3() { return new Vect3(x, y, z); }
+
         /// <summary>
         /// The colour as a GDI+ colour; channels are clamped to [0, 1].
         /// </summary>

@@ -1,6 +1,4 @@
 using Welnevan.MathF.Extrusion;
-using Welnevan.MathF.Extrusion.Path;
-using Welnevan.MathF.Extrusion.ProfileShape;
 
 namespace Welnevan.ProductModeling.Extensions
 {

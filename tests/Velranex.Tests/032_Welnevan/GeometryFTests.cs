@@ -1,0 +1,107 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Runtime.InteropServices;
+using Welnevan.Math.LinearAlgebra;
+using Welnevan.MathF.Crypto;
+using Welnevan.MathF.Geometry;
+using Welnevan.ModelMapping.Data;
+using Welnevan.NativeUtils;
+using Xunit;
+
+namespace Velranex.Tests.WelnevanMathF
+{
+    public class GeometryFTests
+    {
+        [Fact]
+        public unsafe void ObbFromTrianglesOfAnAxisAlignedBoxIsThatBox()
+        {
+            // The surface of [1,3] x [2,6] x [-1,7], twelve outward triangles.
+            var min = new Vect3(1, 2, -1);
+            var max = new Vect3(3, 6, 7);
+            var points = Enumerable.Range(0, 8).Select(i => new Vect3((i & 1) == 0 ? min.x : max.x, (i & 2) == 0 ? min.y : max.y,
+                (i & 4) == 0 ? min.z : max.z)).ToArray();
+            int[] quads = { 0, 2, 3, 1, 4, 5, 7, 6, 0, 1, 5, 4, 2, 6, 7, 3, 0, 4, 6, 2, 1, 3, 7, 5 };
+            var indices = new int[36];
+            for (int q = 0; q < 6; q++)
+            {
+                int[] c = { quads[4 * q], quads[4 * q + 1], quads[4 * q + 2], quads[4 * q + 3] };
+                new[] { c[0], c[1], c[2], c[0], c[2], c[3] }.CopyTo(indices, 6 * q);
+            }
+            var triangles = Enumerable.Range(0, 12).ToArray();
+            TriangleUtil util;
+            var hv = GCHandle.Alloc(points, GCHandleType.Pinned);
+            var hi = GCHandle.Alloc(indices, GCHandleType.Pinned);
+            try
+            {
+                util = new TriangleUtil((double*)hv.AddrOfPinnedObject(), (int*)hi.AddrOfPinnedObject(), 12);
+            }
+            finally
+            {
+                hv.Free();
+                hi.Free();
+            }
+
+            OBB3 box = OBB3.FromTriangles(points, indices, triangles, util);
+
+            Assert.Equal(0, Vect3.Distance(new Vect3(2, 4, 3), box.Center), 9);
+            // Axes by falling spread: z (8), y (4), x (2).
+            var axes = new[] { box.Orientation.Column1, box.Orientation.Column2, box.Orientation.Column3 };
+            var sizes = new[] { box._size1, box._size2, box._size3 };
+            var expected = new[] { Vect3.UnitZ, Vect3.UnitY, Vect3.UnitX };
+            var expectedSizes = new[] { 8.0, 4.0, 2.0 };
+            for (int k = 0; k < 3; k++)
+            {
+                Assert.Equal(1, System.Math.Abs(Vect3.Dot(axes[k], expected[k])), 9);
+                Assert.Equal(expectedSizes[k], sizes[k], 9);
+            }
+            Assert.True(box.Corners.All(c => c.x >= min.x - 1e-9 && c.x <= max.x + 1e-9 && c.z >= min.z - 1e-9 && c.z <= max.z + 1e-9));
+        }
+
+        [Fact]
+        public void EncryptedStreamReadsBackWithItsPasswordOnly()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "Velranex.Tests.Crypto." + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                var file = Path.Combine(dir, "data.bin");
+                var data = Enumerable.Range(0, 1000).Select(i => (byte)(i * 7)).ToArray();
+                using (var writer = new EncryptedStreamResolver(new FileStreamResolver()) { Password = "first secret" })
+                using (var s = writer.OpenWrite(file))
+                {
+                    s.Write(data, 0, data.Length);
+                    writer.FlushOutputStream(s);
+                }
+                Assert.False(File.ReadAllBytes(Directory.GetFiles(dir).Single()).Take(data.Length).SequenceEqual(data));
+
+                Assert.Equal(data, Read(file, "first secret"));
+                byte[] other;
+                try
+                {
+                    other = Read(file, "second secret");
+                }
+                catch (System.Security.Cryptography.CryptographicException)
+                {
+                    other = null;
+                }
+                Assert.NotEqual(data, other);
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        private static byte[] Read(string file, string password)
+        {
+            using (var reader = new EncryptedStreamResolver(new FileStreamResolver()) { Password = password })
+            using (var s = reader.OpenRead(file))
+            using (var copy = new MemoryStream())
+            {
+                s.CopyTo(copy);
+                return copy.ToArray();
+            }
+        }
+    }
+}
