@@ -85,7 +85,7 @@ namespace Welnevan.MathF.Utils
         {
             double a = 0;
             for (int i = 0, j = loop.Count - 1; i < loop.Count; j = i++)
-                a += _points[j].X * _points[i].Y - _points[i].X * _points[j].Y;
+                a += _points[loop[j]].X * _points[loop[i]].Y - _points[loop[i]].X * _points[loop[j]].Y;
             return a * 0.5;
         }
 
