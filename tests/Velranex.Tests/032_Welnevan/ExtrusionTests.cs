@@ -2,6 +2,8 @@ using System.Linq;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.MathF.Extrusion;
 using Welnevan.MathF.Utils;
+using Welnevan.ProductModeling;
+using Welnevan.ProductModeling.Extensions;
 using Xunit;
 
 namespace Velranex.Tests.WelnevanMathF
@@ -11,7 +13,10 @@ namespace Velranex.Tests.WelnevanMathF
         [Fact]
         public void RectangleAndCircleProfilesHaveTheirOutlines()
         {
-            ProfileShape rect = new RectangleShape(4, 2, AnchorType.TopLeft).EvaluateProfile(null);
+            var library = new Library();
+            library.RegisterProfileAndPathManagers();
+
+            ProfileShape rect = new RectangleShape(4, 2, AnchorType.TopLeft).EvaluateProfile(library);
             Assert.Equal(new[] { new Vect2(0, -2), new Vect2(4, -2), new Vect2(4, 0), new Vect2(0, 0) }, rect.Contour.Vertices);
             Assert.Empty(rect.Holes);
             // Sharp corners: one wall normal each side of corners 1 to 3, and corner 0 opens and
@@ -21,7 +26,7 @@ namespace Velranex.Tests.WelnevanMathF
             Assert.Equal(new[] { 4.0, 2, 4, 2 }, rect.Contour.DistanceData);
             Assert.Equal(6, rect.Triangulation.Length);
 
-            ProfileShape circle = new CircleShape(2, 8, new Vect2(1, 1), true).EvaluateProfile(null);
+            ProfileShape circle = new CircleShape(2, 8, new Vect2(1, 1), true).EvaluateProfile(library);
             Vect2[] v = circle.Contour.Vertices;
             Assert.Equal(8, v.Length);
             Assert.All(v, p => Assert.Equal(2, Vect2.Distance(p, new Vect2(1, 1)), 9));

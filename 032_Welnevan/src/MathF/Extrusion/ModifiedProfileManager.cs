@@ -8,7 +8,7 @@ namespace Welnevan.MathF.Extrusion
 
         protected override ProfileShape CreateProductObject(ModifiedShape parameters, ICreationContext creationContext)
         {
-            return parameters.Modifiers.Apply(parameters.BaseProfile.EvaluateProfile(creationContext as IObjectContext));
+            return parameters.Modifiers.Apply(parameters.BaseProfile.EvaluateProfile(creationContext as IObjectContext ?? Library));
         }
     }
 }

@@ -11,7 +11,7 @@ namespace Welnevan.MathF.Extrusion
 
         protected override IEvaluatedPath CreateProductObject(IProfileShape parameters, ICreationContext creationContext)
         {
-            return parameters.EvaluateProfile(creationContext as IObjectContext).Contour;
+            return parameters.EvaluateProfile(creationContext as IObjectContext ?? Library).Contour;
         }
     }
 }

@@ -6,11 +6,12 @@ namespace Welnevan.MathF.Extrusion
     public static class ShapeExtensions
     {
         /// <summary>
-        /// The evaluated profile of the shape, made by its definition manager in the context.
+        /// The evaluated profile of the shape, made in the context by the definition manager that
+        /// takes such shapes (RegisterProfileAndPathManagers registers them).
         /// </summary>
         public static ProfileShape EvaluateProfile(this IProfileShape shape, IObjectContext context)
         {
-            return (ProfileShape)shape.ProfileDefinition.CreateProductObject(null, shape, context as ICreationContext);
+            return (ProfileShape)context.GetObject(typeof(ProfileShape), null, shape, context as ICreationContext);
         }
 
         /// <summary>
@@ -22,11 +23,12 @@ namespace Welnevan.MathF.Extrusion
         }
 
         /// <summary>
-        /// The evaluated path, made by the path's definition manager in the context.
+        /// The evaluated path, made in the context by the definition manager that takes such
+        /// paths.
         /// </summary>
         public static IEvaluatedPath EvaluatePath(this IPath path, IObjectContext context)
         {
-            return (IEvaluatedPath)path.PathDefinition.CreateProductObject(null, path, context as ICreationContext);
+            return (IEvaluatedPath)context.GetObject(typeof(IEvaluatedPath), null, path, context as ICreationContext);
         }
     }
 }

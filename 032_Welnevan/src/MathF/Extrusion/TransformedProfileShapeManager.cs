@@ -9,7 +9,7 @@ namespace Welnevan.MathF.Extrusion
 
         protected override ProfileShape CreateProductObject(TransformedShape parameters, ICreationContext creationContext)
         {
-            ProfileShape profile = parameters.BaseProfile.EvaluateProfile(creationContext as IObjectContext);
+            ProfileShape profile = parameters.BaseProfile.EvaluateProfile(creationContext as IObjectContext ?? Library);
             var transform = parameters.Transform;
             return new ProfileShape(Transform(profile.Contour, transform), profile.Holes.Select(h => Transform(h, transform)));
         }
