@@ -49,6 +49,12 @@ namespace Welnevan.Collections
             _count += items.Length;
         }
 
+        public void AddRange(IEnumerable<T> items)
+        {
+            foreach (var item in items)
+                Add(item);
+        }
+
         public void Clear()
         {
             _count = 0;

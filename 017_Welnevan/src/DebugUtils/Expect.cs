@@ -7,7 +7,7 @@ namespace Welnevan.DebugUtils
     /// </summary>
     public static class Expect
     {
-        public static void ArgShouldNotBeNull(object argument, string name)
+        public static void ArgShouldNotBeNull(this object argument, string name)
         {
             if (argument == null)
                 throw new ArgumentNullException(name);

@@ -155,6 +155,14 @@ namespace Welnevan.DependencyInjection
 		}
 
 		/// <summary>
+		/// The concrete, closed types that implement a closed form of the open generic service.
+		/// </summary>
+		public IEnumerable<Type> GetAllImplementationsOfOpenGenericService(Type openGenericService)
+		{
+			return Types.Where(t => !t.IsAbstract && !t.IsInterface && !t.IsGenericTypeDefinition && t.ImplementsAnySubstitutionOf(openGenericService));
+		}
+
+		/// <summary>
 		/// Adds nested types and base types reached through them, skipping object and open generic
 		/// definitions.
 		/// </summary>

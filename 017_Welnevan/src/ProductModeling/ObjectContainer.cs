@@ -19,6 +19,10 @@ namespace Welnevan.ProductModeling
             ParentContainer = parentContainer;
         }
 
+        public ObjectContainer(ILibrary library) : this(library, library)
+        {
+        }
+
         public ILibrary Library { get; protected set; }
 
         public IObjectContainer ParentContainer { get; }
@@ -38,6 +42,11 @@ namespace Welnevan.ProductModeling
             if (Library != null && !ReferenceEquals(Library, this))
                 return Library.GetObject(type, id, parameters, creationContext);
             return null;
+        }
+
+        public IObjectManager GetManager<T>()
+        {
+            return Library.GetManager(typeof(T));
         }
 
         public virtual void StoreObject(Type type, object obj, string id, object parameters = null)

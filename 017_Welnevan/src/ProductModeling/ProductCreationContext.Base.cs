@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using Welnevan.ProductModeling.Data;
 using Welnevan.DependencyInjection;
 using Welnevan.ProductModeling.DefinitionDOM;
 using Welnevan.ProductModeling.DefinitionDOM.MetaObjects;
@@ -64,6 +66,43 @@ namespace Welnevan.ProductModeling
         /// Fills the definition when the deserialize activity runs.
         /// </summary>
         public Action<ProductCreationContext> DeserializerCallback { get; internal set; }
+
+        private List<KeyValuePair<EntityId, object>> _subproducts = new List<KeyValuePair<EntityId, object>>();
+
+        /// <summary>
+        /// Keeps a product with an id made during this creation; the root context holds them.
+        /// </summary>
+        internal void StoreSubEntity(object product, EntityId id)
+        {
+            _subproducts.Add(new KeyValuePair<EntityId, object>(id, product));
+            StoreObject(product.GetType().Unproxy(), product, id.LowerCaseInvariantValue);
+        }
+
+        internal void StoreNonEntitySubproduct(object product)
+        {
+            _subproducts.Add(new KeyValuePair<EntityId, object>(null, product));
+        }
+
+        internal IEnumerable<object> Subproducts
+        {
+            get
+            {
+                foreach (var entry in _subproducts)
+                    yield return entry.Value;
+            }
+        }
+
+        internal List<KeyValuePair<EntityId, object>> TakeSubproducts()
+        {
+            var result = _subproducts;
+            _subproducts = new List<KeyValuePair<EntityId, object>>();
+            return result;
+        }
+
+        internal void RestoreSubproducts(List<KeyValuePair<EntityId, object>> subproducts)
+        {
+            _subproducts = subproducts;
+        }
 
         internal abstract void TryEnableCaching(ComplexComponentMeta meta, CreationLevel cachingLevel);
 

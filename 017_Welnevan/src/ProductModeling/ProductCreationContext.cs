@@ -229,7 +229,7 @@ namespace Welnevan.ProductModeling
 				memento.Collect();
 			}
 			
-			Meta.Product2DefinitionImpl(Definition, Product, synchProductId: false, definitionContext: this);
+			Meta.Product2DefinitionImpl(Definition, Product, ctx: this);
 
 			memento?.Restore();
 		}

@@ -77,7 +77,7 @@ namespace Welnevan.ProductModeling
         {
             // Static managers have no empty parameter form; parameters must come through
             // TryCreateRealParameterObject.
-            throw new CMFException("StaticDefinitionManager.CreateEmptyParameterObject() called", null);
+            throw new CMFException("StaticDefinitionManager.CreateEmptyParameterObject() called", (System.Exception)null);
         }
 
         /// <summary>

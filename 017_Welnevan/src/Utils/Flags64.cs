@@ -34,6 +34,8 @@ namespace Welnevan.Utils
 
         public static implicit operator Flags64(ulong bits) => new Flags64(bits);
 
+        public static explicit operator ulong(Flags64 flags) => flags.Bits;
+
         public bool Equals(Flags64 other) => Bits == other.Bits;
 
         public override bool Equals(object obj) => obj is Flags64 && Equals((Flags64)obj);

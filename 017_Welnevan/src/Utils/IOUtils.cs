@@ -17,6 +17,28 @@ namespace Welnevan.Utils
         /// <summary>
         /// Copies what is left of the input stream to the output stream.
         /// </summary>
+        /// <summary>
+        /// Whether the file lies in the directory or below it.
+        /// </summary>
+        public static bool IsInDirectory(this DirectoryInfo directory, FileInfo file)
+        {
+            return IsSameOrBelow(directory.FullName, file.DirectoryName);
+        }
+
+        public static bool IsSameDirectoryOrSubdirectory(this DirectoryInfo directory, DirectoryInfo other)
+        {
+            return IsSameOrBelow(directory.FullName, other.FullName);
+        }
+
+        private static bool IsSameOrBelow(string directory, string path)
+        {
+            directory = directory.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
+            path = path.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
+            return string.Equals(directory, path, StringComparison.OrdinalIgnoreCase)
+                   || (path.StartsWith(directory, StringComparison.OrdinalIgnoreCase)
+                       && (path[directory.Length] == Path.DirectorySeparatorChar || path[directory.Length] == Path.AltDirectorySeparatorChar));
+        }
+
         public static void ReadWriteStream(Stream readStream, Stream writeStream)
         {
             var buffer = new byte[4096];

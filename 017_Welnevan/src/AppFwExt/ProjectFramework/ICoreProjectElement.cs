@@ -9,7 +9,8 @@ namespace Welnevan.AppFwExt.ProjectFramework
 	{
 		NoDualIndexing,
 		EnforceDual,
-		EnableFallback
+		EnableFallback,
+		Compositor
 	}
 	
 	public interface ICoreProjectElement

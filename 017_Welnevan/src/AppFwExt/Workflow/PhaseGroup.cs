@@ -127,7 +127,7 @@ namespace Welnevan.AppFwExt.Workflow {
             int fromIndex = mPhases.IndexOf(from);
             int toIndex = mPhases.IndexOf(to);
 
-            Phase[] result = new Phase[Math.Abs(toIndex - fromIndex) + 1];
+            Phase[] result = new Phase[System.Math.Abs(toIndex - fromIndex) + 1];
 
             //azonos irányba, végállomások hozzáadásával együtt
             if (toIndex >= fromIndex) {

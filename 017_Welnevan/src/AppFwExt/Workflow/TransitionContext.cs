@@ -26,7 +26,7 @@ namespace Welnevan.AppFwExt.Workflow {
 
             // Only NewCommand contexts may record commands. Undo and redo replay what was recorded
             // earlier instead.
-            TransitionTrigger = pExecutingInCommand ? TransitionTrigger.NewCommand : TransitionTrigger.Default;
+            TransitionTrigger = pExecutingInCommand ? TransitionTrigger.NewCommand : TransitionTrigger.Manual;
         }
 
         /// <summary>

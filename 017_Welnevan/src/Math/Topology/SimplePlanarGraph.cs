@@ -186,9 +186,11 @@ namespace Welnevan.Math.Topology
 
         IEnumerable<IVertex2> IPlanarGeometricGraph.Vertices => _vertices;
         IEnumerable<IEdge2> IPlanarGeometricGraph.Edges => _edges;
+        IEnumerable<IRegion2> IPlanarGeometricGraph.Regions => FindRegions().Select(r => new SimpleRegion2(r));
 
         public Int32 VertexCount => _vertices.Count;
         public Int32 EdgeCount => _edges.Count;
+        public Int32 RegionCount => FindRegions().Length;
 
         public override String ToString()
             => String.Format("Vertices: {0}, Edges: {1}", VertexCount, EdgeCount);

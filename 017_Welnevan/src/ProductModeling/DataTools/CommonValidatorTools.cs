@@ -2,7 +2,6 @@ using Welnevan.Utils;
 using Welnevan.ProductModeling.Data;
 using Welnevan.ProductModeling.DefinitionDOM;
 using Welnevan.ProductModeling.DefinitionDOM.Utils;
-using Welnevan.Reporting;
 
 namespace Welnevan.ProductModeling.DataTools
 {

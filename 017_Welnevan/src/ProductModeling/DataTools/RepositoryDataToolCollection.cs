@@ -7,7 +7,6 @@ using Welnevan.ProductModeling.Data;
 using Welnevan.ProductModeling.DefinitionDOM;
 using Welnevan.Utils;
 using Welnevan.ProductModeling.DefinitionDOM.Utils.Editing;
-using Welnevan.Reporting;
 
 namespace Welnevan.ProductModeling.DataTools
 {

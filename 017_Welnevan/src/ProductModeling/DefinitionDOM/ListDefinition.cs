@@ -246,7 +246,7 @@ namespace Welnevan.ProductModeling.DefinitionDOM
 		internal override void CalculateARQPForEachSubentry(string basePath = "")
 		{
 			// Digit count of Count for zero padding, e.g. Count 150 gives "{0:D3}".
-			ItemARQPFormatString = string.Format("{{0:D{0}}}", (int)(Math.Log10(Count) + 1));
+			ItemARQPFormatString = string.Format("{{0:D{0}}}", (int)(System.Math.Log10(Count) + 1));
 			base.CalculateARQPForEachSubentry(basePath);
 		}
 		public ListDefinitionProxyRepository CreateProxyRepository()

@@ -76,9 +76,9 @@ namespace Welnevan.ProductModeling.DefinitionDOM
         /// </summary>
         public virtual ProductComponentDefinition Duplicate(DuplicationContext ctx)
         {
-            var meta = (ClassMeta)Meta;
+            var meta = (ComplexComponentMeta)Meta;
             if (ctx.Library != null && meta.Library != ctx.Library)
-                meta = ctx.Library.GetClassMeta(Meta.DefinitionClrType);
+                meta = (ComplexComponentMeta)ctx.Library.GetClassMeta(Meta.DefinitionClrType);
             var clone = (ProductComponentDefinition)ctx.CreateDefinition(meta);
             ctx.StoreClone(this, clone);
             if (OwnerProperty != null)
@@ -87,28 +87,6 @@ namespace Welnevan.ProductModeling.DefinitionDOM
             if (ctx.Settings.GetOrCreate<DefinitionDuplicationSettings>().DuplicateEntityQualifiedPathValues)
                 clone.ARQPCalculated = ARQPCalculated;
             return clone;
-        }
-
-        /// <summary>
-        /// A duplicate that keeps the aggregate-root-qualified paths of the sub entries.
-        /// </summary>
-        public ProductComponentDefinition DuplicateWithARQPValues()
-        {
-            if (!ARQPCalculated)
-                CalculateARQPForEachSubentry();
-            var ctx = new DuplicationContext(Library);
-            ctx.Settings.GetOrCreate<DefinitionDuplicationSettings>().DuplicateEntityQualifiedPathValues = true;
-            return ctx.Duplicate(this);
-        }
-
-        /// <summary>
-        /// The sub entry, at any depth, with the given aggregate-root-qualified path, or null.
-        /// </summary>
-        public DefinitionSubEntry FindSubentryByARQP(string arqp)
-        {
-            if (!ARQPCalculated)
-                CalculateARQPForEachSubentry();
-            return this.EnumerateAllSubentries(e => e.AggregateRootQualifiedPath == arqp).FirstOrDefault();
         }
 
         /// <summary>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq.Expressions;
 using System.Reflection;
 
-using Welnevan.ComponentModel;
 using Welnevan.ProductModeling.LegacyCMF.Implementation;
 using Welnevan.Serialization;
 using Welnevan.Utils;

@@ -1,6 +1,3 @@
-using ProductReader.Serialization;
-using Serialization2XML;
-using Serialization2XML.Base;
 
 namespace Welnevan.ProductModeling.LegacyCMF
 {

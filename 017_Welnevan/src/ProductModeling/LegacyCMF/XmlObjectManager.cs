@@ -35,7 +35,9 @@ namespace Welnevan.ProductModeling.LegacyCMF
         {
             object result = CreateUninitialized(ctx);
             ((IXmlObject)result).Deserialize(xml, ctx, args);
-            ctx.CurrentDocument?.OnObjectReady(this, result);
+            // An object whose id comes from the document name is stored once it is attached.
+            if (!HasId || GetObjectId(result) != null)
+                ctx.CurrentDocument?.OnObjectReady(this, result);
             return result;
         }
     }

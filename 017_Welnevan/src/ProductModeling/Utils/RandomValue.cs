@@ -9,8 +9,8 @@ namespace Welnevan.ProductModeling.Utils
     /// </summary>
     public class RandomValue : IDuplicatable, IEquatable<RandomValue>
     {
-        protected const double Deg2RadScale = Math.PI / 180d;
-        protected const double Rad2DegScale = 180d / Math.PI;
+        protected const double Deg2RadScale = System.Math.PI / 180d;
+        protected const double Rad2DegScale = 180d / System.Math.PI;
         protected double _diff;
 
         public double Min { get; private set; }
@@ -30,7 +30,7 @@ namespace Welnevan.ProductModeling.Utils
             var val = random.NextDouble();
             // Rounding to 8 decimals lets NextDouble reach 1.0, so Max itself can be returned,
             // e.g. 0.999999999 gives Max exactly.
-            val = Math.Round(val, 8);
+            val = System.Math.Round(val, 8);
             return Min + val * _diff;
         }
 

@@ -5,7 +5,7 @@ namespace Welnevan.Serialization.Attributes
 	[AttributeUsage( AttributeTargets.Property | AttributeTargets.Field )]
 	public class WeakCollectionAttribute : FieldSerializationInfoAttribute
 	{
-		public override Serialization.Attributes.NodeType NodeType { get { return _nodeType; } }
+		public override NodeType NodeType { get { return _nodeType; } }
 
 		public bool IgnoreMissing { get { return _ignoreMissing; } set { _ignoreMissing = value; } }
 		/// <summary>

@@ -4,8 +4,6 @@ using System;
 using System.Xml.Serialization;
 using Welnevan.ProductModeling.DefinitionDOM;
 using Welnevan.ProductModeling.DefinitionDOM.AggregateRootGraph;
-using Welnevan.ProductModeling.Evaluation2;
-using Welnevan.ProductModeling.Persistence2;
 using Welnevan.Serialization.Attributes;
 
 namespace Welnevan.Serialization.Proxies

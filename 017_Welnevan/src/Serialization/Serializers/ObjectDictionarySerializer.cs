@@ -3,7 +3,6 @@ using System.Reflection;
 using Welnevan.Serialization.Attributes;
 using Welnevan.Utils;
 using System;
-using Welnevan.Persistence.ObjectGraph;
 using System.Collections;
 using System.Collections.Generic;
 using System.Xml;

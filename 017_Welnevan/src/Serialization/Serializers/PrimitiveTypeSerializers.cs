@@ -3,7 +3,6 @@ using System.Globalization;
 using Welnevan.Serialization.Attributes;
 using Welnevan.Utils;
 using System;
-using Welnevan.Persistence.ObjectGraph;
 using System.Xml;
 using Welnevan.Serialization.Deserialization;
 using Welnevan.Serialization.Serialization;

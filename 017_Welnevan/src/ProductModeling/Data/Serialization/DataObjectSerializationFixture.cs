@@ -1,7 +1,6 @@
 using System;
 
 using Welnevan.ModelMapping.Data;
-using Welnevan.IO;
 using Welnevan.ModelMapping;
 using Welnevan.Utils;
 

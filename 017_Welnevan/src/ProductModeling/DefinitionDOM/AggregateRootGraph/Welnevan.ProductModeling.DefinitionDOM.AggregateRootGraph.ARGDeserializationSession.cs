@@ -52,7 +52,7 @@ namespace Welnevan.ProductModeling.DefinitionDOM.AggregateRootGraph
                     continue; // NO PROXY
                 }
 
-                if (Math.Abs(argRepository.Repository.LastWriteTime.Value.Subtract(proxy.Timestamp)
+                if (System.Math.Abs(argRepository.Repository.LastWriteTime.Value.Subtract(proxy.Timestamp)
                              .TotalSeconds) < SecondsDifferenceThreshold)
                 {
                     try

@@ -6,9 +6,7 @@ using Welnevan.ModelMapping.Data;
 using Welnevan.ProductModeling.Data;
 using Welnevan.ProductModeling.Data.EntityStubs;
 using Welnevan.ProductModeling.DefinitionDOM.Utils;
-using Welnevan.ProductModeling.DefinitionDOM.Utils.TypeConverters;
 using Welnevan.ProductModeling.Utils;
-using Welnevan.ProductModeling.Utils.Code;
 using Welnevan.Utils;
 
 namespace Welnevan.ProductModeling.DefinitionDOM.MetaObjects

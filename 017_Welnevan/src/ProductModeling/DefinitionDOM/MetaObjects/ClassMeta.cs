@@ -6,7 +6,6 @@ using System.Linq;
 using Welnevan.DebugUtils;
 using Welnevan.DependencyInjection;
 using Welnevan.ProductModeling.Data;
-using Welnevan.ProductModeling.DefinitionDOM.DataTreeDOM;
 using Welnevan.ProductModeling.DefinitionDOM.ValueDefImplementations;
 using Welnevan.Utils;
 namespace Welnevan.ProductModeling.DefinitionDOM.MetaObjects

@@ -3,7 +3,6 @@ using Welnevan.ModelMapping;
 using Welnevan.ModelMapping.Data;
 using Welnevan.ProductModeling.Data;
 using Welnevan.ProductModeling.DefinitionDOM.ValueDefImplementations;
-using Welnevan.ProductModeling.Localization;
 using Welnevan.Utils;
 
 namespace Welnevan.ProductModeling.DefinitionDOM.MetaObjects

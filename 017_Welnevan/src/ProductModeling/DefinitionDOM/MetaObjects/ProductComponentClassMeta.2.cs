@@ -188,7 +188,7 @@ public abstract class ProductComponentClassMeta<TDefinition, TProduct, TParamete
             ownerEntry, 
             uninitialized
                 ? CreationActivities.CreateDefinition
-                : CreationActivities.CreateDefinition | CreationActivities.InitDefaults
+                : CreationActivities.CreateDefinition | CreationActivities._7_InitProductDefaults
         );
     }
 

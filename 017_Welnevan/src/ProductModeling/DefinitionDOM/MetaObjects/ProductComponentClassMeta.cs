@@ -5,12 +5,9 @@ using System.Dynamic;
 using System.Linq;
 using Welnevan.ModelMapping;
 using Welnevan.ModelMapping.Data;
-using Welnevan.Objects;
 using Welnevan.ProductModeling.Data;
 using Welnevan.ProductModeling.Data.EntityStubs;
-using Welnevan.ProductModeling.DefinitionDOM.MetaObjects.Relationships;
 using Welnevan.ProductModeling.DefinitionDOM.SafeOperations;
-using Welnevan.ProductModeling.Localization;
 using Welnevan.Utils;
 
 namespace Welnevan.ProductModeling.DefinitionDOM.MetaObjects

@@ -59,7 +59,7 @@ namespace Welnevan.ProductModeling.DefinitionDOM.MetaObjects
         /// </summary>
         public IEnumerable<ProductComponentClassMeta> EnumerateAllNonAggregateDescendants(bool skipSelf = false)
         {
-            return Utils.GraphTraversalUtil<ProductComponentClassMeta>.TraverseDepthFirst(Meta, m => m.Dependencies.OwnDirectReferences.Where(x => !x.IsAggregateRootOrSubtype), skipSelf);
+            return Welnevan.Utils.GraphTraversalUtil<ProductComponentClassMeta>.TraverseDepthFirst(Meta, m => m.Dependencies.OwnDirectReferences.Where(x => !x.IsAggregateRootOrSubtype), skipSelf);
         }
 
         internal class Builder

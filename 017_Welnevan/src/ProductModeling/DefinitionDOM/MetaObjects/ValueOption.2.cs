@@ -1,5 +1,4 @@
 using System;
-using Welnevan.ProductModeling.DefinitionDOM.ProductContexts;
 using Welnevan.ProductModeling.DefinitionDOM.ValueDefImplementations;
 
 namespace Welnevan.ProductModeling.DefinitionDOM.MetaObjects

@@ -5,9 +5,7 @@ using System.Linq;
 using System.Collections.Generic;
 using System.Text;
 using System.Xml.Serialization;
-using Welnevan.ProductModeling.Persistence;
 using Welnevan.ProductModeling.Data;
-using Welnevan.ProductModeling.DefinitionDOM.MultiCultureAccess;
 
 
 #endregion

@@ -1,5 +1,4 @@
 using Welnevan.DebugUtils;
-using Welnevan.ProductModeling.DefinitionDOM.Facets;
 using Welnevan.ProductModeling.DefinitionDOM.MetaObjects;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Welnevan.ProductModeling.Core;
 using Welnevan.ProductModeling.Data;
+using Welnevan.ProductModeling.DefinitionDOM.AggregateRootGraph;
 using Welnevan.ProductModeling.Messages;
 
 namespace Welnevan.ProductModeling.DefinitionDOM.SafeOperations

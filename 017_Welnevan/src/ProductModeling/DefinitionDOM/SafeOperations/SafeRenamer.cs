@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Welnevan.ProductModeling.Core;
 using Welnevan.ProductModeling.Data;
 using Welnevan.ProductModeling.Data.EntityStubs;
 using Welnevan.ProductModeling.Messages;

@@ -43,7 +43,7 @@ namespace Welnevan.ProductModeling.LegacyCMF.Implementation
             // The id property comes from the object's manager, not from the invoked member.
             var propertyData = interceptor.Manager.AsCMFInternal().IdPropertyData;
             if(propertyData == null) {
-                throw new CMFException("PassToTargetHandleIdChangeInvocationProcessor bug!", null);
+                throw new CMFException("PassToTargetHandleIdChangeInvocationProcessor bug!", (System.Exception)null);
             }
             // The old id must be read before the setter runs, so ObjectIdChanged receives the
             // value from before the change.

@@ -61,7 +61,7 @@ namespace Welnevan.ProductModeling.LegacyCMF.Implementation
         {
             if (PropertyChangedMixin == null && !(proxy is IStaticProxy))
             {
-                throw new CMFException("PropertyChangedMixin == null && !(proxy is IStaticProxy)", null);
+                throw new CMFException("PropertyChangedMixin == null && !(proxy is IStaticProxy)", (System.Exception)null);
             }
             if (PropertyChangedMixin != null)
             {

@@ -4,7 +4,6 @@ using Welnevan.Math.Geometry;
 using Welnevan.Serialization.Attributes;
 using Welnevan.Utils;
 using System;
-using Welnevan.Persistence.ObjectGraph;
 using System.Xml;
 using Welnevan.Serialization.Deserialization;
 using Welnevan.Serialization.Serialization;

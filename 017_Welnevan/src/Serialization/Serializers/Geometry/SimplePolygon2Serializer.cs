@@ -6,7 +6,6 @@ using Welnevan.Math.Geometry;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.Serialization.Attributes;
 using System;
-using Welnevan.Persistence.ObjectGraph;
 using System.Xml;
 using Welnevan.Serialization.Deserialization;
 using Welnevan.Serialization.Serialization;

@@ -288,7 +288,7 @@ namespace Welnevan.ProductModeling.DefinitionDOM.Utils.Editing
             // class properties are copied over recursively. The copy only sets values that are
             // already set.
             newEditedDefinition.AssignToProperty(EditedDefinition.OwnerProperty);
-            ProductComponentClassMeta.DuplicatePropertiesOfCommonBaseClass(oldDefinition:EditedDefinition, newDefinition:newEditedDefinition, recursive:true, copyValuesIfSet:true);
+            ProductComponentClassMeta.DuplicatePropertiesOfCommonBaseClass(EditedDefinition, newEditedDefinition, skipDefaultProperties: true);
 
             //need for calculating EntityQualifiedPath of SubEntries
             if (EditedDefinition.OwnerProperty != null && EditedDefinition.OwnerProperty.Meta is not IListPropertyMeta)

@@ -4,7 +4,6 @@ using System.Linq;
 using Welnevan.ProductModeling.Data;
 using Welnevan.ProductModeling.Data.EntityStubs;
 using Welnevan.ProductModeling.DefinitionDOM.MetaObjects;
-using Mars.Utils;
 using Welnevan.Utils;
 
 namespace Welnevan.ProductModeling.DefinitionDOM.Utils.Editing

@@ -5,7 +5,6 @@ using Welnevan.DebugUtils;
 using Welnevan.ProductModeling.Data;
 using Welnevan.ProductModeling.Data.EntityStubs;
 using Welnevan.ProductModeling.DefinitionDOM.MetaObjects;
-using Welnevan.ProductModeling.Diagnostics;
 
 namespace Welnevan.ProductModeling.DefinitionDOM.Utils.Editing
 {
@@ -24,7 +23,7 @@ namespace Welnevan.ProductModeling.DefinitionDOM.Utils.Editing
 		public DefinitionEditingSession /*?*/ OwnerSession { get; internal set; }
 
 		protected ListDefinitionProxyRepository(ListDefinition destinationList)
-				: base(destinationList.Meta.ItemMeta) {
+				: base((ComplexComponentMeta)destinationList.Meta.ItemMeta) {
 			DestinationList = destinationList;
 		}
 

@@ -2,8 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Welnevan.ProductModeling.LegacyCMF;
+using Welnevan.ProductModeling.Utils;
 
-namespace Welnevan.ProductModeling.Utils
+namespace Welnevan.ProductModeling
 {
     /// <summary>
     /// The object cache: one bucket per type, holding objects by id (case-insensitive) and

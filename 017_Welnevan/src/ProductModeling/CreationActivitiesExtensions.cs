@@ -1,0 +1,10 @@
+namespace Welnevan.ProductModeling
+{
+    public static class CreationActivitiesExtensions
+    {
+        public static bool HasAll(this CreationActivities activities, CreationActivities flags)
+        {
+            return (activities & flags) == flags;
+        }
+    }
+}
