@@ -101,8 +101,16 @@ namespace DevComponents.DotNetBar
     }
 
     /// <summary>A property grid.</summary>
-    public class AdvPropertyGrid : PropertyGrid
+    public class AdvPropertyGrid : PropertyGrid, ISupportInitialize
     {
+        void ISupportInitialize.BeginInit()
+        {
+        }
+
+        void ISupportInitialize.EndInit()
+        {
+        }
+
         public Color GridLinesColor
         {
             get { return LineColor; }

@@ -81,3 +81,11 @@ namespace DevComponents.Editors
         }
     }
 }
+
+namespace DevComponents.Editors.DateTimeAdv
+{
+    /// <summary>A date and time input.</summary>
+    public class DateTimeInput : DateTimePicker
+    {
+    }
+}

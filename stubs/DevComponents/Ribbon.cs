@@ -241,7 +241,7 @@ namespace DevComponents.DotNetBar
     }
 
     /// <summary>Holds the popup items that serve as context menus of other controls; not shown itself.</summary>
-    public class ContextMenuBar : Control, IItemHost
+    public class ContextMenuBar : Control, IItemHost, ISupportInitialize
     {
         public ContextMenuBar()
         {
@@ -272,6 +272,14 @@ namespace DevComponents.DotNetBar
             };
             menu.Closed += (s, e) => (item as ButtonItem)?.RaisePopupClose();
             control.ContextMenuStrip = menu;
+        }
+
+        void ISupportInitialize.BeginInit()
+        {
+        }
+
+        void ISupportInitialize.EndInit()
+        {
         }
 
         protected override void SetVisibleCore(bool value)
