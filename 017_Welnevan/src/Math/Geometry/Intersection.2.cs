@@ -24,6 +24,7 @@ namespace Welnevan.Math.Geometry
 	public enum IntersectionInfo
 	{
 		Nothing = 0,
+		None = Nothing,
 		EndPointOnInnerPoint = 1,
 		InnerPointOnEndPoint = 2,
 		EndPointOnEndPoint = 4,
@@ -34,6 +35,21 @@ namespace Welnevan.Math.Geometry
 		/// <summary>
 		/// Any is 63, the union of all six info bits (1 + 2 + 4 + 8 + 16 + 32).
 		/// </summary>
-		Any = EndPointOnInnerPoint | InnerPointOnEndPoint | EndPointOnEndPoint | CommonLine | CommonCircle | Tangent
+		Any = EndPointOnInnerPoint | InnerPointOnEndPoint | EndPointOnEndPoint | CommonLine | CommonCircle | Tangent,
+
+		/// <summary>
+		/// A point lies on a line (not one of the six bits of Any).
+		/// </summary>
+		PointOnLine = 64,
+
+		/// <summary>
+		/// For a ray meeting a segment or a point: the hit is at an end of the segment
+		/// (OnBounds), at the start of the ray (FromStart), at the start of the ray inside the
+		/// segment (Internal), or ray and segment run along one line (Parallel).
+		/// </summary>
+		OnBounds = 128,
+		FromStart = 256,
+		Internal = 512,
+		Parallel = 1024
 	}
 }
