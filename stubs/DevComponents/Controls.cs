@@ -37,6 +37,9 @@ namespace DevComponents.DotNetBar
         public RoundRectangleShapeDescriptor Shape { get; set; }
         public eButtonTextAlignment TextAlignment { get; set; }
         public int ImageTextSpacing { get; set; }
+        public Size ImageFixedSize { get; set; }
+        public string Symbol { get; set; }
+        public float SymbolSize { get; set; }
         public bool AutoCheckOnClick { get; set; }
 
         public eImagePosition ImagePosition
@@ -88,8 +91,16 @@ namespace DevComponents.DotNetBar
         }
     }
 
+    /// <summary>A label; TextAlignment places its text across.</summary>
     public class LabelX : Label
     {
+        public ElementStyle BackgroundStyle { get; } = new ElementStyle();
+
+        public StringAlignment TextAlignment
+        {
+            get { return TextAlign == ContentAlignment.MiddleCenter ? StringAlignment.Center : TextAlign == ContentAlignment.MiddleRight ? StringAlignment.Far : StringAlignment.Near; }
+            set { TextAlign = value == StringAlignment.Center ? ContentAlignment.MiddleCenter : value == StringAlignment.Far ? ContentAlignment.MiddleRight : ContentAlignment.MiddleLeft; }
+        }
     }
 
     /// <summary>A panel; its style is kept as set.</summary>
@@ -141,9 +152,18 @@ namespace DevComponents.DotNetBar.Controls
         public ElementStyle Style { get; } = new ElementStyle();
     }
 
+    /// <summary>A text box; with PreventEnterBeep the Enter key makes no sound.</summary>
     public class TextBoxX : TextBox
     {
         public ElementStyle Border { get; } = new ElementStyle();
+        public Color DisabledBackColor { get; set; }
+        public bool PreventEnterBeep { get; set; }
+
+        protected override void OnKeyPress(KeyPressEventArgs e)
+        {
+            if (PreventEnterBeep && e.KeyChar == '\r') e.Handled = true;
+            base.OnKeyPress(e);
+        }
     }
 
     /// <summary>A check box; CheckedChanging lets a handler refuse the change.</summary>
@@ -151,6 +171,7 @@ namespace DevComponents.DotNetBar.Controls
     {
         public eCheckBoxStyle CheckBoxStyle { get; set; }
         public object CheckValue { get; set; }
+        public ElementStyle BackgroundStyle { get; } = new ElementStyle();
         public Color TextColor { get { return ForeColor; } set { ForeColor = value; } }
 
         public event CheckBoxXChangeEventHandler CheckedChanging;
@@ -171,13 +192,33 @@ namespace DevComponents.DotNetBar.Controls
 
     public delegate void CheckBoxXChangeEventHandler(object sender, CheckBoxXChangeEventArgs e);
 
+    /// <summary>A combo box; with AutoSizeDropDown its list is as wide as its longest entry.</summary>
     public class ComboBoxEx : ComboBox
     {
+        public bool AutoSizeDropDown { get; set; }
+        public Color DisabledBackColor { get; set; }
+        public Color DisabledForeColor { get; set; }
+        public Color FocusHighlightColor { get; set; }
+        public bool IsStandalone { get; set; }
+        public eDotNetBarStyle Style { get; set; }
+
+        protected override void OnDropDown(EventArgs e)
+        {
+            if (AutoSizeDropDown)
+            {
+                int width = Width;
+                foreach (var item in Items) width = Math.Max(width, TextRenderer.MeasureText(GetItemText(item), Font).Width + SystemInformation.VerticalScrollBarWidth);
+                DropDownWidth = width;
+            }
+            base.OnDropDown(e);
+        }
     }
 
     public class DataGridViewX : DataGridView
     {
         public bool PaintEnhancedSelection { get; set; }
+        public bool HighlightSelectedColumnHeaders { get; set; }
+        public bool SelectAllSignVisible { get; set; }
     }
 
     public class ProgressBarX : ProgressBar

@@ -81,11 +81,3 @@ namespace DevComponents.Editors
         }
     }
 }
-
-namespace DevComponents.Editors.DateTimeAdv
-{
-    /// <summary>A date and time input.</summary>
-    public class DateTimeInput : DateTimePicker
-    {
-    }
-}

@@ -200,7 +200,6 @@ namespace DevComponents.DotNetBar
             if (inMenu) return base.CreateView(true);
             ButtonBase box = CheckBoxStyle == eCheckBoxStyle.RadioButton ? (ButtonBase)new RadioButton { AutoCheck = false } : new CheckBox { AutoCheck = false };
             box.BackColor = Color.Transparent;
-            box.AutoSize = true;
             box.Click += (s, e) => OnViewClick();
             return new ToolStripControlHost(box);
         }
@@ -212,11 +211,13 @@ namespace DevComponents.DotNetBar
             if (mi != null) mi.Checked = _checked;
             var host = v as ToolStripControlHost;
             if (host == null) return;
-            host.Control.Text = Text;
             var cb = host.Control as CheckBox;
             if (cb != null) cb.Checked = _checked;
             var rb = host.Control as RadioButton;
             if (rb != null) rb.Checked = _checked;
+            var size = host.Control.GetPreferredSize(Size.Empty);
+            host.AutoSize = false;
+            host.Size = new Size(size.Width, Math.Max(size.Height, host.Control.Font.Height + 6));
         }
 
         internal override void OnViewClick()
