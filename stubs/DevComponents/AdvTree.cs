@@ -343,7 +343,7 @@ namespace DevComponents.AdvTree
             get { return Nodes.Count > 0; }
         }
 
-        public bool Expanded
+        internal bool Expanded
         {
             get { return _expanded; }
             set
@@ -375,7 +375,7 @@ namespace DevComponents.AdvTree
         {
             if (_expanded) return;
             var tree = TreeControl;
-            if (tree != null && !tree.RaiseBeforeExpand(this)) return;
+            tree?.RaiseBeforeExpand(this);
             _expanded = true;
             tree?.Relayout();
             tree?.RaiseAfterExpand(this);
@@ -385,7 +385,7 @@ namespace DevComponents.AdvTree
         {
             if (!_expanded) return;
             var tree = TreeControl;
-            if (tree != null && !tree.RaiseBeforeCollapse(this)) return;
+            tree?.RaiseBeforeCollapse(this);
             _expanded = false;
             tree?.Relayout();
             tree?.RaiseAfterCollapse(this);
@@ -420,16 +420,11 @@ namespace DevComponents.AdvTree
                 if (c.HostedControl != null && c.HostedControl.Parent != null) c.HostedControl.Parent.Controls.Remove(c.HostedControl);
             foreach (var child in Nodes) child.ReleaseHostedControls();
         }
-
-        public override string ToString()
-        {
-            return Text;
-        }
     }
 
     public class AdvTreeNodeEventArgs : EventArgs
     {
-        public AdvTreeNodeEventArgs(Node node)
+        internal AdvTreeNodeEventArgs(Node node)
         {
             Node = node;
         }
@@ -439,11 +434,9 @@ namespace DevComponents.AdvTree
 
     public class AdvTreeNodeCancelEventArgs : AdvTreeNodeEventArgs
     {
-        public AdvTreeNodeCancelEventArgs(Node node) : base(node)
+        internal AdvTreeNodeCancelEventArgs(Node node) : base(node)
         {
         }
-
-        public bool Cancel { get; set; }
     }
 
     public delegate void AdvTreeNodeEventHandler(object sender, AdvTreeNodeEventArgs e);
@@ -452,7 +445,7 @@ namespace DevComponents.AdvTree
 
     public class TreeNodeMouseEventArgs : EventArgs
     {
-        public TreeNodeMouseEventArgs(Node node)
+        internal TreeNodeMouseEventArgs(Node node)
         {
             Node = node;
         }
@@ -464,7 +457,7 @@ namespace DevComponents.AdvTree
 
     public class AdvTreeMultiNodeCancelEventArgs : EventArgs
     {
-        public AdvTreeMultiNodeCancelEventArgs(Node[] nodes)
+        internal AdvTreeMultiNodeCancelEventArgs(Node[] nodes)
         {
             Nodes = nodes;
         }
@@ -476,7 +469,7 @@ namespace DevComponents.AdvTree
     /// <summary>A drop of nodes: they go into NewParentNode (null: the tree) at InsertPosition.</summary>
     public class TreeDragDropEventArgs : AdvTreeMultiNodeCancelEventArgs
     {
-        public TreeDragDropEventArgs(Node[] nodes, Node newParentNode, int insertPosition) : base(nodes)
+        internal TreeDragDropEventArgs(Node[] nodes, Node newParentNode, int insertPosition) : base(nodes)
         {
             NewParentNode = newParentNode;
             InsertPosition = insertPosition;
@@ -490,7 +483,7 @@ namespace DevComponents.AdvTree
 
     public class CellEditEventArgs : EventArgs
     {
-        public CellEditEventArgs(Cell cell, string newText)
+        internal CellEditEventArgs(Cell cell, string newText)
         {
             Cell = cell;
             NewText = newText;
@@ -609,18 +602,14 @@ namespace DevComponents.AdvTree
             if (SelectedNodes.Contains(node)) SelectedNodes.Remove(node);
         }
 
-        internal bool RaiseBeforeExpand(Node node)
+        internal void RaiseBeforeExpand(Node node)
         {
-            var e = new AdvTreeNodeCancelEventArgs(node);
-            BeforeExpand?.Invoke(this, e);
-            return !e.Cancel;
+            BeforeExpand?.Invoke(this, new AdvTreeNodeCancelEventArgs(node));
         }
 
-        internal bool RaiseBeforeCollapse(Node node)
+        internal void RaiseBeforeCollapse(Node node)
         {
-            var e = new AdvTreeNodeCancelEventArgs(node);
-            BeforeCollapse?.Invoke(this, e);
-            return !e.Cancel;
+            BeforeCollapse?.Invoke(this, new AdvTreeNodeCancelEventArgs(node));
         }
 
         internal void RaiseAfterExpand(Node node)

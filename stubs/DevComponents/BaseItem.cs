@@ -38,13 +38,13 @@ namespace DevComponents.DotNetBar
         public SubItemsCollection SubItems { get; }
 
         /// <summary>The item whose SubItems hold this one; null at the top of a bar.</summary>
-        public BaseItem Parent { get; internal set; }
+        internal BaseItem Parent { get; set; }
 
         /// <summary>The collection that holds this item.</summary>
         internal SubItemsCollection Owner { get; set; }
 
         /// <summary>The control that shows this item (the bar at the top of its parent chain).</summary>
-        public object ContainerControl
+        internal object ContainerControl
         {
             get
             {
@@ -159,11 +159,6 @@ namespace DevComponents.DotNetBar
             var c = ContainerControl as Control;
             if (c != null && c.IsHandleCreated && c.InvokeRequired) return c.Invoke(method, args);
             return method.DynamicInvoke(args);
-        }
-
-        public void Refresh()
-        {
-            UpdateViews();
         }
 
         internal IItemHost FindHost()
@@ -324,18 +319,6 @@ namespace DevComponents.DotNetBar
             for (int i = 0; i < Count; i++)
                 if (this[i].Name == name) return i;
             return -1;
-        }
-
-        public BaseItem[] ToArray()
-        {
-            var a = new BaseItem[Count];
-            InnerList.CopyTo(a);
-            return a;
-        }
-
-        public void CopyTo(BaseItem[] array, int index)
-        {
-            InnerList.CopyTo(array, index);
         }
 
         protected override void OnValidate(object value)

@@ -166,7 +166,7 @@ namespace DevComponents.DotNetBar.Controls
         }
     }
 
-    /// <summary>A check box; CheckedChanging lets a handler refuse the change.</summary>
+    /// <summary>A check box, or a radio button by CheckBoxStyle; CheckedChanging lets a handler refuse the change.</summary>
     public class CheckBoxX : CheckBox
     {
         public eCheckBoxStyle CheckBoxStyle { get; set; }
@@ -176,12 +176,39 @@ namespace DevComponents.DotNetBar.Controls
 
         public event CheckBoxXChangeEventHandler CheckedChanging;
 
+        private bool IsRadio
+        {
+            get { return CheckBoxStyle == eCheckBoxStyle.RadioButton; }
+        }
+
         protected override void OnClick(EventArgs e)
         {
+            if (IsRadio && Checked)
+            {
+                // A radio button stays checked when it is clicked again.
+                AutoCheck = false;
+                base.OnClick(e);
+                AutoCheck = true;
+                return;
+            }
             var args = new CheckBoxXChangeEventArgs();
             CheckedChanging?.Invoke(this, args);
             if (args.Cancel) return;
             base.OnClick(e);
+        }
+
+        /// <summary>Checking a radio button unchecks the radio buttons beside it.</summary>
+        protected override void OnCheckedChanged(EventArgs e)
+        {
+            if (Checked && IsRadio && Parent != null)
+            {
+                foreach (Control c in Parent.Controls)
+                {
+                    var other = c as CheckBoxX;
+                    if (other != null && other != this && other.IsRadio) other.Checked = false;
+                }
+            }
+            base.OnCheckedChanged(e);
         }
     }
 

@@ -159,12 +159,10 @@ namespace DevComponents.DotNetBar
         }
     }
 
-    /// <summary>A check box (or radio button) item.</summary>
+    /// <summary>A check box item.</summary>
     public class CheckBoxItem : BaseItem
     {
         private bool _checked;
-
-        public eCheckBoxStyle CheckBoxStyle { get; set; }
 
         public bool Checked
         {
@@ -173,15 +171,6 @@ namespace DevComponents.DotNetBar
             {
                 if (_checked == value) return;
                 _checked = value;
-                if (value && CheckBoxStyle == eCheckBoxStyle.RadioButton && Owner != null)
-                {
-                    // Radio items in one container exclude each other.
-                    foreach (BaseItem other in Owner)
-                    {
-                        var radio = other as CheckBoxItem;
-                        if (radio != null && radio != this && radio.CheckBoxStyle == eCheckBoxStyle.RadioButton) radio.Checked = false;
-                    }
-                }
                 UpdateViews();
                 CheckedChanged?.Invoke(this, new CheckBoxChangeEventArgs());
             }
@@ -198,7 +187,7 @@ namespace DevComponents.DotNetBar
         internal override ToolStripItem CreateView(bool inMenu)
         {
             if (inMenu) return base.CreateView(true);
-            ButtonBase box = CheckBoxStyle == eCheckBoxStyle.RadioButton ? (ButtonBase)new RadioButton { AutoCheck = false } : new CheckBox { AutoCheck = false };
+            var box = new CheckBox { AutoCheck = false };
             box.BackColor = Color.Transparent;
             box.Click += (s, e) => OnViewClick();
             return new ToolStripControlHost(box);
@@ -211,10 +200,7 @@ namespace DevComponents.DotNetBar
             if (mi != null) mi.Checked = _checked;
             var host = v as ToolStripControlHost;
             if (host == null) return;
-            var cb = host.Control as CheckBox;
-            if (cb != null) cb.Checked = _checked;
-            var rb = host.Control as RadioButton;
-            if (rb != null) rb.Checked = _checked;
+            ((CheckBox)host.Control).Checked = _checked;
             var size = host.Control.GetPreferredSize(Size.Empty);
             host.AutoSize = false;
             host.Size = new Size(size.Width, Math.Max(size.Height, host.Control.Font.Height + 6));
@@ -222,7 +208,7 @@ namespace DevComponents.DotNetBar
 
         internal override void OnViewClick()
         {
-            Checked = CheckBoxStyle == eCheckBoxStyle.RadioButton || !Checked;
+            Checked = !Checked;
             RaiseClick();
         }
     }

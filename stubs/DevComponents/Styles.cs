@@ -57,12 +57,12 @@ namespace DevComponents.DotNetBar
     /// <summary>A rounded-rectangle button shape.</summary>
     public class RoundRectangleShapeDescriptor
     {
+        private readonly int _cornerSize;
+
         public RoundRectangleShapeDescriptor(int cornerSize)
         {
-            CornerSize = cornerSize;
+            _cornerSize = cornerSize;
         }
-
-        public int CornerSize { get; }
     }
 
     /// <summary>The application's style manager; its settings are kept as set.</summary>
@@ -111,14 +111,14 @@ namespace DevComponents.DotNetBar.Metro.ColorTables
     /// <summary>The two colours a metro colour scheme is made from.</summary>
     public struct MetroColorGeneratorParameters
     {
+        private readonly Color _canvasColor;
+        private readonly Color _baseColor;
+
         public MetroColorGeneratorParameters(Color canvasColor, Color baseColor)
         {
-            CanvasColor = canvasColor;
-            BaseColor = baseColor;
+            _canvasColor = canvasColor;
+            _baseColor = baseColor;
         }
-
-        public Color CanvasColor { get; }
-        public Color BaseColor { get; }
     }
 }
 

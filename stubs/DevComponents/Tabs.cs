@@ -60,7 +60,7 @@ namespace DevComponents.DotNetBar
 
     public class SuperTabStripTabRemovedEventArgs : EventArgs
     {
-        public SuperTabStripTabRemovedEventArgs(BaseItem tab)
+        internal SuperTabStripTabRemovedEventArgs(BaseItem tab)
         {
             Tab = tab;
         }
@@ -70,7 +70,7 @@ namespace DevComponents.DotNetBar
 
     public class SuperTabStripSelectedTabChangedEventArgs : EventArgs
     {
-        public SuperTabStripSelectedTabChangedEventArgs(eEventSource eventSource)
+        internal SuperTabStripSelectedTabChangedEventArgs(eEventSource eventSource)
         {
             EventSource = eventSource;
         }
