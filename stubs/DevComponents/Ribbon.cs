@@ -43,6 +43,7 @@ namespace DevComponents.DotNetBar
         }
 
         public SubItemsCollection Items { get; }
+        internal Label Title { get { return _title; } }
         public bool AutoOverflowEnabled { get; set; }
         public bool ContainerControlProcessDialogKey { get; set; }
         public bool DragDropSupport { get; set; }
@@ -78,6 +79,16 @@ namespace DevComponents.DotNetBar
             ItemViews.Release(_strip.Items);
             ItemViews.Fill(_strip.Items, Items, false);
             _strip.ResumeLayout();
+        }
+    }
+
+    /// <summary>A small ribbon bar; its title can be hidden.</summary>
+    public class MiniRibbonToolBar : RibbonBar
+    {
+        public bool TitleVisible
+        {
+            get { return Title.Visible; }
+            set { Title.Visible = value; }
         }
     }
 
