@@ -262,3 +262,33 @@ internal static unsafe partial class NativeModule
         NativeHeap.Free(p);
     }
 }
+
+internal unsafe partial class Module1
+{
+    /// <summary>The user configuration of the kernel: one per process.</summary>
+    internal static HP_UserConfiguration* UserConfiguration_Get()
+    {
+        return NativeHeap.Single<HP_UserConfiguration>("UserConfiguration");
+    }
+
+    internal static Kernel.dotnet.eLanguageCode UserConfiguration_ProgramLanguage(HP_UserConfiguration* configuration)
+    {
+        return ProgramLanguage;
+    }
+
+    internal static Kernel.dotnet.eLanguageCode UserConfiguration_DataLanguage(HP_UserConfiguration* configuration)
+    {
+        return ProgramLanguage;
+    }
+
+    internal static bool UserConfiguration_IsClient(HP_UserConfiguration* configuration)
+    {
+        return false;
+    }
+
+    /// <summary>A value of the configuration file: none is set here.</summary>
+    internal static char* ConfigurationFile_Get(char* section, char* key)
+    {
+        return null;
+    }
+}

@@ -2,7 +2,7 @@ using System.Runtime.InteropServices;
 
 namespace Kernel.dotnet
 {
-	public class MachineBase
+	public partial class MachineBase
 	{
 		protected unsafe H_Machine* pointer;
 

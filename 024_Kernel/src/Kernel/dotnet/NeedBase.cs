@@ -2,7 +2,7 @@ using System.Runtime.InteropServices;
 
 namespace Kernel.dotnet
 {
-	public class NeedBase
+	public partial class NeedBase
 	{
 		protected unsafe H_Need* pointer;
 

@@ -2,7 +2,8 @@ using System.Runtime.InteropServices;
 
 namespace Kernel.dotnet {
 	/// <summary>
-	/// Wrapper over a native part list pointer; it defines no Release.
+	/// Wrapper over a native part list pointer; its Release frees nothing, the list belongs to its
+	/// job item.
 	/// </summary>
 	public unsafe class PartListHandle {
 		protected H_PartList* pointer;
@@ -15,6 +16,9 @@ namespace Kernel.dotnet {
 
 		public virtual H_PartList* ToPointer() {
 			return pointer;
+		}
+
+		public virtual void Release() {
 		}
 
 		/// <summary>

@@ -2,7 +2,7 @@ using System.Runtime.InteropServices;
 
 namespace Kernel.dotnet
 {
-	public class VelranexVersionBase
+	public partial class VelranexVersionBase
 	{
 		protected unsafe H_VelranexVersion* pointer;
 

@@ -7,8 +7,12 @@ namespace Kernel.dotnet.wrapper
     /// Every string property copies the native text into a new managed string on each read.
     /// </summary>
     [ContextClass(TranslateID = 1, DefaultLabel = "Address")]
-    public class Address : Kernel.dotnet.AddressHandle
+    public partial class Address : Kernel.dotnet.AddressHandle
     {
+        public unsafe Address(H_Address* t) : base(t)
+        {
+        }
+
         /// <summary>
         /// Several properties share TranslateID 0, so templates can only tell them apart by their
         /// labels.

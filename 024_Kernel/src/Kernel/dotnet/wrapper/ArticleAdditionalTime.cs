@@ -10,6 +10,10 @@ namespace Kernel.dotnet.wrapper
     [ContextClass(TranslateID = 12, DefaultLabel = "Article Additional Time")]
     public class ArticleAdditionalTime : Kernel.dotnet.ArticleAdditionalTimeHandle
     {
+        public unsafe ArticleAdditionalTime(H_ArticleAdditionalTimes* t) : base(t)
+        {
+        }
+
         [ContextProperty(TranslateID = 13, DefaultLabel = "Cost Type")]
         public unsafe string CostType
         {

@@ -6,6 +6,10 @@ namespace Kernel.dotnet.wrapper
     [ContextClass(TranslateID = 17, DefaultLabel = "Article End")]
     public abstract partial class ArticleEnd : Kernel.dotnet.ArticleEndHandle
     {
+        public unsafe ArticleEnd(H_ArticleEnd* t) : base(t)
+        {
+        }
+
         /// <summary>
         /// These flags are only read in this class; zero means false.
         /// </summary>

@@ -1,6 +1,7 @@
 using System;
+using System.Reflection;
 
-namespace Kernel.dotnet.wrapper
+namespace Kernel.dotnet
 {
     /// <summary>
     /// Marks a property that report templates can show, with a translation id and a fallback label.
@@ -10,6 +11,14 @@ namespace Kernel.dotnet.wrapper
     {
         private int _translateId;
         private string _defaultLabel;
+
+        /// <summary>
+        /// The attribute on the property, or null when it has none.
+        /// </summary>
+        public static ContextProperty CreateFrom(PropertyInfo property)
+        {
+            return (ContextProperty)GetCustomAttribute(property, typeof(ContextProperty));
+        }
 
         public int TranslateID
         {
@@ -44,6 +53,14 @@ namespace Kernel.dotnet.wrapper
     {
         private int _translateId;
         private string _defaultLabel;
+
+        /// <summary>
+        /// The attribute on the class, or null when it has none.
+        /// </summary>
+        public static ContextClass CreateFrom(Type type)
+        {
+            return (ContextClass)GetCustomAttribute(type, typeof(ContextClass));
+        }
 
         public int TranslateID
         {

@@ -5,6 +5,10 @@ namespace Kernel.dotnet.wrapper
     [ContextClass(TranslateID = 874, DefaultLabel = "Beam Load Case")]
     public class BeamLoadCase : Kernel.dotnet.BeamLoadCaseHandle
     {
+        public unsafe BeamLoadCase(H_BeamLoadCase* t) : base(t)
+        {
+        }
+
         [ContextProperty(TranslateID = 129, DefaultLabel = "ID")]
         public unsafe int ID
         {

@@ -6,6 +6,10 @@ namespace Kernel.dotnet.wrapper
     [ContextClass(TranslateID = 42, DefaultLabel = "Calculation Coefficient")]
     public class CalculationCoefficient : Kernel.dotnet.CalculationCoefficientHandle
     {
+        public unsafe CalculationCoefficient(H_CalculationCoefficient* t) : base(t)
+        {
+        }
+
         /// <summary>
         /// Released by ReleaseComponents, and only when it is not null.
         /// </summary>

@@ -6,6 +6,10 @@ namespace Kernel.dotnet.wrapper
     [ContextClass(TranslateID = 50, DefaultLabel = "Command")]
     public partial class Command : Kernel.dotnet.CommandHandle
     {
+        public unsafe Command(H_ConstructionCommand* t) : base(t)
+        {
+        }
+
         [ContextProperty(TranslateID = 51, DefaultLabel = "Type")]
         public unsafe CommandType Type
         {

@@ -8,6 +8,10 @@ namespace Kernel.dotnet.wrapper
 	[ContextClass(TranslateID = 53, DefaultLabel = "Command Calculation")]
 	public unsafe class CommandCalculation : Command
 	{
+		public unsafe CommandCalculation(H_ConstructionCommand* t) : base(t)
+		{
+		}
+
         #region AutoCG
         private List<CostHour> _costsHours = null;
 

@@ -6,6 +6,10 @@ namespace Kernel.dotnet.wrapper
 	[ContextClass(TranslateID = 55, DefaultLabel = "Command Code Expression")]
 	public unsafe class CommandCodeExpression : Command
 	{
+		public unsafe CommandCodeExpression(H_ConstructionDefinitionDoubleTypeId* t) : base((H_ConstructionCommand*)t)
+		{
+		}
+
 		[ContextProperty(TranslateID = 56, DefaultLabel = "Expression")]
 		public string Expression
 		{

@@ -8,6 +8,10 @@ namespace Kernel.dotnet.wrapper
 	[ContextClass(TranslateID = 58, DefaultLabel = "Command Condition")]
 	public unsafe class CommandCondition : Command
 	{
+		public unsafe CommandCondition(H_ConstructionCommand* t) : base(t)
+		{
+		}
+
 		private List<Command> _commands;
 		[ContextProperty(TranslateID = 59, DefaultLabel = "Condition")]
 		public string Condition

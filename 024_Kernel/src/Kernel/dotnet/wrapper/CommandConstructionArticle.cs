@@ -6,6 +6,10 @@ namespace Kernel.dotnet.wrapper
 	[ContextClass(TranslateID = 61, DefaultLabel = "Command Construction Article")]
 	public unsafe class CommandConstructionArticle : Command
 	{
+		public unsafe CommandConstructionArticle(H_ConstructionDefinitionConstructionArticle* t) : base((H_ConstructionCommand*)t)
+		{
+		}
+
 		[ContextProperty(TranslateID = 62, DefaultLabel = "Is using dimensions?")]
 		public bool IsUsingDimensions
 		{

@@ -6,6 +6,10 @@ namespace Kernel.dotnet.wrapper
 	[ContextClass(TranslateID = 63, DefaultLabel = "Command Glass and Pane")]
 	public unsafe class CommandGlassPane : Command
 	{
+		public unsafe CommandGlassPane(H_ConstructionCommand* t) : base(t)
+		{
+		}
+
 		[ContextProperty(TranslateID = 64, DefaultLabel = "Quantity")]
 		public double Quantity
 		{

@@ -6,6 +6,10 @@ namespace Kernel.dotnet.wrapper
 	[ContextClass(TranslateID = 70, DefaultLabel = "Command Length Article")]
 	public unsafe class CommandLengthArticle : Command
 	{
+		public unsafe CommandLengthArticle(H_ConstructionCommand* t) : base(t)
+		{
+		}
+
 		SurfaceFinish _surfaceFinish = null;
 		[ContextProperty(TranslateID = 43, DefaultLabel = "Description")]
 		public string Description

@@ -6,6 +6,10 @@ namespace Kernel.dotnet.wrapper
 	[ContextClass(TranslateID = 72, DefaultLabel = "Command Piece Article")]
 	public unsafe class CommandPieceArticle : Command
 	{
+		public unsafe CommandPieceArticle(H_ConstructionCommand* t) : base(t)
+		{
+		}
+
 		SurfaceFinish _surfaceFinish = null;
 		[ContextProperty(TranslateID = 68, DefaultLabel = "Has to be printed?")]
 		public bool HasToBePrinted

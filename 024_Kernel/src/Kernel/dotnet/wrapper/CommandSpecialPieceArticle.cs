@@ -6,6 +6,10 @@ namespace Kernel.dotnet.wrapper
 	[ContextClass(TranslateID = 73, DefaultLabel = "Command Special Piece Article")]
 	public unsafe class CommandSpecialPieceArticle : Command
 	{
+		public unsafe CommandSpecialPieceArticle(H_ConstructionCommand* t) : base(t)
+		{
+		}
+
 		SurfaceFinish _surfaceFinish = null;
 
 		[ContextProperty(TranslateID = 64, DefaultLabel = "Quantity")]

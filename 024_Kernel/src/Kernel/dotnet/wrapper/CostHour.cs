@@ -3,6 +3,10 @@ namespace Kernel.dotnet.wrapper
 	[ContextClass(TranslateID = 123, DefaultLabel = "Cost & Hour")]
 	public unsafe partial class CostHour : CalculationItemHandle
 	{
+		public unsafe CostHour(H_CalculationItem* t) : base(t)
+		{
+		}
+
 
 		[ContextProperty(TranslateID = 116, DefaultLabel = "Value")]
 		public double Value

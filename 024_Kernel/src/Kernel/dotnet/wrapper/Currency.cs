@@ -6,6 +6,10 @@ namespace Kernel.dotnet.wrapper
     [ContextClass(TranslateID = 128, DefaultLabel = "Currency")]
     public class Currency : Kernel.dotnet.CurrencyHandle
     {
+        public unsafe Currency(H_Currency* t) : base(t)
+        {
+        }
+
         [ContextProperty(TranslateID = 131, DefaultLabel = "Numbers after decimal")]
         public unsafe int NumbersAfterDecimal
         {

@@ -5,6 +5,10 @@ namespace Kernel.dotnet.wrapper
     [Kernel.dotnet.ContextClass(TranslateID = 135, DefaultLabel = "Edge")]
     public unsafe partial class Edge : Kernel.dotnet.NativeEdge
     {
+        public unsafe Edge(H_Edge* t) : base(t)
+        {
+        }
+
         /// <summary>
         /// Both lengths come straight from the native edge on each read.
         /// </summary>

@@ -9,6 +9,10 @@ namespace Kernel.dotnet.wrapper
 	[ContextClass(TranslateID = 137, DefaultLabel = "End Information")]
 	public class EndInformation : Kernel.dotnet.EndInfoBase
 	{
+		public unsafe EndInformation(H_EndInformation* t) : base(t)
+		{
+		}
+
 		[ContextProperty(TranslateID = 138, DefaultLabel = "Angle (°)")]
 		public unsafe double Angle => Module1.sst(pointer);
 

@@ -7,6 +7,10 @@ namespace Kernel.dotnet.wrapper
 	[ContextClass(TranslateID = 899, DefaultLabel = "Infill Edge Info")]
 	public class InfillEdgeInfo : Kernel.dotnet.EdgeInfoBase
 	{
+		public unsafe InfillEdgeInfo(H_InfillEdgeInfo* t) : base(t)
+		{
+		}
+
 		[ContextProperty(TranslateID = 900, DefaultLabel = "Length (m)")]
 		public unsafe double Length => Module1.svj(pointer);
 

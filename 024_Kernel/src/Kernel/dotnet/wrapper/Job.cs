@@ -426,8 +426,8 @@ namespace Kernel.dotnet.wrapper
 
         public unsafe Job(HN_JobPtr job)
         {
-            // The boxed handle is unwrapped to the raw native pointer; the box itself is not kept.
-            pointer = (H_Job*)((NativeJobPointerBox)job).ToPointer();
+            // Only the raw native pointer is kept, not the handle.
+            pointer = job.ToPointer();
         }
 
         public unsafe Job(H_Job* job)

@@ -14,6 +14,10 @@ namespace Kernel.dotnet.wrapper
     [ContextClass(TranslateID = 24, DefaultLabel = "Beam Load")]
     public class BeamLoad : cdf
     {
+        public unsafe BeamLoad(H_BeamLoad* t) : base(t)
+        {
+        }
+
         private List<double> _f;
 
         private List<double> _x;
@@ -149,6 +153,10 @@ namespace Kernel.dotnet.wrapper
     [ContextClass(TranslateID = 876, DefaultLabel = "Glass Config")]
     public class GlassConfiguration : cgq
     {
+        public unsafe GlassConfiguration(H_GlassConfiguration* t) : base(t)
+        {
+        }
+
         [ContextProperty(TranslateID = 878, DefaultLabel = "Is user defined?")]
         public unsafe bool IsUserDefined
         {
@@ -335,6 +343,10 @@ namespace Kernel.dotnet.wrapper
     [ContextClass(TranslateID = 479, DefaultLabel = "Material")]
     public class Material : crz
     {
+        public unsafe Material(H_MaterialItem* t) : base(t)
+        {
+        }
+
         private string _description;
 
         [ContextProperty(TranslateID = 419, DefaultLabel = "Weight (kg)")]

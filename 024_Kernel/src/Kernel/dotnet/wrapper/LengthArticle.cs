@@ -6,6 +6,10 @@ namespace Kernel.dotnet.wrapper
     [ContextClass(TranslateID = 906, DefaultLabel = "Length Article")]
     public partial class LengthArticle : LengthArticleBase
     {
+        public unsafe LengthArticle(H_LengthArticle* t) : base(t)
+        {
+        }
+
 
         /// <summary>
         /// Cached wrapper, created on the first read that finds a native surface finish.

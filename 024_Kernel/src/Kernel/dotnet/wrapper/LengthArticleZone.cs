@@ -8,6 +8,10 @@ namespace Kernel.dotnet.wrapper
     [ContextClass(TranslateID = 404, DefaultLabel = "Length Article Zone")]
     public partial class LengthArticleZone : LengthArticleZoneBase 
     {
+        public unsafe LengthArticleZone(H_LengthArticleZone* t) : base(t)
+        {
+        }
+
 
         /// <summary>
         /// Every zone property checks sza for null first, because a zone may have no article.

@@ -7,6 +7,10 @@ namespace Kernel.dotnet.wrapper
     [ContextClass(TranslateID = 449, DefaultLabel = "Length Part Component")]
     public partial class LengthPartComponents : LengthPartComponentsBase
     {
+        public unsafe LengthPartComponents(H_LengthPartComponents* t) : base(t)
+        {
+        }
+
 
         /// <summary>
         /// Radius and height are never filled from native here, so they read 0 unless assigned

@@ -7,7 +7,7 @@ namespace Kernel.dotnet.wrapper
 	/// so values follow licence changes.
 	/// </summary>
 	[ContextClass(TranslateID = 161, DefaultLabel = "License")]
-	public class License
+	public partial class License
 	{
 		public License()
 		{

@@ -6,7 +6,7 @@ namespace Kernel.dotnet.wrapper
 	/// Wrapper on the H_LimitChannelDisplacement pointer
 	/// </summary>
 	[ContextClass(TranslateID = 467, DefaultLabel = "Limit Channel Displacement")]
-	public class LimitChannelDisplacement : Kernel.dotnet.LimitChannelDisplacementBase
+	public partial class LimitChannelDisplacement : Kernel.dotnet.LimitChannelDisplacementBase
 	{
 		/// <summary>
 		/// The native pointer passes to the base class, which frees it on Release.

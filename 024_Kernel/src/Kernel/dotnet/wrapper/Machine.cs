@@ -9,6 +9,10 @@ namespace Kernel.dotnet.wrapper
 	[ContextClass(TranslateID = 470, DefaultLabel = "Machine")]
 	public partial class Machine : Kernel.dotnet.MachineBase, IEntryPoint
 	{
+		public unsafe Machine(H_Machine* t) : base(t)
+		{
+		}
+
 		private unsafe H_MachineLengthArticleInformation* _machineInformation;
 		private unsafe H_MachineRankingElement* _machineRanking;
 		private List<LengthArticleSet> _sawOnly;

@@ -5,6 +5,10 @@ namespace Kernel.dotnet.wrapper
 	[ContextClass(TranslateID = 118, DefaultLabel = "Need")]
 	public partial class Need : Kernel.dotnet.NeedBase
 	{
+		public unsafe Need(H_Need* t) : base(t)
+		{
+		}
+
 		private List<Machine> _machines;
 
 		[ContextProperty(TranslateID = 481, DefaultLabel = "Cut Thickness")]

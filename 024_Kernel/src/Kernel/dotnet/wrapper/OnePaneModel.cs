@@ -14,6 +14,16 @@ namespace Kernel.dotnet.wrapper
     {
         private SupportsFixations _supportsFixations = null;
 
+        public unsafe OnePaneModel(H_OnePaneModel* t)
+            : base((H_ShapeModel*)t)
+        {
+        }
+
+        public new SupportsFixations SupportsFixations
+        {
+            get { return GetSupportsFixations(ref _supportsFixations); }
+        }
+
         /// <summary>
         /// Plain pointer cast; this relies on the native object really being a one-pane model.
         /// </summary>

@@ -11,11 +11,15 @@ namespace Kernel.dotnet.wrapper
     /// Read-only report view of a construction order line. Its prices follow the same rules as the
     /// other order article wrappers.
     /// </summary>
-    [global::ContextClass(TranslateID = 513, DefaultLabel = "Order Construction Article")]
+    [ContextClass(TranslateID = 513, DefaultLabel = "Order Construction Article")]
     public class OrderConstructionArticle : OrderArticle
     {
+        public unsafe OrderConstructionArticle(H_OrderArticle* t) : base(t)
+        {
+        }
+
         // Properties
-        [global::ContextProperty(TranslateID = 65, DefaultLabel = "Width")]
+        [ContextProperty(TranslateID = 65, DefaultLabel = "Width")]
         public double Width
         {
             get
@@ -27,7 +31,7 @@ namespace Kernel.dotnet.wrapper
             }
         }
 
-        [global::ContextProperty(TranslateID = 112, DefaultLabel = "Height")]
+        [ContextProperty(TranslateID = 112, DefaultLabel = "Height")]
         public double Height
         {
             get
@@ -39,7 +43,7 @@ namespace Kernel.dotnet.wrapper
             }
         }
 
-        [global::ContextProperty(TranslateID = 64, DefaultLabel = "Quantity")]
+        [ContextProperty(TranslateID = 64, DefaultLabel = "Quantity")]
         public int Quantity
         {
             get
@@ -51,7 +55,7 @@ namespace Kernel.dotnet.wrapper
             }
         }
 
-        [global::ContextProperty(TranslateID = 514, DefaultLabel = "Total Gross Price")]
+        [ContextProperty(TranslateID = 514, DefaultLabel = "Total Gross Price")]
         public double TotalGrossPrice
         {
             get
@@ -69,7 +73,7 @@ namespace Kernel.dotnet.wrapper
             }
         }
 
-        [global::ContextProperty(TranslateID = 515, DefaultLabel = "Unit Gross Price")]
+        [ContextProperty(TranslateID = 515, DefaultLabel = "Unit Gross Price")]
         public double UnitGrossPrice
         {
             get
@@ -85,7 +89,7 @@ namespace Kernel.dotnet.wrapper
             }
         }
 
-        [global::ContextProperty(TranslateID = 516, DefaultLabel = "Total Net Price")]
+        [ContextProperty(TranslateID = 516, DefaultLabel = "Total Net Price")]
         public double TotalNetPrice
         {
             get
@@ -99,7 +103,7 @@ namespace Kernel.dotnet.wrapper
             }
         }
 
-        [global::ContextProperty(TranslateID = 517, DefaultLabel = "Unit Net Price")]
+        [ContextProperty(TranslateID = 517, DefaultLabel = "Unit Net Price")]
         public double UnitNetPrice
         {
             get

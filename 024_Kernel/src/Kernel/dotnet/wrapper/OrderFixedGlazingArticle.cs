@@ -13,6 +13,10 @@ namespace Kernel.dotnet.wrapper
     [ContextClass(TranslateID = 518, DefaultLabel = "Order Fixed Glazing")]
     public class OrderFixedGlazingArticle : OrderArticle
     {
+        public unsafe OrderFixedGlazingArticle(H_OrderArticle* t) : base(t)
+        {
+        }
+
         private ImageDrawing _drawing = null;
 
         [ContextProperty(TranslateID = 156, DefaultLabel = "Letter")]

@@ -9,6 +9,10 @@ namespace Kernel.dotnet.wrapper
     [ContextClass(TranslateID = 531, DefaultLabel = "Order Length Article")]
     public partial class OrderLengthArticle : OrderArticle
     {
+        public unsafe OrderLengthArticle(H_OrderArticle* t) : base(t)
+        {
+        }
+
         /// <summary>
         /// Cached surface finish; the choice of side is made only on the first access.
         /// </summary>

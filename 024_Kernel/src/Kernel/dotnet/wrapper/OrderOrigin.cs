@@ -9,6 +9,10 @@ namespace Kernel.dotnet.wrapper
 	[ContextClass(TranslateID = 917, DefaultLabel = "Order origin")]
 	public partial class OrderOrigin : Kernel.dotnet.OrderOriginBase
 	{
+		public unsafe OrderOrigin(H_OrderOriginEntity* t) : base(t)
+		{
+		}
+
 		private List<string> _jobItems;
 
 		[ContextProperty(TranslateID = 918, DefaultLabel = "Is Complete?")]

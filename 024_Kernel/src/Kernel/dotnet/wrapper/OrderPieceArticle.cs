@@ -8,6 +8,10 @@ namespace Kernel.dotnet.wrapper
     [ContextClass(TranslateID = 532, DefaultLabel = "Order Piece Article")]
     public class OrderPieceArticle : OrderArticle
     {
+        public unsafe OrderPieceArticle(H_OrderArticle* t) : base(t)
+        {
+        }
+
         /// <summary>
         /// Cached surface finish, looked up from the supplier code of the populated article on
         /// first access.

@@ -11,11 +11,15 @@ namespace Kernel.dotnet.wrapper
     /// Read-only report view of a vulcanized frame order line. Every getter reads the native object
     /// on each call, so nothing is cached between reads.
     /// </summary>
-    [global::ContextClass(TranslateID = 538, DefaultLabel = "Order Vulcanied Frame")]
+    [ContextClass(TranslateID = 538, DefaultLabel = "Order Vulcanied Frame")]
     public class OrderVulcanizedFrameArticle : OrderArticle
     {
+        public unsafe OrderVulcanizedFrameArticle(H_OrderArticle* t) : base(t)
+        {
+        }
 
-        [global::ContextProperty(TranslateID = 153, DefaultLabel = "Form Sheet")]
+
+        [ContextProperty(TranslateID = 153, DefaultLabel = "Form Sheet")]
         public string FormSheet
         {
             get
@@ -29,7 +33,7 @@ namespace Kernel.dotnet.wrapper
             }
         }
 
-        [global::ContextProperty(TranslateID = 156, DefaultLabel = "Letter")]
+        [ContextProperty(TranslateID = 156, DefaultLabel = "Letter")]
         public string Letter
         {
             get
@@ -41,7 +45,7 @@ namespace Kernel.dotnet.wrapper
             }
         }
 
-        [global::ContextProperty(TranslateID = 65, DefaultLabel = "Width")]
+        [ContextProperty(TranslateID = 65, DefaultLabel = "Width")]
         public double Width
         {
             get
@@ -53,7 +57,7 @@ namespace Kernel.dotnet.wrapper
             }
         }
 
-        [global::ContextProperty(TranslateID = 112, DefaultLabel = "Height")]
+        [ContextProperty(TranslateID = 112, DefaultLabel = "Height")]
         public double Height
         {
             get
@@ -65,7 +69,7 @@ namespace Kernel.dotnet.wrapper
             }
         }
 
-        [global::ContextProperty(TranslateID = 64, DefaultLabel = "Quantity")]
+        [ContextProperty(TranslateID = 64, DefaultLabel = "Quantity")]
         public int Quantity
         {
             get
@@ -77,7 +81,7 @@ namespace Kernel.dotnet.wrapper
             }
         }
 
-        [global::ContextProperty(TranslateID = 514, DefaultLabel = "Total Gross Price")]
+        [ContextProperty(TranslateID = 514, DefaultLabel = "Total Gross Price")]
         public double TotalGrossPrice
         {
             get
@@ -96,7 +100,7 @@ namespace Kernel.dotnet.wrapper
             }
         }
 
-        [global::ContextProperty(TranslateID = 515, DefaultLabel = "Unit Gross Price")]
+        [ContextProperty(TranslateID = 515, DefaultLabel = "Unit Gross Price")]
         public double UnitGrossPrice
         {
             get
@@ -115,7 +119,7 @@ namespace Kernel.dotnet.wrapper
             }
         }
 
-        [global::ContextProperty(TranslateID = 516, DefaultLabel = "Total Net Price")]
+        [ContextProperty(TranslateID = 516, DefaultLabel = "Total Net Price")]
         public double TotalNetPrice
         {
             get
@@ -129,7 +133,7 @@ namespace Kernel.dotnet.wrapper
             }
         }
 
-        [global::ContextProperty(TranslateID = 517, DefaultLabel = "Unit Net Price")]
+        [ContextProperty(TranslateID = 517, DefaultLabel = "Unit Net Price")]
         public double UnitNetPrice
         {
             get

@@ -5,6 +5,10 @@ namespace Kernel.dotnet.wrapper
     [Kernel.dotnet.ContextClass(TranslateID = 173, DefaultLabel = "Part List")]
     public unsafe partial class PartList : Kernel.dotnet.PartListHandle
     {
+        public unsafe PartList(H_PartList* t) : base(t)
+        {
+        }
+
         #region Private fields
         /// <summary>
         /// Each weight is fetched from the native list on first read and cached for the wrapper's

@@ -8,6 +8,10 @@ namespace Kernel.dotnet.wrapper
     [ContextClass(TranslateID = 222, DefaultLabel = "Phase")]
     public partial class Phase : PhaseItemNative
     {
+        public unsafe Phase(H_PhaseItem* t) : base(t)
+        {
+        }
+
         /// <summary>
         /// Declared as a cache but not read by any getter here.
         /// </summary>

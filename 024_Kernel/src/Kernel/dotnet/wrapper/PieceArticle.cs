@@ -7,6 +7,10 @@ namespace Kernel.dotnet.wrapper
     [ContextClass(TranslateID = 564, DefaultLabel = "Piece Article")]
     public partial class PieceArticle : PieceArticleNative
     {
+        public unsafe PieceArticle(H_PieceArticle* t) : base(t)
+        {
+        }
+
         /// <summary>
         /// Cached on first read; PieceArticle shows no code that releases it.
         /// </summary>

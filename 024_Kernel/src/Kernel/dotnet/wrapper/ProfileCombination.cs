@@ -5,6 +5,10 @@ namespace Kernel.dotnet.wrapper
     [Kernel.dotnet.ContextClass(TranslateID = 574, DefaultLabel = "Profile Combination")]
     public unsafe partial class ProfileCombination : Kernel.dotnet.NativeCombination
     {
+        public unsafe ProfileCombination(H_UCombination* t) : base(t)
+        {
+        }
+
         private List<string> _articleIDs = null;
 
         [Kernel.dotnet.ContextProperty(TranslateID = 451, DefaultLabel = "Length")]

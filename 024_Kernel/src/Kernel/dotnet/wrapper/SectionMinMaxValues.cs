@@ -10,10 +10,14 @@ namespace Kernel.dotnet.wrapper
     /// <summary>
     /// Read-only report view of a section's extreme values, read from native memory on each access.
     /// </summary>
-    [global::ContextClass(TranslateID = 594, DefaultLabel = "Section Min Max Values")]
+    [ContextClass(TranslateID = 594, DefaultLabel = "Section Min Max Values")]
     public class SectionMinMaxValues : Kernel.dotnet.SectionResultBase
     {
-        [global::ContextProperty(TranslateID = 51, DefaultLabel = "Type")]
+        public unsafe SectionMinMaxValues(H_SectionMinMaxValues* t) : base(t)
+        {
+        }
+
+        [ContextProperty(TranslateID = 51, DefaultLabel = "Type")]
         public SectionMinMaxValuesType Type
         {
             get
@@ -27,7 +31,7 @@ namespace Kernel.dotnet.wrapper
             }
         }
 
-        [global::ContextProperty(TranslateID = 595, DefaultLabel = "Max IX")]
+        [ContextProperty(TranslateID = 595, DefaultLabel = "Max IX")]
         public double MaxIX
         {
             get
@@ -41,7 +45,7 @@ namespace Kernel.dotnet.wrapper
             }
         }
 
-        [global::ContextProperty(TranslateID = 596, DefaultLabel = "Max IY")]
+        [ContextProperty(TranslateID = 596, DefaultLabel = "Max IY")]
         public double MaxIY
         {
             get
@@ -53,7 +57,7 @@ namespace Kernel.dotnet.wrapper
             }
         }
 
-        [global::ContextProperty(TranslateID = 597, DefaultLabel = "Max WX")]
+        [ContextProperty(TranslateID = 597, DefaultLabel = "Max WX")]
         public double MaxWX
         {
             get
@@ -65,7 +69,7 @@ namespace Kernel.dotnet.wrapper
             }
         }
 
-        [global::ContextProperty(TranslateID = 598, DefaultLabel = "Max WY")]
+        [ContextProperty(TranslateID = 598, DefaultLabel = "Max WY")]
         public double MaxWY
         {
             get

@@ -5,6 +5,10 @@ namespace Kernel.dotnet.wrapper
     [Kernel.dotnet.ContextClass(TranslateID = 619, DefaultLabel = "Static Beam")]
     public unsafe partial class StaticBeam : Kernel.dotnet.NativeStaticBeam
     {
+        public unsafe StaticBeam(H_StaticBeam* t) : base(t)
+        {
+        }
+
         #region Private fields
         /// <summary>
         /// Drawing, supports and loads are held per beam; only the drawing is released by

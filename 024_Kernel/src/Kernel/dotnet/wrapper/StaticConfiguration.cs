@@ -6,6 +6,10 @@ namespace Kernel.dotnet.wrapper
     [ContextClass(TranslateID = 922, DefaultLabel = "Static Configuration")]
     public partial class StaticConfiguration : StaticConfigNative
     {
+        public unsafe StaticConfiguration(H_StaticConfig* t) : base(t)
+        {
+        }
+
         [ContextProperty(TranslateID = 926, DefaultLabel = "Is Boundary Condition absolute?")]
         public bool IsBoundaryConditionAbsolute
         {

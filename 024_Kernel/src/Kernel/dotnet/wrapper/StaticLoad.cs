@@ -5,6 +5,10 @@ namespace Kernel.dotnet.wrapper
     [Kernel.dotnet.ContextClass(TranslateID = 676, DefaultLabel = "Static Load")]
     public unsafe partial class StaticLoad : Kernel.dotnet.NativeStaticLoad
     {
+        public unsafe StaticLoad(H_StaticLoad* t) : base(t)
+        {
+        }
+
         [Kernel.dotnet.ContextProperty(TranslateID = 51, DefaultLabel = "Type")]
         public StaticLoadType Type
         {

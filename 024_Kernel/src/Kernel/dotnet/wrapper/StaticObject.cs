@@ -5,6 +5,10 @@ namespace Kernel.dotnet.wrapper
     [Kernel.dotnet.ContextClass(TranslateID = 106, DefaultLabel = "Static Object")]
     public partial class StaticObject : Kernel.dotnet.NativeStaticsObject
     {
+        public unsafe StaticObject(H_StaticsObject* t) : base(t)
+        {
+        }
+
         #region Private fields
 
         private ImageDrawing _drawing = null;

@@ -3,6 +3,10 @@ namespace Kernel.dotnet.wrapper
     [Kernel.dotnet.ContextClass(TranslateID = 699, DefaultLabel = "Static Pane")]
     public unsafe partial class StaticPane : Kernel.dotnet.NativeStaticPane
     {
+        public unsafe StaticPane(H_StaticPane* t) : base(t)
+        {
+        }
+
         #region Pointers
         /// <summary>
         /// Pointers to native result and stress data, null until set elsewhere in this class.

@@ -6,6 +6,10 @@ namespace Kernel.dotnet.wrapper
     [Kernel.dotnet.ContextClass(TranslateID = 710, DefaultLabel = "Static Panel")]
     public unsafe partial class StaticPanel : Kernel.dotnet.NativeStaticPanel
     {
+        public unsafe StaticPanel(H_StaticPanel* t) : base(t)
+        {
+        }
+
         /// <summary>
         /// Managed list of the panel's panes, null until built.
         /// </summary>

@@ -5,6 +5,10 @@ namespace Kernel.dotnet.wrapper
     [Kernel.dotnet.ContextClass(TranslateID = 729, DefaultLabel = "Static Support")]
     public unsafe partial class StaticSupport : Kernel.dotnet.NativeSupport
     {
+        public unsafe StaticSupport(H_StaticSupport* t) : base(t)
+        {
+        }
+
         /// <summary>
         /// Each getter reads the native support on every access; nothing is cached.
         /// </summary>

@@ -5,6 +5,10 @@ namespace Kernel.dotnet.wrapper
 	[ContextClass(TranslateID = 221, DefaultLabel = "Surface finish")]
 	public unsafe partial class SurfaceFinish : SurfaceFinishHandle
 	{
+		public unsafe SurfaceFinish(HM_SurfaceFinish* t) : base(t)
+		{
+		}
+
 		private SurfaceFinish _external = null;
 		private SurfaceFinish _internal = null;
 		private string _calculationVariable = "";

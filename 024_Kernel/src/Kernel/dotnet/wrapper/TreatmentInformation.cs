@@ -7,6 +7,10 @@ namespace Kernel.dotnet.wrapper
     [ContextClass(TranslateID = 810, DefaultLabel = "Treatment Information")]
     public partial class TreatmentInformation : TreatmentInformationBase
     {
+        public unsafe TreatmentInformation(H_TreatmentInformation* t) : base(t)
+        {
+        }
+
 
         /// <summary>
         /// Managed-only flag, set through SetEnabled and never read from native. It defaults to

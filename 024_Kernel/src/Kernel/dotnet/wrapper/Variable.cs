@@ -6,6 +6,10 @@ namespace Kernel.dotnet.wrapper
     [Kernel.dotnet.ContextClass(TranslateID = 808, DefaultLabel = "Variable")]
     public partial class Variable : Kernel.dotnet.NativeVariable
     {
+        public unsafe Variable(H_Variable* t) : base(t)
+        {
+        }
+
         #region Properties
 
         [Kernel.dotnet.ContextProperty(TranslateID = 52, DefaultLabel = "Name")]

@@ -10,12 +10,16 @@ namespace Kernel.dotnet.wrapper
     /// <summary>
     /// Read-only report view of wind and snow results for one direction.
     /// </summary>
-    [global::ContextClass(TranslateID = 831, DefaultLabel = "Wind And Snow Results Direction")]
+    [ContextClass(TranslateID = 831, DefaultLabel = "Wind And Snow Results Direction")]
     public class WindAndSnowResultsDirection : Kernel.dotnet.DirectionResultBase
     {
+        public unsafe WindAndSnowResultsDirection(H_WindAndSnowResultsDirection* t) : base(t)
+        {
+        }
+
         private List<WindAndSnowResultsZone> _zones;
 
-        [global::ContextProperty(TranslateID = 129, DefaultLabel = "ID")]
+        [ContextProperty(TranslateID = 129, DefaultLabel = "ID")]
         public int ID
         {
             get

@@ -9,10 +9,14 @@ namespace Kernel.dotnet.wrapper
     /// <summary>
     /// Read-only report view of wind and snow results for one zone.
     /// </summary>
-    [global::ContextClass(TranslateID = 834, DefaultLabel = "Wind And Snow Results Zone")]
+    [ContextClass(TranslateID = 834, DefaultLabel = "Wind And Snow Results Zone")]
     public class WindAndSnowResultsZone : Kernel.dotnet.ZoneResultBase
     {
-        [global::ContextProperty(TranslateID = 835, DefaultLabel = "Wind")]
+        public unsafe WindAndSnowResultsZone(H_WindAndSnowResultsZone* t) : base(t)
+        {
+        }
+
+        [ContextProperty(TranslateID = 835, DefaultLabel = "Wind")]
         public double Wind
         {
             get
@@ -24,7 +28,7 @@ namespace Kernel.dotnet.wrapper
             }
         }
 
-        [global::ContextProperty(TranslateID = 836, DefaultLabel = "Snow")]
+        [ContextProperty(TranslateID = 836, DefaultLabel = "Snow")]
         public double Snow
         {
             get
@@ -36,7 +40,7 @@ namespace Kernel.dotnet.wrapper
             }
         }
 
-        [global::ContextProperty(TranslateID = 52, DefaultLabel = "Name")]
+        [ContextProperty(TranslateID = 52, DefaultLabel = "Name")]
         public string Name
         {
             get
@@ -51,7 +55,7 @@ namespace Kernel.dotnet.wrapper
             }
         }
 
-        [global::ContextProperty(TranslateID = 837, DefaultLabel = "Is Wind And Snow")]
+        [ContextProperty(TranslateID = 837, DefaultLabel = "Is Wind And Snow")]
         public bool IsSnowAndWind
         {
             get

@@ -8,6 +8,10 @@ namespace Kernel.dotnet.wrapper
     [ContextClass(TranslateID = 665, DefaultLabel = "Wind Load Results")]
     public partial class WindLoadResults : WindLoadResultsNative
     {
+        public unsafe WindLoadResults(WindLoad.H_WindLoadResultSerializer* t) : base(t)
+        {
+        }
+
         private List<WindLoadResultsZone> _zones;
         private List<ManualValue> _manualValues;
         private String _windZone;

@@ -8,6 +8,10 @@ namespace Kernel.dotnet.wrapper
     [ContextClass(TranslateID = 393, DefaultLabel = "Length Article Set")]
     public partial class LengthArticleSet : LengthArticleSetBase
     {
+        public unsafe LengthArticleSet(H_LengthArticleSet* t) : base(t)
+        {
+        }
+
         /// <summary>
         /// Resolved lazily by getHPLengthArticle and reused afterwards.
         /// </summary>
@@ -113,6 +117,10 @@ namespace Kernel.dotnet.wrapper
     [ContextClass(TranslateID = 577, DefaultLabel = "Rod")]
     public partial class Rod : RodBase
     {
+        public unsafe Rod(H_Rod* t) : base(t)
+        {
+        }
+
 
         private unsafe H_LengthArticleSet* _lengthArticleSet;
 
@@ -193,6 +201,10 @@ namespace Kernel.dotnet.wrapper
     [ContextClass(TranslateID = 581, DefaultLabel = "Rod Part")]
     public partial class RodPart : RodPartBase
     {
+        public unsafe RodPart(H_RodPart* t) : base(t)
+        {
+        }
+
 
         private JobItem _jobItem;
 

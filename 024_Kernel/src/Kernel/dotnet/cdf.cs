@@ -1,0 +1,28 @@
+using System.Runtime.InteropServices;
+
+namespace Kernel.dotnet
+{
+    /// <summary>
+    /// Wraps the native beam load without owning it.
+    /// </summary>
+    public class cdf
+    {
+        protected unsafe H_BeamLoad* pointer;
+
+        public unsafe cdf(H_BeamLoad* t)
+        {
+            pointer = t;
+        }
+
+        public virtual unsafe H_BeamLoad* ToPointer()
+        {
+            return pointer;
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public virtual unsafe bool PointersAreEquals(cdf another)
+        {
+            return pointer == another.ToPointer();
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Kernel.dotnet.wrapper
+{
+    /// <summary>
+    /// Country whose wind and snow load standard applies.
+    /// </summary>
+    public enum Country
+    {
+    }
+}

@@ -1,0 +1,12 @@
+namespace Kernel.dotnet.wrapper
+{
+    /// <summary>
+    /// A bitmap shown in a report.
+    /// </summary>
+    public class ImageBitmap
+    {
+        public void Release()
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace Kernel.dotnet.wrapper
+{
+    /// <summary>
+    /// How an image is sized in its frame.
+    /// </summary>
+    public enum ImageSizingMode
+    {
+        NORMAL,
+        ZOOMED
+    }
+}

@@ -1,0 +1,9 @@
+namespace Kernel.dotnet.wrapper
+{
+    /// <summary>
+    /// Group of a part list.
+    /// </summary>
+    public enum PartListGroup
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Kernel.dotnet.wrapper
+{
+    /// <summary>
+    /// Kind of a shape model.
+    /// </summary>
+    public enum ShapeType
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Kernel.dotnet.wrapper
+{
+    /// <summary>
+    /// Kind of a static support.
+    /// </summary>
+    public enum StaticSupportType
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Kernel.dotnet.wrapper
+{
+    /// <summary>
+    /// Stock status of a length article.
+    /// </summary>
+    public enum StockStatus
+    {
+    }
+}

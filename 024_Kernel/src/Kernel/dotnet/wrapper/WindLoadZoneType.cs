@@ -1,0 +1,9 @@
+namespace Kernel.dotnet.wrapper
+{
+    /// <summary>
+    /// Kind of a wind load zone.
+    /// </summary>
+    public enum WindLoadZoneType
+    {
+    }
+}
