@@ -9,7 +9,8 @@ namespace Kernel.dotnet
         /// <summary>
         /// Loads the texts of the context in the language (NONE: the program language) from the
         /// kernel's language texts; with setDeveloperIfNeeded, a context that has no texts in that
-        /// language is loaded in the developer language instead.
+        /// language is loaded in the developer language instead. The texts become the records of the
+        /// context's category, whose occurrences translateId counts while recording.
         /// </summary>
         private static unsafe Dictionary<int, string> loadTranslations(string context, eLanguageCode language, bool setDeveloperIfNeeded)
         {
@@ -33,6 +34,16 @@ namespace Kernel.dotnet
             finally
             {
                 Marshal.FreeHGlobal(contextChars);
+            }
+            CategoryRecord categoryRecord = getCategoryRecordByCategoryName(context);
+            if (categoryRecord == null)
+            {
+                categoryRecord = new CategoryRecord(context);
+                _categoriesRecords.Add(categoryRecord);
+            }
+            foreach (KeyValuePair<int, string> translation in translations)
+            {
+                categoryRecord.AddRecord(translation.Key, translation.Value);
             }
             return translations;
         }
