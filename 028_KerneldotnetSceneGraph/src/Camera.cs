@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 
 namespace Kernel.dotnet.SceneGraph
 {
-	public class Camera : NativeObject, IDisposable
+	public partial class Camera : NativeObject, IDisposable
 	{
 		private unsafe global::SceneGraph.Camera* pCamera
 		{

@@ -7,7 +7,7 @@ using System.Runtime.InteropServices;
 namespace Kernel.dotnet.SceneGraph
 
 {
-    public class Infill : Mesh
+    public partial class Infill : Mesh
     {
         /// <summary>
         /// Write-only; forwards to the native object behind this wrapper, so the wrapper must still

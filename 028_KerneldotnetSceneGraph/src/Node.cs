@@ -7,7 +7,7 @@ using System.Runtime.InteropServices;
 namespace Kernel.dotnet.SceneGraph
 
 {
-    public class Node : GraphElement
+    public partial class Node : GraphElement
     {
         private GraphElement mEdgeIDRoot;
         /// <summary>

@@ -2,7 +2,7 @@ using global::SceneGraph;
 
 namespace Kernel.dotnet.SceneGraph
 {
-    public unsafe class Pyramid : Mesh
+    public unsafe partial class Pyramid : Mesh
     {
         /// <summary>
         /// Only wraps the given native pyramid as a mesh; no copy is made.

@@ -7,6 +7,11 @@ namespace Kernel.dotnet.SceneGraph
 {
     public class SGLineGroup : GraphElement
     {
+        /// <summary>
+        /// A new empty group of lines.
+        /// </summary>
+        public unsafe SGLineGroup() : this(Module1.SGLineGroup_New()) { }
+
         public unsafe SGLineGroup(global::SceneGraph.SGLineGroup* pointer) : base((global::SceneGraph.GraphElement*)pointer) { }
 
         public void AddLine(Line line)

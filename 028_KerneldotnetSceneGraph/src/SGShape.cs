@@ -6,6 +6,8 @@ namespace Kernel.dotnet.SceneGraph
 {
     public class SGShape : Mesh
     {
+        public unsafe SGShape(global::SceneGraph.SGShape* pointer) : base((global::SceneGraph.Mesh*)pointer) { }
+
         /// <summary>
         /// The polygon must be non-null; its native pointer is handed to the native shape.
         /// </summary>

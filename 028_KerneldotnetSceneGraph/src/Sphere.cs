@@ -2,7 +2,7 @@ using global::SceneGraph;
 
 namespace Kernel.dotnet.SceneGraph
 {
-    public unsafe class Sphere : Mesh
+    public unsafe partial class Sphere : Mesh
     {
         /// <summary>
         /// Only wraps the given native sphere as a mesh; no copy is made.

@@ -1,0 +1,101 @@
+using System.Collections.Generic;
+using GlmSharp;
+
+namespace Kernel.dotnet.SceneGraph
+{
+    /// <summary>
+    /// A node of the native scene graph, with the program object it shows and its child nodes.
+    /// </summary>
+    public class GraphElement : NativeObject
+    {
+        /// <summary>
+        /// The program object (a wireframe vertex, edge or face) this node shows.
+        /// </summary>
+        protected object mWireframeRef;
+
+        private readonly List<GraphElement> _children = new List<GraphElement>();
+
+        public unsafe GraphElement(global::SceneGraph.GraphElement* pointer)
+            : base((HP_Blob*)pointer)
+        {
+        }
+
+        /// <summary>
+        /// A new empty group node.
+        /// </summary>
+        public unsafe GraphElement()
+            : this(Module1.GraphElement_New())
+        {
+        }
+
+        private unsafe global::SceneGraph.GraphElement* Native
+        {
+            get { return (global::SceneGraph.GraphElement*)pointer; }
+        }
+
+        public object WireframeRef
+        {
+            get { return mWireframeRef; }
+            set { mWireframeRef = value; }
+        }
+
+        public List<GraphElement> Children
+        {
+            get { return _children; }
+        }
+
+        public unsafe bool Visible
+        {
+            get { return Module1.GraphElement_GetVisible(Native); }
+            set { Module1.GraphElement_SetVisible(Native, value); }
+        }
+
+        public unsafe mat4 Transform
+        {
+            get { return Module1.GraphElement_GetTransform(Native); }
+            set { Module1.GraphElement_SetTransform(Native, value); }
+        }
+
+        public unsafe bool is_nullptr()
+        {
+            return pointer == null;
+        }
+
+        public unsafe void SetMaterial(Material material)
+        {
+            Module1.GraphElement_SetMaterial(Native, material.Alpha, material.DiffuseColor, material.SpecularColor, material.Shininess);
+        }
+
+        public unsafe void SetPosition(vec3 position)
+        {
+            Module1.GraphElement_SetPosition(Native, position);
+        }
+
+        /// <summary>
+        /// Frees what the node built for drawing, and does the same for its children.
+        /// </summary>
+        public virtual unsafe void Postrender()
+        {
+            foreach (GraphElement child in _children)
+            {
+                child.Postrender();
+            }
+            Module1.GraphElement_Postrender(Native);
+        }
+
+        public unsafe void RecursiveUpdateBoundingBox()
+        {
+            foreach (GraphElement child in _children)
+            {
+                child.RecursiveUpdateBoundingBox();
+            }
+            Module1.GraphElement_UpdateBoundingBox(Native);
+        }
+
+        public override unsafe void Release()
+        {
+            Module1.GraphElement_Delete(Native);
+            pointer = null;
+        }
+    }
+}
