@@ -15,7 +15,13 @@ namespace VisualDrawing
         Vertex,
         Edge,
         HotSpot,
-        Grid
+        Grid,
+        Line,
+        PerpendicularFoot,
+        PointWorld,
+        FromElements,
+        Null = None,
+        NullType = None
     };
 
     /// <summary>

@@ -21,7 +21,11 @@ namespace VisualDrawing
             /// <summary>
             /// Transformation for picking (hit-testing).
             /// </summary>
-            Pick
+            Pick,
+            /// <summary>
+            /// The render type under the name the elements use.
+            /// </summary>
+            Transformation = Render
         }
 
         /// <summary>

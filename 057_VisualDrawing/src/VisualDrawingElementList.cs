@@ -4,7 +4,6 @@ using System.Linq;
 using VisualDrawing.Events;
 using VisualDrawing.Elements;
 using Welnevan.AppFwExt;
-using VisualDrawing.Selections;
 using VisualDrawing.Graphics;
 using Welnevan.Math.Geometry;
 using Welnevan.Math.LinearAlgebra;

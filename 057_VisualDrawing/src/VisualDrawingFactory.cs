@@ -1,11 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Welnevan.FrameworkCore;
 using Welnevan.Math.LinearAlgebra;
 using VisualDrawing.Elements;
 using VisualDrawing.Graphics;
-using VisualUtilities;
+using static VisualDrawing.VisualUtilities;
 
 namespace VisualDrawing
 {

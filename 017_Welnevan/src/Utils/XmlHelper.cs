@@ -20,7 +20,7 @@ namespace Welnevan.Utils
         /// <summary>
         /// Adds an attribute to a XMLNode.
         /// </summary>
-        public static void AddAttribute(XmlNode node, string name, string value)
+        public static void AddAttribute(this XmlNode node, string name, string value)
         {
             // The node must belong to a document, since the attribute is created through its
             // OwnerDocument.
@@ -42,7 +42,7 @@ namespace Welnevan.Utils
             attrib.Value = value.ToString(CultureInfo.InvariantCulture);
             node.Attributes.Append(attrib);
         }
-        public static void AddAttribute(XmlNode node, string name, double value)
+        public static void AddAttribute(this XmlNode node, string name, double value)
         {
             XmlAttribute attrib = node.OwnerDocument.CreateAttribute(name);
             attrib.Value = value.ToString(CultureInfo.InvariantCulture);

@@ -14,7 +14,7 @@ namespace VisualDrawing.Commands
 		private readonly VisualDrawingDatabase mDrawing;
 		private readonly Guid mDeletedLayerId;
 		private readonly Guid mDestLayerId;
-		private readonly VisualDrawingElementList mElements;
+		private VisualDrawingElementList mElements;
 
 		public RemoveLayerCommand(Guid pLayerId, VisualDrawingDatabase pDrawing)
 		{
@@ -38,6 +38,7 @@ namespace VisualDrawing.Commands
 		public override Command.Result Execute()
 		{
 			base.Execute();
+			mElements = new VisualDrawingElementList(mDrawing.GetElementsFromLayer(mDeletedLayerId));
 			// An empty id is the marker for "no destination" and decides which removal path is
 			// taken.
 			if (mDestLayerId == Guid.Empty)

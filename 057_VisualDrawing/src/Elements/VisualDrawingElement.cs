@@ -5,11 +5,9 @@ using System.Collections.Generic;
 using System.Diagnostics;
 
 using Welnevan.AppFwExt;
-using Welnevan.System;
 using Welnevan.Math.Geometry;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.Math;
-using Polygon = Welnevan.Math.Geometry.Polygon;
 
 using VisualDrawing.Graphics;
 using VisualDrawing.Events;
@@ -304,6 +302,15 @@ namespace VisualDrawing.Elements
 			// directly, so the element must already be in a drawing.
 			mDrawing.PickStack.Push(ref mInvTransform);
 			Hit result = PickImpl(pPoint, pDevice);
+			mDrawing.PickStack.Pop();
+
+			return result;
+		}
+
+		internal Hit Pick(List<Vect2> pPolyVertices, VisualDrawingDevice pDevice)
+		{
+			mDrawing.PickStack.Push(ref mInvTransform);
+			Hit result = PickImpl(pPolyVertices, pDevice);
 			mDrawing.PickStack.Pop();
 
 			return result;
@@ -737,7 +744,8 @@ namespace VisualDrawing.Elements
 		protected enum GeometryChange
 		{
 			Semantic,
-			Transform
+			Transform,
+			None
 		}
 
 		/// <summary>

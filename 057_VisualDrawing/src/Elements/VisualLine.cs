@@ -283,7 +283,7 @@ namespace VisualDrawing.Elements
             // distance along that line in units of its direction vector.
             Line2 tmpLine = new Line2(pTarget, pLine.DirectionVector);
             Intersection intersection = IntersectionUtil.Intersect(new LineSegment2(mStart, mEnd), tmpLine);
-            if (intersection.IntersectionType == IntersectionType.IntersectionPoint)
+            if (intersection.IntersectionType == IntersectionType.Point)
             {
                 Vect2 point = intersection.GetVect2();
                 double t;

@@ -1,6 +1,5 @@
 using Welnevan.AppFwExt;
 using Welnevan.Math;
-using Welnevan.Math.Contracts;
 using Welnevan.Math.Geometry;
 using Welnevan.Math.LinearAlgebra;
 using VisualDrawing.Graphics;

@@ -5,8 +5,6 @@ using Welnevan.AppFwExt;
 using Welnevan.Math.Geometry;
 using Welnevan.Math.LinearAlgebra;
 using VisualDrawing.Graphics;
-using VisualDrawing.Persistence;
-using VisualDrawing.SnapStrategies.FixedPoint;
 namespace VisualDrawing.Elements
 {
 	/// <summary>
@@ -246,6 +244,62 @@ namespace VisualDrawing.Elements
 			mHoles.RemoveAt(i);
 			InvalidateBoundingBox();
 			return result;
+		}
+
+		/// <summary>
+		/// Splits the hit curve of the main contour (Edge) or of a hole (HoleEdge) at the hit
+		/// point, as VisualPolyCurve.AddVertex does for its chain.
+		/// </summary>
+		public void AddVertex(Hit pHit)
+		{
+			Validator.Check(pHit, "pHit");
+			if (pHit.Type != Hit.Types.Edge && pHit.Type != Hit.Types.HoleEdge)
+				throw new ArgumentException("pHit.Type must be Edge or HoleEdge for VertexAddition.");
+			List<VisualCurve> contour = HitContour(pHit, out int index);
+			Drawing.PickStack.Push(ref mInvTransform);
+			List<VisualCurve> splittedCurves = contour[index].Subdivide((Vect2)pHit.Parameters[HitPoint]);
+			Drawing.PickStack.Pop();
+			contour.RemoveAt(index);
+			contour.Insert(index, splittedCurves[1]);
+			CheckChildAtAdd(splittedCurves[1]);
+			contour.Insert(index, splittedCurves[0]);
+			CheckChildAtAdd(splittedCurves[0]);
+			InvalidateBoundingBox();
+		}
+
+		/// <summary>
+		/// Removes the start vertex of the hit curve (StartGismo or HoleStartGismo): the previous
+		/// curve of the closed contour is dropped and the hit curve starts where it started. A
+		/// contour of three curves keeps its vertices, and false is returned.
+		/// </summary>
+		public bool RemoveVertex(Hit pHit)
+		{
+			Validator.Check(pHit, "pHit");
+			if (pHit.Type != Hit.Types.StartGismo && pHit.Type != Hit.Types.HoleStartGismo)
+				throw new ArgumentException("pHit.Type must be StartGismo or HoleStartGismo for VertexDeletion.");
+			List<VisualCurve> contour = HitContour(pHit, out int index);
+			if (contour.Count < 4) return false;
+			int previous = (index + contour.Count - 1) % contour.Count;
+			VisualCurve representant = contour[index];
+			Vect2 translate = contour[previous].StartVertexParent - contour[previous].EndVertexParent;
+			contour.RemoveAt(previous);
+			representant.Move(translate, new Hit(representant, Hit.Types.StartGismo));
+			InvalidateBoundingBox();
+			return true;
+		}
+
+		/// <summary>
+		/// The contour a hit of PickImpl lies on, and the index of the hit curve in it.
+		/// </summary>
+		private List<VisualCurve> HitContour(Hit pHit, out int pIndex)
+		{
+			if (pHit.IsHoleHit)
+			{
+				pIndex = (int)pHit.Parameters[HoleCurveIndex];
+				return mHoles[(int)pHit.Parameters[HoleIndex]];
+			}
+			pIndex = (int)pHit.Parameters[CurveIndex];
+			return mMainContour;
 		}
 
 		/// <summary>

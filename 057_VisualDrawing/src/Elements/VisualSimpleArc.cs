@@ -8,7 +8,6 @@ using Welnevan;
 using Welnevan.AppFwExt;
 using Welnevan.Math;
 using Welnevan.Math.Geometry;
-using Welnevan.Math.Geometry2D;
 using Welnevan.Math.LinearAlgebra;
 using LineJoin = System.Drawing.Drawing2D.LineJoin;
 using LineCap = System.Drawing.Drawing2D.LineCap;

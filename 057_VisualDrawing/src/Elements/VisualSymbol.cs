@@ -249,7 +249,7 @@ namespace VisualDrawing.Elements
                 // The point is taken into local space for the children, and the snap location is
                 // turned back into world space before it is returned.
                 SnapResult snapRes = element.Snap(this.InverseTransform.HomogeneTransform(pPoint), pSnapRange, pDevice);
-                if (snapRes.Type == SnapResult.Types.Null)
+                if (snapRes.Type == SnapType.Null)
                 {
                     continue;
                 }
@@ -318,6 +318,31 @@ namespace VisualDrawing.Elements
             hit?.Trace.Push(this);
 
             return hit;
+        }
+
+        protected override Hit PickImpl(List<Vect2> pPolyVertices, VisualDrawingDevice pDevice)
+        {
+            return null;
+        }
+
+        protected internal override void CollectSegmentation(List<Vect2> vertices, Double pDeviceZoom)
+        {
+            Drawing.RenderStack.Push(ref this.mTransform);
+            foreach (VisualDrawingElement element in this.mCollection)
+            {
+                element.CollectSegmentation(vertices, pDeviceZoom);
+            }
+            Drawing.RenderStack.Pop();
+        }
+
+        protected internal override void CollectSegmentation(List<Vect2> vertices, Double pDeviceZoom, ref Matrix3x3 renderTransform)
+        {
+            Drawing.RenderStack.Push(ref this.mTransform);
+            foreach (VisualDrawingElement element in this.mCollection)
+            {
+                element.CollectSegmentation(vertices, pDeviceZoom, ref renderTransform);
+            }
+            Drawing.RenderStack.Pop();
         }
 
         protected override Hit PickImpl(Rectangle pRect, Boolean pStrict, VisualDrawingDevice pDevice)
