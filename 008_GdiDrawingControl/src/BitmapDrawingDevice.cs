@@ -3,7 +3,6 @@ using System.Drawing.Drawing2D;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.Math.Geometry;
 using VisualDrawing.Graphics;
-using VisualDrawing.Geometry;
 using SvgNet.SvgGdi;
 
 namespace GdiDrawingControl

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using Welnevan.Math.LinearAlgebra;
 using VisualDrawing;
-using VisualDrawing.Serialization;
 using VisualDrawing.Graphics;
 using System.Windows.Forms;
 

@@ -103,7 +103,7 @@ namespace GdiDrawingControl
                 mZoom = value;
                 // Re-anchors the view on the client centre, so a zoom set through this property
                 // keeps the middle of the view fixed.
-                SetOffset(mousepos: new Vect2(x: Size.Width * 0.5, y: Size.Height * 0.5));
+                SetOffset(new Vect2(x: Size.Width * 0.5, y: Size.Height * 0.5));
             }
         }
 
@@ -247,7 +247,7 @@ namespace GdiDrawingControl
             :
             this()
         {
-            Validator.Check(@object: pDrawing, ident: "pDrawing parameter");
+            Validator.Check(pDrawing, "pDrawing parameter");
             this.mDrawing = pDrawing;
             this.mDrawing.Changed += this.OnDrawingChanged;
             SetScrollBarMaxValues();
@@ -303,7 +303,7 @@ namespace GdiDrawingControl
         public void InitializeDrawingDB(VisualDrawingDatabase pDrawing)
         {
             if (mDrawing != null) return;
-            Validator.Check(@object: pDrawing, ident: "pDrawing parameter");
+            Validator.Check(pDrawing, "pDrawing parameter");
             this.mDrawing = pDrawing;
             this.mDrawing.Changed += this.OnDrawingChanged;
             SetScrollBarMaxValues();
@@ -381,16 +381,16 @@ namespace GdiDrawingControl
 
         public void SaveImage(string pFilename, System.Drawing.Imaging.ImageFormat pImageFormat)
         {
-            Validator.Check(str: pFilename, ident: "pFilename");
-            Validator.Check(@object: pImageFormat, ident: "pImageFormat");
+            Validator.Check(pFilename, "pFilename");
+            Validator.Check(pImageFormat, "pImageFormat");
             // Saves the last rendered frame, including grid, origin and tool feedback.
             mBitmap.Save(pFilename, pImageFormat);
         }
 
         public void SaveImage(System.IO.Stream pStream, System.Drawing.Imaging.ImageFormat pImageFormat)
         {
-            Validator.Check(@object: pStream, ident: "pStream");
-            Validator.Check(@object: pImageFormat, ident: "pImageFormat");
+            Validator.Check(pStream, "pStream");
+            Validator.Check(pImageFormat, "pImageFormat");
             mBitmap.Save(pStream, pImageFormat);
         }
 

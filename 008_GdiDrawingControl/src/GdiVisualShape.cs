@@ -8,7 +8,6 @@ namespace GdiDrawingControl {
     using Welnevan.Math.Geometry;
     using Welnevan.Math.LinearAlgebra;
     using VisualDrawing;
-    using VisualDrawing.Filters;
     using VisualDrawing.Elements;
     using VisualDrawing.Graphics;
     using SvgNet.SvgGdi;

@@ -7,7 +7,6 @@ namespace GdiDrawingControl {
     using Welnevan.Math.LinearAlgebra;
     using VisualDrawing;
     using VisualDrawing.Elements;
-    using VisualDrawing.Filters;
     using VisualDrawing.Graphics;
     using Welnevan.Math;
 

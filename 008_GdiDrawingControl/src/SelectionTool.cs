@@ -27,9 +27,11 @@ namespace GdiDrawingControl
         public enum SelectionToolStates
         {
             StandBy,
+            DefaultState = StandBy,
             StandByLassoStarted,
             SelectedLassoStarted,
             SelectedState,
+            SelectionState = SelectedState,
             TransformationState,
             Rotating,
             Resizing,

@@ -1,4 +1,3 @@
-using Welnevan.Structures;
 
 using Welnevan.Math;
 using Welnevan.Math.LinearAlgebra;
@@ -9,7 +8,6 @@ using SvgNet.SvgGdi;
 using SvgNet.SvgTypes;
 
 using VisualDrawing.Graphics;
-using VisualDrawing.Graphics.TransformationMatrix;
 
 namespace GdiDrawingControl
     {

@@ -13,14 +13,12 @@ using Welnevan.Utils.Obsolete;
 using Welnevan.Math;
 using Welnevan.Math.Geometry;
 using Welnevan.Math.LinearAlgebra;
-using Welnevan.Math.LinearAlgebra.Derived;
 
 using SvgNet;
 using SvgNet.SvgGdi;
 
 using VisualDrawing;
 using VisualDrawing.Graphics;
-using VisualDrawing.Graphics.TransformationMatrix;
 
 using SvgNet.SvgTypes;
 

@@ -9,7 +9,6 @@ using Drawing2D = System.Drawing.Drawing2D;
 
 using VisualDrawing;
 using VisualDrawing.Graphics;
-using VisualDrawing.Graphics.TransformationMatrix;
 
 using Welnevan.Math;
 using Welnevan.Math.LinearAlgebra;
@@ -175,6 +174,8 @@ namespace GdiDrawingControl
                     return new Drawing2D.HatchBrush(Drawing2D.HatchStyle.Shingle, Convert(pBrush.Color));
                 case VisualBrush.FillStyles.Image:
                     throw new Exception("Use method Convert(VisualBrush, out Image) instead!");
+                case VisualBrush.FillStyles.Transparent:
+                    return new GdiPlus.SolidBrush(GdiPlus.Color.Transparent);
                 default:
                     return new GdiPlus.SolidBrush(Convert(pBrush.Color));
                 }

@@ -100,6 +100,18 @@ namespace VisualDrawing
             /// Represents the symbol of a closed curve-based element (Visual Arc, Visual Circle).
             /// </summary>
             Rectangle,
+
+            // The names the GDI elements and tools use.
+            VecLine = StartGismo,
+            VecMarker = EndGismo,
+            Fill = Edge,
+            ElementHit = Edge,
+            VecLineHole = HoleStartGismo,
+            VecMarkerHole = HoleEndGismo,
+            FillHole = HoleEdge,
+            Body = Rectangle,
+            CurveShape = Rectangle,
+            VisibleOnScreen = Rectangle,
         }
 
         /// <summary>

@@ -25,7 +25,8 @@ namespace VisualDrawing
             /// <summary>
             /// The render type under the name the elements use.
             /// </summary>
-            Transformation = Render
+            Transformation = Render,
+            Forward = Render
         }
 
         /// <summary>

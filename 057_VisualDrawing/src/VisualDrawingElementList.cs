@@ -425,6 +425,17 @@ namespace VisualDrawing
             return picked;
         }
 
+        public List<Hit> Pick(List<Vect2> pPolyVertices, VisualDrawingDevice pDevice = null)
+        {
+            List<Hit> picked = new List<Hit>();
+            for (int i = mElements.Count - 1; i >= 0; i--)
+            {
+                Hit hit = mElements[i].Pick(pPolyVertices, pDevice);
+                if (hit != null && hit.Top.IsSelectable) picked.Add(hit);
+            }
+            return picked;
+        }
+
         # endregion
 
         # region Miscellaneous

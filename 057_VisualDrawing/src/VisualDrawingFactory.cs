@@ -917,7 +917,7 @@ namespace VisualDrawing
         /// <param name="pType">Type </param>
         /// <param name="pSize">Size in pixels.</param>
         /// <returns></returns>
-        public VisualDot GetVisualDot(Guid pId, Guid pLayerId, int pDrawingPriority, VisualGraphicsResource pRsc, Vect2 pWorldPosition, VisualDot.DotType pType, double pSize)
+        public VisualDot GetVisualDot(Guid pId, Guid pLayerId, int pDrawingPriority, VisualGraphicsResource pRsc, Vect2 pWorldPosition, VisualDot.DotType pType = VisualDot.DotType.SmallCross, double pSize = 3)
         {
             return this.GetVisualDot(pId, pLayerId, pDrawingPriority, null, pRsc, pWorldPosition, pType, pSize); 
         }

@@ -7,7 +7,6 @@ using VisualDrawing;
 using VisualDrawing.Elements;
 using Welnevan.Commands;
 using VisualDrawing.Commands;
-using VisualDrawing.Managers;
 
 namespace GdiDrawingControl.CadDrawing
 {

@@ -10,41 +10,15 @@ using Welnevan.Math;
 using Welnevan.Math.Geometry;
 using Welnevan.Math.LinearAlgebra;
 using VisualDrawing;
-using VisualDrawing.Controls;
 using VisualDrawing.Elements;
 using VisualDrawing.Commands;
 using VisualDrawing.Graphics;
 
 using GdiDrawingControl.CadDrawing.Commands;
-using VisualDrawing.Serialization;
 
 
 namespace GdiDrawingControl.CadDrawing
 {
-	public enum CDTools {
-		Select,
-		Arc,
-		Line,
-		Polyline,
-		Polygon,
-		PolygonHole,
-		Picture,
-		Translate,
-		Rotate,
-		Mirror,
-		ExtendOrSplitLines,
-		StretchLine,
-		DivideLine,
-		BendSegment,
-		BendPolylineEdge,
-		BendPolygonEdge,
-		DividePolylineEdge,
-		DividePolygonEdge,
-		MovePolylineVertex,
-		MovePolygonVertex,
-		RemoveHole
-	}
-
 	public class CDMainTool : GdiDrawingTool
 	{
 		public delegate void ClearAvailableTools();

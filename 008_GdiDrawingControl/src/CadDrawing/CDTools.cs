@@ -6,6 +6,10 @@ namespace GdiDrawingControl.CadDrawing
     public enum CDTools
     {
         Selection,
+        /// <summary>
+        /// The selection tool under the name the main tool uses.
+        /// </summary>
+        Select = Selection,
 
         Arc,
         Line,

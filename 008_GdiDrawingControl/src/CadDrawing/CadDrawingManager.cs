@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 
-using Welnevan.Structures;
 using Welnevan.AppFwExt;
 
 using VisualDrawing;

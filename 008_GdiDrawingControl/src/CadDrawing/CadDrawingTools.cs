@@ -6,7 +6,6 @@ using System.Linq;
 using System.Windows.Forms;
 
 using Microsoft.Win32;
-using Svg;
 
 using GdiDrawingControl;
 using GdiDrawingControl.CadDrawing;

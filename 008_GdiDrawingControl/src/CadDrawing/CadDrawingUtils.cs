@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using VisualDrawing;
+using Welnevan.Math;
 using Welnevan.Math.LinearAlgebra;
 using VisualDrawing.Elements;
 using Welnevan.Math.Geometry;

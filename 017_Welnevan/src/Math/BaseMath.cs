@@ -77,7 +77,7 @@ namespace Welnevan.Math
         /// Deprecated!
         /// </summary>
         [System.Obsolete("Use ApproximateComparer.IsZero()!")]
-        public static bool NearZero( double d, double eps ) { return System.Math.Abs( d ) < eps; }
+        public static bool NearZero( this double d, double eps ) { return System.Math.Abs( d ) < eps; }
 
         /// <summary>
         /// Deprecated!

@@ -219,7 +219,7 @@ namespace VisualDrawing.Elements
 
         #region Inner Classes
 
-        public enum DotType {Circle = 0, FilledCircle = 1, Rectangle = 2, FilledRectangle = 3, X = 4};
+        public enum DotType {Circle = 0, FilledCircle = 1, Rectangle = 2, FilledRectangle = 3, X = 4, SmallCross = X};
         #endregion
     }
 }

@@ -293,7 +293,10 @@ namespace VisualDrawing.Elements
 		#region Picking
 		protected abstract Hit PickImpl(Vect2 pP, VisualDrawingDevice pDevice);
 		protected abstract Hit PickImpl(Rectangle pRect, Boolean pStrict, VisualDrawingDevice pDevice);
-		protected abstract Hit PickImpl(List<Vect2> pPolyVertices, VisualDrawingDevice pDevice);
+		/// <summary>
+		/// Elements that give no polygon hit test are never hit by a polygon.
+		/// </summary>
+		protected virtual Hit PickImpl(List<Vect2> pPolyVertices, VisualDrawingDevice pDevice) { return null; }
 
 		internal Hit Pick(Vect2 pPoint, VisualDrawingDevice pDevice)
 		{
@@ -417,7 +420,7 @@ namespace VisualDrawing.Elements
 		/// The walk recurses to the root first, so ancestor transforms are pushed outermost first.
 		/// This method works on the drawing's own render or pick stack, chosen by pType.
 		/// </summary>
-		public void PushParentTransforms(TransformationStack2d.TransformationType pType)
+		public void PushParentTransforms(TransformationStack2d.TransformationType pType = TransformationStack2d.TransformationType.Render)
 		{
 			if (mParent != null)
 			{
@@ -455,7 +458,7 @@ namespace VisualDrawing.Elements
 		/// Ancestors are popped root first. Each pop removes one entry, which matches the count
 		/// pushed by the paired PushParentTransforms with the same pType.
 		/// </summary>
-		public void PopParentTransforms(TransformationStack2d.TransformationType pType)
+		public void PopParentTransforms(TransformationStack2d.TransformationType pType = TransformationStack2d.TransformationType.Render)
 		{
 			if (mParent != null)
 			{

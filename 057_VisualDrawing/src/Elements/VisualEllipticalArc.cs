@@ -308,6 +308,25 @@ namespace VisualDrawing.Elements
             if (mSweepAngle > PI2) { mSweepAngle -= PI2; }
         }
 
+        /// <summary>
+        /// As VisualLine.Subdivide: pPoint is taken through the pick stack into this arc's frame,
+        /// and the arc is split at the point's polar angle; the successors follow the curve's
+        /// direction.
+        /// </summary>
+        public override List<VisualCurve> Subdivide(Vect2 pPoint)
+        {
+            Vect2 point = InverseTransform.HomogeneTransform(Drawing.PickStack.Value.HomogeneTransform(pPoint));
+            double split = point.Angle - mStartAngleEllipse;
+            while (split < 0) { split += PI2; }
+            split = Math.Min(Math.Max(split, 0), mSweepAngleEllipse);
+            VisualEllipticalArc lower = (VisualEllipticalArc)Clone();
+            lower.SweepAngle = split;
+            VisualEllipticalArc upper = (VisualEllipticalArc)Clone();
+            upper.StartAngle = mStartAngleEllipse + split;
+            upper.SweepAngle = mSweepAngleEllipse - split;
+            return mSwapped ? new List<VisualCurve> { upper, lower } : new List<VisualCurve> { lower, upper };
+        }
+
         public override void Set(VisualDrawingElement pElement)
         {
             base.Set(pElement);

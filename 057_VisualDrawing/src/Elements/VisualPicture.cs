@@ -19,7 +19,10 @@ namespace VisualDrawing.Elements
 		public enum Align
 		{
 			LeftTop,
-			Center
+			Center,
+			LOWER_LEFT,
+			CENTER = Center,
+			Middle = Center
 		}
 
 		protected VisualShape mRect;
@@ -130,6 +133,20 @@ namespace VisualDrawing.Elements
 			// and popped afterwards.
 			Drawing.RenderStack.Push(ref mTransform);
 			mRect.Draw(pDevice);
+			Drawing.RenderStack.Pop();
+		}
+
+		protected internal override void CollectSegmentation(List<Vect2> vertices, double pDeviceZoom)
+		{
+			Drawing.RenderStack.Push(ref mTransform);
+			mRect.CollectSegmentation(vertices, pDeviceZoom);
+			Drawing.RenderStack.Pop();
+		}
+
+		protected internal override void CollectSegmentation(List<Vect2> vertices, double pDeviceZoom, ref Matrix3x3 renderTransform)
+		{
+			Drawing.RenderStack.Push(ref mTransform);
+			mRect.CollectSegmentation(vertices, pDeviceZoom, ref renderTransform);
 			Drawing.RenderStack.Pop();
 		}
 

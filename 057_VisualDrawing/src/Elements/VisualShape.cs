@@ -289,6 +289,30 @@ namespace VisualDrawing.Elements
 		}
 
 		/// <summary>
+		/// A start gismo hit (StartGismo or HoleStartGismo) moves that vertex: the start of the hit
+		/// curve and the end of the curve before it in the closed contour. Any other hit moves the
+		/// whole shape.
+		/// </summary>
+		public override void Move(Vect2 pdv, Hit pHit)
+		{
+			Validator.Check(pHit, "pHit");
+			if (pHit.Type == Hit.Types.StartGismo || pHit.Type == Hit.Types.HoleStartGismo)
+			{
+				List<VisualCurve> contour = HitContour(pHit, out int index);
+				Vect2 dv = InverseTransform.AffineTransformWithoutTranslation(pdv);
+				VisualCurve curve = contour[index];
+				VisualCurve previous = contour[(index + contour.Count - 1) % contour.Count];
+				curve.Move(dv, new Hit(curve, Hit.Types.StartGismo));
+				previous.Move(dv, new Hit(previous, Hit.Types.EndGismo));
+			}
+			else
+			{
+				ExecuteTransform(Matrix3x3.CreateTranslation(pdv));
+			}
+			InvalidateBoundingBox();
+		}
+
+		/// <summary>
 		/// The contour a hit of PickImpl lies on, and the index of the hit curve in it.
 		/// </summary>
 		private List<VisualCurve> HitContour(Hit pHit, out int pIndex)

@@ -192,6 +192,20 @@ namespace VisualDrawing.Elements {
 			mPositiveSweep = arc.mPositiveSweep;
 		}
 
+		/// <summary>
+		/// As VisualLine.Subdivide: pPoint is taken through the pick stack, then into this arc's
+		/// frame and onto its circle; both successors keep the center and the sweep direction.
+		/// </summary>
+		public override List<VisualCurve> Subdivide(Vect2 pPoint) {
+			Vect2 point = InverseTransform.HomogeneTransform(Drawing.PickStack.Value.HomogeneTransform(pPoint));
+			point = mCenter + Vect2.Normalize(point - mCenter) * Radius;
+			VisualSimpleArc successor1 = (VisualSimpleArc)Clone();
+			successor1.mEndVertex = point;
+			VisualSimpleArc successor2 = (VisualSimpleArc)Clone();
+			successor2.mStartVertex = point;
+			return new List<VisualCurve> { successor1, successor2 };
+		}
+
 		protected internal override void CollectSegmentation(List<Vect2> vertices, double pDeviceZoom) {
 			// Roughly one segment per 10 device units of arc length, clamped by the SegmentCount
 			// setter. The loop emits SegmentCount + 1 points, so both end vertices are included.

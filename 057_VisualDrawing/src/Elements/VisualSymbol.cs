@@ -320,11 +320,6 @@ namespace VisualDrawing.Elements
             return hit;
         }
 
-        protected override Hit PickImpl(List<Vect2> pPolyVertices, VisualDrawingDevice pDevice)
-        {
-            return null;
-        }
-
         protected internal override void CollectSegmentation(List<Vect2> vertices, Double pDeviceZoom)
         {
             Drawing.RenderStack.Push(ref this.mTransform);

@@ -1,6 +1,7 @@
 namespace VisualDrawing.Elements
 {
     using System;
+    using System.Collections.Generic;
     using Welnevan.AppFwExt;
     using Welnevan.Math;
     using Welnevan.Math.Geometry;
@@ -389,6 +390,32 @@ namespace VisualDrawing.Elements
             }
 
             return lastHit;
+        }
+
+        public override void Move(Vect2 pDv, Hit pHit)
+        {
+            Validator.Check(pHit, "pHit");
+            this.ExecuteTransform(Matrix3x3.CreateTranslation(pDv));
+        }
+
+        /// <summary>
+        /// The outline of the text box, counter-clockwise from its origin.
+        /// </summary>
+        protected internal override void CollectSegmentation(List<Vect2> vertices, Double pDeviceZoom)
+        {
+            Drawing.RenderStack.Push(ref this.mTransform);
+            vertices.Add(Drawing.RenderStack.Value.HomogeneTransform(new Vect2(0, 0)));
+            vertices.Add(Drawing.RenderStack.Value.HomogeneTransform(new Vect2(this.mWidth, 0)));
+            vertices.Add(Drawing.RenderStack.Value.HomogeneTransform(new Vect2(this.mWidth, this.mHeight)));
+            vertices.Add(Drawing.RenderStack.Value.HomogeneTransform(new Vect2(0, this.mHeight)));
+            Drawing.RenderStack.Pop();
+        }
+
+        protected internal override void CollectSegmentation(List<Vect2> vertices, Double pDeviceZoom, ref Matrix3x3 renderTransform)
+        {
+            Drawing.RenderStack.Push(ref renderTransform);
+            this.CollectSegmentation(vertices, pDeviceZoom);
+            Drawing.RenderStack.Pop();
         }
 
         protected override void RecalculateBoundingBoxImpl()

@@ -53,7 +53,21 @@ namespace VisualDrawing.Graphics
 			/// <summary>
 			/// Texture
 			/// </summary>
-			Texture
+			Texture,
+
+			/// <summary>
+			/// No fill
+			/// </summary>
+			Transparent,
+
+			// The names the GDI converter uses, in the order of the styles above.
+			DiagCross = Vertical,
+			Cross = Horizontal,
+			DiagLeft = Diagonal,
+			DiagRight = ReversedDiagonal,
+			Grid = Stitch,
+			Image = Texture,
+			Bitmap = Texture
 		}
 		#endregion
 
@@ -223,7 +237,7 @@ namespace VisualDrawing.Graphics
 		/// <exception cref="System.ArgumentException">
 		/// Thrown when pStyle is equal to Texture.
 		/// </exception>
-		public VisualBrush(Vect4 pColor, FillStyles pStyle)
+		public VisualBrush(Vect4 pColor, FillStyles pStyle = FillStyles.Solid)
 		{
 			// A texture brush needs a file name or an image, so it must come from one of the other
 			// constructors.

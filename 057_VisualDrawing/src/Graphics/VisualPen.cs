@@ -43,7 +43,12 @@ namespace VisualDrawing.Graphics
 			/// <summary>
 			/// Custom specified by <see cref="DashPattern"/> object
 			/// </summary>
-			Custom
+			Custom,
+
+			// The names the GDI tools use.
+			Normal = Solid,
+			SolidDotted = Dot,
+			DashCustom = Custom
 		}
 		#endregion
 
@@ -213,7 +218,7 @@ namespace VisualDrawing.Graphics
 		/// <param name="pColor">Color of the pen</param>
 		/// <param name="pWidth">Width of the pen in logical units</param>
 		/// <param name="pStyle">Style of a pen</param>
-		public VisualPen(Vect4 pColor, int pWidth, LineStyles pStyle)
+		public VisualPen(Vect4 pColor, int pWidth = 1, LineStyles pStyle = LineStyles.Solid)
 		{
 			mColor = pColor;
 			mWidth = pWidth;

@@ -18,6 +18,13 @@ namespace Welnevan.Math.Geometry
 		Circle,
 		Arc,
 		Plane,
+
+		// Names the drawing tools use.
+		No = None,
+		NoIntersection = None,
+		Intersecting = Point,
+		Single = Point,
+		SingleIntersection = Point,
 	}
 
 	[Flags]

@@ -643,6 +643,10 @@ namespace Welnevan.Math.Geometry
         {
             return Intersect((ICurve2)l1, (ICurve2)l2);
         }
+        public static Intersection Intersect(Ray2 ray, LineSegment2 segment)
+        {
+            return Intersect((ICurve2)ray, segment);
+        }
         public static Intersection Intersect(LineBase2 line, Circle circle)
         {
             return Intersect((ICurve2)line, circle);

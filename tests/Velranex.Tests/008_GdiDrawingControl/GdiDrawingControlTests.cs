@@ -1,0 +1,69 @@
+using System.Drawing;
+using System.Linq;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using GdiDrawingControl;
+using VisualDrawing;
+using VisualDrawing.Graphics;
+using Welnevan.Math.Geometry;
+using Welnevan.Math.LinearAlgebra;
+using Xunit;
+
+namespace Velranex.Tests.GdiDrawingControlTests
+{
+    public class GdiDrawingControlTests
+    {
+        private static VisualDrawingDatabase DrawingWithLineCircleAndText(BitmapDrawingDevice device)
+        {
+            var drawing = new VisualDrawingDatabase(new GdiVisualDrawingFactory());
+            var layer = drawing.ActualLayer;
+            VisualGraphicsResource rsc = drawing.Factory.GetCachedVisualResource(new VisualPen(Vect4.Black), new VisualBrush(Vect4.White), new VisualFont("Arial", 10, false, false, false));
+            drawing.AddElement(drawing.Factory.GetVisualLine(layer, 0, null, Matrix3x3.Identity, rsc, new Vect2(0, 0), new Vect2(40, 0)));
+            drawing.AddElement(drawing.Factory.GetVisualCircle(layer, 0, null, Matrix3x3.Identity, rsc, new Vect2(20, 20), 10));
+            drawing.AddElement(drawing.Factory.GetVisualText(layer, 0, null, Matrix3x3.Identity, rsc, "Facade", new Vect2(5, 35), 1, device));
+            return drawing;
+        }
+
+        [Fact]
+        public void SvgExportWritesTheLineTheCircleAndTheText()
+        {
+            var device = new BitmapDrawingDevice(100, 100, new AABB2(new Vect2(0, 0), new Vect2(50, 50)));
+            string svg = new SvgExport().RenderSvg(DrawingWithLineCircleAndText(device), device.TransformToDevice);
+
+            XDocument doc = XDocument.Parse(svg);
+            Assert.Equal("svg", doc.Root.Name.LocalName);
+            var names = doc.Descendants().Select(e => e.Name.LocalName).ToList();
+            Assert.Contains("line", names);
+            Assert.Contains("ellipse", names);
+            Assert.Contains(doc.Descendants().Where(e => e.Name.LocalName == "text"), e => e.Value == "Facade");
+        }
+
+        [Fact]
+        public void SaveImageWritesThePngOfTheDrawnCanvas()
+        {
+            var device = new BitmapDrawingDevice(100, 100, new AABB2(new Vect2(0, 0), new Vect2(50, 50)));
+            using (var form = new Form { ClientSize = new Size(200, 150) })
+            using (var canvas = new GdiUserControl(DrawingWithLineCircleAndText(device)) { Dock = DockStyle.Fill })
+            {
+                form.Controls.Add(canvas);
+                form.Show();
+                canvas.FitInWindow();
+                Application.DoEvents();
+
+                var png = new MemoryStream();
+                canvas.SaveImage(png, ImageFormat.Png);
+                png.Position = 0;
+                using (var image = new Bitmap(png))
+                {
+                    Assert.Equal(canvas.Size, image.Size);
+                    Assert.Equal(ImageFormat.Png.Guid, image.RawFormat.Guid);
+                    // The middle of the line, drawn through the gdi32 calls of the screen device.
+                    Vect2 onLine = canvas.Device.TransformToDevice.HomogeneTransform(new Vect2(20, 0));
+                    Assert.Contains(Enumerable.Range((int)onLine.y - 1, 3), y => image.GetPixel((int)onLine.x, y).GetBrightness() < 0.5f);
+                }
+            }
+        }
+    }
+}
