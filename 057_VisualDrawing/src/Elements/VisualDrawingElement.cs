@@ -5,11 +5,9 @@ using System.Collections.Generic;
 using System.Diagnostics;
 
 using Welnevan.AppFwExt;
-using Welnevan.System;
 using Welnevan.Math.Geometry;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.Math;
-using Polygon = Welnevan.Math.Geometry.Polygon;
 
 using VisualDrawing.Graphics;
 using VisualDrawing.Events;
@@ -295,7 +293,10 @@ namespace VisualDrawing.Elements
 		#region Picking
 		protected abstract Hit PickImpl(Vect2 pP, VisualDrawingDevice pDevice);
 		protected abstract Hit PickImpl(Rectangle pRect, Boolean pStrict, VisualDrawingDevice pDevice);
-		protected abstract Hit PickImpl(List<Vect2> pPolyVertices, VisualDrawingDevice pDevice);
+		/// <summary>
+		/// Elements that give no polygon hit test are never hit by a polygon.
+		/// </summary>
+		protected virtual Hit PickImpl(List<Vect2> pPolyVertices, VisualDrawingDevice pDevice) { return null; }
 
 		internal Hit Pick(Vect2 pPoint, VisualDrawingDevice pDevice)
 		{
@@ -304,6 +305,15 @@ namespace VisualDrawing.Elements
 			// directly, so the element must already be in a drawing.
 			mDrawing.PickStack.Push(ref mInvTransform);
 			Hit result = PickImpl(pPoint, pDevice);
+			mDrawing.PickStack.Pop();
+
+			return result;
+		}
+
+		internal Hit Pick(List<Vect2> pPolyVertices, VisualDrawingDevice pDevice)
+		{
+			mDrawing.PickStack.Push(ref mInvTransform);
+			Hit result = PickImpl(pPolyVertices, pDevice);
 			mDrawing.PickStack.Pop();
 
 			return result;
@@ -410,7 +420,7 @@ namespace VisualDrawing.Elements
 		/// The walk recurses to the root first, so ancestor transforms are pushed outermost first.
 		/// This method works on the drawing's own render or pick stack, chosen by pType.
 		/// </summary>
-		public void PushParentTransforms(TransformationStack2d.TransformationType pType)
+		public void PushParentTransforms(TransformationStack2d.TransformationType pType = TransformationStack2d.TransformationType.Render)
 		{
 			if (mParent != null)
 			{
@@ -448,7 +458,7 @@ namespace VisualDrawing.Elements
 		/// Ancestors are popped root first. Each pop removes one entry, which matches the count
 		/// pushed by the paired PushParentTransforms with the same pType.
 		/// </summary>
-		public void PopParentTransforms(TransformationStack2d.TransformationType pType)
+		public void PopParentTransforms(TransformationStack2d.TransformationType pType = TransformationStack2d.TransformationType.Render)
 		{
 			if (mParent != null)
 			{
@@ -737,7 +747,8 @@ namespace VisualDrawing.Elements
 		protected enum GeometryChange
 		{
 			Semantic,
-			Transform
+			Transform,
+			None
 		}
 
 		/// <summary>
