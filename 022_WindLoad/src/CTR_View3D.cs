@@ -93,6 +93,13 @@ namespace WindLoad
         float fH;
         float fD;
 
+        /// <summary>The building's width, height and depth for the preview, which is redrawn.</summary>
+        public void SetW(float w) { fW = w; Invalidate(); }
+
+        public void SetH(float h) { fH = h; Invalidate(); }
+
+        public void SetD(float d) { fD = d; Invalidate(); }
+
 
         /// <summary>
         /// Clean up any resources being used.

@@ -184,6 +184,40 @@ namespace WindLoad
 			return this._departments.GetCanton((int)((ComboItem)this.velranexComboBoxCanton.SelectedItem).Tag).GetMaxAltitude();
 		}
 
+		/// <summary>
+		/// The region chosen directly, or the selected canton's region from the department table;
+		/// the overseas departments carry no region here.
+		/// </summary>
+		public override int GetWindZone()
+		{
+			if (this.velranexRadioButtonFrei.Checked)
+			{
+				return this.velranexComboBoxRegion.SelectedIndex < 0 ? -1 : this.velranexComboBoxRegion.SelectedIndex + 1;
+			}
+			HN_Department canton = this.GetSelectedCanton();
+			return canton != null ? canton.getZone() : base.GetWindZone();
+		}
+
+		public override int GetSnowZone()
+		{
+			if (this.velranexRadioButtonFrei.Checked)
+			{
+				int id = this.GetSelectedRegionSnowID();
+				return id < 0 ? -1 : id + 1;
+			}
+			HN_Department canton = this.GetSelectedCanton();
+			return canton != null ? canton.getSnowZone() : base.GetSnowZone();
+		}
+
+		private HN_Department GetSelectedCanton()
+		{
+			if (!this.velranexRadioButtonFranceMertop.Checked || this.velranexComboBoxCanton.SelectedItem == null || this._departments == null)
+			{
+				return null;
+			}
+			return this._departments.GetCanton((int)((ComboItem)this.velranexComboBoxCanton.SelectedItem).Tag);
+		}
+
 		public void SetNorm_FD_DTU_365_P3_2010_10(bool b)
 		{
 			this._Norm_FD_DTU_365_P3_2010_10 = b;

@@ -40,6 +40,14 @@ namespace WindLoad
             if(this.m_standard_view!=null)this.m_standard_view.MakeTranslation(this.aim);
             if(this.m_simplified_view!=null)this.m_simplified_view.MakeTranslation(this.aim);
         }
+        /// <summary>The zone chosen in the standard method's panel.</summary>
+        public override int GetWindZone()
+        {
+            if (this.velranexRadioButtonStandard.Checked && this.m_standard_view != null)
+                return this.m_standard_view.GetWindZone();
+            return base.GetWindZone();
+        }
+
         private void ToogleCalculationMethodMethod()
         {
             // Fallback title when no translator is set or the country id is neither 1 nor 2.

@@ -104,6 +104,19 @@ namespace WindLoad
             return 100000.0;
         }
 
+        /// <summary>
+        /// The wind and snow zones of the chosen region; -1 until a derived view has one.
+        /// </summary>
+        public virtual int GetWindZone()
+        {
+            return -1;
+        }
+
+        public virtual int GetSnowZone()
+        {
+            return -1;
+        }
+
         public delegate void DepartmentChanged();
         public event DepartmentChanged DepartmentChangedEvent;
         protected void raise_DepartmentChangedEvent()
@@ -116,5 +129,8 @@ namespace WindLoad
         }
 
         protected HN_Translator m_oTranslator;
+
+        /// <summary>The translator, as the derived views name it.</summary>
+        protected HN_Translator aim { get { return m_oTranslator; } set { m_oTranslator = value; } }
     }
 }

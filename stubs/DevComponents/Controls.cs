@@ -165,6 +165,11 @@ namespace DevComponents.DotNetBar.Controls
 
     public class ComboBoxEx : ComboBox
     {
+        public bool AutoSizeDropDown { get; set; }
+        public Color DisabledBackColor { get; set; }
+        public Color DisabledForeColor { get; set; }
+        public Color FocusHighlightColor { get; set; }
+        public bool IsStandalone { get; set; } = true;
     }
 
     public class DataGridViewX : DataGridView

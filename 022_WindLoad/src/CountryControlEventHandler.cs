@@ -1,0 +1,4 @@
+namespace WindLoad
+{
+    public delegate void CountryControlEventHandler(object sender, CountryControlEventArgs e);
+}

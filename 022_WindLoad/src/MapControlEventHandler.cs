@@ -1,0 +1,4 @@
+namespace WindLoad
+{
+    public delegate void MapControlEventHandler(object sender, MapControlEventArgs me);
+}
