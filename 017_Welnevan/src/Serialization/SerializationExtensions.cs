@@ -1,16 +1,9 @@
-using System.Xml;
-using Welnevan.Utils;
-
 namespace Welnevan.Serialization.Serialization
 {
     /// <summary>
-    /// Writing values of a serialized node.
+    /// The namespace the serializers import; writing a node's values is XmlHelper's (its AddAttribute extensions).
     /// </summary>
     public static class SerializationExtensions
     {
-        public static void AddAttribute(this XmlNode node, string name, double value)
-        {
-            XmlHelper.AddAttribute(node, name, value);
-        }
     }
 }
