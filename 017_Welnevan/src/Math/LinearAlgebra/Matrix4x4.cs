@@ -313,6 +313,14 @@ namespace Welnevan.Math.LinearAlgebra
             return CreateRotation(Quat.CreateRotationAxis(axis, angle));
         }
 
+        /// <summary>
+        /// The rotation about rotationVector by the angle |rotationVector| (a rotation vector).
+        /// </summary>
+        public static Matrix4x4 CreateRotation(Vect3 rotationVector)
+        {
+            return CreateRotation(Quat.CreateFromAxisAngleVector(rotationVector));
+        }
+
         public static void CreateRotation(Vect3 axis, double angle, out Matrix4x4 result)
         {
             result = CreateRotation(axis, angle);
