@@ -18,6 +18,26 @@ namespace DevComponents.DotNetBar.Controls
 
     internal class DataGridViewComboBoxExCell : DataGridViewComboBoxCell
     {
+        /// <summary>A copy of this cell's list settings in a cell of this type (the rows' cells are made so).</summary>
+        public override object Clone()
+        {
+            var copy = new DataGridViewComboBoxExCell
+            {
+                DataSource = DataSource,
+                DisplayMember = DisplayMember,
+                ValueMember = ValueMember,
+                DisplayStyle = DisplayStyle,
+                FlatStyle = FlatStyle,
+                MaxDropDownItems = MaxDropDownItems,
+                Sorted = Sorted,
+                ValueType = ValueType,
+                Style = Style,
+                Tag = Tag,
+            };
+            foreach (var item in Items) copy.Items.Add(item);
+            return copy;
+        }
+
         public override Type EditType
         {
             get { return typeof(ComboBoxExEditingControl); }
