@@ -149,16 +149,12 @@ namespace DevComponents.DotNetBar
             }
         }
 
+        /// <summary>Runs the method on the thread of the control that shows the item.</summary>
         public object Invoke(Delegate method)
         {
-            return Invoke(method, new object[0]);
-        }
-
-        public object Invoke(Delegate method, params object[] args)
-        {
             var c = ContainerControl as Control;
-            if (c != null && c.IsHandleCreated && c.InvokeRequired) return c.Invoke(method, args);
-            return method.DynamicInvoke(args);
+            if (c != null && c.IsHandleCreated && c.InvokeRequired) return c.Invoke(method);
+            return method.DynamicInvoke();
         }
 
         internal IItemHost FindHost()

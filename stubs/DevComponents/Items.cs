@@ -14,6 +14,7 @@ namespace DevComponents.DotNetBar
         private Image _image;
         private bool _checked;
         private ToolStripDropDownItem _openView;
+        private bool _autoExpandOnClick;
 
         public Image Image
         {
@@ -26,11 +27,22 @@ namespace DevComponents.DotNetBar
         public eButtonStyle ButtonStyle { get; set; }
         public eButtonColor ColorTable { get; set; }
         public bool AutoCheckOnClick { get; set; }
-        public bool AutoExpandOnClick { get; set; }
         public Color ForeColor { get; set; } = Color.Empty;
         public Color HotForeColor { get; set; } = Color.Empty;
         public bool HotFontBold { get; set; }
         public int SubItemsExpandWidth { get; set; }
+
+        /// <summary>A click drops the sub-items down (else only the arrow beside the button does).</summary>
+        public bool AutoExpandOnClick
+        {
+            get { return _autoExpandOnClick; }
+            set
+            {
+                if (_autoExpandOnClick == value) return;
+                _autoExpandOnClick = value;
+                if (SubItems.Count > 0) StructureChanged();
+            }
+        }
 
         /// <summary>Width of the popup that shows the sub-items.</summary>
         public int PopupWidth { get; set; } = 150;
