@@ -226,7 +226,7 @@ namespace DevComponents.DotNetBar.Controls
         public Color DisabledBackColor { get; set; }
         public Color DisabledForeColor { get; set; }
         public Color FocusHighlightColor { get; set; }
-        public bool IsStandalone { get; set; }
+        public bool IsStandalone { get; set; } = true;
         public eDotNetBarStyle Style { get; set; }
 
         protected override void OnDropDown(EventArgs e)
