@@ -4,7 +4,8 @@
 // caller may unpin its arrays afterwards; each triangle's area, centroid and second moments are kept, and a
 // query sums those of the triangles it names. The covariance is that of a uniform density on the triangles:
 // C = sum(A_i / 12 * (9 m_i m_i^T + p p^T + q q^T + r r^T)) / A - m m^T, with m_i the centroid of the triangle
-// (p, q, r) and m the area-weighted mean of the centroids.
+// (p, q, r) and m the area-weighted mean of the centroids. SplitTriangles sorts triangles by the side of a plane
+// their centroid lies on, as a bounding-volume tree is split.
 using System;
 
 namespace Welnevan.NativeUtils
@@ -74,6 +75,27 @@ namespace Welnevan.NativeUtils
             mean[0] = m[0];
             mean[1] = m[1];
             mean[2] = m[2];
+        }
+
+        /// <summary>
+        /// Sorts the triangleCount triangles whose ids triangles holds by the side of the plane
+        /// (a, b, c, d: a x + b y + c z + d = 0) their centroid lies on: below into left, on or above
+        /// into right; the counts go to leftCount and rightCount. The strategy counter only names the
+        /// attempt: the plane is the caller's choice.
+        /// </summary>
+        public unsafe void SplitTriangles(int* triangles, double* plane, int* left, int* leftCount, int* right, int* rightCount, int strategyCounter, int triangleCount)
+        {
+            *leftCount = 0;
+            *rightCount = 0;
+            for (int i = 0; i < triangleCount; i++)
+            {
+                int t = triangles[i];
+                double side = plane[0] * _centroid[3 * t] + plane[1] * _centroid[3 * t + 1] + plane[2] * _centroid[3 * t + 2] + plane[3];
+                if (side < 0)
+                    left[(*leftCount)++] = t;
+                else
+                    right[(*rightCount)++] = t;
+            }
         }
     }
 }

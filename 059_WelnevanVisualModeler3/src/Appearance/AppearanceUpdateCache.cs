@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Welnevan.MathF.LinearAlgebra;
-using Welnevan.Ovum;
 
 namespace Welnevan.VisualModeler3.Appearance
 {

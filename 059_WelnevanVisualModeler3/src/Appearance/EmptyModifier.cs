@@ -1,5 +1,4 @@
 using Welnevan.ProductModeling;
-using Welnevan.VisualModeler3.StyleModel;
 
 namespace Welnevan.VisualModeler3.Appearance
 {

@@ -1,6 +1,5 @@
 using Welnevan.H3D;
 using Welnevan.ProductModeling;
-using Welnevan.VisualModeler3.StyleModel;
 
 namespace Welnevan.VisualModeler3.Appearance
 {

@@ -50,7 +50,7 @@ namespace Welnevan.VisualModeler3.Appearance
         public IVisualMaterial[] MapMaterials(IVisualMaterial[] givenMaterials, int desiredMaterialCount)
         {
             var mapped = new IVisualMaterial[desiredMaterialCount];
-            Array.Copy(givenMaterials, 0, mapped, 0, Math.Min(givenMaterials.Length, desiredMaterialCount));
+            Array.Copy(givenMaterials, 0, mapped, 0, System.Math.Min(givenMaterials.Length, desiredMaterialCount));
 
             if (desiredMaterialCount > givenMaterials.Length)
             {

@@ -3,7 +3,6 @@ using Welnevan.H3D;
 using Welnevan.Math;
 using Welnevan.MathF;
 using Welnevan.MathF.LinearAlgebra;
-using Welnevan.Ovum;
 using Welnevan.Serialization.Attributes;
 
 namespace Welnevan.VisualModeler3.Appearance

@@ -380,19 +380,19 @@ namespace Welnevan.VisualModeler3.GeometryModeling
 				var elements = ModelElements.All;
 
 				if (Mesh == null) {
-					elements = elements & ~ModelElements.Mesh;
+					elements = elements & ~ModelElements.Meshes;
 				}
 
 				if (Polyhedron == null) {
-					elements = elements & ~ModelElements.Polyhedron;
+					elements = elements & ~ModelElements.Polyhedrons;
 				}
 
 				if (FaceData == null) {
-					elements = elements & ~ModelElements.FaceData;
+					elements = elements & ~ModelElements.Faces;
 				}
 
 				if (EdgeData == null) {
-					elements = elements & ~ModelElements.EdgeData;
+					elements = elements & ~ModelElements.Edges;
 				}
 
 				return elements;

@@ -259,7 +259,7 @@ namespace Welnevan.VisualModeler3.GeometryModeling
       for (int halfedge = 0; halfedge < Halfedge2Vertex.Length; halfedge += 3)
       {
         Vect3 v1 = StartVertexOf(halfedge), v2 = StartVertexOf(halfedge + 1), v3 = StartVertexOf(halfedge + 2);
-        if (GeometryModeling.IntersectionHandling.Intersection.Ray2Triangle(ray, v1, v2, v3, out Vect3 resultPoint) == GeometryModeling.IntersectionHandling.RayTriangleIntersectionKind.Point)
+        if (GeometryModeling.IntersectionHandling.Intersection.Ray2Triangle(ref ray, ref v1, ref v2, ref v3, out Vect3 resultPoint) == GeometryModeling.IntersectionHandling.RayTriangleIntersectionKind.Point)
         {
           // Squared distance is enough here because it only orders the hits.
           double distToCam = Vect3.SquaredDistance(resultPoint, ray.Start);

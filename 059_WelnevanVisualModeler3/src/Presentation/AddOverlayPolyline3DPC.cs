@@ -1,10 +1,7 @@
 using System;
 using Welnevan.Math.Geometry;
 using Welnevan.MathF.Geometry;
-using Welnevan.VisualModeler3.GeometryModeling.Lod;
-using Welnevan.VisualModeler3.GeometryModeling.StandardMaterials;
 using Welnevan.VisualModeler3.Primitives;
-using Welnevan.VisualModeler3.Primitives.V2;
 using Welnevan.VisualModeler3.SceneGraph;
 using Welnevan.VisualModeler3.SceneGraph.Utils;
 using Welnevan.MathF.LinearAlgebra;

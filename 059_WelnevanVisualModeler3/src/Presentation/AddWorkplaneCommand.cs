@@ -3,19 +3,11 @@ using Welnevan.Math;
 using Welnevan.Math.Geometry;
 using Welnevan.MathF.LinearAlgebra;
 using Welnevan.VisualModeler3.GeometryModeling;
-using Welnevan.VisualModeler3.GeometryModeling.HARVESTERMaterials;
-using Welnevan.VisualModeler3.GeometryModeling.Lod;
-using Welnevan.VisualModeler3.GeometryModeling.StandardMaterials;
-using Welnevan.VisualModeler3.Layering;
-using Welnevan.VisualModeler3.Optimizations;
 using Welnevan.VisualModeler3.Primitives;
-using Welnevan.VisualModeler3.Primitives.V2;
 using Welnevan.VisualModeler3.SceneGraph;
-using Welnevan.VisualModeler3.SceneGraph.CustomMaterials;
 using Welnevan.VisualModeler3.SceneGraph.Utils;
 using Welnevan.MathF.Geometry;
 using Welnevan.Utils;
-using Welnevan.Utils.Collections;
 
 namespace Welnevan.VisualModeler3.Presentation
 {

@@ -8,7 +8,7 @@ namespace Welnevan.VisualModeler3.Presentation
   /// The overloads that take canvas data render with that data in place of the renderer's own
   /// camera and settings.
   /// </summary>
-  public interface IRenderer : IRenderData, IPaintableCanvas
+  public interface IRenderer : IRenderData, IPaintableCanvas, System.IDisposable
   {
     bool IsDisposed { get; }
     IRendererDevice Device { get; }

@@ -1,4 +1,3 @@
-using Welnevan.VisualModeler3.BackEnd;
 
 
 namespace Welnevan.VisualModeler3.Presentation

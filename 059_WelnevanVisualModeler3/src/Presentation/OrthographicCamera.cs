@@ -112,7 +112,7 @@ namespace Welnevan.VisualModeler3.Presentation
     void EnsureOrthZoomInitialized()
     {
       if (_orthZoom == 0)
-        _orthZoom = Distance * OrthographicWorldScale / Math.Min(RenderData.Width, RenderData.Height);
+        _orthZoom = Distance * OrthographicWorldScale / System.Math.Min(RenderData.Width, RenderData.Height);
     }
 
     void RefreshOrthographicSize()
@@ -160,8 +160,8 @@ namespace Welnevan.VisualModeler3.Presentation
 
       // A positive delta shrinks the zoom, which narrows the view and zooms in. With ZoomScale 1.1
       // each step changes it by a factor of about 1.105.
-      if (delta > 0) _orthZoom /= (float) Math.Pow(ZoomScale, 1.05f);
-      else _orthZoom *= (float) Math.Pow(ZoomScale, 1.05f);
+      if (delta > 0) _orthZoom /= (float) System.Math.Pow(ZoomScale, 1.05f);
+      else _orthZoom *= (float) System.Math.Pow(ZoomScale, 1.05f);
 
       base.Zoom(delta);
       RefreshOrthographicSize();

@@ -1,11 +1,8 @@
 using System;
 using System.Drawing;
-using Welnevan.FrameworkCore.Collections;
-using Welnevan.FrameworkCore.Structures;
 using Welnevan.Math;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.ProductModeling;
-using Welnevan.Presentation;
 
 namespace Welnevan.VisualModeler3.Presentation
 {

@@ -5,24 +5,15 @@ using Welnevan.MathF.Geometry;
 using Welnevan.MathF.LinearAlgebra;
 using Welnevan.VisualModeler3.Appearance;
 using Welnevan.VisualModeler3.GeometryModeling;
-using Welnevan.VisualModeler3.GeometryModeling.HARVESTERMaterials;
-using Welnevan.VisualModeler3.GeometryModeling.Lod;
-using Welnevan.VisualModeler3.GeometryModeling.StandardMaterials;
-using Welnevan.VisualModeler3.Layering;
-using Welnevan.VisualModeler3.Optimizations;
 using Welnevan.VisualModeler3.Primitives;
-using Welnevan.VisualModeler3.Primitives.V2;
 using Welnevan.VisualModeler3.SceneGraph;
-using Welnevan.VisualModeler3.SceneGraph.CustomMaterials;
-using Welnevan.VisualModeler3.SceneGraph.Dimension;
+using static Welnevan.VisualModeler3.SceneGraph.Dimension;
 using Welnevan.VisualModeler3.SceneGraph.OverlayShapes;
 using Welnevan.VisualModeler3.SceneGraph.Utils;
 using DrawMode = Welnevan.VisualModeler3.Appearance.DrawMode;
-using Texture = Welnevan.VisualModeler3.Appearance.Texture;
+using Texture = Welnevan.VisualModeler3.Presentation.Texture;
 
 using Welnevan.Utils;
-using Welnevan.Utils.Collections;
-using LineShape = Welnevan.VisualModeler3.Appearance.LineShape;
 
 namespace Welnevan.VisualModeler3.Presentation
 {

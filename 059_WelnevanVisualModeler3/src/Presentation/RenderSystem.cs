@@ -5,7 +5,6 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 using Welnevan.VisualModeler3.Presentation.UI;
 using Welnevan.VisualModeler3.SceneGraph.Utils;
-using Welnevan.VisualModeler3.BackEnd;
 
 namespace Welnevan.VisualModeler3.Presentation
 {

@@ -4,6 +4,7 @@ using Welnevan.ProductModeling;
 using Welnevan.VisualModeler3.GeometryModeling;
 using Welnevan.VisualModeler3.Appearance;
 using Welnevan.MathF.LinearAlgebra;
+using Welnevan.Math.LinearAlgebra;
 using Welnevan.VisualModeler3.Primitives;
 using Welnevan.MathF.Utils.Collections;
 

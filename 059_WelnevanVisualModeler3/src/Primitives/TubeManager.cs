@@ -8,7 +8,7 @@ using Welnevan.MathF.Utils;
 using Welnevan.ProductModeling;
 using Welnevan.VisualModeler3.Appearance;
 using Welnevan.VisualModeler3.GeometryModeling;
-using MathX = Welnevan.Math.MathX;
+using MathX = Welnevan.MathF.MathX;
 using Vect3 = Welnevan.Math.LinearAlgebra.Vect3;
 
 
@@ -370,9 +370,9 @@ namespace Welnevan.VisualModeler3.Primitives
 				// the path.
 				if (ApproximateComparer.Default.IsZero(beta))
 				{
-					beta = Welnevan.Math.MathX.PI;
+					beta = MathX.PI;
 				}
-				else if (ApproximateComparer.Default.Equals(beta, Welnevan.Math.MathX.PI))
+				else if (ApproximateComparer.Default.Equals(beta, MathX.PI))
 				{
 					beta = 0.0;
 				}
@@ -381,7 +381,7 @@ namespace Welnevan.VisualModeler3.Primitives
 				{
 					if (IsPiOver4Angle(beta) || IsPiOver2Angle(beta))
 					{
-						diffBetaAngle = Welnevan.Math.MathX.PI;
+						diffBetaAngle = MathX.PI;
 					}
 				}
 			}
@@ -400,11 +400,11 @@ namespace Welnevan.VisualModeler3.Primitives
 				}
 				else if (checkPi)
 				{
-					diffBetaAngle += Welnevan.Math.MathX.PI;
+					diffBetaAngle += MathX.PI;
 				}
 
 				// A full turn is the same as no twist, so it is reset to keep the angle small.
-				if (ApproximateComparer.Default.Equals(diffBetaAngle, Welnevan.Math.MathX.TWO_PI))
+				if (ApproximateComparer.Default.Equals(diffBetaAngle, MathX.TWO_PI))
 				{
 					diffBetaAngle = 0;
 				}
@@ -690,7 +690,7 @@ namespace Welnevan.VisualModeler3.Primitives
 				pos3 = cur.D.Position;
 				// The quad is split into triangles A-D-C and A-C-B; if their normals differ beyond
 				// 0.0001 it is not planar.
-				cross = Vect3F.Cross(aPos - pos3, aPos - pos2);
+				var cross = Vect3F.Cross(aPos - pos3, aPos - pos2);
 				var normalTriang1 = cross.Normalized;
 				cross = Vect3F.Cross(aPos - pos2, aPos - bPos);
 				var normalTriang2 = cross.Normalized;

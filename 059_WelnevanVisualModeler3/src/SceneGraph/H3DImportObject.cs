@@ -2,7 +2,6 @@ using System.IO;
 using Welnevan.H3D;
 using Welnevan.ProductModeling;
 using Welnevan.ProductModeling.LegacyCMF;
-using Welnevan.VisualModeler3.Data;
 using Welnevan.VisualModeler3.SceneGraph.Utils;
 
 namespace Welnevan.VisualModeler3.SceneGraph

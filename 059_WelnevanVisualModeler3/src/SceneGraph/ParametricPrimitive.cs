@@ -2,7 +2,6 @@ using System;
 using Welnevan.MathF.LinearAlgebra;
 using Welnevan.MathF.Transformations;
 using Welnevan.VisualModeler3.Appearance;
-using Welnevan.VisualModeler3.GeometryModeling.PrimitiveGeometry;
 using Welnevan.VisualModeler3.Primitives;
 using Welnevan.VisualModeler3.SceneGraph.Utils;
 using Welnevan.Utils;

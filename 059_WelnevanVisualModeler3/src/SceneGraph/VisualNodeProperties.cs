@@ -14,6 +14,7 @@ namespace Welnevan.VisualModeler3.SceneGraph
     ParticipatesInEdgeDetection = 8,
     UseDefaultCulling = 16,
     CollisionOnly = 32,
-    EnableAll = Visible | CastShadow | ReceiveShadows | ParticipatesInEdgeDetection | UseDefaultCulling
+    EnableAll = Visible | CastShadow | ReceiveShadows | ParticipatesInEdgeDetection | UseDefaultCulling,
+    All = EnableAll | CollisionOnly
   }
 }

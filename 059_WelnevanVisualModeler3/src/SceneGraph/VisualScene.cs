@@ -5,7 +5,6 @@ using Welnevan.MathF.LinearAlgebra;
 using Welnevan.Math;
 using Welnevan.MathF.Geometry;
 using Welnevan.VisualModeler3.GeometryModeling;
-using Welnevan.VisualModeler3.Presentation.Listener;
 using Welnevan.VisualModeler3.SceneGraph.Utils;
 using Welnevan.VisualModeler3.Presentation;
 using Welnevan.Utils;

@@ -3,7 +3,6 @@ using System.Linq;
 using Welnevan.MathF.LinearAlgebra;
 using Welnevan.MathF.Transformations;
 using Welnevan.VisualModeler3.Appearance;
-using Welnevan.VisualModeler3.Dimensioning;
 using Welnevan.VisualModeler3.GeometryModeling;
 using Welnevan.ProductModeling;
 

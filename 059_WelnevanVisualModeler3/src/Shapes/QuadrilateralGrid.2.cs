@@ -5,7 +5,6 @@ using Welnevan.MathF.LinearAlgebra;
 using Welnevan.MathF.Transformations;
 using Welnevan.ProductModeling;
 using Welnevan.VisualModeler3.Appearance;
-using Welnevan.VisualModeler3.Data;
 using Welnevan.VisualModeler3.GeometryModeling;
 using Welnevan.VisualModeler3.Presentation;
 using Welnevan.VisualModeler3.SceneGraph;

@@ -2,10 +2,8 @@ using Welnevan.Math.LinearAlgebra;
 using Welnevan.MathF.Transformations;
 using Welnevan.ProductModeling.LegacyCMF;
 using Welnevan.VisualModeler3.Appearance;
-using Welnevan.VisualModeler3.Data;
 using Welnevan.VisualModeler3.GeometryModeling;
 using Welnevan.VisualModeler3.Presentation;
-using Welnevan.VisualModeler3.Products;
 using Welnevan.VisualModeler3.SceneGraph;
 using Welnevan.MathF.LinearAlgebra;
 

@@ -1,6 +1,5 @@
 using Welnevan.MathF.LinearAlgebra;
 using Welnevan.ProductModeling;
-using Welnevan.VisualModeler3.Data;
 using Welnevan.VisualModeler3.GeometryModeling;
 using Welnevan.VisualModeler3.Presentation;
 

@@ -5,7 +5,7 @@ namespace Welnevan.VisualModeler3.Tools {
     using System;
     using System.Drawing;
     using System.Windows.Forms;
-    using Utils;
+    using Welnevan.Utils;
 
     /// <summary>
     /// Input snapshot owned by the GraphicsControl; a tool only borrows it while attached.
@@ -22,7 +22,7 @@ namespace Welnevan.VisualModeler3.Tools {
     /// client-space position. The bool results of the On* calls are ignored here.
     /// </summary>
     public abstract class GraphicsControlTool : MarshalByRefObject {
-        static readonly ILog Log = Utils.Log.ForClass<GraphicsControlTool>(true);
+        static readonly ILog Log = Welnevan.Utils.Log.ForClass<GraphicsControlTool>(true);
 
         InputState _inputState;
 

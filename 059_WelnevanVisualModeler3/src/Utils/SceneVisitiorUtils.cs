@@ -2,7 +2,6 @@ using Welnevan.Math.LinearAlgebra;
 using Welnevan.MathF.LinearAlgebra;
 using Welnevan.MathF.Transformations;
 using Welnevan.VisualModeler3.Presentation;
-using Welnevan.VisualModeler3.Presentation.Texts;
 using Welnevan.VisualModeler3.SceneGraph;
 using Welnevan.VisualModeler3.SceneGraph.OverlayShapes;
 
@@ -14,7 +13,7 @@ namespace Welnevan.VisualModeler3.Utils
         /// With a billboard group, each point is moved by the group's viewport transform; without
         /// one, the points are copied unchanged.
         /// </summary>
-        public static Vect2[] GetWorldCoordinateOverlayPolyline2D(OverlayPolyLine2D overlayPolyLine2D, BillboardGroup billboardGroup, IPresentationAdapter adapter)
+        public static Vect2[] GetWorldCoordinateOverlayPolyline2D(this OverlayPolyLine2D overlayPolyLine2D, BillboardGroup billboardGroup, IPresentationAdapter adapter)
         {
             Transform2D worldTrafo;
             if (TryGetWorldTransform(billboardGroup, adapter, out worldTrafo))

@@ -5,7 +5,6 @@ using Welnevan.ProductModeling.Utils;
 using Welnevan.ProductModeling;
 using System;
 using System.Diagnostics.CodeAnalysis;
-using Welnevan.UriProxies;
 using Any = System.Object;
 
 namespace Welnevan.VisualModeler3.Appearance.Content

@@ -1,7 +1,6 @@
 using Any = System.Object;
 using System;
 using System.Xml.Linq;
-using Welnevan.UriProxies;
 using Welnevan.ProductModeling.LegacyCMF;
 using System.Linq;
 using Welnevan.ProductModeling;

@@ -6,7 +6,6 @@ namespace Welnevan.VisualModeler3.GeometryModeling.HiddenLine {
 	using Math.LinearAlgebra;
 	using MathF.LinearAlgebra;
 
-	using Conversions;
 
 	/// <summary>
 	/// expects a watertight mesh

@@ -306,7 +306,7 @@ namespace Welnevan.VisualModeler3.GeometryModeling.HiddenLine {
 						var projected = new Vect3(intersection.GetVect2(), 1);
 						projected = this._worldViewProjMatrixInverse.HomogeneTransform(ref projected);
 						Vect3F eyeLocation = this._currentCamera.EyeLocation;
-						ray = new RayF(eyeLocation, projected - eyeLocation);
+						ray = new RayF(eyeLocation, (Vect3F)projected - eyeLocation);
 					}
 					IntervalF intervalOnline = ray.IntersectInterval(potentionallyVisibleEdge.Start.Position, potentionallyVisibleEdge.End.Position);
 					IntervalF intervalOther = ray.IntersectInterval(boundaryEdge.Start.Position, boundaryEdge.End.Position);

@@ -18,27 +18,26 @@ namespace Welnevan.VisualModeler3.GeometryModeling.HiddenLine {
 		}
 
 		/// <summary>
-		/// Boundary or crease edges take precedence over silhouette edges; with neither, the vertex
-		/// is planar.
+		/// Boundary edges take precedence over inner edges; with neither, the vertex is invisible.
 		/// </summary>
 		internal void Categorize() {
 			bool hasSilhouetteEdge = false;
 			foreach (var sourceEdge in this.Edges) {
 				var c = sourceEdge.Category;
 				switch (c) {
-					case HLEdgeCategory.BoundaryEdge:
-					case HLEdgeCategory.CreaseEdge:
+					case HLEdgeCategory.ConcaveBoundaryEdge:
+					case HLEdgeCategory.ConvexBoundaryEdge:
 						this.Category = HLVertexCategory.BoundaryVertex;
-						// Returning early stops a later silhouette edge from overriding the
-						// boundary category.
+						// Returning early stops a later inner edge from overriding the boundary
+						// category.
 						return;
-					case HLEdgeCategory.SilhouetteEdge:
+					case HLEdgeCategory.InnerEdge:
 						hasSilhouetteEdge = true;
 						continue;
 				}
 			}
 
-			this.Category = hasSilhouetteEdge ? HLVertexCategory.Silhouette : HLVertexCategory.Planar;
+			this.Category = hasSilhouetteEdge ? HLVertexCategory.InnerVertex : HLVertexCategory.Invisible;
 		}
 
 		public override string ToString() {

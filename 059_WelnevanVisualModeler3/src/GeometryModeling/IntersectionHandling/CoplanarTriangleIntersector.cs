@@ -122,14 +122,14 @@ namespace Welnevan.VisualModeler3.GeometryModeling.IntersectionHandling
             origB[1] = bData.Vertex1;
             origB[2] = bData.Vertex2;
 
-            // The kind is Coplanar2Sided only when both normals point to the positive side of the
-            // projection axis. A zero or negative component on either triangle gives
-            // Coplanar1Sided.
+            // The kind is CoplanarCommonNormals only when both normals point to the positive side
+            // of the projection axis. A zero or negative component on either triangle gives
+            // CoplanarOppositeNormals.
             if (axis == Axis.X)
             {
                 intersectionKind = aData.Plane.Normal.x > 0d && bData.Plane.Normal.x > 0d
-                    ? TriangleIntersectionKind.Coplanar2Sided
-                    : TriangleIntersectionKind.Coplanar1Sided;
+                    ? TriangleIntersectionKind.CoplanarCommonNormals
+                    : TriangleIntersectionKind.CoplanarOppositeNormals;
 
                 A[0] = aData.Vertex0.YZ;
                 A[1] = aData.Vertex1.YZ;
@@ -141,8 +141,8 @@ namespace Welnevan.VisualModeler3.GeometryModeling.IntersectionHandling
             else if (axis == Axis.Y)
             {
                 intersectionKind = aData.Plane.Normal.y > 0d && bData.Plane.Normal.y > 0d
-                    ? TriangleIntersectionKind.Coplanar2Sided
-                    : TriangleIntersectionKind.Coplanar1Sided;
+                    ? TriangleIntersectionKind.CoplanarCommonNormals
+                    : TriangleIntersectionKind.CoplanarOppositeNormals;
 
                 A[0] = aData.Vertex0.XZ;
                 A[1] = aData.Vertex1.XZ;
@@ -154,8 +154,8 @@ namespace Welnevan.VisualModeler3.GeometryModeling.IntersectionHandling
             else
             {
                 intersectionKind = aData.Plane.Normal.z > 0d && bData.Plane.Normal.z > 0d
-                    ? TriangleIntersectionKind.Coplanar2Sided
-                    : TriangleIntersectionKind.Coplanar1Sided;
+                    ? TriangleIntersectionKind.CoplanarCommonNormals
+                    : TriangleIntersectionKind.CoplanarOppositeNormals;
 
                 A[0] = aData.Vertex0.XY;
                 A[1] = aData.Vertex1.XY;

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Welnevan.Collections;
 using Welnevan.Math;
-using Welnevan.Math.Algorithms.GpcClipper;
+using Welnevan.Math.Algorithms;
 using Welnevan.Math.Geometry;
 using Welnevan.Math.LinearAlgebra;
 

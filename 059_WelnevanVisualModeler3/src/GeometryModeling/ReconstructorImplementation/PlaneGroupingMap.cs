@@ -4,9 +4,7 @@ using Welnevan.Collections;
 using Welnevan.Math;
 using Welnevan.Math.Geometry;
 using Welnevan.Math.LinearAlgebra;
-using Welnevan.Collections.Extensions;
 using Welnevan.MathF.Utils.Collections;
-using Welnevan.MathF.Utils.Extensions;
 
 namespace Welnevan.VisualModeler3.GeometryModeling.ReconstructorImplementation
 {

@@ -4,8 +4,6 @@ using Welnevan.Math;
 using Welnevan.Math.Geometry;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.MathF.LinearAlgebra;
-using Welnevan.MathF.Utils.Extensions;
-using Welnevan.VisualModeler3.IO;
 
 namespace Welnevan.VisualModeler3.GeometryModeling.ReconstructorImplementation
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Welnevan.Collections;
 using Welnevan.MathF.Utils;
-using Welnevan.MathF.Utils.Extensions;
 
 namespace Welnevan.VisualModeler3.GeometryModeling.ReconstructorImplementation
 {

@@ -41,7 +41,7 @@ namespace Welnevan.VisualModeler3.SceneGraph.OverlayShapes
 			DrawMode = pathStyle;
 			
 			// Overlays need exactly one message pipe; InitAppearanceOnNeed uses the same count.
-			Appearance = new LeafNodeAppearance(this, numRequiredMessagePipes: 1);
+			Appearance = new LeafNodeAppearance(this, 1);
 			Appearance.BindMaterials(material);
 		}
 
@@ -55,7 +55,7 @@ namespace Welnevan.VisualModeler3.SceneGraph.OverlayShapes
 		public void InitAppearanceOnNeed()
 		{
 			// Throws if called on an instance whose Appearance was never assigned.
-			Appearance.Init(numRequiredMessagePipes: 1);
+			Appearance.Init(1);
 		}
 
 		protected override SceneFlags ModifiedFlagsOnConstruction

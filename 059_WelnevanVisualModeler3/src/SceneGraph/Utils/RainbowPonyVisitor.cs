@@ -95,7 +95,7 @@ namespace Welnevan.VisualModeler3.SceneGraph.Utils
                     materials[i] = Materials.Default;
                     materials[i].DiffuseColor = NextColor();
                 }
-                var result = new VisualPrimitive<Transformations.MatrixTransform3D>(geometry);
+                var result = new VisualPrimitive<MathF.Transformations.MatrixTransform3D>(geometry);
                 result.BindMaterialParameters(materials);
                 result.Transform.Value = _ctx.TransformStack3D.CurrentProduct;
                 _generatedNodes.Add(result);

@@ -196,7 +196,7 @@ namespace Welnevan.VisualModeler3.Utils.SceneBuilding
       params IVisualMaterial[] materials)
     {
       _profileCollapser.Collapse(profileParams);
-      var prism = new MPrism(profileParams: new PrismParameters(_profileCollapser.LastResult, height), materials: materials);
+      var prism = new MPrism(new PrismParameters(_profileCollapser.LastResult, height), materials);
       AddPrimitive(prism);
       return prism;
     }
@@ -204,7 +204,7 @@ namespace Welnevan.VisualModeler3.Utils.SceneBuilding
       VisualNodeProperties visualNodeProperties, params IVisualMaterial[] materials)
     {
       _profileCollapser.Collapse(profileParams);
-      var prism = new TruncatedPrism(new TruncatedPrismParameters(_profileCollapser.LastResult, topPlane, bottomPlane), materials: materials);
+      var prism = new TruncatedPrism(new TruncatedPrismParameters(_profileCollapser.LastResult, topPlane, bottomPlane), materials);
       AddPrimitive(prism);
       return prism;
     }

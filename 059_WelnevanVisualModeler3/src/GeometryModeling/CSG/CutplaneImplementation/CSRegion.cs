@@ -16,7 +16,7 @@ namespace Welnevan.VisualModeler3.GeometryModeling.CSG.CutplaneImplementation
 {
     internal class CSRegion : IRegion2
     {
-        private static readonly ILog Log = Utils.Log.ForClass<CSRegion>();
+        private static readonly ILog Log = Welnevan.Utils.Log.ForClass<CSRegion>();
         private readonly List<CSIsland> _childIslands = new List<CSIsland>();
         public CSVertex[] Vertices { get; }
         public CSIsland OwnerIsland { get; }
@@ -139,7 +139,7 @@ namespace Welnevan.VisualModeler3.GeometryModeling.CSG.CutplaneImplementation
                 if (ProfileShape.LogBeforeTriangulation)
                 {
                     // NOTE: ##tessellation
-                    Utils.Log.Debug("***************************** ENTERING CSRegion Triangulator *****************************");
+                    Welnevan.Utils.Log.Debug("***************************** ENTERING CSRegion Triangulator *****************************");
                 }
 
                 // A null result adds nothing, so the region then contributes no triangles.

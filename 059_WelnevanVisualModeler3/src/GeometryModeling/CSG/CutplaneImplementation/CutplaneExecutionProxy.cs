@@ -19,7 +19,7 @@ namespace Welnevan.VisualModeler3.GeometryModeling.CSG.CutplaneImplementation {
 		/// Creates a proxy object, which can be serialized. </summary>
 		public static CutplaneExecutionProxy Create(Mesh mesh, PlaneF plane, float relativeEpsilon) {
 			return new CutplaneExecutionProxy {
-				Mesh = (MeshProxy) mesh.ToProxy(),
+				Mesh = (MeshProxy) mesh.ToProxy(null),
 				Plane = plane,
 				RelativeEpsilon = relativeEpsilon
 			};
@@ -29,13 +29,13 @@ namespace Welnevan.VisualModeler3.GeometryModeling.CSG.CutplaneImplementation {
 		/// Each call rebuilds a new Mesh from the proxy.
 		/// </summary>
 		public Tuple<Mesh, PlaneF, float> Restore() {
-			return new Tuple<Mesh, PlaneF, float>((Mesh) this.Mesh.ToObject(),
+			return new Tuple<Mesh, PlaneF, float>((Mesh) this.Mesh.ToObject(null),
 		                                              this.Plane,
 		                                              this.RelativeEpsilon);
 		}
 
 		public void RestoreTo(out Mesh mesh, out PlaneF plane, out float relativeEpsilon) {
-			mesh = (Mesh) this.Mesh.ToObject();
+			mesh = (Mesh) this.Mesh.ToObject(null);
 			plane = this.Plane;
 			relativeEpsilon = this.RelativeEpsilon;
 		}
