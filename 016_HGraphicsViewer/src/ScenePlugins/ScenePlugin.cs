@@ -66,6 +66,14 @@ namespace ScenePlugins
         public  virtual IntPtr GetNativePlugin() => IntPtr.Zero ;
         public virtual bool UsesUndoRedo() => false;
 
+        /// <summary>Whether the tool now takes the keys typed in the viewer as text.</summary>
+        public virtual bool UsesTextInput() => false;
+
+        /// <summary>Tools that own a native plugin release it here.</summary>
+        public virtual void Dispose()
+        {
+        }
+
 
         public virtual List<IMenuItem> PopupMenuItems()
         {
@@ -84,7 +92,7 @@ namespace ScenePlugins
             
         }
 
-        protected virtual void OnManagerSet()
+        public virtual void OnManagerSet()
         {
 
         }

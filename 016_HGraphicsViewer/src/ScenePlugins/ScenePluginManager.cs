@@ -9,7 +9,7 @@ using System.Windows.Forms;
 
 namespace ScenePlugins
 {
-	public class ScenePluginManager : IDisposable
+	public partial class ScenePluginManager : IDisposable
 	{
 		private HN_Scene _scene;
 		private unsafe HGM_Camera* _camera;

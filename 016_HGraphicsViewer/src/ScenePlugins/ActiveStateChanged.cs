@@ -1,0 +1,4 @@
+namespace ScenePlugins
+{
+    public delegate void ActiveStateChanged(bool active, ScenePlugin plugin);
+}
