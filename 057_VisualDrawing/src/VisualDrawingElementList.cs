@@ -4,7 +4,6 @@ using System.Linq;
 using VisualDrawing.Events;
 using VisualDrawing.Elements;
 using Welnevan.AppFwExt;
-using VisualDrawing.Selections;
 using VisualDrawing.Graphics;
 using Welnevan.Math.Geometry;
 using Welnevan.Math.LinearAlgebra;
@@ -421,6 +420,17 @@ namespace VisualDrawing
             for (int i = mElements.Count - 1; i >= 0; i--)
             {
                 Hit hit = mElements[i].Pick(pRect, pStrict, pDevice);
+                if (hit != null && hit.Top.IsSelectable) picked.Add(hit);
+            }
+            return picked;
+        }
+
+        public List<Hit> Pick(List<Vect2> pPolyVertices, VisualDrawingDevice pDevice = null)
+        {
+            List<Hit> picked = new List<Hit>();
+            for (int i = mElements.Count - 1; i >= 0; i--)
+            {
+                Hit hit = mElements[i].Pick(pPolyVertices, pDevice);
                 if (hit != null && hit.Top.IsSelectable) picked.Add(hit);
             }
             return picked;

@@ -43,6 +43,7 @@ namespace DevComponents.DotNetBar
         }
 
         public SubItemsCollection Items { get; }
+        internal Label Title { get { return _title; } }
         public bool AutoOverflowEnabled { get; set; }
         public bool ContainerControlProcessDialogKey { get; set; }
         public bool DragDropSupport { get; set; }
@@ -78,6 +79,16 @@ namespace DevComponents.DotNetBar
             ItemViews.Release(_strip.Items);
             ItemViews.Fill(_strip.Items, Items, false);
             _strip.ResumeLayout();
+        }
+    }
+
+    /// <summary>A small ribbon bar; its title can be hidden.</summary>
+    public class MiniRibbonToolBar : RibbonBar
+    {
+        public bool TitleVisible
+        {
+            get { return Title.Visible; }
+            set { Title.Visible = value; }
         }
     }
 
@@ -241,7 +252,7 @@ namespace DevComponents.DotNetBar
     }
 
     /// <summary>Holds the popup items that serve as context menus of other controls; not shown itself.</summary>
-    public class ContextMenuBar : Control, IItemHost
+    public class ContextMenuBar : Control, IItemHost, ISupportInitialize
     {
         public ContextMenuBar()
         {
@@ -272,6 +283,14 @@ namespace DevComponents.DotNetBar
             };
             menu.Closed += (s, e) => (item as ButtonItem)?.RaisePopupClose();
             control.ContextMenuStrip = menu;
+        }
+
+        void ISupportInitialize.BeginInit()
+        {
+        }
+
+        void ISupportInitialize.EndInit()
+        {
         }
 
         protected override void SetVisibleCore(bool value)
