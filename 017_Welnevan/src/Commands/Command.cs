@@ -12,6 +12,7 @@ namespace Welnevan.Commands
         {
             Success,
             NoError = Success,
+            Successful = Success,
             Fail
         }
 

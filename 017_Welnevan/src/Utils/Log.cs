@@ -22,6 +22,16 @@ namespace Welnevan.Utils
             Global.Error(msg, args);
         }
 
+        public static void Info(string msg, params object[] args)
+        {
+            Global.Info(msg, args);
+        }
+
+        public static void Flush()
+        {
+            System.Diagnostics.Trace.Flush();
+        }
+
         /// <summary>
         /// The exception's type, message and stack trace, with those of its inner exceptions.
         /// </summary>

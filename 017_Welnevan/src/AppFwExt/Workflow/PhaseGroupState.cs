@@ -9,6 +9,10 @@ namespace Welnevan.AppFwExt.Workflow
 		Uninitialized,
 		Initialized,
 		Deserialized,
+		/// <summary>
+		/// Loaded and not started yet: the same state as Deserialized.
+		/// </summary>
+		Deserializing = Deserialized,
 		Running,
 		Suspended
 	}

@@ -165,6 +165,14 @@ namespace Welnevan.ProductModeling.LegacyCMF
         }
 
         /// <summary>
+        /// The document of that name among those that hold objects of type T, or null.
+        /// </summary>
+        public ManagedDocument GetDocument<T>(string name)
+        {
+            return GetAllDocuments<T>().FirstOrDefault(d => d.Name == name);
+        }
+
+        /// <summary>
         /// The document that holds the object, or null.
         /// </summary>
         public ManagedDocument DocumentOf(object obj)

@@ -1,0 +1,91 @@
+using Welnevan.ProductModeling;
+using Welnevan.ProductModeling.DefinitionDOM;
+using Welnevan.ProductModeling.DefinitionDOM.MetaObjects;
+using Xunit;
+
+namespace Velranex.Tests.Welnevan
+{
+    public class ProductModelingTests
+    {
+        // A product component as the generated code declares one: definition, product proxy,
+        // parameters, a property meta and the class meta that ties them together.
+        public class WidgetDefinition : ProductComponentDefinition
+        {
+        }
+
+        public class Widget : IProductComponentProxy
+        {
+            public Widget(ComponentHandle handle)
+            {
+                Handle = handle;
+            }
+
+            public ComponentHandle Handle { get; }
+
+            public string Label { get; set; }
+
+            public int Constructed { get; set; }
+
+            public object Duplicate(DuplicationContext ctx) => new Widget(Handle) { Label = Label };
+        }
+
+        public class WidgetParameters
+        {
+        }
+
+        public class LabelMeta : PropertyMeta<string, Widget>
+        {
+            public LabelMeta() : base("Label") { }
+
+            public override object GetValueInProduct(Widget ownerProduct) => ownerProduct.Label;
+
+            public override void SetValueInProduct(Widget product, string value) => product.Label = value;
+        }
+
+        public class WidgetMeta : ProductComponentClassMeta<WidgetDefinition, Widget, WidgetParameters>
+        {
+            private readonly LabelMeta _label;
+
+            public WidgetMeta() : base(ClassTraits.ComplexValue)
+            {
+                _label = RegisterPropertyMeta<LabelMeta>();
+            }
+
+            protected override void InitPropertyDefinitionsImpl(PropertyBuilderContext builder, WidgetDefinition definition)
+            {
+                _label.CreatePropertyDefinition(builder);
+            }
+
+            protected override void Definition2ProductImpl(WidgetDefinition definition, Widget product, IProductContext ctx)
+            {
+                product.Label = (string)definition.GetPropertyDefinition("Label").CreateProduct(ctx);
+            }
+
+            protected override void CallAllConstructMethodsImpl(Widget product, WidgetDefinition definition, ProductCreationContext ctx)
+            {
+                product.Constructed++;
+            }
+        }
+
+        [Fact]
+        public void DefinitionFromTheFactoryMakesItsProduct()
+        {
+            var library = new Library();
+            library.MetaObjectRegistry.RegisterBuiltinTypes();
+            library.Register<WidgetMeta>();
+            library.CloseRegistrations();
+
+            var definition = library.MetaObjectRegistry.DefinitionFactory.Create<WidgetDefinition>();
+            Assert.IsType<WidgetMeta>(definition.Meta);
+            definition.GetPropertyDefinition("Label").Set("door");
+
+            var widget = Assert.IsType<Widget>(definition.CreateProduct());
+            Assert.Equal("door", widget.Label);
+            Assert.Equal(1, widget.Constructed);
+            Assert.Same(definition, widget.Handle.Definition);
+
+            var bare = (Widget)definition.CreateProduct(level: CreationLevel.Uninitialized);
+            Assert.Equal(0, bare.Constructed);
+        }
+    }
+}
