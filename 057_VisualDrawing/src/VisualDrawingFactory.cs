@@ -1,11 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Welnevan.FrameworkCore;
 using Welnevan.Math.LinearAlgebra;
 using VisualDrawing.Elements;
 using VisualDrawing.Graphics;
-using VisualUtilities;
+using static VisualDrawing.VisualUtilities;
 
 namespace VisualDrawing
 {
@@ -918,7 +917,7 @@ namespace VisualDrawing
         /// <param name="pType">Type </param>
         /// <param name="pSize">Size in pixels.</param>
         /// <returns></returns>
-        public VisualDot GetVisualDot(Guid pId, Guid pLayerId, int pDrawingPriority, VisualGraphicsResource pRsc, Vect2 pWorldPosition, VisualDot.DotType pType, double pSize)
+        public VisualDot GetVisualDot(Guid pId, Guid pLayerId, int pDrawingPriority, VisualGraphicsResource pRsc, Vect2 pWorldPosition, VisualDot.DotType pType = VisualDot.DotType.SmallCross, double pSize = 3)
         {
             return this.GetVisualDot(pId, pLayerId, pDrawingPriority, null, pRsc, pWorldPosition, pType, pSize); 
         }

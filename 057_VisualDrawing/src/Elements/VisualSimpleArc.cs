@@ -8,7 +8,6 @@ using Welnevan;
 using Welnevan.AppFwExt;
 using Welnevan.Math;
 using Welnevan.Math.Geometry;
-using Welnevan.Math.Geometry2D;
 using Welnevan.Math.LinearAlgebra;
 using LineJoin = System.Drawing.Drawing2D.LineJoin;
 using LineCap = System.Drawing.Drawing2D.LineCap;
@@ -191,6 +190,20 @@ namespace VisualDrawing.Elements {
 			mEndVertex = arc.mEndVertex;
 			mCenter = arc.mCenter;
 			mPositiveSweep = arc.mPositiveSweep;
+		}
+
+		/// <summary>
+		/// As VisualLine.Subdivide: pPoint is taken through the pick stack, then into this arc's
+		/// frame and onto its circle; both successors keep the center and the sweep direction.
+		/// </summary>
+		public override List<VisualCurve> Subdivide(Vect2 pPoint) {
+			Vect2 point = InverseTransform.HomogeneTransform(Drawing.PickStack.Value.HomogeneTransform(pPoint));
+			point = mCenter + Vect2.Normalize(point - mCenter) * Radius;
+			VisualSimpleArc successor1 = (VisualSimpleArc)Clone();
+			successor1.mEndVertex = point;
+			VisualSimpleArc successor2 = (VisualSimpleArc)Clone();
+			successor2.mStartVertex = point;
+			return new List<VisualCurve> { successor1, successor2 };
 		}
 
 		protected internal override void CollectSegmentation(List<Vect2> vertices, double pDeviceZoom) {
