@@ -119,8 +119,14 @@ namespace Welnevan.ProductModeling
 
         private void RegisterManager(IObjectManager manager)
         {
-            if (_managers.TryGetValue(manager.ObjectType, out var known) && known.Equals(manager) && !(manager is IDefinitionManager))
-                return;
+            // A manager equal to a known one (same class, same object type) takes its place.
+            if (_managers.TryGetValue(manager.ObjectType, out var known) && known.Equals(manager))
+            {
+                if (ReferenceEquals(known, manager))
+                    return;
+                _allManagers.Remove(known);
+                _definitionManagers.Remove(known as IDefinitionManager);
+            }
             _managers[manager.ObjectType] = manager;
             _allManagers.Add(manager);
             manager.Init1(this);
