@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+
 namespace Kernel.dotnet
 {
     public partial class HN_PermanentDataId
@@ -33,6 +36,20 @@ namespace Kernel.dotnet
         public static bool IsNot(string id)
         {
             return string.IsNullOrEmpty(id);
+        }
+
+        /// <summary>
+        /// The id and the description of each object of the kind of permanent data.
+        /// </summary>
+        public static unsafe List<Tuple<string, string>> GetAllObjectsByType(ePermanentData type)
+        {
+            List<Tuple<string, string>> objects = new List<Tuple<string, string>>();
+            int count = Module1.PermanentData_Count(type);
+            for (int i = 0; i < count; i++)
+            {
+                objects.Add(new Tuple<string, string>(new string(Module1.PermanentData_Id(type, i)), new string(Module1.PermanentData_Description(type, i))));
+            }
+            return objects;
         }
     }
 }

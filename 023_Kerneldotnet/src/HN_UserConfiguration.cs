@@ -3,7 +3,7 @@ namespace Kernel.dotnet
     /// <summary>
     /// The configuration of the user who is logged in to the program.
     /// </summary>
-    public unsafe class HN_UserConfiguration : UserConfigurationBase
+    public unsafe partial class HN_UserConfiguration : UserConfigurationBase
     {
         public HN_UserConfiguration(HP_UserConfiguration* t)
             : base(t)

@@ -12,5 +12,21 @@ namespace Kernel.dotnet
         {
             return new string(Module1.StdString_CStr(nativeString));
         }
+
+        /// <summary>
+        /// The name of the brand the program is sold under.
+        /// </summary>
+        public static unsafe string GetBrand()
+        {
+            return new string(Module1.Utils_GetBrand());
+        }
+
+        /// <summary>
+        /// The brand's icon, shown by the program's windows.
+        /// </summary>
+        public static System.Drawing.Icon GetBrandIcon()
+        {
+            return System.Drawing.Icon.FromHandle(Module1.Utils_GetBrandIcon());
+        }
     }
 }

@@ -692,11 +692,29 @@ namespace Kernel.dotnet {
 			get {
 				return (int)Module1.gmd(*(long*)Module1.gmf((H_DoubleVariableDistanceExpression*)pointer));
 			}
+			set {
+				Module1.DoubleVariableExpression_SetNodeType(Module1.gmf((H_DoubleVariableDistanceExpression*)pointer), value);
+			}
 		}
 		public unsafe int SecondNodeType {
 			get {
 				return (int)Module1.gmd(*(long*)Module1.gmg((H_DoubleVariableDistanceExpression*)pointer));
 			}
+			set {
+				Module1.DoubleVariableExpression_SetNodeType(Module1.gmg((H_DoubleVariableDistanceExpression*)pointer), value);
+			}
+		}
+		/// <summary>
+		/// Lets the user pick the first node in the kernel's editor.
+		/// </summary>
+		public unsafe void EditFirstNode() {
+			Module1.DoubleVariableExpression_EditNode(Module1.gmf((H_DoubleVariableDistanceExpression*)pointer));
+		}
+		/// <summary>
+		/// Lets the user pick the second node in the kernel's editor.
+		/// </summary>
+		public unsafe void EditSecondNode() {
+			Module1.DoubleVariableExpression_EditNode(Module1.gmg((H_DoubleVariableDistanceExpression*)pointer));
 		}
 	}
 	/// <summary>
@@ -713,16 +731,43 @@ namespace Kernel.dotnet {
 			get {
 				return (int)Module1.gmd(*(long*)Module1.gmh((H_DoubleVariableAngleExpression*)pointer));
 			}
+			set {
+				Module1.DoubleVariableExpression_SetNodeType(Module1.gmh((H_DoubleVariableAngleExpression*)pointer), value);
+			}
 		}
 		public unsafe int SecondNodeType {
 			get {
 				return (int)Module1.gmd(*(long*)Module1.gmi((H_DoubleVariableAngleExpression*)pointer));
+			}
+			set {
+				Module1.DoubleVariableExpression_SetNodeType(Module1.gmi((H_DoubleVariableAngleExpression*)pointer), value);
 			}
 		}
 		public unsafe int ThirdNodeType {
 			get {
 				return (int)Module1.gmd(*(long*)Module1.gmj((H_DoubleVariableAngleExpression*)pointer));
 			}
+			set {
+				Module1.DoubleVariableExpression_SetNodeType(Module1.gmj((H_DoubleVariableAngleExpression*)pointer), value);
+			}
+		}
+		/// <summary>
+		/// Lets the user pick the first node in the kernel's editor.
+		/// </summary>
+		public unsafe void EditFirstNode() {
+			Module1.DoubleVariableExpression_EditNode(Module1.gmh((H_DoubleVariableAngleExpression*)pointer));
+		}
+		/// <summary>
+		/// Lets the user pick the second node in the kernel's editor.
+		/// </summary>
+		public unsafe void EditSecondNode() {
+			Module1.DoubleVariableExpression_EditNode(Module1.gmi((H_DoubleVariableAngleExpression*)pointer));
+		}
+		/// <summary>
+		/// Lets the user pick the third node in the kernel's editor.
+		/// </summary>
+		public unsafe void EditThirdNode() {
+			Module1.DoubleVariableExpression_EditNode(Module1.gmj((H_DoubleVariableAngleExpression*)pointer));
 		}
 	}
 	/// <summary>

@@ -848,7 +848,7 @@ internal unsafe partial class Module1
 
     internal static int gmd(long a0)
     {
-        return default;
+        return NativeHeap.Get<int>((void*)a0, "type");
     }
 
     internal static int gme(H_DoubleVariableExpression* a0)
@@ -887,7 +887,7 @@ internal unsafe partial class Module1
 
     internal static void gpr(H_Error* a0, H_Error* a1)
     {
-        NativeHeap.Copy(a0, a1, sizeof(H_Error));
+        Error_Entries(a0).AddRange(Error_Entries(a1));
     }
 
     internal static bool Graphic_IsOnLayer(void* a0, H_Layer* a1)

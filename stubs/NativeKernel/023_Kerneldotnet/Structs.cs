@@ -230,3 +230,12 @@ namespace ModuleAnchor
     {
     }
 }
+
+[NativeCppClass]
+public struct H_ActionExpression { }
+
+[NativeCppClass]
+public struct H_VariableAction { }
+
+[NativeCppClass]
+public struct HP_FormLanguageText { }

@@ -7,6 +7,9 @@ using System.ComponentModel;
 
 namespace Presentation.Winforms.CustomControls
 {
+    // Presentation.Winforms.ListBox, of the enclosing namespace, would hide the Windows Forms list.
+    using ListBox = System.Windows.Forms.ListBox;
+
     /// <summary>
     /// TextBox control which inherits the <see cref="System.Windows.Forms.TextBox"/> control
     /// </summary>
