@@ -49,7 +49,7 @@ namespace ScenePlugins
             if (plugin.GetNativePlugin() != IntPtr.Zero)
                 rs.remove(_nativePlugins, (HGM_ScenePlugin*)plugin.GetNativePlugin());
             _savedEnabledStates.RemoveAll(t => t.Item1 == plugin);
-            EnablePluginsAfter(plugin);
+            EnablePluginsAfter(plugin, true);
             _enableOnDisable.Remove(plugin);
         }
 
@@ -93,16 +93,24 @@ namespace ScenePlugins
         private void OnPluginActiveStateChanged(bool active, ScenePlugin plugin)
         {
             if (!active)
-                EnablePluginsAfter(plugin);
+                EnablePluginsAfter(plugin, false);
         }
 
-        private void EnablePluginsAfter(ScenePlugin disabledPlugin)
+        /// <summary>
+        /// Enables the plugins registered for the disabled one; when it left the manager, those
+        /// that had left it too come back (a tool that stands in for another hands it back).
+        /// </summary>
+        private void EnablePluginsAfter(ScenePlugin disabledPlugin, bool removed)
         {
             List<ScenePlugin> enabledPlugins;
             if (_enableOnDisable.TryGetValue(disabledPlugin, out enabledPlugins))
             {
                 foreach (ScenePlugin plugin in enabledPlugins)
+                {
+                    if (removed && !_managedPlugins.Contains(plugin))
+                        Add(plugin);
                     plugin.SetActive(true);
+                }
             }
         }
     }
