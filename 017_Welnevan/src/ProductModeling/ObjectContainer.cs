@@ -37,11 +37,10 @@ namespace Welnevan.ProductModeling
             object result;
             if (_objects.TryGetValue(Key(type, id, parameters), out result))
                 return result;
-            if (ParentContainer != null)
-                return ParentContainer.GetObject(type, id, parameters, creationContext);
-            if (Library != null && !ReferenceEquals(Library, this))
-                return Library.GetObject(type, id, parameters, creationContext);
-            return null;
+            result = ParentContainer?.GetObject(type, id, parameters, creationContext);
+            if (result == null && Library != null && !ReferenceEquals(Library, this) && !ReferenceEquals(Library, ParentContainer))
+                result = Library.GetObject(type, id, parameters, creationContext);
+            return result;
         }
 
         public IObjectManager GetManager<T>()
