@@ -16,6 +16,7 @@ using VisualDrawing.Elements;
 using PrintControl.DrawingElements;
 using ConverterLibrary;
 using VisualDrawing.Predefined.PrimitiveElements;
+using Path = System.IO.Path;
 
 namespace PrintControl
 {

@@ -357,6 +357,23 @@ namespace VisualDrawing
             }
         }
 
+        public void ShowLayers(IEnumerable<Guid> pLayerIds)
+        {
+            foreach (Guid layerId in pLayerIds)
+            {
+                ShowLayer(layerId);
+            }
+        }
+
+        public void HideAllLayers()
+        {
+            if (mVisibleLayers.Count > 0)
+            {
+                mVisibleLayers.Clear();
+                OnChanged();
+            }
+        }
+
         public bool IsLayerVisible(Guid pLayerId)
         {
             return mVisibleLayers.Contains(pLayerId);

@@ -4,6 +4,7 @@ using System.Linq;
 using GdiDrawingControl;
 using Welnevan.Math.LinearAlgebra;
 using VisualDrawing;
+using VisualDrawing.Elements;
 using PrintControl.DrawingElements;
 
 namespace PrintControl.DrawingTools

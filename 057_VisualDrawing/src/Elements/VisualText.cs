@@ -28,7 +28,10 @@ namespace VisualDrawing.Elements
             MiddleRight,
             BottomLeft,
             BottomCenter,
-            BottomRight
+            BottomRight,
+            // The names the print preview (044) uses.
+            middlecenter = MiddleCenter,
+            Center = MiddleCenter
         }
 
         #endregion

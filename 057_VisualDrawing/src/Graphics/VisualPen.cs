@@ -48,7 +48,8 @@ namespace VisualDrawing.Graphics
 			// The names the GDI tools use.
 			Normal = Solid,
 			SolidDotted = Dot,
-			DashCustom = Custom
+			DashCustom = Custom,
+			Dotted = Dot
 		}
 		#endregion
 

@@ -1,0 +1,79 @@
+using System;
+using System.Collections;
+using System.Drawing.Printing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using PrintControl;
+using Xunit;
+
+namespace Velranex.Tests.PrintControl044
+{
+    public class PrinterSpoolerTests
+    {
+        private static object Get(object target, string name)
+        {
+            Type type = target as Type ?? target.GetType();
+            const BindingFlags flags = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+            PropertyInfo property = type.GetProperty(name, flags);
+            if (property != null)
+                return property.GetValue(target is Type ? null : target);
+            return type.GetField(name, flags).GetValue(target is Type ? null : target);
+        }
+
+        private static int CountOnLayer(object framework, string layer)
+        {
+            object database = Get(framework, "Database2D");
+            Type layers = typeof(PrinterSpooler).Assembly.GetType("PrintControl.Layer2D");
+            object id = framework.GetType().GetMethod("Get2DLayer", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(framework, new[] { Enum.Parse(layers, layer) });
+            return ((ICollection)database.GetType().GetMethod("GetElementsFromLayer").Invoke(database, new[] { id })).Count;
+        }
+
+        [Fact]
+        public void LoadsTheSvgAndLaysItOutOverTheChosenPageGrid()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "printspooler" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string svg = Path.Combine(dir, "drawing.svg");
+            string loc = Path.Combine(dir, "loc.xml");
+            File.WriteAllText(svg, "<svg xmlns=\"http://www.w3.org/2000/svg\">" +
+                "<line x1=\"0\" y1=\"0\" x2=\"3000\" y2=\"0\" stroke=\"black\" stroke-width=\"1\"/>" +
+                "<polygon points=\"0,0,3000,0,3000,2000,0,2000\" fill=\"none\" stroke=\"black\" stroke-width=\"1\"/>" +
+                "<g id=\"SYMBOL_1\"><circle cx=\"100\" cy=\"100\" r=\"50\" fill=\"none\" stroke=\"black\" stroke-width=\"1\"/></g></svg>");
+            File.WriteAllText(loc, "<Localization><data name=\"NextEnabled\" value=\"true\"/></Localization>");
+
+            int drawing = -1, grid = -1, gridAfter = -1, printed = 0;
+            Timer timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MainForm" && f.Visible);
+                if (form == null) return;
+                timer.Stop();
+                object framework = Get(form.GetType(), "Framework");
+                drawing = CountOnLayer(framework, "Drawing");
+                grid = CountOnLayer(framework, "Grid");
+                ((NumericUpDown)Get(form, "numUDRow")).Value = 2;
+                ((NumericUpDown)Get(form, "numUDColumn")).Value = 3;
+                gridAfter = CountOnLayer(framework, "Grid");
+                // With no sheet selected, Print prints every sheet of the grid to the printer chosen.
+                ((ComboBox)Get(form, "cbPrinter")).SelectedIndex = 0;
+                ((PrintDocument)Get(form, "printControl")).PrintPage += (o, p) => printed++;
+                ((Button)Get(form, "btnPrint")).PerformClick();
+                ((Button)Get(form, "btnNext")).PerformClick();
+            };
+            timer.Start();
+
+            PrinterSpooler spooler = new PrinterSpooler(loc, svg);
+
+            Assert.Equal(string.Empty, spooler.ErrorMessage);
+            Assert.True(spooler.Next);
+            // The line, the polygon and the symbol's circle.
+            Assert.Equal(3, drawing);
+            Assert.True(grid >= 1);
+            Assert.Equal(6, gridAfter);
+            Assert.Equal(6, printed);
+            Directory.Delete(dir, true);
+        }
+    }
+}
