@@ -30,5 +30,13 @@ namespace HN_Mappers
             ex[3] = HN_Helpers.GetCompositeFromCountriesList(expressionKey + ".CountryMap", expr->CountryMap());
             return ex;
         }
+
+        /// <summary>
+        /// Writes the value base back from the ".value" node; the filter, type and countries are shown only.
+        /// </summary>
+        public static unsafe void GetObject(ICompositeNode node, H_ArticleExpression* expr)
+        {
+            HN_ValueExpression_Mapper.GetObject((ICompositeNode)node.FindNode(".value"), (H_ValueExpression*)expr);
+        }
     }
 }

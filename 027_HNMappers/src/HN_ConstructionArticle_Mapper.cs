@@ -61,5 +61,27 @@ namespace HN_Mappers
             IntPtr calcVar = node.FindNode("CalcVar").ObjectPointer;
             expr->CalcVar()->Assign((H_CostType*)calcVar.ToPointer());
         }
+
+        /// <summary>
+        /// One leaf per field, each keeping the address that GetObject assigns from.
+        /// </summary>
+        public unsafe INode[] GetComposite(H_ConstructionArticle* expr, string key)
+        {
+            key += nameof(HN_ConstructionArticle_Mapper);
+            INode[] ex = new INode[12];
+            ex[0] = new LeafNode(key + ".Description", "Description", (object)H_String.ToManagedString(expr->Description()), new IntPtr(expr->Description()));
+            ex[1] = new LeafNode(key + ".UseDimensions", "Use dimensions", (object)(HNative.H_Bool_get(expr->UseDimensions()) != 0 ? "True" : "False"), new IntPtr(expr->UseDimensions()));
+            ex[2] = new LeafNode(key + ".UsePriceFormula", "Use price formula", (object)(HNative.H_Bool_get(expr->UsePriceFormula()) != 0 ? "True" : "False"), new IntPtr(expr->UsePriceFormula()));
+            ex[3] = new LeafNode(key + ".PriceFormula", "Price formula", (object)H_String.ToManagedString(expr->PriceFormula()), new IntPtr(expr->PriceFormula()));
+            ex[4] = new LeafNode(key + ".UsePriceTable", "Use price table", (object)(HNative.H_Bool_get(expr->UsePriceTable()) != 0 ? "True" : "False"), new IntPtr(expr->UsePriceTable()));
+            ex[5] = new LeafNode(key + ".PriceTable", "Price table", (object)new IntPtr(expr->PriceTable()).ToString(), new IntPtr(expr->PriceTable()));
+            ex[6] = new LeafNode(key + ".Price", "Price", (object)(*expr->Price()->Value()).ToString(), new IntPtr(expr->Price()));
+            ex[7] = new LeafNode(key + ".Currency", "Currency", (object)Module1.edg(expr->Price()->Currency()).ToString(), new IntPtr(expr->Price()->Currency()));
+            ex[8] = new LeafNode(key + ".Discount", "Discount", (object)(*expr->Discount()).ToString(), new IntPtr(expr->Discount()));
+            ex[9] = new LeafNode(key + ".Margin", "Margin", (object)(*expr->Margin()).ToString(), new IntPtr(expr->Margin()));
+            ex[10] = new LeafNode(key + ".Supplier", "Supplier", (object)Module1.edg(expr->Supplier()).ToString(), new IntPtr(expr->Supplier()));
+            ex[11] = new LeafNode(key + ".CalcVar", "Calculation variable", (object)expr->CalcVar()->Name()->Value(), new IntPtr(expr->CalcVar()));
+            return ex;
+        }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 using HMerge.Base;
 
@@ -16,5 +17,18 @@ namespace HN_Mappers
 		{
 		}
 
+
+		public unsafe INode GetComposite(H_EdeTypeSheetMetalCornerList* expr, string key)
+		{
+		    return new CompositeNode(key + "HN_EdeTypeSheetMetalCornerList_Mapper", "Corners", new IntPtr(expr), Module1.ListToNodes((H_List*)expr, typeof(H_EdeTypeSheetMetalCorner), key + "HN_EdeTypeSheetMetalCornerList_Mapper", "Corner"));
+		}
+
+		/// <summary>
+		/// The list takes a copy of each merged corner.
+		/// </summary>
+		public unsafe void GetObject(H_EdeTypeSheetMetalCornerList* expr, ICompositeNode node)
+		{
+		    Module1.ListToObject((H_List*)expr, typeof(H_EdeTypeSheetMetalCorner), node);
+		}
 	}
 }

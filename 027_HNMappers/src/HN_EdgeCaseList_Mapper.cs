@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 using HMerge.Base;
 
@@ -14,6 +15,11 @@ namespace HN_Mappers
 		/// </summary>
 		public HN_EdgeCaseList_Mapper()
 		{
+		}
+
+		public unsafe INode GetComposite(H_EdgeCaseList* expr, string key)
+		{
+		    return new CompositeNode(key + "HN_EdgeCaseList_Mapper", "Edge cases", new IntPtr(expr), Module1.ListToNodes((H_List*)expr, typeof(H_EdgeCase), key + "HN_EdgeCaseList_Mapper", "Case"));
 		}
 	}
 }

@@ -21,6 +21,17 @@ namespace HN_Mappers
         }
 
        
+        /// <summary>
+        /// Takes over the end node type that the merged leaf holds.
+        /// </summary>
+        public void GetObject(H_EndNodeTypeVariable* expr, INode node)
+        {
+            // The leaf of GetComposite comes wrapped: as the only child of a composite, or as a leaf's value.
+            INode leaf = node is ICompositeNode composite ? composite.Children[0] : node;
+            if (leaf is LeafNode wrapper && wrapper.Value is INode inner)
+                leaf = inner;
+            expr->SetEndNodeType((HM_EndNodeType*)((IntPtr)((LeafNode)leaf).Value).ToPointer());
+        }
     }
 
 

@@ -72,5 +72,36 @@ namespace HN_Mappers
 
 			return node;
 		}
+
+		/// <summary>
+		/// The node of the expression that the variant holds, by the variant's type; the node keeps the
+		/// variant's address.
+		/// </summary>
+		public unsafe INode GetComposite(H_PtrC* expr, String key)
+		{
+		    ICompositeNode node;
+		    switch (expr->FixedGlazingExpressionType)
+		    {
+		    case FixedGlazingExpressionType.FG_EXPRESSION:
+		        node = GetCompositeH_FixedGlazingVariable((H_FixedGlazingVariable*)expr->Ptr, key);
+		        break;
+		    case FixedGlazingExpressionType.FG_GLASSTABLE:
+		        node = GetCompositeH_GlassTableExpression((H_GlassTableExpression*)expr->Ptr, key);
+		        break;
+		    default:
+		        node = new CompositeNode(key + ".FixedGlazing", "Fixed glazing", new INode[0]);
+		        break;
+		    }
+		    node.ObjectPointer = new IntPtr(expr);
+		    return node;
+		}
+
+		/// <summary>
+		/// Takes over the variant that the merged node points to.
+		/// </summary>
+		public unsafe void GetObject(H_FixedGlazingExpressionC* expr, ICompositeNode node)
+		{
+		    *(H_PtrC*)&expr->FixedGlazing = *(H_PtrC*)node.ObjectPointer.ToPointer();
+		}
 	}
 }

@@ -3,7 +3,7 @@ using HMerge.Base;
 namespace HN_Mappers
 {
 	/// <summary>
-	/// Holds no members beyond a parameterless constructor.
+	/// Maps a list of gap suggestions, one composite per suggestion.
 	/// </summary>
 	public class HN_GapVsExpressionList_Mapper
 	{
@@ -11,5 +11,18 @@ namespace HN_Mappers
 		{
 		}
 
+
+		public unsafe INode[] GetComposite(H_GapVsExpressionList* expr, string key)
+		{
+		    return Module1.ListToNodes((H_List*)expr, typeof(H_GapVsExpression), key + "HN_GapVsExpressionList_Mapper", "Suggestion");
+		}
+
+		/// <summary>
+		/// The list takes a copy of each merged suggestion.
+		/// </summary>
+		public unsafe void GetObject(H_GapVsExpressionList* expr, ICompositeNode node)
+		{
+		    Module1.ListToObject((H_List*)expr, typeof(H_GapVsExpression), node);
+		}
 	}
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 using HMerge.Base;
 
@@ -16,5 +17,10 @@ namespace HN_Mappers
 		{
 		}
 
+
+		public unsafe INode GetComposite(H_InfillToEdgeVariableList* expr, string key)
+		{
+		    return new CompositeNode(key + "HN_InfillToEdgeVariableList_Mapper", "Infill to edge variables", new IntPtr(expr), Module1.ListToNodes((H_List*)expr, typeof(H_InfillToEdgeVariable), key + "HN_InfillToEdgeVariableList_Mapper", "Variable"));
+		}
 	}
 }

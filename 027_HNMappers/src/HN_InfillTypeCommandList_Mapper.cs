@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 using HMerge.Base;
 
@@ -14,6 +15,11 @@ namespace HN_Mappers
 		/// </summary>
 		public HN_InfillTypeCommandList_Mapper()
 		{
+		}
+
+		public unsafe INode GetComposite(H_InfillTypeCommandList* expr, string key)
+		{
+		    return new CompositeNode(key + "HN_InfillTypeCommandList_Mapper", "Infill type commands", new IntPtr(expr), Module1.ListToNodes((H_List*)expr, typeof(H_InfillTypeCommand), key + "HN_InfillTypeCommandList_Mapper", "Command"));
 		}
 	}
 }

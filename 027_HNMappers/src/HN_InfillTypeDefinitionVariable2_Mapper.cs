@@ -47,7 +47,7 @@ namespace HN_Mappers
 						
 			nodes[1] = new CompositeNode(key + "HN_InfillTypeDefinitionVariable2_Mapper" + key1,
 				"Article number",
-				hN_ArticleExpression_Mapper.GetComposite(expr->ArticleExpression, key + "HN_InfillTypeDefinitionVariable2_Mapper" + key1));
+				HN_ArticleExpression_Mapper.GetComposite(expr->ArticleExpression, key + "HN_InfillTypeDefinitionVariable2_Mapper" + key1));
 
 
 

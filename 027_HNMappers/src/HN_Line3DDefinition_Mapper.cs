@@ -1,3 +1,4 @@
+using HMerge.Base;
 using System;
 using HN_Mappers;
 
@@ -24,5 +25,42 @@ namespace HN_Mappers
         }
         public HN_Line3DDefinition_Mapper() { }
         
+        /// <summary>
+        /// The nodes of the record's own line class, under one composite that keeps the record's address.
+        /// </summary>
+        public unsafe INode GetComposite(H_Line3DDefinition* expr, string key)
+        {
+            string mapperKey = key + "HN_Line3DDefinition_Mapper";
+            System.Collections.Generic.List<INode> nodes = new System.Collections.Generic.List<INode>(Module1.ToNodesOfClass(expr, null, mapperKey));
+            nodes.Insert(0, GetBase(expr, mapperKey));
+            return new CompositeNode(mapperKey, "Line", new IntPtr(expr), nodes.ToArray());
+        }
+
+        /// <summary>
+        /// The record given by its address.
+        /// </summary>
+        public unsafe INode GetComposite(long expr, string key)
+        {
+            return GetComposite((H_Line3DDefinition*)expr, key);
+        }
+
+        public unsafe void GetObject(H_Line3DDefinition* expr, ICompositeNode node)
+        {
+            RetrieveBase(expr, (ICompositeNode)node.FindNode("base"));
+            Module1.ToObjectOfClass(expr, null, node);
+        }
+
+        public unsafe void GetObject(long expr, ICompositeNode node)
+        {
+            GetObject((H_Line3DDefinition*)expr, node);
+        }
+
+        /// <summary>
+        /// The record's vtable pointer, its first 8 bytes: it tells the record's class.
+        /// </summary>
+        public static unsafe long GetVTablePtr(H_Line3DDefinition* expr)
+        {
+            return *(long*)expr;
+        }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using HMerge.Base;
 
 namespace HN_Mappers
@@ -49,6 +50,48 @@ namespace HN_Mappers
             // and is cut down to a signed byte. Any id above 127 wraps around.
             sbyte languageGroup1 = (sbyte)topNode.FindNode("language1").ContainedObjectClassId;
             *model->Config()->Lang() = languageGroup1;
+        }
+
+        /// <summary>
+        /// The base information of a model type: its id and its description.
+        /// </summary>
+        private unsafe ICompositeNode GetBaseInfo(HM_ModelType* model)
+        {
+            string key = "HN_ModelType_Mapper.BaseInformation";
+            INode[] index = new INode[2];
+            index[0] = new LeafNode(key + ".Id", "Id", (object)Module1.edg(model->Id()).ToString(), new IntPtr(model->Id()));
+            index[1] = new LeafNode(key + ".Description", "Description", (object)H_String.ToManagedString(model->Description()), new IntPtr(model->Description()));
+            return new CompositeNode(key, "Base information", new IntPtr(model), index);
+        }
+
+        private unsafe void RetrieveBaseInfo(HM_ModelType* model, ICompositeNode topNode)
+        {
+            model->Id()->Assign((H_DbId*)topNode.FindNode(".Id").ObjectPointer.ToPointer());
+            H_String.Assign(model->Description(), (H_String*)topNode.FindNode(".Description").ObjectPointer.ToPointer());
+        }
+
+        /// <summary>
+        /// The meta data: the language group, kept as the class id of the "language1" node.
+        /// </summary>
+        public unsafe INode MetaDataToNode(HM_ModelType* model)
+        {
+            string key = "HN_ModelType_Mapper.MetaData";
+            sbyte language = *model->Config()->Lang();
+            return new CompositeNode(key, "Meta data", new LeafNode(key + ".language1", "Language", (int)language, (object)language.ToString()));
+        }
+
+        /// <summary>
+        /// The model type itself: its name.
+        /// </summary>
+        public unsafe INode ToNodes(HM_ModelType* model)
+        {
+            string key = "HN_ModelType_Mapper.Model";
+            return new CompositeNode(key, "Model", new IntPtr(model), new LeafNode(key + ".Name", "Name", (object)H_String.ToManagedString(model->Name()), new IntPtr(model->Name())));
+        }
+
+        public unsafe void ToObject(ICompositeNode topNode, HM_ModelType* model)
+        {
+            H_String.Assign(model->Name(), (H_String*)topNode.FindNode(".Name").ObjectPointer.ToPointer());
         }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using HMerge.Base;
 namespace HN_Mappers
 {
@@ -6,5 +7,9 @@ namespace HN_Mappers
     /// </summary>
     public class HN_NodeCaseList_Mapper
     {
+        public unsafe INode GetComposite(H_NodeCaseList* expr, string key)
+        {
+            return new CompositeNode(key + "HN_NodeCaseList_Mapper", "Node cases", new IntPtr(expr), Module1.ListToNodes((H_List*)expr, typeof(H_NodeCase), key + "HN_NodeCaseList_Mapper", "Case"));
+        }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using Common;
 using HMerge.Base;
 using System.Windows.Forms;
@@ -5,12 +6,48 @@ using System.Windows.Forms;
 namespace HN_Mappers
 {
 	/// <summary>
-	/// Holds no mapping logic; only the constructor exists.
+	/// Maps a node plane through the mapper of its own class.
 	/// </summary>
 	public class HN_NodeTypePlane3Expression_Mapper
 	{
 		public HN_NodeTypePlane3Expression_Mapper()
 		{
+		}
+
+		/// <summary>
+		/// The nodes of the record's own node plane class, under one composite that keeps the record's address.
+		/// </summary>
+		public unsafe INode GetComposite(H_NodeTypePlane3Expression* expr, string key)
+		{
+		    string mapperKey = key + "HN_NodeTypePlane3Expression_Mapper";
+		    System.Collections.Generic.List<INode> nodes = new System.Collections.Generic.List<INode>(Module1.ToNodesOfClass(expr, null, mapperKey));
+		    return new CompositeNode(mapperKey, "Node plane", new IntPtr(expr), nodes.ToArray());
+		}
+
+		/// <summary>
+		/// The record given by its address.
+		/// </summary>
+		public unsafe INode GetComposite(long expr, string key)
+		{
+		    return GetComposite((H_NodeTypePlane3Expression*)expr, key);
+		}
+
+		public unsafe void GetObject(H_NodeTypePlane3Expression* expr, ICompositeNode node)
+		{
+		    Module1.ToObjectOfClass(expr, null, node);
+		}
+
+		public unsafe void GetObject(long expr, ICompositeNode node)
+		{
+		    GetObject((H_NodeTypePlane3Expression*)expr, node);
+		}
+
+		/// <summary>
+		/// The record's vtable pointer, its first 8 bytes: it tells the record's class.
+		/// </summary>
+		public static unsafe long GetVTablePtr(H_NodeTypePlane3Expression* expr)
+		{
+		    return *(long*)expr;
 		}
 	}
 }

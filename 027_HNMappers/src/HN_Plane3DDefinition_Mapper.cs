@@ -24,5 +24,49 @@ namespace HN_Mappers
       }
         public HN_Plane3DDefinition_Mapper() { }
         
+        /// <summary>
+        /// The nodes of the record's own plane class, under one composite that keeps the record's address.
+        /// </summary>
+        public unsafe INode GetComposite(H_Plane3DDefinition* expr, string key)
+        {
+            string mapperKey = key + "HN_Plane3DDefinition_Mapper";
+            System.Collections.Generic.List<INode> nodes = new System.Collections.Generic.List<INode>(Module1.ToNodesOfClass(expr, null, mapperKey));
+            nodes.Insert(0, GetCompositeBase(expr, mapperKey));
+            return new CompositeNode(mapperKey, "Plane", new IntPtr(expr), nodes.ToArray());
+        }
+
+        /// <summary>
+        /// The record given by its address.
+        /// </summary>
+        public unsafe INode GetComposite(long expr, string key)
+        {
+            return GetComposite((H_Plane3DDefinition*)expr, key);
+        }
+
+        public unsafe void GetObject(H_Plane3DDefinition* expr, ICompositeNode node)
+        {
+            Module1.ToObjectOfClass(expr, null, node);
+        }
+
+        public unsafe void GetObject(long expr, ICompositeNode node)
+        {
+            GetObject((H_Plane3DDefinition*)expr, node);
+        }
+
+        /// <summary>
+        /// The record's vtable pointer, its first 8 bytes: it tells the record's class.
+        /// </summary>
+        public static unsafe long GetVTablePtr(H_Plane3DDefinition* expr)
+        {
+            return *(long*)expr;
+        }
+
+        /// <summary>
+        /// Makes the plane field hold a copy of the merged plane.
+        /// </summary>
+        public static unsafe void SetObjectPointer(H_Plane3DDefinition* target, H_Plane3DDefinition* source)
+        {
+            HNative.H_Plane3DDefinitionHolder_set(target, HNative.H_Plane3DDefinition_copy(source));
+        }
     }
 }

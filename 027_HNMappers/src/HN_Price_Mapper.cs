@@ -23,6 +23,15 @@ namespace HN_Mappers
             IntPtr currency = node.FindNode(".Currency").ObjectPointer;
             expr->SetCurrency((H_DbId*)currency.ToPointer());
         }
+
+        public unsafe INode[] GetComposite(H_Price* expr, string key)
+        {
+            INode[] index = new INode[2];
+            // Both leaves keep the address that GetObject assigns from: the price itself, and its currency.
+            index[0] = new LeafNode(key + ".Price", "Price", (object)(*expr->Value()).ToString(), new IntPtr(expr));
+            index[1] = new LeafNode(key + ".Currency", "Currency", (object)Module1.edg(expr->Currency()).ToString(), new IntPtr(expr->Currency()));
+            return index;
+        }
     }
 
 }

@@ -76,7 +76,7 @@ namespace HN_Mappers
 
 			ttt = expr->FixedGlazingArticlePtr;
 			// Reads the article through its pointer, so the pointer must not be null.
-			AA = (Int32)*ttt;
+			AA = (Int32)(*ttt);
 			// The value is kept both as a class id and as display text.
 			nodes[8] = new LeafNode(key + "GlazingType", "Glazing type", (int)*ttt, (object)AA.ToString());
 

@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 using HMerge.Base;
 
@@ -16,5 +17,12 @@ namespace HN_Mappers
 		{
 		}
 
+
+		public unsafe INode[] GetComposite(H_Value* expr, string key)
+		{
+		    INode[] index = new INode[1];
+		    index[0] = new LeafNode(key + "HN_Value_Mapper" + ".value", "Value", (object)(*expr->Real()).ToString(), new IntPtr(expr->Real()));
+		    return index;
+		}
 	}
 }

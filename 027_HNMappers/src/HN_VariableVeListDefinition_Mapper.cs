@@ -18,5 +18,12 @@ namespace HN_Mappers
 
         }
         
+        /// <summary>
+        /// One composite per variable of the definition's list.
+        /// </summary>
+        private INode[] GetCompositeFromVariableList(H_VariableVeListDefinition* expr, string key)
+        {
+            return Module1.ListToNodes((H_List*)expr->VariableList(), typeof(H_VariableExpression), key + "HN_VariableVeListDefinition_Mapper", "Variable");
+        }
     }
 }

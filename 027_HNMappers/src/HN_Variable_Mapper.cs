@@ -16,5 +16,18 @@ namespace HN_Mappers
 		{
 		}
 
+
+		public unsafe INode[] GetComposite(H_Variable* expr, string key)
+		{
+		    INode[] index = new INode[1];
+		    // The id is kept as the class id and shown as decimal text.
+		    index[0] = new LeafNode(key + "HN_Variable_Mapper" + ".id", "Id", (int)expr->m_ID, (object)expr->m_ID.ToString());
+		    return index;
+		}
+
+		public unsafe void GetObject(ICompositeNode node, H_Variable* expr)
+		{
+		    expr->m_ID = (ushort)node.FindNode(".id").ContainedObjectClassId;
+		}
 	}
 }

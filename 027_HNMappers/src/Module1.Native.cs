@@ -337,7 +337,7 @@ internal struct H_Point2D
 }
 [StructLayout(LayoutKind.Sequential, Size = 16)]
 [NativeCppClass]
-internal struct H_Flags32
+internal partial struct H_Flags32
 {
 	private long _storage;
 	[SpecialName]
@@ -353,7 +353,7 @@ internal struct H_Flags32
 [StructLayout(LayoutKind.Sequential, Size = 48)]
 [UnsafeValueType]
 [NativeCppClass]
-internal struct H_String
+internal partial struct H_String
 {
 	private long _storage;
 	[SpecialName]
@@ -371,7 +371,7 @@ internal struct H_String
 [NativeCppClass]
 [UnsafeValueType]
 [CLSCompliant(false)]
-public struct H_DbId
+public partial struct H_DbId
 {
 	private long _storage;
 	[SpecialName]
@@ -705,10 +705,16 @@ namespace HN_Mappers
 }
 namespace HN_Mappers
 {
+	using HMerge.Base;
 	public class HN_GapArticleList_Mapper
 	{
 		public HN_GapArticleList_Mapper()
 		{
+		}
+
+		public unsafe INode[] ToNodes(H_GapArticleList* expr, string key)
+		{
+		    return Module1.ListToNodes((H_List*)expr, typeof(H_GapArticle), key, "Gap article");
 		}
 	}
 }
@@ -915,10 +921,31 @@ namespace HN_Mappers
 }
 namespace HN_Mappers
 {
+	using HMerge.Base;
 	public class HN_ValueExpression_Mapper
 	{
 		public HN_ValueExpression_Mapper()
 		{
+		}
+
+		/// <summary>
+		/// The base that every value expression shares: its formula, as a leaf that keeps the native string's
+		/// address.
+		/// </summary>
+		public static unsafe INode[] GetComposite(H_ValueExpression* expr, string key)
+		{
+		    H_String* formula = H_String.FromExpression(expr);
+		    INode[] index = new INode[1];
+		    index[0] = new LeafNode(key + ".expression", "Expression", (object)new string(H_String.Buffer(formula)), new IntPtr(formula));
+		    return index;
+		}
+
+		/// <summary>
+		/// Assigns the formula that the ".expression" leaf points to.
+		/// </summary>
+		public static unsafe void GetObject(ICompositeNode node, H_ValueExpression* expr)
+		{
+		    H_String.Assign(H_String.FromExpression(expr), (H_String*)node.FindNode(".expression").ObjectPointer.ToPointer());
 		}
 	}
 }

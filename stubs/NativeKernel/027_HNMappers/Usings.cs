@@ -1,0 +1,2 @@
+global using PermanentExtension = HMerge.PermanentExtension;
+global using H = Module1;
