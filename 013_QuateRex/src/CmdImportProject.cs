@@ -7,7 +7,6 @@ using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.UI;
 
 using RennoTix;
-using DRAVATRODataInterface;
 
 namespace QuateRex
 {

@@ -202,7 +202,7 @@ namespace QuateRex
             {
                 RennoTix.DRAVATROAttribute attribute = dravatroObject.GetAttributeAt(attindex);
                 string name = attribute.Name;
-                string value = attribute.Value;
+                object value = attribute.Value;
                 LANRORIX.RevitTools.Utils.CreateOrSetSharedParameter(doc, obj, attribute.Name, attribute.Value);
             }
         }

@@ -8,10 +8,9 @@ using System.Windows;
 using System.Windows.Interop;
 using System.Runtime.Serialization;
 using Autodesk.Revit;
-using RevitTools.Revit;
 using Microsoft.Win32;
 using RennoTix;
-using DRAVATRORevitApp;
+using static QuateRex.DRAVATRORevitApp;
 #endregion // Namespaces
 
 namespace QuateRex {

@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using System.ServiceModel;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
-using DRAVATRODataInterface;
 using QuateRex.MireVan;
 
 namespace QuateRex 

@@ -39,6 +39,9 @@ namespace Autodesk.Revit.DB
             }
         }
 
+        /// <summary>The element's geometry: none for an element that is not a solid form.</summary>
+        public virtual GeometryElement get_Geometry(Options options) => new GeometryElement(new GeometryObject[0]);
+
         public Parameter get_Parameter(BuiltInParameter parameter)
         {
             var p = _parameters.FirstOrDefault(x => x.BuiltIn == parameter);
@@ -108,7 +111,10 @@ namespace Autodesk.Revit.DB
 
     public class View : Element
     {
-        internal ViewType ViewType { get; set; }
+        public ViewType ViewType { get; internal set; }
+
+        /// <summary>The direction the view looks in.</summary>
+        public XYZ ViewDirection { get; internal set; }
     }
 
     public class Family : Element
@@ -172,6 +178,37 @@ namespace Autodesk.Revit.DB
         internal CurveArrArray Profile { get; set; }
         internal SketchPlane SketchPlane { get; set; }
         internal double ExtrusionEnd { get; set; }
+
+        /// <summary>
+        /// The body swept from the sketch plane by the extrusion end along the plane's normal: its bottom and top,
+        /// and one side per straight edge of the outer profile loop, each with its outward normal.
+        /// </summary>
+        public override GeometryElement get_Geometry(Options options)
+        {
+            var faces = new List<Face>();
+            var plane = SketchPlane?.Plane;
+            if (plane != null && Profile != null && !Profile.IsEmpty)
+            {
+                var n = plane.Normal;
+                var loop = Profile.get_Item(0);
+                var start = loop.get_Item(0).get_EndPoint(0);
+                faces.Add(new PlanarFace(this, -n, start));
+                faces.Add(new PlanarFace(this, n, start + n * ExtrusionEnd));
+                var centre = XYZ.Zero;
+                foreach (var c in loop) centre = centre + c.get_EndPoint(0);
+                centre = centre / loop.Size;
+                foreach (var c in loop.OfType<Line>())
+                {
+                    var p0 = c.get_EndPoint(0);
+                    var side = (c.get_EndPoint(1) - p0).CrossProduct(n);
+                    if (side.IsZeroLength()) continue;
+                    side = side.Normalize();
+                    if (side.DotProduct(p0 - centre) < 0) side = -side;
+                    faces.Add(new PlanarFace(this, side, p0));
+                }
+            }
+            return new GeometryElement(new GeometryObject[] { new Solid(faces) });
+        }
     }
 
     public class Form : GenericForm

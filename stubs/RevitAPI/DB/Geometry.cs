@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Autodesk.Revit.DB
 {
@@ -127,6 +128,9 @@ namespace Autodesk.Revit.DB
         public abstract XYZ Evaluate(double parameter, bool normalized);
 
         internal abstract Curve Transformed(Transform transform);
+
+        /// <summary>A copy of the curve placed by <paramref name="transform"/>.</summary>
+        public Curve get_Transformed(Transform transform) => Transformed(transform);
     }
 
     public class Line : Curve
@@ -213,7 +217,43 @@ namespace Autodesk.Revit.DB
     {
         public PlanarFace(Element element) { Reference = new Reference(element); }
 
+        internal PlanarFace(Element element, XYZ normal, XYZ origin) : this(element) { Normal = normal; Origin = origin; }
+
         public Reference Reference { get; }
+
+        /// <summary>The outward normal, unit length.</summary>
+        public XYZ Normal { get; }
+
+        /// <summary>A point of the face.</summary>
+        public XYZ Origin { get; }
+    }
+
+    /// <summary>What the geometry of an element is asked with (detail level, views); the defaults here.</summary>
+    public class Options
+    {
+    }
+
+    public abstract class GeometryObject
+    {
+    }
+
+    /// <summary>The geometry of an element: its solids.</summary>
+    public class GeometryElement : IEnumerable<GeometryObject>
+    {
+        private readonly List<GeometryObject> _objects;
+
+        internal GeometryElement(IEnumerable<GeometryObject> objects) { _objects = objects.ToList(); }
+
+        public IEnumerator<GeometryObject> GetEnumerator() => _objects.GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+
+    /// <summary>A closed body bounded by its faces.</summary>
+    public class Solid : GeometryObject
+    {
+        internal Solid(IEnumerable<Face> faces) { foreach (var f in faces) Faces.Append(f); }
+
+        public FaceArray Faces { get; } = new FaceArray();
     }
 
     /// <summary>An ordered list, numbered from zero.</summary>
@@ -241,6 +281,7 @@ namespace Autodesk.Revit.DB
     }
 
     public class CurveArray : RevitArray<Curve> { }
+    public class FaceArray : RevitArray<Face> { }
     public class CurveArrArray : RevitArray<CurveArray> { }
     public class ReferenceArray : RevitArray<Reference> { }
     public class CombinableElementArray : RevitArray<Element> { }
