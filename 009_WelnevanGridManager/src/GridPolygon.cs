@@ -1,18 +1,12 @@
 using Welnevan.AppFwExt.ProjectFramework;
-using Welnevan.AppFwExt.ProjectFramework.Commands;
-using Welnevan.AppFwExt.ProjectFramework.Dialogs;
-using Welnevan.AppFwExt.ProjectFramework.Serialization;
 using Welnevan.GridManager.Configuration;
 using Welnevan.GridManager.GridObjects;
-using Welnevan.GUI.ProjectFramework;
 using Welnevan.Math;
 using Welnevan.Math.Algorithms;
-using Welnevan.Math.Collections;
 using Welnevan.Math.Geometry;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.Math.Topology;
 using Welnevan.ProductModeling;
-using Welnevan.Support;
 using Welnevan.Wireframe;
 using VisualDrawing;
 using System;
@@ -1428,7 +1422,7 @@ namespace Welnevan.GridManager {
             // line, so both endpoints must be joined by a chain of contour segments along one
             // straight side.
             while ( curr != endContourNode ) {
-                curr = curr.NeighbourNodes( i => i is ContourSegment ).First( n => {
+                curr = curr.NeighbourNodes<NetNode, Segment>( i => i is ContourSegment ).First( n => {
                     return ls.ContainsPoint( n.Position ) && !result.Contains( n );
                 } );
                 result.Add( curr );

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using Welnevan.GridManager.GridObjects;
-using Welnevan.GridManager.Collections;
-using Welnevan.GridManager.Classes;
 using Welnevan.Math.Geometry;
 using Welnevan.ProductModeling;
 

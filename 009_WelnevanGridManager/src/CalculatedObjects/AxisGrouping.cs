@@ -5,7 +5,6 @@ using Welnevan.Math;
 using Welnevan.ProductModeling;
 using Welnevan.Math.Geometry;
 using Welnevan.Math.LinearAlgebra;
-using Welnevan.Resources;
 
 namespace Welnevan.GridManager.CalculatedObjects
 {

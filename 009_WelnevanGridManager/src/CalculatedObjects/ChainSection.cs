@@ -9,11 +9,8 @@ using Welnevan.Math;
 using Welnevan.Math.Geometry;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.AppFwExt.ProjectFramework;
-using Welnevan.AppFwExt.WpfHelpers;
 using Welnevan.ProductModeling;
-using Welnevan.Shapes;
 using Welnevan.GridManager.Commands;
-using Welnevan.VisualDrawing.SharpGLExtensions;
 
 namespace Welnevan.GridManager.CalculatedObjects{
 	/// <summary>

@@ -4,7 +4,6 @@ using System.Linq;
 using Welnevan.GridManager.GridObjects;
 using Welnevan.Math;
 using Welnevan.Math.Algorithms;
-using Welnevan.Math.Exceptions;
 using Welnevan.Math.Geometry;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.Math.Topology;
@@ -158,8 +157,8 @@ namespace Welnevan.GridManager.CalculatedObjects
       // The corner box spans only the contour points of valid segment view data.
       CornerBB = new AABB2(allContourPoints);
 
-      _horizontalGroupings = CreateGroupings(Axis0);
-      _verticalGroupings = CreateGroupings(Axis1);
+      _horizontalGroupings = CreateGroupings(X);
+      _verticalGroupings = CreateGroupings(Y);
 
     }
 
@@ -169,7 +168,7 @@ namespace Welnevan.GridManager.CalculatedObjects
       // Each merged interval of active polygon extents on the axis becomes one grouping. Polygons
       // whose extent intersects it within the group tolerance belong to it.
       var unionIvs = Interval.Union(GpGroup.ActiveGridPolygons
-          .Select(gp => gp.BoundingBox.IntervalOnAxis(axis)));
+          .Select(gp => gp.BoundingBox.IntervalOnAxis(axis)).ToList());
 
       var result = new List<AxisGrouping>();
       foreach (var ivl in unionIvs)
@@ -177,7 +176,7 @@ namespace Welnevan.GridManager.CalculatedObjects
         var gps = GpGroup.ActiveGridPolygons.Where(gp =>
         {
           var gpIvl = gp.BoundingBox.IntervalOnAxis(axis);
-          return gpIvl.DoesIntersect(ivl, ref apx);
+          return !Interval.Intersect(gpIvl, ivl, ref apx).IsEmpty();
         });
         var axGrp = new AxisGrouping(axis, ivl, gps);
         axGrp.CalculateCornerInterval(this);

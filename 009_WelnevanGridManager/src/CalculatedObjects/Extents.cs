@@ -1,5 +1,4 @@
 using Welnevan.GridManager.GridObjects;
-using Welnevan.FrameworkCore;
 using Welnevan.Math;
 using Welnevan.Math.Geometry;
 using Welnevan.Math.LinearAlgebra;

@@ -56,7 +56,7 @@ namespace Welnevan.GridManager.Commands {
         /// there is no piece or it is degenerate under the comparer.
         /// </summary>
         private Boolean DoCutPls(Ray2 ray, ref LineSegment2 ls) {
-            ls = mGridPolygon.ContourPolygon.CutByContour(ray, ref _apx).FirstOrDefault();
+            ls = mGridPolygon.ContourPolygon.CutByContour(ray).FirstOrDefault();
 
             return (ls != null && !ls.IsNullSegment(ref _apx));
         }

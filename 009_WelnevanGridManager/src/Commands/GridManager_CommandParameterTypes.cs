@@ -3,7 +3,7 @@ namespace Welnevan.GridManager.Commands {
 	/// The numeric values are explicit, so reordering the members does not change stored or passed
 	/// values.
 	/// </summary>
-	public enum ChainingMode { LockOutlineOnlyOne = 0, LockOutlineShiftOtherDivisions = 1, UnlockedShiftOtherDivisions = 2 }
+	public enum ChainingMode { LockOutlineOnlyOne = 0, LockOutlineShiftOtherDivisions = 1, UnlockedShiftOtherDivisions = 2, NoChain = 3 }
 
 	public enum BayExtensionMode { Minus = 0, Center = 1, Plus = 2 }
 	public enum BayExtensionModeFilter {

@@ -4,7 +4,7 @@ using System.Linq;
 using Welnevan.GridManager.GridObjects;
 using Welnevan.Math.Geometry;
 using Welnevan.Math.LinearAlgebra;
-using Welnevan.VisualDrawing.Elements;
+using VisualDrawing.Elements;
 
 namespace Welnevan.GridManager.Descriptors
 {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Welnevan.GridManager.GridObjects;
 using Welnevan.Math.Geometry;
 using Welnevan.Math.LinearAlgebra;
-using Welnevan.VisualDrawing.Elements;
+using VisualDrawing.Elements;
 using System.Collections;
 
 namespace Welnevan.GridManager.Descriptors

@@ -4,11 +4,8 @@ using Welnevan.Math;
 using Welnevan.Math.Geometry;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.GridManager.Descriptors;
-using Welnevan.Util;
 using Welnevan.GridManager.GridObjects;
-using Welnevan.GridManager.Helpers;
 using System.Linq;
-using VisualDrawing.GeometryTransformations;
 using VisualDrawing.Elements;
 using Welnevan.GridManager.ViewManagement;
 

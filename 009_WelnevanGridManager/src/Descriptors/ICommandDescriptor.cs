@@ -1,7 +1,5 @@
-using Welnevan.AppFwExt.CommandFoundation;
 using Welnevan.AppFwExt;
 using Welnevan.Math.Geometry;
-using Welnevan.AppFwExt.ApplicationServices;
 
 namespace Welnevan.GridManager.Descriptors {
 	/// <summary>

@@ -4,11 +4,8 @@ using Welnevan.Math;
 using Welnevan.Math.Geometry;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.GridManager.Descriptors;
-using Welnevan.Util;
 using Welnevan.GridManager.GridObjects;
-using Welnevan.GridManager.Helpers;
 using System.Linq;
-using VisualDrawing.GeometryTransformations;
 using VisualDrawing.Elements;
 using Welnevan.GridManager.ViewManagement;
 
@@ -57,7 +54,7 @@ namespace Welnevan.GridManager.Descriptors
                     foreach (Segment lsg in this._joiningSegments.Keys)
                     {
                         lsg.IsVisible = value;
-                        lsg.SetGridObjectVisibility(value, GMViewTypes.All, performViewCounting: true);
+                        lsg.SetGridObjectVisibility(value, GMViewTypes.All, true);
                     }
                 }
                 this._joiningSegmentsVisible = value;

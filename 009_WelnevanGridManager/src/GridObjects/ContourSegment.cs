@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Welnevan.FrameworkCore.PluginSupport;
 using Welnevan.AppFwExt.ProjectFramework;
 using Welnevan.ProductModeling;
 

@@ -4,7 +4,6 @@ using Welnevan.AppFwExt.ProjectFramework;
 using Welnevan.GridManager.CalculatedObjects;
 using Welnevan.GridManager.CalculatedObjects.Dimensions;
 using Welnevan.GridManager.Configuration;
-using Welnevan.GridManager.GridObjects.Network;
 using Welnevan.Math.Geometry;
 using Rectangle = Welnevan.Math.Geometry.Rectangle;
 

@@ -6,12 +6,10 @@ using System.Text;
 using Welnevan.Math.Algorithms;
 using Welnevan.Math.Topology;
 using Welnevan.Math.LinearAlgebra;
-using Welnevan.Math.Wildcards;
 using Welnevan.Math.Geometry;
 using Welnevan.AppFwExt.ProjectFramework;
 using Welnevan.ProductModeling;
 using Welnevan.Wireframe;
-using Welnevan.Wireframe.RenderableModel;
 using VisualDrawing.Elements;
 
 namespace Welnevan.GridManager.GridObjects

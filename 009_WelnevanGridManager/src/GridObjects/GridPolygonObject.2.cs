@@ -3,7 +3,6 @@ namespace Welnevan.GridManager.GridObjects
     using Welnevan.AppFwExt.ProjectFramework;
     using Welnevan.ProductModeling;
     using Welnevan.Wireframe;
-    using Welnevan.Wireframe.RenderableModel;
     using System.Linq;
 
     /// <summary>

@@ -6,8 +6,6 @@ using System.Linq;
 using VisualDrawing;
 using VisualDrawing.Elements;
 using VisualDrawing.Graphics;
-using VisualDrawing.Interop;
-using Welnevan.AppFwExt.Profiler;
 using Welnevan.AppFwExt.ProjectFramework;
 using Welnevan.GridManager.ViewManagement;
 using Welnevan.GridManager.CalculatedObjects;

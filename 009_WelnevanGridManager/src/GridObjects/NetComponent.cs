@@ -149,9 +149,9 @@ namespace Welnevan.GridManager.GridObjects
 
 
 		/// <summary>
-		/// A horizontal component fixes x (see PointAt), so only x changes here and only y for a
-		/// vertical one. The sorted keys compare on the other axis, so the order of mNetNodesSorted
-		/// stays valid without a rebuild.
+		/// A vertical component fixes x, so only x changes here and only y for a horizontal one. The
+		/// sorted keys compare on the other axis, so the order of mNetNodesSorted stays valid without
+		/// a rebuild.
 		/// </summary>
 		internal void SetPosition(double pDoNotCall)
 		{
@@ -159,9 +159,9 @@ namespace Welnevan.GridManager.GridObjects
 			foreach (var netNode in mNetNodeSet)
 			{
 				if (mOrientation == Orientation.Vertical)
-					netNode.Position = new Vect2(netNode.Position.x, mPosition);
-				else
 					netNode.Position = new Vect2(mPosition, netNode.Position.y);
+				else
+					netNode.Position = new Vect2(netNode.Position.x, mPosition);
 			}
 		}
 

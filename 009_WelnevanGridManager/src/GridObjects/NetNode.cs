@@ -8,7 +8,6 @@ using Welnevan.Math.LinearAlgebra;
 using Welnevan.Math.Topology;
 using Welnevan.ProductModeling;
 using Welnevan.GridManager.GridObjects.Subdivision;
-using Welnevan.GridManager.VisualDrawingFactories;
 using VisualDrawing.Elements;
 #region NetNode
 

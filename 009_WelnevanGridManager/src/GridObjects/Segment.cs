@@ -77,7 +77,7 @@ namespace Welnevan.GridManager.GridObjects
 
         public NetNode GetOppositeNetNode(NetNode pNetNode)
         {
-            return TopologyUtils.OppositeVertex(this, pNetNode);
+            return TopologyUtils.OppositeVertex<NetNode>(this, pNetNode);
         }
 
         /// <summary>

@@ -100,7 +100,7 @@ namespace Welnevan.GridManager.GridObjects
 
     #region Transformations
     /// <summary>
-    /// The edge direction becomes the first axis for CW and the second otherwise. Both bases are
+    /// The edge direction becomes the first axis for Horizontal and the second otherwise. Both bases are
     /// orthonormal with determinant 1, so the result is a rotation about Start without mirroring.
     /// </summary>
     public Matrix3x3 GetMakeAxisTransform(Orientation orientation, bool alignToBB = true)
@@ -112,7 +112,7 @@ namespace Welnevan.GridManager.GridObjects
 
       // The other vector, aka orthogonal, defined by the orientation.
       Vect2 b, c;
-      if (orientation == Orientation.CW)
+      if (orientation == Orientation.Horizontal)
       {
         b = a;
         c = Vect2.RotateCounterClockwise90(b);

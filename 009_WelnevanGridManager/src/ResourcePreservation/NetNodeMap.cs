@@ -6,7 +6,6 @@ using System.Text;
 using Welnevan.Collections;
 using Welnevan.GridManager.GridObjects;
 using Welnevan.Math;
-using Welnevan.Math.Exceptions;
 using Welnevan.Math.Geometry;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.Math.Topology;

@@ -1,6 +1,5 @@
 using System.Text;
 using Welnevan.GridManager.GridObjects;
-using Welnevan.Math.Exceptions;
 using Welnevan.Wireframe;
 
 namespace Welnevan.GridManager.ResourcePreservation {

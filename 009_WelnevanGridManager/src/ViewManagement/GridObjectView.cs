@@ -5,7 +5,6 @@ using Welnevan.GridManager.GridObjects;
 using Welnevan.Math;
 using Welnevan.Math.Geometry;
 using Welnevan.Math.LinearAlgebra;
-using Welnevan.AppFwExt.Profiler;
 using Welnevan.AppFwExt.ProjectFramework;
 using System;
 using System.Collections.Generic;

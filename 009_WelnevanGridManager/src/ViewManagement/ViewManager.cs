@@ -13,7 +13,6 @@ using Welnevan.AppFwExt.ProjectFramework;
 using Welnevan.Math.Geometry;
 using Welnevan.GridManager.CalculatedObjects;
 using Welnevan.GridManager.CalculatedObjects.Dimensions;
-using Welnevan.GridManager.CalculatedObjects.Graphs;
 using Welnevan.GridManager.Configuration;
 using Welnevan.GridManager.GridObjects;
 using Welnevan.GridManager.ViewManagement.Views;

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Welnevan.Math.LinearAlgebra;
+using VisualDrawing;
 using VisualDrawing.Graphics;
 
 namespace Welnevan.GridManager.ViewManagement

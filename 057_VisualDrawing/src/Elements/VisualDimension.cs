@@ -17,7 +17,10 @@ namespace VisualDrawing.Elements
 		{
 			None,
 			OutwardArrow,
-			Din
+			Din,
+
+			// The grid manager's name for the DIN tick ending.
+			Line = Din
 		}
 
 		#region Private fields

@@ -28,7 +28,11 @@ namespace VisualDrawing.Elements
             MiddleRight,
             BottomLeft,
             BottomCenter,
-            BottomRight
+            BottomRight,
+
+            // The names the grid manager uses.
+            Center = MiddleCenter,
+            MM = MiddleCenter
         }
 
         #endregion

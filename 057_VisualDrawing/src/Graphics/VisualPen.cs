@@ -48,7 +48,10 @@ namespace VisualDrawing.Graphics
 			// The names the GDI tools use.
 			Normal = Solid,
 			SolidDotted = Dot,
-			DashCustom = Custom
+			DashCustom = Custom,
+
+			// The name the grid manager uses.
+			Dashed = Dash
 		}
 		#endregion
 

@@ -1,19 +1,11 @@
 using System;
 using System.Drawing;
-using Welnevan.AppFwExt.ApplicationServices;
-using Welnevan.AppFwExt.CommandFoundation.Undo;
-using Welnevan.AppFwExt.NetServices;
 using Welnevan.AppFwExt.ProjectFramework;
-using Welnevan.AppFwExt.ProjectFramework.NameManagement;
-using Welnevan.AppFwExt.ViewServices;
-using Welnevan.AWin.AppRest;
 using Welnevan.GridManager.CalculatedObjects;
-using Welnevan.GridManager.ComponentManagement;
 using Welnevan.GridManager.Configuration;
 using Welnevan.GridManager.GridObjects;
 using Welnevan.GridManager.ViewManagement.Views;
 using Welnevan.Math.Geometry;
-using Welnevan.Support;
 using Rectangle = Welnevan.Math.Geometry.Rectangle;
 
 namespace Welnevan.GridManager.CalculatedObjects.Dimensions {

@@ -8,7 +8,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.IO;
-using Welnevan.FrameworkCore;
 using System.Diagnostics;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;

@@ -5,20 +5,12 @@ using System.Collections.Generic;
 using System.Linq;
 using Geom = Welnevan.Math.Geometry;
 using Welnevan.AppFwExt.ProjectFramework;
-using Welnevan.AppFwExt.ProjectFramework.Memento;
-using Welnevan.AppFwExt.WpfHelpers;
 using Welnevan.Commands;
 using Welnevan.GridManager.GridObjects;
-using Welnevan.GridManager.Rendering.VisualChildren;
-using Welnevan.GridManager.Rendering;
-using Welnevan.GridManager.Rendering.VisualOptions;
 using Welnevan.GridManager.Commands;
 using Welnevan.GridManager.Commands.DimensionCommands;
 using Welnevan.Math;
-using Welnevan.VisualDrawing.SharpGLExtensions;
 
-using CommonFuncs = Welnevan.GridManager.GridManagerCommonFunctions;
-using ObjFact = Welnevan.GridManager.CalculatedObjects.ObjectFactory;
 using Welnevan.ProductModeling;
 #endregion USINGS
 

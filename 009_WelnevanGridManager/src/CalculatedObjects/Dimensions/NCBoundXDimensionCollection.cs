@@ -3,14 +3,11 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Welnevan.AppFwExt.ProjectFramework;
-using Welnevan.AppFwExt.ProjectFramework.Memento;
 using Welnevan.Commands;
 using Welnevan.GridManager.Commands;
 using Welnevan.GridManager.GridObjects;
-using Welnevan.GridManager.Rendering;
 using Welnevan.Math;
 using Welnevan.Math.Geometry;
-using Welnevan.VisualDrawing.SharpGLExtensions;
 using Welnevan.ProductModeling;
 
 namespace Welnevan.GridManager.CalculatedObjects.Dimensions {
@@ -123,7 +120,7 @@ namespace Welnevan.GridManager.CalculatedObjects.Dimensions {
 		/// </summary>
 		private static bool IsAtBoundaryOfGp (NetComponentHandle nch, GridPolygon gp) {
 			var apx = gp.OwnerGroup.Apx;
-			return nch.Orientation.IsHorizontal() ? 
+			return nch.Orientation == Orientation.Horizontal ? 
 				gp.ContourPolygon.Vertices.Any(v=>apx.Equals(v.y, nch.Position)) :
 				gp.ContourPolygon.Vertices.Any(v=>apx.Equals(v.x, nch.Position));
 		}

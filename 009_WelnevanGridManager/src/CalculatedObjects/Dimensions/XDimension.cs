@@ -6,7 +6,6 @@ using Welnevan.GridManager.Commands;
 using Welnevan.GridManager.GridObjects;
 using Welnevan.Math;
 using Welnevan.Math.Geometry;
-using Welnevan.VisualDrawing.SharpGLExtensions;
 using Welnevan.ProductModeling;
 
 namespace Welnevan.GridManager.CalculatedObjects.Dimensions {

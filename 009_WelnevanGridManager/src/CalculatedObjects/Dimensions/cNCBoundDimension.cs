@@ -1,15 +1,10 @@
 using System;
-using System.Windows.Media.Media3D;
 using Welnevan.AppFwExt.ProjectFramework;
-using Welnevan.AppFwExt.ProjectFramework.Memento;
 using Welnevan.GridManager;
 using Welnevan.GridManager.GridObjects;
 using Welnevan.Math;
 using Welnevan.Math.Geometry;
 using Welnevan.GridManager.Commands;
-using Welnevan.VisualDrawing.SharpGLExtensions;
-using Welnevan.GridManager.Rendering.VisualChildren;
-using Welnevan.GridManager.Rendering.VisualOptions;
 using Welnevan.ProductModeling;
 
 namespace Welnevan.GridManager.CalculatedObjects.Dimensions {

@@ -162,7 +162,7 @@ namespace Welnevan.Math.Algorithms
             return true;
         }
 
-        public static bool EqualRegionsByVertexGeometry<TVertex>(IList<TVertex> vertices1LastRepeated, IList<Vect2> vertices2LastRepeated, ref ApproximateComparer apx) where TVertex : IVertex2
+        public static bool EqualRegionsByVertexGeometry<TVertex>(this IList<TVertex> vertices1LastRepeated, IList<Vect2> vertices2LastRepeated, ref ApproximateComparer apx) where TVertex : IVertex2
         {
             if (vertices1LastRepeated.Count != vertices2LastRepeated.Count)
                 return false;

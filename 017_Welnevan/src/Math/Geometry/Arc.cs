@@ -505,6 +505,29 @@ namespace Welnevan.Math.Geometry
 			}
 		}
 		
+		/// <summary>
+		/// The part of the arc between two of its points, in the arc's direction; the points may come
+		/// in either order.
+		/// </summary>
+		public Arc SubArc(Vect2 pPoint1, Vect2 pPoint2)
+		{
+			double ang1 = AngleFromStart(pPoint1);
+			double ang2 = AngleFromStart(pPoint2);
+			if (ang2 < ang1)
+			{
+				double tmp = ang1;
+				ang1 = ang2;
+				ang2 = tmp;
+			}
+			return new Arc(mCenter, mRadius, StartAngle + ang1, ang2 - ang1);
+		}
+
+		private double AngleFromStart(Vect2 pPoint)
+		{
+			double ang = ((pPoint - mCenter).Angle - StartAngle) % BaseMath.TwoPi;
+			return ang < 0 ? ang + BaseMath.TwoPi : ang;
+		}
+
 		public List<Arc> Subdivide(IEnumerable<Vect2> pPoints, bool pNeedSortPoints)
 		{
 			List<Vect2> points;

@@ -25,6 +25,13 @@ namespace Welnevan.Math.Geometry
 		Intersecting = Point,
 		Single = Point,
 		SingleIntersection = Point,
+
+		// Names the grid manager uses.
+		Vect2 = Point,
+		Existing = Point,
+		LineSegment2 = LineSegment,
+		Segment = LineSegment,
+		Duplicate = Arc,
 	}
 
 	[Flags]
@@ -57,6 +64,15 @@ namespace Welnevan.Math.Geometry
 		OnBounds = 128,
 		FromStart = 256,
 		Internal = 512,
-		Parallel = 1024
+		Parallel = 1024,
+
+		/// <summary>
+		/// Names the grid manager uses: two arcs of one circle that meet at an end (CommonCircle), and
+		/// a tangential touch.
+		/// </summary>
+		Truncated = CommonCircle,
+		IllDefined = CommonCircle,
+		ComIsOnTheArc_One = CommonCircle,
+		TangentAtFirst = Tangent
 	}
 }

@@ -630,7 +630,7 @@ namespace Welnevan.Math.Topology
 		/// second list is expected to carry a repeated end vertex too. The last element of each
 		/// list is skipped, both in the search and in the comparison.
 		/// </summary>
-		public static bool EqualRegionsByVertexReferences<TVertex1, TVertex2>(IList<TVertex1> vertices1LastRepeated, IList<TVertex2> vertices2)
+		public static bool EqualRegionsByVertexReferences<TVertex1, TVertex2>(this IList<TVertex1> vertices1LastRepeated, IList<TVertex2> vertices2)
 		{
 			if (vertices1LastRepeated.Count != vertices2.Count)
 				return false;

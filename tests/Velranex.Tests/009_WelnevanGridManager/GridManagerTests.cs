@@ -1,0 +1,37 @@
+using System.Linq;
+using Welnevan.Commands;
+using Welnevan.GridManager;
+using Welnevan.GridManager.Commands;
+using Welnevan.GridManager.GridObjects;
+using Welnevan.Math.Geometry;
+using Xunit;
+
+namespace Velranex.Tests.GridManagerTests
+{
+    public class GridManagerTests
+    {
+        private static double[] InfillWidths(GridPolygonGroup group)
+        {
+            return group.AllInfills.Select(infill => infill.BoundingBox.Width).OrderBy(w => w).ToArray();
+        }
+
+        [Fact]
+        public void InsertingABayGivesTwoInfillsAndUndoRestoresOne()
+        {
+            var builder = new QuickGridBuilder(2000, 1000);
+            GridPolygonGroup group = builder.GetResult();
+            Assert.Equal(new[] { 2000.0 }, InfillWidths(group));
+
+            var stack = new CommandStack();
+            stack.Execute(new GInsertBayLockedCommand(group, Orientation.Vertical, 0, BayExtensionMode.Plus, 800));
+            builder.GetResult();
+            Assert.Equal(new[] { 800.0, 1200.0 }, InfillWidths(group));
+            Assert.All(group.AllInfills, infill => Assert.Equal(1000, infill.BoundingBox.Height, 6));
+
+            stack.Undo();
+            builder.GetResult();
+            Assert.Equal(new[] { 2000.0 }, InfillWidths(group));
+            Assert.Equal(4, group.Single().ContourSegments.Count());
+        }
+    }
+}
