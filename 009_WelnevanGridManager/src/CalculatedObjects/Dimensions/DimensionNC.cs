@@ -38,6 +38,16 @@ namespace Welnevan.GridManager.CalculatedObjects.Dimensions {
 		Infills     = 4,
 		Overall     = 8,
 		Custom      = 16,
+		FIXED       = 32,
+
+		// The names other parts use for the same targets.
+		GridPolygon     = CenterLines,
+		InnerDimensions = CenterLines,
+		Divisions       = CenterLines,
+		Boundaries      = Overall,
+		equal_distributed_segments               = CenterLines,
+		profile_below_beams_limitations          = Profiles,
+		equal_distributed_segments_within_infills = Infills,
 	}
 
 }
