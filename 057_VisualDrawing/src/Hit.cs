@@ -112,6 +112,10 @@ namespace VisualDrawing
             Body = Rectangle,
             CurveShape = Rectangle,
             VisibleOnScreen = Rectangle,
+
+            // The names the CAD interop tools use.
+            Line = Edge,
+            Vertex = StartGismo,
         }
 
         /// <summary>

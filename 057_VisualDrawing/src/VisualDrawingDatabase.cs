@@ -49,7 +49,7 @@ namespace VisualDrawing
             Factory.Drawing = this;
             RenderStack = new TransformationStack2d(TransformationStack2d.TransformationType.Render);
             PickStack = new TransformationStack2d(TransformationStack2d.TransformationType.Pick);
-            ActualLayer = CreateEmptyLayer();
+            ActualLayer = DefaultLayerID = CreateEmptyLayer();
         }
 
         #region Properties
@@ -61,6 +61,11 @@ namespace VisualDrawing
         /// The layer and drawing priority that tools give the elements they create.
         /// </summary>
         public Guid ActualLayer { get; set; }
+
+        /// <summary>
+        /// The layer the drawing starts with.
+        /// </summary>
+        public Guid DefaultLayerID { get; }
         public int ActualDrawingPriority { get; set; }
 
         public Dictionary<Guid, VisualDrawingGroup> Groups => mGroups;

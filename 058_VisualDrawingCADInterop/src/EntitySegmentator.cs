@@ -4,6 +4,7 @@ using System.Linq;
 using Welnevan.Math;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.MathF.Extrusion;
+using VisualDrawing.CADInterop.Import.Dxf2;
 using WW.Cad.Model;
 using WW.Cad.Model.Entities;
 using WW.Math;

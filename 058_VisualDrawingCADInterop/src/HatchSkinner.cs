@@ -4,7 +4,7 @@ using Welnevan.ProductModeling.Extensions;
 using VisualDrawing.CADInterop.Export.Dxf2;
 using WW.Cad.Drawing;
 using WW.Cad.Model.Entities;
-using WW.Cad.Model.Entities.DxfHatch.BoundaryPath;
+using static WW.Cad.Model.Entities.DxfHatch.BoundaryPath;
 using WW.Math;
 
 namespace VisualDrawing.CADInterop

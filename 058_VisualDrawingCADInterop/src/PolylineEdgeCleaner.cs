@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Welnevan.Utils;
-using WW.Cad.Model.Entities.DxfHatch.BoundaryPath;
+using static WW.Cad.Model.Entities.DxfHatch.BoundaryPath;
 using WW.Math;
 using WW.Math.Geometry;
 

@@ -6,7 +6,6 @@ using System.Text;
 using Welnevan.Math;
 using Welnevan.Math.LinearAlgebra;
 using VisualDrawing.CADInterop.Export.Dxf2;
-using VisualDrawing.Core;
 using WW.Cad.Base;
 using WW.Cad.Drawing;
 using WW.Cad.IO;
@@ -68,7 +67,7 @@ namespace VisualDrawing.CADInterop
         #region Utility Functions to convert DXF-Objects
 
         /// <summary>Creates a new <typeparamref name="TResult"/> from the given <paramref name="source"/>.</summary>
-        public static TResult ConvertVertex<TResult>(IVertex2D source) where TResult : IVertex2D, new()
+        public static TResult ConvertVertex<TResult>(this IVertex2D source) where TResult : IVertex2D, new()
         {
             var vertex = new TResult();
             vertex.Position = source.Position;
@@ -83,7 +82,7 @@ namespace VisualDrawing.CADInterop
         /// A hatch boundary vertex carries only position and bulge, so the start and end widths of
         /// the source are dropped.
         /// </summary>
-        public static DxfHatch.BoundaryPath.Polyline.Vertex ConvertVertex(IVertex2D source)
+        public static DxfHatch.BoundaryPath.Polyline.Vertex ConvertVertex(this IVertex2D source)
         {
             return new DxfHatch.BoundaryPath.Polyline.Vertex
             {

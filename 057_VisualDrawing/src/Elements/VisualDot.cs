@@ -219,7 +219,9 @@ namespace VisualDrawing.Elements
 
         #region Inner Classes
 
-        public enum DotType {Circle = 0, FilledCircle = 1, Rectangle = 2, FilledRectangle = 3, X = 4, SmallCross = X};
+        public enum DotType {Circle = 0, FilledCircle = 1, Rectangle = 2, FilledRectangle = 3, X = 4, SmallCross = X,
+            // The names the CAD interop uses.
+            Star = X, RectangleAndCircle = X, BigDot = FilledCircle};
         #endregion
     }
 }

@@ -32,7 +32,18 @@ namespace VisualDrawing.Elements
 
             // The names the grid manager uses.
             Center = MiddleCenter,
-            MM = MiddleCenter
+            MM = MiddleCenter,
+
+            // The names the DXF import uses: top, middle and bottom (baseline) rows.
+            TLEFT = TopLeft,
+            TCENTER = TopCenter,
+            TRIGHT = TopRight,
+            MLEFT = MiddleLeft,
+            MCENTER = MiddleCenter,
+            MRIGHT = MiddleRight,
+            BLEFT = BottomLeft,
+            BCENTER = BottomCenter,
+            BRIGHT = BottomRight
         }
 
         #endregion

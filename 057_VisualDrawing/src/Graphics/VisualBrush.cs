@@ -67,7 +67,14 @@ namespace VisualDrawing.Graphics
 			DiagRight = ReversedDiagonal,
 			Grid = Stitch,
 			Image = Texture,
-			Bitmap = Texture
+			Bitmap = Texture,
+
+			// The names the CAD interop uses.
+			BackwardDiagonal = ReversedDiagonal,
+			DiagonalCross = DiagCross,
+			Crosshatch = Cross,
+			Hexagonal = Wave,
+			Default = Solid
 		}
 		#endregion
 

@@ -51,7 +51,13 @@ namespace VisualDrawing.Graphics
 			DashCustom = Custom,
 
 			// The name the grid manager uses.
-			Dashed = Dash
+			Dashed = Dash,
+
+			// The names the CAD interop uses.
+			Dash2 = DashDot,
+			Dash3 = DashDotDot,
+			Pattern = Custom,
+			Default = Solid
 		}
 		#endregion
 

@@ -4,11 +4,9 @@ using System.Linq;
 using Welnevan.Math.LinearAlgebra;
 using VisualDrawing.Elements;
 using System.Diagnostics.Contracts;
-using Welnevan.VisualDrawing.Consistency;
 using WW.Cad.Model.Entities;
 using WW.Math;
 #if(DEBUG)
-using Welnevan.VisualDrawing.Debugging;
 #endif
 namespace VisualDrawing.CADInterop.Commands
 {

@@ -1,5 +1,4 @@
 using Welnevan.Commands;
-using VisualDrawing.CADInterop.Mapping;
 using VisualDrawing.Commands;
 using WW.Actions;
 using WW.Cad.Drawing;

@@ -19,7 +19,8 @@ namespace Welnevan.Math.LinearAlgebra
         public double m21, m22, m23;
         public double m31, m32, m33;
 
-        public static readonly Matrix3x3 Identity = new Matrix3x3(1, 0, 0, 0, 1, 0, 0, 0, 1);
+        // Not readonly: callers pass it by ref, as they do ApproximateComparer.Default.
+        public static Matrix3x3 Identity = new Matrix3x3(1, 0, 0, 0, 1, 0, 0, 0, 1);
         public static readonly Matrix3x3 Zero = new Matrix3x3();
 
         #region Constructors

@@ -99,9 +99,12 @@ namespace Welnevan.MathF.Extrusion
     {
         public float AngleLimit { get; }
 
-        public SmoothByAngleLimit(float angleLimit)
+        /// <summary>
+        /// Callers give the angle in radians as a double.
+        /// </summary>
+        public SmoothByAngleLimit(double angleLimit)
         {
-            AngleLimit = angleLimit;
+            AngleLimit = (float)angleLimit;
         }
 
         public override bool[] GetSmoothMask(IList<Vect3> vertices, bool closed)

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Welnevan.FrameworkCore;
 using Welnevan.Math.LinearAlgebra;
 using VisualDrawing.Elements;
 using VisualDrawing.Graphics;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.Utils;
-using VisualDrawing.CADInterop.Export.Dxf2.Contracts;
 using VisualDrawing.Elements;
 using WW.Cad.Model;
 using WW.Cad.Model.Entities;

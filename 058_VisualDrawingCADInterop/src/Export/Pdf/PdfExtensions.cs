@@ -3,7 +3,6 @@ using System.Drawing.Printing;
 using System.IO;
 using System.Security.AccessControl;
 using Welnevan.Utils;
-using VisualDrawing.CADInterop.Export.DXF;
 using WW.Cad.Base;
 using WW.Cad.Drawing;
 using WW.Cad.IO;

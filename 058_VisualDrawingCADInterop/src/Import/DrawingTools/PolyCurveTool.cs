@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Welnevan.Math.LinearAlgebra;
-using Welnevan.Math.Logic;
 using VisualDrawing.Commands;
 using VisualDrawing.Elements;
 using VisualDrawing.Graphics;

@@ -1,6 +1,6 @@
 using ACTIVECONVERTERLib;
 using System.ComponentModel;
-using Welnevan.Utils.Obsolete.AppData;
+using static Welnevan.Utils.Obsolete.AppData;
 using VisualDrawing.CADInterop.Import.Dxf;
 using VisualDrawing.Graphics;
 

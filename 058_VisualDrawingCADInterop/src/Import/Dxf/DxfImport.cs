@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using Welnevan.Math;
 using Welnevan.Math.Geometry;
 using Welnevan.Math.LinearAlgebra;
-using Welnevan.Utility;
 using VisualDrawing.CADInterop.Import.Forms;
 using VisualDrawing.CADInterop.Import.Interfaces;
 using VisualDrawing.Elements;

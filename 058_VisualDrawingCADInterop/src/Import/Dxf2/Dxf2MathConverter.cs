@@ -63,7 +63,7 @@ namespace VisualDrawing.CADInterop.Import.Dxf2
         /// result is transposed, presumably to suit the row or column vector convention of
         /// Matrix3x3.
         /// </summary>
-        public static Matrix3x3 ToMatrix3x3(Matrix4D source)
+        public static Matrix3x3 ToMatrix3x3(this Matrix4D source)
         {
             return new Matrix3x3
             (

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using VisualDrawing.Elements;
 using System.Linq;
-using VisualDrawing.Elements.Measure;
 using Welnevan.Math;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.Math.Geometry;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using VisualDrawing.Elements;
-using WW.Cad.Model.Entities.DxfHatch.BoundaryPath;
+using static WW.Cad.Model.Entities.DxfHatch.BoundaryPath;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.MathF.Utils;
 using Welnevan.Math;
@@ -50,25 +50,25 @@ namespace VisualDrawing.CADInterop.Import.Dxf2
             {
                 Vect2 d = new Vect2(edge.MajorAxisEndPoint.X, edge.MajorAxisEndPoint.Y) - new Vect2(edge.Center.X, edge.Center.Y);
                 Curves.Add(Factory.GetVisualEllipticalArc(ActualLayerID, ActualDrawingPriority, CurrentOwner,
-                    transform: Matrix3x3.CreateRotation(Vect2.EnclosingAngleCounterClockwise(Vect2.UnitY, d) + Math.PI / 2),
-                    graphicsResource: CurrentResource,
-                    focus: new Vect2(edge.Center.X, edge.Center.Y),
-                    semimajor: d.Length / edge.MinorToMajorRatio,
-                    semiminor: d.Length,
-                    startangle: BaseMath.Rad2Deg(startAngle),
-                    sweepangle: BaseMath.Rad2Deg(endAngle)));
+                    Matrix3x3.CreateRotation(Vect2.EnclosingAngleCounterClockwise(Vect2.UnitY, d) + Math.PI / 2),
+                    CurrentResource,
+                    new Vect2(edge.Center.X, edge.Center.Y),
+                    d.Length / edge.MinorToMajorRatio,
+                    d.Length,
+                    BaseMath.Rad2Deg(startAngle),
+                    BaseMath.Rad2Deg(endAngle)));
             }
             else
             {
                 Vect2 d = new Vect2(edge.MajorAxisEndPoint.X, edge.MajorAxisEndPoint.Y) - new Vect2(edge.Center.X, edge.Center.Y);
                 Curves.Add(Factory.GetVisualEllipticalArc(ActualLayerID, ActualDrawingPriority, CurrentOwner,
-                    transform: Matrix3x3.CreateRotation(Vect2.EnclosingAngleCounterClockwise(Vect2.UnitX, d)),
-                    graphicsResource: CurrentResource,
-                    focus: new Vect2(edge.Center.X, edge.Center.Y),
-                    semimajor: d.Length,
-                    semiminor: d.Length * edge.MinorToMajorRatio,
-                    startangle: BaseMath.Rad2Deg(startAngle),
-                    sweepangle: BaseMath.Rad2Deg(endAngle)));
+                    Matrix3x3.CreateRotation(Vect2.EnclosingAngleCounterClockwise(Vect2.UnitX, d)),
+                    CurrentResource,
+                    new Vect2(edge.Center.X, edge.Center.Y),
+                    d.Length,
+                    d.Length * edge.MinorToMajorRatio,
+                    BaseMath.Rad2Deg(startAngle),
+                    BaseMath.Rad2Deg(endAngle)));
             }
         }
 
@@ -96,12 +96,12 @@ namespace VisualDrawing.CADInterop.Import.Dxf2
             Double endAngle = edge.CounterClockWise ? edge.EndAngle : -edge.EndAngle;
 
             Curves.Add(Factory.GetVisualSimpleArc(ActualLayerID, ActualDrawingPriority, CurrentOwner,
-            transform: Matrix3x3.Identity,
-            graphicsResource: CurrentResource,
-            start: new Vect2(edge.Center.X + edge.Radius * Math.Cos(startAngle), edge.Center.Y + edge.Radius * Math.Sin(startAngle)),
-            end: new Vect2(edge.Center.X + edge.Radius * Math.Cos(endAngle), edge.Center.Y + edge.Radius * Math.Sin(endAngle)),
-            center: new Vect2(edge.Center.X, edge.Center.Y),
-            CCW: edge.CounterClockWise));
+            Matrix3x3.Identity,
+            CurrentResource,
+            new Vect2(edge.Center.X + edge.Radius * Math.Cos(startAngle), edge.Center.Y + edge.Radius * Math.Sin(startAngle)),
+            new Vect2(edge.Center.X + edge.Radius * Math.Cos(endAngle), edge.Center.Y + edge.Radius * Math.Sin(endAngle)),
+            new Vect2(edge.Center.X, edge.Center.Y),
+            edge.CounterClockWise));
         }
 
         public void Visit(LineEdge edge)
@@ -112,10 +112,10 @@ namespace VisualDrawing.CADInterop.Import.Dxf2
         private void AddSegment(Vect2 start, Vect2 end)
         {
             Curves.Add(Factory.GetVisualLine(ActualLayerID, ActualDrawingPriority, CurrentOwner,
-            transform: Matrix3x3.Identity,
-            graphicsResource: CurrentResource,
-            start: start,
-            end: end));
+            Matrix3x3.Identity,
+            CurrentResource,
+            start,
+            end));
         }
 
         private Boolean TrySegmentateInto(SplineEdge spline, out List<Vect2> polyline)

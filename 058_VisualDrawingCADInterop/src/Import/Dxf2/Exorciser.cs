@@ -3,7 +3,6 @@ using WW.Cad.Model;
 using WW.Cad.Model.Entities;
 using WW.Cad.Model.Tables;
 using Welnevan.Math;
-using MathF;
 using WW.Math;
 
 namespace VisualDrawing.CADInterop.Import.Dxf2

@@ -165,9 +165,9 @@ namespace VisualDrawing.CADInterop.Import.Dxf2
         // The em height comes from the style's font family, not the text height of the entity.
         return new VisualFont(text.Style.FontFamily.Name,
           text.Style.FontFamily.GetEmHeight(text.Style.FontStyle),
-          bold: text.Style.FontStyle.HasFlag(System.Drawing.FontStyle.Bold),
-          italic: text.Style.FontStyle.HasFlag(System.Drawing.FontStyle.Italic),
-          underline: text.Style.FontStyle.HasFlag(System.Drawing.FontStyle.Underline));
+          text.Style.FontStyle.HasFlag(System.Drawing.FontStyle.Bold),
+          text.Style.FontStyle.HasFlag(System.Drawing.FontStyle.Italic),
+          text.Style.FontStyle.HasFlag(System.Drawing.FontStyle.Underline));
       }
       return null;
     }

@@ -417,14 +417,4 @@ namespace WW.Cad.Base
         }
     }
 
-    public static class Arrays
-    {
-        public static T[] Fill<T>(int count, T value)
-        {
-            var a = new T[count];
-            for (int i = 0; i < count; i++)
-                a[i] = value;
-            return a;
-        }
-    }
 }

@@ -2,7 +2,6 @@ using Welnevan.DebugUtils;
 using Welnevan.MathF.Extrusion;
 using Welnevan.ProductModeling;
 using Welnevan.ProductModeling.LegacyCMF;
-using Welnevan.Topology.Planar;
 using WW.Cad.Model.Entities;
 using WW.Math;
 using VisualDrawing.CADInterop;
