@@ -8,6 +8,8 @@ using System.Windows.Forms;
 
 namespace Welnevan.UIControls
 {
+    using Math = System.Math;
+
     /// <summary>
     /// A control representing an Accordion/Tree-like visual structure
     /// </summary>

@@ -12,6 +12,8 @@ using Welnevan.UIControls.Properties;
 
 namespace Welnevan.UIControls
 {
+    using Math = System.Math;
+
     /// <summary>
     /// Thumbnail list built around a ListViewEx, with a combo box to pick the view style. It also
     /// forwards mouse-wheel messages to the control under the pointer.

@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Welnevan.FrameworkCore;
 
 namespace Welnevan.UIControls
 {

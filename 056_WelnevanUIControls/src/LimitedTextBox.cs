@@ -5,6 +5,8 @@ using System.ComponentModel;
 
 namespace Welnevan.UIControls
 {
+	using Math = System.Math;
+
 	/// <summary>
 	/// Numeric text box that keeps its value within MinValue..MaxValue and only commits typed text
 	/// on Return or validation; rejected text is replaced by the last committed value.
@@ -41,7 +43,7 @@ namespace Welnevan.UIControls
 
 				else
 					return "" +
-						new string('#', 7) + "0.###";
+						new string('#', 7) + "0." + new string('#', DecimalPrecision);
 			}			
 		}
 		
@@ -126,7 +128,7 @@ namespace Welnevan.UIControls
 					throw new InvalidOperationException();
 
 				// An equal value returns early, so ValueChanged and the text refresh are skipped.
-				if ( m_doubleValue == value )
+				if ( EqualityCheck && m_doubleValue == value )
 					return;
 
 				if (value < m_minValue || value > m_maxValue)
@@ -153,7 +155,7 @@ namespace Welnevan.UIControls
 			get { return m_intValue; }
 			set 
 			{
-				if ( m_intValue == value )
+				if ( EqualityCheck && m_intValue == value )
 					return;
 
 				// The int is compared as a double against the limits, so fractional limits apply
@@ -174,6 +176,17 @@ namespace Welnevan.UIControls
 		{
 			Text = m_doubleValue.ToString(FormatString, CultureInfo.InvariantCulture);
 		}
+
+		/// <summary>
+		/// With the check on (the default), setting the value the box already holds changes
+		/// nothing and raises no ValueChanged.
+		/// </summary>
+		public bool EqualityCheck { get; set; } = true;
+
+		/// <summary>
+		/// The number of decimals a double value is shown with.
+		/// </summary>
+		public int DecimalPrecision { get; set; } = 3;
 
 		public bool OnlyInteger {
 			get { return m_fOnlyInteger; }

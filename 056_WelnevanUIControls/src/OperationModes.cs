@@ -1,0 +1,11 @@
+namespace Welnevan.UIControls
+{
+    /// <summary>
+    /// Whether a list view reports a double click on an item (DoubleClick) or not.
+    /// </summary>
+    public enum OperationModes
+    {
+        SingleClick,
+        DoubleClick
+    }
+}

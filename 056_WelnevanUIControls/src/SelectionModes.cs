@@ -1,0 +1,13 @@
+namespace Welnevan.UIControls
+{
+    /// <summary>
+    /// When a list view reports a selection change: whenever an item is selected (AlwaysOn), on
+    /// every change (OnDemand), or never (Off).
+    /// </summary>
+    public enum SelectionModes
+    {
+        AlwaysOn,
+        OnDemand,
+        Off
+    }
+}
