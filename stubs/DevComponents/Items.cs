@@ -14,6 +14,7 @@ namespace DevComponents.DotNetBar
         private Image _image;
         private bool _checked;
         private ToolStripDropDownItem _openView;
+        private bool _autoExpandOnClick;
 
         public Image Image
         {
@@ -26,11 +27,22 @@ namespace DevComponents.DotNetBar
         public eButtonStyle ButtonStyle { get; set; }
         public eButtonColor ColorTable { get; set; }
         public bool AutoCheckOnClick { get; set; }
-        public bool AutoExpandOnClick { get; set; }
         public Color ForeColor { get; set; } = Color.Empty;
         public Color HotForeColor { get; set; } = Color.Empty;
         public bool HotFontBold { get; set; }
         public int SubItemsExpandWidth { get; set; }
+
+        /// <summary>A click drops the sub-items down (else only the arrow beside the button does).</summary>
+        public bool AutoExpandOnClick
+        {
+            get { return _autoExpandOnClick; }
+            set
+            {
+                if (_autoExpandOnClick == value) return;
+                _autoExpandOnClick = value;
+                if (SubItems.Count > 0) StructureChanged();
+            }
+        }
 
         /// <summary>Width of the popup that shows the sub-items.</summary>
         public int PopupWidth { get; set; } = 150;
@@ -159,12 +171,10 @@ namespace DevComponents.DotNetBar
         }
     }
 
-    /// <summary>A check box (or radio button) item.</summary>
+    /// <summary>A check box item.</summary>
     public class CheckBoxItem : BaseItem
     {
         private bool _checked;
-
-        public eCheckBoxStyle CheckBoxStyle { get; set; }
 
         public bool Checked
         {
@@ -173,15 +183,6 @@ namespace DevComponents.DotNetBar
             {
                 if (_checked == value) return;
                 _checked = value;
-                if (value && CheckBoxStyle == eCheckBoxStyle.RadioButton && Owner != null)
-                {
-                    // Radio items in one container exclude each other.
-                    foreach (BaseItem other in Owner)
-                    {
-                        var radio = other as CheckBoxItem;
-                        if (radio != null && radio != this && radio.CheckBoxStyle == eCheckBoxStyle.RadioButton) radio.Checked = false;
-                    }
-                }
                 UpdateViews();
                 CheckedChanged?.Invoke(this, new CheckBoxChangeEventArgs());
             }
@@ -198,9 +199,8 @@ namespace DevComponents.DotNetBar
         internal override ToolStripItem CreateView(bool inMenu)
         {
             if (inMenu) return base.CreateView(true);
-            ButtonBase box = CheckBoxStyle == eCheckBoxStyle.RadioButton ? (ButtonBase)new RadioButton { AutoCheck = false } : new CheckBox { AutoCheck = false };
+            var box = new CheckBox { AutoCheck = false };
             box.BackColor = Color.Transparent;
-            box.AutoSize = true;
             box.Click += (s, e) => OnViewClick();
             return new ToolStripControlHost(box);
         }
@@ -212,16 +212,15 @@ namespace DevComponents.DotNetBar
             if (mi != null) mi.Checked = _checked;
             var host = v as ToolStripControlHost;
             if (host == null) return;
-            host.Control.Text = Text;
-            var cb = host.Control as CheckBox;
-            if (cb != null) cb.Checked = _checked;
-            var rb = host.Control as RadioButton;
-            if (rb != null) rb.Checked = _checked;
+            ((CheckBox)host.Control).Checked = _checked;
+            var size = host.Control.GetPreferredSize(Size.Empty);
+            host.AutoSize = false;
+            host.Size = new Size(size.Width, Math.Max(size.Height, host.Control.Font.Height + 6));
         }
 
         internal override void OnViewClick()
         {
-            Checked = CheckBoxStyle == eCheckBoxStyle.RadioButton || !Checked;
+            Checked = !Checked;
             RaiseClick();
         }
     }
