@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
 using Welnevan.AppFwExt.ProjectFramework;
-using Welnevan.Base;
-using Welnevan.Exceptions;
 using Welnevan.Serialization.Attributes;
 
 namespace Welnevan.Wireframe

@@ -34,7 +34,7 @@ namespace Welnevan.Wireframe
         /// </summary>
         public void Raise(int i)
         {
-            _autoIncremental = Math.Max(i, _autoIncremental);
+            _autoIncremental = System.Math.Max(i, _autoIncremental);
         }
 
         #endregion

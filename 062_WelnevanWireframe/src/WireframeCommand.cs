@@ -1,5 +1,4 @@
 using Welnevan.Commands;
-using Welnevan.Commands.Properties;
 
 namespace Welnevan.Wireframe
 {

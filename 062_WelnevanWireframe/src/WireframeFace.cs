@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using Welnevan.AppFwExt.ProjectFramework;
-using Welnevan.AppFwExt.SectionHandling;
 using Welnevan.Math;
 using Welnevan.Math.Geometry;
 using Welnevan.Math.LinearAlgebra;
-using Welnevan.Serialization.Engines.JSON.Attributes;
 using Welnevan.Serialization.Attributes;
 using Welnevan.ProductModeling;
 

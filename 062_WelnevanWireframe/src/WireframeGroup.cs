@@ -4,14 +4,11 @@ using System.Linq;
 using Welnevan.ProductModeling;
 using Welnevan.Math;
 using Welnevan.Serialization;
-using Welnevan.Serialization.Services;
 using Welnevan.Serialization.Attributes;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.Math.Geometry;
 using Welnevan.AppFwExt.ProjectFramework;
 using Welnevan.Wireframe.Queries;
-using Welnevan.Visualization;
-using Welnevan.Util;
 
 namespace Welnevan.Wireframe {
     [Serializable]

@@ -1,13 +1,11 @@
 using Welnevan.ProductModeling;
 using Welnevan.Math;
 using Welnevan.Serialization;
-using Welnevan.Serialization.Services;
 using Welnevan.Serialization.Attributes;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.Math.Geometry;
 using Welnevan.AppFwExt.ProjectFramework;
 using Welnevan.Wireframe.Queries;
-using Welnevan.Visualization;
 
 namespace Welnevan.Wireframe {
 	public class WireframeObject : WireframeGroup {

@@ -1,3 +1,4 @@
+using Welnevan.Math;
 using Welnevan.Math.Geometry;
 using Welnevan.ProductModeling;
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Welnevan.Math;
 using Welnevan.Math.Geometry;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.AppFwExt.ProjectFramework;

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using Welnevan.Base;
-using Welnevan.Exceptions;
 using Welnevan.Math;
 using Welnevan.Math.Geometry;
 using Welnevan.Math.LinearAlgebra;

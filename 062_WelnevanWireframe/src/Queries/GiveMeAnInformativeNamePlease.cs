@@ -8,6 +8,8 @@ namespace Welnevan.Wireframe.Queries
     [Flags]
     public enum GiveMeAnInformativeNamePlease
     {
+        None = 0,
+
         // Specifies: coords lies on inside of an edge.
         PointOnEdgeInside = 1,
 

@@ -358,5 +358,13 @@ namespace Welnevan.Math.LinearAlgebra
         {
             return string.Format(provider, "({0}; {1}; {2})", x, y, z);
         }
+
+        /// <summary>
+        /// The coordinates in the numeric format given, e.g. "0.##".
+        /// </summary>
+        public string ToString(string format)
+        {
+            return "(" + x.ToString(format, CultureInfo.InvariantCulture) + "; " + y.ToString(format, CultureInfo.InvariantCulture) + "; " + z.ToString(format, CultureInfo.InvariantCulture) + ")";
+        }
     }
 }

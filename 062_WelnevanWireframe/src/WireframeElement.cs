@@ -1,0 +1,151 @@
+using System;
+using System.Collections.Generic;
+using Welnevan.AppFwExt.ProjectFramework;
+using Welnevan.Math.Geometry;
+using Welnevan.ProductModeling;
+using Welnevan.Serialization.Attributes;
+
+namespace Welnevan.Wireframe
+{
+    /// <summary>
+    /// Base of vertices, edges and faces: the model the element was made for, the group it lies
+    /// in, its id, its wireframe resources, the covering planes it belongs to and the data that
+    /// the 3-D frame attaches to it. An element is attached while the model holds it (between its
+    /// Add*Impl and Remove*Impl).
+    /// </summary>
+    [Serializable]
+    public abstract class WireframeElement : WireframeComponent, IAlu3DWireframeElement, IWireframeResourceOwner
+    {
+        [Ref]
+        protected WireframeModel mModel;
+
+        [Ref]
+        protected WireframeGroup mGroup;
+
+        protected WireframeElementId mCustomId;
+
+        [WeakCollection(WeaknessMode.ContainsStrong)]
+        protected List<CoveringPlane> mCoveringPlanes = new List<CoveringPlane>();
+
+        protected WireframeResourceCollection mResourceCollection;
+
+        protected IProjectElement mAlu3DData;
+
+        [Skip]
+        private bool mIsAttached;
+
+        protected internal WireframeElement()
+        {
+            mResourceCollection = new WireframeResourceCollection();
+        }
+
+        protected WireframeElement(WireframeModel pModel, IViewContext pViewContext, string pCustomId)
+            : base(pViewContext)
+        {
+            mModel = pModel;
+            mCustomId = new WireframeElementId(pCustomId, pModel == null ? 0 : pModel.ElementIdProvider.NewId());
+            mResourceCollection = new WireframeResourceCollection();
+        }
+
+        #region Properties
+
+        public WireframeModel Model => mModel;
+
+        public bool IsAttached => mIsAttached;
+
+        public WireframeElementId CustomId => mCustomId;
+
+        /// <summary>
+        /// Setting another group moves the element through an undoable SetGroupCommand of its
+        /// model; without a model the group is only recorded.
+        /// </summary>
+        public WireframeGroup Group
+        {
+            get { return mGroup; }
+            set
+            {
+                if (value == mGroup)
+                {
+                    return;
+                }
+                if (mModel == null)
+                {
+                    SetGroupImpl(value);
+                }
+                else
+                {
+                    mModel.Execute(new SetGroupCommand(this, value));
+                }
+            }
+        }
+
+        public IEnumerable<CoveringPlane> CoveringPlanes => mCoveringPlanes;
+
+        public WireframeResourceCollection ResourceCollection
+        {
+            get { return mResourceCollection; }
+            set { mResourceCollection = value; }
+        }
+
+        WireframeResourceCollection IWireframeResourceOwner.WireframeResourceCollection
+        {
+            get { return mResourceCollection; }
+            set { mResourceCollection = value; }
+        }
+
+        public IProjectElement Alu3DData
+        {
+            get { return mAlu3DData; }
+            set { mAlu3DData = value; }
+        }
+
+        public abstract AABB3 BoundingBox { get; }
+
+        #endregion
+
+        #region Internal links
+
+        internal void SetGroupImpl(WireframeGroup pGroup)
+        {
+            mGroup = pGroup;
+        }
+
+        internal void SetAttached(bool pAttached)
+        {
+            mIsAttached = pAttached;
+        }
+
+        internal void AddCoveringPlaneRef(CoveringPlane pPlane)
+        {
+            mCoveringPlanes.Add(pPlane);
+        }
+
+        internal void RemoveCoveringPlaneRef(CoveringPlane pPlane)
+        {
+            mCoveringPlanes.Remove(pPlane);
+        }
+
+        #endregion
+
+        #region Copy
+
+        protected override void DeepCopyFrom(WireframeComponent other, DuplicationContext context)
+        {
+            base.DeepCopyFrom(other, context);
+            var element = (WireframeElement)other;
+            var settings = WireframeDuplicationUtils.GetWireframeDuplicationSettings(context);
+
+            mModel = context.Duplicate(element.mModel);
+            mGroup = context.Duplicate(element.mGroup);
+            mCustomId = element.mCustomId;
+            mCoveringPlanes = context.Duplicate(element.mCoveringPlanes);
+            mIsAttached = element.mIsAttached;
+            mResourceCollection = settings.DuplicateWireframeResources
+                ? GetWireframeDuplicationFactory(context).GetDuplicateResource(element, context)
+                : element.mResourceCollection;
+            mAlu3DData = settings.DuplicateAlu3DData ? context.Duplicate(element.mAlu3DData) : element.mAlu3DData;
+        }
+
+        #endregion
+    }
+}
