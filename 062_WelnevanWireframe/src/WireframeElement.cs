@@ -79,6 +79,8 @@ namespace Welnevan.Wireframe
             }
         }
 
+        public bool IsGrouped => mGroup != null;
+
         public IEnumerable<CoveringPlane> CoveringPlanes => mCoveringPlanes;
 
         public WireframeResourceCollection ResourceCollection

@@ -303,6 +303,10 @@ namespace Welnevan.Wireframe
                 throw new WireframeException("No operation is running.");
             EndOperationPre();
             WireframeGroup group = mOperationGroup;
+            if ((pTasks & EndOperationTasks.DetectEdgeIntersections) != 0)
+            {
+                DetectEdgeIntersections();
+            }
             if ((pTasks & (EndOperationTasks.DetectFaces | EndOperationTasks.DetectFacesAlsoOnUnchangedEdges)) != 0)
             {
                 DetectFaces(group, (pTasks & EndOperationTasks.DetectFacesAlsoOnUnchangedEdges) != 0);
@@ -316,6 +320,8 @@ namespace Welnevan.Wireframe
             if ((pTasks & EndOperationTasks.UpdateCoveringPlanes) != 0)
             {
                 group.InvalidateCoveringPlanes();
+                if (!LazyCoveringPlaneEvaluation)
+                    group.ForceUpdateCoveringPlanes();
             }
             Execute(new EndOperationCommand(this));
         }
@@ -406,8 +412,7 @@ namespace Welnevan.Wireframe
             Execute(new AddVertexCommand(vertex, this));
             vertex.Group = group;
 
-            WireframeEdge edge = group.AllEdges.FirstOrDefault(e => e.Segment.ContainsPointInside(pCoords, ref Apx));
-            if (edge != null)
+            foreach (WireframeEdge edge in group.AllEdges.Where(e => e.Segment.ContainsPointInside(pCoords, ref Apx)).ToList())
                 SplitEdge(edge, vertex);
             return vertex;
         }
@@ -616,7 +621,7 @@ namespace Welnevan.Wireframe
                 RemoveFace(face);
         }
 
-        public void RemoveFace(WireframeFace pFace)
+        public virtual void RemoveFace(WireframeFace pFace)
         {
             foreach (WireframeFace hole in pFace.Holes.ToList())
                 Execute(new RemoveHoleCommand(hole, this));
@@ -629,7 +634,7 @@ namespace Welnevan.Wireframe
         /// <summary>
         /// Removes the edge with the faces on it; its vertices stay.
         /// </summary>
-        public void RemoveEdge(WireframeEdge pEdge)
+        public virtual void RemoveEdge(WireframeEdge pEdge)
         {
             foreach (WireframeFace face in pEdge.AllFaces.ToList())
                 RemoveFace(face);
@@ -642,7 +647,7 @@ namespace Welnevan.Wireframe
         /// <summary>
         /// Removes the vertex with its edges and faces.
         /// </summary>
-        public void RemoveVertex(WireframeVertex pVertex)
+        public virtual void RemoveVertex(WireframeVertex pVertex)
         {
             foreach (WireframeEdge edge in pVertex.AllEdges.ToList())
                 RemoveEdge(edge);
@@ -700,6 +705,20 @@ namespace Welnevan.Wireframe
             WireframeEdge joined = FindEdgeUndirected(a, b) ?? AddNewEdge(a, b, null, group ?? CurrentGroup);
             if (hidden)
                 HideEdge(joined, true);
+        }
+
+        public void RemoveSegmentedArc(WireframeSegmentedArc pArc)
+        {
+            Execute(new RemoveSegmentedArcCommand(pArc, this));
+        }
+
+        /// <summary>
+        /// Removes the group's subgroups with their elements; the group keeps its own.
+        /// </summary>
+        public void ClearGroupHierarchy(WireframeGroup pGroup)
+        {
+            foreach (WireframeGroup subGroup in pGroup.SubGroups.ToList())
+                RemoveGroup(subGroup);
         }
 
         /// <summary>
@@ -788,6 +807,14 @@ namespace Welnevan.Wireframe
             Execute(new MoveVerticesImplCommand(pVertices, pOffsets, this));
         }
 
+        /// <summary>
+        /// Turns the vertices about the vertical axis through the center.
+        /// </summary>
+        public void RotateVertices(IEnumerable<WireframeVertex> pVertices, double pAngle, Vect3 pCenter)
+        {
+            TransformVertices(pVertices, Matrix4x4.CreateTranslation(-1 * pCenter) * Matrix4x4.CreateRotationZ(pAngle) * Matrix4x4.CreateTranslation(pCenter));
+        }
+
         public void TransformVertices(IEnumerable<WireframeVertex> pVertices, Matrix4x4 pTransform)
         {
             foreach (WireframeVertex vertex in pVertices.ToList())
@@ -836,6 +863,72 @@ namespace Welnevan.Wireframe
         }
 
         #endregion
+
+        /// <summary>
+        /// Splits the edges of the current group where they cross, as AddEdge does for a new edge;
+        /// edges can come to cross when vertices move.
+        /// </summary>
+        public void DetectEdgeIntersections()
+        {
+            List<WireframeEdge> edges = CurrentGroup.AllEdges.ToList();
+            var crossings = new List<Vect3>();
+            for (int i = 0; i < edges.Count; i++)
+            {
+                for (int j = i + 1; j < edges.Count; j++)
+                {
+                    LineSegment3 a = edges[i].Segment, b = edges[j].Segment;
+                    Intersection crossing = a.Intersect(b);
+                    if (crossing.IntersectionType != IntersectionType.Point)
+                        continue;
+                    Vect3 point = crossing.GetVect3();
+                    if (a.ContainsPointInside(point, ref Apx) || b.ContainsPointInside(point, ref Apx))
+                        crossings.Add(point);
+                }
+            }
+            foreach (Vect3 point in crossings)
+                AddVertex(point);
+        }
+
+        /// <summary>
+        /// Joins the collinear edges that meet at a vertex of no other edge and no face in the
+        /// current group into one edge.
+        /// </summary>
+        public void MergeEdgesInCommonLine()
+        {
+            foreach (WireframeVertex vertex in CurrentGroup.Verts.ToList())
+                TryCollapse(vertex);
+        }
+
+        /// <summary>
+        /// Whether EndOperation leaves covering planes invalid, to be rebuilt on their next use,
+        /// or rebuilds them at once.
+        /// </summary>
+        public bool LazyCoveringPlaneEvaluation { get; set; } = true;
+
+        public void InvalidateAllCoveringPlanes()
+        {
+            foreach (WireframeGroup group in AllGroups)
+                group.InvalidateCoveringPlanes();
+        }
+
+        /// <summary>
+        /// Takes the views of the group and its elements out of the displays.
+        /// </summary>
+        public void DisableViewsFor(WireframeGroup pGroup)
+        {
+            pGroup.DeactivateViews(true);
+        }
+
+        /// <summary>
+        /// Forgets the state of operations that were left open: the operation stacks and the
+        /// edges recorded for face detection.
+        /// </summary>
+        public void ClearOperationHistory()
+        {
+            mPreOperations.Clear();
+            mOperationGroups.Clear();
+            mChangedEdges.Clear();
+        }
 
         #region Finding elements
 
