@@ -436,6 +436,21 @@ namespace Welnevan.GridManager
             return _detailedDimensions.TryGetValue(orientation, out dimension) ? dimension : null;
         }
 
+        /// <summary>
+        /// Draws the views of the objects of the given entities on the device; nothing without a
+        /// view manager.
+        /// </summary>
+        public void RenderObjects(GMEntities entities, VisualDrawing.Graphics.VisualDrawingDevice device)
+        {
+            if (ViewManager == null)
+                return;
+            foreach (GridObjectView view in ViewManager.GetViews(GMViewTypes.All, entities))
+            {
+                foreach (var element in view.DrawingElements)
+                    element.Draw(device);
+            }
+        }
+
         #endregion
 
         #region Synchronization

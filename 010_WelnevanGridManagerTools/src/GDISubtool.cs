@@ -20,7 +20,7 @@ namespace Welnevan.GridManager.Tools
 
         public delegate void ModelChangedDelegate(object info);
         public event ModelChangedDelegate ModelChanged;
-        protected virtual void NotifyModelChanged(object info)
+        protected virtual void NotifyModelChanged(object info = null)
         {
             if (ModelChanged != null)
                 ModelChanged(info);

@@ -7,7 +7,6 @@ using Welnevan.Math.Geometry;
 using Welnevan.Math.LinearAlgebra;
 using GdiDrawingControl;
 using Welnevan.GridManager.GridObjects;
-using Welnevan.GridManager.GridObjects.Core;
 using VisualDrawing.Graphics;
 
 namespace Welnevan.GridManager.Tools

@@ -7,7 +7,6 @@ using Welnevan.Math;
 using Welnevan.Math.Geometry;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.GridManager.GridObjects;
-using Welnevan.GridManager.GridObjects.Core;
 using Welnevan.GridManager.ViewManagement;
 using VisualDrawing;
 

@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using Welnevan.Commands;
 using Welnevan.GridManager.Commands;
 using Welnevan.GridManager.GridObjects;
-using Welnevan.GridManager.GridObjects.Core;
 using VisualDrawing;
 
 namespace Welnevan.GridManager.Tools

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Welnevan.GridManager.GridObjects;
-using Welnevan.GridManager.GridObjects.Core;
 using VisualDrawing;
 
 namespace Welnevan.GridManager.Tools

@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using Welnevan.GridManager.Commands;
 using Welnevan.GridManager.GridObjects;
-using Welnevan.GridManager.GridObjects.Core;
 using Welnevan.Math.Geometry;
 using Welnevan.Math.LinearAlgebra;
 using VisualDrawing;

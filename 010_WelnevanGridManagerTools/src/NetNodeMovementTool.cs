@@ -131,7 +131,7 @@ namespace Welnevan.GridManager.Tools {
 
       // Net nodes are left out of the snap targets, so the node being dragged cannot snap to
       // itself or to other nodes.
-      Intersection inters = GridPolygonGroup.Snap( MouseposWorld, GMEntities.All-GMEntities.NetNode, SnapRangeInWorld );
+      Intersection inters = GridPolygonGroup.Snap( MouseposWorld, GMEntities.All & ~GMEntities.NetNode, SnapRangeInWorld );
       if (inters == IntersectionType.Intersection) {
         _snapped = true;
         _snapPointWorld = inters.GetVect2();
@@ -170,7 +170,7 @@ namespace Welnevan.GridManager.Tools {
           }
           Vect2 posCtrl = mControl.Device.TransformToDevice.HomogeneTransform( _snapPointWorld );
           using (Graphics g = Graphics.FromHdc( ((GdiDrawingControl.GdiDrawingDevice)Device).Hdc )) {
-            Rectangle r = new Rectangle( (int)posCtrl.x - cfgFeedbackRadius, (int)posCtrl.y - cfgFeedbackRadius,
+            System.Drawing.Rectangle r = new System.Drawing.Rectangle( (int)posCtrl.x - cfgFeedbackRadius, (int)posCtrl.y - cfgFeedbackRadius,
                 cfgFeedbackRadius * 2, cfgFeedbackRadius * 2 );
             g.DrawEllipse( cfgFeedbackPen, r );
             mFeedbackDrawer.DrawHDynamicDimensionLines( GridPolygonGroup, _snapPointWorld.y, g );

@@ -7,7 +7,6 @@ using Welnevan.GridManager.Commands;
 using System.Windows.Forms;
 using Welnevan.Math.Geometry;
 using System.Drawing;
-using VisualDrawing.Util;
 
 namespace Welnevan.GridManager.Tools {
   /// <summary>

@@ -9,9 +9,7 @@ using System.Drawing;
 using Welnevan.GridManager.GridObjects;
 using Welnevan.GridManager.Descriptors;
 using Welnevan.GridManager.Commands;
-using VisualDrawing.Util;
 using Welnevan.GridManager.Tools.Dialogs;
-using Welnevan.GridManager.Model;
 using Orientation = Welnevan.Math.Geometry.Orientation;
 
 namespace Welnevan.GridManager.Tools {

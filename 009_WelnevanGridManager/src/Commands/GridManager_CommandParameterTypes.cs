@@ -5,7 +5,9 @@ namespace Welnevan.GridManager.Commands {
 	/// </summary>
 	public enum ChainingMode { LockOutlineOnlyOne = 0, LockOutlineShiftOtherDivisions = 1, UnlockedShiftOtherDivisions = 2, NoChain = 3 }
 
-	public enum BayExtensionMode { Minus = 0, Center = 1, Plus = 2 }
+	public enum BayExtensionMode { Minus = 0, Center = 1, Plus = 2,
+		// The names the grid manager tools use: the start (Minus) or end (Plus) of the bay moves.
+		Start = Minus, End = Plus }
 	public enum BayExtensionModeFilter {
 		None  = 0,
 		Minus = 1,
@@ -15,6 +17,13 @@ namespace Welnevan.GridManager.Commands {
 		/// side.
 		/// </summary>
 		Both  = 3,
+
+		// The names the grid manager tools use.
+		Start = Minus,
+		End = Plus,
+		ShiftToMinus = Minus,
+		ShiftToPlus = Plus,
+		Center = Both,
 	}
 
 }

@@ -38,6 +38,34 @@ namespace Welnevan.GridManager.GridObjects
             get { return BayEnd - BayStart; }
         }
 
+        /// <summary>
+        /// The bay end at the given position follows a dragged net component; the bay itself
+        /// keeps its size until the move is executed.
+        /// </summary>
+        public void BeginFeedback(double pMovedPosition)
+        {
+            FeedbackPosition = pMovedPosition;
+            FeedbackOffset = 0;
+        }
+
+        public void Feedback(double pOffset)
+        {
+            FeedbackOffset = pOffset;
+        }
+
+        public void EndFeedback()
+        {
+            FeedbackPosition = double.NaN;
+            FeedbackOffset = 0;
+        }
+
+        /// <summary>
+        /// The position of the dragged end, NaN outside a feedback move, and how far it is dragged.
+        /// </summary>
+        public double FeedbackPosition { get; private set; } = double.NaN;
+
+        public double FeedbackOffset { get; private set; }
+
         public override GMEntities EntityType
         {
             get { return Orientation == Orientation.Horizontal ? GMEntities.HorizontalBayHandles : GMEntities.VerticalBayHandles; }

@@ -23,6 +23,11 @@ namespace Welnevan.GridManager.GridObjects
         protected ApproximateComparer Apx;
 
         public abstract GMEntities EntityType { get; }
+
+        /// <summary>
+        /// The entities that carry wireframe resources.
+        /// </summary>
+        public const GMEntities AllGridPolygonResources = GMEntities.NetNodes | GMEntities.Segments | GMEntities.Infills;
         public GridPolygonGroup OwnerGroup { get; private set; }
 
         public IEnumerable<GridObjectView> ProfiledViews

@@ -12,7 +12,9 @@ namespace Welnevan.GridManager.GridObjects {
 	/// Fixed and Movable are distinct values; the zero value is the hidden state and is what a
 	/// default field holds.
 	/// </summary>
-	public enum NCClass { Invisble = 0, Fixed = 1, Movable = 2 }
+	public enum NCClass { Invisble = 0, Fixed = 1, Movable = 2,
+		// The names the grid manager tools use for a movable line.
+		XNetComponent = Movable, Circ = Movable }
 
 	/// <summary>
 	/// An object located by a single coordinate along its orientation.

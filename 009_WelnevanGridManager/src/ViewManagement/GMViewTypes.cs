@@ -32,6 +32,26 @@ namespace Welnevan.GridManager.ViewManagement {
 		/// <summary>
 		/// Covers every bit up to 0x800; a new layer above that must also be added here.
 		/// </summary>
-		All = 0xFFF
+		All = 0xFFF,
+
+		// The names the grid manager tools use.
+		Drawing = SegmentCenterLines,
+		Profile = SegmentProfiles,
+		Quadrangle = SegmentCenterLines | SegmentProfiles,
+		ResourceViews = AllBasicViews | NetNodes,
+		Editing = All
+	}
+
+	/// <summary>
+	/// The view sets the grid manager tools name under this class.
+	/// </summary>
+	public static class GMGeomViewTypes {
+		public const GMViewTypes All = GMViewTypes.All;
+
+		/// <summary>
+		/// The views shown while a net component is dragged: the basic views and the net
+		/// components.
+		/// </summary>
+		public const GMViewTypes FGeomViews = GMViewTypes.AllBasicViews | GMViewTypes.NetComponents;
 	}
 }

@@ -1,6 +1,5 @@
 using Welnevan.Commands;
 using Welnevan.GridManager.GridObjects;
-using Welnevan.GridManager.Tools.GridManagerTools;
 using Welnevan.GridManager.ViewManagement;
 using VisualDrawing;
 using System.Windows.Forms;

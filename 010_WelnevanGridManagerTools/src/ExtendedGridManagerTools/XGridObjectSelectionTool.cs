@@ -4,9 +4,9 @@ using System.Windows.Forms;
 using Welnevan.GridManager.Commands;
 using Welnevan.GridManager.GridObjects;
 using Welnevan.GridManager.ViewManagement;
-using Welnevan.GridManager.Visualization;
 using Welnevan.GridManager.CalculatedObjects;
 using Welnevan.Math.LinearAlgebra;
+using VisualDrawing;
 
 namespace Welnevan.GridManager.Tools.ExtendedGridManagerTools
 {

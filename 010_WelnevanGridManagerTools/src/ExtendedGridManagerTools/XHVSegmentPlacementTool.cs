@@ -4,11 +4,9 @@ using Welnevan.GridManager.Commands;
 using Welnevan.GridManager.GridObjects;
 using Welnevan.GridManager.ViewManagement;
 using Welnevan.GridManager.Tools.Dialogs;
-using Welnevan.GridManager.Visualization;
 using Welnevan.Math.Geometry;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.GridManager.CalculatedObjects;
-using Welnevan.Geometric.Polygons;
 
 namespace Welnevan.GridManager.Tools.ExtendedGridManagerTools
 {

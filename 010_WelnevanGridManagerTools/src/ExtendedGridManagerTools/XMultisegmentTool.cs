@@ -262,7 +262,7 @@ namespace Welnevan.GridManager.Tools.ExtendedGridManagerTools
 
                                 if (_segmentsOrientation == null)
                                 {
-                                    this.FeedbackDrawer.DrawReferenceLinesToSegments(_lastHoveredGridPolygon, null, this._snapPointWorld, gr);
+                                    this.FeedbackDrawer.DrawReferenceLinesToSegments(_lastHoveredGridPolygon, null, this._snapPointWorld, gr, Orientation.Horizontal);
 
                                     this.FeedbackDrawer.DrawReferenceLinesToSegments(_lastHoveredGridPolygon, null, this._snapPointWorld, gr, Orientation.Vertical);
                                 }

@@ -2,7 +2,6 @@ using Welnevan.GridManager.Commands;
 using Welnevan.GridManager.Descriptors;
 using Welnevan.GridManager.GridObjects;
 using Welnevan.GridManager.Tools.Dialogs;
-using Welnevan.GridManager.Tools.GridManagerTools;
 using Welnevan.GridManager.ViewManagement;
 using Welnevan.Math;
 using Welnevan.Math.Geometry;

@@ -74,7 +74,7 @@ namespace Welnevan.GridManager.Tools.ExtendedGridManagerTools
 			base.DrawFeedback();
 			// The preview is skipped while no descriptor exists or it reports itself invalid, for
 			// example before the end point is placed.
-			if (!_isInside || _descriptor == null || _state == State.Nothing || !_descriptor.IsValid ) { return; }
+			if (!_isInside || _descriptor == null || _state == State.Inactive || !_descriptor.IsValid ) { return; }
 			using (var g = GetGraphics()) {
                 FeedbackDrawer.DrawSegmentFeedback(GpGroup, _descriptor.Lines, g);
 			}

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 
 using Welnevan.GridManager.GridObjects;
 using Welnevan.Math.LinearAlgebra;
-using Welnevan.GridManager.Tools.GridManagerTools;
 using Welnevan.GridManager.ViewManagement;
 using Welnevan.GridManager.Commands;
 using Welnevan.GridManager.Tools.Dialogs;

@@ -11,7 +11,6 @@ using Welnevan.GridManager.Commands;
 using Welnevan.GridManager.Descriptors;
 using Welnevan.GridManager.Tools.Dialogs;
 using Welnevan.GridManager.ViewManagement;
-using Welnevan.GridManager.GraphicsFramework;
 
 using Welnevan.GridManager.Tools;
 

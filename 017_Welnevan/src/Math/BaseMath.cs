@@ -80,6 +80,11 @@ namespace Welnevan.Math
         public static bool NearZero( this double d, double eps ) { return System.Math.Abs( d ) < eps; }
 
         /// <summary>
+        /// Zero within the default comparer's tolerance.
+        /// </summary>
+        public static bool IsZero( this double d ) { return ApproximateComparer.Default.IsZero( d ); }
+
+        /// <summary>
         /// Deprecated!
         /// </summary>
         [System.Obsolete("Use ApproximateComparer.IsZero()!")]

@@ -32,6 +32,9 @@ namespace Welnevan.Math.Geometry
 		LineSegment2 = LineSegment,
 		Segment = LineSegment,
 		Duplicate = Arc,
+		Intersection = Point,
+		Intersects = Point,
+		PointIntersection = Point,
 	}
 
 	[Flags]

@@ -6,6 +6,9 @@ namespace Welnevan.Math.Geometry
 	public enum LeftRight
 	{
 		Left,
-		Right
+		Right,
+
+		// The name the grid manager tools use.
+		LEFT = Left
 	}
 }

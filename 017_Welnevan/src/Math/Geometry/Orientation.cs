@@ -6,6 +6,11 @@ namespace Welnevan.Math.Geometry
 	public enum Orientation
 	{
 		Horizontal,
-		Vertical
+		Vertical,
+
+		// The names the grid manager tools use.
+		HORIZONTAL = Horizontal,
+		VERTICAL = Vertical,
+		Horziontal = Horizontal
 	}
 }

@@ -6,6 +6,9 @@ namespace Welnevan.Math.Geometry
 	public enum TopBottom
 	{
 		Top,
-		Bottom
+		Bottom,
+
+		// The name the grid manager tools use.
+		BOT = Bottom
 	}
 }
