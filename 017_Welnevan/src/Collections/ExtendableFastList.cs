@@ -42,6 +42,11 @@ namespace Welnevan.Collections
             _items[_count++] = item;
         }
 
+        public void Add(params T[] items)
+        {
+            AddArray(items);
+        }
+
         public void AddArray(T[] items)
         {
             EnsureCapacity(_count + items.Length);

@@ -27,6 +27,11 @@ namespace Welnevan.Utils
             Global.Info(msg, args);
         }
 
+        public static void Debug(string msg, params object[] args)
+        {
+            Global.Debug(msg, args);
+        }
+
         public static void Flush()
         {
             System.Diagnostics.Trace.Flush();

@@ -8,7 +8,6 @@ using Welnevan.Math.LinearAlgebra;
 using Welnevan.MathF;
 using Welnevan.MathF.Geometry;
 using Welnevan.MathF.LinearAlgebra;
-using Welnevan.ProductModeling.Annotations;
 
 namespace Welnevan.VisualModeler3.Presentation
 {

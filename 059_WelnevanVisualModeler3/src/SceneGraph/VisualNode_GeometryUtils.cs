@@ -16,9 +16,16 @@ namespace Welnevan.VisualModeler3.SceneGraph
         /// Evaluates the parametric objects and primitives of the subtree that changed, and their
         /// bounding boxes when asked. SceneDefaults takes the scene's model elements.
         /// </summary>
-        public static void EvaluateSubtree(VisualNode node, bool evalBoundingBoxes = true, ModelElements modelElements = ModelElements.SceneDefaults)
+        public static void EvaluateSubtree(this VisualNode node, bool evalBoundingBoxes = true, ModelElements modelElements = ModelElements.SceneDefaults)
         {
-            var scene = node as VisualScene ?? node.Scene;
+            EvaluateSubtree(node, node as VisualScene ?? node.Scene, evalBoundingBoxes, modelElements);
+        }
+
+        /// <summary>
+        /// As above, for a node that is not (yet) part of the scene whose library evaluates it.
+        /// </summary>
+        public static void EvaluateSubtree(this VisualNode node, VisualScene scene, bool evalBoundingBoxes = true, ModelElements modelElements = ModelElements.SceneDefaults)
+        {
             if (modelElements == ModelElements.SceneDefaults)
                 modelElements = scene.ModelElements;
             var context = new EvaluationContext(scene, true, true, evalBoundingBoxes, true, modelElements);

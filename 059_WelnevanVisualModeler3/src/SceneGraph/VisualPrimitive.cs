@@ -69,6 +69,14 @@ namespace Welnevan.VisualModeler3.SceneGraph
         {
         }
 
+        /// <summary>
+        /// Evaluates the geometry of a parametric primitive; no other primitive can.
+        /// </summary>
+        public void EvaluateGeometry(PrimitiveEvaluationContext context)
+        {
+            ((IParametricPrimitive) this).EvaluateGeometry(context);
+        }
+
         public void BindMaterialParameters(params IVisualMaterial[] materials)
         {
             Appearance.BindMaterials(materials);

@@ -25,7 +25,7 @@ namespace Welnevan.VisualModeler3.Utils
                 }
                 return result;
             }
-            return overlayPolyLine2D.Points.ToVect2Array();
+            return Vect2F.ToVect2Array(overlayPolyLine2D.Points);
         }
 
         /// <summary>

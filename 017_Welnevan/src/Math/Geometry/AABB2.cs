@@ -55,6 +55,7 @@ namespace Welnevan.Math.Geometry
 
         public double Width { get { return Max.x - Min.x; } }
         public double Height { get { return Max.y - Min.y; } }
+        public double Area { get { return Width * Height; } }
         public Vect2 Size { get { return Max - Min; } }
         public Vect2 Center { get { return (Min + Max) * 0.5; } }
         public double AverageSize { get { return (Width + Height) * 0.5; } }

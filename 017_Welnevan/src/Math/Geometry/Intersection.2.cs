@@ -25,6 +25,9 @@ namespace Welnevan.Math.Geometry
 		Intersecting = Point,
 		Single = Point,
 		SingleIntersection = Point,
+		PointIntersection = Point,
+		Intersection = Point,
+		IntersectionWithZero = Point,
 	}
 
 	[Flags]

@@ -96,6 +96,16 @@ namespace Welnevan.MathF.Geometry
         public bool Contains(AABB2F other) { return Contains(other.Min) && Contains(other.Max); }
 
         /// <summary>
+        /// True when p lies in the box grown by eps on every side.
+        /// </summary>
+        public bool Contains(Vect2F p, float eps)
+        {
+            return p.x >= Min.x - eps && p.x <= Max.x + eps && p.y >= Min.y - eps && p.y <= Max.y + eps;
+        }
+
+        public bool Intersect(ref AABB2F other) { return Intersect(other); }
+
+        /// <summary>
         /// True when both ends of the segment lie in the box, grown by the tolerance.
         /// </summary>
         public bool ContainsSegment(LineSegment2 segment, ref ApproximateComparerF apx)

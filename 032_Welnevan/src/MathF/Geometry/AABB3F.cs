@@ -33,6 +33,11 @@ namespace Welnevan.MathF.Geometry
         /// <summary>
         /// The box around the points; no points give Invalid.
         /// </summary>
+        /// <summary>
+        /// The box around the vertices' positions.
+        /// </summary>
+        public AABB3F(IEnumerable<VertexPNT> vertices) : this(vertices.Select(v => v.Position)) { }
+
         public AABB3F(IEnumerable<Vect3F> points)
         {
             Min = Invalid.Min;
@@ -83,6 +88,14 @@ namespace Welnevan.MathF.Geometry
             return a;
         }
 
+        public static AABB3F Union(IEnumerable<AABB3F> boxes)
+        {
+            var result = Invalid;
+            foreach (var box in boxes)
+                result.UnionWith(box);
+            return result;
+        }
+
         /// <summary>
         /// True when the boxes overlap or touch.
         /// </summary>
@@ -109,6 +122,8 @@ namespace Welnevan.MathF.Geometry
         {
             return new AABB3F(m.HomogeneTransformAll(Corners));
         }
+
+        public AABB3F Transform(ref Matrix4F m) { return Transform(m); }
 
         /// <summary>
         /// Replaces the box by the box around its transformed corners.

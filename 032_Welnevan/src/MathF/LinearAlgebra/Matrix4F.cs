@@ -246,6 +246,15 @@ namespace Welnevan.MathF.LinearAlgebra
 
         public static Vect3F HomogeneTransform(ref Vect3F p, ref Matrix4F m) { return m.HomogeneTransform(p); }
 
+        /// <summary>
+        /// The ray through the transformed start and the transformed point one direction ahead.
+        /// </summary>
+        public static Geometry.RayF HomogeneTransform(ref Geometry.RayF ray, ref Matrix4F m)
+        {
+            var start = m.HomogeneTransform(ray.Start);
+            return new Geometry.RayF(start, m.HomogeneTransform(ray.Start + ray.Direction) - start);
+        }
+
         public static Vect3F[] HomogeneTransform(Vect3F[] points, Matrix4F m) { return m.HomogeneTransformAll(points); }
 
         public Vect3F[] HomogeneTransformAll(IList<Vect3F> points)

@@ -207,6 +207,7 @@ namespace Welnevan.MathF.LinearAlgebra
         public static Vect2F MaxCoords(IEnumerable<Vect2F> vs) { return vs.Aggregate(MinValues, MaxCoords); }
 
         public static Vect2F Lerp(Vect2F a, Vect2F b, float t) { return new Vect2F(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t); }
+        public static Vect2F Lerp(ref Vect2F a, ref Vect2F b, float t) { return Lerp(a, b, t); }
 
         /// <summary>
         /// The angle by which from has to be turned counterclockwise to point along to, in [0, 2π).

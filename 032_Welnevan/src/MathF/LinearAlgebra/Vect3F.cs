@@ -266,6 +266,7 @@ namespace Welnevan.MathF.LinearAlgebra
         public static Vect3F MaxCoords(Vect3F a, Vect3F b) { return new Vect3F(System.Math.Max(a.x, b.x), System.Math.Max(a.y, b.y), System.Math.Max(a.z, b.z)); }
 
         public static Vect3F Lerp(Vect3F a, Vect3F b, float t) { return a + (b - a) * t; }
+        public static Vect3F Lerp(ref Vect3F a, ref Vect3F b, float t) { return Lerp(a, b, t); }
 
         /// <summary>
         /// The reciprocal per coordinate; a coordinate that is zero within the tolerance gives
@@ -375,6 +376,15 @@ namespace Welnevan.MathF.LinearAlgebra
         public override string ToString()
         {
             return string.Format(CultureInfo.InvariantCulture, "({0}; {1}; {2})", x, y, z);
+        }
+
+        /// <summary>
+        /// The coordinates each formatted with the given numeric format.
+        /// </summary>
+        public string ToString(string format)
+        {
+            return "(" + x.ToString(format, CultureInfo.InvariantCulture) + "; " + y.ToString(format, CultureInfo.InvariantCulture)
+                + "; " + z.ToString(format, CultureInfo.InvariantCulture) + ")";
         }
 
         public string ToString(IFormatProvider provider)

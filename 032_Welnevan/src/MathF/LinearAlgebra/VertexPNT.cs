@@ -32,6 +32,14 @@ namespace Welnevan.MathF.LinearAlgebra
         }
 
         /// <summary>
+        /// Constructor with a double-precision texture coordinate, stored in float.
+        /// </summary>
+        public VertexPNT(Vect3F position, Vect3F normal, Welnevan.Math.LinearAlgebra.Vect2 texture)
+            : this(position, normal, (Vect2F)texture)
+        {
+        }
+
+        /// <summary>
         /// Constructor.
         /// </summary>
         /// <param name="px">The x coordinate of the position.</param>
