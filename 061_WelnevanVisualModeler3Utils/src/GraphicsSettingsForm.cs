@@ -139,7 +139,7 @@ namespace Welnevan.VisualModeler3.Utils
             else if (settings.ForceDisableShadows)
             {
                 this.rbMode2.Checked = true;
-                imageSizeLimit = Math.Min(imageSizeLimit, 1600);
+                imageSizeLimit = System.Math.Min(imageSizeLimit, 1600);
                 this.rbHighQuality.Enabled = false;
             }
             else

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using Welnevan.VisualModeler3.Appearance;
-using Welnevan.VisualModeler3.Interface;
 using Welnevan.VisualModeler3.SceneGraph;
 using Welnevan.VisualModeler3.Shapes;
 using Welnevan.MathF.LinearAlgebra;
@@ -24,8 +23,7 @@ namespace Welnevan.VisualModeler3.Utils
             // settings apply.
             Appearance.InheritParentGlobalModifiers = false;
 
-            Dimension = new Dimension(start, end, displayUnit, worldCoordUnit, fontId, color: color, 
-                displayStyle: Dimension.DimensionEndingStyle.BlendWithScene, mainTextUsesPowerChars: true);
+            Dimension = new Dimension(start, end, displayUnit, worldCoordUnit, fontId, color: color);
             Add(Dimension);
 
             var billboardGroup = new BillboardGroup((start + end) * 0.5f);

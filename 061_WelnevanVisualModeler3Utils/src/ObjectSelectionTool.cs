@@ -8,7 +8,6 @@ using Welnevan.MathF.Geometry;
 using Welnevan.MathF.LinearAlgebra;
 using Welnevan.ProductModeling;
 using Welnevan.VisualModeler3.Appearance;
-using Welnevan.VisualModeler3.Controller;
 using Welnevan.VisualModeler3.Presentation;
 using Welnevan.VisualModeler3.SceneGraph;
 using Welnevan.VisualModeler3.Tools;
@@ -182,7 +181,7 @@ namespace Welnevan.VisualModeler3.Utils {
                 Vect2F diff = _lbDownMousePos - mousepos;
                 // A lasso needs more than one pixel of travel on both axes; a drag from (10,10) to
                 // (40,11) has dy = 1 and falls back to a point pick.
-                if (Math.Abs(diff.x) > 1f && Math.Abs(diff.y) > 1f)
+                if (System.Math.Abs(diff.x) > 1f && System.Math.Abs(diff.y) > 1f)
                     HandlePick(new AABB2F(_lbDownMousePos, mousepos));
                 else
                     HandlePick(mousepos);

@@ -11,6 +11,8 @@ using Welnevan.VisualModeler3.Tools;
 using Welnevan.VisualModeler3.Presentation;
 using Welnevan.VisualModeler3.Appearance;
 using System.Windows.Forms;
+using Welnevan.VisualModeler3.Utils.PhotoMatching;
+using Welnevan.VisualModeler3.Utils.PhotoMatching.P3P;
 
 namespace Welnevan.VisualModeler3.Utils
 {
@@ -61,7 +63,7 @@ namespace Welnevan.VisualModeler3.Utils
 					PlaneOfIncidence = new Plane3(placement.Transform.Translation, Vect3.UnitY);
 					// Throws if the ray misses the plane, for example when it runs parallel to it,
 					// because GetVect3 does not use the Try form.
-					PointOfIncidence = IntersectionUtil.Intersect(ray, PlaneOfIncidence, ApproximateComparer.Default).GetVect3();
+					PointOfIncidence = IntersectionUtil.Intersect(ray, PlaneOfIncidence, ref ApproximateComparer.Default).GetVect3();
 				}
 			}
 		}
@@ -198,7 +200,7 @@ namespace Welnevan.VisualModeler3.Utils
 				case State.Translating_Node:
 					// If the pick ray misses the drag plane, the placement stays where it is and
 					// the move is ignored.
-					if (!IntersectionUtil.Intersect((Ray3) Renderer.PickRay(mousepos), _lastHit.PlaneOfIncidence, ApproximateComparer.Default).TryGetVect3(out var newPointOfIncidence))
+					if (!IntersectionUtil.Intersect((Ray3) Renderer.PickRay(mousepos), _lastHit.PlaneOfIncidence, ref ApproximateComparer.Default).TryGetVect3(out var newPointOfIncidence))
 						return true;
 					Vect3 difference = (newPointOfIncidence - _lastHit.PointOfIncidence);
 					newTransform = _lastHit.CurrentTransform.CreateModified(_lastHit.OriginalPosition + difference);

@@ -57,7 +57,7 @@ namespace Welnevan.VisualModeler3.Utils
 
       public ProjectElementSelectionHandler(Flags64 viewFilter)
       {
-         _viewFilter = viewFilter;
+         _viewFilter = (ulong) viewFilter;
       }
 
       /// <summary>

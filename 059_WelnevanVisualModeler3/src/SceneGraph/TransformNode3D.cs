@@ -8,11 +8,11 @@ namespace Welnevan.VisualModeler3.SceneGraph
     /// Places its single child with a 3D transform, so that one node can be shown at several
     /// places without changing its own transform.
     /// </summary>
-    public class TransformNode3D : HeaderNode, IHasTransform3D
+    public class TransformNode3D<TTransform> : HeaderNode, IHasTransform3D where TTransform : Transform3D, new()
     {
-        private Transform3D _transform;
+        private TTransform _transform;
 
-        public Transform3D Transform
+        public TTransform Transform
         {
             get { return _transform; }
             set
@@ -22,13 +22,15 @@ namespace Welnevan.VisualModeler3.SceneGraph
             }
         }
 
-        public TransformNode3D(VisualNode child) : this(child, new IdentityTransform3D())
+        Transform3D IHasTransform3D.Transform
         {
+            get { return Transform; }
+            set { Transform = (TTransform) value; }
         }
 
-        public TransformNode3D(VisualNode child, Transform3D transform) : base(child)
+        public TransformNode3D(VisualNode child) : base(child)
         {
-            Transform = transform;
+            Transform = new TTransform();
             NodeUtilsInternal.BindTransform(this);
         }
 
@@ -43,13 +45,13 @@ namespace Welnevan.VisualModeler3.SceneGraph
 
         protected override VisualNode CreateClone()
         {
-            return new TransformNode3D(true);
+            return new TransformNode3D<TTransform>(true);
         }
 
         protected override void CopyDataIntoClone(DuplicationContext context, VisualNode clone)
         {
             base.CopyDataIntoClone(context, clone);
-            var instance = (TransformNode3D) clone;
+            var instance = (TransformNode3D<TTransform>) clone;
             instance.Transform = context.Duplicate(Transform);
             NodeUtilsInternal.BindTransform(instance);
         }
@@ -60,15 +62,9 @@ namespace Welnevan.VisualModeler3.SceneGraph
         }
     }
 
-    public class TransformNode3D<TTransform> : TransformNode3D where TTransform : Transform3D, new()
+    public class TransformNode3D : TransformNode3D<CompositeTransform3D>
     {
-        public new TTransform Transform
-        {
-            get { return (TTransform) base.Transform; }
-            set { base.Transform = value; }
-        }
-
-        public TransformNode3D(VisualNode child) : base(child, new TTransform())
+        public TransformNode3D(VisualNode child) : base(child)
         {
         }
 
@@ -78,7 +74,7 @@ namespace Welnevan.VisualModeler3.SceneGraph
 
         protected override VisualNode CreateClone()
         {
-            return new TransformNode3D<TTransform>(true);
+            return new TransformNode3D(true);
         }
     }
 }

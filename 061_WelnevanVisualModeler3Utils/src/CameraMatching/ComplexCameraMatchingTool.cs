@@ -12,6 +12,7 @@ using Welnevan.VisualModeler3.Appearance;
 using Welnevan.VisualModeler3.Presentation;
 using Welnevan.VisualModeler3.SceneGraph;
 using Welnevan.VisualModeler3.Shapes;
+using Circle = Welnevan.VisualModeler3.Shapes.Circle;
 using Welnevan.VisualModeler3.Tools;
 
 namespace Welnevan.VisualModeler3.Utils.CameraMatching

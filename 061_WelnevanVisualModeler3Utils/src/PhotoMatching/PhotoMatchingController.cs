@@ -70,7 +70,7 @@ namespace Welnevan.VisualModeler3.Utils.PhotoMatching {
         
         public void Drag( Vect2F dv ) {
             for (int i = 0; i < PointPairs.Length; i++) {
-                Vect2 newPosition = PointPairs[i].ScreenPosition + dv;
+                Vect2 newPosition = PointPairs[i].ScreenPosition + (Vect2) dv;
                 PointPairs[i] = new PointPair( PointPairs[i].WorldPosition, newPosition );
             }
             HandlePointPairsChanged();
@@ -100,7 +100,7 @@ namespace Welnevan.VisualModeler3.Utils.PhotoMatching {
             Vect2 newSize = updatedRenderer.Size();
             Vect2 containerSize;
             if (updatedRenderer.BackgroundImage != null) {
-                containerSize = updatedRenderer.BackgroundImage.Size;
+                containerSize = new Vect2(updatedRenderer.BackgroundImage.Width, updatedRenderer.BackgroundImage.Height);
             } else {
                 containerSize = originalSize;
             }

@@ -7,6 +7,7 @@ using Welnevan.VisualModeler3.Appearance.Modifiers;
 using Welnevan.VisualModeler3.SceneGraph;
 using Welnevan.VisualModeler3.SceneGraph.OverlayShapes;
 using Welnevan.VisualModeler3.Shapes;
+using Circle = Welnevan.VisualModeler3.Shapes.Circle;
 
 namespace Welnevan.VisualModeler3.Utils.PhotoMatching {
     /// <summary>
@@ -38,7 +39,7 @@ namespace Welnevan.VisualModeler3.Utils.PhotoMatching {
         /// This is the distance within which the pointer counts as being on a feedback line.
         /// </summary>
         public double FeedbackLineSnapTolerance { get; set; } = 5;
-        public OverlayPen FeedbackLinePen = new OverlayPen( 3f, PenStyle.Dotted, 1 );
+        public OverlayPen FeedbackLinePen = new OverlayPen( 3f, PenStyle.Dashed, 1 );
         public OverlayPen SelectedFeedbackLinePen = new OverlayPen( 3f, PenStyle.Solid, 2 );
         internal VisualNode CreateFeedbackCircle( Vect2 position, bool selected = false ) {
             Vect4F styling = selected ? SelectedControlPointColor : UnselectedControlPointColor;

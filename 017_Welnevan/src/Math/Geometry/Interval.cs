@@ -46,6 +46,11 @@ namespace Welnevan.Math.Geometry
 
         public bool Contains(double t) { return Min <= t && t <= Max; }
 
+        /// <summary>
+        /// The value moved into the interval: Min below it, Max above it.
+        /// </summary>
+        public double Fit(double t) { return t < Min ? Min : t > Max ? Max : t; }
+
         public bool Contains(double t, ref ApproximateComparer apx) { return apx.IsLessOrEqual(Min, t) && apx.IsLessOrEqual(t, Max); }
 
         public static Interval operator +(Interval i, double d) { return new Interval { Min = i.Min + d, Max = i.Max + d }; }

@@ -1,4 +1,5 @@
 using Welnevan.Math;
+using Welnevan.Math.Geometry;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.MathF.LinearAlgebra;
 using Welnevan.VisualModeler3.Presentation;

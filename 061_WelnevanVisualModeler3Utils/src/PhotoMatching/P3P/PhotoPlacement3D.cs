@@ -137,7 +137,7 @@ namespace Welnevan.VisualModeler3.Utils.PhotoMatching.P3P
         /// </summary>
         Vect3 GetTransformedCorner(int idx)
         {
-            var bb = _customBounds ?? Visualization.BoundingBox;
+            var bb = _customBounds ?? (AABB3) Visualization.BoundingBox;
 
             var mat = Transform.GetValue();
             var corner = bb.Corners[_bbIndices[idx]];
