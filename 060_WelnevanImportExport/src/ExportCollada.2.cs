@@ -1,14 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
-using Welnevan.VisualModeler;
 using Welnevan.VisualModeler3.Presentation;
-using Welnevan.VisualModeler3.ModelStructure;
-using Welnevan.VisualModeler3.Presentation.MathStructureCreator;
 using ICSharpCode.SharpZipLib.Zip;
 using System.IO;
-using Welnevan.VisualModeler3.Geometry3DCreator;
-using Welnevan.VisualModeler3.Views;
 using Welnevan.Math.LinearAlgebra;
 
 

@@ -8,7 +8,6 @@ using System.Text;
 using System.Xml.Serialization;
 using System.Drawing;
 
-using Welnevan.VisualModeler3.Geometry;
 using Welnevan.VisualModeler3.Presentation;
 using Welnevan.VisualModeler3.SceneGraph;
 using Welnevan.VisualModeler3.SceneGraph.Utils;

@@ -9,7 +9,6 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Text;
 
-using Welnevan.FrameworkCore;
 using Welnevan.VisualModeler3.SceneGraph;
 using ICSharpCode.SharpZipLib.Zip;
 

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using Welnevan.MathF.Transformations;
 using Welnevan.VisualModeler3.Primitives;
@@ -66,6 +67,15 @@ namespace Welnevan.VisualModeler3.SceneGraph
             if (includeRemoved)
                 foreach (var child in node.RemovedChildren.Where(c => !(c is TNode)).ToList())
                     child.Accept(this);
+        }
+
+        /// <summary>
+        /// Visits the children that the predicate does not exclude.
+        /// </summary>
+        protected void VisitChildrenExcept(VisualNode node, Func<VisualNode, bool> except)
+        {
+            foreach (var child in node.Children.Where(c => !except(c)).ToList())
+                child.Accept(this);
         }
 
         #endregion

@@ -89,6 +89,14 @@ namespace Welnevan.VisualModeler3.SceneGraph
             get { return !LocallyDirtyAny(SceneFlags.Uncommited); }
         }
 
+        /// <summary>
+        /// Removed from its parent, the removal not yet committed.
+        /// </summary>
+        public bool IsDeleted
+        {
+            get { return LocallyDirtyAny(SceneFlags.Deleted); }
+        }
+
         #region Properties and layers
 
         public VisualNodeProperties Properties

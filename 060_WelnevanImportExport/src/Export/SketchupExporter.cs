@@ -178,7 +178,7 @@ namespace Welnevan.ImportExport.Export
 
 		private void Export()
 		{
-			_primitiveCtx = new PrimitiveEvaluationContext(_scene.ObjectContext, ModelElements._All, ReconstructorRelativeDistanceEps, ReconstructorPolarEpsRad);
+			_primitiveCtx = new PrimitiveEvaluationContext(_scene.ObjectContext, ModelElements.All, ReconstructorRelativeDistanceEps, ReconstructorPolarEpsRad);
 			_exporter.Init();
 			foreach (var node in _nodes)
 			    node.Accept(this);

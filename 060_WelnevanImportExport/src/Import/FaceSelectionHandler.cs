@@ -1,4 +1,4 @@
-using Welnevan.VisualModeler3.Utils.ObjectSelectionTool;
+using static Welnevan.VisualModeler3.Utils.ObjectSelectionTool;
 using Welnevan.VisualModeler3.SceneGraph;
 
 namespace Welnevan.ImportExport.Import

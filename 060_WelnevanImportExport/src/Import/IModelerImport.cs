@@ -1,5 +1,4 @@
 using Welnevan.VisualModeler3.SceneGraph;
-using Welnevan.VisualModeler3.SceneGraph.Model;
 
 namespace Welnevan.ImportExport.Import
 {

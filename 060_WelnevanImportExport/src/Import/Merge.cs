@@ -44,7 +44,7 @@ namespace Welnevan.ImportExport.Import
             {
                 // Reversed so the subtree is visited in the opposite order to the one
                 // AllNodesInSubtree returns, which also reverses the order of faces in the result.
-                var nodes = NodeUtils.AllNodesInSubtree(node, true).ToArray().Reverse();
+                var nodes = NodeUtils.AllNodesInSubtree(node, true).Reverse();
                 foreach (var childSceneObject in nodes)
                 {
                     var vp = childSceneObject as VisualPrimitive;

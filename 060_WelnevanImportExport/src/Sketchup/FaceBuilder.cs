@@ -65,14 +65,14 @@ namespace Welnevan.ImportExport.Sketchup
     }
 
     /// <summary>
-    /// Split edges become soft and smooth, hidden edges hidden; other types keep the default
+    /// Smooth edges become soft and smooth, hidden edges hidden; other types keep the default
     /// visible edge.
     /// </summary>
     private static void SetEdgeType(Slapi.Ref loop, UIntPtr idx, EdgeType edgeType)
     {
       switch (edgeType)
       {
-        case EdgeType.Split:
+        case EdgeType.Smooth:
           Slapi.SULoopInputEdgeSetSoft(loop, idx, true);
           Slapi.SULoopInputEdgeSetSmooth(loop, idx, true);
           break;

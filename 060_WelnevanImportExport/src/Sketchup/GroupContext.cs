@@ -108,7 +108,7 @@ namespace Welnevan.ImportExport.Sketchup
         materials.AddRange(placeholder.Materials);
       }
 
-      var triangleMesh = merger.ExecuteMerge(ModelElements.Polygonized);
+      var triangleMesh = merger.ExecuteMerge(ModelElements.All);
       AddGeometry(triangleMesh, materialCache, materials.ToArray(), doubleFace);
       _placeholders.Clear();
     }

@@ -1,6 +1,6 @@
 using System;
 
-using static Slapi;
+using static Welnevan.ImportExport.Sketchup.Slapi;
 
 namespace Welnevan.ImportExport.Sketchup
 {

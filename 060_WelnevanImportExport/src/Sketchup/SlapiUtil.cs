@@ -4,7 +4,7 @@ using System.Linq;
 using Welnevan.MathF.LinearAlgebra;
 using Welnevan.Math.LinearAlgebra;
 
-using static Slapi;
+using static Welnevan.ImportExport.Sketchup.Slapi;
 
 namespace Welnevan.ImportExport.Sketchup
 {

@@ -8,7 +8,6 @@ using Welnevan.Math.LinearAlgebra;
 using Welnevan.MathF.LinearAlgebra;
 using Welnevan.MathF.Utils;
 using Welnevan.ProductModeling;
-using Welnevan.ProductModeling.Objects;
 using Welnevan.Utils;
 using Welnevan.VisualModeler3.Appearance;
 using Welnevan.VisualModeler3.Appearance.Modifiers;
