@@ -33,6 +33,11 @@ namespace Welnevan.Collections
             get { return _cells.Values.Sum(c => c.Count); }
         }
 
+        public IEnumerable<TVector> Keys
+        {
+            get { return _cells.Values.SelectMany(c => c).Select(e => e.Key); }
+        }
+
         public IEnumerable<TValue> Values
         {
             get { return _cells.Values.SelectMany(c => c).Select(e => e.Value); }
@@ -76,9 +81,37 @@ namespace Welnevan.Collections
             return false;
         }
 
+        public bool ContainsKey(TVector key)
+        {
+            TValue value;
+            return TryGetValue(key, out value);
+        }
+
+        public bool Remove(TVector key)
+        {
+            List<KeyValuePair<TVector, TValue>> cell;
+            int index;
+            if (!Find(key, out cell, out index))
+                return false;
+            cell.RemoveAt(index);
+            return true;
+        }
+
         public void Clear()
         {
             _cells.Clear();
+        }
+
+        /// <summary>
+        /// The value of the key nearest to the position; the default value when the map is empty.
+        /// </summary>
+        public TValue FindNearest(TVector position)
+        {
+            var p = Coords(position);
+            var nearest = _cells.Values.SelectMany(c => c)
+                .OrderBy(e => Coords(e.Key).Select((c, i) => (c - p[i]) * (c - p[i])).Sum())
+                .FirstOrDefault();
+            return nearest.Value;
         }
 
         private static double[] Coords(TVector v)
