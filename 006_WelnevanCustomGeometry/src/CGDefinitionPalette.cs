@@ -176,7 +176,7 @@ namespace Welnevan.CustomGeometry {
 
             // Width never shrinks below its current value. Height is fields + 10 + 10 gap + button
             // + 20 margin + the caption, because Size includes the title bar.
-            this.Size = new System.Drawing.Size(Math.Max(Width, posX), y + 30 + this.btnApply.Height + SystemInformation.CaptionHeight);
+            this.Size = new System.Drawing.Size(System.Math.Max(Width, posX), y + 30 + this.btnApply.Height + SystemInformation.CaptionHeight);
         }
 
         /// <summary>

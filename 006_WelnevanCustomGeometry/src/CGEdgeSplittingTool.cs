@@ -112,7 +112,7 @@ namespace Welnevan.CustomGeometry
                 Wireframe.RemoveEdge(mSnappedEdge);
                 Wireframe.AddEdge(mSnappedEdge.StartVertex.Coords, mSnapPoint);
                 Wireframe.AddEdge(mSnapPoint, mSnappedEdge.EndVertex.Coords);
-                Wireframe.EndOperation(EndOperationTasks.FindFaces | EndOperationTasks.UpdateGeometry);
+                Wireframe.EndOperation(EndOperationTasks.DetectFaces | EndOperationTasks.UpdateCoveringPlanes);
 
                 DefinitionEnded?.Invoke();
                 return true;

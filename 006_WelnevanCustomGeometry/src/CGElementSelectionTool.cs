@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using Welnevan.AppFwExt.ProjectFramework;
-using Welnevan.AppFwExt.Utilities;
 
 using Welnevan.Commands;
 using Welnevan.Math;

@@ -11,7 +11,6 @@ using Welnevan.MathF;
 using Welnevan.MathF.LinearAlgebra;
 
 using Welnevan.Wireframe;
-using Welnevan.Wireframe.ModelEditor;
 
 using Welnevan.VisualModeler3.Presentation;
 using Welnevan.VisualModeler3.SceneGraph;
@@ -231,7 +230,7 @@ namespace Welnevan.CustomGeometry
                             mStartingHeight = mHitPoint.z;
                             mStartingSplit = mWireframe.GetSplittingLines(plane, hitFace, true);
 
-                            mManager.Palette.CoordsControl.Set(mHitPoint, Vect3.Zero);
+                            mManager.Palette.CoordsControl.Set(mHitPoint, Vect3.Zero, CoordsControl.CoordSysTypes.World, Vect3.Zero);
                         }
                     }
                     else
@@ -242,7 +241,7 @@ namespace Welnevan.CustomGeometry
                             mStartingHeight = mHitPoint.z;
                             mStartingSplit = mWireframe.GetSplittingLines(plane);
 
-                            mManager.Palette.CoordsControl.Set(mHitPoint, Vect3.Zero);
+                            mManager.Palette.CoordsControl.Set(mHitPoint, Vect3.Zero, CoordsControl.CoordSysTypes.World, Vect3.Zero);
                         }
                     }
 
@@ -295,7 +294,7 @@ namespace Welnevan.CustomGeometry
                         }
                     }
 
-                    mManager.Palette.CoordsControl.Set(mHitPoint, Vect3.Zero);
+                    mManager.Palette.CoordsControl.Set(mHitPoint, Vect3.Zero, CoordsControl.CoordSysTypes.World, Vect3.Zero);
 
                     DrawFeedback();
                     return true;

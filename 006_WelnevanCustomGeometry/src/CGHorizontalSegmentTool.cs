@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Welnevan.VisualModeler3.Document;
 using Welnevan.VisualModeler3.SceneGraph;
-using Welnevan.VisualModeler3.LegacyRendering;
 using Welnevan.VisualModeler3.Utils;
-using Welnevan.VisualModeler3.VisualApp;
 using Welnevan.Math;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.Math.Geometry;

@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using Welnevan.MathF.LinearAlgebra;
 using Welnevan.Wireframe;
-using Welnevan.Wireframe.ModelEditor;
 
 namespace Welnevan.CustomGeometry
 {

@@ -82,11 +82,11 @@ namespace Welnevan.CustomGeometry
                     mManager.Palette.ShowSingleCoordControl("length");
                     // The face stays highlighted as long as the perpendicular state is active and
                     // is deselected in OnLeaveState.
-                    mReferenceFace.SetSelection(selected: true, viewFilter: mManager.ViewFilter, update: true);
+                    mReferenceFace.SetSelection(selected: true, viewFilter: mManager.ViewFilter);
                     break;
                 case States.ParallelLine:
                     mManager.Palette.ShowSingleCoordControl("length");
-                    mReferenceEdge.SetSelection(selected: true, viewFilter: mManager.ViewFilter, update: true);
+                    mReferenceEdge.SetSelection(selected: true, viewFilter: mManager.ViewFilter);
                     break;
             }
         }
@@ -105,14 +105,14 @@ namespace Welnevan.CustomGeometry
                     // deselecting only runs while it is still contained.
                     if (mWireframe.Contains(mReferenceFace))
                     {
-                        mReferenceFace.SetSelection(selected: false, viewFilter: mManager.ViewFilter, update: true);
+                        mReferenceFace.SetSelection(selected: false, viewFilter: mManager.ViewFilter);
                     }
                     break;
                 case States.ParallelLine:
                     // Same guard for the reference edge, which may have been removed meanwhile.
                     if (mWireframe.Contains(mReferenceEdge))
                     {
-                        mReferenceEdge.SetSelection(selected: false, viewFilter: mManager.ViewFilter, update: true);
+                        mReferenceEdge.SetSelection(selected: false, viewFilter: mManager.ViewFilter);
                     }
                     break;
             }
@@ -186,27 +186,27 @@ namespace Welnevan.CustomGeometry
                             // EndOperation on the manager's group.
                             mWireframe.CallActionStarted();
                             mWireframe.BeginOperation(mManager.Group);
-                            newEdge = mWireframe.AddEdge(mFirstVertex, mSnapPoint, pLayername: null);
+                            newEdge = mWireframe.AddEdge(mFirstVertex, mSnapPoint);
                             mWireframe.EndOperation();
-                            newEdge.UpdateViews(mManager.ViewFilter, viewsAlreadyOpenend: true);
+                            newEdge.UpdateViews(mManager.ViewFilter);
                             SetState(States.Idle);
                         }
                         else if (mWorkPlaneSnapped)
                         {
                             mWireframe.CallActionStarted();
                             mWireframe.BeginOperation(mManager.Group);
-                            newEdge = mWireframe.AddEdge(mFirstVertex, mWPSnapPoint, pLayername: null);
+                            newEdge = mWireframe.AddEdge(mFirstVertex, mWPSnapPoint);
                             mWireframe.EndOperation();
-                            newEdge.UpdateViews(mManager.ViewFilter, viewsAlreadyOpenend: true);
+                            newEdge.UpdateViews(mManager.ViewFilter);
                             SetState(States.Idle);
                         }
                         else if (IntersectWorkPlane(pMousepos, out wpPoint))
                         {
                             mWireframe.CallActionStarted();
                             mWireframe.BeginOperation(mManager.Group);
-                            newEdge = mWireframe.AddEdge(mFirstVertex, wpPoint, pLayername: null);
+                            newEdge = mWireframe.AddEdge(mFirstVertex, wpPoint);
                             mWireframe.EndOperation();
-                            newEdge.UpdateViews(mManager.ViewFilter, viewsAlreadyOpenend: true);
+                            newEdge.UpdateViews(mManager.ViewFilter);
                             SetState(States.Idle);
                         }
                     }
@@ -229,9 +229,9 @@ namespace Welnevan.CustomGeometry
                     {
                         mWireframe.CallActionStarted();
                         mWireframe.BeginOperation(mManager.Group);
-                        newEdge = mWireframe.AddEdge(mFirstVertex, mConstraintVertex, pLayername: null);
+                        newEdge = mWireframe.AddEdge(mFirstVertex, mConstraintVertex);
                         mWireframe.EndOperation();
-                        newEdge.UpdateViews(mManager.ViewFilter, viewsAlreadyOpenend: true);
+                        newEdge.UpdateViews(mManager.ViewFilter);
                         SetState(States.Idle);
                     }
                     break;
@@ -256,7 +256,7 @@ namespace Welnevan.CustomGeometry
 
             }
 
-            mWireframe.UpdateViews(mManager.ViewFilter, viewsAlreadyOpenend: true);
+            mWireframe.UpdateViews(mManager.ViewFilter);
             Scene.CommitChanges();
             Control.Invalidate();
             return true;
@@ -489,7 +489,7 @@ namespace Welnevan.CustomGeometry
                             ? mManager.Workplane.WorkPlane.InverseTransform.HomogeneTransform(wpPoint)
                             : mManager.Workplane.WorkPlane.InverseTransform.HomogeneTransform(mFirstVertex),
                             pCoordSys: CoordsControl.CoordSysTypes.WorkPlane,
-                            pReferencePoint: (mState == States.SelectingSecondPoint) ? mFirstVertex : wpPoint);
+                            pCoordSysLocation: (mState == States.SelectingSecondPoint) ? mFirstVertex : wpPoint);
                     }
                     else
                     {
@@ -518,7 +518,7 @@ namespace Welnevan.CustomGeometry
                         mLength,
                         0,
                         pCoordSys: CoordsControl.CoordSysTypes.Length,
-                        pReferencePoint: mFirstVertex);
+                        pCoordSysLocation: mFirstVertex);
                     break;
 
                 case States.PerpendicularLineFaceSelection:
@@ -554,15 +554,14 @@ namespace Welnevan.CustomGeometry
                     {
                         newEdge = mWireframe.AddEdge(mFirstVertex,
                             mManager.Workplane.WorkPlane.Transform.HomogeneTransform(
-                            mManager.Palette.CoordsControl.GetVect3()), pLayername: null);
+                            mManager.Palette.CoordsControl.GetVect3()));
                     }
                     else
                     {
-                        newEdge = mWireframe.AddEdge(mFirstVertex, mManager.Palette.CoordsControl.GetVect3(),
-                            pLayername: null);
+                        newEdge = mWireframe.AddEdge(mFirstVertex, mManager.Palette.CoordsControl.GetVect3());
                     }
                     mWireframe.EndOperation();
-                    newEdge.UpdateViews(mManager.ViewFilter, viewsAlreadyOpenend: true);
+                    newEdge.UpdateViews(mManager.ViewFilter);
                     SetState(States.Idle);
                     break;
 
@@ -581,9 +580,9 @@ namespace Welnevan.CustomGeometry
                                 new Vect3(
                                     v2.x * System.Math.Cos(BaseMath.Deg2Rad(v2.y)),
                                     v2.x * System.Math.Sin(BaseMath.Deg2Rad(v2.y)),
-                                    0.0)), pLayername: null);
+                                    0.0)));
                     mWireframe.EndOperation();
-                    newEdge.UpdateViews(mManager.ViewFilter, viewsAlreadyOpenend: true);
+                    newEdge.UpdateViews(mManager.ViewFilter);
                     SetState(States.Idle);
                     break;
 
@@ -594,9 +593,9 @@ namespace Welnevan.CustomGeometry
                     mWireframe.BeginOperation(mManager.Group);
                     // The typed scalar is a length along mDirection, which was set during the last
                     // mouse move in this state.
-                    newEdge = mWireframe.AddEdge(mFirstVertex, mFirstVertex + mDirection * mManager.Palette.CoordsControl.GetScalar(), pLayername: null);
+                    newEdge = mWireframe.AddEdge(mFirstVertex, mFirstVertex + mDirection * mManager.Palette.CoordsControl.GetScalar());
                     mWireframe.EndOperation();
-                    newEdge.UpdateViews(mManager.ViewFilter, viewsAlreadyOpenend: true);
+                    newEdge.UpdateViews(mManager.ViewFilter);
                     SetState(States.Idle);
                     break;
 
@@ -607,7 +606,7 @@ namespace Welnevan.CustomGeometry
 
             // Focus goes back to the palette owner so keyboard input reaches the tool again.
             mManager.MoveFocusOnPaletteOwner();
-            mWireframe.UpdateViews(mManager.ViewFilter, viewsAlreadyOpenend: true);
+            mWireframe.UpdateViews(mManager.ViewFilter);
             Scene.CommitChanges();
             Control.Invalidate();
             DrawFeedback();

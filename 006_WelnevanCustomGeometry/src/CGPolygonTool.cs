@@ -376,7 +376,7 @@ namespace Welnevan.CustomGeometry
                 }
             }
 
-            if (mManager.InputMode == CustomGeometryManager.InputModes.Mouse)
+            if (mManager.InputMode == CustomGeometryManager.InputModes.Graphical)
             {
                 SetPaletteCoords();
             }
@@ -507,7 +507,7 @@ namespace Welnevan.CustomGeometry
             // falls through as unhandled.
             if (pMousepos.x == MouseDownPos.x && pMousepos.y == MouseDownPos.y)
             {
-                if (mManager.InputMode == CustomGeometryManager.InputModes.Mouse)
+                if (mManager.InputMode == CustomGeometryManager.InputModes.Graphical)
                 {
                     mManager.InputMode = CustomGeometryManager.InputModes.Numerical;
                 }
@@ -586,7 +586,7 @@ namespace Welnevan.CustomGeometry
 
             if (mVertices.Count > 0)
             {
-                if (mManager.InputMode == CustomGeometryManager.InputModes.Mouse)
+                if (mManager.InputMode == CustomGeometryManager.InputModes.Graphical)
                 {
                     Vect2F lastVertex = PresentationUtils.ProjectToViewport(Control.Renderer, LastVertex.ToVect3F());
 

@@ -9,7 +9,6 @@ using Welnevan.MathF.LinearAlgebra;
 using Welnevan.VisualModeler3.SceneGraph;
 using Welnevan.Math.Geometry;
 using Welnevan.VisualModeler3.Presentation;
-using Welnevan.Math.Metric;
 using Welnevan.AppFwExt.ProjectFramework;
 
 namespace Welnevan.CustomGeometry {
@@ -142,7 +141,7 @@ namespace Welnevan.CustomGeometry {
 	  if (mState == States.Extruding) {
 		  // Only a right-click without dragging switches to typed input.
 		  if (pMousepos.x == MouseDownPos.x && pMousepos.y == MouseDownPos.y) {
-			if (mManager.InputMode == CustomGeometryManager.InputModes.Inactive) {
+			if (mManager.InputMode == CustomGeometryManager.InputModes.Graphical) {
 			  mManager.InputMode = CustomGeometryManager.InputModes.Numerical;
 			}
 			return true;

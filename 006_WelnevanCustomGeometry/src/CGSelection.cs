@@ -4,16 +4,9 @@ using System.Linq;
 using System.Windows.Forms;
 using Welnevan.Math.Geometry;
 using Welnevan.Math.LinearAlgebra;
-using Welnevan.Math.RectangularMatrix;
-using Welnevan.Math.Tensors;
-using Welnevan.ModelSpaceGeometry;
 using Welnevan.Serialization;
 using Welnevan.Wireframe;
-using Welnevan.Framework.Config;
-using Welnevan.Framework.Resources;
-using Welnevan.AppFwExt.FormsImpl;
 using Welnevan.AppFwExt.ProjectFramework;
-using Welnevan.Framework.Utils;
 
 namespace Welnevan.CustomGeometry
 {

@@ -3,11 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Welnevan.Math.LinearAlgebra;
-using Welnevan.Math.RectangularMatrix;
 using Welnevan.Wireframe;
 using Welnevan.Commands;
-using Welnevan.Framework.Resources;
-using Welnevan.AppFwExt.OpenGL;
 
 namespace Welnevan.CustomGeometry
 {

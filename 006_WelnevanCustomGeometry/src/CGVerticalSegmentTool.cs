@@ -7,7 +7,6 @@ using Welnevan.Math.Geometry;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.MathF;
 using Welnevan.MathF.LinearAlgebra;
-using Welnevan.VisualModeler3.InputProcessing;
 using Welnevan.VisualModeler3.Presentation;
 using Welnevan.VisualModeler3.SceneGraph;
 using Welnevan.Wireframe;

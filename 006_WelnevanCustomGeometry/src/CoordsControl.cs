@@ -5,8 +5,7 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using Welnevan.Math;
 using Welnevan.Math.LinearAlgebra;
-using Welnevan.VisualModeler3.Geometry.WireframeModel;
-using LegacyEpsilonApx = Welnevan.Math.ApproximateComparer.LegacyEpsilonApx;
+using static Welnevan.Math.ApproximateComparer;
 
 
 namespace Welnevan.CustomGeometry

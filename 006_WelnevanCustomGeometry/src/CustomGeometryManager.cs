@@ -10,11 +10,7 @@ using Welnevan.Commands;
 using Welnevan.Math;
 using Welnevan.Math.Geometry;
 using Welnevan.Math.LinearAlgebra;
-using Welnevan.VisualModeler3.Actions;
-using Welnevan.VisualModeler3.Controls;
 using Welnevan.VisualModeler3.Presentation;
-using Welnevan.VisualModeler3.Presentation.Rendering;
-using Welnevan.VisualModeler3.Presentation.Scene;
 using Welnevan.VisualModeler3.Presentation.UI;
 using Welnevan.VisualModeler3.SceneGraph;
 using Welnevan.VisualModeler3.Tools;
@@ -552,7 +548,7 @@ namespace Welnevan.CustomGeometry
         /// </summary>
         public void SetVerticalConstraint()
         {
-            if (mLineTool != null && Control.UserTool == mLineTool && mLineTool.State != CustomGeometryTool.States.VertexSelection)
+            if (mLineTool != null && Control.UserTool == mLineTool && mLineTool.State != CustomGeometryTool.States.Idle)
             {
                 mLineTool.SetState(CustomGeometryTool.States.VerticalLine);
             }
@@ -577,7 +573,7 @@ namespace Welnevan.CustomGeometry
         /// </summary>
         public void SetPerpendicularConstraint()
         {
-            if (mLineTool != null && Control.UserTool == mLineTool && mLineTool.State != CustomGeometryTool.States.VertexSelection)
+            if (mLineTool != null && Control.UserTool == mLineTool && mLineTool.State != CustomGeometryTool.States.Idle)
             {
                 mLineTool.SetState(CustomGeometryTool.States.PerpendicularLineFaceSelection);
             }
@@ -605,7 +601,7 @@ namespace Welnevan.CustomGeometry
         /// </summary>
         public void SetParallelConstraint()
         {
-            if (mLineTool != null && Control.UserTool == mLineTool && mLineTool.State != CustomGeometryTool.States.VertexSelection)
+            if (mLineTool != null && Control.UserTool == mLineTool && mLineTool.State != CustomGeometryTool.States.Idle)
             {
                 mLineTool.SetState(CustomGeometryTool.States.ParallelLineEdgeSelection);
             }

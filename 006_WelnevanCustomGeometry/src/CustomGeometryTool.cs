@@ -613,7 +613,7 @@ namespace Welnevan.CustomGeometry
 					// The snap tolerance grows with the distance from the eye to the hit point, so
 					// the tolerance stays about SnapRange pixels on screen.
 					this.mWorkPlaneSnapped = 
-						this.mManager.Workplane.Snap(wpWorldCoords, this.SnapRangeInWorld((pickray.Start - wpWorldCoords).Length),
+						this.mManager.Workplane.Snap(wpWorldCoords, this.SnapRangeInWorld(((Vect3)pickray.Start - wpWorldCoords).Length),
 						                             this.IsWorkplaneSubdivided(this.CenteredCamera), ref this.mWPSnapPoint);
 				} else
 				{
@@ -1069,8 +1069,8 @@ namespace Welnevan.CustomGeometry
 					WorkPlane wp = this.mManager.Workplane.WorkPlane;
 					this.mManager.SetWorkPlane(
 						new WorkPlane(wp.AxisX,
-						                             Vect3.Rotate(wp.AxisY, BaseMath.Deg2Rad(angle), Axis.x),
-						                             Vect3.Rotate(wp.Normal, BaseMath.Deg2Rad(angle), Axis.x),
+						                             Vect3.Rotate(wp.AxisY, BaseMath.Deg2Rad(angle), Axis.X),
+						                             Vect3.Rotate(wp.Normal, BaseMath.Deg2Rad(angle), Axis.X),
 						                             wp.Origin,
 						                             wp.Bounds));
 					this.SetState(States.Idle);
@@ -1081,9 +1081,9 @@ namespace Welnevan.CustomGeometry
 					double angle = this.mManager.Palette.CoordsControl.GetScalar();
 					WorkPlane wp = this.mManager.Workplane.WorkPlane;
 					this.mManager.SetWorkPlane(
-						new WorkPlane(Vect3.Rotate(wp.AxisX, BaseMath.Deg2Rad(angle), Axis.y),
+						new WorkPlane(Vect3.Rotate(wp.AxisX, BaseMath.Deg2Rad(angle), Axis.Y),
 						                             wp.AxisY,
-						                             Vect3.Rotate(wp.Normal, BaseMath.Deg2Rad(angle), Axis.y),
+						                             Vect3.Rotate(wp.Normal, BaseMath.Deg2Rad(angle), Axis.Y),
 						                             wp.Origin,
 						                             wp.Bounds));
 					this.SetState(States.Idle);
@@ -1094,8 +1094,8 @@ namespace Welnevan.CustomGeometry
 					double angle = this.mManager.Palette.CoordsControl.GetScalar();
 					WorkPlane wp = this.mManager.Workplane.WorkPlane;
 					this.mManager.SetWorkPlane(
-						new WorkPlane(Vect3.Rotate(wp.AxisX, BaseMath.Deg2Rad(angle), Axis.z),
-						                             Vect3.Rotate(wp.AxisY, BaseMath.Deg2Rad(angle), Axis.z),
+						new WorkPlane(Vect3.Rotate(wp.AxisX, BaseMath.Deg2Rad(angle), Axis.Z),
+						                             Vect3.Rotate(wp.AxisY, BaseMath.Deg2Rad(angle), Axis.Z),
 						                             wp.Normal,
 						                             wp.Origin,
 						                             wp.Bounds));

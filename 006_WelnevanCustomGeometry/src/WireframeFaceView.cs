@@ -7,10 +7,9 @@ using Welnevan.VisualModeler3.SceneGraph;
 using Welnevan.VisualModeler3.Appearance;
 using Welnevan.VisualModeler3.Primitives;
 using Welnevan.MathF.Extrusion;
-using Welnevan.MathF.Csg;
 using Welnevan.MathF.LinearAlgebra;
+using Welnevan.MathF.Transformations;
 using Welnevan.Wireframe;
-using Welnevan.Wireframe.Extensions;
 
 namespace Welnevan.CustomGeometry
 {

@@ -61,7 +61,7 @@ namespace Welnevan.CustomGeometry
 			{
 				mObject.Selected = IsSelected ?
 									 VisualObjectSelectionState.Selected :
-				                     VisualObjectSelectionState.NotSelected;
+				                     VisualObjectSelectionState.Deselected;
 			}
 		}
 

@@ -78,6 +78,11 @@ namespace Welnevan.Wireframe
 
         public LineSegment3 Segment => new LineSegment3(mStartVertex.Coords, mEndVertex.Coords);
 
+        /// <summary>
+        /// The infinite line through the edge.
+        /// </summary>
+        public Line3 Line => new Line3(Segment);
+
         public double Length => Vect3.Distance(mStartVertex.Coords, mEndVertex.Coords);
 
         public Vect3 Direction => Vect3.Normalize(mEndVertex.Coords - mStartVertex.Coords);
@@ -150,6 +155,11 @@ namespace Welnevan.Wireframe
         public bool HasFace(WireframeFace pFace) => mFaces.Contains(pFace);
 
         public bool HasVertex(WireframeVertex pVertex) => pVertex == mStartVertex || pVertex == mEndVertex;
+
+        /// <summary>
+        /// True when the edges share an end vertex.
+        /// </summary>
+        public bool HasCommonVertex(WireframeEdge pEdge) => pEdge.HasVertex(mStartVertex) || pEdge.HasVertex(mEndVertex);
 
         public WireframeVertex OppositeVertex(WireframeVertex pVertex)
         {

@@ -53,6 +53,35 @@ namespace Welnevan.Wireframe
 
         public bool IsAttached => mIsAttached;
 
+        /// <summary>
+        /// True while the element is in its model, and so in the project tree under it.
+        /// </summary>
+        public bool IsAttachedToProjectTree => mIsAttached && mModel != null;
+
+        /// <summary>
+        /// Whether tools may select the element; true unless a tool locks it.
+        /// </summary>
+        public bool IsSelectable { get; set; } = true;
+
+        /// <summary>
+        /// The object (a prism, a polygon, ...) whose group holds the element, through the
+        /// parent groups; null for a loose element.
+        /// </summary>
+        public WireframeObject ContainerObject
+        {
+            get
+            {
+                for (WireframeGroup group = mGroup; group != null; group = group.ParentGroup)
+                {
+                    if (group is WireframeObject container)
+                        return container;
+                }
+                return null;
+            }
+        }
+
+        public bool IsPartOfObject => ContainerObject != null;
+
         public WireframeElementId CustomId => mCustomId;
 
         /// <summary>

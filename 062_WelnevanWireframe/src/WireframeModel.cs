@@ -97,6 +97,8 @@ namespace Welnevan.Wireframe
         [Skip]
         private readonly Stack<ICommandProcessor> mCommandProcessors = new Stack<ICommandProcessor>();
 
+        private readonly List<Command> mExecutedCommands = new List<Command>();
+
         /// <summary>
         /// Per PreOperation: the group to go back to, or null when PreOperation began the
         /// operation itself.
@@ -227,6 +229,11 @@ namespace Welnevan.Wireframe
         /// </summary>
         public bool CommandExecutionInProgress { get; internal set; }
 
+        /// <summary>
+        /// The commands run since the last operation began, its begin and end included.
+        /// </summary>
+        public IEnumerable<Command> ExecutedCommands => mExecutedCommands;
+
         public void PushCommandProcessor(ICommandProcessor pProcessor)
         {
             mCommandProcessors.Push(pProcessor);
@@ -239,6 +246,9 @@ namespace Welnevan.Wireframe
 
         public void Execute(Command pCommand)
         {
+            if (pCommand is BeginOperationCommand)
+                mExecutedCommands.Clear();
+            mExecutedCommands.Add(pCommand);
             if (mCommandProcessors.Count > 0)
             {
                 mCommandProcessors.Peek().ProcessCommand(pCommand);
@@ -791,6 +801,14 @@ namespace Welnevan.Wireframe
         }
 
         /// <summary>
+        /// Moves every vertex by the same offset.
+        /// </summary>
+        public void MoveVertices(List<WireframeVertex> pVertices, Vect3 pOffset)
+        {
+            MoveVertices(pVertices, pVertices.Select(vertex => pOffset).ToList());
+        }
+
+        /// <summary>
         /// Moves the vertices by their offsets; faces on them are taken out, and a moved vertex
         /// that lands on another one is merged into it.
         /// </summary>
@@ -1103,6 +1121,76 @@ namespace Welnevan.Wireframe
                     if (Apx.IsLess(from, to))
                         result.Add(new LineSegment3(point + from * direction, point + to * direction));
                 }
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// The pieces where the plane cuts the faces of the model.
+        /// </summary>
+        public List<LineSegment3> GetSplittingLines(Plane3 pPlane)
+        {
+            return mFaces.SelectMany(face => Cut(face, pPlane)).ToList();
+        }
+
+        /// <summary>
+        /// The pieces where the plane cuts the face; unless limited to the face, also the other
+        /// faces: with pConnectedOnly only those whose pieces join the face's through common
+        /// end points, otherwise every face of the model.
+        /// </summary>
+        public List<LineSegment3> GetSplittingLines(Plane3 pPlane, WireframeFace pFace, bool pLimitedToFace, bool pConnectedOnly = false)
+        {
+            if (pFace == null)
+                return GetSplittingLines(pPlane);
+            List<LineSegment3> result = Cut(pFace, pPlane);
+            if (pLimitedToFace)
+                return result;
+            if (!pConnectedOnly)
+                return result.Concat(mFaces.Where(face => face != pFace).SelectMany(face => Cut(face, pPlane))).ToList();
+
+            var pending = mFaces.Where(face => face != pFace).ToDictionary(face => face, face => Cut(face, pPlane));
+            bool grown = true;
+            while (grown)
+            {
+                grown = false;
+                foreach (var entry in pending.ToList())
+                {
+                    bool joins = entry.Value.Any(piece => result.Any(kept =>
+                        Apx.Equals(piece.Start, kept.Start) || Apx.Equals(piece.Start, kept.End) ||
+                        Apx.Equals(piece.End, kept.Start) || Apx.Equals(piece.End, kept.End)));
+                    if (!joins)
+                        continue;
+                    result.AddRange(entry.Value);
+                    pending.Remove(entry.Key);
+                    grown = true;
+                }
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// The pieces of the line where the plane meets the face's plane that lie inside the face.
+        /// A face parallel to the plane gives none.
+        /// </summary>
+        private static List<LineSegment3> Cut(WireframeFace pFace, Plane3 pPlane)
+        {
+            var result = new List<LineSegment3>();
+            Vect3 normal = Vect3.Normalize(pPlane.Normal);
+            Vect3 direction = Vect3.Cross(pFace.Normal, normal);
+            if (Apx.IsZero(direction.Length))
+                return result;
+            direction = Vect3.Normalize(direction);
+
+            // A point on both planes: from the face's origin along the face, towards the plane.
+            Vect3 inFace = Vect3.Cross(direction, pFace.Normal);
+            double planeOffset = pPlane.D / pPlane.Normal.Length;
+            double step = -(Vect3.Dot(pFace.Origin, normal) + planeOffset) / Vect3.Dot(inFace, normal);
+            Vect3 point = pFace.Origin + step * inFace;
+
+            foreach (Interval inside in InsideIntervals(pFace, point, direction))
+            {
+                if (Apx.IsLess(inside.Min, inside.Max))
+                    result.Add(new LineSegment3(point + inside.Min * direction, point + inside.Max * direction));
             }
             return result;
         }

@@ -28,6 +28,7 @@ namespace Welnevan.Math.Geometry
 		PointIntersection = Point,
 		Intersection = Point,
 		IntersectionWithZero = Point,
+		VECT3 = Point,
 	}
 
 	[Flags]
