@@ -35,6 +35,8 @@ namespace Welnevan.Math.Geometry
 		Intersection = Point,
 		Intersects = Point,
 		PointIntersection = Point,
+		IntersectionWithZero = Point,
+		VECT3 = Point,
 	}
 
 	[Flags]
