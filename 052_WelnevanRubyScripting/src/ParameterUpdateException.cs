@@ -1,6 +1,5 @@
 using System;
 using Welnevan.RubyScripting.ParameterManagement;
-using Welnevan.ProductModeling.Utility;
 
 namespace Welnevan.RubyScripting
 {

@@ -167,7 +167,7 @@ namespace Welnevan.RubyScripting
 
             try
             {
-                this.ScriptInterpreter.Execute(this.GeneratedCode, silent: false);
+                this.ScriptInterpreter.Execute(this.GeneratedCode, false);
                 // create the factory
                 this.ScriptInterpreter.RubyOperations.InitFactory(this.RubyClassName, InterfacesMetadata.Length);
             }
@@ -461,7 +461,7 @@ namespace Welnevan.RubyScripting
         public object SourceObject { get; private set; }
 
         public ConversionFailedException(string message, object sourceObject,
-            TypeDescriptor type, Exception innerException) : base(message, innerException)
+            TypeDescriptor type, Exception innerException = null) : base(message, innerException)
         {
             this.SourceObject = sourceObject;
             this.TypeDescriptor = type;

@@ -5,8 +5,6 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Text;
-using Welnevan.FrameworkCore.Modularization;
-using Welnevan.FrameworkCore.ScriptInterpreter;
 using Welnevan.RubyScripting.Attributes;
 using Welnevan.RubyScripting.Metadata;
 using Welnevan.RubyScripting.Utils;

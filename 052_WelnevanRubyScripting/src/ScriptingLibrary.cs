@@ -1,6 +1,5 @@
 using System;
 using Welnevan.ProductModeling;
-using Welnevan.ProductModeling.Utility;
 using Welnevan.ProductModeling.LegacyCMF;
 using System.Collections.Generic;
 using Welnevan.RubyScripting.ParameterManagement;

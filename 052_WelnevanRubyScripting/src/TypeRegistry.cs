@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Welnevan.Geometry;
-using Welnevan.Geometry.Angle;
 using Welnevan.ProductModeling;
-using Welnevan.Utility.StringExtension;
 using Welnevan.RubyScripting.Typing;
 
 namespace Welnevan.RubyScripting

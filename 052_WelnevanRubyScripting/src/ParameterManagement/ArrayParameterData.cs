@@ -163,7 +163,7 @@ namespace Welnevan.RubyScripting.ParameterManagement
 
             bool takeFromOther = ParameterDataHelper.GetChangeType(_localData, ParameterIndex.Simple).Priority() <= ParameterDataHelper.GetChangeType(other._localData, ParameterIndex.Simple).Priority();
 
-            int newLength = (takeFromOther) ? Math.Max(otherArray.Length, thisArray.Length) : thisArray.Length;
+            int newLength = (takeFromOther) ? System.Math.Max(otherArray.Length, thisArray.Length) : thisArray.Length;
             var arr = new object[newLength];
             var newChildArr = new IParameterDataInternal[newLength];
             for (int i = 0; i < newLength; i++)

@@ -21,7 +21,7 @@ namespace Welnevan.RubyScripting.ParameterManagement
 
         public bool CheckIfContainsUserGUIChange()
         {
-            return _changeType == RubyScripting.ValueChangeType.UserGUI;
+            return _changeType == ValueChangeType.UserGUI;
         }
 
         public void NotifyValueChanged(ParameterIndex index, ValueChangeType changeType)

@@ -70,7 +70,7 @@ namespace Welnevan.RubyScripting.Typing
             }
             str = sb.ToString();
 
-            RubyArray rubyArray = scriptInterpreter.Execute(str, true);
+            RubyArray rubyArray = (RubyArray)scriptInterpreter.Execute(str, true);
 
             return ScriptObjectToFrameworkObject(rubyArray, scriptInterpreter);
         }

@@ -36,7 +36,7 @@ namespace Welnevan.RubyScripting.Utils
         public double sin(object val)
         {
             double valAsDouble = Typing.NumericType.ToDouble(val);
-            return Math.Sin(ScriptUtils.Deg2Rad(valAsDouble));
+            return System.Math.Sin(ScriptUtils.Deg2Rad(valAsDouble));
         }
 
         /// <summary>
@@ -46,13 +46,13 @@ namespace Welnevan.RubyScripting.Utils
         public double cos(double val)
         {
             double valAsDouble = Typing.NumericType.ToDouble((object)val);
-            return Math.Cos(ScriptUtils.Deg2Rad(valAsDouble));
+            return System.Math.Cos(ScriptUtils.Deg2Rad(valAsDouble));
         }
 
         public double tan(object val)
         {
             double valAsDouble = Typing.NumericType.ToDouble(val);
-            return Math.Tan(ScriptUtils.Deg2Rad(valAsDouble));
+            return System.Math.Tan(ScriptUtils.Deg2Rad(valAsDouble));
         }
 
         public double SIN(object val) { return sin(val); }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using IronRuby.Runtime;
 
 namespace Welnevan.RubyScripting.Utils
 {
@@ -39,6 +40,14 @@ namespace Welnevan.RubyScripting.Utils
         public void InitFactory(string rubyClass, int maximalCtrParameterCount = 9)
         {
             InitFactories(new string[] { rubyClass }, maximalCtrParameterCount);
+        }
+
+        /// <summary>
+        /// Creates a factory for a ruby class whose instances are made by invoking its constructor.
+        /// </summary>
+        public void InitFactory(string rubyClass, CallSiteKind callSiteKind)
+        {
+            InitFactory(rubyClass);
         }
 
         /// <summary>

@@ -6,6 +6,7 @@ namespace Welnevan.ProductModeling.Utils
     /// </summary>
     public class LocallyRandomValue : RandomValue
     {
+        public LocallyRandomValue(double max) : base(max) { }
         public LocallyRandomValue(double min, double max) : base(min, max) { }
 
         protected override double GetDoubleValueImpl(ValueRandomizer randomizer) { return GetDoubleValueImpl(randomizer.Random); }
