@@ -22,7 +22,18 @@ namespace Welnevan.ProductConfigurator
 		GUI = 1 << 3,
 		Drawing = 1 << 4,
 		Wireframe = 1 << 5,
-		Report = 1 << 6
+		Report = 1 << 6,
+
+		/// <summary>
+		/// Other names the functionality managers use for the same bits.
+		/// </summary>
+		ParameterDefinition = ProductTreeBuilding,
+		ProductTree = ProductTreeBuilding,
+		Visualization = VisualModel,
+		Gui = GUI,
+		GuiFunctionality = GUI,
+		DrawingFunctionality = Drawing,
+		Reporting = Report
 	}
 
 	#region IFunctionalityManager

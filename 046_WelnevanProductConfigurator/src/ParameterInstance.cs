@@ -28,6 +28,7 @@ namespace Welnevan.ProductConfigurator
 		UpdateDrawing = (int)FunctionalityFlags.Drawing,
 		UpdateWireframeModel = (int)FunctionalityFlags.Wireframe,
 		UpdateReport = (int)FunctionalityFlags.Report,
+		UpdateWireframe = UpdateWireframeModel,
 
 		/// <summary>
 		/// Control bits start at bit 10 so they never overlap the functionality bits.
@@ -35,6 +36,17 @@ namespace Welnevan.ProductConfigurator
 		Nonrecursive = 1 << 10,
 		ForceSequentialEvaluation = 1 << 11,
 		ForceInternalProductCaching = 1 << 12,
-		DebugMode = 1 << 20
+		DesignSpace = 1 << 13,
+		UpdateDimensioning = 1 << 14,
+		AllowMove = 1 << 15,
+		AllowResize = 1 << 16,
+		InterruptWhenBooleanParameterValueIsFalse = 1 << 17,
+		ThrowOnUpdateErrors = 1 << 18,
+		DebugMode = 1 << 20,
+
+		/// <summary>
+		/// Every functionality is updated, with dimensions and the design space.
+		/// </summary>
+		Full = UpdateVisualModel | UpdateGUI | UpdateDrawing | UpdateWireframeModel | UpdateReport | UpdateDimensioning | DesignSpace
 	}
 }

@@ -1,13 +1,11 @@
 using System;
 using Welnevan.MathF;
 using Welnevan.ProductModeling;
-using Welnevan.ProductConfigurator.Framework.GUI;
 using Welnevan.ProductConfigurator.Utils;
 using Welnevan.RubyScripting.Attributes;
 using Welnevan.RubyScripting.ParameterManagement;
 using Welnevan.ProductConfigurator.Configuration;
 using Welnevan.RubyScripting.Typing;
-using Welnevan.ProductConfigurator.SceneBuilding;
 using Welnevan.RubyScripting.Utils;
 
 namespace Welnevan.ProductConfigurator

@@ -5,7 +5,6 @@ using Welnevan.ProductModeling;
 using Welnevan.ProductModeling.LegacyCMF;
 using Welnevan.RubyScripting;
 using Welnevan.RubyScripting.Attributes;
-using Welnevan.RubyScripting.EvaluationContext;
 using Welnevan.RubyScripting.Utils;
 using IronRuby.Builtins;
 using System;

@@ -48,7 +48,7 @@ namespace Welnevan.ProductConfigurator.CommonTypes
             }
         }
         /// <summary>
-        /// Each overload builds a fresh collection and sets the values as Runtime changes. Any
+        /// Each overload builds a fresh collection and sets the values as Callobject changes. Any
         /// failure, including a rejected value, is rethrown carrying this Id.
         /// </summary>
         internal ParameterInstanceCollection CreateParameterInstanceCollection(IDictionary<string, object> parameterValues)
@@ -56,7 +56,7 @@ namespace Welnevan.ProductConfigurator.CommonTypes
             try
             {
                 var parameters = new ParameterInstanceCollection(ParameterDefinitionCollection);
-                parameters.SetValues(parameterValues, ValueChangeType.Runtime);
+                parameters.SetValues(parameterValues, ValueChangeType.Callobject);
                 return parameters;
             }
             catch (Exception ex)
@@ -69,7 +69,7 @@ namespace Welnevan.ProductConfigurator.CommonTypes
             try
             {
                 var parameters = new ParameterInstanceCollection(ParameterDefinitionCollection);
-                parameters.SetValues(parameterValues, ValueChangeType.Runtime);
+                parameters.SetValues(parameterValues, ValueChangeType.Callobject);
                 return parameters;
             }
             catch (Exception ex)
@@ -82,7 +82,7 @@ namespace Welnevan.ProductConfigurator.CommonTypes
             try
             {
                 var parameters = new ParameterInstanceCollection(ParameterDefinitionCollection);
-                parameters.SetValues(parameterValuesInOrder, ValueChangeType.Runtime);
+                parameters.SetValues(parameterValuesInOrder, ValueChangeType.Callobject);
                 return parameters;
             }
             catch (Exception ex)

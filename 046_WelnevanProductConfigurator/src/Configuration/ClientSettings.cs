@@ -1,7 +1,6 @@
 using Welnevan.ProductModeling;
 using System.Xml.Linq;
 using Welnevan.ProductModeling.LegacyCMF;
-using Welnevan.ProductConfigurator.Interface;
 
 namespace Welnevan.ProductConfigurator.Configuration
 {

@@ -1,7 +1,6 @@
 using System.Xml.Linq;
 using Welnevan.ProductModeling;
 using Welnevan.ProductModeling.LegacyCMF;
-using Welnevan.ProductConfigurator.i18nManager;
 
 namespace Welnevan.ProductConfigurator.Configuration
 {

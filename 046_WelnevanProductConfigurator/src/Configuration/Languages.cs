@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Welnevan.ProductModeling;
 using System.Xml.Linq;
 using Welnevan.ProductModeling.LegacyCMF;
-using Welnevan.ProductConfigurator.Interface;
 
 namespace Welnevan.ProductConfigurator.Configuration
 {

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Welnevan.ProductModeling;
 using Welnevan.ProductModeling.LegacyCMF;
 using Welnevan.RubyScripting;
 using Welnevan.RubyScripting.Utils;
@@ -66,6 +67,14 @@ namespace Welnevan.ProductConfigurator.Data
         public bool HasRecord(string id)
         {
             return Records.Any(e => e.Id == id);
+        }
+
+        /// <summary>
+        /// Database files are only read.
+        /// </summary>
+        protected override System.Xml.Linq.XElement Serialize(ManagedSerializationContext ctx, string name, params object[] args)
+        {
+            throw new NotSupportedException("Xml databases are read-only.");
         }
 
         protected override void Deserialize(System.Xml.Linq.XElement xml, ManagedDeserializationContext ctx, params object[] args)

@@ -6,10 +6,7 @@ using Welnevan.ProductModeling;
 using Welnevan.ProductModeling.LegacyCMF;
 using Welnevan.RubyScripting;
 using Welnevan.RubyScripting.ParameterManagement;
-using Welnevan.RubyScripting.Functions;
-using Welnevan.RubyScripting.Methods;
 using Welnevan.RubyScripting.Typing;
-using Welnevan.FrameworkCore.ObjectPersistence;
 
 namespace Welnevan.ProductConfigurator.Data
 {
@@ -120,6 +117,14 @@ namespace Welnevan.ProductConfigurator.Data
 			// The cached string must be refreshed, because the script parameters are built from it
 			// and not from the element.
 			_dataElementXml = _dataElement.ToString();
+		}
+
+		/// <summary>
+		/// Database files are only read.
+		/// </summary>
+		protected override System.Xml.Linq.XElement Serialize(ManagedSerializationContext ctx, string name, params object[] args)
+		{
+		    throw new NotSupportedException("Xml databases are read-only.");
 		}
 
 		/// <summary>

@@ -4,7 +4,6 @@ using Welnevan.RubyScripting.Attributes;
 using Welnevan.RubyScripting.Utils;
 using Welnevan.ProductModeling;
 using Welnevan.ProductModeling.LegacyCMF;
-using Welnevan.ProductModeling.Aspects;
 using System;
 using System.Xml;
 using System.Linq;

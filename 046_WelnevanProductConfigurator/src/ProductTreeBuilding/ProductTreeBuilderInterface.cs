@@ -116,7 +116,7 @@ namespace Welnevan.ProductConfigurator.ProductTreeBuilding
                 if (parameterValues != null)
                 {
                     var par = ScriptUtils.RubyHashToDictionary(parameterValues);
-                    parameterInstanceCollection.SetValues(par, ValueChangeType.User);
+                    parameterInstanceCollection.SetValues(par, ValueChangeType.UserProgrammatic);
                 }
                 ProductInstance existingChild;
                 // An existing child is reused only when both its name and its definition match.

@@ -42,7 +42,7 @@ namespace Welnevan.ProductConfigurator.Utils
 			return GetDefaultSmoothing((ProductLibrary)interpreter.Library);
 		}
 
-    public static ProfileShape RubyArrayToProfile(RubyArray array, SmoothingTechnique defaultSmoothing)
+    public static ProfileShape RubyArrayToProfile(this RubyArray array, SmoothingTechnique defaultSmoothing)
     {
       // Nesting depth decides the shape: [[[x,y],...], [[x,y],...]] is contour plus holes, while
       // [[x,y],...] is a single contour with no holes.
@@ -59,7 +59,7 @@ namespace Welnevan.ProductConfigurator.Utils
       return new ProfileShape(RubyArrayToPolygon(array, defaultSmoothing), new Loop[0]);
     }
 
-    public static ProfileShape RubyArrayToProfile(RubyArray contourArray, RubyArray holesArray, SmoothingTechnique defaultSmoothing)
+    public static ProfileShape RubyArrayToProfile(this RubyArray contourArray, RubyArray holesArray, SmoothingTechnique defaultSmoothing)
     {
       var contour = RubyArrayToPolygon(contourArray, defaultSmoothing);
       var holes = holesArray.Select(h => RubyArrayToPolygon((RubyArray)h, defaultSmoothing)).ToArray();
@@ -78,7 +78,7 @@ namespace Welnevan.ProductConfigurator.Utils
       return Loop.FromSpatialVertices(vertices, smoothing);
     }
 
-		public static Path RubyArrayToPath(RubyArray array, SmoothingTechnique defaultSmoothing)
+		public static Path RubyArrayToPath(this RubyArray array, SmoothingTechnique defaultSmoothing)
 		{
 			Vect3[] vertices;
 			SmoothingTechnique smoothing;
@@ -380,7 +380,7 @@ namespace Welnevan.ProductConfigurator.Utils
       return rubyArray;
     }
 
-    internal static RubyArray PathToRubyArray(IEvaluatedPath path)
+    internal static RubyArray PathToRubyArray(this IEvaluatedPath path)
     {
       // A closed path repeats its first vertex at the end, so a closed square gives five entries.
       var pathArray = new RubyArray(path.PathVertices.Length + 1);

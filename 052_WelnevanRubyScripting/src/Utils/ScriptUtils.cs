@@ -32,6 +32,26 @@ namespace Welnevan.RubyScripting.Utils
             return value != null && value.GetType().IsNumericType();
         }
 
+        public static double ToDouble(this object value)
+        {
+            return NumericType.ToDouble(value);
+        }
+
+        public static float ToSingle(this object value)
+        {
+            return NumericType.ToSingle(value);
+        }
+
+        public static bool ToBoolean(this object value)
+        {
+            return BooleanType.ToBoolean(value);
+        }
+
+        public static double[] AllToDouble(this IEnumerable<object> values)
+        {
+            return NumericType.AllToDouble(values);
+        }
+
         private static readonly HashSet<string> RubyKeywords = new HashSet<string>
         {
             "BEGIN", "END", "__ENCODING__", "__END__", "__FILE__", "__LINE__", "alias", "and", "begin", "break",
@@ -52,7 +72,7 @@ namespace Welnevan.RubyScripting.Utils
         /// How deeply arrays are nested, following the first element: 0 for a value that is not
         /// an array, 1 for [1, 2], 2 for [[1, 2], [3, 4]].
         /// </summary>
-        public static int GetArrayDepth(object value)
+        public static int GetArrayDepth(this object value)
         {
             int depth = 0;
             var array = value as RubyArray;

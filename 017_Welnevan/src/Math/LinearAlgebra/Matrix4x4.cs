@@ -201,6 +201,13 @@ namespace Welnevan.Math.LinearAlgebra
 
         public Vect3 HomogeneTransform(ref Vect3 p) { return HomogeneTransform(p); }
 
+        public static Vect3 HomogeneTransform(Vect3 p, ref Matrix4x4 m) { return m.HomogeneTransform(p); }
+
+        /// <summary>
+        /// Transforms p in place and returns it.
+        /// </summary>
+        public static Vect3 HomogeneTransform(ref Vect3 p, ref Matrix4x4 m) { return p = m.HomogeneTransform(p); }
+
         /// <summary>
         /// Transforms the point p with the affine part (rows 1 to 3 and the translation).
         /// </summary>

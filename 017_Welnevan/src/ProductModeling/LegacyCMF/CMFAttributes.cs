@@ -8,6 +8,16 @@ namespace Welnevan.ProductModeling.LegacyCMF
     /// </summary>
     public class ManagedAttribute : Attribute
     {
+        public ManagedAttribute()
+        {
+        }
+
+        public ManagedAttribute(string name)
+        {
+            Name = name;
+        }
+
+        public string Name { get; }
     }
 
     /// <summary>
