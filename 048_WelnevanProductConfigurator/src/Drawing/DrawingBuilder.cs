@@ -3,12 +3,10 @@ using System.Collections.Generic;
 using System.Text;
 using IronRuby.Builtins;
 using Welnevan.Math.LinearAlgebra;
-using Welnevan.RubyScripting.CodeGeneration;
 using Welnevan.Math.Geometry;
 using Welnevan.RubyScripting;
 using Welnevan.Math;
 using Welnevan.RubyScripting.Typing;
-using Welnevan.ProductConfigurator.Drawing.Elements;
 using Welnevan.MathF.LinearAlgebra;
 
 namespace Welnevan.ProductConfigurator.Drawing

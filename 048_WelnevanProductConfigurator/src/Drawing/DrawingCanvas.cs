@@ -5,7 +5,6 @@ using VisualDrawing.Elements;
 using Welnevan.Math.LinearAlgebra;
 using VisualDrawing;
 using Welnevan.RubyScripting;
-using Welnevan.ProductConfigurator.Drawing.Elements;
 
 namespace Welnevan.ProductConfigurator.Drawing
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Welnevan.Math.LinearAlgebra;
-using Welnevan.ProductConfigurator.Drawing.Elements;
 using VisualDrawing.Elements;
 using Welnevan.Math.Geometry;
 using Welnevan.Math;

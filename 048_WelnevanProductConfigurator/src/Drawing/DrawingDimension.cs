@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using VisualDrawing.Elements;
 using Welnevan.Math.LinearAlgebra;
 using VisualDrawing;
-using Welnevan.ProductConfigurator.Drawing.Elements;
 
 namespace Welnevan.ProductConfigurator.Drawing
 {

@@ -1,5 +1,4 @@
 using Welnevan.ProductConfigurator.Reporting;
-using Welnevan.ProductConfigurator.Scripting;
 using Welnevan.ProductConfigurator.Utils;
 using Welnevan.RubyScripting.Typing;
 using System;

@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using System.IO;
-using ScriptInterface = Welnevan.RubyScripting.Attributes.ScriptInterfaceAttribute;
+using Path = System.IO.Path;
 
 using Welnevan.RubyScripting;
 using Welnevan.RubyScripting.Typing;

@@ -111,7 +111,7 @@ namespace Welnevan.ProductConfigurator.Drawing
 		public VisualDrawingElement CreateVisualDimension(DrawingDimension element)
 		{
 			return Database.Factory.GetVisualDimension(element.Layer.Id, DrawingPriority++, null, Matrix3x3.Identity,
-				GetResource(Database, element.Style), element.Start, element.End, VisualDimension.EndingTypes.Arrows,
+				GetResource(Database, element.Style), element.Start, element.End, VisualDimension.EndingTypes.OutwardArrow,
 				element.Offset, element.TextSize, element.ArrowSize, 45.0, 1, " ", "{0:0.}", Device, _isMetric);
 		}
 

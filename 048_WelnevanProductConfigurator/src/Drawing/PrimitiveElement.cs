@@ -1,6 +1,5 @@
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.ProductConfigurator.Drawing;
-using Welnevan.ProductConfigurator.Extensions.RubyScripting;
 using IronRuby.Builtins;
 
 namespace Welnevan.ProductConfigurator.Drawing

@@ -5,7 +5,6 @@ using System.Linq;
 using Welnevan.ProductConfigurator;
 using IronRuby.Builtins;
 using Welnevan.RubyScripting;
-using Welnevan.RubyScripting.CodeGeneration;
 using Welnevan.RubyScripting.Typing;
 using Welnevan.RubyScripting.Utils;
 using System.Diagnostics;

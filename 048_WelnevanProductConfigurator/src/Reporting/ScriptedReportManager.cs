@@ -4,7 +4,6 @@ using Welnevan.ProductConfigurator.Configuration;
 using Welnevan.ProductConfigurator.Utils;
 using Welnevan.RubyScripting;
 using Welnevan.RubyScripting.Typing;
-using Welnevan.ProductConfigurator.Geometry;
 
 namespace Welnevan.ProductConfigurator.Reporting
 {
