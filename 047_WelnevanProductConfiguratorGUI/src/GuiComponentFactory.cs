@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Welnevan.ProductConfigurator.GUI.GuiComponents;
 using Welnevan.ProductConfigurator.GUI;
-using Welnevan.FrameworkCore;
 
 
 namespace Welnevan.ProductConfigurator.GUI

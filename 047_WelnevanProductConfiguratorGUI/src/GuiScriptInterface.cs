@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Welnevan.FrameworkCore;
 using Welnevan.RubyScripting;
 using Welnevan.RubyScripting.Attributes;
 using Welnevan.RubyScripting.Typing;
@@ -100,7 +99,7 @@ namespace Welnevan.ProductConfigurator.GUI
 
 
 		[ScriptMethod]
-		public void Setdecimal(int value) { this._decimal = Math.Abs(value); }
+		public void Setdecimal(int value) { this._decimal = System.Math.Abs(value); }
 
 
 
@@ -160,7 +159,7 @@ namespace Welnevan.ProductConfigurator.GUI
 			// material group name looked up in the library.
 			if (valList != null)
 			{
-				ValueList list = this.ToFwList(valList);
+				ValueList list = ToFwList(valList);
 				materialBox = new MaterialComboBox(GetFWParamRef(parameterRef), list, x, y, width, height, itemWidth, itemHeight, labelRow, scrollBarVisible);
 			}
 
@@ -316,7 +315,7 @@ namespace Welnevan.ProductConfigurator.GUI
 		public ScriptGuiObject Slider(ScriptParameterReference parameterRef, double min, double max, int x, int y, int width, int height, double stepSize = 1.0)
 		{
 			// A negative step size is stored as its absolute value.
-			Slider slider = new Slider(GetNamedParamIdx(parameterRef), min, max, x, y, width, height, _decimal, Math.Abs(stepSize));
+			Slider slider = new Slider(GetNamedParamIdx(parameterRef), min, max, x, y, width, height, _decimal, System.Math.Abs(stepSize));
 			ActualContainer.AddChild(slider);
 			return slider.GetScriptObject();
 		}

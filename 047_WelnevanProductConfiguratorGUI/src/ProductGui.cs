@@ -4,12 +4,10 @@ using System.Linq;
 using Welnevan.RubyScripting.Utils;
 using Welnevan.RubyScripting.ParameterManagement;
 using Welnevan.ProductConfigurator.GUI.GuiComponents;
-using Welnevan.FrameworkCore;
 using Welnevan.ProductModeling;
 using Welnevan.RubyScripting;
 using Welnevan.RubyScripting.Attributes;
 using IronRuby.Builtins;
-using Welnevan.ProductModeling.ToolProxies;
 
 
 

@@ -1,13 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Welnevan.RubyScripting.Sheet;
-using Welnevan.ProductConfigurator.FrameworkCore;
 using Welnevan.ProductModeling;
-using Welnevan.Execution;
-using Welnevan.Behaviour;
 using Welnevan.ProductModeling.Utils;
-using Welnevan.FrameworkCore.Behaviour.Execution;
 using System.Collections;
 
 namespace Welnevan.ProductConfigurator.GUI.GuiComponents

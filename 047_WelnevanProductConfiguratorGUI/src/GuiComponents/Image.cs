@@ -1,6 +1,5 @@
 using System;
 using Welnevan.RubyScripting.Utils;
-using Welnevan.ProductConfigurator.FrameworkCore;
 using Welnevan.ProductModeling;
 
 namespace Welnevan.ProductConfigurator.GUI.GuiComponents

@@ -1,7 +1,6 @@
 using System;
 using Welnevan.RubyScripting.ParameterManagement;
 using Welnevan.RubyScripting.Utils;
-using Welnevan.ProductConfigurator.FrameworkCore;
 using Welnevan.ProductModeling;
 
 namespace Welnevan.ProductConfigurator.GUI.GuiComponents

@@ -1,5 +1,4 @@
 using System;
-using Welnevan.ProductConfigurator.FrameworkCore;
 using Welnevan.ProductModeling;
 
 namespace Welnevan.ProductConfigurator.GUI.GuiComponents

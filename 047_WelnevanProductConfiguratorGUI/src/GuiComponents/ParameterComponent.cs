@@ -1,5 +1,4 @@
 using System;
-using Welnevan.ProductConfigurator.FrameworkCore;
 using Welnevan.ProductModeling;
 using Welnevan.RubyScripting.ParameterManagement;
 using Welnevan.RubyScripting.Utils;

@@ -72,7 +72,7 @@ namespace Welnevan.ProductConfigurator.GUI.GuiComponents
         private static bool NearZero(double value, double eps = 0.0001)
         {
             // The threshold is fixed at 0.0001. The eps argument is not consulted.
-            return Math.Abs(value) < 0.0001;
+            return System.Math.Abs(value) < 0.0001;
         }
     }
 }

@@ -1,8 +1,6 @@
 using System;
 using Welnevan.RubyScripting.ParameterManagement;
 using Welnevan.RubyScripting.Utils;
-using Welnevan.ProductConfigurator.FrameworkCore;
-using Welnevan.ProductConfigurator.FrameworkCore.ExceptionHandling;
 using Welnevan.ProductModeling;
 
 namespace Welnevan.ProductConfigurator.GUI.GuiComponents

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Welnevan.RubyScripting.ParameterManagement;
-using Welnevan.ProductFramework.GUI;
 
 namespace Welnevan.ProductConfigurator.GUI.Utils
 {
@@ -91,7 +90,7 @@ namespace Welnevan.ProductConfigurator.GUI.Utils
         void IProductUpdateManager.ChangeParameter(NamedParameterIndex idx, object value)
         {
             //value verändern:
-            Product.Parameters[idx.Name].TrySetValue(idx.Index, value, ValueChangeType.Frontend, false);
+            Product.Parameters[idx.Name].TrySetValue(idx.Index, value, ValueChangeType.UserGUI, false);
         }
 
         void IProductUpdateManager.UpdateProduct()
