@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Diagnostics.Contracts;
 
-using Tech3DLIBRARY;
-using ContractAssert = Welnevan.Diagnostics.ContractAssert;
 
 namespace Welnevan.LibraryManager
 {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Xml;
 using System.Windows.Forms;
 using System.Drawing;
-using Tech3DLIBRARY;
 using Welnevan.Utils;
 using Microsoft.Win32;
 
