@@ -11,7 +11,6 @@ using Welnevan.MathF.Extrusion;
 using Welnevan.MathF.LinearAlgebra;
 using Welnevan.MathF.Transformations;
 using Welnevan.ProductConfigurator.Assembling.Controls;
-using Welnevan.ProductConfigurator.Assembling.Properties;
 using Welnevan.ProductModeling;
 using Welnevan.ProductModeling.LegacyCMF;
 using Welnevan.UIControls;

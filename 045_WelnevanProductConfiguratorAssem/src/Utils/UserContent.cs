@@ -85,7 +85,7 @@ namespace Welnevan.ProductConfigurator.Assembling.Utils
             {
                 // The entry name is the path relative to the exported folder: "C:\Acc\sub\a.h3d"
                 // with folder "C:\Acc" becomes "sub\a.h3d".
-                var newEntry = new ZipEntry(file.Replace(oldFolder + @"\", ""))
+                var newEntry = new ZipEntry(file.Replace(oldFolder + Path.DirectorySeparatorChar, ""))
                 {
                     DateTime = DateTime.Now
                 };

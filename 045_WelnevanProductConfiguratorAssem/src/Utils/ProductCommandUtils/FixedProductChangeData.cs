@@ -23,7 +23,7 @@ namespace Welnevan.ProductConfigurator.Assembling.Utils.ProductCommandUtils
 				data = new ParameterSnapshot(change.Parameter);
 				_data[change.Index.Name] = data;
 			}
-			data.Updated.TrySetValue(change.Index.Index, change.NewValue, ValueChangeType.ValueAndLifetime);
+			data.Updated.TrySetValue(change.Index.Index, change.NewValue, ValueChangeType.UserGUI);
 		}
 
 		public void UpdateValues(ProductInstance product, bool originalState)
