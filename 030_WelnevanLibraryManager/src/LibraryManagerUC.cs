@@ -12,6 +12,7 @@ using System.Windows.Forms;
 using System.Xml;
 using Welnevan.ProductModeling.LegacyCMF;
 using Welnevan.UIControls;
+using Welnevan.LibraryManager.Properties;
 
 
 namespace Welnevan.LibraryManager

@@ -63,7 +63,7 @@ namespace Welnevan.Wireframe.Scripting
             {
                 // Profile and path types are registered so scripts can pass them, as pline does
                 // with paths.
-                return new[]
+                return new TypeDescriptor[]
                 {
                     ProfileType.Instance,
                     PathType.Instance

@@ -6,6 +6,8 @@ namespace Welnevan.UIControls
     public enum OperationModes
     {
         SingleClick,
-        DoubleClick
+        DoubleClick,
+        Normal,
+        StandAlone
     }
 }

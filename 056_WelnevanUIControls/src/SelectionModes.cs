@@ -8,6 +8,7 @@ namespace Welnevan.UIControls
     {
         AlwaysOn,
         OnDemand,
-        Off
+        Off,
+        SingleSelection
     }
 }

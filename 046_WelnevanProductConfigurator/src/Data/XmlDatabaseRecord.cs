@@ -94,7 +94,7 @@ namespace Welnevan.ProductConfigurator.Data
 			return _interpreterScript.Execute(parameterValues, GetScriptInterpreterParameters());
 		}
 
-		public object GetObject (object[] parameterValuesInOrder)
+		public object GetObject (params object[] parameterValuesInOrder)
 		{
 			return _interpreterScript.Execute(parameterValuesInOrder, GetScriptInterpreterParameters());
 		}

@@ -8,7 +8,7 @@ namespace Welnevan.RubyScripting.Utils
 {
     /// <summary>
     /// The values a parameter may take, in order, each with the name and image a list shows for
-    /// it. The first value is the default.
+    /// it. The value at DefaultIndex, the first unless set, is the default.
     /// </summary>
     public class ValueList : IEnumerable<ValueList.Item>
     {
@@ -41,9 +41,11 @@ namespace Welnevan.RubyScripting.Utils
             get { return _items.Count == 0; }
         }
 
+        public int DefaultIndex { get; set; }
+
         public object DefaultValue
         {
-            get { return IsEmpty ? null : _items[0].Value; }
+            get { return DefaultIndex < _items.Count ? _items[DefaultIndex].Value : null; }
         }
 
         public void Add(Item item)

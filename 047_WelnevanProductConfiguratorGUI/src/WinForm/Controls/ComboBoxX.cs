@@ -61,6 +61,14 @@ namespace Welnevan.ProductConfigurator.GUI.WinForm.Controls
         }
 
         /// <summary>
+        /// The control's font at another size, for a button text that has to fit.
+        /// </summary>
+        protected Font CreateFont(float size)
+        {
+            return new Font(Font.FontFamily, size, Font.Style);
+        }
+
+        /// <summary>
         /// Shows the element's name on the button, or nothing for null.
         /// </summary>
         protected virtual void ShowSelectionOnButton(object value)

@@ -13,6 +13,7 @@ using Welnevan.ProductConfigurator.GUI.GuiComponents;
 using Welnevan.ProductModeling.LegacyCMF;
 using Welnevan.RubyScripting.Utils;
 using Welnevan.VisualModeler3.Appearance.Content;
+using Image = System.Drawing.Image;
 
 #endregion // using
 
@@ -349,7 +350,7 @@ namespace Welnevan.ProductConfigurator.GUI.WinForm.Controls
                     throw new Exception(String.Format("Localization data for language <{0}> not found !", languageId));
                 }
 
-                langId = lib.Lookup(languageId);
+                langId = lib.Records.FirstOrDefault(r => r.Id == languageId);
             }
 
             _localization = langId.GetObject();
