@@ -54,7 +54,7 @@ public class HN_CalculationItem : HN_Object
         get
         {
             HN_SelectItemList list;
-            string id = Module1.Char_To_String(Module1.mks(Module1.mkr(m_pCalcItem)));
+            string id = Velranex.Module1.Char_To_String(Module1.mks(Module1.mkr(m_pCalcItem)));
             HN_SelectItem item = null;
             list = calcVarList;
             // Returns null when no variable list has been assigned.

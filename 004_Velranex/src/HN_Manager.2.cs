@@ -307,7 +307,7 @@ public partial class HN_Manager : HN_Object
             // The new item takes the number returned by GetMaxJobItemNumber, and an empty job
             // number falls back to that same number.
             iItemNumber=m_rCurrentEditedJob.JobItemList.GetMaxJobItemNumber();
-            item.ItemNumber=iItemNumber;
+            item.ItemNumber=iItemNumber.ToString();
             if(item.JobNumber == "")
                 item.JobNumber=item.ItemNumber;
 

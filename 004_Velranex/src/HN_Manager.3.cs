@@ -105,7 +105,7 @@ public partial class HN_Manager : HN_Object
                 }
             }
             // Called whether or not LockForCopy succeeded.
-            Module1.UnlockDB(l);
+            Velranex.Module1.UnlockDB(l);
         }
     }
 
@@ -955,13 +955,13 @@ public partial class HN_Manager : HN_Object
             return m_pCopyCut;
         }
     }
-    public HN_PositionNode PositionNode
+    public HNC.HN_PositionNode PositionNode
     {
         get
         {
             if (m_PositionNode == null)
             {
-                m_PositionNode = new HN_PositionNode();
+                m_PositionNode = new HNC.HN_PositionNode();
             }
             return m_PositionNode;
         }

@@ -9,7 +9,7 @@ public partial class HN_Manager : HN_Object
 {
 	private unsafe H_DbId* m_pOriginalCurrencyFromParameters;
 
-	private HN_PositionNode m_PositionNode;
+	private HNC.HN_PositionNode m_PositionNode;
 
 	private E_SHOW_MODE_TYPE m_eShowModeType;
 
@@ -114,24 +114,6 @@ public partial class HN_Manager : HN_Object
 	public bool CurrentEditedObjectIsNew;
 
 	public bool RootDisplayAllData;
-
-	public E_TREE_VIEW_MODE TreeViewMode
-	{
-		get
-		{
-			return m_eTreeViewMode;
-		}
-		set
-		{
-			m_eTreeViewMode = value;
-		}
-	}
-
-	public HN_PermanentDataListItem PermanentData => m_allPermanentDataList;
-
-	public TreeView TreeViewGroup => m_pCopyCut.TreeView;
-
-	public HN_CopyCut CopyCut => m_pCopyCut;
 
 	private void RemoveLinkParentGroupForNewDataCanceled(HN_EditedObject aObject)
 	{
@@ -1055,7 +1037,7 @@ public partial class HN_Manager : HN_Object
 			if (!removed)
 			{
 				group.Close();
-				Module1.UnlockDB(lockedObjects);
+				Velranex.Module1.UnlockDB(lockedObjects);
 			}
 		}
 	}

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using HPermissionManagement.Base.HPermission;
 using HPermissionManagement.Base.Identification;
 using HPermissionManagement.DataContext.Repositories;
 

@@ -213,7 +213,7 @@ public class HN_SelectCalcVar : HN_SelectItem
 /// <summary>
 /// Summary description for HN_SelectItemList.
 /// </summary>
-public class HN_SelectItemList : ArrayList,IDisposable
+public partial class HN_SelectItemList : ArrayList,IDisposable
 {
     protected bool m_bIsOwner;
     protected string m_LanguageGroupName;

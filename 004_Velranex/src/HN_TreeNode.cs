@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using System.Runtime.ExceptionServices;
 using System.Drawing;
 
-public class HN_TreeNode : TreeNode, IDisposable
+public partial class HN_TreeNode : TreeNode, IDisposable
 {
 	private HN_EditedObject m_ItemData;
 	private VELRANEX_pt_type m_TypeObject;

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Runtime.ExceptionServices;
 
-public class TreeNodeListBase : IDisposable
+public partial class TreeNodeListBase : IDisposable
 {
 
 	public TreeNodeListBase()

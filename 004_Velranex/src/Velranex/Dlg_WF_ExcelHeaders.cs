@@ -118,7 +118,7 @@ public partial class Dlg_WF_ExcelHeaders : Form
 			{
 				// The native list and the list view are kept in the same order, so a header is
 				// removed from both.
-				Module1.krf((H_List*)m_pExcelHeaders, num);
+				global::Module1.krf((H_List*)m_pExcelHeaders, num);
 			}
 			ListViewItem listViewItem = lvHeaders.SelectedItems[0];
 			lvHeaders.Items.Remove(listViewItem);
@@ -160,7 +160,7 @@ public partial class Dlg_WF_ExcelHeaders : Form
 			// inserted again.
 			lvHeaders.Items.Remove(listViewItem);
 			lvHeaders.Items.Insert(index, listViewItem);
-			Module1.kre((H_Parray*)m_pExcelHeaders, num, index);
+			global::Module1.kre((H_Parray*)m_pExcelHeaders, num, index);
 			lvHeaders.Focus();
 		}
 	}
@@ -175,7 +175,7 @@ public partial class Dlg_WF_ExcelHeaders : Form
 			index--;
 			lvHeaders.Items.Remove(listViewItem);
 			lvHeaders.Items.Insert(index, listViewItem);
-			Module1.kre((H_Parray*)m_pExcelHeaders, num, index);
+			global::Module1.kre((H_Parray*)m_pExcelHeaders, num, index);
 			lvHeaders.Focus();
 		}
 	}

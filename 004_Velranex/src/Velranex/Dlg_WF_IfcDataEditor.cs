@@ -21,7 +21,7 @@ namespace Velranex
         {
             GroupBox groupBox = new GroupBox();
             // The name doubles as the caption.
-            groupBox.Name = Module1.Char_To_String(Module1.kch(name));
+            groupBox.Name = Module1.Char_To_String(global::Module1.kch(name));
             groupBox.Text = groupBox.Name;
             parentCtrl.Controls.Add(groupBox);
             return groupBox;
@@ -34,7 +34,7 @@ namespace Velranex
         private unsafe Control CreateTabContainer(H_String* name, Control parentCtrl)
         {
             // The name is taken from the caption, so both always match.
-            TabPage tabPage = new TabPage(Module1.Char_To_String(Module1.kch(name)));
+            TabPage tabPage = new TabPage(Module1.Char_To_String(global::Module1.kch(name)));
             tabPage.Name = tabPage.Text;
             tabPage.UseVisualStyleBackColor = true;
             parentCtrl.Controls.Add(tabPage);

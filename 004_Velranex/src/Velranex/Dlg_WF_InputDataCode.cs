@@ -220,7 +220,7 @@ namespace Velranex
 		private unsafe void UpdateControlsOnTheUserInterface()
 		{
 			HN_Translation hN_Translation = new HN_Translation("DBCOND");
-			E_INPUT_DATA_CODE_UI_TYPE uiType = Module1.GetInputDataCodeUiType(m_aDataCodeParameter);
+			E_INPUT_DATA_CODE_UI_TYPE uiType = global::Module1.GetInputDataCodeUiType(m_aDataCodeParameter);
 			switch (uiType)
 			{
 			case E_INPUT_DATA_CODE_UI_TYPE.UITYPE_HIDE:

@@ -39,7 +39,7 @@ namespace Velranex
             int i;
             ListViewItem item;
             string[] sSplit;
-            sSplit = Module1.FolderDtToDialog(sDate);
+            sSplit = global::Module1.FolderDtToDialog(sDate);
             i = 0;
             if ((0 < this.listView_DateTime.Items.Count))
             {

@@ -58,7 +58,7 @@ namespace Velranex
 				if (Manager.EmbededForm.SelectedRowCount() == 1 && Manager.EmbededForm.SelectedRow() != null)
 				{
 					// A nonzero result sends the row to the recycle bin instead of deleting it.
-					if (Module1.lpi(Module1.kcc()) != 0)
+					if (global::Module1.lpi(global::Module1.kcc()) != 0)
 					{
 						SendSelectedNodeToRecycleBin();
 

@@ -55,7 +55,7 @@ namespace Velranex
     private unsafe void UpdCtrlsWithGeomShapeType()
     {
       HN_Translation translation = new HN_Translation("WF_ORDGLAZ");
-      GEOM_SHAPE_TYPE_T shapeType = Module1.ozc(this.m_pOrderFixedGlazing.Item);
+      GEOM_SHAPE_TYPE_T shapeType = global::Module1.ozc(this.m_pOrderFixedGlazing.Item);
       if (shapeType != GEOM_SHAPE_TYPE_T.GEOM_SHAPE_TYPE_UNKNOWN)
       {
         if (shapeType != GEOM_SHAPE_TYPE_T.GEOM_SHAPE_TYPE_IRREGULAR)
@@ -68,7 +68,7 @@ namespace Velranex
               {
                 this.TXT_GeomShapeType.Text = translation.TransStatic(12, "__Trapeze");
                 // When ozb equals oza, the second icon is used.
-                if (Module1.ozb(this.m_pOrderFixedGlazing.Item) > Module1.oza(this.m_pOrderFixedGlazing.Item))
+                if (global::Module1.ozb(this.m_pOrderFixedGlazing.Item) > global::Module1.oza(this.m_pOrderFixedGlazing.Item))
                 {
                   this.PB_GEOM_FORM.Image = this.m_Manager.IconList22x20[66];
                 }
@@ -86,7 +86,7 @@ namespace Velranex
             else
             {
               this.TXT_GeomShapeType.Text = translation.TransStatic(11, "__Triangle");
-              if (Module1.ozb(this.m_pOrderFixedGlazing.Item) > Module1.oza(this.m_pOrderFixedGlazing.Item))
+              if (global::Module1.ozb(this.m_pOrderFixedGlazing.Item) > global::Module1.oza(this.m_pOrderFixedGlazing.Item))
               {
                 this.PB_GEOM_FORM.Image = this.m_Manager.IconList22x20[64];
               }
@@ -127,7 +127,7 @@ namespace Velranex
     private unsafe void UpdCtrlsWithType()
     {
       HN_Translation translation = new HN_Translation("WF_ORDGLAZ");
-      FixedGlazingType glazingType = Module1.oee(this.m_pOrderFixedGlazing.Item);
+      FixedGlazingType glazingType = global::Module1.oee(this.m_pOrderFixedGlazing.Item);
       if (glazingType != FixedGlazingType.FixedGlazingStandard)
       {
         if (glazingType == FixedGlazingType.FixedGlazingLettering)
@@ -152,12 +152,12 @@ namespace Velranex
     private unsafe void TXT_QuantToOrder_TextChanged(Object sender, EventArgs e)
     {
       double quantity = this.TXT_QuantToOrder.GetNumericValue();
-      if (quantity != Module1.oyx(this.m_pOrderFixedGlazing.Item))
+      if (quantity != global::Module1.oyx(this.m_pOrderFixedGlazing.Item))
       {
         int isModified;
         // The marker is set only when the quantity differs from the value oyw returns. Typing that
         // value back clears the marker.
-        if (quantity != Module1.oyw(this.m_pOrderFixedGlazing.Item))
+        if (quantity != global::Module1.oyw(this.m_pOrderFixedGlazing.Item))
         {
           isModified = 1;
         }
@@ -166,7 +166,7 @@ namespace Velranex
           isModified = 0;
         }
         this.m_pOrderFixedGlazing.IsModifiedQuantToOrder = isModified;
-        Module1.oyv(this.m_pOrderFixedGlazing.Item, quantity, 1);
+        global::Module1.oyv(this.m_pOrderFixedGlazing.Item, quantity, 1);
         // Passes 0 so TXT_QuantToOrder.Text is not rewritten here; rewriting it would raise
         // TextChanged again and reset the text while the user is typing.
         this.UpdCtrls(0);

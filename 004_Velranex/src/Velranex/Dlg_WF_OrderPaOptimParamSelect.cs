@@ -11,7 +11,7 @@ namespace Velranex;
 /// (None) and optimized packaging units (PackUnit). The caller reads the result through the getters
 /// after the dialog closes.
 /// </summary>
-public class Dlg_WF_OrderPaOptimParamSelect : Form
+public partial class Dlg_WF_OrderPaOptimParamSelect : Form
 {
     /// <summary>
     /// Nonzero while Load sets the radio buttons from the fields, so the CheckedChanged handlers

@@ -6,7 +6,7 @@ using System.Runtime.ExceptionServices;
 
 namespace Velranex
 {
-    public class Dlg_WF_RtfEditor : System.Windows.Forms.Form
+    public partial class Dlg_WF_RtfEditor : System.Windows.Forms.Form
     {
         private Dlg_WU_RtEditor wuRtEditor;
         private System.Windows.Forms.Button btnCancel;

@@ -67,8 +67,8 @@ namespace Velranex
                 {
                     // jbj is given the block before delete frees it. Swapping these two calls
                     // would hand freed memory to jbj.
-                    Module1.jbj(typeClass);
-                    Module1.delete(typeClass, (ulong)0x18L);
+                    global::Module1.jbj(typeClass);
+                    global::Module1.delete(typeClass, (ulong)0x18L);
                 }
             }
         }
@@ -169,8 +169,11 @@ namespace Velranex
             }
         }
 
-        public VELRANEX_pt_type ObjectType => 
-            this.m_eObjectType;
+        public VELRANEX_pt_type ObjectType
+        {
+            get => this.m_eObjectType;
+            set => this.SetObjectType(value);
+        }
 
         public bool IsReady
         {

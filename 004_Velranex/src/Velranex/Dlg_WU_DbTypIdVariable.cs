@@ -394,7 +394,7 @@ namespace Velranex
             if (!this.bNoEvent)
             {
                 H_VariableDbTypIdExpression* varDbTypIdExpr = this.GetVarDbTypIdExpr();
-                Module1.nac(Module1.mlg(varDbTypIdExpr), (VELRANEX_pt_type)Module1.GetIDFromComboBox(this.cbType));
+                global::Module1.nac(global::Module1.mlg(varDbTypIdExpr), (VELRANEX_pt_type)Module1.GetIDFromComboBox(this.cbType));
                 // Each cleared box raises TextChanged. Because bNoEvent is false here, every clear
                 // saves the emptied fields again after the new type is written.
                 this.tbName.Text = "";

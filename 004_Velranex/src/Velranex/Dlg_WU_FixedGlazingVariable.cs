@@ -225,15 +225,15 @@ namespace Velranex
           break;
       }
 
-      // Psi is hidden whenever Module1.pjf returns true for the U-value configuration, whatever
+      // Psi is hidden whenever global::Module1.pjf returns true for the U-value configuration, whatever
       // the type.
-      TXT_Psi.Visible = !Module1.pjf(Module1.UValueConfig());
+      TXT_Psi.Visible = !global::Module1.pjf(global::Module1.UValueConfig());
       switch (iDFromComboBox)
       {
         case FixedGlazingType.GENERAL:
         case FixedGlazingType.KUIENSEL_SINGLE_GLAZING:
         case FixedGlazingType.DREIFACH:
-          LB_Psi.Visible = !Module1.pjf(Module1.UValueConfig());
+          LB_Psi.Visible = !global::Module1.pjf(global::Module1.UValueConfig());
           break;
         default:
           LB_Psi.Visible = false;
@@ -245,7 +245,7 @@ namespace Velranex
         case FixedGlazingType.GENERAL:
         case FixedGlazingType.KUIENSEL_SINGLE_GLAZING:
         case FixedGlazingType.DREIFACH:
-          LB_PsiUnit.Visible = !Module1.pjf(Module1.UValueConfig());
+          LB_PsiUnit.Visible = !global::Module1.pjf(global::Module1.UValueConfig());
           break;
         default:
           LB_PsiUnit.Visible = false;
@@ -821,7 +821,7 @@ namespace Velranex
               hN_Translation?.Dispose();
               // The Psi box follows only the U-value configuration, not the type; it can show only
               // when GBX_Uvalues is visible.
-              TXT_Psi.Visible = !Module1.pjf(Module1.UValueConfig());
+              TXT_Psi.Visible = !global::Module1.pjf(global::Module1.UValueConfig());
               tbUg.Visible = true;
               lblTl.Visible = true;
               lblTlUnity.Visible = true;
@@ -858,7 +858,7 @@ namespace Velranex
                 case FixedGlazingType.GENERAL:
                 case FixedGlazingType.DREIFACH:
                 case FixedGlazingType.KUIENSEL_SINGLE_GLAZING:
-                  LB_Psi.Visible = !Module1.pjf(Module1.UValueConfig());
+                  LB_Psi.Visible = !global::Module1.pjf(global::Module1.UValueConfig());
                   break;
                 default:
                   LB_Psi.Visible = false;
@@ -870,7 +870,7 @@ namespace Velranex
                 case FixedGlazingType.GENERAL:
                 case FixedGlazingType.DREIFACH:
                 case FixedGlazingType.KUIENSEL_SINGLE_GLAZING:
-                  LB_PsiUnit.Visible = !Module1.pjf(Module1.UValueConfig());
+                  LB_PsiUnit.Visible = !global::Module1.pjf(global::Module1.UValueConfig());
                   break;
                 default:
                   LB_PsiUnit.Visible = false;
@@ -920,21 +920,21 @@ namespace Velranex
 
         // InitControlsFromObject then repeats the Ug, Psi, Alpha PS and group visibility rules
         // from the stored type, so both places must change together.
-        Module1.nqq(varFixedGlazingExpr, iDFromComboBox);
+        global::Module1.nqq(varFixedGlazingExpr, iDFromComboBox);
         InitControlsFromObject();
         RefreshNode();
       }
     }
 
     /// <summary>
-    /// Controls are written back before Module1.nqr works on the expression, and reloaded from it
+    /// Controls are written back before global::Module1.nqr works on the expression, and reloaded from it
     /// afterwards; reversing this loses unsaved edits or shows stale values.
     /// </summary>
     private unsafe void btnEditType_DoClick()
     {
       H_VariableFixedGlazingExpression* varFixedGlazingExpr = GetVarFixedGlazingExpr();
       SaveControlsToObjects();
-      Module1.nqr(varFixedGlazingExpr);
+      global::Module1.nqr(varFixedGlazingExpr);
       InitControlsFromObject();
       RefreshNode();
     }

@@ -22,7 +22,7 @@ namespace Velranex
             buttonDefinition3D_View_Back.Checked = true;
             DefinitionViewBack();
             UpdateDefinitionProfileDrawing3D();
-            Module1.mdp(m_DefinitionProfileDrawing3DCoordDrawing, Module1.mdo(m_pDefinitionProfileDrawing3D));
+            global::Module1.mdp(m_DefinitionProfileDrawing3DCoordDrawing, global::Module1.mdo(m_pDefinitionProfileDrawing3D));
             m_DefinitionProfileDrawing3DCoord.Invalidate();
         }
 
@@ -36,12 +36,12 @@ namespace Velranex
                 if (buttonDefinition3D_ShowOppositeProfile.Checked)
                 {
                     buttonDefinition3D_ShowOppositeProfile.Checked = false;
-                    Module1.mdn(definitionProfileInformation_2, false);
+                    global::Module1.mdn(definitionProfileInformation_2, false);
                 }
                 else
                 {
                     buttonDefinition3D_ShowOppositeProfile.Checked = true;
-                    Module1.mdn(definitionProfileInformation_2, true);
+                    global::Module1.mdn(definitionProfileInformation_2, true);
                 }
             }
             UpdateDefinitionProfileDrawing3D();
@@ -497,10 +497,10 @@ namespace Velranex
         {
             if (pSubMechanicalProperty != m_pCurrSubMechanicalProperty)
             {
-                if (pSubMechanicalProperty != null && Module1.kfi(pSubMechanicalProperty) != null)
+                if (pSubMechanicalProperty != null && global::Module1.kfi(pSubMechanicalProperty) != null)
                 {
                     m_pCurrSubMechanicalProperty = pSubMechanicalProperty;
-                    H_CsysOn3D* ptr = (H_CsysOn3D*)Module1.@new(112UL);
+                    H_CsysOn3D* ptr = (H_CsysOn3D*)global::Module1.@new(112UL);
                     bool flag = false;
                     try
                     {
@@ -510,7 +510,7 @@ namespace Velranex
                         }
                         else
                         {
-                            Module1.lbl(ptr);
+                            global::Module1.lbl(ptr);
                             flag = true;
                         }
                     }
@@ -518,12 +518,12 @@ namespace Velranex
                     {
                         if (!flag)
                         {
-                            Module1.delete(ptr, 112UL);
+                            global::Module1.delete(ptr, 112UL);
                         }
                     }
                     // Only rotation properties get an editable object; any other type leaves the
                     // grid empty.
-                    if (Module1.lyu(m_pCurrSubMechanicalProperty) != MechanicalPropertyType.MechanicalPropertyType_Rotation)
+                    if (global::Module1.lyu(m_pCurrSubMechanicalProperty) != MechanicalPropertyType.MechanicalPropertyType_Rotation)
                     {
                         m_mechanicalProperties = null;
                         propertyGridMechanicalProperties.SelectedObject = null;
@@ -566,10 +566,10 @@ namespace Velranex
         {
             // A rotational property is created only when the lyt lookup succeeds, and a null
             // result from lyn adds no row.
-            if (Module1.lyt(Module1.mee(m_p_HN_PieceArticle.PPieceArticle)) != null)
+            if (global::Module1.lyt(global::Module1.mee(m_p_HN_PieceArticle.PPieceArticle)) != null)
             {
-                H_SubMechanicalProperty* ptr = Module1.lyn(
-                    Module1.mee(m_p_HN_PieceArticle.PPieceArticle), 
+                H_SubMechanicalProperty* ptr = global::Module1.lyn(
+                    global::Module1.mee(m_p_HN_PieceArticle.PPieceArticle), 
                     MechanicalPropertyType.MechanicalPropertyType_Rotation, 
                     GetIpaIdCounter());
                 if (ptr != null)
@@ -577,7 +577,7 @@ namespace Velranex
                     // The selection is cleared first so that only the new row's description cell
                     // ends up selected. The new row is always the last row.
                     dataGridViewDefinitionMechanicalProperties.ClearSelection();
-                    Module1.lym(Module1.lyt(Module1.mee(m_p_HN_PieceArticle.PPieceArticle)), ptr);
+                    global::Module1.lym(global::Module1.lyt(global::Module1.mee(m_p_HN_PieceArticle.PPieceArticle)), ptr);
                     DataGridViewDefinitionMechanicalProperties_AddRow(ptr);
                     dataGridViewDefinitionMechanicalProperties.Rows[dataGridViewDefinitionMechanicalProperties.Rows.Count - 1].Cells[1].Selected = true;
                 }
@@ -607,10 +607,10 @@ namespace Velranex
         {
             if (treatment != m_pCurrSubTreatment)
             {
-                if (treatment != null && Module1.kol(treatment) != null)
+                if (treatment != null && global::Module1.kol(treatment) != null)
                 {
                     m_pCurrSubTreatment = treatment;
-                    H_CsysOn3D* ptr = (H_CsysOn3D*)Module1.@new(112UL);
+                    H_CsysOn3D* ptr = (H_CsysOn3D*)global::Module1.@new(112UL);
                     bool flag = false;
                     try
                     {
@@ -620,7 +620,7 @@ namespace Velranex
                         }
                         else
                         {
-                            Module1.lbl(ptr);
+                            global::Module1.lbl(ptr);
                             flag = true;
                         }
                     }
@@ -628,10 +628,10 @@ namespace Velranex
                     {
                         if (!flag)
                         {
-                            Module1.delete(ptr, 112UL);
+                            global::Module1.delete(ptr, 112UL);
                         }
                     }
-                    NodeTreatmentType nodeTreatmentType = Module1.lyl(m_pCurrSubTreatment);
+                    NodeTreatmentType nodeTreatmentType = global::Module1.lyl(m_pCurrSubTreatment);
                     if (nodeTreatmentType == NodeTreatmentType.NodeTreatmentType_Drilling)
                     {
                         m_treatmentProperties = new HN_IPATreatmentProperties_Drilling(VariableList(), treatment, m_IPAChoiceListDefinitions);
@@ -674,13 +674,13 @@ namespace Velranex
         {
             // Both lookups must be non-null before a treatment is created. A null result from lyh
             // leaves the grid unchanged.
-            if (Module1.mef(m_p_HN_PieceArticle.PPieceArticle) != null && Module1.mdy(Module1.mef(m_p_HN_PieceArticle.PPieceArticle)) != null)
+            if (global::Module1.mef(m_p_HN_PieceArticle.PPieceArticle) != null && global::Module1.mdy(global::Module1.mef(m_p_HN_PieceArticle.PPieceArticle)) != null)
             {
-                H_SubTreatment* ptr = Module1.lyh(Module1.mef(m_p_HN_PieceArticle.PPieceArticle), treatmentType, GetIpaIdCounter());
+                H_SubTreatment* ptr = global::Module1.lyh(global::Module1.mef(m_p_HN_PieceArticle.PPieceArticle), treatmentType, GetIpaIdCounter());
                 if (ptr != null)
                 {
                     dataGridViewDefinitionTreatments.ClearSelection();
-                    Module1.lyg(Module1.mdy(Module1.mef(m_p_HN_PieceArticle.PPieceArticle)), ptr);
+                    global::Module1.lyg(global::Module1.mdy(global::Module1.mef(m_p_HN_PieceArticle.PPieceArticle)), ptr);
                     DataGridViewDefinitionTreatments_AddRow(ptr);
                     dataGridViewDefinitionTreatments.Rows[dataGridViewDefinitionTreatments.Rows.Count - 1].Cells[1].Selected = true;
                 }
@@ -838,8 +838,8 @@ namespace Velranex
             InitializeGeneralProperties();
             InitializeChoiceListDefinitions();
             InitializeDefinitionSystemVariableExpressions();
-            InitializeDefinitionGridViewFromVariables(dataGridViewDxfDefinitionVariables, Module1.lvw(Module1.mee(m_p_HN_PieceArticle.PPieceArticle)));
-            InitializeDefinitionGridViewFromVariables(dataGridViewDefinitionVariables, Module1.mbx(Module1.mee(m_p_HN_PieceArticle.PPieceArticle)));
+            InitializeDefinitionGridViewFromVariables(dataGridViewDxfDefinitionVariables, global::Module1.lvw(global::Module1.mee(m_p_HN_PieceArticle.PPieceArticle)));
+            InitializeDefinitionGridViewFromVariables(dataGridViewDefinitionVariables, global::Module1.mbx(global::Module1.mee(m_p_HN_PieceArticle.PPieceArticle)));
             if (InitializeDefinitionProfileInformationList(E) == -1)
             {
                 num = -1;

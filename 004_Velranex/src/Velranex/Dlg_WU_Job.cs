@@ -585,7 +585,7 @@ namespace Velranex
             if (which == null || which == this.epPrice)
             {
                 // Price
-                bool priceIsSet = Module1.H_JobItem_Price_get(Module1.H_Job_JobItem_get(this.CurrentJob.GetJob())) != 0;
+                bool priceIsSet = global::Module1.H_JobItem_Price_get(global::Module1.H_Job_JobItem_get(this.CurrentJob.GetJob())) != 0;
                 this.SwitchButtonEnableDisable(this.btnPrice, priceIsSet);
 
             }
@@ -627,9 +627,9 @@ namespace Velranex
                 m_bDeactivateCheckChange = true;
                 if (true == m_bCalcTableFromDb)
                 {                
-                    Module1.H_JobItem_CalculationTableCode_set(Module1.H_Job_JobItem_get(CurrentJob.GetJob()), 0);
+                    global::Module1.H_JobItem_CalculationTableCode_set(global::Module1.H_Job_JobItem_get(CurrentJob.GetJob()), 0);
                     this.SaveCalcTableToObjects();
-                    Module1.H_Job_CalculationTableFromDB_set(CurrentJob.GetJob(), false);
+                    global::Module1.H_Job_CalculationTableFromDB_set(CurrentJob.GetJob(), false);
                     // Both branches clear the job-level CalculationTableFromDB and mark prices as
                     // not calculated, so prices computed with the previous table are not kept as
                     // current.
@@ -638,9 +638,9 @@ namespace Velranex
                 else
                 {
                     Manager.CursorWait();
-                    Module1.H_JobItem_CalculationTableFromDB_set(Module1.H_Job_JobItem_get(CurrentJob.GetJob()), true);
+                    global::Module1.H_JobItem_CalculationTableFromDB_set(global::Module1.H_Job_JobItem_get(CurrentJob.GetJob()), true);
                     this.SaveCalcTableToObjects();
-                    Module1.H_Job_CalculationTableFromDB_set(CurrentJob.GetJob(), false);
+                    global::Module1.H_Job_CalculationTableFromDB_set(CurrentJob.GetJob(), false);
                     this.PricesCalculated = false;
                     Manager.CursorDefault();
                 }

@@ -173,7 +173,7 @@ namespace Velranex
             HN_Order currentOrder1 = this.CurrentOrderDialog;
             if (currentOrder1 != null && currentOrder1.GetOrder() != null)
             {
-                Module1.puv(currentOrder1.GetOrder());
+                global::Module1.puv(currentOrder1.GetOrder());
             }
             // The second-level list always gets the same force, message and rebuild flags.
             this.UpdatePriceSecondLevelArticleList(a_bForce, bWithErrorMsg, bWithRebuildList);

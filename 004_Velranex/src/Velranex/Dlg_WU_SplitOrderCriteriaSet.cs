@@ -203,7 +203,7 @@ namespace Velranex
 
 		private unsafe void BTN_AddSupplier_Click(object sender, EventArgs e)
 		{
-			AddNewData(VELRANEX_pt_type.VELRANEX_SUPPLIER_COMPANY, Module1.mjl(m_SplitOrderCriteriaItemSet));
+			AddNewData(VELRANEX_pt_type.VELRANEX_SUPPLIER_COMPANY, global::Module1.mjl(m_SplitOrderCriteriaItemSet));
 		}
 
 		private void BTN_RemoveArticle_Click(object sender, EventArgs e)
@@ -221,17 +221,17 @@ namespace Velranex
 		/// </summary>
 		private unsafe void BTN_AddGlassTable_Click(object sender, EventArgs e)
 		{
-			AddNewData(VELRANEX_pt_type.VELRANEX_SUPPLIER_GLASS, Module1.mjk(m_SplitOrderCriteriaItemSet));
+			AddNewData(VELRANEX_pt_type.VELRANEX_SUPPLIER_GLASS, global::Module1.mjk(m_SplitOrderCriteriaItemSet));
 		}
 
 		private unsafe void BTN_AddPieceArticle_Click(object sender, EventArgs e)
 		{
-			AddNewData(VELRANEX_pt_type.VELRANEX_ARTICLE_PIECE, Module1.mjk(m_SplitOrderCriteriaItemSet));
+			AddNewData(VELRANEX_pt_type.VELRANEX_ARTICLE_PIECE, global::Module1.mjk(m_SplitOrderCriteriaItemSet));
 		}
 
 		private unsafe void BTN_AddLengthArticle_Click(object sender, EventArgs e)
 		{
-			AddNewData(VELRANEX_pt_type.VELRANEX_ARTICLE_LENGTH, Module1.mjk(m_SplitOrderCriteriaItemSet));
+			AddNewData(VELRANEX_pt_type.VELRANEX_ARTICLE_LENGTH, global::Module1.mjk(m_SplitOrderCriteriaItemSet));
 		}
 
 		private void TXT_Description_TextChanged(object sender, EventArgs e)

@@ -90,17 +90,17 @@ namespace Velranex
             WritePropertyToVELRANEXObject();
             if (executeHSTORE)
             {
-                Module1.kar(Module1.jzg());
+                global::Module1.kar(global::Module1.jzg());
                 // A result of -1 takes the second branch; lock data is refreshed only on the other
                 // path.
-                if (Module1.kal((HP_VelranexPtObject*)_pFormLanguageText, Module1.NoError(), 0, 0) != -1)
+                if (global::Module1.kal((HP_VelranexPtObject*)_pFormLanguageText, global::Module1.NoError(), 0, 0) != -1)
                 {
-                    SetLockData(Module1.kit((HP_VelranexPtObject*)_pFormLanguageText));
-                    Module1.kai(Module1.jzg());
+                    SetLockData(global::Module1.kit((HP_VelranexPtObject*)_pFormLanguageText));
+                    global::Module1.kai(global::Module1.jzg());
                 }
                 else
                 {
-                    Module1.kah(Module1.jzg());
+                    global::Module1.kah(global::Module1.jzg());
                 }
             }
         }

@@ -13,8 +13,6 @@ using Presentation.Winforms;
 using Presentation.Winforms.Utils;
 using SceneGraph;
 
-namespace Velranex
-{
     /// <remarks>
     /// Classe utilisé pour controller la boite de dialogue principale du "Balance sheet/construction"
     /// (nom d'origine : HYN_Manager)
@@ -1047,4 +1045,3 @@ namespace Velranex
 
         }
     }
-}

@@ -22,13 +22,13 @@ public partial class H_MDTViewDialog : IDisposable
 	{
 		if ((long)parent == 0L)
 		{
-			parentHandle = Module1.GetDesktopWindow();
+			parentHandle = global::Module1.GetDesktopWindow();
 		}
 		else
 		{
 			parentHandle = parent;
 		}
-		parentDialog = Module1.kub(parent);
+		parentDialog = global::Module1.kub(parent);
 		openedDialog = null;
 		openingDialog = 0;
 	}

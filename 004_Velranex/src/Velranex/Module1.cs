@@ -21,7 +21,7 @@ namespace Velranex {
     internal static unsafe void iqt ( std.ux* allocator , std.uy* _Pnode ) {
 			// Passes a count of one and the node's byte size. The size must match the block being
 			// released.
-			hph ( (void*)_Pnode , 1ul , 32ul );
+			global::Module1.hph ( (void*)_Pnode , 1ul , 32ul );
 		}
 
     /// <summary>
@@ -72,7 +72,7 @@ namespace Velranex {
 		}
 
     internal static unsafe void itb ( std.wo* Left ) {
-			itg ( Left );
+			global::Module1.itg ( Left );
 		}
 
     internal static unsafe std.wr* itc ( std.wq* source , std.wr* target ) {
@@ -81,11 +81,11 @@ namespace Velranex {
 		}
 
     internal static unsafe void itf ( std.ws* node ) {
-			hph ( (void*)*(long*)node , 1ul , 80ul );
+			global::Module1.hph ( (void*)*(long*)node , 1ul , 80ul );
 		}
 
     internal static unsafe void ito ( std.xe* _Left ) {
-			kbu ( (H_String*)_Left );
+			global::Module1.kbu ( (H_String*)_Left );
 		}
 
     internal static unsafe std.xf* itr ( std.xh* source , std.xf* target ) {
@@ -129,16 +129,16 @@ namespace Velranex {
 		}
 
     internal static unsafe void iuk ( std.yb* Left ) {
-			hph ( (void*)*(long*)Left , 1ul , 104ul );
+			global::Module1.hph ( (void*)*(long*)Left , 1ul , 104ul );
 		}
 
     internal static unsafe void iun ( std.yd* Left ) {
-			hph ( (void*)*(long*)Left , 1ul , 88ul );
+			global::Module1.hph ( (void*)*(long*)Left , 1ul , 88ul );
 		}
 
     [return: MarshalAs ( UnmanagedType.U1 )]
     internal static unsafe bool iuq ( std.yc* comparer , H_String* _Left , H_String* _Right ) {
-			return lwn ( _Left , _Right );
+			return global::Module1.lwn ( _Left , _Right );
 		}
 
     internal static unsafe std.rs* hui ( std.hp* source , std.rs* target ) {
@@ -147,7 +147,7 @@ namespace Velranex {
 		}
 
     internal static unsafe void iwa ( std.hp* Left ) {
-			ivz ( Left );
+			global::Module1.ivz ( Left );
 		}
 
     internal static unsafe std.yq* iww ( std.ys* source , std.yq* target ) {
@@ -166,15 +166,15 @@ namespace Velranex {
 		}
 
     internal static unsafe void ixc ( std.lv* Left ) {
-			ixh ( Left );
+			global::Module1.ixh ( Left );
 		}
 
     internal static unsafe void ixd ( std.yy* Left ) {
-			hph ( (void*)*(long*)Left , 1ul , 48ul );
+			global::Module1.hph ( (void*)*(long*)Left , 1ul , 48ul );
 		}
 
     internal static unsafe void ixf ( std.za* Left ) {
-			hph ( (void*)*(long*)Left , 1ul , 520ul );
+			global::Module1.hph ( (void*)*(long*)Left , 1ul , 520ul );
 		}
 
     internal static unsafe std.zh* iyd ( std.zh* target , int* value ) {
@@ -230,7 +230,7 @@ namespace Velranex {
 
 	partial class Module1 {
     internal static unsafe void izk ( boost.gq* _this ) {
-			htr ( (boost.gs*)_this );
+			global::Module1.htr ( (boost.gs*)_this );
 		}
 
     internal static void FillRibbonElementSubItems ( string elementName , IList elementItems ) {
@@ -303,7 +303,7 @@ namespace Velranex {
 
 	partial class Module1 {
     internal static unsafe void jad ( std.bn* _this ) {
-			jag ( _this );
+			global::Module1.jag ( _this );
 		}
 
     internal static unsafe std.zv* jak ( std.bn* Left , std.zv* c71 ) {
@@ -314,8 +314,8 @@ namespace Velranex {
     internal static unsafe string Char_To_String ( sbyte* AString ) => new string ( AString );
 
     [return: MarshalAs ( UnmanagedType.U1 )]
-    internal static unsafe bool ValidateDate ( H_Date* ADate ) => muj ( ADate )<=1u ? false :
-				( mui ( ADate )<1u||12u<mui ( ADate )||muh ( ADate )<1u||31u<muh ( ADate ) ? false : true );
+    internal static unsafe bool ValidateDate ( H_Date* ADate ) => global::Module1.muj ( ADate )<=1u ? false :
+				( global::Module1.mui ( ADate )<1u||12u<global::Module1.mui ( ADate )||global::Module1.muh ( ADate )<1u||31u<global::Module1.muh ( ADate ) ? false : true );
 
     internal static string GetDataFromComboBox ( ComboBox AComboBox ) => AComboBox.SelectedItem != null ? ( (HN_SelectItem)AComboBox.SelectedItem ).Description : "";
 
@@ -459,7 +459,7 @@ namespace Velranex {
 
 					// The "K" entry is preselected only in this mode. Otherwise, or when "K" is
 					// absent, the selection is left as is.
-					if ( lnu ( kcc () ) == 1 ) {
+					if ( global::Module1.lnu ( global::Module1.kcc () ) == 1 ) {
 						int preIndex = AComboBox.FindStringExact ( "K" );
 						if ( preIndex >= 0 )
 							AComboBox.SelectedIndex = preIndex;
@@ -474,7 +474,7 @@ namespace Velranex {
 					SIList.PopulateWithFabricatorPrefixForSpecificity ( bWithMinusItem );
 					PopulateComboBoxWithSelectList ( AComboBox , SIList );
 
-					if ( lnu ( kcc () ) == 1 ) {
+					if ( global::Module1.lnu ( global::Module1.kcc () ) == 1 ) {
 						int preIndex = AComboBox.FindStringExact ( "K" );
 						if ( preIndex >= 0 )
 							AComboBox.SelectedIndex = preIndex;
@@ -675,12 +675,12 @@ namespace Velranex {
 			IntPtr byteArrayPointer = CreateUnmanagedMemoryPointer ( pStream.ToArray () );
 
 			// Raw 80-byte block, constructed in place by mqu.
-			H_Image* pImage = (H_Image*)@new ( 80ul );
+			H_Image* pImage = (H_Image*)global::Module1.@new ( 80ul );
 			bool constructed = false;
 
 			try {
 				if ( pImage != null )
-					Result= mqu ( pImage , (byte*)byteArrayPointer.ToPointer () , 0u , 0u , 0u , (uint)pStream.Length );
+					Result= global::Module1.mqu ( pImage , (byte*)byteArrayPointer.ToPointer () , 0u , 0u , 0u , (uint)pStream.Length );
 				else
 					Result= null;
 
@@ -689,7 +689,7 @@ namespace Velranex {
 				// Deletes the raw block only when mqu threw. After a successful construction the
 				// block belongs to Result.
 				if ( !constructed )
-					delete ( pImage , 80ul );
+					global::Module1.delete ( pImage , 80ul );
 			}
 
 			// Released once mqu has returned, so the image must not refer to this buffer
@@ -735,7 +735,7 @@ namespace Velranex {
 			int rInt = 1;
 
 			// When the dialog is not shown, all three outputs are zeroed and 1 is returned.
-			if ( kes ( myg ( myf ( hrn ( kcc ( ) ) ) ) ) != 0 ) {
+			if ( global::Module1.kes ( global::Module1.myg ( global::Module1.myf ( global::Module1.hrn ( global::Module1.kcc ( ) ) ) ) ) != 0 ) {
 				using ( Dlg_WF_OrderPaOptimParamSelect pDlg = new ( Dlg_WF_Main.Manager ) ) {
 					// Yes gives 1 and any other result gives 2. The pack units are written back
 					// whatever the answer.
@@ -773,15 +773,15 @@ namespace Velranex {
 		}
 
     internal static unsafe void ShowTypeRefClass ( H_FrameworkTypeReference* pRef ) {
-			H_TypeReference* pTypeRef = mxl ( pRef );
+			H_TypeReference* pTypeRef = global::Module1.mxl ( pRef );
 			if ( pTypeRef != null ) {
 				using ( Dlg_WF_TypeRefClass pDlg = new ( ) ) {
-					pDlg.ObjectType=mxk ( mxl ( pRef ) );
-					pDlg.TypeClass=mxj ( pTypeRef );
+					pDlg.ObjectType=global::Module1.mxk ( global::Module1.mxl ( pRef ) );
+					pDlg.TypeClass=global::Module1.mxj ( pTypeRef );
 					// Short-circuits, so the dialog is never shown unless IsReady. The class is
 					// written back only on OK.
 					if ( pDlg.IsReady&&pDlg.ShowDialog () == DialogResult.OK ) {
-						mxi ( mxl ( pRef ) , pDlg.TypeClass );
+						global::Module1.mxi ( global::Module1.mxl ( pRef ) , pDlg.TypeClass );
 					}
 				}
 			}
@@ -845,7 +845,7 @@ namespace Velranex {
 				VELRANEX_pt_type pType = pPDLI.IDByIndex ( rBoucle );
 				// Unused entries are skipped.
 				if ( pType != VELRANEX_pt_type.VELRANEX_pt_Unused )
-					kba ( pType );
+					global::Module1.kba ( pType );
 			}
 		}
 

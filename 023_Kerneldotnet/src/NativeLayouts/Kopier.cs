@@ -130,7 +130,7 @@ internal struct H_VelranexCompareOperator
 [CLSCompliant(false)]
 [StructLayout(LayoutKind.Sequential, Size = 64)]
 [NativeCppClass]
-public struct H_DbId
+public partial struct H_DbId
 {
   private long nativeData;
 

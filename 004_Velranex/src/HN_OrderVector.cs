@@ -5,9 +5,9 @@ using System.Collections;
 /// Keeps HN_Order items in insertion order. The indexer's cast holds because only HN_Order values
 /// are stored.
 /// </summary>
-public class HN_OrderList : IDisposable
+public class HN_OrderVector : IDisposable
 {
-	public HN_OrderList()
+	public HN_OrderVector()
 	{
 	}
 

@@ -1,0 +1,5 @@
+public enum E_OBJECT_CREATION_MODE
+{
+    NO_CREATION = 0,
+    CREATE_MODE = 1,
+}

@@ -1,0 +1,5 @@
+public enum HN_CP_MODE
+{
+    COPY = 0,
+    CUT = 1,
+}

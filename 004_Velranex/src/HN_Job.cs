@@ -1,0 +1,104 @@
+using Velranex;
+
+/// <summary>
+/// A job: its items and phases, the customer, and the spreading and enforcement of its prices.
+/// </summary>
+public class HN_Job : HN_EditedObject
+{
+	private readonly HN_JobItemList m_JobItemList = new HN_JobItemList();
+	private unsafe H_Job* m_pJob;
+
+	public HN_Job(string code, string description, HN_Manager manager)
+		: base(code, description, VELRANEX_pt_type.E_PT_JOB, manager)
+	{
+	}
+
+	public HN_JobItemList JobItemList => m_JobItemList;
+
+	public HN_Address CustomerAddress { get; set; }
+
+	public string CustomerAddressName { get; set; }
+
+	public new Dlg_WU_Job LocalForm => m_LocalForm as Dlg_WU_Job;
+
+	public bool JobItemUnitPricesCalculated { get; set; }
+
+	public bool PricesCalculated { get; set; }
+
+	public bool Optimized { get; set; }
+
+	public unsafe H_Job* GetJob()
+	{
+		if (m_pJob == null && GetHPObject() != null)
+		{
+			m_pJob = Module1.H_Job_Get(GetHPObject());
+		}
+		return m_pJob;
+	}
+
+	public bool CheckJobItemQuantityGreaterThanZero()
+	{
+		for (int i = 0; i < m_JobItemList.Count; i++)
+		{
+			if (m_JobItemList[i].Quantity > 0)
+			{
+				return true;
+			}
+		}
+		return false;
+	}
+
+	/// <summary>True when any item carries a spreading or an enforcement.</summary>
+	public bool UseSpreadingAndEnforcement()
+	{
+		for (int i = 0; i < m_JobItemList.Count; i++)
+		{
+			HN_Item item = m_JobItemList[i];
+			if (item.IsSpread || item.IsForced)
+			{
+				return true;
+			}
+		}
+		return false;
+	}
+
+	public void ReadEnforcementPropertyFromVELRANEXObjectForAllJob()
+	{
+		for (int i = 0; i < m_JobItemList.Count; i++)
+		{
+			m_JobItemList[i].ReadPropertyFromVELRANEXObject();
+		}
+	}
+
+	public void ResetSpreading()
+	{
+		for (int i = 0; i < m_JobItemList.Count; i++)
+		{
+			m_JobItemList[i].IsSpread = false;
+			m_JobItemList[i].SpreadingAmount = 0;
+		}
+	}
+
+	public void ResetEnforcement()
+	{
+		for (int i = 0; i < m_JobItemList.Count; i++)
+		{
+			m_JobItemList[i].IsForced = false;
+			m_JobItemList[i].EnforcementAmount = 0;
+		}
+	}
+
+	public void ResetAllSpreadingEnforcement()
+	{
+		ResetSpreading();
+		ResetEnforcement();
+	}
+
+	public void WriteEnforcementPropertyToVELRANEXObjectForAll()
+	{
+		for (int i = 0; i < m_JobItemList.Count; i++)
+		{
+			m_JobItemList[i].WriteEnforcementPropertyToVELRANEXObject();
+		}
+	}
+}

@@ -1,0 +1,4 @@
+/// <summary>The objects locked while a group is changed.</summary>
+public class LockedObjectList : ai
+{
+}

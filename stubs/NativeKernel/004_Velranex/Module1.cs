@@ -1,0 +1,518 @@
+// Native-kernel stand-in (not the project's code): the native functions that the 004 code calls
+// through the global Module1, with the signatures of their call sites. The kernel holds no
+// permanent data here: its lists are empty, no licence or module is present. Objects opened by
+// type and code are kept for the run (the same code gives the same object), values set on them
+// are read back, and new objects are zeroed memory (see NativeHeap).
+using System;
+using System.Collections.Generic;
+
+internal static unsafe partial class Module1
+{
+    private static readonly Dictionary<string, IntPtr> s_Objects = new Dictionary<string, IntPtr>();
+    private static int s_NewCode;
+
+    #region Memory
+
+    internal static void* @new(ulong size)
+    {
+        return NativeHeap.Alloc(size);
+    }
+
+    internal static void delete(void* block, ulong size)
+    {
+        NativeHeap.Free(block);
+    }
+
+    /// <summary>Releases a block of count elements of the given size (the allocator's deallocate).</summary>
+    internal static void hph(void* block, ulong count, ulong size)
+    {
+        NativeHeap.Free(block);
+    }
+
+    internal static void hph(long block, ulong count, ulong size)
+    {
+        NativeHeap.Free((void*)block);
+    }
+
+    /// <summary>Destroys a native string.</summary>
+    internal static void kbu(H_String* text)
+    {
+        NativeHeap.Destroy(text);
+    }
+
+    /// <summary>Compares two native strings.</summary>
+    internal static bool lwn(H_String* left, H_String* right)
+    {
+        return NativeHeap.Get<string>(left, "text") == NativeHeap.Get<string>(right, "text");
+    }
+
+    // Destructors of native containers: the stand-in's containers hold nothing to release.
+    internal static void itg(std.wo* container) => NativeHeap.Destroy(container);
+
+    internal static void ivz(std.hp* container) => NativeHeap.Destroy(container);
+
+    internal static void ixh(std.lv* container) => NativeHeap.Destroy(container);
+
+    internal static void jag(std.bn* container) => NativeHeap.Destroy(container);
+
+    internal static void jbj(std.zz* container) => NativeHeap.Destroy(container);
+
+    internal static void htr(boost.gs* function) => NativeHeap.Destroy(function);
+
+    #endregion
+
+    #region The application object and its settings
+
+    /// <summary>The application's object that the main window keeps.</summary>
+    internal static HP_VelranexPtObject* VelranexPtObject_Get()
+    {
+        return NativeHeap.Single<HP_VelranexPtObject>("VelranexPtObject");
+    }
+
+    /// <summary>The application's settings.</summary>
+    internal static IntPtr kcc()
+    {
+        return (IntPtr)NativeHeap.Single("kcc", 64);
+    }
+
+    internal static IntPtr hrn(IntPtr settings) => (IntPtr)NativeHeap.Member((void*)settings, "hrn", 64);
+
+    internal static IntPtr myf(IntPtr settings) => (IntPtr)NativeHeap.Member((void*)settings, "myf", 64);
+
+    internal static IntPtr myg(IntPtr settings) => (IntPtr)NativeHeap.Member((void*)settings, "myg", 64);
+
+    /// <summary>Whether the order optimisation parameters are asked for.</summary>
+    internal static int kes(IntPtr settings) => NativeHeap.Get<int>((void*)settings, "kes");
+
+    /// <summary>The prefix mode of the application (1: the "K" prefix is preselected).</summary>
+    internal static int lnu(IntPtr settings) => NativeHeap.Get<int>((void*)settings, "lnu");
+
+    /// <summary>Whether deleting sends data to the recycle bin.</summary>
+    internal static int lpi(IntPtr settings) => NativeHeap.Get<int>((void*)settings, "lpi");
+
+    /// <summary>The kernel's object handler with the user configuration.</summary>
+    internal static H_VelranexObjectHandler* UserConfiguration_ObjectHandler()
+    {
+        return NativeHeap.Single<H_VelranexObjectHandler>("UserConfiguration");
+    }
+
+    internal static bool IsClosedSystem(H_VelranexObjectHandler* configuration) => NativeHeap.Get<bool>(configuration, "IsClosedSystem");
+
+    internal static bool IsUserGroupRestricted(H_VelranexObjectHandler* configuration) => NativeHeap.Get<bool>(configuration, "IsUserGroupRestricted");
+
+    internal static bool kcp(H_VelranexObjectHandler* configuration) => NativeHeap.Get<bool>(configuration, "kcp");
+
+    internal static bool Version_IsGreater2023Server360Local() => false;
+
+    internal static string[] Prefix_Fabricator() => new string[0];
+
+    internal static string[] Prefix_Partner() => new string[0];
+
+    internal static string[] Prefix_PartnerForType(int type) => new string[0];
+
+    internal static string[] Prefix_User() => new string[0];
+
+    internal static string[] Fabricator_Descriptions(int type, bool onlyCustomerData) => new string[0];
+
+    internal static string ObjectHandler_FirstArticlePrefix(H_VelranexObjectHandler* handler, bool longPrefix, bool partner) => null;
+
+    /// <summary>The language texts of the program: none are loaded, so each caller keeps its default.</summary>
+    internal static string LanguageText_Get(string languageText, int code) => null;
+
+    internal static string[] Criteria_Texts(string criteria) => new string[0];
+
+    internal static string PictureManager_CacheFolder() => null;
+
+    internal static int MetaSession_AttributeCount(string attributeName) => 0;
+
+    internal static string MetaSession_AttributeValue(string attributeName, int index) => "";
+
+    internal static int MetaSession_AttributeID(string attributeName, int index) => 0;
+
+    internal static string[] Document_DescriptionTranslations(int documentId) => new string[0];
+
+    #endregion
+
+    #region Permanent data
+
+    internal static int PermanentData_Count(bool onlyCustomerData, bool allTypes) => 0;
+
+    internal static VELRANEX_pt_type PermanentData_Type(int index) => VELRANEX_pt_type.NONE;
+
+    internal static string PermanentData_Name(int index) => "";
+
+    internal static int PermanentData_Icon(int index) => 0;
+
+    internal static string PermanentData_MainGroupName(int index) => "";
+
+    internal static E_TYPE_EDIT PermanentData_TypeEdit(int index) => E_TYPE_EDIT.TYPE_TABBED_NOT_MODAL;
+
+    internal static bool PermanentData_FlatTreeView(int index) => false;
+
+    internal static string PermanentData_PrefixSeparator(int index) => "/";
+
+    /// <summary>The permanent data the kernel has open: none.</summary>
+    internal static HP_PermanentData* PermanentData_GetCurrent() => null;
+
+    internal static void PermanentData_ReleaseMemory(string id)
+    {
+    }
+
+    /// <summary>Makes the permanent data the application's current one and marks it loaded.</summary>
+    internal static bool Hc2AppSetPermanentDataPointer(HP_VelranexPtObject* application, HP_PermanentData* permanentData)
+    {
+        if (permanentData == null)
+        {
+            return false;
+        }
+        NativeHeap.Set(application, "permanentData", (IntPtr)permanentData);
+        application->sc_clc_sup.sc_permanent_data.m_bLoaded = 1;
+        return true;
+    }
+
+    internal static void HP_EnableEditForAllContainer(HP_VelranexPtObject* application, long first, long last)
+    {
+    }
+
+    internal static string Hc3ExtGetCurrentFilename(HP_VelranexPtObject* application) => "";
+
+    internal static H_DataBaseContainer* DataBaseContainer_Get() => NativeHeap.Single<H_DataBaseContainer>("DataBaseContainer");
+
+    internal static int DataBaseContainer_LibraryCount(H_DataBaseContainer* container) => 0;
+
+    internal static int DataBaseContainer_LibraryType(H_DataBaseContainer* container, int index) => 0;
+
+    internal static string DataBaseContainer_LibraryName(H_DataBaseContainer* container, int index) => "";
+
+    internal static int Choice_Count(int type, string code) => 0;
+
+    internal static int Choice_ID(int type, string code, int index) => 0;
+
+    internal static string Choice_Text(int type, string code, int index) => "";
+
+    internal static string Choice_AlphaCode(int type, string code, int index) => "";
+
+    internal static int Group_Count(int type) => 0;
+
+    internal static string Group_Code(int type, int index) => "";
+
+    /// <summary>Updates the orphans of the kind of permanent data.</summary>
+    internal static void kba(VELRANEX_pt_type type)
+    {
+    }
+
+    internal static void EPD_ImportArticles(bool pieceArticles, string fileName)
+    {
+    }
+
+    internal static void EPD_ExportArticles(bool pieceArticles, string fileName)
+    {
+    }
+
+    #endregion
+
+    #region Objects of the permanent data
+
+    /// <summary>The object of this type and code; opening it again gives the same object.</summary>
+    internal static HP_VelranexPtObject* VelranexObject_Open(int type, string code)
+    {
+        string key = type + "/" + code;
+        lock (s_Objects)
+        {
+            if (!s_Objects.TryGetValue(key, out IntPtr pointer))
+            {
+                s_Objects[key] = pointer = (IntPtr)NativeHeap.New<HP_VelranexPtObject>();
+            }
+            return (HP_VelranexPtObject*)pointer;
+        }
+    }
+
+    internal static void VelranexObject_Close(HP_VelranexPtObject* anObject)
+    {
+    }
+
+    internal static void VelranexObject_Save(HP_VelranexPtObject* anObject)
+    {
+    }
+
+    internal static void VelranexObject_Delete(int type, string code)
+    {
+        string key = type + "/" + code;
+        lock (s_Objects)
+        {
+            if (s_Objects.TryGetValue(key, out IntPtr pointer))
+            {
+                s_Objects.Remove(key);
+                NativeHeap.Free((void*)pointer);
+            }
+        }
+    }
+
+    internal static bool VelranexObject_IsReadOnly(int type, string code) => false;
+
+    /// <summary>A new code for an object of the type.</summary>
+    internal static string VelranexObject_NewCode(int type)
+    {
+        return "NEW" + System.Threading.Interlocked.Increment(ref s_NewCode);
+    }
+
+    internal static string VelranexObject_Description(HP_VelranexPtObject* anObject) => NativeHeap.Get<string>(anObject, "description");
+
+    internal static void VelranexObject_SetDescription(HP_VelranexPtObject* anObject, string description) => NativeHeap.Set(anObject, "description", description);
+
+    internal static object VelranexObject_GetValue(HP_VelranexPtObject* anObject, string key) => NativeHeap.Get<object>(anObject, key);
+
+    internal static void VelranexObject_SetValue(HP_VelranexPtObject* anObject, string key, object value) => NativeHeap.Set(anObject, key, value);
+
+    /// <summary>Locks the object for this user; the stand-in has no other user, so it always can.</summary>
+    internal static H_LockData* LockData_Lock(int type, string code)
+    {
+        H_LockData* lockData = NativeHeap.New<H_LockData>();
+        lockData->m_bLocked = 1;
+        return lockData;
+    }
+
+    internal static void LockData_Unlock(H_LockData* lockData)
+    {
+        NativeHeap.Free(lockData);
+    }
+
+    /// <summary>Whether this user holds the lock.</summary>
+    internal static byte kcq(H_LockData* lockData)
+    {
+        return lockData == null ? (byte)0 : lockData->m_bLocked;
+    }
+
+    internal static void AddContentItem(H_ContentHandler* content, sbyte* code, sbyte* description)
+    {
+        NativeHeap.Items(content).Add((IntPtr)code);
+    }
+
+    internal static void Drawing_EnableTitleBlocks(HP_VelranexPtObject* drawing, string classificationId, bool showMessage)
+    {
+        NativeHeap.Set(drawing, "titleBlocks", classificationId);
+    }
+
+    #endregion
+
+    #region Jobs
+
+    internal static H_Job* H_Job_Get(HP_VelranexPtObject* anObject) => NativeHeap.Member<H_Job>(anObject, "job");
+
+    internal static void* H_Job_JobItem_get(H_Job* job) => NativeHeap.Member(job, "jobItem", 64);
+
+    internal static void H_Job_CalculationTableFromDB_set(H_Job* job, bool fromDatabase) => NativeHeap.Set(job, "CalculationTableFromDB", fromDatabase);
+
+    internal static void H_JobItem_CalculationTableCode_set(void* jobItem, int code) => NativeHeap.Set(jobItem, "CalculationTableCode", code);
+
+    internal static void H_JobItem_CalculationTableFromDB_set(void* jobItem, bool fromDatabase) => NativeHeap.Set(jobItem, "CalculationTableFromDB", fromDatabase);
+
+    internal static int H_JobItem_Price_get(void* jobItem) => NativeHeap.Get<int>(jobItem, "Price");
+
+    internal static void H_Job_ResetPricing(H_Job* job)
+    {
+        if (job != null)
+        {
+            NativeHeap.Set(job, "Price", 0);
+        }
+    }
+
+    internal static void JobItem_Replace(HP_VelranexPtObject* jobItem, int mode)
+    {
+    }
+
+    /// <summary>The IFC export of a job: the construction engine that writes it is not here.</summary>
+    internal static void Ifc_ExportJob(H_Job* job, HP_VelranexPtObject* jobItem, bool highDetail, bool onlyShowSettings)
+    {
+    }
+
+    #endregion
+
+    #region Dates, images and type references
+
+    internal static uint muj(H_Date* date) => NativeHeap.Get<uint>(date, "year");
+
+    internal static uint mui(H_Date* date) => NativeHeap.Get<uint>(date, "month");
+
+    internal static uint muh(H_Date* date) => NativeHeap.Get<uint>(date, "day");
+
+    /// <summary>Builds the image in place from the PNG bytes (copied).</summary>
+    internal static H_Image* mqu(H_Image* image, byte* bytes, uint a, uint b, uint c, uint length)
+    {
+        byte[] copy = new byte[length];
+        for (uint i = 0; i < length; i++)
+        {
+            copy[i] = bytes[i];
+        }
+        NativeHeap.Set(image, "png", copy);
+        return image;
+    }
+
+    internal static H_TypeReference* mxl(H_FrameworkTypeReference* reference) => NativeHeap.Member<H_TypeReference>(reference, "typeReference");
+
+    internal static VELRANEX_pt_type mxk(H_TypeReference* reference) => NativeHeap.Get<VELRANEX_pt_type>(reference, "objectType");
+
+    internal static std.zz* mxj(H_TypeReference* reference) => NativeHeap.Member<std.zz>(reference, "typeClass");
+
+    internal static void mxi(H_TypeReference* reference, std.zz* typeClass)
+    {
+        if (typeClass != null)
+        {
+            NativeHeap.Copy(NativeHeap.Member<std.zz>(reference, "typeClass"), typeClass, sizeof(std.zz));
+        }
+    }
+
+    #endregion
+
+    #region Dialogs of the kernel
+
+    internal static StaticConstructInterfaceLib.IStaticConstructArticleContainer StaticConstruct_ArticleContainer()
+    {
+        return new StaticConstructInterfaceLib.ArticleContainer();
+    }
+
+    internal static string[] Supplier_Codes() => new string[0];
+
+    internal static string RtfViewer_Title(H_WinFormRtfViewer* viewer) => NativeHeap.Get<string>(viewer, "title");
+
+    internal static string RtfViewer_Text(H_WinFormRtfViewer* viewer) => NativeHeap.Get<string>(viewer, "text");
+
+    internal static string Help_Title(H_Help* help) => NativeHeap.Get<string>(help, "title");
+
+    internal static string Help_Text(H_Help* help) => NativeHeap.Get<string>(help, "text");
+
+    internal static string OrderNumberConfig_Prefix(HP_OrderNumberConfig* config) => NativeHeap.Get<string>(config, "prefix");
+
+    internal static int OrderNumberConfig_NextNumber(HP_OrderNumberConfig* config) => NativeHeap.Get<int>(config, "nextNumber");
+
+    internal static int OrderNumberConfig_Digits(HP_OrderNumberConfig* config) => NativeHeap.Get<int>(config, "digits");
+
+    internal static void OrderNumberConfig_SetPrefix(HP_OrderNumberConfig* config, string prefix) => NativeHeap.Set(config, "prefix", prefix);
+
+    internal static void OrderNumberConfig_SetNextNumber(HP_OrderNumberConfig* config, int number) => NativeHeap.Set(config, "nextNumber", number);
+
+    internal static void OrderNumberConfig_SetDigits(HP_OrderNumberConfig* config, int digits) => NativeHeap.Set(config, "digits", digits);
+
+    internal static int[] PrintAllDocuments_SelectedIds() => NativeHeap.Get<int[]>(NativeHeap.Single("PrintAllDocuments", 8), "selected") ?? new int[0];
+
+    internal static int[] PrintAllDocuments_AvailableIds() => new int[0];
+
+    internal static void PrintAllDocuments_SetSelectedIds(int[] ids) => NativeHeap.Set(NativeHeap.Single("PrintAllDocuments", 8), "selected", ids);
+
+    /// <summary>Printing the documents of a job: the report engine that prints them is not here.</summary>
+    internal static void PrintAllDocuments_Print(H_Job* job, int[] ids)
+    {
+    }
+
+    internal static string LocalSourcing_FileCode(string fileName) => "";
+
+    internal static string LocalSourcing_FileDescription(string fileName) => "";
+
+    /// <summary>Imports the article sets of the file: 0, as the kernel holds no permanent data to import into.</summary>
+    internal static int LocalSourcing_Import(string fileName, bool deleteBeforeReplace) => 0;
+
+    internal static string[] TypeReference_ClassNames(int objectType) => new string[0];
+
+    /// <summary>The set of type classes: the class numbers kept in the set's block.</summary>
+    internal static void TypeClass_Add(std.zz* typeClass, int number)
+    {
+        if (!NativeHeap.Items(typeClass).Contains((IntPtr)number))
+        {
+            NativeHeap.Items(typeClass).Add((IntPtr)number);
+        }
+    }
+
+    internal static bool TypeClass_Contains(std.zz* typeClass, int number) => NativeHeap.Items(typeClass).Contains((IntPtr)number);
+
+    internal static void TypeClass_Copy(std.zz* target, std.zz* source)
+    {
+        List<IntPtr> items = NativeHeap.Items(target);
+        items.Clear();
+        items.AddRange(NativeHeap.Items(source));
+    }
+
+    internal static H_String* FormLanguageText_Text(HP_FormLanguageText* languageText) => NativeHeap.Member<H_String>(languageText, "text");
+
+    internal static string H_String_Get(H_String* text) => NativeHeap.Get<string>(text, "text") ?? "";
+
+    internal static void H_String_Set(H_String* text, string value) => NativeHeap.Set(text, "text", value);
+
+    #endregion
+
+    #region Clipboard, native views
+
+    /// <summary>Writes the object into the buffer: the stand-in keeps its values with the buffer.</summary>
+    internal static void VelranexObject_Write(IH_MemoryWriter* mem, HP_VelranexPtObject* anObject)
+    {
+        NativeHeap.Items(mem).Add((IntPtr)anObject);
+    }
+
+    internal static void VelranexObject_Read(IH_MemoryReader* mem, HP_VelranexPtObject* anObject)
+    {
+        List<IntPtr> items = NativeHeap.Items(mem);
+        if (items.Count > 0 && anObject != null)
+        {
+            NativeHeap.Copy(anObject, (void*)items[0], sizeof(HP_VelranexPtObject));
+            items.RemoveAt(0);
+        }
+    }
+
+    internal static int VelranexObject_BufferSize(HP_VelranexPtObject* anObject) => sizeof(HP_VelranexPtObject);
+
+    // The native selection view of a construction (an MFC window): it holds no selection here.
+    internal static void mhu(H_SelectionPartsOfWindowView* view, H_Construction* construction) => NativeHeap.Set(view, "construction", (IntPtr)construction);
+
+    internal static void mht(H_SelectionPartsOfWindowView* view) => NativeHeap.Set(view, "mode", 1);
+
+    internal static void mhq(H_SelectionPartsOfWindowView* view) => NativeHeap.Set(view, "mode", 2);
+
+    internal static void mhs(H_SelectionPartsOfWindowView* view) => NativeHeap.Set(view, "construction", IntPtr.Zero);
+
+    internal static HG_List* mhr(H_SelectionPartsOfWindowView* view) => NativeHeap.Member<HG_List>(view, "selection");
+
+    internal static void* mhl(H_ViewWnd* view) => NativeHeap.Member(view, "display", 64);
+
+    internal static void mhp(void* display, int show) => NativeHeap.Set(display, "showInfillIds", show);
+
+    internal static void mho(H_SelectionPartsOfWindowView* view)
+    {
+    }
+
+    internal static void mhn(H_SelectionPartsOfWindowView* view) => NativeHeap.Items(NativeHeap.Member<HG_List>(view, "selection")).Clear();
+
+    #endregion
+
+    /// <summary>The hatch patterns of the permanent data: none are loaded.</summary>
+    internal static string[] Hatch_Descriptions() => new string[0];
+
+    internal static string[] Hatch_Patterns() => new string[0];
+
+    #region Addresses
+
+    /// <summary>Builds the address of the database id in the memory: an empty address.</summary>
+    internal static H_Address* ksw(H_Address* memory, H_DbId* id)
+    {
+        NativeHeap.Set(memory, "id", (IntPtr)id);
+        return memory;
+    }
+
+    /// <summary>Reads the address's data from the database.</summary>
+    internal static void mkm(H_Address* address)
+    {
+    }
+
+    /// <summary>Copies the type id into the result.</summary>
+    internal static H_DbTypeId* khn(H_DbTypeId* result, H_DbTypeId* source)
+    {
+        NativeHeap.Copy(result, source, sizeof(H_DbTypeId));
+        return result;
+    }
+
+    /// <summary>Assigns the type id.</summary>
+    internal static void khm(H_DbTypeId* target, H_DbTypeId* source)
+    {
+        NativeHeap.Copy(target, source, sizeof(H_DbTypeId));
+    }
+
+    #endregion
+}

@@ -1,0 +1,523 @@
+// Native-kernel stand-in (not the project's code): the native structs that the 004 code points to,
+// opaque as the code uses them, at the size the code states where it states one. The GCHandle
+// slots (aba, abi..abn, adk, zk, zs) hold one handle as a 64-bit integer.
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+[StructLayout(LayoutKind.Sequential, Size = 8)]
+[NativeCppClass]
+public struct aba { }
+
+[StructLayout(LayoutKind.Sequential, Size = 8)]
+[NativeCppClass]
+public struct abi { }
+
+[StructLayout(LayoutKind.Sequential, Size = 8)]
+[NativeCppClass]
+public struct abj { }
+
+[StructLayout(LayoutKind.Sequential, Size = 8)]
+[NativeCppClass]
+public struct abk { }
+
+[StructLayout(LayoutKind.Sequential, Size = 8)]
+[NativeCppClass]
+public struct abl { }
+
+[StructLayout(LayoutKind.Sequential, Size = 8)]
+[NativeCppClass]
+public struct abm { }
+
+[StructLayout(LayoutKind.Sequential, Size = 8)]
+[NativeCppClass]
+public struct abn { }
+
+[StructLayout(LayoutKind.Sequential, Size = 8)]
+[NativeCppClass]
+public struct adk { }
+
+[NativeCppClass]
+public struct AFX_EXCEPTION_LINK { }
+
+[NativeCppClass]
+public struct CFileDialog { }
+
+[NativeCppClass]
+public struct H_ContentHandler { }
+
+[NativeCppClass]
+public struct H_Date { }
+
+[StructLayout(LayoutKind.Sequential, Size = 1472)]
+[NativeCppClass]
+public struct H_EPD_Export { }
+
+[NativeCppClass]
+public struct H_FileDlg { }
+
+[NativeCppClass]
+public struct H_Help { }
+
+[NativeCppClass]
+public struct H_JobResultHandler { }
+
+[NativeCppClass]
+public struct H_PartsList_SelectedIncludedPart { }
+
+[StructLayout(LayoutKind.Sequential, Size = 64)]
+[NativeCppClass]
+public struct H_PartsList_SelectedVisualPart { }
+
+[NativeCppClass]
+public struct H_PartsListInformation { }
+
+[NativeCppClass]
+public struct H_TypeReference { }
+
+[NativeCppClass]
+public struct H_WinFormRtfViewer { }
+
+[NativeCppClass]
+public struct HN_DGPartsList { }
+
+[NativeCppClass]
+public struct HP_Choice { }
+
+[NativeCppClass]
+public struct HP_FormLanguageText { }
+
+[NativeCppClass]
+public struct HP_OrderNumberConfig { }
+
+[NativeCppClass]
+public struct SceneGraph2Generator { }
+
+[StructLayout(LayoutKind.Sequential, Size = 8)]
+[NativeCppClass]
+public struct zk { }
+
+[StructLayout(LayoutKind.Sequential, Size = 8)]
+[NativeCppClass]
+public struct zs { }
+
+[StructLayout(LayoutKind.Sequential, Size = 72)]
+[NativeCppClass]
+public struct H_DbTypeId { }
+
+[NativeCppClass]
+public struct H_VariableExpression { }
+
+[NativeCppClass]
+public struct HG_List { }
+
+[NativeCppClass]
+public struct H_SelectionPartsOfWindowView { }
+
+[NativeCppClass]
+public struct H_ViewWnd { }
+
+namespace boost
+{
+    [NativeCppClass]
+    public struct gq { }
+
+    [NativeCppClass]
+    public struct gs { }
+}
+
+namespace boost._bi
+{
+    [NativeCppClass]
+    public struct zm { }
+
+    [NativeCppClass]
+    public struct zn { }
+}
+
+namespace std
+{
+    [NativeCppClass]
+    public struct _Any_tag { }
+
+    [NativeCppClass]
+    public struct _General_ptr_iterator_tag { }
+
+    [NativeCppClass]
+    public struct aaj { }
+
+    [NativeCppClass]
+    public struct aam { }
+
+    [NativeCppClass]
+    public struct aan { }
+
+    [NativeCppClass]
+    public struct aaz { }
+
+    [NativeCppClass]
+    public struct abh { }
+
+    [NativeCppClass]
+    public struct abo { }
+
+    [NativeCppClass]
+    public struct abq { }
+
+    [NativeCppClass]
+    public struct abs { }
+
+    [NativeCppClass]
+    public struct abz { }
+
+    [NativeCppClass]
+    public struct aca { }
+
+    [NativeCppClass]
+    public struct acc { }
+
+    [NativeCppClass]
+    public struct aci { }
+
+    [NativeCppClass]
+    public struct acn { }
+
+    [NativeCppClass]
+    public struct aco { }
+
+    [NativeCppClass]
+    public struct ada { }
+
+    [NativeCppClass]
+    public struct ade { }
+
+    [NativeCppClass]
+    public struct adf { }
+
+    [NativeCppClass]
+    public struct adh { }
+
+    [NativeCppClass]
+    public struct adi { }
+
+    [NativeCppClass]
+    public struct adj { }
+
+    [NativeCppClass]
+    public struct adm { }
+
+    [NativeCppClass]
+    public struct adn { }
+
+    [NativeCppClass]
+    public struct ado { }
+
+    [NativeCppClass]
+    public struct adp { }
+
+    [NativeCppClass]
+    public struct adq { }
+
+    [NativeCppClass]
+    public struct adx { }
+
+    [NativeCppClass]
+    public struct ady { }
+
+    [NativeCppClass]
+    public struct adz { }
+
+    [NativeCppClass]
+    public struct aeb { }
+
+    [NativeCppClass]
+    public struct aec { }
+
+    [NativeCppClass]
+    public struct aei { }
+
+    [NativeCppClass]
+    public struct ael { }
+
+    [NativeCppClass]
+    public struct aep { }
+
+    [NativeCppClass]
+    public struct aeq { }
+
+    [NativeCppClass]
+    public struct aes { }
+
+    [NativeCppClass]
+    public struct aet { }
+
+    [NativeCppClass]
+    public struct aeu { }
+
+    [NativeCppClass]
+    public struct aew { }
+
+    [NativeCppClass]
+    public struct aey { }
+
+    [NativeCppClass]
+    public struct afb { }
+
+    [NativeCppClass]
+    public struct afe { }
+
+    [NativeCppClass]
+    public struct afn { }
+
+    [NativeCppClass]
+    public struct afq { }
+
+    [NativeCppClass]
+    public struct afr { }
+
+    [NativeCppClass]
+    public struct afu { }
+
+    [NativeCppClass]
+    public struct afw { }
+
+    [NativeCppClass]
+    public struct afx { }
+
+    [NativeCppClass]
+    public struct afz { }
+
+    [NativeCppClass]
+    public struct ap { }
+
+    [NativeCppClass]
+    public struct bb { }
+
+    [NativeCppClass]
+    public struct bj { }
+
+    [NativeCppClass]
+    public struct bk { }
+
+    [NativeCppClass]
+    public struct bm { }
+
+    [NativeCppClass]
+    public struct bn { }
+
+    [NativeCppClass]
+    public struct bq { }
+
+    [NativeCppClass]
+    public struct cd { }
+
+    [NativeCppClass]
+    public struct ef { }
+
+    [NativeCppClass]
+    public struct ey { }
+
+    [NativeCppClass]
+    public struct hp { }
+
+    [NativeCppClass]
+    public struct HpObjectPtrList { }
+
+    [NativeCppClass]
+    public struct hq { }
+
+    [NativeCppClass]
+    public struct jd { }
+
+    [NativeCppClass]
+    public struct lv { }
+
+    [NativeCppClass]
+    public struct ox { }
+
+    [NativeCppClass]
+    public struct pb { }
+
+    [NativeCppClass]
+    public struct pe { }
+
+    [NativeCppClass]
+    public struct pf { }
+
+    [NativeCppClass]
+    public struct pg { }
+
+    [NativeCppClass]
+    public struct ph { }
+
+    [NativeCppClass]
+    public struct pq { }
+
+    [NativeCppClass]
+    public struct ps { }
+
+    [NativeCppClass]
+    public struct pt { }
+
+    [NativeCppClass]
+    public struct pv { }
+
+    [NativeCppClass]
+    public struct qn { }
+
+    [NativeCppClass]
+    public struct qp { }
+
+    [NativeCppClass]
+    public struct qq { }
+
+    [NativeCppClass]
+    public struct rc { }
+
+    [NativeCppClass]
+    public struct uu { }
+
+    [NativeCppClass]
+    public struct uw { }
+
+    [NativeCppClass]
+    public struct ux { }
+
+    [NativeCppClass]
+    public struct uy { }
+
+    [NativeCppClass]
+    public struct vm { }
+
+    [NativeCppClass]
+    public struct vn { }
+
+    [NativeCppClass]
+    public struct vu { }
+
+    [NativeCppClass]
+    public struct vx { }
+
+    [NativeCppClass]
+    public struct wa { }
+
+    [NativeCppClass]
+    public struct wc { }
+
+    [NativeCppClass]
+    public struct we { }
+
+    [NativeCppClass]
+    public struct wg { }
+
+    [NativeCppClass]
+    public struct wn { }
+
+    [NativeCppClass]
+    public struct wo { }
+
+    [NativeCppClass]
+    public struct wq { }
+
+    [NativeCppClass]
+    public struct wr { }
+
+    [NativeCppClass]
+    public struct ws { }
+
+    [NativeCppClass]
+    public struct wv { }
+
+    [NativeCppClass]
+    public struct wx { }
+
+    [NativeCppClass]
+    public struct xa { }
+
+    [NativeCppClass]
+    public struct xb { }
+
+    [NativeCppClass]
+    public struct xc { }
+
+    [NativeCppClass]
+    public struct xe { }
+
+    [NativeCppClass]
+    public struct xf { }
+
+    [NativeCppClass]
+    public struct xh { }
+
+    [NativeCppClass]
+    public struct xi { }
+
+    [NativeCppClass]
+    public struct xj { }
+
+    [NativeCppClass]
+    public struct xl { }
+
+    [NativeCppClass]
+    public struct xm { }
+
+    [NativeCppClass]
+    public struct xo { }
+
+    [NativeCppClass]
+    public struct xp { }
+
+    [NativeCppClass]
+    public struct xr { }
+
+    [NativeCppClass]
+    public struct xt { }
+
+    [NativeCppClass]
+    public struct xv { }
+
+    [NativeCppClass]
+    public struct xw { }
+
+    [NativeCppClass]
+    public struct yb { }
+
+    [NativeCppClass]
+    public struct yc { }
+
+    [NativeCppClass]
+    public struct yd { }
+
+    [NativeCppClass]
+    public struct yq { }
+
+    [NativeCppClass]
+    public struct ys { }
+
+    [NativeCppClass]
+    public struct yt { }
+
+    [NativeCppClass]
+    public struct yv { }
+
+    [NativeCppClass]
+    public struct yw { }
+
+    [NativeCppClass]
+    public struct yy { }
+
+    [NativeCppClass]
+    public struct za { }
+
+    [NativeCppClass]
+    public struct zh { }
+
+    [NativeCppClass]
+    public struct zv { }
+
+    [NativeCppClass]
+    public struct zx { }
+
+    [StructLayout(LayoutKind.Sequential, Size = 24)]
+    [NativeCppClass]
+    public struct zz { }
+}
