@@ -46,6 +46,11 @@ public class HN_PermanentDataListItem : HN_Object
 		return m_Items.Find(item => item.ID == id);
 	}
 
+	public HN_PermanentDataItem GetItem(int index)
+	{
+		return m_Items[index];
+	}
+
 	public VELRANEX_pt_type IDByIndex(int index)
 	{
 		return index >= 0 && index < m_Items.Count ? m_Items[index].ID : VELRANEX_pt_type.VELRANEX_pt_Unused;

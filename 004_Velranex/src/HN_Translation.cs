@@ -1,6 +1,4 @@
 using System.Windows.Forms;
-using DevComponents.AdvTree;
-using DevComponents.DotNetBar;
 using Presentation.Winforms.Translation;
 
 /// <summary>
@@ -50,6 +48,16 @@ public class HN_Translation : HN_Object
 	public void TranslateControls(Form form, int code) => SetText(form, code);
 
 	public void Trans(Control control, int code) => SetText(control, code);
+
+	public void Trans(ToolStripItem item, int code)
+	{
+		item.Text = TransStatic(code, item.Text);
+	}
+
+	public void Trans(DataGridViewColumn column, int code)
+	{
+		column.HeaderText = TransStatic(code, column.HeaderText);
+	}
 
 	public void TransFormSM(Form form, int code) => SetText(form, code);
 

@@ -161,25 +161,10 @@ namespace Velranex
         /// <summary>Lets the user choose one of the suppliers of the permanent data into the box.</summary>
         private void PickSupplier(TextBox target)
         {
-            using (Form picker = new Form())
-            using (ListBox list = new ListBox())
-            using (Button ok = new Button())
+            string code = HN_CodePicker.Pick(this, Text, global::Module1.Supplier_Codes());
+            if (code != null)
             {
-                list.Dock = DockStyle.Fill;
-                list.Items.AddRange(global::Module1.Supplier_Codes());
-                list.DoubleClick += (s, a) => picker.DialogResult = DialogResult.OK;
-                ok.Text = "__OK";
-                ok.Dock = DockStyle.Bottom;
-                ok.DialogResult = DialogResult.OK;
-                picker.Controls.Add(list);
-                picker.Controls.Add(ok);
-                picker.AcceptButton = ok;
-                picker.StartPosition = FormStartPosition.CenterParent;
-                picker.Text = Text;
-                if (picker.ShowDialog(this) == DialogResult.OK && list.SelectedItem != null)
-                {
-                    target.Text = (string)list.SelectedItem;
-                }
+                target.Text = code;
             }
         }
     }

@@ -14,7 +14,7 @@ namespace Velranex
 	/// Page for a yes/no variable with a name and a Yes/No radio pair inside gbYesNo. Yes starts
 	/// checked.
 	/// </summary>
-	public class Dlg_WU_BoolVariable : UserControl, IDlg_WU_VariableExpr
+	public partial class Dlg_WU_BoolVariable : UserControl, IDlg_WU_VariableExpr
 	{
 		private System.Windows.Forms.CheckBox chkExportVariable;
 

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 namespace Velranex
 {
-    public class Dlg_WU_DoubleVariable : UserControl, IDlg_WU_VariableExpr
+    public partial class Dlg_WU_DoubleVariable : UserControl, IDlg_WU_VariableExpr
     {
         private System.Windows.Forms.CheckBox chkExportVariable;
         private System.Windows.Forms.TextBox tbExpression;

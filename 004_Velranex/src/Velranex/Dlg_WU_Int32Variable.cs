@@ -14,7 +14,7 @@ namespace Velranex
 	/// Page for an integer variable with a name and an expression text. Edits ask the open job form
 	/// to rebuild its variable tree.
 	/// </summary>
-	public class Dlg_WU_Int32Variable : UserControl, IDlg_WU_VariableExpr
+	public partial class Dlg_WU_Int32Variable : UserControl, IDlg_WU_VariableExpr
 	{
 		private System.Windows.Forms.CheckBox chkExportVariable;
 

@@ -410,6 +410,7 @@ namespace Velranex
         public bool Optimized
         {
             get { return CurrentJob.Optimized; }
+            set { CurrentJob.Optimized = value; }
         }
 
         public string CalcVarChoiceNameUser

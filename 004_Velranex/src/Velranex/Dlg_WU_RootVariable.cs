@@ -13,7 +13,7 @@ namespace Velranex
 	/// Page for an untyped root variable. It shows only a titled group box, and its validation
 	/// always passes.
 	/// </summary>
-	public class Dlg_WU_RootVariable : UserControl, IDlg_WU_VariableExpr
+	public partial class Dlg_WU_RootVariable : UserControl, IDlg_WU_VariableExpr
 	{
 		private System.Windows.Forms.GroupBox gbRootVariable;
 

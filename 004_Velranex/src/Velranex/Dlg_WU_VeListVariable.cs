@@ -10,7 +10,7 @@ namespace Velranex
 	/// Edits the name of a list-of-variables entry and asks the job's variable tree to refresh
 	/// whenever that name changes.
 	/// </summary>
-	public class Dlg_WU_VeListVariable : UserControl,IDlg_WU_VariableExpr
+	public partial class Dlg_WU_VeListVariable : UserControl,IDlg_WU_VariableExpr
 	{
 		private System.Windows.Forms.TextBox tbName;
 		private System.Windows.Forms.Label lblName;

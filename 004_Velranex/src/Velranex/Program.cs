@@ -7,7 +7,7 @@ namespace Velranex
     /// The start of VELRANEX: what the host did before the main window opened (the program's
     /// interfaces and singletons), the licence check, then the main window.
     /// </summary>
-    public static class Program
+    public static partial class Program
     {
         [STAThread]
         public static void Main()
@@ -20,7 +20,7 @@ namespace Velranex
             {
                 return;
             }
-            Application.Run(CreateMainWindow());
+            RunMainWindow();
         }
 
         /// <summary>The interfaces and singletons the program's parts read.</summary>
@@ -33,14 +33,10 @@ namespace Velranex
             Module1.InitWYSIWYGReportGeneratorInterface();
         }
 
-        /// <summary>The manager and the main window, joined; what runs once the licence check passed.</summary>
-        public static Dlg_WF_Main CreateMainWindow()
-        {
-            HN_Manager manager = new HN_Manager();
-            Dlg_WF_Main.Manager = manager;
-            Dlg_WF_Main form = new Dlg_WF_Main();
-            manager.DlgMain = form;
-            return form;
-        }
+        /// <summary>
+        /// What runs once the licence check passed: the main window (Program.MainWindow.cs, built
+        /// with the main window).
+        /// </summary>
+        static partial void RunMainWindow();
     }
 }
