@@ -12,5 +12,14 @@ namespace Kernel.dotnet
         {
             return new string(Module1.StdString_CStr(nativeString));
         }
+
+        /// <summary>
+        /// The icon of the program's dialogs: its own image is not among these files, so the plain
+        /// application icon stands in.
+        /// </summary>
+        public static System.Drawing.Icon GetBrandIcon()
+        {
+            return System.Drawing.SystemIcons.Application;
+        }
     }
 }

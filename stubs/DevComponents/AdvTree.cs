@@ -741,7 +741,14 @@ namespace DevComponents.AdvTree
                         control.Visible = false;
                         continue;
                     }
-                    if (control.Parent != this) Controls.Add(control);
+                    if (control.Parent != this)
+                    {
+                        // The cell places the control: a Dock would spread it over the whole tree.
+                        control.Dock = DockStyle.None;
+                        Controls.Add(control);
+                        // Bindings added before the control was hosted bind now (Mono does not tell the control).
+                        control.BindingContext = BindingContext;
+                    }
                     control.Bounds = new Rectangle(c.Bounds.X + offset.X + 1, c.Bounds.Y + offset.Y + 1, Math.Max(0, c.Bounds.Width - 2), control.Height);
                     control.Visible = true;
                 }

@@ -4,6 +4,11 @@ namespace ScenePlugins
 {
     public unsafe partial class SelectionIn3DPlugin
     {
+        /// <summary>The glass table's 3-D view selects with it from the start.</summary>
+        public SelectionIn3DPlugin() : this(true)
+        {
+        }
+
         public SelectionIn3DPlugin(bool active) : base(active)
         {
             _nativePlugin = Module1.NewPlugin<SelectionIn3DPluginNative>();

@@ -1,6 +1,5 @@
 using DevComponents.DotNetBar;
 using HDialogs.Properties;
-using HDialogsControllers.ObjectBrowser;
 using HDialogsDataModels;
 using Presentation.Winforms.Translation;
 using System;

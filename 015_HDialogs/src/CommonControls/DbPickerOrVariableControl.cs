@@ -1,6 +1,4 @@
 using DevComponents.DotNetBar.Controls;
-using HDialogsControllers.HCad.SolutionExplorer;
-using HDialogsControllers.ObjectBrowser;
 using HDialogsDataModels;
 using System;
 using System.Collections.Generic;

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using HDialogsDataModels;
 using Presentation.Winforms;
 using Presentation.Winforms.Translation;
-using Lormenia.CadModulePlugins;
 using HDialogsControllers; 
 
 namespace HDialogs.CommonControls

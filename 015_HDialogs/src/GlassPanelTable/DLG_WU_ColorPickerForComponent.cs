@@ -1,3 +1,4 @@
+using HDialogs.CommonControls;
 using HDialogsDataModels;
 using System;
 using System.Collections.Generic;

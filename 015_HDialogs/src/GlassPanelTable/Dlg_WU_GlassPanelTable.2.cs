@@ -1,6 +1,4 @@
-using EvnoRoHBase;
 using DevComponents.DotNetBar.Controls;
-using HCDLGMNGR;
 using System;
 using System.Windows.Forms;
 using System.Globalization;

@@ -9,16 +9,13 @@ using System.Windows.Forms;
 using EvnoroComponents;
 using DevComponents.AdvTree;
 using DevComponents.DotNetBar.Controls;
-using DotNetHelper;
 using HDialogs.CommonControls;
 using HDialogs.IGU;
-using HDialogsControllers.LicenceUtilities;
 using HDialogsDataModels;
 using ScenePlugins;
 using HPermissionManagement;
 using Microsoft.Win32;
 using Presentation.Winforms.Translation;
-using Kernel.DotNet.Helper.IoHelper;
 
 
 namespace HDialogs.GlassPanelTable

@@ -1,20 +1,8 @@
 using System.Windows.Forms;
 using System;
-using HCadCommon;
 using System.ComponentModel;
 using System.Drawing;
-using HGlassModule;
-using HDlgControls;
-using HLanguageTranslation;
-using HCMessageBox;
-using DataGridViewX;
-using HDlgControls.TextBox;
-using HDlgControls.Label;
-using HController;
-using HDlgControls.TextBox.Double;
-using HGraphicsViewerCommon.GV2d;
 using HPermissionManagement;
-using HDlgControls.CheckBoxPanel;
 
 
 namespace HDialogs.GlassPanelTable

@@ -318,7 +318,7 @@ namespace HDialogs.GlassPanelTable
         private VelranexDecimalTextBox dtbMinSurfaceToBeInvoiced;
         private VelranexLabel priceSymbol8;
         private VelranexLabel priceSymbol1;
-        private VelranexButton bAlvetec;
+        private VelranexButton bComalu;
         private RadioButton rbMinSurfaceToBeInvoiced;
         private RadioButton rbComprehensivePrice;
         private GroupBox gbSummary;

@@ -1,0 +1,62 @@
+using System.Linq;
+using System.Windows.Forms;
+using DevComponents.AdvTree;
+using HDialogs.GlassPanelTable;
+using HDialogsControllers;
+using HDialogsDataModels;
+using Xunit;
+
+namespace Velranex.Tests.HDialogsPart
+{
+    public class GlassPanelTableTests
+    {
+        private const int GlassType = 1;
+
+        public GlassPanelTableTests()
+        {
+            // The dialogs translate their texts through the engine the program installs.
+            if (Presentation.Winforms.Translation.Translation.syrotecTranslationInterface == null)
+                Presentation.Winforms.Translation.Translation.syrotecTranslationInterface = new Presentation.Winforms.Translation.Translation();
+        }
+
+        private static HN_GlassTableModel NewSingleGlass()
+        {
+            var glass = new HN_MaterialModel("FLOAT", "Float glass", 10, GlassType);
+            return new HN_GlassTableModel(new HN_GlassTableModel_Component("Glass", 4, glass));
+        }
+
+        private static T Find<T>(Control root, string name) where T : Control
+        {
+            return (T)root.Controls.Find(name, true).Single();
+        }
+
+        [Fact]
+        public void AddingAPaneAddsItsLayersAndRecomputesThicknessAndWeight()
+        {
+            var model = NewSingleGlass();
+            var initialData = new HN_GlassTableInitialData();
+            initialData.Materials.Add(new HN_MaterialModel("FLOAT", "Float glass", 10, GlassType));
+            var controller = new HN_GlassPanelTableController(model, initialData);
+            using (var form = new Dlg_WF_GlassPanelTable())
+            {
+                form.BindModel(model, initialData, controller);
+                form.Show();
+
+                // A second pane brings a gap (16 mm, weightless) and a pane like the first.
+                Find<TextBox>(form, "ntbAmount").Text = "2";
+
+                Assert.Equal(2, model.Compositions.AmountPanes);
+                Assert.Equal(new[] { "Glass", "Gap", "Glass" }, model.Compositions.GetFlatComponentsList().Select(c => c.Name));
+                Assert.Equal(24, model.Compositions.TotalThickness);
+                Assert.Equal(20, model.Compositions.Weight);
+                var tree = Find<AdvTree>(form, "tCompositions");
+                Assert.Equal(3, tree.Nodes.Cast<Node>().Sum(n => n.Nodes.Count));
+
+                // Back to one pane: the gap and the second pane go.
+                Find<TextBox>(form, "ntbAmount").Text = "1";
+                Assert.Equal(4, model.Compositions.TotalThickness);
+                Assert.Equal(10, model.Compositions.Weight);
+            }
+        }
+    }
+}
