@@ -11,10 +11,11 @@ using Welnevan.H3D;
 namespace Welnevan.VisualModeler3.Appearance
 {
 	/// <summary>
-	/// Old files store this type under the legacy type name; they are read through
+	/// Old files store this type under the legacy type name, whatever their version (known or not); they are read through
 	/// LegacyMaterialDeserializer instead of the default serializer.
 	/// </summary>
-	[UseLegacyDeserializer(typeof(LegacyMaterialDeserializer), OldTypeName = "Welnevan.ProductConfigurator.VisualModel.Types.NamedMaterial")]
+	[UseLegacyDeserializer(typeof(LegacyMaterialDeserializer), new string[] { "?" }, OldTypeName = "Welnevan.ProductConfigurator.VisualModel.Types.NamedMaterial")]
+	[UseLegacyDeserializer(typeof(LegacyMaterialDeserializer), new string[] { ">=0.0" }, OldTypeName = "Welnevan.ProductConfigurator.VisualModel.Types.NamedMaterial")]
 	public class VisualMaterial : IVisualMaterial, IAppearanceModifier, IH3DSerializable, IEquatable<VisualMaterial>, IDuplicatable
 	{
 		/// <summary>

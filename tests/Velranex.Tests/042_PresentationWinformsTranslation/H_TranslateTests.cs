@@ -6,8 +6,12 @@ using Xunit;
 
 namespace Velranex.Tests.Translation042
 {
-    public class H_TranslateTests
+    public class H_TranslateTests : System.IDisposable
     {
+        private readonly Translation previous = Translation.syrotecTranslationInterface;
+
+        public void Dispose() { Translation.syrotecTranslationInterface = previous; }
+
         /// <summary>
         /// Engine holding one dictionary per name, as the program's engine is installed on the
         /// shared Translation field; labels are told apart from other controls.
