@@ -6,7 +6,6 @@ namespace HDialogs
     using System.Diagnostics;
 
     using HGraphicsViewer;
-    using HGraphicsViewer.Controllers;
     using System.Drawing;
     using System.Timers;
     using HDrawingGeneratorContainer;
@@ -14,23 +13,12 @@ namespace HDialogs
     using Presentation.Winforms.CadModule;
     using Presentation.Winforms.Translation;
     using System.Drawing.Imaging;
-    using LinearAlgebra.Lite;
-    using HDrawingGeneratorContainer.Sketch;
 
-    using Presentation.Winforms.Interfaces;
-    using HDrawingGeneratorContainer.Models.DiagonalTubesHolder;
-    using HDrawingGeneratorContainer.Models.Doors;
     using DevComponents.AdvTree;
-    using BaseGeneratedClasses;
-    using HDrawingGeneratorContainer.Models.Other;
-    using HDrawingGeneratorContainer.Models.Shelves;
-    using HDrawingGeneratorContainer.Models.Wires;
-    using HDrawingGeneratorContainer.Plugins;
     using DevComponents.DotNetBar;
     using HDialogsDataModels;
     using System.Threading.Tasks;
     using HDialogs.Utils;
-    using Renderer;
     using ScenePlugins;
 
     public partial class GraphicsForm : UserControl, IHN_DrawingGeneratorView

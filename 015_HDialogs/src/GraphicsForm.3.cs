@@ -77,7 +77,7 @@ namespace HDialogs
         /// Insert copied objects at given [position] or in current mouse position if [position] is null
         /// </summary>
         /// <param name="position">Insert position in scene coordinates</param>
-        private void PasteObject(PointF? position)
+        private void PasteObject(PointF? position = null)
         {
             //If copping is executing now then operation will be executed after copping
             if (_copyPasteTask != null && _copyPasteTask.Status == TaskStatus.Running)
@@ -321,7 +321,7 @@ namespace HDialogs
         /// Stop then Start restarts the full timer interval on every call, and Tag carries the
         /// ribbon bar to the tick handler.
         /// </summary>
-        public static void CheckRibbonPopupShouldBeOpen(System.Windows.Forms.Control control, RibbonBar menu) {
+        public void CheckRibbonPopupShouldBeOpen(System.Windows.Forms.Control control, RibbonBar menu) {
             while (control != null) {
                 if (control is GraphicsForm) break;
                 control = control.Parent;

@@ -5,18 +5,14 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 
+using HClipboard;
 using DevComponents.AdvTree;
 using DevComponents.DotNetBar;
 
-using HClipboard;
-using HComp;
 using HDialogs.Utils;
 using HDialogsControllers;
 using HDialogsDataModels;
-using HDialogsView;
 using HDrawingGeneratorContainer;
-using HPerm;
-using HConfig.Configs;
 
 namespace HDialogs
 {

@@ -6,33 +6,19 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
-using HDialogDataContainer;
-using HDialogHandlers;
 using HDrawingGeneratorContainer;
-using HDialogs.Layer;
+using Layer;
 using HDialogsControllers;
 using HDialogsDataModels;
-using HDrawingGeneratorControllers;
-using NotificationCenter;
 using HGraphicsViewer;
 using HClipboard;
 using HDialogs.CommonControls;
 using HDialogs.Hatch;
 using HDialogs.AluminiumSheet;
-using HDrawingEditor;
 using DevComponents.DotNetBar.Controls;
-using HDrawingGeneratorClientResources = Presentation.Resources.HDialogs.HDrawingGeneratorClientResources;
-using Helper;
 using ScenePlugins;
 using System.Timers;
 using Timer = System.Timers.Timer;
-using DialogDataIDService;
-using HCoordinateTransformation;
-using NodeDataExchange;
-using HcpPointNodeXmlHandler;
-using DefaultInformationHandling;
-using SceneGraph.Core;
-using SerializationInformationProvider;
 
 namespace HDialogs
 {

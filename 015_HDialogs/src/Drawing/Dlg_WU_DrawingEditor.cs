@@ -1797,7 +1797,7 @@ namespace HDialogs.Drawing
         /// </summary>
         private void tabControl2_Selecting(object sender, TabControlCancelEventArgs e)
         {
-            TabPage current = (sender as TabControl).SelectedTab;
+            TabPage current = (sender as System.Windows.Forms.TabControl).SelectedTab;
             if (current == tpProperties)
             {
                 if (_controller.GetIsTitleBlockOrFrame() && !_controller.CheckIfSomethingSelected())

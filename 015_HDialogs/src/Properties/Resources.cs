@@ -35,10 +35,12 @@ namespace HDialogs.Properties
         internal static Bitmap Cut_16 => (Bitmap)ResourceManager.GetObject("Cut_16");
         internal static Bitmap Delete => (Bitmap)ResourceManager.GetObject("Delete");
         internal static Bitmap Delete_32 => (Bitmap)ResourceManager.GetObject("Delete_32");
+        internal static Bitmap Disconnect => (Bitmap)ResourceManager.GetObject("Disconnect");
         internal static Bitmap DoorPanel => (Bitmap)ResourceManager.GetObject("DoorPanel");
         internal static Bitmap ExportDwg => (Bitmap)ResourceManager.GetObject("ExportDwg");
         internal static Bitmap ExportDxf => (Bitmap)ResourceManager.GetObject("ExportDxf");
         internal static Bitmap GlassTab_32 => (Bitmap)ResourceManager.GetObject("GlassTab_32");
+        internal static Bitmap GroupObjects => (Bitmap)ResourceManager.GetObject("GroupObjects");
         internal static Bitmap Insert_DXF => (Bitmap)ResourceManager.GetObject("Insert_DXF");
         internal static Bitmap Insert_cs => (Bitmap)ResourceManager.GetObject("Insert_cs");
         internal static Bitmap Insert_image => (Bitmap)ResourceManager.GetObject("Insert_image");
@@ -60,6 +62,7 @@ namespace HDialogs.Properties
         internal static Bitmap SnapMode => (Bitmap)ResourceManager.GetObject("SnapMode");
         internal static Bitmap SnapTools_16 => (Bitmap)ResourceManager.GetObject("SnapTools_16");
         internal static Bitmap Undo_16 => (Bitmap)ResourceManager.GetObject("Undo_16");
+        internal static Bitmap Ungroup => (Bitmap)ResourceManager.GetObject("Ungroup");
         internal static Bitmap Zoom => (Bitmap)ResourceManager.GetObject("Zoom");
         internal static Bitmap Zoom_all => (Bitmap)ResourceManager.GetObject("Zoom_all");
         internal static Bitmap auswahl => (Bitmap)ResourceManager.GetObject("auswahl");

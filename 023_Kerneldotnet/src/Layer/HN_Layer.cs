@@ -123,6 +123,11 @@ namespace Layer
             {
                 return this._color;
             }
+            set
+            {
+                this._color = value;
+                this.raise_PropertyChanged(this, new PropertyChangedEventArgs("Color"));
+            }
         }
 
         public virtual event PropertyChangedEventHandler PropertyChanged
