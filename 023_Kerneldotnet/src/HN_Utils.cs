@@ -14,12 +14,19 @@ namespace Kernel.dotnet
         }
 
         /// <summary>
-        /// The icon of the program's dialogs: its own image is not among these files, so the plain
-        /// application icon stands in.
+        /// The name of the brand the program is sold under.
+        /// </summary>
+        public static unsafe string GetBrand()
+        {
+            return new string(Module1.Utils_GetBrand());
+        }
+
+        /// <summary>
+        /// The brand's icon, shown by the program's windows.
         /// </summary>
         public static System.Drawing.Icon GetBrandIcon()
         {
-            return System.Drawing.SystemIcons.Application;
+            return System.Drawing.Icon.FromHandle(Module1.Utils_GetBrandIcon());
         }
     }
 }
