@@ -80,6 +80,11 @@ namespace HDialogsControllers
                 return true;
             }
 
+            // The group totals are read first: the view resets a total to "@" when a layer of its
+            // group changes.
+            var outsideTotal = compositions.TotalThicknessForExpressionOutside;
+            var insulationTotal = compositions.TotalThicknessForExpressionInsulation;
+            var insideTotal = compositions.TotalThicknessForExpressionInside;
             var layers = compositions.GetFlatComponentsList();
             var outside = layers.TakeWhile(l => l.IsExtended).ToList();
             var insulation = layers.Skip(outside.Count).TakeWhile(l => !l.IsExtended).ToList();
@@ -96,9 +101,9 @@ namespace HDialogsControllers
                 layer.Thickness = value;
             }
 
-            compositions.TotalThicknessOutside = ShareGroupTotal(outside, compositions.TotalThicknessForExpressionOutside);
-            compositions.TotalThicknessInsulation = ShareGroupTotal(insulation, compositions.TotalThicknessForExpressionInsulation);
-            compositions.TotalThicknessInside = ShareGroupTotal(inside, compositions.TotalThicknessForExpressionInside);
+            compositions.TotalThicknessOutside = ShareGroupTotal(outside, outsideTotal);
+            compositions.TotalThicknessInsulation = ShareGroupTotal(insulation, insulationTotal);
+            compositions.TotalThicknessInside = ShareGroupTotal(inside, insideTotal);
             compositions.CalculateThickness();
             compositions.CalculateWeight();
             return true;

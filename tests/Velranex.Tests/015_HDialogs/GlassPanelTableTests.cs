@@ -58,5 +58,34 @@ namespace Velranex.Tests.HDialogsPart
                 Assert.Equal(10, model.Compositions.Weight);
             }
         }
+
+        [Fact]
+        public void AnAutoLayerTakesWhatItsGroupTotalLeavesAndABadExpressionStopsTheCalculation()
+        {
+            var model = NewSingleGlass();
+            model.Compositions.AmountPanes = 2;
+            model.Compositions.ThicknessAreExpressions = true;
+            var layers = model.Compositions.GetFlatComponentsList();
+            layers[0].SelectedExtensionType = COMPONENT_EXTENSION_TYPE.OUTSIDE;
+            layers[1].ThicknessExpression = "@";
+            layers[2].SelectedExtensionType = COMPONENT_EXTENSION_TYPE.INSIDE;
+            layers[2].ThicknessExpression = "2*3";
+            var initialData = new HN_GlassTableInitialData();
+            using (var form = new Dlg_WF_GlassPanelTable())
+            {
+                form.BindModel(model, initialData, new HN_GlassPanelTableController(model, initialData));
+                var table = (Dlg_WU_GlassPanelTable)form.GetUserControl();
+
+                // The insulation group is 16 mm: its only layer, "@", gets it all.
+                model.Compositions.TotalThicknessForExpressionInsulation = "16";
+                Assert.True(table.CallCalculateThicknessExpression(true));
+                Assert.Equal(new[] { 4.0, 16.0, 6.0 }, layers.Select(l => l.Thickness));
+                Assert.Equal(26, model.Compositions.TotalThickness);
+
+                layers[2].ThicknessExpression = "six";
+                Assert.False(table.CallCalculateThicknessExpression(true));
+                Assert.Equal(26, model.Compositions.TotalThickness);
+            }
+        }
     }
 }
