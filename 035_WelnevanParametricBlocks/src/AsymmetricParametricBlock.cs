@@ -4,7 +4,6 @@ using System.Linq;
 using System.Xml;
 using Welnevan.AppFwExt.ProjectFramework;
 using Welnevan.Math.LinearAlgebra;
-using Welnevan.Geometry.Wireframe;
 using Welnevan.Serialization.Attributes;
 
 namespace Welnevan.ParametricBlocks

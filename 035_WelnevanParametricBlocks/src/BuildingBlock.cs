@@ -3,14 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Security;
 using System.Xml;
-using Welnevan.FrameworkCore;
-using Welnevan.AppFwExt.ObjectModel;
 using Welnevan.AppFwExt.ProjectFramework;
-using Welnevan.RenderingPipeline;
-using Welnevan.Geometry.Wireframe;
 using Welnevan.Math.LinearAlgebra;
-using Welnevan.AppFwExt.ProjectFramework.UndoRedo;
-using Welnevan.Common;
 using Welnevan.Serialization.Attributes;
 
 namespace Welnevan.ParametricBlocks

@@ -10,8 +10,6 @@ using Welnevan.Math.LinearAlgebra;
 using Welnevan.ProductModeling;
 using Welnevan.Wireframe;
 using System.Collections.Generic;
-using Welnevan.Wireframe.Iterators.Implementation;
-using Welnevan.Wireframe.ObjectInterfaces;
 
 
 namespace Welnevan.ParametricBlocks

@@ -51,7 +51,7 @@ namespace Welnevan.ParametricBlocks {
                 // faces yield nothing.
                 if(this.IsRoof)
                     foreach(BuildingBlockWireframeEdge wfEdge in this.mEdges)
-                        if(wfEdge.GetTransformedEdge2(this.InverseTransform).IsHorizontal(ComparerWithNotSoLargeEps) && this.IsBottomEdge(wfEdge))
+                        if(wfEdge.GetTransformedEdge2(this.InverseTransform).IsHorizontal(ref ComparerWithNotSoLargeEps) && this.IsBottomEdge(wfEdge))
                             yield return wfEdge;
             }
         }
@@ -60,7 +60,7 @@ namespace Welnevan.ParametricBlocks {
             get {
                 if(this.IsRoof)
                     foreach(BuildingBlockWireframeEdge wfEdge in this.mEdges)
-                        if(wfEdge.GetTransformedEdge2(this.InverseTransform).IsHorizontal(ComparerWithNotSoLargeEps) && this.IsTopEdge(wfEdge))
+                        if(wfEdge.GetTransformedEdge2(this.InverseTransform).IsHorizontal(ref ComparerWithNotSoLargeEps) && this.IsTopEdge(wfEdge))
                             yield return wfEdge;
             }
         }

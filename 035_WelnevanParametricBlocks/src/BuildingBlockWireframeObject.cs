@@ -1,12 +1,9 @@
 using Welnevan.Serialization;
 using Welnevan.Wireframe;
 using Welnevan.Math.LinearAlgebra;
-using Welnevan.BuildingBlocks;
 using Welnevan.AppFwExt.ProjectFramework;
-using Welnevan.ObjectWorld;
 
 using Welnevan.Serialization.Attributes;
-using Welnevan.GraphicGL;
 
 namespace Welnevan.ParametricBlocks {
     public class BuildingBlockWireframeObject : WireframeObject {

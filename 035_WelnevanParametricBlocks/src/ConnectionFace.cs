@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Xml;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.Serialization.Attributes;
-using Welnevan.Serialization.Serializer;
+using Welnevan.Serialization.Deserialization;
 using Welnevan.Utils;
 using Welnevan.AppFwExt.ProjectFramework;
 

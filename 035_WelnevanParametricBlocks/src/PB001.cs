@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Welnevan.AppFwExt.ProjectFramework;
-using Welnevan.AppFwExt.ProjectFramework.Composition;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.Serialization;
 using Welnevan.Wireframe;

@@ -1,8 +1,5 @@
 using System.Xml;
 using Welnevan.AppFwExt.ProjectFramework;
-using Welnevan.AppFwExt.ProjectFramework.Composition;
-using Welnevan.DataStructures.Tree;
-using Welnevan.FrameworkCore;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.Serialization;
 using Welnevan.Utils;

@@ -6,7 +6,6 @@ using Welnevan.Serialization;
 using Welnevan.Wireframe;
 using Welnevan.Utils;
 using Welnevan.AppFwExt.ProjectFramework;
-using JALLELIO.PB;
 
 namespace Welnevan.ParametricBlocks
 {

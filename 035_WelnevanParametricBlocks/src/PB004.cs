@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.Wireframe;
-using Welnevan.AppFwExt.ManagedMemory;
 using Welnevan.Serialization;
 using System.Xml;
 using Welnevan.Utils;

@@ -7,7 +7,6 @@ using Welnevan.Utils;
 using Welnevan.Wireframe;
 using Welnevan.Serialization;
 using System.Xml;
-using Welnevan.ParametricBlocks.Caches;
 
 namespace Welnevan.ParametricBlocks
 {

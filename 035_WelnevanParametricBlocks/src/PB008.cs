@@ -572,8 +572,8 @@ namespace Welnevan.ParametricBlocks
       double alpha = BaseMath.Deg2Rad(Alpha);
       double cos = System.Math.Cos(alpha);
       double sin = System.Math.Sin(alpha);
-      double cos2 = System.Math.Cos(alpha - (BaseMath.PI)/2);
-      double sin2 = System.Math.Sin(alpha - (BaseMath.PI)/2);
+      double cos2 = System.Math.Cos(alpha - (System.Math.PI)/2);
+      double sin2 = System.Math.Sin(alpha - (System.Math.PI)/2);
 
       Vect2 origo = new Vect2(-LeftWidth, -RightWidth);
       Vect2 faceLeftOrigo = origo + (new Vect2(cos*Depth, sin*Depth));

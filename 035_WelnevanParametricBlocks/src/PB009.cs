@@ -855,8 +855,8 @@ namespace Welnevan.ParametricBlocks
 		{
 			mDimensions.Clear();
 			
-			Vect2 lStartVertex = null;
-			Vect2 lEndVertex = null;
+			Vect2 lStartVertex = default(Vect2);
+			Vect2 lEndVertex = default(Vect2);
 			
 			lStartVertex = Transform(new Vect2(-Width/2.0, -Depth-TDepth));
 			lEndVertex = Transform(new Vect2(Width/2.0, -Depth-TDepth));

@@ -6,7 +6,6 @@ using Welnevan.Math;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.Serialization;
 using Welnevan.Serialization.Attributes;
-using Welnevan.UI;
 using Welnevan.Utils;
 using Welnevan.Wireframe;
 

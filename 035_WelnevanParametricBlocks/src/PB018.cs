@@ -5,7 +5,6 @@ using Welnevan.Math.LinearAlgebra;
 using Welnevan.Wireframe;
 using Welnevan.AppFwExt.ProjectFramework;
 using Welnevan.Serialization;
-using Welnevan.AppFwExt.ProjectFramework.DataSet;
 
 namespace Welnevan.ParametricBlocks {
     /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Welnevan.Wireframe;
-using Connection = Welnevan.AppFwExt.ProjectFramework.Connection;
 
 namespace Welnevan.ParametricBlocks
 {

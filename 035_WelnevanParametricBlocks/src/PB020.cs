@@ -6,7 +6,6 @@ using Welnevan.Wireframe;
 using Welnevan.Math;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.AppFwExt.ProjectFramework;
-using Connection = Welnevan.AppFwExt.ProjectFramework.Connection;
 
 namespace Welnevan.ParametricBlocks
 {

@@ -3,9 +3,7 @@ namespace Welnevan.ParametricBlocks
 	using System;
 	using System.Collections.Generic;
 	using System.Linq;
-	using Welnevan.AppFwExt.Graphics.DeviceContext;
 	using Welnevan.AppFwExt.ProjectFramework;
-	using Welnevan.CoreClient.Geometry;
 	using Welnevan.Math;
 	using Welnevan.Math.LinearAlgebra;
 	using Welnevan.Serialization;

@@ -7,7 +7,6 @@ using Welnevan.Math.LinearAlgebra;
 using Welnevan.Serialization;
 using Welnevan.Utils;
 using Welnevan.Wireframe;
-using Plane = Welnevan.Math.LinearAlgebra.Plane;
 
 namespace Welnevan.ParametricBlocks
 {

@@ -6,6 +6,7 @@ using Welnevan.AppFwExt.ProjectFramework;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.Wireframe;
 using Welnevan.Serialization.Attributes;
+using Welnevan.Serialization.Deserialization;
 using System.Xml;
 using Welnevan.Utils;
 using Welnevan.Math.Geometry;
@@ -13,48 +14,6 @@ using Welnevan.Math.Geometry;
 
 namespace Welnevan.ParametricBlocks
 {
-	/// <summary>
-	/// Names match the member names one to one; ObjectParameterToName and NameToObjectParameter
-	/// depend on this, and None is the fallback for any unknown name.
-	/// </summary>
-	public enum ObjectParameter
-	{
-		Depth,
-		Width,
-		Height,
-		Length,
-        Radius,
-		CutDepth,
-		CutDepth1,
-		CutDepth2,
-		CutPosition,
-		CutWidth,
-		T_Depth,
-		T_Width,
-		T_Position,
-		Right_Width,
-		Left_Width,
-		Delta_Left,
-		Delta_Right,
-		EveHeight,
-		EveHeight_Left,
-		EveHeight_Right,
-		RidgeHeight,
-		Alpha,
-		Depth1,
-        D1,
-        D2,
-        D3,
-        D4,
-        D5,
-        D6,
-        D7,
-        Depth2,
-        SegmentsNo,
-        Partition,
-        TotalHeight,
-		None
-	}
 
 
 	/// <summary>
@@ -556,6 +515,7 @@ namespace Welnevan.ParametricBlocks
 
         public bool IsLockable { get; private set; }
         public bool IsLocked { get; set; }
+        public bool CanRotate { get; private set; }
 
         public virtual double Value { get { return Vect3.GetLength(End - Start); } }
 
@@ -566,7 +526,7 @@ namespace Welnevan.ParametricBlocks
         /// drawn line, which has the same length as the reference span because both ends move by
         /// the same offset.
         /// </summary>
-        public ParametricObjectDimension(Vect3 startRef, Vect3 endRef, Vect3 offset, ObjectParameter param, ParametricObject obj, bool isLockable = false, bool isLocked = false) {
+        public ParametricObjectDimension(Vect3 startRef, Vect3 endRef, Vect3 offset, ObjectParameter param, ParametricObject obj, bool isLockable = false, bool isLocked = false, bool canRotate = true) {
             Start = startRef + offset;
             End = endRef + offset;
             StartRef = startRef;
@@ -575,6 +535,7 @@ namespace Welnevan.ParametricBlocks
             Object = obj;
             IsLockable = isLockable;
             IsLocked = isLocked;
+            CanRotate = canRotate;
         }
 
         /// <summary>

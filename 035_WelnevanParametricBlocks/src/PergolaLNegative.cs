@@ -1,18 +1,13 @@
-using Welnevan.AppFwExt.Model;
 #region initial usings
 
 using System.Collections.Generic;
 using System.Linq;
 using Welnevan.AppFwExt.ProjectFramework;
-using Welnevan.FileHandling.Dxf;
 using Welnevan.Math;
 using Welnevan.Math.LinearAlgebra;
-using Welnevan.PropertyGrid;
 using Welnevan.Serialization;
 using Welnevan.Utils;
 using Welnevan.Wireframe;
-using Welnevan.Writers;
-using Welnevan.Writers.Cncpd;
 
 #endregion initial usings
 

@@ -1,16 +1,11 @@
-using Welnevan.AppFwExt.Model;
 #region initial usings
 
 using Welnevan.AppFwExt.ProjectFramework;
-using Welnevan.FileHandling.Dxf;
 using Welnevan.Math;
 using Welnevan.Math.LinearAlgebra;
-using Welnevan.PropertyGrid;
 using Welnevan.Serialization;
 using Welnevan.Utils;
 using Welnevan.Wireframe;
-using Welnevan.Writers;
-using Welnevan.Writers.Cncpd;
 
 #endregion initial usings
 

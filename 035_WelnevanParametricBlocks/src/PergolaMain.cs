@@ -3,10 +3,7 @@ using Welnevan.Math.LinearAlgebra;
 using Welnevan.AppFwExt.ProjectFramework;
 using Welnevan.Wireframe;
 using Welnevan.Serialization;
-using Welnevan.Serialization.Writer.Data;
 using System.Windows;
-using Welnevan.FrameworkCore.Controller;
-using Welnevan.FrameworkCore.Util;
 using System.Xml.Serialization;
 using System.Linq;
 

@@ -62,6 +62,16 @@ namespace Welnevan.ParametricBlocks
 			}
 		}
 
+		// No parameters and no connection faces: a neighbour has nothing to hand on.
+		protected override void UpdateParametersImpl(ConnectionFace pConnectionFace)
+		{
+		}
+
+		protected override BuildingBlock UpdateCheckedParametersImpl(ConnectionFace pConnectionFace)
+		{
+			return null;
+		}
+
 		protected override void GenerateVerticesImpl()
 		{
 			// The vertex list is empty, so no plan outline is derived from vertices.

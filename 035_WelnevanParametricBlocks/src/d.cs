@@ -257,6 +257,16 @@ namespace Welnevan.ParametricBlocks {
         /// None parameter
         /// </summary>
         None = 36,
+        
+        /// <summary>
+        /// Angle of rotation of a balustrading connection
+        /// </summary>
+        AngleOfRotation = 37,
+        
+        /// <summary>
+        /// Second angle of rotation of a balustrading connection
+        /// </summary>
+        AngleOfRotation2 = 38,
     }
     
     /// <summary>

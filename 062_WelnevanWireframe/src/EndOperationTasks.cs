@@ -64,6 +64,34 @@ namespace Welnevan.Wireframe
         /// </summary>
         ForTopologicallyCorrectWireframe =
             UpdateCoveringPlanes
-            | UpdateQueryExecutor
+            | UpdateQueryExecutor,
+
+        /// <summary>
+        /// Names the callers give the default set and the face detection task.
+        /// </summary>
+        DEFAULT = All,
+        GenerateFaces = DetectFaces,
+        FindFaces = DetectFaces,
+
+        /// <summary>
+        /// Work the callers name that this model does not do when an operation ends (drawing, saving,
+        /// notifying, counting, work done by the caller itself): no task bit.
+        /// </summary>
+        AdjacencyGraph = 0, AppearanceChanged = 0, BoundsChanged = 0, BuildTopology = 0,
+        CalculateFaceNormals = 0, CalculateSlabFaceAreas = 0, CalculateSlabFaceGroupMemberships = 0,
+        CalculateSlabFaceIndices = 0, CalculateSlabFaceLocations = 0, CalculateSlabFaceNormals = 0,
+        CloseFaces = 0, Commit = 0, CookEdgeToFacesConnection = 0, CountEdges = 0, CountFaces = 0,
+        CreateBody = 0, CreateConnectionFaces = 0, CreateConnections = 0, CreateEdgeConnectionLines = 0,
+        CreateFaces = 0, CreateInfills = 0, DeleteOrphanVertices = 0, Dirty = 0, DoNotBroadCast = 0, Draw = 0,
+        DrawContours = 0, GenerateConnections = 0, GenerateDimensions = 0, Generate_Covering_West_Faces = 0,
+        Invalidate = 0, JoinLines = 0, ModelChanged = 0, NameChanged = 0, Occlusion = 0, Optimize = 0,
+        OptimizeEdges = 0, PerformPostOperationCleanup = 0, PropertyChanged = 0, RebuildGroupBoundingVol = 0,
+        RebuildGroupNormals = 0, RebuildGroupTopologyInfo = 0, RebuildModiUnion = 0, RecomputeValues = 0,
+        Redraw = 0, Refresh = 0, RefreshSelectionList = 0, Regenerate_CoveringPlanes_From_Covering_Faces = 0,
+        RemoveUnnecessaryVerts = 0, ReportExceptions = 0, ResetOriginalPositions = 0,
+        RunBoundaryOperationAndEvaluateDivision = 0, RunTriangulation = 0, Save = 0, SetCentroidsOnFaces = 0,
+        SetMaxDimension = 0, SetMinMax = 0, SetNormalsOnFaces = 0, Shade = 0, Unite = 0,
+        UpdateBoundingVolumes = 0, UpdateColors = 0, UpdateFaces = 0, UpdateGeometry = 0,
+        UpdateUVCoordinates = 0, UpdateVertexPositions = 0, Update_CoveringFaces = 0, VertexFuzz = 0
     }
 }

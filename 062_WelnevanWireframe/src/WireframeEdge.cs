@@ -44,6 +44,13 @@ namespace Welnevan.Wireframe
         [Skip]
         private bool? mIsVertical;
 
+        /// <summary>
+        /// Angles between the faces, worked out on first use until a vertex moves or a face
+        /// changes.
+        /// </summary>
+        [Skip]
+        protected EdgeCategory mCategory;
+
         #endregion
 
         #region Constructors
@@ -143,6 +150,8 @@ namespace Welnevan.Wireframe
 
         public override AABB3 BoundingBox => new AABB3(mStartVertex.Coords, mEndVertex.Coords);
 
+        public EdgeCategory Category => mCategory ?? (mCategory = new EdgeCategory(this));
+
         #endregion
 
         #region Topology
@@ -175,12 +184,14 @@ namespace Welnevan.Wireframe
             if (mFaces.Contains(pFace))
                 throw new WireframeConsistencyException("Face is already linked to edge.");
             mFaces.Add(pFace);
+            mCategory = null;
         }
 
         public void RemoveFaceLink(WireframeFace pFace)
         {
             if (!mFaces.Remove(pFace))
                 throw new WireframeConsistencyException("Face is not linked to edge.");
+            mCategory = null;
         }
 
         /// <summary>
@@ -190,6 +201,7 @@ namespace Welnevan.Wireframe
         {
             mIsHorizontal = null;
             mIsVertical = null;
+            mCategory = null;
         }
 
         internal void SetVertices(WireframeVertex pStart, WireframeVertex pEnd)
@@ -197,6 +209,21 @@ namespace Welnevan.Wireframe
             mStartVertex = pStart;
             mEndVertex = pEnd;
             InvalidateCategory();
+        }
+
+        /// <summary>
+        /// Both edges lie on one line.
+        /// </summary>
+        public bool IsCollinear(WireframeEdge pEdge) => IsCollinear(pEdge, ref ApproximateComparer.Default);
+
+        public bool IsCollinear(WireframeEdge pEdge, ref ApproximateComparer apx) => new Line3(Segment).IsCollinearWith(new Line3(pEdge.Segment), ref apx);
+
+        /// <summary>
+        /// The edge transformed by the matrix, seen in the XY plane (the depth is dropped).
+        /// </summary>
+        public LineSegment2 GetEdge2D(Matrix4x4 m)
+        {
+            return new LineSegment2(m.HomogeneTransform(mStartVertex.Coords).XY, m.HomogeneTransform(mEndVertex.Coords).XY);
         }
 
         #endregion

@@ -89,6 +89,11 @@ namespace Welnevan.Wireframe
             set { mResourceCollection = value; }
         }
 
+        /// <summary>
+        /// The valid resource of the element's resource collection.
+        /// </summary>
+        public WireframeResource ValidResource => mResourceCollection?.ValidResource;
+
         WireframeResourceCollection IWireframeResourceOwner.WireframeResourceCollection
         {
             get { return mResourceCollection; }

@@ -225,7 +225,7 @@ namespace Welnevan.Wireframe
         /// <summary>
         /// Set by a WireframeCommand while it runs; another one started then is refused.
         /// </summary>
-        public bool CommandExecutionInProgress { get; internal set; }
+        public bool CommandExecutionInProgress { get; set; }
 
         public void PushCommandProcessor(ICommandProcessor pProcessor)
         {
@@ -893,6 +893,31 @@ namespace Welnevan.Wireframe
         /// Joins the collinear edges that meet at a vertex of no other edge and no face in the
         /// current group into one edge.
         /// </summary>
+        /// <summary>
+        /// Copies the edges and faces of a group of another model into the destination group,
+        /// hidden flags included.
+        /// </summary>
+        public static void MergeGroup(WireframeGroup srcGroup, WireframeGroup dstGroup)
+        {
+            WireframeModel dst = dstGroup.Wireframe;
+            if (dst == srcGroup.Wireframe)
+                throw new WireframeConsistencyException("Source and destination groups must be located in different WireframeModels.");
+            dst.PreOperation(dstGroup);
+            foreach (WireframeEdge srcEdge in srcGroup.AllEdges)
+            {
+                WireframeEdge dstEdge = dst.AddEdge(srcEdge.StartVertex.Coords, srcEdge.EndVertex.Coords, null);
+                if (srcEdge.IsHidden)
+                    dst.HideEdge(dstEdge, true);
+            }
+            foreach (WireframeFace srcFace in srcGroup.AllFaces)
+            {
+                WireframeFace dstFace = dst.AddFace(srcFace.VertexPositions);
+                if (srcFace.IsHidden)
+                    dst.HideFace(dstFace, true);
+            }
+            dst.PostOperation();
+        }
+
         public void MergeEdgesInCommonLine()
         {
             foreach (WireframeVertex vertex in CurrentGroup.Verts.ToList())

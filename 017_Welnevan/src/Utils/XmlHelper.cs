@@ -28,7 +28,7 @@ namespace Welnevan.Utils
             attrib.Value = value;
             node.Attributes.Append(attrib);
         }
-        public static void AddAttribute(XmlNode node, string name, int value)
+        public static void AddAttribute(this XmlNode node, string name, int value)
         {
             XmlAttribute attrib = node.OwnerDocument.CreateAttribute(name);
             // Invariant culture keeps the decimal separator a dot, matching the invariant parsing
@@ -36,7 +36,7 @@ namespace Welnevan.Utils
             attrib.Value = value.ToString(CultureInfo.InvariantCulture);
             node.Attributes.Append(attrib);
         }
-        public static void AddAttribute(XmlNode node, string name, float value)
+        public static void AddAttribute(this XmlNode node, string name, float value)
         {
             XmlAttribute attrib = node.OwnerDocument.CreateAttribute(name);
             attrib.Value = value.ToString(CultureInfo.InvariantCulture);
@@ -48,14 +48,14 @@ namespace Welnevan.Utils
             attrib.Value = value.ToString(CultureInfo.InvariantCulture);
             node.Attributes.Append(attrib);
         }
-        public static void AddAttribute(XmlNode node, string name, bool value)
+        public static void AddAttribute(this XmlNode node, string name, bool value)
         {
             XmlAttribute attrib = node.OwnerDocument.CreateAttribute(name);
             // Writes "True" or "False"; GetBoolAttribute reads these back case-insensitively.
             attrib.Value = value ? bool.TrueString : bool.FalseString;
             node.Attributes.Append(attrib);
         }
-        public static void AddAttribute(XmlNode node, string name, Guid value)
+        public static void AddAttribute(this XmlNode node, string name, Guid value)
         {
             XmlAttribute attrib = node.OwnerDocument.CreateAttribute(name);
             attrib.Value = value.ToString();
@@ -107,7 +107,7 @@ namespace Welnevan.Utils
         /// <summary>
         /// Returns true if the node has the named attribute.
         /// </summary>
-        public static bool HasAttribute(XmlNode node, string name)
+        public static bool HasAttribute(this XmlNode node, string name)
         {
             return node.Attributes != null && node.Attributes[name] != null;
         }
@@ -115,7 +115,7 @@ namespace Welnevan.Utils
         /// <summary>
         /// Returns the value of the named attribute.
         /// </summary>
-        public static string GetAttribute(XmlNode node, string name)
+        public static string GetAttribute(this XmlNode node, string name)
         {
             if (HasAttribute(node, name))
             {
@@ -129,7 +129,7 @@ namespace Welnevan.Utils
         /// <summary>
         /// Returns the value of the named attribute as a <see cref="int"/>.
         /// </summary>
-        public static int GetIntAttribute(XmlNode node, string name)
+        public static int GetIntAttribute(this XmlNode node, string name)
         {
             return int.Parse(GetAttribute(node, name), CultureInfo.InvariantCulture);
         }
@@ -146,7 +146,7 @@ namespace Welnevan.Utils
         /// <summary>
         /// Returns the value of the named attribute as a <see cref="float"/>.
         /// </summary>
-        public static float GetFloatAttribute(XmlNode node, string name)
+        public static float GetFloatAttribute(this XmlNode node, string name)
         {
             return float.Parse(GetAttribute(node, name), CultureInfo.InvariantCulture);
         }
@@ -162,7 +162,7 @@ namespace Welnevan.Utils
         /// <summary>
         /// Returns the value of the named attribute as a <see cref="bool"/>.
         /// </summary>
-        public static bool GetBoolAttribute(XmlNode node, string name)
+        public static bool GetBoolAttribute(this XmlNode node, string name)
         {
             string value = GetAttribute(node, name);
             if (value.Equals(bool.TrueString, StringComparison.InvariantCultureIgnoreCase)) return true;
@@ -173,7 +173,7 @@ namespace Welnevan.Utils
         /// <summary>
         /// Returns the value of the named attribute as a <see cref="Guid"/>.
         /// </summary>
-        public static Guid GetGuidAttribute(XmlNode node, string name)
+        public static Guid GetGuidAttribute(this XmlNode node, string name)
         {
             return new Guid(GetAttribute(node, name));
         }

@@ -1,7 +1,6 @@
 using System.Linq;
 using Welnevan.AppFwExt.ProjectFramework;
 using Welnevan.ParametricBlocks.Balustrading.Extension;
-using Welnevan.ParametricBlocks.Common.UIService;
 using Welnevan.Wireframe;
 
 namespace Welnevan.ParametricBlocks.Balustrading

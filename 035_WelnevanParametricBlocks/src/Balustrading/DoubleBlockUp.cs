@@ -1,6 +1,5 @@
 using Welnevan.AppFwExt.ProjectFramework;
 using Welnevan.Math.LinearAlgebra;
-using Welnevan.ParametricBlocks.CommonFunctions;
 using Welnevan.Wireframe;
 using System.Collections.Generic;
 

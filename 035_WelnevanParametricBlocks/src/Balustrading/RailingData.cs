@@ -1,5 +1,3 @@
-using Welnevan.ParametricBlocks.Export;
-using Welnevan.ParametricBlocks.Import;
 using Welnevan.MathF.Extrusion;
 using System;
 

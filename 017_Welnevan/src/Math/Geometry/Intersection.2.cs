@@ -25,6 +25,7 @@ namespace Welnevan.Math.Geometry
 		Intersecting = Point,
 		Single = Point,
 		SingleIntersection = Point,
+		PointExists = Point,
 	}
 
 	[Flags]

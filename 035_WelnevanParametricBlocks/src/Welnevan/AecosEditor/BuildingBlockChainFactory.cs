@@ -1,7 +1,7 @@
 using Welnevan.AppFwExt.ProjectFramework;
 using Welnevan.ParametricBlocks;
 
-namespace Welnevan.AecosEditor
+namespace Welnevan.ParametricBlocks
 {
     /// <summary>
     /// Overridable creation point for chain wireframes and chains.
