@@ -71,16 +71,16 @@ namespace Welnevan.Wireframe
 
         #region Data
 
-        [WeakCollection(WeaknessMode.ContainsStrong)]
+        /// <summary>
+        /// The model owns its elements: they are written here, and every other list of them
+        /// (groups, vertices, edges, covering planes) refers to them.
+        /// </summary>
         protected List<WireframeVertex> mVertices = new List<WireframeVertex>();
 
-        [WeakCollection(WeaknessMode.ContainsStrong)]
         protected List<WireframeEdge> mEdges = new List<WireframeEdge>();
 
-        [WeakCollection(WeaknessMode.ContainsStrong)]
         protected List<WireframeFace> mFaces = new List<WireframeFace>();
 
-        [WeakCollection(WeaknessMode.ContainsStrong)]
         protected List<WireframeSegmentedArc> mArcs = new List<WireframeSegmentedArc>();
 
         protected WireframeGroup mRootGroup;
