@@ -8,6 +8,13 @@ namespace Kernel.dotnet
     /// </summary>
     public class HN_PartData : IDisposable
     {
+        /// <summary>
+        /// The part's number, its description and its article type, as the exports name it.
+        /// </summary>
+        public string ID;
+        public string Description;
+        public string ArticleType;
+
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
         }

@@ -1,11 +1,8 @@
 using Welnevan.AppFwExt.ProjectFramework;
 using Kernel.dotnet;
-using Welnevan.AppFwExt.ProjectFramework.events;
-using Welnevan.VisualModeler3.scene.nodes;
 using Welnevan.VisualModeler3.Appearance;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.MathF.LinearAlgebra;
-using Welnevan.Util.ParserCore;
 
 namespace Framework3D.AfterExecution
 {

@@ -1,9 +1,6 @@
 using Welnevan.AppFwExt.ProjectFramework;
-using Welnevan.VisualModeler3.scene;
-using Welnevan.VisualModeler3.scene.nodes;
 using Welnevan.VisualModeler3.Appearance;
 using Kernel.dotnet;
-using Welnevan.AppFwExt.ProjectFramework.events;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.MathF.LinearAlgebra;
 

@@ -1,5 +1,4 @@
 using Welnevan.AppFwExt.ProjectFramework;
-using Welnevan.VisualModeler3.scene.nodes;
 using Welnevan.VisualModeler3.Appearance;
 using Kernel.dotnet;
 using Welnevan.MathF.LinearAlgebra;
