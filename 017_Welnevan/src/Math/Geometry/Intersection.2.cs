@@ -35,6 +35,7 @@ namespace Welnevan.Math.Geometry
 		Intersection = Point,
 		Intersects = Point,
 		PointIntersection = Point,
+		PointExists = Point,
 	}
 
 	[Flags]
