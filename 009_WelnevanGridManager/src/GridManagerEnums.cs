@@ -9,7 +9,9 @@ namespace Welnevan.GridManager{
 		DropAllExisting = 0,
 		DropSimilar = 1,
 		KeepSimilar = 2,
-		KeepAllExisting = 3
+		KeepAllExisting = 3,
+		// Infills brought in from a wireframe replace the similar ones already there.
+		FromOutside = DropSimilar
 	}
 	
 	/// <summary>
@@ -119,5 +121,23 @@ namespace Welnevan.GridManager{
 		HintText = None,
 		TextField = None,
 		GridPolygonProfileHandle = None,
+
+		// The names the RenviRen grid managers use (054, 055).
+		ANGLEPICKER = UserEntity1,
+		AnglePicker = UserEntity1,
+		HANDLESUBOBJECT = UserEntity2,
+		RenviRenExtensions = ExternConnections | BayHandles | Dimensions,
+		Everything = All,
+		Inside = NetNodes | InnerStraightSegments | ArcSegments | Infills,
+		ContourSegment = Contour,
+		segmentObject = InnerStraightSegments,
+		arcSegment = ArcSegments,
+		CenterLine = Segments,
+		Profile = Segments,
+		InfillPlane = Infills,
+		objectWF = Segments | NetNodes,
+		displayFacesAll = Infills,
+		decorationObject = Dimensions | BayHandles,
+		eventWallObject = ExternConnections,
 	}
 }

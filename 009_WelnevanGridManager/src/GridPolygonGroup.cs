@@ -310,13 +310,21 @@ namespace Welnevan.GridManager
         public IEnumerable<GridObject> GetObjects(GMEntities entities, int cmdGroup, bool onlyActive)
         {
             HashSet<GridPolygon> polygons = new HashSet<GridPolygon>(GetGridPolygonsInCmdGroup(cmdGroup, onlyActive));
-            return AllObjects.Where(obj =>
+            return AllObjects.Union(GetUserObjects(onlyActive)).Where(obj =>
             {
                 if ((obj.EntityType & entities) == 0)
                     return false;
                 var gpObj = obj as GridPolygonObject;
                 return gpObj == null || polygons.Contains(gpObj.OwnerPolygon);
             });
+        }
+
+        /// <summary>
+        /// The objects a derived group adds to its own (pickers of its handles); none here.
+        /// </summary>
+        protected virtual IEnumerable<GridObject> GetUserObjects(bool activeGridPolygonsOnly)
+        {
+            return Enumerable.Empty<GridObject>();
         }
 
         public IEnumerable<GridObject> GetSelectedObjects(GMEntities entities)
@@ -347,6 +355,11 @@ namespace Welnevan.GridManager
         public IEnumerable<NetComponentHandle> HoriziontalNCHandles
         {
             get { return _horizontalHandles; }
+        }
+
+        public IEnumerable<NetComponentHandle> AllNCHandles
+        {
+            get { return _verticalHandles.Concat(_horizontalHandles); }
         }
 
         public NCHandleCollection GetHandleCollectionByOrientation(Orientation orientation)

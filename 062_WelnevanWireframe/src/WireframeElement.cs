@@ -83,6 +83,11 @@ namespace Welnevan.Wireframe
 
         public IEnumerable<CoveringPlane> CoveringPlanes => mCoveringPlanes;
 
+        /// <summary>
+        /// The covering plane of a face (a face lies in one at most); null when it has none.
+        /// </summary>
+        public CoveringPlane CoveringPlane => mCoveringPlanes.Count > 0 ? mCoveringPlanes[0] : null;
+
         public WireframeResourceCollection ResourceCollection
         {
             get { return mResourceCollection; }

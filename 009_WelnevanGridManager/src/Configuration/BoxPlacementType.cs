@@ -12,7 +12,11 @@ namespace Welnevan.GridManager.Configuration {
 	/// Undefined is 0, so a default-initialised field reads as not yet placed rather than as a
 	/// side.
 	/// </summary>
-	public enum BoxPlacementType { Undefined = 0, LeftOrBottom = 1, RightOrTop = 2 }
+	public enum BoxPlacementType {
+		Undefined = 0, LeftOrBottom = 1, RightOrTop = 2,
+		// The names the RenviRen grid managers use (054).
+		INSIDE = LeftOrBottom, MARGIN = RightOrTop, Positive = RightOrTop
+	}
 
 	#endregion
 }

@@ -39,7 +39,13 @@ namespace Welnevan.GridManager.ViewManagement {
 		Profile = SegmentProfiles,
 		Quadrangle = SegmentCenterLines | SegmentProfiles,
 		ResourceViews = AllBasicViews | NetNodes,
-		Editing = All
+		Editing = All,
+
+		// The names the RenviRen division tools use (055).
+		CenterLines = SegmentCenterLines,
+		Infill = Infills,
+		DebugNetNode = NetNodes,
+		Polygon_West_East_Northwards = PolygonShape
 	}
 
 	/// <summary>

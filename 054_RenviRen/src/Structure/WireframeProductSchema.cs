@@ -1,14 +1,11 @@
 using System;
 using System.Diagnostics.Contracts;
-using Welnevan.FrameworkCore;
 using Welnevan.ProductModeling;
 using Welnevan.RubyScripting;
-using Welnevan.RubyScripting.FragmentManagement;
 using Welnevan.RubyScripting.ParameterManagement;
 using Welnevan.Serialization.Attributes;
 using Welnevan.Utils;
 using Welnevan.VisualModeler3;
-using Welnevan.VisualDrawing;
 
 namespace RenviRen.Structure
 {

@@ -74,7 +74,10 @@ namespace VisualDrawing.Graphics
 			DiagonalCross = DiagCross,
 			Crosshatch = Cross,
 			Hexagonal = Wave,
-			Default = Solid
+			Default = Solid,
+
+			// The name the RenviRen grid views use.
+			SOLID = Solid
 		}
 		#endregion
 

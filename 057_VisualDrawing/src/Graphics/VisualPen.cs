@@ -57,7 +57,11 @@ namespace VisualDrawing.Graphics
 			Dash2 = DashDot,
 			Dash3 = DashDotDot,
 			Pattern = Custom,
-			Default = Solid
+			Default = Solid,
+
+			// The names the RenviRen grid views use.
+			SOLID = Solid,
+			SEMI_SHADY = Dot
 		}
 		#endregion
 

@@ -36,6 +36,7 @@ namespace Welnevan.Math.Geometry
 		Intersects = Point,
 		PointIntersection = Point,
 		PointExists = Point,
+		Unambiguous = Point,
 	}
 
 	[Flags]

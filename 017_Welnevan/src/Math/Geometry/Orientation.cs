@@ -11,6 +11,9 @@ namespace Welnevan.Math.Geometry
 		// The names the grid manager tools use.
 		HORIZONTAL = Horizontal,
 		VERTICAL = Vertical,
-		Horziontal = Horizontal
+		Horziontal = Horizontal,
+
+		// The name the RenviRen angle pickers give the orientation of the folding handles.
+		CLOCKWISE = Vertical
 	}
 }

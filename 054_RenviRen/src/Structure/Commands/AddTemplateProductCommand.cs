@@ -1,11 +1,8 @@
 using Welnevan.Commands;
-using Welnevan.CSharpUtilities;
 using Welnevan.Math.Geometry;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.Wireframe;
-using RenviRen.Common.Application;
 using RenviRen.Common.Exceptions;
-using RenviRen.Common.Logging;
 using RenviRen.Structure.Templates;
 
 namespace RenviRen.Structure.Commands

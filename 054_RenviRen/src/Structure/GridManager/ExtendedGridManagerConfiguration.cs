@@ -1,8 +1,6 @@
-using Welnevan.Core.Utils.Scripting;
 using Welnevan.GridManager;
 using Welnevan.GridManager.ResourcePreservation;
 using Welnevan.GridManager.ViewManagement;
-using RubyScripting.Definitions;
 using VisualDrawing;
 using VisualDrawing.Graphics;
 

@@ -7,7 +7,6 @@ using Welnevan.Math.LinearAlgebra;
 using Welnevan.Math.Topology;
 using Welnevan.Wireframe;
 using RenviRen.Structure.GridManager.GridObjects;
-using RenviRen.Structure.ModelAssembling.Domain;
 using GridObject = Welnevan.GridManager.GridObjects.GridObject;
 
 namespace RenviRen.Structure.GridManager

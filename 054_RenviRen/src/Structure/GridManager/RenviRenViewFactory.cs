@@ -2,7 +2,6 @@ using System;
 using Welnevan.GridManager;
 using Welnevan.GridManager.Configuration;
 using Welnevan.GridManager.GridObjects;
-using Welnevan.GridManager.GridObjects.Layouter;
 using Welnevan.Math.Geometry;
 using Welnevan.Math.LinearAlgebra;
 using VisualDrawing;

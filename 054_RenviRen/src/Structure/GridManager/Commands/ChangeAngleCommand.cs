@@ -1,12 +1,10 @@
 using Welnevan.Commands;
-using Welnevan.CSharpUtilities;
 using Welnevan.GridManager;
 using Welnevan.GridManager.Commands;
 using Welnevan.GridManager.GridObjects;
 using Welnevan.Math;
 using Welnevan.Math.Geometry;
 using Welnevan.Math.LinearAlgebra;
-using Welnevan.Math.Tolerance;
 using Welnevan.ProductModeling;
 using RenviRen.Common.Exceptions;
 using RenviRen.Structure.GridManager.GridObjects;

@@ -4,7 +4,6 @@ using Welnevan.Commands;
 using Welnevan.GridManager;
 using Welnevan.GridManager.Commands;
 using Welnevan.GridManager.GridObjects;
-using Welnevan.VisualDrawing;
 
 namespace RenviRen.Structure.GridManager.Commands
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Welnevan;
 using Welnevan.Commands;
-using Welnevan.CSharpUtilities;
 using Welnevan.GridManager;
 using Welnevan.GridManager.Commands;
 using Welnevan.Math.Geometry;

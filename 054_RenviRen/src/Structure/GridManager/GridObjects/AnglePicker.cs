@@ -5,6 +5,7 @@ using Welnevan.Math.Geometry;
 using VisualDrawing.Elements;
 using Welnevan.Math.LinearAlgebra;
 using VisualDrawing;
+using NCLocation = RenviRen.Structure.GridManager.GridObjects.RenviRenCurvedNetComponentHandle.LocationType;
 
 namespace RenviRen.Structure.GridManager.GridObjects
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Welnevan.ProductModeling;
 using Welnevan.Math.Geometry;
-using Welnevan.VisualDrawing;
 using VisualDrawing.Elements;
 using Welnevan.GridManager;
 using Welnevan.GridManager.GridObjects;
@@ -10,8 +9,6 @@ using Welnevan.Math.LinearAlgebra;
 using Welnevan.Math;
 using Welnevan.GridManager.Configuration;
 using Welnevan.GridManager.ViewManagement;
-using RenviRen.Common.Logging;
-using Welnevan.CSharpUtilities;
 using Welnevan.Wireframe;
 
 namespace RenviRen.Structure.GridManager.GridObjects
@@ -29,7 +26,9 @@ namespace RenviRen.Structure.GridManager.GridObjects
         /// </summary>
         internal enum LocationType
         {
-            Min, Inner, Max
+            Min, Inner, Max,
+            // The name the angle picker uses: the first handle.
+            FRONT = Min
         }
         #endregion
         #region Class Members

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Welnevan.AppFwExt.ProjectFramework;
 using Welnevan.ProductModeling;
 using Welnevan.Math.Geometry;
-using Welnevan.VisualDrawing;
 using VisualDrawing.Elements;
 using Welnevan.GridManager;
 using Welnevan.GridManager.GridObjects;
@@ -10,7 +9,6 @@ using Welnevan.Math.LinearAlgebra;
 using Welnevan.Math;
 using Welnevan.GridManager.Configuration;
 using Welnevan.GridManager.ViewManagement;
-using Welnevan.ResourceManagement.XmlSerializer;
 
 namespace RenviRen.Structure.GridManager.GridObjects
 {
@@ -121,8 +119,8 @@ namespace RenviRen.Structure.GridManager.GridObjects
             // Drawn ten priority steps above the handle so the cross line appears over it.
             int priority = ViewConfigurator.DrawingPriorities.NetComponentHandlePriority + 10;
 
-            return Drawing.Factory.GetVisualLine(mGpGroup.GlobalLayerId, priority, parent: FUCKING_PARENT,
-                mat: Matrix3x3.Identity, rsc: ViewConfigurator.NetComponentHandleRsc, from: start, to: end);
+            return Drawing.Factory.GetVisualLine(mGpGroup.GlobalLayerId, priority, FUCKING_PARENT,
+                Matrix3x3.Identity, ViewConfigurator.NetComponentHandleRsc, start, end);
         }
 
         protected override void OnAddedPersistent()

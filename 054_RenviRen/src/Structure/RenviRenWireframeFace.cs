@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+using Welnevan.AppFwExt.ProjectFramework;
+using Welnevan.ParametricBlocks;
+using Welnevan.Wireframe;
+
+namespace RenviRen.Structure
+{
+    public class RenviRenWireframeFace : BuildingBlockWireframeFace
+    {
+        protected internal RenviRenWireframeFace() : base() { }
+
+        public RenviRenWireframeFace(IEnumerable<WireframeVertex> pVerts, IEnumerable<WireframeEdge> pEdges, WireframeModel pModel, IViewContext pViewContext, string pCustomId = null)
+            : base(pVerts, pEdges, pModel, pViewContext, pCustomId) { }
+    }
+}
