@@ -1,41 +1,55 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using Welnevan.Math;
 using Welnevan.Math.LinearAlgebra;
 
 namespace Welnevan.Collections
 {
     /// <summary>
-    /// A map from vectors to values in which keys that are equal under the comparer (every
-    /// coordinate within its epsilon) are one key. Keys are bucketed on a grid of epsilon-sized
-    /// cells, so a lookup only compares the keys of the neighbouring cells.
+    /// A map whose keys are vectors matched approximately: a key finds the entry whose vector equals
+    /// it coordinate by coordinate within the comparer's tolerance. Entries are bucketed by cells of
+    /// the tolerance's size, so a lookup checks the neighbouring cells only. A key is an IVector, or
+    /// a struct whose coordinates are its fields x, y (z, w) (the float vectors).
     /// </summary>
-    public class VectorMap<TVector, TValue> where TVector : IVector
+    public class VectorMap<TVector, TValue>
     {
+        private static readonly FieldInfo[] CoordFields = typeof(IVector).IsAssignableFrom(typeof(TVector))
+            ? null
+            : new[] { "x", "y", "z", "w" }.Select(n => typeof(TVector).GetField(n)).TakeWhile(f => f != null).ToArray();
+
         private readonly ApproximateComparer _apx;
-        private readonly Dictionary<CellKey, List<KeyValuePair<TVector, TValue>>> _cells = new Dictionary<CellKey, List<KeyValuePair<TVector, TValue>>>();
+        private readonly Dictionary<string, List<KeyValuePair<TVector, TValue>>> _cells =
+            new Dictionary<string, List<KeyValuePair<TVector, TValue>>>();
 
         public VectorMap(ApproximateComparer apx)
         {
             _apx = apx;
         }
 
-        public int Count => _cells.Values.Sum(cell => cell.Count);
+        public int Count
+        {
+            get { return _cells.Values.Sum(c => c.Count); }
+        }
 
-        public IEnumerable<TVector> Keys => _cells.Values.SelectMany(cell => cell).Select(pair => pair.Key);
+        public IEnumerable<TVector> Keys
+        {
+            get { return _cells.Values.SelectMany(c => c).Select(e => e.Key); }
+        }
 
-        public IEnumerable<TValue> Values => _cells.Values.SelectMany(cell => cell).Select(pair => pair.Value);
+        public IEnumerable<TValue> Values
+        {
+            get { return _cells.Values.SelectMany(c => c).Select(e => e.Value); }
+        }
 
-        /// <summary>
-        /// Setting a key replaces the value of an equal key that is already held.
-        /// </summary>
         public TValue this[TVector key]
         {
             get
             {
                 TValue value;
                 if (!TryGetValue(key, out value))
-                    throw new KeyNotFoundException("No key is equal to " + key + ".");
+                    throw new KeyNotFoundException(key.ToString());
                 return value;
             }
             set
@@ -47,9 +61,9 @@ namespace Welnevan.Collections
                     cell[index] = new KeyValuePair<TVector, TValue>(cell[index].Key, value);
                     return;
                 }
-                CellKey cellKey = CellOf(key);
+                var cellKey = CellKey(Cell(key));
                 if (!_cells.TryGetValue(cellKey, out cell))
-                    _cells.Add(cellKey, cell = new List<KeyValuePair<TVector, TValue>>());
+                    _cells[cellKey] = cell = new List<KeyValuePair<TVector, TValue>>();
                 cell.Add(new KeyValuePair<TVector, TValue>(key, value));
             }
         }
@@ -58,12 +72,20 @@ namespace Welnevan.Collections
         {
             List<KeyValuePair<TVector, TValue>> cell;
             int index;
-            bool found = Find(key, out cell, out index);
-            value = found ? cell[index].Value : default(TValue);
-            return found;
+            if (Find(key, out cell, out index))
+            {
+                value = cell[index].Value;
+                return true;
+            }
+            value = default(TValue);
+            return false;
         }
 
-        public bool ContainsKey(TVector key) => TryGetValue(key, out _);
+        public bool ContainsKey(TVector key)
+        {
+            TValue value;
+            return TryGetValue(key, out value);
+        }
 
         public bool Remove(TVector key)
         {
@@ -85,78 +107,61 @@ namespace Welnevan.Collections
         /// </summary>
         public TValue FindNearest(TVector position)
         {
-            var nearest = _cells.Values.SelectMany(cell => cell)
-                .OrderBy(pair => pair.Key.SquaredDistanceTo(position))
+            var p = Coords(position);
+            var nearest = _cells.Values.SelectMany(c => c)
+                .OrderBy(e => Coords(e.Key).Select((c, i) => (c - p[i]) * (c - p[i])).Sum())
                 .FirstOrDefault();
             return nearest.Value;
         }
 
-        private bool Find(TVector key, out List<KeyValuePair<TVector, TValue>> foundCell, out int foundIndex)
+        private static double[] Coords(TVector v)
         {
-            CellKey center = CellOf(key);
-            foreach (CellKey cellKey in center.Neighbours(key.DimensionCount))
+            if (CoordFields == null)
             {
-                List<KeyValuePair<TVector, TValue>> cell;
-                if (!_cells.TryGetValue(cellKey, out cell))
-                    continue;
-                for (int i = 0; i < cell.Count; i++)
-                {
-                    if (AreEqual(cell[i].Key, key))
-                    {
-                        foundCell = cell;
-                        foundIndex = i;
-                        return true;
-                    }
-                }
+                var vector = (IVector) v;
+                return Enumerable.Range(0, vector.DimensionCount).Select(vector.GetCoord).ToArray();
             }
-            foundCell = null;
-            foundIndex = -1;
+            return CoordFields.Select(f => Convert.ToDouble(f.GetValue(v))).ToArray();
+        }
+
+        private long[] Cell(TVector v)
+        {
+            return Coords(v).Select(c => (long) System.Math.Floor(c / _apx.Eps)).ToArray();
+        }
+
+        private static string CellKey(long[] cell)
+        {
+            return string.Join(",", cell);
+        }
+
+        private bool Find(TVector key, out List<KeyValuePair<TVector, TValue>> cell, out int index)
+        {
+            var center = Cell(key);
+            var neighbour = new long[center.Length];
+            int combinations = (int) System.Math.Pow(3, center.Length);
+            for (int n = 0; n < combinations; n++)
+            {
+                for (int i = 0, rest = n; i < center.Length; i++, rest /= 3)
+                    neighbour[i] = center[i] + rest % 3 - 1;
+                if (!_cells.TryGetValue(CellKey(neighbour), out cell))
+                    continue;
+                for (index = 0; index < cell.Count; index++)
+                    if (IsSame(cell[index].Key, key))
+                        return true;
+            }
+            cell = null;
+            index = -1;
             return false;
         }
 
-        private bool AreEqual(TVector a, TVector b)
+        private bool IsSame(TVector a, TVector b)
         {
-            for (int i = 0; i < a.DimensionCount; i++)
-            {
-                if (!_apx.IsZero(a.GetCoord(i) - b.GetCoord(i)))
+            var ca = Coords(a);
+            var cb = Coords(b);
+            for (int i = 0; i < ca.Length; i++)
+                if (!_apx.IsZero(ca[i] - cb[i]))
                     return false;
-            }
             return true;
-        }
-
-        private CellKey CellOf(TVector key)
-        {
-            var cell = new long[4];
-            for (int i = 0; i < key.DimensionCount && i < 4; i++)
-                cell[i] = (long)System.Math.Floor(key.GetCoord(i) / _apx.Eps);
-            return new CellKey(cell[0], cell[1], cell[2], cell[3]);
-        }
-
-        /// <summary>
-        /// The cell of a key: keys equal under the comparer lie at most one cell apart in every
-        /// coordinate.
-        /// </summary>
-        private struct CellKey
-        {
-            private readonly long _x, _y, _z, _w;
-
-            public CellKey(long x, long y, long z, long w)
-            {
-                _x = x;
-                _y = y;
-                _z = z;
-                _w = w;
-            }
-
-            public IEnumerable<CellKey> Neighbours(int dimensions)
-            {
-                int dx = dimensions > 0 ? 1 : 0, dy = dimensions > 1 ? 1 : 0, dz = dimensions > 2 ? 1 : 0, dw = dimensions > 3 ? 1 : 0;
-                for (long x = _x - dx; x <= _x + dx; x++)
-                    for (long y = _y - dy; y <= _y + dy; y++)
-                        for (long z = _z - dz; z <= _z + dz; z++)
-                            for (long w = _w - dw; w <= _w + dw; w++)
-                                yield return new CellKey(x, y, z, w);
-            }
         }
     }
 }

@@ -4,25 +4,54 @@ using System.Linq;
 using Welnevan.AppFwExt.ProjectFramework;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.ParametricBlocks;
-using Welnevan.Serialization.Attributes;
 using Welnevan.Wireframe;
 
 namespace RenviRen.Structure
 {
     /// <summary>
-    /// The wireframe of a <see cref="Structure"/>: a building-block wireframe whose elements are
-    /// the RenviRen vertex, edge and face types. It keeps the groups removed since it was created
-    /// or loaded, so the structure can leave them out of the next save.
+    /// The wireframe of a structure: building-block chains and the other groups of the model, made
+    /// of RenviRen vertices, edges and faces. Groups removed since the model was last saved are
+    /// kept, so that an undo can bring them back.
     /// </summary>
     public class RenviRenWireframeModel : BuildingBlockWireframeModel
     {
-        [Skip]
-        private readonly List<WireframeGroup> _groupsRemovedInLastSession = new List<WireframeGroup>();
+        protected List<WireframeGroup> _removedGroups = new List<WireframeGroup>();
 
-        public RenviRenWireframeModel() : base() { }
+        public RenviRenWireframeModel()
+            : this(null)
+        {
+        }
 
-        public RenviRenWireframeModel(IViewContext viewContext, Enum viewFilter = null)
-            : base(viewContext, viewFilter) { }
+        public RenviRenWireframeModel(IViewContext pViewContext, Enum pViewFilter = null)
+            : base(pViewContext, pViewFilter)
+        {
+        }
+
+        /// <summary>
+        /// Hides every face that lies on the ground (the floors of blocks and templates).
+        /// </summary>
+        public void HideGroundFaces()
+        {
+            foreach (WireframeFace face in AllFaces.Where(f => f.LiesOnGround).ToList())
+                HideFace(face, true);
+        }
+
+        public IEnumerable<WireframeGroup> GetGroupsRemovedInLastSession()
+        {
+            return _removedGroups;
+        }
+
+        protected override void OnGroupAdded(WireframeGroup pGroup)
+        {
+            base.OnGroupAdded(pGroup);
+            _removedGroups.Remove(pGroup);
+        }
+
+        protected override void OnGroupRemoved(WireframeGroup pGroup)
+        {
+            base.OnGroupRemoved(pGroup);
+            _removedGroups.Add(pGroup);
+        }
 
         protected override WireframeVertex CreateVertex(Vect3 pCoords, string pCustomId = null)
         {
@@ -42,33 +71,6 @@ namespace RenviRen.Structure
         public override WireframeModel CreateWireframeModel()
         {
             return new RenviRenWireframeModel();
-        }
-
-        /// <summary>
-        /// Hides every face that lies on the ground (the floors of blocks and templates).
-        /// </summary>
-        public void HideGroundFaces()
-        {
-            foreach (WireframeFace face in AllFaces.Where(f => f.LiesOnGround).ToList())
-                HideFace(face, true);
-        }
-
-        public IEnumerable<WireframeGroup> GetGroupsRemovedInLastSession()
-        {
-            return _groupsRemovedInLastSession;
-        }
-
-        protected override void OnGroupAdded(WireframeGroup pGroup)
-        {
-            base.OnGroupAdded(pGroup);
-            _groupsRemovedInLastSession.Remove(pGroup);
-        }
-
-        protected override void OnGroupRemoved(WireframeGroup pGroup)
-        {
-            base.OnGroupRemoved(pGroup);
-            if (!_groupsRemovedInLastSession.Contains(pGroup))
-                _groupsRemovedInLastSession.Add(pGroup);
         }
     }
 }

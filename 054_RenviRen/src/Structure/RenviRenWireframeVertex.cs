@@ -5,11 +5,18 @@ using Welnevan.Wireframe;
 
 namespace RenviRen.Structure
 {
+    /// <summary>
+    /// A vertex of the structure's wireframe.
+    /// </summary>
     public class RenviRenWireframeVertex : BuildingBlockWireframeVertex
     {
-        public RenviRenWireframeVertex() : base() { }
+        protected internal RenviRenWireframeVertex()
+        {
+        }
 
         public RenviRenWireframeVertex(Vect3 pCoords, WireframeModel pModel, IViewContext pViewContext, string pCustomId = null)
-            : base(pCoords, pModel, pViewContext, pCustomId) { }
+            : base(pCoords, pModel, pViewContext, pCustomId)
+        {
+        }
     }
 }

@@ -4,13 +4,15 @@ using Welnevan.ProductModeling;
 namespace RenviRen.Structure
 {
     /// <summary>
-    /// Base of the parts a <see cref="Structure"/> is made of. A copy is made through the
-    /// duplication context: the base copy runs first, then the clone deep-copies from the source.
+    /// A part of a structure (its building blocks, its product schema). A copy takes the source's
+    /// data through DeepCopyFrom, where the source is the argument.
     /// </summary>
     public abstract class StructureComponent : ProjectElement
     {
-        protected internal StructureComponent() : base() { }
-        protected StructureComponent(IViewContext viewContext) : base(viewContext) { }
+        protected StructureComponent(IViewContext pViewContext = null)
+            : base(pViewContext)
+        {
+        }
 
         public override void CopyTo(ProjectElement other, DuplicationContext ctx)
         {
