@@ -97,6 +97,7 @@ namespace Welnevan.Wireframe
         [Skip]
         private readonly Stack<ICommandProcessor> mCommandProcessors = new Stack<ICommandProcessor>();
 
+        [Skip]
         private readonly List<Command> mExecutedCommands = new List<Command>();
 
         /// <summary>

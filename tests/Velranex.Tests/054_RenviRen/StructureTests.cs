@@ -24,7 +24,7 @@ namespace Velranex.Tests.RenviRenStructure
         {
             Structure structure = StructureWithOneBlock(new CommandStack(), out PB001 block);
             var stream = new MemoryStream();
-            var ctx = new SerializationContext();
+            SerializationContext ctx = RenviRenSerialization.CreateSerializationContext();
             ctx.Serialize(structure);
             ctx.Save(stream, null);
 
