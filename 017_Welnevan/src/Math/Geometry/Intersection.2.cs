@@ -36,6 +36,7 @@ namespace Welnevan.Math.Geometry
 		Intersection = Point,
 		Intersects = Point,
 		PointIntersection = Point,
+		Unambiguous = Point,
 		IntersectionWithZero = Point,
 		VECT3 = Point,
 	}
