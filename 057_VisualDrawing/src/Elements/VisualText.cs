@@ -29,9 +29,24 @@ namespace VisualDrawing.Elements
             BottomLeft,
             BottomCenter,
             BottomRight,
-            // The names the print preview (044) uses.
-            middlecenter = MiddleCenter,
-            Center = MiddleCenter
+
+            // The names the grid manager uses.
+            Center = MiddleCenter,
+            MM = MiddleCenter,
+
+            // The names the DXF import uses: top, middle and bottom (baseline) rows.
+            TLEFT = TopLeft,
+            TCENTER = TopCenter,
+            TRIGHT = TopRight,
+            MLEFT = MiddleLeft,
+            MCENTER = MiddleCenter,
+            MRIGHT = MiddleRight,
+            BLEFT = BottomLeft,
+            BCENTER = BottomCenter,
+            BRIGHT = BottomRight,
+
+            // The name the print preview (044) uses.
+            middlecenter = MiddleCenter
         }
 
         #endregion

@@ -49,6 +49,21 @@ namespace VisualDrawing.Graphics
 			Normal = Solid,
 			SolidDotted = Dot,
 			DashCustom = Custom,
+
+			// The name the grid manager uses.
+			Dashed = Dash,
+
+			// The names the CAD interop uses.
+			Dash2 = DashDot,
+			Dash3 = DashDotDot,
+			Pattern = Custom,
+			Default = Solid,
+
+			// The names the RenviRen grid views use.
+			SOLID = Solid,
+			SEMI_SHADY = Dot,
+
+			// The name the print preview (044) uses.
 			Dotted = Dot
 		}
 		#endregion

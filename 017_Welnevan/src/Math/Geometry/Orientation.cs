@@ -6,6 +6,14 @@ namespace Welnevan.Math.Geometry
 	public enum Orientation
 	{
 		Horizontal,
-		Vertical
+		Vertical,
+
+		// The names the grid manager tools use.
+		HORIZONTAL = Horizontal,
+		VERTICAL = Vertical,
+		Horziontal = Horizontal,
+
+		// The name the RenviRen angle pickers give the orientation of the folding handles.
+		CLOCKWISE = Vertical
 	}
 }

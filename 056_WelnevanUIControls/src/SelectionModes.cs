@@ -1,0 +1,14 @@
+namespace Welnevan.UIControls
+{
+    /// <summary>
+    /// When a list view reports a selection change: whenever an item is selected (AlwaysOn), on
+    /// every change (OnDemand), or never (Off).
+    /// </summary>
+    public enum SelectionModes
+    {
+        AlwaysOn,
+        OnDemand,
+        Off,
+        SingleSelection
+    }
+}
