@@ -12,6 +12,24 @@ namespace Kernel.dotnet.Trims
 		{
 		}
 
+		/// <summary>
+		/// The edge type of the permanent data with the given code, or null when there is none;
+		/// the caller releases it.
+		/// </summary>
+		public static unsafe HP_EdgeTypePtr OpenHP(string code)
+		{
+			fixed (char* text = code)
+			{
+				HP_EdgeType* edgeType = Module1.EdgeType_Open(text);
+				return edgeType == null ? null : new HP_EdgeTypePtr(edgeType);
+			}
+		}
+
+		public unsafe void Release()
+		{
+			Module1.EdgeType_Release(pointer);
+		}
+
 		~HP_EdgeTypePtr()
 		{
 			this.Dispose(false);

@@ -1,4 +1,5 @@
-// Native-kernel stand-in (not the project's code): the brand, the user's default reports, the
+// Native-kernel stand-in (not the project's code): the trims viewer's scenes and edge types,
+// the brand, the user's default reports, the
 // permanent data's report templates, error lists, machining actions and their variables that the
 // shared dialogs (038) and the report generator (041) read and edit. Values are kept per native
 // object as the managed side sets them; the permanent data holds what the program stored in this
@@ -231,5 +232,47 @@ internal unsafe partial class Module1
             NativeHeap.Set(configuration, "locationParameters", parameters = new Dictionary<string, byte[]>());
         }
         return parameters;
+    }
+
+    /// <summary>The edge type of the permanent data with the code: none is stored here.</summary>
+    internal static HP_EdgeType* EdgeType_Open(char* code)
+    {
+        return null;
+    }
+
+    internal static void EdgeType_Release(HP_EdgeType* edgeType)
+    {
+    }
+
+    /// <summary>Writes the chosen trims into the variable expressions: the scene holds none here.</summary>
+    internal static void TrimsScene_SaveIntoList(NativeLayouts.NativeBlock16B* scene, H_VariableExpressionList* list)
+    {
+    }
+
+    /// <summary>Number of trims groups selected in the scene.</summary>
+    internal static int TrimsScene_SelectedCount(NativeLayouts.NativeBlock16B* scene)
+    {
+        return scene == null ? 0 : NativeHeap.Items(scene).Count;
+    }
+
+    internal static HGM_TrimsGroup* TrimsScene_Selected(NativeLayouts.NativeBlock16B* scene, int index)
+    {
+        return (HGM_TrimsGroup*)NativeHeap.Items(scene)[index];
+    }
+
+    internal static Kernel.dotnet.Trims.eTrimsEdgeSide TrimsGroup_Side(HGM_TrimsGroup* group)
+    {
+        return NativeHeap.Get<Kernel.dotnet.Trims.eTrimsEdgeSide>(group, "side");
+    }
+
+    internal static void* TrimsPreview_New()
+    {
+        return NativeHeap.Alloc(16);
+    }
+
+    /// <summary>Shows the length article with the id in the preview; the permanent data holds none here.</summary>
+    internal static bool TrimsPreview_Insert(void* preview, char* id)
+    {
+        return false;
     }
 }

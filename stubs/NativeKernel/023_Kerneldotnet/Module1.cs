@@ -961,7 +961,13 @@ internal unsafe partial class Module1
 
     internal static char* StdString_CStr(void* a0)
     {
-        return null;
+        return NativeHeap.Chars(a0, "cstr", NativeHeap.Get<string>(a0, "text") ?? string.Empty);
+    }
+
+    /// <summary>Assigns the text to a native string.</summary>
+    internal static void StdString_Assign(void* a0, char* text)
+    {
+        NativeHeap.Set(a0, "text", new string(text));
     }
 
     internal static void TrimsScene_RegenerateOrUpdate(NativeLayouts.NativeBlock16B* a0, HGM_TrimsGroup* a1, H_K_BackgroundWorkerEvent* a2)

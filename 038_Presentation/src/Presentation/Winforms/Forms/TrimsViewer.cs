@@ -11,6 +11,9 @@ using System.Linq;
 using System.Windows.Forms;
 
 namespace Presentation.Winforms.Forms {
+    // Presentation.Winforms.ListBox, of the enclosing namespace, would hide the Windows Forms list.
+    using ListBox = System.Windows.Forms.ListBox;
+
     public class TrimsViewer : Form {
         private HP_EdgeTypePtr _edge;
         private List<HN_ContentItem> _coversList;
