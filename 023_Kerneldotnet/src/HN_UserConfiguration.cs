@@ -24,6 +24,56 @@ namespace Kernel.dotnet
         }
 
         /// <summary>
+        /// The configuration new users start from, whose report settings apply to everyone; the
+        /// caller releases it.
+        /// </summary>
+        public static HN_UserConfiguration GetDefaultUser()
+        {
+            HP_UserConfiguration* user = Module1.UserConfiguration_GetDefault();
+            return user == null ? null : new HN_UserConfiguration(user);
+        }
+
+        /// <summary>
+        /// The configuration of the user with the id, or null when there is none; the caller
+        /// releases it.
+        /// </summary>
+        public static HN_UserConfiguration GetUserByID(H_DbIdPtr id)
+        {
+            HP_UserConfiguration* user = Module1.UserConfiguration_GetByID(id.ToPointer());
+            return user == null ? null : new HN_UserConfiguration(user);
+        }
+
+        /// <summary>
+        /// The code of the supervisor, whose settings apply to the users of a client installation.
+        /// </summary>
+        public static string GetSupervisorCode()
+        {
+            return new string(Module1.UserConfiguration_SupervisorCode());
+        }
+
+        public string GetCode()
+        {
+            return new string(Module1.UserConfiguration_Code(this.pointer));
+        }
+
+        /// <summary>
+        /// True for a user who may edit the program's own reports and data.
+        /// </summary>
+        public bool HasSpecialRights()
+        {
+            return Module1.UserConfiguration_HasSpecialRights(this.pointer);
+        }
+
+        /// <summary>
+        /// Lets go of a configuration got from GetDefaultUser or GetUserByID.
+        /// </summary>
+        public void Release()
+        {
+            Module1.UserConfiguration_Release(this.pointer);
+            this.pointer = null;
+        }
+
+        /// <summary>
         /// The language of the program's texts.
         /// </summary>
         public eLanguageCode GetProgramLanguage()

@@ -22,6 +22,14 @@ namespace Kernel.dotnet
         }
 
         /// <summary>
+        /// The colour of the brand, that the program's windows are themed with.
+        /// </summary>
+        public static System.Drawing.Color GetBrandColor()
+        {
+            return System.Drawing.Color.FromArgb(Module1.Utils_GetBrandColor());
+        }
+
+        /// <summary>
         /// The brand's icon, shown by the program's windows.
         /// </summary>
         public static System.Drawing.Icon GetBrandIcon()

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 
 namespace Kernel.dotnet
 {
@@ -38,6 +39,73 @@ namespace Kernel.dotnet
         public bool IsWYSIWYG()
         {
             return Module1.FormLanguageText_IsWYSIWYG(pointer);
+        }
+
+        public HM_LanguageTextPtr GetLanguageText()
+        {
+            return new HM_LanguageTextPtr(Module1.FormLanguageText_LanguageText(pointer));
+        }
+
+        public string GetDescription()
+        {
+            char* text = Module1.FormLanguageText_GetDescription(pointer);
+            return text == null ? string.Empty : new string(text);
+        }
+
+        public void SaveDescription(string description)
+        {
+            fixed (char* text = description ?? string.Empty)
+            {
+                Module1.FormLanguageText_SetDescription(pointer, text);
+            }
+        }
+
+        /// <summary>
+        /// Lets the user edit the descriptions in every language in the kernel's dialog; returns
+        /// the description of the data language, or null when the dialog is cancelled.
+        /// </summary>
+        public string EditDescriptions()
+        {
+            char* text = Module1.FormLanguageText_EditDescriptions(pointer);
+            return text == null ? null : new string(text);
+        }
+
+        /// <summary>
+        /// Shows the history in the kernel's dialog; true when the user changed it.
+        /// </summary>
+        public bool EditHistory()
+        {
+            return Module1.FormLanguageText_EditHistory(pointer);
+        }
+
+        /// <summary>
+        /// The history of the template; the caller releases it.
+        /// </summary>
+        public HP_BasisPtr GetHistory()
+        {
+            return new HP_BasisPtr(Module1.FormLanguageText_History(pointer));
+        }
+
+        /// <summary>
+        /// The description of the last change, or an empty text.
+        /// </summary>
+        public string GetLastHistory()
+        {
+            HP_BasisPtr history = GetHistory();
+            HP_ChangePtr last = history.GetChanges().OrderBy(c => c.Date()).LastOrDefault();
+            return last == null ? string.Empty : last.Description();
+        }
+
+        /// <summary>
+        /// Stores the template in the permanent data with a change described by the text (none
+        /// when it is null); false when it cannot be stored.
+        /// </summary>
+        public bool CompressAndStoreWithHistory(string history)
+        {
+            fixed (char* text = history)
+            {
+                return Module1.FormLanguageText_Store(pointer, text);
+            }
         }
 
         public virtual void Release()

@@ -42,6 +42,35 @@ namespace Kernel.dotnet
         }
 
         /// <summary>
+        /// Appends an error about the object with the given id.
+        /// </summary>
+        public void AppendError(ObjectId id, string message)
+        {
+            append(new Error(ErrorType.ERROR, id, message));
+        }
+
+        /// <summary>
+        /// Appends an information (a message) about no object.
+        /// </summary>
+        public void AppendExtraInfo(string message)
+        {
+            append(new Error(ErrorType.MESSAGE, ObjectId.Null, message));
+        }
+
+        public unsafe void Clear()
+        {
+            Module1.Error_Entries(pointer).Clear();
+        }
+
+        /// <summary>
+        /// Frees the native list.
+        /// </summary>
+        public unsafe void Release()
+        {
+            Module1.Error_Release(pointer);
+        }
+
+        /// <summary>
         /// A copy of the entries, in the order they were appended.
         /// </summary>
         public unsafe List<Error> GetErrors()

@@ -3,6 +3,9 @@ using System.Windows.Forms;
 
 namespace Presentation.Winforms.ReportGenerator
 {
+    // Presentation.Winforms.ListBox, of an enclosing namespace, would hide the Windows Forms list.
+    using ListBox = System.Windows.Forms.ListBox;
+
 	public class GoToForm : System.Windows.Forms.Form
 	{
 		/// <summary>

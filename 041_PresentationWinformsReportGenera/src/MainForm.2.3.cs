@@ -54,6 +54,8 @@ namespace Presentation.Winforms.ReportGenerator
 
         private enum eOpenMode
         {
+            Nothing,
+            VIEW,
             EDIT,
             GENERATE,
             EXPORT

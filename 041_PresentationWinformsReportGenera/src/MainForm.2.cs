@@ -60,9 +60,9 @@ namespace Presentation.Winforms.ReportGenerator {
 
     private void OnMainFormShown(object sender, EventArgs e) {
       if (_openMode == eOpenMode.VIEW || _openMode == eOpenMode.EXPORT)
-        SwitchDisplayMode(eDisplayMode.Editor);
+        SwitchDisplayMode(eDisplayMode.Editor, true);
       else if (_openMode == eOpenMode.GENERATE)
-        SwitchDisplayMode(eDisplayMode.Viewer);
+        SwitchDisplayMode(eDisplayMode.Viewer, true);
 
       InitFontRibbonBar();
 
@@ -190,7 +190,7 @@ namespace Presentation.Winforms.ReportGenerator {
     }
 
     private void OnExpandCollapseContextTreeButtonClick(object sender, EventArgs e) {
-      ShowOrHideContextNavigation(scMain.Panel2Collapsed);
+      _eventManager.ShowOrHideContextNavigation(scMain.Panel2Collapsed);
     }
 
     private void evInsertScript(object treeView, object oScriptName) {
@@ -624,7 +624,7 @@ namespace Presentation.Winforms.ReportGenerator {
 
     private void OnSplitContainerDoubleClick(object sender, EventArgs e) {
       // Double-click passes the opposite of the collapsed state that the expand button passes.
-      ShowOrHideContextNavigation(!scMain.Panel2Collapsed);
+      _eventManager.ShowOrHideContextNavigation(!scMain.Panel2Collapsed);
     }
 
     private void InsertContextImageFromTreeInTable(Table tableSelected, ContextElement ce) {

@@ -40,12 +40,6 @@ namespace Presentation.Winforms.ReportGenerator
 
     #region eTypes
   
-    public enum eSource
-    {
-      PermanentDataID,
-      DirectData
-    }
-
     #endregion
 
     #region Properties

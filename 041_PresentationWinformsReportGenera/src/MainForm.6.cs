@@ -12,7 +12,6 @@ using Kernel.dotnet;
 using Kernel.dotnet.ReportGenerator;
 using Kernel.dotnet.wrapper;
 using Presentation.Winforms.RMF;
-using static Kernel.dotnet.HN_Helpers;
 
 namespace Presentation.Winforms.ReportGenerator
 {

@@ -559,7 +559,7 @@ namespace Presentation.Winforms.ReportGenerator
 
             SetText(_workingWYSIWYGData.GetReportText(), true);
 
-            this.ShowContextTree();
+            _eventManager.ShowContextTree();
         }
 
         /// <summary>
@@ -614,7 +614,7 @@ namespace Presentation.Winforms.ReportGenerator
 
             if (Structure.ParametersDefinitions.Count == 0)
             {
-                HideContextTree();
+                _eventManager.HideContextTree();
             }
             if (init)
             {

@@ -884,7 +884,7 @@ namespace Presentation.Winforms.ReportGenerator
             public void evEditReport()
             {
                 // Switching back to the editor needs no parse, compile or save.
-                _mainForm.SwitchDisplayMode(eDisplayMode.Editor);
+                _mainForm.SwitchDisplayMode(eDisplayMode.Editor, false);
             }
 
             public void evViewReport()
@@ -921,7 +921,7 @@ namespace Presentation.Winforms.ReportGenerator
 
                     }
 
-                    _mainForm.SwitchDisplayMode(eDisplayMode.Viewer);
+                    _mainForm.SwitchDisplayMode(eDisplayMode.Viewer, false);
                 }
             }
 

@@ -473,7 +473,7 @@ namespace Presentation.Winforms.ReportGenerator
 
                     // set HP_FormLanguageTextPtr data
                     // In source mode it holds no sense to save data.
-                    if (SourceMode == eSourceMode.SourceDeactivated)
+                    if (SourceMode == eSource.PermanentDataID)
                     {
                         // Stays null when the history prompt is skipped, so
                         // CompressAndStoreWithHistory then receives null rather than an empty

@@ -18,7 +18,7 @@ namespace Presentation.Winforms.ReportGenerator
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(UCBorderMiniToolBarReport));
-            this.miniRibbonToolBar1 = new MiniRibbonToolBar();
+            this.miniRibbonToolBar1 = new DevComponents.DotNetBar.MiniRibbonToolBar();
             this.itemContainer1 = new DevComponents.DotNetBar.ItemContainer();
             this._BorderLeftBorderButton = new DevComponents.DotNetBar.ButtonItem();
             this._BorderTopBorderButton = new DevComponents.DotNetBar.ButtonItem();
@@ -158,7 +158,7 @@ namespace Presentation.Winforms.ReportGenerator
 
         #endregion
 
-        private MiniRibbonToolBar miniRibbonToolBar1;
+        private DevComponents.DotNetBar.MiniRibbonToolBar miniRibbonToolBar1;
         private DevComponents.DotNetBar.ItemContainer itemContainer1;
         private DevComponents.DotNetBar.ButtonItem _BorderLeftBorderButton;
         private DevComponents.DotNetBar.ButtonItem _BorderTopBorderButton;

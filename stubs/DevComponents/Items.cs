@@ -265,9 +265,11 @@ namespace DevComponents.DotNetBar
         {
             _box.TextChanged += (s, e) => Text = _box.Text;
             _box.KeyPress += (s, e) => KeyPress?.Invoke(this, e);
+            _box.KeyDown += (s, e) => KeyDown?.Invoke(this, e);
         }
 
         public event KeyPressEventHandler KeyPress;
+        public event KeyEventHandler KeyDown;
 
         internal override Control HostedControl
         {

@@ -36,9 +36,9 @@ namespace TXTextControl
 
         public bool BulletedList => _box.SelectionBullet;
 
-        /// <summary>A RichTextBox holds no numbered or structured lists.</summary>
-        public bool NumberedList => false;
-        public bool StructuredList => false;
+        /// <summary>A RichTextBox shows no numbered or structured lists: the list format set on the selection tells.</summary>
+        public bool NumberedList => (_box as TextControl)?.Selection.ListFormat.Type == ListType.Numbered;
+        public bool StructuredList => (_box as TextControl)?.Selection.ListFormat.Type == ListType.Structured;
 
         public bool Superscript
         {

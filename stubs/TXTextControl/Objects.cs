@@ -8,6 +8,11 @@ namespace TXTextControl
     {
     }
 
+    /// <summary>The main text of a document, its text part outside headers, footers and frames.</summary>
+    public class MainText : IFormattedText
+    {
+    }
+
     public abstract class FrameBase
     {
         public int ID { get; set; }
@@ -29,10 +34,36 @@ namespace TXTextControl
         public int VerticalScaling { get; set; } = 100;
     }
 
+    /// <summary>
+    /// A field: a named, numbered run of the text. Once added to a control its text is the
+    /// control's text from Start (numbered from one) for Length characters; setting it replaces
+    /// that run and moves the fields after it.
+    /// </summary>
     public class TextField
     {
+        private string _text = string.Empty;
+
+        public TextField() { }
+        public TextField(string text) { _text = text ?? string.Empty; }
+
         public int ID { get; set; }
         public string Name { get; set; }
+        public int Start { get; internal set; }
+        public int Length => _text.Length;
+        internal TextFieldCollection Owner { get; set; }
+
+        public string Text
+        {
+            get { return _text; }
+            set
+            {
+                string text = value ?? string.Empty;
+                if (Owner != null) Owner.Replace(this, text);
+                else _text = text;
+            }
+        }
+
+        internal void SetText(string text) { _text = text; }
     }
 
     public class HypertextLink

@@ -106,9 +106,16 @@ namespace TXTextControl
         }
     }
 
-    /// <summary>The list level, kept as set.</summary>
+    public enum ListType { None, Bulleted, Numbered, Structured }
+
+    public enum NumberFormat { ArabicNumbers, CapitalLetters, Letters, CapitalRomanNumbers, RomanNumbers }
+
+    /// <summary>The list at the input position: level, kind and numbering, kept as set (a RichTextBox shows no
+    /// numbered list).</summary>
     public class ListFormat
     {
         public int Level { get; set; } = 1;
+        public ListType Type { get; set; }
+        public NumberFormat NumberFormat { get; set; }
     }
 }

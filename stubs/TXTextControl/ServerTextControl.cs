@@ -14,16 +14,19 @@ namespace TXTextControl
         public PageSize PageSize { get; set; } = new PageSize(826.771653543307, 1169.291338582677);
         public PageMargins PageMargins { get; set; } = new PageMargins(100, 100, 100, 100);
 
+        public TextFieldCollection TextFields { get; private set; }
+
         public void Create()
         {
             _box = new RichTextBox();
+            TextFields = new TextFieldCollection(_box);
             Sections.Add(new Section());
         }
 
         /// <summary>Loads the document; <paramref name="settings"/> then holds its page size and margins.</summary>
         public void Load(byte[] data, BinaryStreamType type, LoadSettings settings = null)
         {
-            Document.Load(_box, data, type);
+            Document.Load(_box, data, type, TextFields);
             if (settings != null)
             {
                 settings.PageSize = PageSize.Copy();
@@ -32,7 +35,7 @@ namespace TXTextControl
         }
 
         public void Save(out byte[] data, BinaryStreamType type, SaveSettings settings = null) =>
-            data = Document.Save(_box, type);
+            data = Document.Save(_box, type, TextFields);
 
         public void Save(string path, StreamType type, SaveSettings settings) => Document.Save(_box, path, type);
 

@@ -16,7 +16,9 @@ namespace TXTextControl
 
         public TextControl()
         {
+            TextFields = new TextFieldCollection(this);
             Sections.Add(new Section());
+            TextParts.Add(new MainText());
         }
 
         public Selection Selection
@@ -35,7 +37,7 @@ namespace TXTextControl
 
         public TableCollection Tables { get; } = new TableCollection();
         public TextObjectCollection<TextFrame> TextFrames { get; } = new TextObjectCollection<TextFrame>();
-        public TextObjectCollection<TextField> TextFields { get; } = new TextObjectCollection<TextField>();
+        public TextFieldCollection TextFields { get; }
         public TextObjectCollection<Image> Images { get; } = new TextObjectCollection<Image>();
         public TextObjectCollection<DataVisualization.BarcodeFrame> Barcodes { get; } = new TextObjectCollection<DataVisualization.BarcodeFrame>();
         public TextObjectCollection<HypertextLink> HypertextLinks { get; } = new TextObjectCollection<HypertextLink>();
@@ -59,7 +61,7 @@ namespace TXTextControl
         public new int ZoomFactor
         {
             get { return (int)Math.Round(base.ZoomFactor * 100); }
-            set { base.ZoomFactor = value / 100f; }
+            set { base.ZoomFactor = value / 100f; Zoomed?.Invoke(this, EventArgs.Empty); }
         }
 
         public Point ScrollLocation { get; set; }
@@ -75,6 +77,36 @@ namespace TXTextControl
 
         public event EventHandler HeaderFooterActivated;
         public event EventHandler HeaderFooterDeactivated;
+
+        /// <summary>Raised when a field is added to or removed from the text.</summary>
+        public event EventHandler<TextFieldEventArgs> TextFieldCreated, TextFieldDeleted;
+
+        /// <summary>Raised by a right click: the handler sets the menu to show.</summary>
+        public event EventHandler<TextContextMenuEventArgs> TextContextMenuOpening;
+
+        public event EventHandler Zoomed;
+
+        /// <summary>The events of the objects a RichTextBox does not show (images, frames, tables, barcodes,
+        /// links, the fields' own editing): declared for the callers, never raised.</summary>
+        public event EventHandler<TextFieldEventArgs> TextFieldChanged, TextFieldDoubleClicked, TextFieldEntered, TextFieldLeft;
+        public event EventHandler<ImageEventArgs> ImageCreated, ImageDeleted, ImageSized, ImageSelected, ImageDeselected, ImageDoubleClicked;
+        public event EventHandler<TableEventArgs> TableCreated, TableDeleted;
+        public event EventHandler<TextFrameEventArgs> TextFrameCreated, TextFrameDeleted, TextFrameActivated, TextFrameDeactivated,
+            TextFrameSelected, TextFrameDeselected, TextFrameSized;
+        public event EventHandler<DataVisualization.BarcodeEventArgs> BarcodeCreated, BarcodeDeleted, BarcodeSelected, BarcodeDeselected;
+        public event EventHandler<HypertextLinkEventArgs> HypertextLinkClicked;
+
+        internal void OnTextFieldCreated(TextField field) => TextFieldCreated?.Invoke(this, new TextFieldEventArgs(field));
+        internal void OnTextFieldDeleted(TextField field) => TextFieldDeleted?.Invoke(this, new TextFieldEventArgs(field));
+
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            base.OnMouseUp(e);
+            if (e.Button != MouseButtons.Right || TextContextMenuOpening == null) return;
+            var args = new TextContextMenuEventArgs();
+            TextContextMenuOpening(this, args);
+            args.TextContextMenu?.Show(this, e.Location);
+        }
 
         public DialogResult FontDialog()
         {
@@ -98,6 +130,10 @@ namespace TXTextControl
         /// <summary>The find and replace dialogs are not available here.</summary>
         public void Find() { }
         public void Replace() { }
+
+        public void Load(byte[] data, BinaryStreamType type) => Document.Load(this, data, type, TextFields);
+
+        public void Save(out byte[] data, BinaryStreamType type) => data = Document.Save(this, type, TextFields);
 
         public void Print(string documentName) =>
             Document.Print(this, new PrintDocument { DocumentName = documentName });

@@ -1,6 +1,6 @@
 // Native-kernel stand-in (not the project's code): the trims viewer's scenes and edge types,
 // the brand, the user's default reports, the
-// permanent data's report templates, error lists, machining actions and their variables that the
+// permanent data's report templates (their texts, WYSIWYG data, descriptions and history), error lists, machining actions and their variables that the
 // shared dialogs (038) and the report generator (041) read and edit. Values are kept per native
 // object as the managed side sets them; the permanent data holds what the program stored in this
 // run; the kernel's own editors are not here and change nothing.
@@ -274,5 +274,171 @@ internal unsafe partial class Module1
     internal static bool TrimsPreview_Insert(void* preview, char* id)
     {
         return false;
+    }
+
+    internal static HP_WYSIWYGData* WYSIWYGData_New()
+    {
+        return NativeHeap.New<HP_WYSIWYGData>();
+    }
+
+    /// <summary>The data in a slot: 0 global data, 1 report data, 2 text, 3 compiled code.</summary>
+    internal static byte[] WYSIWYGData_Get(HP_WYSIWYGData* data, int slot)
+    {
+        return NativeHeap.Get<byte[]>(data, "slot" + slot);
+    }
+
+    internal static void WYSIWYGData_Set(HP_WYSIWYGData* data, int slot, byte[] value)
+    {
+        NativeHeap.Set(data, "slot" + slot, value);
+    }
+
+    internal static char* WYSIWYGData_GetStartingLocation(HP_WYSIWYGData* data)
+    {
+        return NativeHeap.Chars(data, "location", NativeHeap.Get<string>(data, "location") ?? string.Empty);
+    }
+
+    internal static void WYSIWYGData_SetStartingLocation(HP_WYSIWYGData* data, char* name)
+    {
+        NativeHeap.Set(data, "location", new string(name));
+    }
+
+    internal static void WYSIWYGData_Copy(HP_WYSIWYGData* target, HP_WYSIWYGData* source)
+    {
+        for (int slot = 0; slot < 4; slot++)
+            WYSIWYGData_Set(target, slot, WYSIWYGData_Get(source, slot));
+        NativeHeap.Set(target, "location", NativeHeap.Get<string>(source, "location"));
+    }
+
+    internal static void WYSIWYGData_Release(HP_WYSIWYGData* data)
+    {
+        NativeHeap.Free(data);
+    }
+
+    /// <summary>The text of a template in its languages.</summary>
+    internal static HM_LanguageText* FormLanguageText_LanguageText(HP_FormLanguageText* text)
+    {
+        return NativeHeap.Member<HM_LanguageText>(text, "languageText");
+    }
+
+    internal static HP_WYSIWYGData* LanguageText_WYSIWYGData(HM_LanguageText* text)
+    {
+        return NativeHeap.Member<HP_WYSIWYGData>(text, "wysiwyg");
+    }
+
+    internal static char* FormLanguageText_GetDescription(HP_FormLanguageText* text)
+    {
+        return NativeHeap.Chars(text, "description", NativeHeap.Get<string>(text, "description") ?? string.Empty);
+    }
+
+    internal static void FormLanguageText_SetDescription(HP_FormLanguageText* text, char* description)
+    {
+        NativeHeap.Set(text, "description", new string(description));
+    }
+
+    /// <summary>The kernel's dialog of the descriptions is not here: cancelled.</summary>
+    internal static char* FormLanguageText_EditDescriptions(HP_FormLanguageText* text)
+    {
+        return null;
+    }
+
+    /// <summary>The kernel's dialog of the history is not here: nothing changed.</summary>
+    internal static bool FormLanguageText_EditHistory(HP_FormLanguageText* text)
+    {
+        return false;
+    }
+
+    private static List<Tuple<long, string>> history(HP_FormLanguageText* text)
+    {
+        List<Tuple<long, string>> changes = NativeHeap.Get<List<Tuple<long, string>>>(text, "history");
+        if (changes == null)
+        {
+            NativeHeap.Set(text, "history", changes = new List<Tuple<long, string>>());
+        }
+        return changes;
+    }
+
+    /// <summary>A new copy of the template's history, one change block per change.</summary>
+    internal static HP_Basis* FormLanguageText_History(HP_FormLanguageText* text)
+    {
+        HP_Basis* basis = NativeHeap.New<HP_Basis>();
+        foreach (Tuple<long, string> change in history(text))
+        {
+            HP_Change* block = NativeHeap.New<HP_Change>();
+            NativeHeap.Set(block, "date", change.Item1);
+            NativeHeap.Set(block, "description", change.Item2);
+            NativeHeap.Items(basis).Add((IntPtr)block);
+        }
+        return basis;
+    }
+
+    internal static int Basis_ChangeCount(HP_Basis* basis)
+    {
+        return NativeHeap.Items(basis).Count;
+    }
+
+    internal static HP_Change* Basis_Change(HP_Basis* basis, int index)
+    {
+        return (HP_Change*)NativeHeap.Items(basis)[index];
+    }
+
+    internal static long Change_Date(HP_Change* change)
+    {
+        return NativeHeap.Get<long>(change, "date");
+    }
+
+    internal static char* Change_Description(HP_Change* change)
+    {
+        return NativeHeap.Chars(change, "text", NativeHeap.Get<string>(change, "description") ?? string.Empty);
+    }
+
+    /// <summary>Stores the template: its history gets a change with the text, when one is given.</summary>
+    internal static bool FormLanguageText_Store(HP_FormLanguageText* text, char* change)
+    {
+        if (change != null)
+            history(text).Add(new Tuple<long, string>(DateTime.Now.ToBinary(), new string(change)));
+        return true;
+    }
+
+    /// <summary>The brand's colour: a plain blue placeholder.</summary>
+    internal static int Utils_GetBrandColor()
+    {
+        return System.Drawing.Color.SteelBlue.ToArgb();
+    }
+
+    internal static HP_UserConfiguration* UserConfiguration_GetDefault()
+    {
+        return NativeHeap.Single<HP_UserConfiguration>("DefaultUser");
+    }
+
+    /// <summary>The configuration of a user of the permanent data: none is stored here.</summary>
+    internal static HP_UserConfiguration* UserConfiguration_GetByID(H_DbId* id)
+    {
+        return null;
+    }
+
+    internal static char* UserConfiguration_SupervisorCode()
+    {
+        return NativeHeap.Chars(NativeHeap.Single("Supervisor", 1), "code", string.Empty);
+    }
+
+    internal static char* UserConfiguration_Code(HP_UserConfiguration* configuration)
+    {
+        return NativeHeap.Chars(configuration, "code", NativeHeap.Get<string>(configuration, "codeText") ?? string.Empty);
+    }
+
+    /// <summary>Special rights are the kernel's to give; none here.</summary>
+    internal static bool UserConfiguration_HasSpecialRights(HP_UserConfiguration* configuration)
+    {
+        return false;
+    }
+
+    /// <summary>The configurations are the kernel's: releasing a wrapper frees nothing.</summary>
+    internal static void UserConfiguration_Release(HP_UserConfiguration* configuration)
+    {
+    }
+
+    internal static void Error_Release(H_Error* list)
+    {
+        NativeHeap.Free(list);
     }
 }

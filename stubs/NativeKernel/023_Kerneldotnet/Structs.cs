@@ -239,3 +239,6 @@ public struct H_VariableAction { }
 
 [NativeCppClass]
 public struct HP_FormLanguageText { }
+
+[NativeCppClass]
+public struct HP_WYSIWYGData { }
