@@ -23,6 +23,9 @@ namespace Microsoft.Xna.Framework
 
         public static Vector3 Normalize(Vector3 v) => new Vector3(N.Normalize(v.ToNumerics()));
 
+        /// <summary>Makes this vector unit length.</summary>
+        public void Normalize() => this = Normalize(this);
+
         public static float Distance(Vector3 a, Vector3 b) => N.Distance(a.ToNumerics(), b.ToNumerics());
 
         /// <summary>Transforms the point (x, y, z, 1) by the row-vector matrix.</summary>

@@ -1,8 +1,5 @@
 using Welnevan.Utils;
-using Welnevan.VisualModeler3.NodeSystem;
 using Welnevan.VisualModeler3.Presentation.Platform;
-using Welnevan.VisualModeler3.Presentation.SceneManagement;
-using Welnevan.VisualModeler3.Rendering;
 
 using OpenTK;
 using OpenTK.Graphics;
@@ -15,7 +12,7 @@ namespace Welnevan.VisualModeler3.Presentation.OpenGL
     // Offscreen rendering helper
     internal class OpenGLOffscreenRenderTarget : OffscreenRenderTarget
     {
-        private static readonly ILog Log = Utils.Log.ForClass<OpenGLOffscreenRenderTarget>(true);
+        private static readonly ILog Log = Welnevan.Utils.Log.ForClass<OpenGLOffscreenRenderTarget>(true);
 
         private readonly RenderbufferFBO _renderBuffer;
         private readonly TextureFBO _textureBuffer;

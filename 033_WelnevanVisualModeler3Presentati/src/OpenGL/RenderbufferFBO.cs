@@ -32,7 +32,7 @@ namespace Welnevan.VisualModeler3.Presentation.OpenGL
             }
 
             base.DisposeUnmanaged();
-            Utils.Log.Info("RenderbufferFBO.DisposeUnmanaged() OK");
+            Welnevan.Utils.Log.Info("RenderbufferFBO.DisposeUnmanaged() OK");
         }
 
         /// <summary>

@@ -55,7 +55,7 @@ namespace Welnevan.VisualModeler3.Presentation.OpenGL
             }
 
             base.DisposeUnmanaged();
-            Utils.Log.Info("TextureFBO.DisposeUnmanaged() OK"); 
+            Welnevan.Utils.Log.Info("TextureFBO.DisposeUnmanaged() OK"); 
 
         }
 

@@ -2,9 +2,6 @@ using System;
 using Welnevan.VisualModeler3.Presentation.UI;
 using OpenTK;
 using Welnevan.FrameworkCore.Graphics.UI;
-using Welnevan.FrameworkCore.Graphics.Renderer;
-using Welnevan.FrameworkCore.Graphics.RendererDevice;
-using Welnevan.VisualModeler3.Presentation.ProductModeling;
 
 namespace Welnevan.VisualModeler3.Presentation.Platform
 {

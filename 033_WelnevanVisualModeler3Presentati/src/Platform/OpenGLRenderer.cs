@@ -19,6 +19,7 @@ using Welnevan.MathF.LinearAlgebra;
 using Welnevan.VisualModeler3.SceneGraph;
 using Welnevan.Math.LinearAlgebra;
 using System.Threading.Tasks;
+using Font = Microsoft.Xna.Framework.Graphics.SpriteFont;
 
 namespace Welnevan.VisualModeler3.Presentation.Platform
 {
@@ -325,7 +326,7 @@ namespace Welnevan.VisualModeler3.Presentation.Platform
 
 		public override Vect2F MeasureString(string text, string fontId)
 		{
-			return GetFont(fontId).MeasureString(text);
+			return CC.MeasureString(GetFont(fontId), text);
 		}
 		#endregion
 
@@ -421,7 +422,7 @@ namespace Welnevan.VisualModeler3.Presentation.Platform
 						collection.AssignItem(item);
 
 					var mp = item as RenderableMeshpart;
-					if (mp != null && mp.HasProperties(VisualNodeProperties.EdgeShape))
+					if (mp != null && mp.HasProperties(VisualNodeProperties.ParticipatesInEdgeDetection))
 						_meshPartsForEdgeDetection.Add(mp);
 				}
 				_meshPartsForEdgeDetection.Sort();
@@ -905,7 +906,8 @@ namespace Welnevan.VisualModeler3.Presentation.Platform
 			{
 				// The fitted size is centered in the viewport. For example, a fitted 600x600 in an
 				// 800x600 viewport gives the rectangle (100,0,600,600).
-				var size = (System.Drawing.Size)Math.BaseMath.FitInSize(new Vect2(GraphicsDevice.Viewport.Width, GraphicsDevice.Viewport.Height), new Vect2(texture.Width, texture.Height));
+				var fitted = Math.BaseMath.FitInSize(new Vect2(GraphicsDevice.Viewport.Width, GraphicsDevice.Viewport.Height), new Vect2(texture.Width, texture.Height));
+				var size = new System.Drawing.Size((int)fitted.x, (int)fitted.y);
 				var destination = new Rectangle((GraphicsDevice.Viewport.Width - size.Width) / 2, (GraphicsDevice.Viewport.Height - size.Height) / 2, size.Width, size.Height);
 				_spriteBitch.Draw(texture, destination, Color.White);
 			}
@@ -951,7 +953,7 @@ namespace Welnevan.VisualModeler3.Presentation.Platform
 			_shadowMapEffect.BeginRenderingItems(rc);
 			// Only items with shadow casting defined and the DruggedIn property are drawn into the
 			// shadow maps.
-			foreach (var renderable in AllVisibleNonSprites.Where(renderable => renderable.ShadowCastingDefined && renderable.HasProperties(VisualNodeProperties.DruggedIn)))
+			foreach (var renderable in AllVisibleNonSprites.Where(renderable => renderable.ShadowCastingDefined && renderable.HasProperties(VisualNodeProperties.CastShadow)))
 				renderable.Render(_shadowMapEffect, rc.RenderData);
 			_shadowMapEffect.EndRenderingItems();
 		}
@@ -1002,8 +1004,8 @@ namespace Welnevan.VisualModeler3.Presentation.Platform
 		[Conditional("DEBUG")]
 		public void DebugSaveShadowMap()
 		{
-			PresentationUtils.SaveTexture(_shadowMapEffect.OpaqueShadowMap, "OpaqueShadowMap.png");
-			PresentationUtils.SaveTexture(_shadowMapEffect.TransparentShadowMap, "TransparentShadowMap.png");
+			XnaConversions.SaveTexture(_shadowMapEffect.OpaqueShadowMap, "OpaqueShadowMap.png");
+			XnaConversions.SaveTexture(_shadowMapEffect.TransparentShadowMap, "TransparentShadowMap.png");
 		}
 
 		private static VertexPositionColor VPC(Vect3F p, Color c)

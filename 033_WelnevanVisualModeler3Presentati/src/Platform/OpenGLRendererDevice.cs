@@ -126,8 +126,8 @@ namespace Welnevan.VisualModeler3.Presentation.Platform
 			var err = GL.GetError();
 			if(err!=ErrorCode.NoError)
 				maxTex = 512;
-			maxTex = Math.Min(RenderSystem.Limitations.TextureSizeLimit, maxTex);
-			maxTex = Math.Min(maxTex, 2048);
+			maxTex = System.Math.Min(RenderSystem.Limitations.TextureSizeLimit, maxTex);
+			maxTex = System.Math.Min(maxTex, 2048);
 
 			string[] extsArr = extensions.Split(' ');
 
@@ -144,8 +144,8 @@ namespace Welnevan.VisualModeler3.Presentation.Platform
 
 				if(GraphicsDevice!=null)
 				{
-					GraphicsDevice.PresentationParameters.BackBufferWidth = Math.Max(1, Size.Width);
-					GraphicsDevice.PresentationParameters.BackBufferHeight = Math.Max(1, Size.Height);
+					GraphicsDevice.PresentationParameters.BackBufferWidth = System.Math.Max(1, Size.Width);
+					GraphicsDevice.PresentationParameters.BackBufferHeight = System.Math.Max(1, Size.Height);
 					GraphicsDevice.Initialize();
 				}
 			}
@@ -180,7 +180,7 @@ namespace Welnevan.VisualModeler3.Presentation.Platform
 
 			// Index buffers are always reported as 32-bit on OpenGL, so CreateIndexBuffer never
 			// takes its 16-bit path here.
-			GraphicsCapabilities = new GraphicsCapabilities(maxTex, IndexBufferFormat.Num32Bit, blShadows, _multisampleCount, sb.ToString());
+			GraphicsCapabilities = new GraphicsCapabilities(maxTex, IndexBufferFormat.ThirtyTwoBits, blShadows, _multisampleCount, sb.ToString());
 
 			LOG.Info("HandleCreated() OK!");
 			LOG.Info("Capabilities: " + GraphicsCapabilities);
@@ -215,8 +215,8 @@ namespace Welnevan.VisualModeler3.Presentation.Platform
 			{
 				PresentationInterval = PresentInterval.Default,
 				IsFullScreen = false,
-				BackBufferWidth = Math.Max(width, 1),
-				BackBufferHeight = Math.Max(height, 1),
+				BackBufferWidth = System.Math.Max(width, 1),
+				BackBufferHeight = System.Math.Max(height, 1),
 				BackBufferFormat = SurfaceFormat.Color,
 				DepthStencilFormat = DepthFormat.Depth24Stencil8,
 				RenderTargetUsage = RenderTargetUsage.DiscardContents,

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using Welnevan.Drawing;
 using Welnevan.MathF.LinearAlgebra;
 using Welnevan.ProductModeling;
 using Welnevan.ProductModeling.Utils;
@@ -24,9 +23,9 @@ namespace Welnevan.VisualModeler3.Presentation.Platform
 	/// Base for a platform renderer device. Subclasses override InitializeDevice to set
 	/// GraphicsDevice and GraphicsCapabilities, which InitializeResources relies on.
 	/// </summary>
-	abstract class RendererDevice : RendererResourcesHolder, IRendererDevice
+	abstract class RendererDevice : RendererResourcesHolder, IRendererDevice, IServiceProvider, IGraphicsDeviceService
 	{
-		private static readonly ILog Log = Utils.Log.ForClass<RendererDevice>();
+		private static readonly ILog Log = Welnevan.Utils.Log.ForClass<RendererDevice>();
 
 		#region fields
 		public RasterizerState CullWireCW;
@@ -70,7 +69,7 @@ namespace Welnevan.VisualModeler3.Presentation.Platform
 			// initialization then runs at once.
 			Control = Control.FromHandle(hwnd);
 			Cache = new BasicObjectCache();
-			TextureCache = new GPUTextureCache(this, rootPath: "");
+			TextureCache = new GPUTextureCache(this, texturesRootDirectory: "");
 			if(Control == null || Control.IsHandleCreated)
 				Initialize();
 			else
@@ -248,7 +247,7 @@ namespace Welnevan.VisualModeler3.Presentation.Platform
 		/// </summary>
 		public IndexBuffer CreateIndexBuffer(int[] indices)
 		{
-			if(GraphicsCapabilities.IndexBufferFormat == IndexBufferFormat.Num32Bit)
+			if(GraphicsCapabilities.IndexBufferFormat == IndexBufferFormat.ThirtyTwoBits)
 			{
 				var indexBuffer = new IndexBuffer(GraphicsDevice, IndexElementSize.ThirtyTwoBits, indices.Length, BufferUsage.WriteOnly);
 				indexBuffer.SetData(indices);
@@ -273,8 +272,8 @@ namespace Welnevan.VisualModeler3.Presentation.Platform
 		/// </summary>
 		public virtual void HandleResized(int width, int height)
 		{
-			var scale = Math.Min((double)GraphicsCapabilities.MaxTextureSize/width, (double)GraphicsCapabilities.MaxTextureSize/height);
-			_edgeHighlightEffect.CreateRenderTargets((int)Math.Floor(width*scale), (int)Math.Floor(height*scale));
+			var scale = System.Math.Min((double)GraphicsCapabilities.MaxTextureSize/width, (double)GraphicsCapabilities.MaxTextureSize/height);
+			_edgeHighlightEffect.CreateRenderTargets((int)System.Math.Floor(width*scale), (int)System.Math.Floor(height*scale));
 		}
 
 		public virtual void BeginCommit()
@@ -331,7 +330,7 @@ namespace Welnevan.VisualModeler3.Presentation.Platform
 		/// </summary>
 		internal RenderTarget2D CreateRenderTarget(int w, int h, SurfaceFormat surfaceFormat, int maxMultiSampleCount = 16)
 		{
-			int multisampleCount = Math.Min(GraphicsCapabilities.MultiSampleCount, maxMultiSampleCount);
+			int multisampleCount = System.Math.Min(GraphicsCapabilities.MultiSampleCount, maxMultiSampleCount);
 			return CreateRenderTargetImpl(this.GraphicsDevice, w, h, multisampleCount, surfaceFormat);
 		}
 
@@ -418,7 +417,7 @@ namespace Welnevan.VisualModeler3.Presentation.Platform
 		{
 			int size = GraphicsCapabilities.MaxTextureSize/2;
 			var limit = RenderSystem.Limitations.ShadowMapSizeLimit;
-			size = Math.Min(size, limit);
+			size = System.Math.Min(size, limit);
 			return CreateRenderTarget(size, size, SurfaceFormat.Vector2, ShadowSettings.MaxShadowMapMultisamleCount);
 		}
 

@@ -1,4 +1,3 @@
-using Welnevan.VisualModeler3.Presentation.Exceptions;
 using Microsoft.Xna.Framework.Graphics;
 using System;
 
@@ -52,7 +51,7 @@ namespace Welnevan.VisualModeler3.Presentation.Platform
 		private void ScaleViewport()
 		{
 			ViewportScale = (NeedScaleUpViewport ? 2 : 1);
-			var maxViewport = ViewportScale*Math.Max(ViewportWidth, ViewportHeight);
+			var maxViewport = ViewportScale*System.Math.Max(ViewportWidth, ViewportHeight);
 			if(IsOffscreen && (int)maxViewport>MaxTex)
 				ViewportScale *= (MaxTex/maxViewport);
 			if(ViewportScale!=1)

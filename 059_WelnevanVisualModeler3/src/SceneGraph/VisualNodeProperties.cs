@@ -14,6 +14,10 @@ namespace Welnevan.VisualModeler3.SceneGraph
     ParticipatesInEdgeDetection = 8,
     UseDefaultCulling = 16,
     CollisionOnly = 32,
+    // Read by the OpenGL back end: a node drawn mirrored keeps its cull mode, and one whose
+    // texture alpha is ignored.
+    Mirrored = 64,
+    DiscardTexAlpha = 128,
     EnableAll = Visible | CastShadow | ReceiveShadows | ParticipatesInEdgeDetection | UseDefaultCulling,
     All = EnableAll | CollisionOnly
   }

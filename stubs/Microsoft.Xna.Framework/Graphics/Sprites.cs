@@ -9,6 +9,7 @@ namespace Microsoft.Xna.Framework.Graphics
         public SpriteBatch(GraphicsDevice device) : base(device) { }
 
         public void Begin() { }
+        public void Begin(SpriteSortMode sortMode, BlendState blendState) { }
         public void End() { }
         public void Draw(Texture2D texture, Rectangle destination, Color color) { }
 

@@ -22,6 +22,7 @@ namespace Microsoft.Xna.Framework.Graphics
     {
         public static readonly DepthStencilState Default = new DepthStencilState();
         public static readonly DepthStencilState DepthRead = new DepthStencilState();
+        public static readonly DepthStencilState None = new DepthStencilState();
     }
 
     public class SamplerState

@@ -1,7 +1,9 @@
 // XNA Framework stand-in (stubs/Microsoft.Xna.Framework): textures and render targets. An image stream is read with
-// System.Drawing for its size; render targets keep their size. Nothing is uploaded or drawn.
+// System.Drawing into the texture's pixels; a texture keeps the pixels set on it. Nothing is uploaded or drawn.
+using System;
 using System.Drawing;
 using System.IO;
+using System.Runtime.InteropServices;
 
 namespace Microsoft.Xna.Framework.Graphics
 {
@@ -12,7 +14,9 @@ namespace Microsoft.Xna.Framework.Graphics
 
     public class Texture2D : Texture
     {
-        protected Texture2D(GraphicsDevice device, int width, int height) : base(device)
+        private byte[] _pixels;
+
+        public Texture2D(GraphicsDevice device, int width, int height) : base(device)
         {
             Width = width;
             Height = height;
@@ -21,10 +25,50 @@ namespace Microsoft.Xna.Framework.Graphics
         public int Width { get; }
         public int Height { get; }
 
+        /// <summary>Keeps a copy of the data, as bytes.</summary>
+        public void SetData<T>(T[] data) where T : struct
+        {
+            _pixels = new byte[data.Length * Marshal.SizeOf(typeof(T))];
+            var handle = GCHandle.Alloc(data, GCHandleType.Pinned);
+            try { Marshal.Copy(handle.AddrOfPinnedObject(), _pixels, 0, _pixels.Length); }
+            finally { handle.Free(); }
+        }
+
+        /// <summary>Fills <paramref name="data"/> from the data set last (as far as it reaches); all zero when none
+        /// was set: nothing is ever drawn into a texture.</summary>
+        public void GetData<T>(T[] data) where T : struct
+        {
+            if (_pixels == null) return;
+            var handle = GCHandle.Alloc(data, GCHandleType.Pinned);
+            try
+            {
+                Marshal.Copy(_pixels, 0, handle.AddrOfPinnedObject(),
+                    Math.Min(_pixels.Length, data.Length * Marshal.SizeOf(typeof(T))));
+            }
+            finally { handle.Free(); }
+        }
+
+        /// <summary>The image's pixels as RGBA bytes.</summary>
         public static Texture2D FromStream(GraphicsDevice device, Stream stream)
         {
-            using (var image = Image.FromStream(stream))
-                return new Texture2D(device, image.Width, image.Height);
+            using (var image = new Bitmap(stream))
+            {
+                var texture = new Texture2D(device, image.Width, image.Height);
+                var rgba = new byte[image.Width * image.Height * 4];
+                for (int y = 0, i = 0; y < image.Height; y++)
+                {
+                    for (int x = 0; x < image.Width; x++, i += 4)
+                    {
+                        var c = image.GetPixel(x, y);
+                        rgba[i] = c.R;
+                        rgba[i + 1] = c.G;
+                        rgba[i + 2] = c.B;
+                        rgba[i + 3] = c.A;
+                    }
+                }
+                texture.SetData(rgba);
+                return texture;
+            }
         }
     }
 

@@ -1,4 +1,3 @@
-using Welnevan.VisualModeler3.Presentation.Platform.RenderBuffers;
 
 namespace Welnevan.VisualModeler3.Presentation.Platform.Effects
 {

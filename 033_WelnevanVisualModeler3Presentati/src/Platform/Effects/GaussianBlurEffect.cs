@@ -62,7 +62,7 @@ namespace Welnevan.VisualModeler3.Presentation.Platform.Effects
             _quad = new FullScreenQuad(_device, true);
         }
 
-        private void RenderQuad(Texture source, RenderTarget2D target, string passName)
+        private void RenderQuad(Microsoft.Xna.Framework.Graphics.Texture source, RenderTarget2D target, string passName)
         {
             _device.SetRenderTarget(target);
 
@@ -87,7 +87,7 @@ namespace Welnevan.VisualModeler3.Presentation.Platform.Effects
             // step of 2 units per tap.
             float gaussSampleRatio = settings.GaussFilterSize/KernelSize;
             float newSamplingStep;
-            if (settings.GaussFilterSizeMeasuringMode == GaussFilterSizeMeasuringMode.Pixels)
+            if (settings.GaussFilterSizeMeasuringMode == GaussFilterSizeMeasuringMode.ShadowMapPixels)
                 newSamplingStep = gaussSampleRatio / shadowMap.Width;
             else
                 newSamplingStep = gaussSampleRatio / shadowViewportSizeInWorld;

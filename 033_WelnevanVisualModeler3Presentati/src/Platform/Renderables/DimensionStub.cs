@@ -1,7 +1,7 @@
 using Welnevan.VisualModeler3.Appearance;
 using Welnevan.VisualModeler3.Presentation.Renderables;
 using Welnevan.VisualModeler3.SceneGraph;
-using Welnevan.VisualModeler3.SceneGraph.Dimension;
+using static Welnevan.VisualModeler3.SceneGraph.Dimension;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.MathF.LinearAlgebra;
 using Microsoft.Xna.Framework.Graphics;
@@ -23,8 +23,9 @@ namespace Welnevan.VisualModeler3.Presentation.Platform.Renderables
       Vect3F? xDirOverload = forceTextHorizontality ? (Vect3F?) null : start;
       // The label sits at the midpoint of the dimension, and its upper centre is anchored there so
       // the text hangs below the line.
-      Label = new RenderableLabel(text, font, PositioningOrigo.UpperCenter, 
-        ref Matrix3F.Identity, (start + end) * 0.5f, 
+      var labelTransform = Matrix3F.Identity;
+      Label = new RenderableLabel(text, font, PositioningOrigo.BottomCenter, 
+        ref labelTransform, (start + end) * 0.5f, 
         new VisualMaterial { DiffuseColor = (Vect3F)color.ToVect3(), Alpha = color.w },  
         xDirOverload, isTextScalable);
       RenderableDimension = new RenderableDimension(start, end, color, endingStyle, ref transform);

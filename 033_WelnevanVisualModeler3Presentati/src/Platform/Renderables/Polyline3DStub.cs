@@ -1,5 +1,6 @@
 using Welnevan.MathF.LinearAlgebra;
 using Welnevan.VisualModeler3.SceneGraph;
+using Welnevan.VisualModeler3.Presentation.Renderables;
 using Microsoft.Xna.Framework.Graphics;
 
 namespace Welnevan.VisualModeler3.Presentation.Platform.Renderables

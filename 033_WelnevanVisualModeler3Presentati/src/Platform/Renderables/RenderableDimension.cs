@@ -1,7 +1,7 @@
 using System;
 using Welnevan.VisualModeler3.Presentation.Platform.Effects;
 using Welnevan.VisualModeler3.Presentation.Xna;
-using Welnevan.VisualModeler3.SceneGraph.Dimension;
+using static Welnevan.VisualModeler3.SceneGraph.Dimension;
 using Welnevan.MathF.LinearAlgebra;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
@@ -77,7 +77,7 @@ namespace Welnevan.VisualModeler3.Presentation.Platform.Renderables
       
       switch (EndingStyle)
       {
-        case DimensionEndingStyle.Arrowed:
+        case DimensionEndingStyle.RegularTriangle:
           {
             Vector3 tempDirectionVector = unitVector * sqrt3Over2 * 8;
             directionVector *= 8;
@@ -108,7 +108,7 @@ namespace Welnevan.VisualModeler3.Presentation.Platform.Renderables
               new VertexPositionColor(endEndingEndPoint - directionVector, Color)
             };
           }
-        case DimensionEndingStyle.Ticked:
+        case DimensionEndingStyle.LineSegment:
           {
             directionVector *= 8f;
             // The full line runs end to end, with an 8 px tick across each end.

@@ -51,9 +51,9 @@ namespace Welnevan.VisualModeler3.Presentation.Platform.Renderables
       {
         switch (positioningOrigo)
         {
-          case PositioningOrigo.UpperLeft:
+          case PositioningOrigo.TopLeft:
             break;
-          case PositioningOrigo.CenterCenter:
+          case PositioningOrigo.Center:
             {
               Vector2 size = font.MeasureString(text);
               // For example, text measured at 40x20 shifts by (-20,-10) for CenterCenter, and by
@@ -64,7 +64,7 @@ namespace Welnevan.VisualModeler3.Presentation.Platform.Renderables
               worldTransform.M42 -= textCenter.Y;
               break;
             }
-          case PositioningOrigo.UpperCenter:
+          case PositioningOrigo.BottomCenter:
             {
               Vector2 size = font.MeasureString(text);
               Vector2 textCenter = size * 0.5f;
@@ -152,11 +152,11 @@ namespace Welnevan.VisualModeler3.Presentation.Platform.Renderables
 
           switch (this.PositioningOrigo)
           {
-            case PositioningOrigo.UpperLeft:
+            case PositioningOrigo.TopLeft:
               {
                 break;
               }
-            case PositioningOrigo.CenterCenter:
+            case PositioningOrigo.Center:
               {
                 Vector2 textCenter = Font.MeasureString(Text) * 0.5f;
                 textCenter.X *= scale.x;
@@ -182,7 +182,7 @@ namespace Welnevan.VisualModeler3.Presentation.Platform.Renderables
 
                 break;
               }
-            case PositioningOrigo.UpperCenter:
+            case PositioningOrigo.BottomCenter:
               {
                 Vector2 textCenter = Font.MeasureString(Text);
                 textCenter.X *= scale.x;

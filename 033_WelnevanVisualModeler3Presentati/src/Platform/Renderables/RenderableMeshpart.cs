@@ -2,6 +2,7 @@ using Welnevan.Utils;
 using Welnevan.VisualModeler3.Appearance;
 using Welnevan.VisualModeler3.Presentation.Platform.Effects;
 using Welnevan.VisualModeler3.SceneGraph;
+using Welnevan.VisualModeler3.Presentation.Xna;
 using Microsoft.Xna.Framework.Graphics;
 using System.Diagnostics;
 
@@ -13,7 +14,7 @@ namespace Welnevan.VisualModeler3.Presentation.Platform.Renderables
     /// </summary>
     internal class RenderableMeshpart : RenderableItem, System.IComparable<RenderableMeshpart>
     {
-        private static readonly ILog Log = Utils.Log.ForClass<RenderableMeshpart>(true);
+        private static readonly ILog Log = Welnevan.Utils.Log.ForClass<RenderableMeshpart>(true);
         private bool _logEnabled;
         private readonly PrimitiveNodeStub _nodeStub;
         private readonly GPUMeshPart _meshPart;
@@ -53,7 +54,7 @@ namespace Welnevan.VisualModeler3.Presentation.Platform.Renderables
                 // node keeps the stub's mode as stored.
                 var cullMode = _nodeStub._cullMode;
                 if (!HasProperties(VisualNodeProperties.Mirrored))
-                    cullMode = PresentationUtils.Toggle(cullMode);
+                    cullMode = XnaConversions.Toggle(cullMode);
 
                 effect.SetCullMode(cullMode);
                 effect.SetWorldTransform(ref _nodeStub._worldTransform, ref _nodeStub._normalTransformation);

@@ -46,7 +46,7 @@ namespace Welnevan.VisualModeler3.Presentation.Platform.Renderables
 
             switch (Style)
             {
-                case LineStyle.Plain:
+                case LineStyle.Solid:
                     effect.RenderPolyLine(_verticesSolid, true);
                     break;
 
@@ -56,7 +56,7 @@ namespace Welnevan.VisualModeler3.Presentation.Platform.Renderables
 
                 // Drawn solid when the camera looks against ReferenceDir (negative dot product),
                 // and dashed otherwise.
-                case LineStyle.TransparentIfCamVisible:
+                case LineStyle.CameraDependent:
                     {
                         float dot = renderData.Camera.LookDirection * ReferenceDir;
                         if (Apx.IsNegative(dot))
@@ -75,14 +75,14 @@ namespace Welnevan.VisualModeler3.Presentation.Platform.Renderables
         public void SetStyle(LineStyle style, float dashLength = 0)
         {
             if (ApproximateComparerF.Default.IsZero(dashLength))
-                style = LineStyle.Plain;
+                style = LineStyle.Solid;
 
             Style = style;
 
             switch (style)
             {
                 case LineStyle.Dashed:
-                case LineStyle.TransparentIfCamVisible:
+                case LineStyle.CameraDependent:
                     CreateDashedLines(dashLength);
                     break;
 
