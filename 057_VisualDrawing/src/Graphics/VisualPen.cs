@@ -48,7 +48,16 @@ namespace VisualDrawing.Graphics
 			// The names the GDI tools use.
 			Normal = Solid,
 			SolidDotted = Dot,
-			DashCustom = Custom
+			DashCustom = Custom,
+
+			// The name the grid manager uses.
+			Dashed = Dash,
+
+			// The names the CAD interop uses.
+			Dash2 = DashDot,
+			Dash3 = DashDotDot,
+			Pattern = Custom,
+			Default = Solid
 		}
 		#endregion
 
