@@ -327,12 +327,12 @@ namespace Welnevan.ImportExport
 
             // Distinct keeps first-occurrence order, so each referenced vertex is exported once,
             // in the order it is first used.
-            indices = indices.Distinct().ToArray();
+            int[] distinctIndices = indices.Distinct().ToArray();
 
             // The UV transform is read only when the material has texture data. Otherwise the
             // default matrix is never applied.
             Matrix3F uvTransformation = material.TextureData != null ? material.TextureData.TextureCoordTransform : default(Matrix3F);
-            foreach (int index in indices)
+            foreach (int index in distinctIndices)
             {
                 VertexPNT vertex = transformedMeshVertices[index];
                 var textureCoords = (Vect2)new Vect2F(vertex.Texture.x, vertex.Texture.y);

@@ -18,6 +18,7 @@ namespace Welnevan.VisualModeler3.Presentation.Platform
     {
         private Image _backgroundImage;
         private Image _topImage;
+        private ICamera _camera;
 
         internal Texture2D _backgroundTexture;
         internal Texture2D _topTexture;
@@ -34,7 +35,19 @@ namespace Welnevan.VisualModeler3.Presentation.Platform
         public GraphicsDevice GraphicsDevice => RendererDevice.GraphicsDevice;
         public GraphicsCapabilities GraphicsCapabilities => RendererDevice.GraphicsCapabilities;
 
-        public ICamera Camera { get; set; }
+        /// <summary>
+        /// The camera belongs to this renderer, which is the canvas it projects onto.
+        /// </summary>
+        public ICamera Camera
+        {
+            get { return _camera; }
+            set
+            {
+                _camera = value;
+                if (_camera != null)
+                    _camera.RenderData = this;
+            }
+        }
         public RenderingSettings RenderingSettings { get; set; }
 
         /// <summary>
