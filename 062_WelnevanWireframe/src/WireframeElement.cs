@@ -112,11 +112,21 @@ namespace Welnevan.Wireframe
 
         public IEnumerable<CoveringPlane> CoveringPlanes => mCoveringPlanes;
 
+        /// <summary>
+        /// The covering plane of a face (a face lies in one at most); null when it has none.
+        /// </summary>
+        public CoveringPlane CoveringPlane => mCoveringPlanes.Count > 0 ? mCoveringPlanes[0] : null;
+
         public WireframeResourceCollection ResourceCollection
         {
             get { return mResourceCollection; }
             set { mResourceCollection = value; }
         }
+
+        /// <summary>
+        /// The valid resource of the element's resource collection.
+        /// </summary>
+        public WireframeResource ValidResource => mResourceCollection?.ValidResource;
 
         WireframeResourceCollection IWireframeResourceOwner.WireframeResourceCollection
         {
