@@ -1,15 +1,9 @@
-using System.Drawing;
 using System.Linq;
-using System.Reflection;
-using System.Windows.Forms;
+using Velranex.Tests.WelnevanVisualModeler3;
 using Welnevan.CustomGeometry;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.MathF.LinearAlgebra;
 using Welnevan.ProductModeling;
-using Welnevan.VisualModeler3;
-using Welnevan.VisualModeler3.Presentation;
-using Welnevan.VisualModeler3.Presentation.UI;
-using Welnevan.VisualModeler3.SceneGraph;
 using Welnevan.Wireframe;
 using Xunit;
 
@@ -17,47 +11,21 @@ namespace Velranex.Tests.WelnevanCustomGeometry
 {
     public class PolygonToolTests
     {
-        /// <summary>
-        /// Mouse events on the OpenGL control inside the graphics control, at the pixel where a
-        /// point of the work plane shows.
-        /// </summary>
-        private static void Mouse(GraphicsControl control, Vect3 point, params string[] events)
-        {
-            var pixel = control.Renderer.ProjectToViewport((Vect3F)point);
-            var surface = control.ImplementingControl.AsControl();
-            foreach (var name in events)
-            {
-                var button = name == "OnMouseMove" ? MouseButtons.None : MouseButtons.Left;
-                var args = new MouseEventArgs(button, 1, (int)System.Math.Round(pixel.x), (int)System.Math.Round(pixel.y), 0);
-                typeof(Control).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(surface, new object[] { args });
-            }
-        }
-
         [Fact]
         public void ClickingFourCornersAndTheFirstAgainAddsAClosedFace()
         {
-            using (var form = new Form { ClientSize = new Size(400, 300) })
-            using (var control = new GraphicsControl { Dock = DockStyle.Fill })
+            using (var shown = new ShownScene(new Library()))
             {
-                form.Controls.Add(control);
-                form.Show();
-                var library = new Library();
-                library.RegisterVisualModelerManagers();
-                var scene = new VisualScene(library, control.Renderer);
                 var context = new WireframeViewContext();
-                scene.Add(context.WireframeWorld);
+                shown.Scene.Add(context.WireframeWorld);
                 var wireframe = new WireframeModel(context);
-                var manager = new CustomGeometryManager(wireframe, wireframe.RootGroup, scene, control, context, null);
-
-                var camera = (PerspectiveCamera)control.Renderer.Camera;
-                camera.LookAtPoint = new Vect3F(500, 500, 0);
-                camera.EyeLocation = new Vect3F(500, -2500, 4000);
-                control.Renderer.Render();
+                var manager = new CustomGeometryManager(wireframe, wireframe.RootGroup, shown.Scene, shown.Control, context, null);
+                shown.LookAt(new Vect3F(500, 500, 0), new Vect3F(500, -2500, 4000));
 
                 manager.SetPolygonTool();
                 var corners = new[] { new Vect3(0, 0, 0), new Vect3(1000, 0, 0), new Vect3(1000, 1000, 0), new Vect3(0, 1000, 0) };
                 foreach (var corner in corners.Concat(new[] { corners[0] }))
-                    Mouse(control, corner, "OnMouseMove", "OnMouseDown", "OnMouseUp");
+                    shown.Mouse((Vect3F)corner, "OnMouseMove", "OnMouseDown", "OnMouseUp");
 
                 var face = Assert.Single(wireframe.AllFaces);
                 Assert.Equal(4, face.VertexCoordinates.Count);

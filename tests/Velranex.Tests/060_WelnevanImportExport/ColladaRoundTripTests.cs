@@ -1,15 +1,12 @@
 using System;
-using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Windows.Forms;
+using Velranex.Tests.WelnevanVisualModeler3;
 using Welnevan.ImportExport;
 using Welnevan.ImportExport.Import;
 using Welnevan.MathF.LinearAlgebra;
 using Welnevan.ProductModeling.LegacyCMF;
-using Welnevan.VisualModeler3;
 using Welnevan.VisualModeler3.Appearance;
-using Welnevan.VisualModeler3.Presentation.UI;
 using Welnevan.VisualModeler3.Primitives;
 using Welnevan.VisualModeler3.SceneGraph;
 using Xunit;
@@ -23,19 +20,14 @@ namespace Velranex.Tests.WelnevanImportExport
         {
             var directory = Path.Combine(Path.GetTempPath(), "velranex-collada-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(directory);
+            var library = new XmlLibrary();
+            library.RegisterVisualModelerImportManager();
+            // The scene's texture cache comes from a renderer, so the scene is shown in a control.
             try
             {
-                // The scene's texture cache comes from a renderer, so the scene is shown in a control.
-                using (var form = new Form { ClientSize = new Size(200, 150) })
-                using (var control = new GraphicsControl { Dock = DockStyle.Fill })
+                using (var shown = new ShownScene(library))
                 {
-                    form.Controls.Add(control);
-                    form.Show();
-                    var library = new XmlLibrary();
-                    library.RegisterVisualModelerManagers();
-                    library.RegisterVisualModelerImportManager();
-                    var scene = new VisualScene(library, control.Renderer);
-
+                    var scene = shown.Scene;
                     var block = new Block(100, 200, 300, Materials.Red);
                     scene.Add(block);
                     scene.CommitChanges();
