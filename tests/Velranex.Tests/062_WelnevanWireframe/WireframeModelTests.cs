@@ -1,5 +1,6 @@
 using System.Linq;
 using Welnevan.Commands;
+using Welnevan.Math;
 using Welnevan.Math.Geometry;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.Wireframe;
@@ -7,8 +8,18 @@ using Xunit;
 
 namespace Velranex.Tests.WireframeTests
 {
-    public class WireframeModelTests
+    /// <summary>
+    /// Runs with the wireframe's own face tolerance: the block model's static constructor, run by other
+    /// tests, widens it process-wide to the 1 mm that block geometry needs.
+    /// </summary>
+    public class WireframeModelTests : System.IDisposable
     {
+        private readonly double mPrevious = WireframeModel.FaceDetectionEpsilon;
+
+        public WireframeModelTests() => WireframeModel.FaceDetectionEpsilon = ApproximateComparer.LegacyEpsilonApx.Eps;
+
+        public void Dispose() => WireframeModel.FaceDetectionEpsilon = mPrevious;
+
         private static LineSegment3 Seg(double x1, double y1, double x2, double y2) =>
             new LineSegment3(new Vect3(x1, y1, 0), new Vect3(x2, y2, 0));
 
