@@ -1,0 +1,66 @@
+using System.IO;
+using System.Linq;
+using VisualDrawing.Elements;
+using Welnevan.Math.LinearAlgebra;
+using Welnevan.ProductConfigurator;
+using Welnevan.ProductConfigurator.Drawing;
+using Welnevan.ProductConfigurator.Reporting;
+using Xunit;
+
+namespace Velranex.Tests.ProductConfiguratorDrawingTests
+{
+    public class DrawingTests
+    {
+        /// <summary>
+        /// What a product's drawing functionality hands the drawing script: a builder per drawing
+        /// name.
+        /// </summary>
+        private class Drawings : IDrawingFunctionality
+        {
+            public readonly DrawingBuilder Front = new DrawingBuilder("front");
+            public ProductLibrary Library => null;
+            public DrawingBuilder GetDrawingBuilder(string name) => Front;
+            public void AddReportUrl(string id, string url) { }
+        }
+
+        private readonly Drawings _drawings = new Drawings();
+        private readonly GdiResourceCache _gdi = new GdiResourceCache();
+
+        public DrawingTests()
+        {
+            var script = new DrawingScriptInterface(_drawings, null);
+            script.Setdrawing("front");
+            script.Setlayer("contour");
+            script.line2(0, 0, 100, 0);
+            script.circle2(50, 50, 25);
+            script.dimension2(0, 0, 100, 0, 20);
+            _drawings.Front.RootGroup.Render(_gdi.Drawing, new ElementConverter(_gdi, null));
+        }
+
+        [Fact]
+        public void ScriptCallsBecomeVisualDrawingElements()
+        {
+            var elements = _gdi.Drawing.Elements;
+            var line = elements.OfType<VisualLine>().Single();
+            Assert.Equal(new Vect2(0, 0), line.StartVertex);
+            Assert.Equal(new Vect2(100, 0), line.EndVertex);
+            var circle = elements.OfType<VisualEllipticalArc>().Single();
+            Assert.Equal(new Vect2(50, 50), circle.Center);
+            Assert.Equal(25, circle.XRadius);
+            var dimension = elements.OfType<VisualDimension>().Single();
+            Assert.Equal(new Vect2(100, 0), dimension.End);
+        }
+
+        [Fact]
+        public void TheSvgOfTheDrawingHoldsItsElements()
+        {
+            var file = new SvgRenderer(_gdi).RenderSvg();
+            var svg = File.ReadAllText(file);
+            File.Delete(file);
+
+            // The drawn line from x 0 to 100 and the dimension's length label.
+            Assert.Matches("<line x1=\"0\" y1=\"[-0-9.]+\" x2=\"100\"", svg);
+            Assert.Matches(">100\\s*</text>", svg);
+        }
+    }
+}
