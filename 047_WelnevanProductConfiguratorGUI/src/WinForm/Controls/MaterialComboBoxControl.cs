@@ -154,7 +154,7 @@ namespace Welnevan.ProductConfigurator.GUI.WinForm.Controls
                 {
                     // Untextured materials are shown as a 20x20 swatch filled with the diffuse
                     // colour.
-                    diffuseBrush = new SolidBrush(materialDefinition.DiffuseColor);
+                    diffuseBrush = new SolidBrush((Color)materialDefinition.DiffuseColor);
                     image = new Bitmap(20, 20);
                     graphics = Graphics.FromImage(image);
                 }
@@ -370,8 +370,7 @@ namespace Welnevan.ProductConfigurator.GUI.WinForm.Controls
             return
                 (from e in ResourceManager.GetAllManaged<MaterialDefinitionGroup>()
                  where e.Name == materialGroup
-                 from matDefGroup in e
-                 from matDef in matDefGroup
+                 from matDef in e
                  select matDef).Distinct();
         }
 
