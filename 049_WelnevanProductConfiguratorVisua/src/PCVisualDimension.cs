@@ -26,7 +26,7 @@ namespace Welnevan.ProductConfigurator.VisualModel
 
         public NamedParameterIndex ParameterIndex { get; private set; }
         public PCVisualDimension(NamedParameterIndex parameterIndex, Vect3F start, Vect3F end, string description, Units displayUnit, Units worldCoordUnit, string fontId, Vect4F color)
-            : base(start, end, displayUnit, worldCoordUnit, fontId, color, DimensionEndingStyle.Arrow, true, false)
+            : base(start, end, displayUnit, worldCoordUnit, fontId, color, DimensionEndingStyle.RegularTriangle, true, false)
         {
             // Stores itself in Data under "Dimension" so code holding only the scene node can get
             // back to the dimension.
@@ -70,8 +70,8 @@ namespace Welnevan.ProductConfigurator.VisualModel
             // Direct cast; any builder that isn't a SceneBuilder throws InvalidCastException.
             SceneBuilder sceneBuilder = (SceneBuilder)targetBuilder;
 
-            Dimension.Units displayUnit = sceneBuilder.DimensionDisplayUnit;
-            Dimension.Units worldCoordUnit = sceneBuilder.DimensionWorldCoordUnit;
+            Dimension.Units displayUnit = (Dimension.Units)sceneBuilder.DimensionDisplayUnit;
+            Dimension.Units worldCoordUnit = (Dimension.Units)sceneBuilder.DimensionWorldCoordUnit;
 
             PCVisualDimension dimension = new PCVisualDimension(parameterIndex, start, end, description, displayUnit, worldCoordUnit, "Arial12", sceneBuilder.DimensionColor);
             // Added to the builder's current Scene, so inside a Cutplane block the dimension goes

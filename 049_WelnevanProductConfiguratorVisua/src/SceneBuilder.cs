@@ -45,7 +45,7 @@ namespace Welnevan.ProductConfigurator.VisualModel
                 }
                 // Rebuilt on every set, including null; 0.017453292 is one degree in radians
                 // (pi/180).
-                PrimitiveEvaluationContext = new PrimitiveEvaluationContext(_provider, VisualModeler3.GeometryModeling.ModelElements.Freestandig, 0.001f, 0.017453292f);
+                PrimitiveEvaluationContext = new PrimitiveEvaluationContext(_provider, VisualModeler3.GeometryModeling.ModelElements.Meshes, 0.001f, 0.017453292f);
             }
         }
         public bool EnableImmediateGeometryEvaluation

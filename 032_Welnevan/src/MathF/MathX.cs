@@ -25,7 +25,7 @@ namespace Welnevan.MathF
         public static float Atan2(float y, float x) { return (float)System.Math.Atan2(y, x); }
         public static float Sqrt(float a) { return (float)System.Math.Sqrt(a); }
 
-        public static float Deg2Rad(float degrees) { return degrees * (PI / 180f); }
+        public static float Deg2Rad(this float degrees) { return degrees * (PI / 180f); }
         public static float Rad2Deg(float radians) { return radians * (180f / PI); }
 
         public static void Swap<T>(ref T a, ref T b)

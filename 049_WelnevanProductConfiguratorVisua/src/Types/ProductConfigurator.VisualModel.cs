@@ -151,7 +151,7 @@ namespace Welnevan.ProductConfigurator.VisualModel.Types
 
         private static Vect3F GetRGBVect(object value)
         {
-            return (Vect3F) ColorType.Instance.ConvertToFrameworkObject(value);
+            return (Vect3F) ColorType.Instance.ConvertToFrameworkObject(value, null);
         }
 
         public bool texture_enabled
@@ -495,7 +495,7 @@ namespace Welnevan.ProductConfigurator.VisualModel.Configuration
         /// </summary>
         public bool CastShadow
         {
-            get { return GetBool(setting => setting._castShadow); }
+            get { return GetBool<VisualModelSettings>(setting => setting._castShadow); }
             set { _castShadow = value; }
         }
         

@@ -52,6 +52,21 @@ namespace Welnevan.RubyScripting.Utils
             return NumericType.AllToDouble(values);
         }
 
+        public static bool TryConvertToBoolean(this object value, out bool result)
+        {
+            return BooleanType.TryConvertToBoolean(value, out result);
+        }
+
+        public static bool TryConvertToSingle(this object value, out float result)
+        {
+            return NumericType.TryConvertToSingle(value, out result);
+        }
+
+        public static bool TryConvertToRubyArray(this object value, out RubyArray result)
+        {
+            return ArrayType.TryConvertToRubyArray(value, out result);
+        }
+
         private static readonly HashSet<string> RubyKeywords = new HashSet<string>
         {
             "BEGIN", "END", "__ENCODING__", "__END__", "__FILE__", "__LINE__", "alias", "and", "begin", "break",
