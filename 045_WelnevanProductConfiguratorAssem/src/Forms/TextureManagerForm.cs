@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.IO;
+using Path = System.IO.Path;
 using System.Linq;
 using System.Windows.Forms;
 using Welnevan.Math.LinearAlgebra;
@@ -862,8 +863,8 @@ namespace Welnevan.ProductConfigurator.Assembling.Forms
 
             if (material.TextureData != null)
             {
-                this.ltbScaleX.DoubleValue = Math.Abs((double)material.TextureData.TextureScale.x);
-                this.ltbScaleY.DoubleValue = Math.Abs((double)material.TextureData.TextureScale.y);
+                this.ltbScaleX.DoubleValue = System.Math.Abs((double)material.TextureData.TextureScale.x);
+                this.ltbScaleY.DoubleValue = System.Math.Abs((double)material.TextureData.TextureScale.y);
                 this.ltbRotation.DoubleValue = (double)MathX.Rad2Deg(material.TextureData.TextureRotation);
                 this.chbMirrorX.Checked = material.TextureData.TextureScale.x < 0.0f;
                 this.chbMirrorY.Checked = material.TextureData.TextureScale.y < 0.0f;
@@ -982,9 +983,9 @@ namespace Welnevan.ProductConfigurator.Assembling.Forms
 
             if (openFileDialog.ShowDialog() == DialogResult.OK)
             {
-                // Only a jpg or jpeg ending selects Jpg; any other file from the filter, i.e. png,
-                // is passed as Bmp.
-                TextureFormat format = (openFileDialog.FileName.EndsWith("jpg", StringComparison.OrdinalIgnoreCase) || openFileDialog.FileName.EndsWith("jpeg", StringComparison.OrdinalIgnoreCase)) ? TextureFormat.Jpg : TextureFormat.Bmp;
+                // Only a jpg or jpeg ending selects Jpeg; any other file from the filter, i.e. png,
+                // is passed as Png.
+                TextureFormat format = (openFileDialog.FileName.EndsWith("jpg", StringComparison.OrdinalIgnoreCase) || openFileDialog.FileName.EndsWith("jpeg", StringComparison.OrdinalIgnoreCase)) ? TextureFormat.Jpeg : TextureFormat.Png;
                 try
                 {
                     Byte[] textureData = File.ReadAllBytes(openFileDialog.FileName);

@@ -11,6 +11,7 @@ using Welnevan.ProductConfigurator.GUI.GuiComponents;
 using Welnevan.ProductConfigurator.Utils;
 using Welnevan.RubyScripting.ParameterManagement;
 using Welnevan.UIControls;
+using Accordion = Welnevan.UIControls.Accordion;
 
 namespace Welnevan.ProductConfigurator.Assembling.Utils
 {
