@@ -71,16 +71,16 @@ namespace Welnevan.Wireframe
 
         #region Data
 
-        [WeakCollection(WeaknessMode.ContainsStrong)]
+        /// <summary>
+        /// The model owns its elements: they are written here, and every other list of them
+        /// (groups, vertices, edges, covering planes) refers to them.
+        /// </summary>
         protected List<WireframeVertex> mVertices = new List<WireframeVertex>();
 
-        [WeakCollection(WeaknessMode.ContainsStrong)]
         protected List<WireframeEdge> mEdges = new List<WireframeEdge>();
 
-        [WeakCollection(WeaknessMode.ContainsStrong)]
         protected List<WireframeFace> mFaces = new List<WireframeFace>();
 
-        [WeakCollection(WeaknessMode.ContainsStrong)]
         protected List<WireframeSegmentedArc> mArcs = new List<WireframeSegmentedArc>();
 
         protected WireframeGroup mRootGroup;
@@ -97,6 +97,7 @@ namespace Welnevan.Wireframe
         [Skip]
         private readonly Stack<ICommandProcessor> mCommandProcessors = new Stack<ICommandProcessor>();
 
+        [Skip]
         private readonly List<Command> mExecutedCommands = new List<Command>();
 
         /// <summary>
@@ -227,7 +228,7 @@ namespace Welnevan.Wireframe
         /// <summary>
         /// Set by a WireframeCommand while it runs; another one started then is refused.
         /// </summary>
-        public bool CommandExecutionInProgress { get; internal set; }
+        public bool CommandExecutionInProgress { get; set; }
 
         /// <summary>
         /// The commands run since the last operation began, its begin and end included.
@@ -911,6 +912,31 @@ namespace Welnevan.Wireframe
         /// Joins the collinear edges that meet at a vertex of no other edge and no face in the
         /// current group into one edge.
         /// </summary>
+        /// <summary>
+        /// Copies the edges and faces of a group of another model into the destination group,
+        /// hidden flags included.
+        /// </summary>
+        public static void MergeGroup(WireframeGroup srcGroup, WireframeGroup dstGroup)
+        {
+            WireframeModel dst = dstGroup.Wireframe;
+            if (dst == srcGroup.Wireframe)
+                throw new WireframeConsistencyException("Source and destination groups must be located in different WireframeModels.");
+            dst.PreOperation(dstGroup);
+            foreach (WireframeEdge srcEdge in srcGroup.AllEdges)
+            {
+                WireframeEdge dstEdge = dst.AddEdge(srcEdge.StartVertex.Coords, srcEdge.EndVertex.Coords, null);
+                if (srcEdge.IsHidden)
+                    dst.HideEdge(dstEdge, true);
+            }
+            foreach (WireframeFace srcFace in srcGroup.AllFaces)
+            {
+                WireframeFace dstFace = dst.AddFace(srcFace.VertexPositions);
+                if (srcFace.IsHidden)
+                    dst.HideFace(dstFace, true);
+            }
+            dst.PostOperation();
+        }
+
         public void MergeEdgesInCommonLine()
         {
             foreach (WireframeVertex vertex in CurrentGroup.Verts.ToList())

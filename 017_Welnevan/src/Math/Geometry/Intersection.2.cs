@@ -25,6 +25,7 @@ namespace Welnevan.Math.Geometry
 		Intersecting = Point,
 		Single = Point,
 		SingleIntersection = Point,
+		PointExists = Point,
 
 		// Names the grid manager uses.
 		Vect2 = Point,
@@ -35,6 +36,7 @@ namespace Welnevan.Math.Geometry
 		Intersection = Point,
 		Intersects = Point,
 		PointIntersection = Point,
+		Unambiguous = Point,
 		IntersectionWithZero = Point,
 		VECT3 = Point,
 	}

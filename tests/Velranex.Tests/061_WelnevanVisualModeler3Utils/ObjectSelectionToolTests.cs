@@ -1,0 +1,47 @@
+using System.Linq;
+using Velranex.Tests.WelnevanVisualModeler3;
+using Welnevan.Math.LinearAlgebra;
+using Welnevan.MathF.LinearAlgebra;
+using Welnevan.ProductModeling;
+using Welnevan.VisualModeler3.Appearance;
+using Welnevan.VisualModeler3.Primitives;
+using Welnevan.VisualModeler3.SceneGraph;
+using Welnevan.VisualModeler3.Utils;
+using Xunit;
+
+namespace Velranex.Tests.WelnevanVisualModeler3Utils
+{
+    public class ObjectSelectionToolTests
+    {
+        [Fact]
+        public void ClickOnABlockSelectsItAndNotItsNeighbour()
+        {
+            using (var shown = new ShownScene(new Library()))
+            {
+                // The control loaded the OpenGL back end by name and made its renderer.
+                Assert.Equal("OPENGL", shown.Control.RenderSystem.Name);
+
+                var left = new Block(2, 2, 2, Materials.Red);
+                var right = new Block(2, 2, 2, Materials.Blue);
+                right.Transform.Translation = new Vect3(6, 0, 0);
+                shown.Scene.Add(left, right);
+                shown.Scene.CommitChanges();
+                shown.LookAt(new Vect3F(4, 1, 1), new Vect3F(4, -20, 10));
+
+                var tool = new ObjectSelectionTool(shown.Scene, shown.Scene);
+                tool.SetHandlers(new ObjectSelectionTool.SelectionHandler());
+                shown.Control.UserTool = tool;
+
+                shown.Click(new Vect3F(7, 1, 1));
+                Assert.Equal(new VisualNode[] { right }, tool.SelectedNodes.ToArray());
+
+                shown.Click(new Vect3F(1, 1, 1));
+                Assert.Equal(new VisualNode[] { left }, tool.SelectedNodes.ToArray());
+
+                // Between the blocks nothing is hit: the selection is cleared.
+                shown.Click(new Vect3F(4, 1, 1));
+                Assert.Empty(tool.SelectedNodes);
+            }
+        }
+    }
+}
