@@ -22,6 +22,8 @@ internal unsafe struct DistancePluginNative
     /// <summary>The dimension style, numbered as the dialogs' distance modes.</summary>
     internal enum DIMENSION_STYLE
     {
+        /// <summary>Along the measured line: the dialogs' DM_NORMAL.</summary>
+        Aligned = 2
     }
 
     internal static class Module1
@@ -51,7 +53,11 @@ internal unsafe struct DrawAluminiumSheetPluginNative
 internal struct DrawCirclePluginNative { }
 
 [StructLayout(LayoutKind.Sequential, Size = 8)]
-internal struct DrawPolylinePluginNative { }
+internal struct DrawPolylinePluginNative
+{
+    [StructLayout(LayoutKind.Sequential)]
+    internal struct VertexAndHGM { }
+}
 
 [StructLayout(LayoutKind.Sequential, Size = 8)]
 internal struct SelectionLayerPluginNative { }
