@@ -1022,6 +1022,8 @@ internal struct SnapPointVisualizer
     [StructLayout(LayoutKind.Sequential, Size = 24)]
     internal struct TranslatedReferencePoint { }
 }
+
+// Namespaces that the glue files import and take nothing from.
 namespace HDialogControllers { }
 namespace HDialogsControllers { }
 namespace NativeLayouts.Group20 { }
