@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Welnevan.Framework.Interfaces;
 using Kernel.dotnet.Framework;
 
 

@@ -2,19 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Kernel.dotnet;
-using AmadeusExport;
-using ParametricBlocks;
 
-using Presentation.Winforms.Framework;
-using WireframeModel;
 using RenviRen.Structure;
 
-using Welnevan.Framework.Interfaces;
 
 using Kernel.dotnet.Framework;
 using Kernel.dotnet.MemoryBuffer;
 using Framework3D.VirtualDatabase;
-using Tools.Compute;
 using Welnevan.ParametricBlocks;
 
 
@@ -22,12 +16,42 @@ using Framework3D.Export;
 using Framework3D.Geometry;
 using Framework3D.Geometry.Blocks;
 using Welnevan.Math.Geometry;
+using ExportAmadeus = Framework3D.Export.ExportSyrotec;
 
 namespace Framework3D
 {
 	public class RenviRenImport
 	{
         public VirtualDatabase.Framework Framework3D;
+
+        /// <summary>
+        /// Takes in a structure exported from RenviRen (its data.xml, with the types already named
+        /// as the 3-D framework's): links its global variables to the job's, writes the structure
+        /// into the framework's buffer and loads the framework from it. False when the document
+        /// holds no structure or the load fails.
+        /// </summary>
+        public bool import(System.Xml.XmlDocument xmlDoc)
+        {
+            var context = new global::Framework3D.Tools.Serialization.HydroDeserializationContext(xmlDoc);
+            ExportAmadeus exportAmadeus = context.Deserialize<ExportAmadeus>();
+            if (exportAmadeus == null || exportAmadeus.Structure == null)
+            {
+                return false;
+            }
+            SetAmadeusVariables(exportAmadeus, exportAmadeus.ExportGlobalVariables);
+
+            Structure structure = exportAmadeus.Structure;
+            ((HydroWireframeModel)structure.Wireframe).OrganizeDataStructure();
+            IHN_MemoryWriter sizer = new HN_MemorySizer();
+            sizer.writeByte(1, "version");
+            StructureSerializationUtility.Write(structure, sizer);
+            IHN_MemoryWriter buffer = new HN_MemoryBufferWriter(((HN_MemorySizer)sizer).getSize());
+            buffer.writeByte(1, "version");
+            StructureSerializationUtility.Write(structure, buffer);
+            Framework3D.CFramework.SetWriter(buffer);
+
+            return Framework3D.LoadWireframeFromAmadeus(new M_Error());
+        }
 
         #region Amadeus Variable Connection
 
@@ -36,7 +60,7 @@ namespace Framework3D
         /// global variable parameter from edge and infill types. The update must run before the
         /// removal, because the removal deletes the placeholders that the update reads.
         /// </summary>
-        private void SetAmadeusVariables(Export.ExportAmadeus exportAmadeus, List<ExportParameter> alist)
+        private void SetAmadeusVariables(ExportAmadeus exportAmadeus, List<ExportParameter> alist)
         {
             // With no parameters there is nothing to link, so placeholders are also left in place.
             if (alist.Count == 0)

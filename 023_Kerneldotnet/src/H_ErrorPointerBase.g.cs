@@ -8,6 +8,14 @@ namespace Kernel.dotnet
 		{
 		}
 
+		/// <summary>
+		/// The errors appended until the matching PopId are about the object with this id.
+		/// </summary>
+		public unsafe virtual void PushId(ObjectId id)
+		{
+			Module1.Error_PushId(pointer, id);
+		}
+
 		public unsafe virtual void PopId()
 		{
 			Module1.fwl(pointer);

@@ -31,6 +31,16 @@ namespace Kernel.dotnet
             Id = id;
         }
 
+        /// <summary>
+        /// The id of an object within a parent: its own index, then the parent's path.
+        /// </summary>
+        public ObjectId(int id, ObjectId parent)
+        {
+            Id = new int[parent.Id.Length + 1];
+            Id[0] = id;
+            parent.Id.CopyTo(Id, 1);
+        }
+
         public int CompareTo(ObjectId other)
         {
             if (other is null)

@@ -267,6 +267,19 @@ namespace Welnevan.ParametricBlocks {
         /// Second angle of rotation of a balustrading connection
         /// </summary>
         AngleOfRotation2 = 38,
+        
+        /// <summary>
+        /// The names the 3-D framework's blocks (Framework3D.Geometry.Blocks) give the parameters
+        /// above, in their dimensions and their shapes.
+        /// </summary>
+        WIDTH = Width, OP_WIDTH = Width, PB001_W = Width, PB011_W = Width, Zone23 = Width,
+        DEPTH = Depth, OP_DEPTH = Depth, PB001_D = Depth, PB011_D = Depth, Zone24 = Depth,
+        OP_WIDTH_LEFT = Left_Width, OP_WIDTH_RIGHT = Right_Width, Zone6 = Right_Width,
+        TWidth = T_Width, TDepth = T_Depth, TPosition = T_Position,
+        EAVE_HEIGHT = EveHeight, OP_EVE_HEIGHT = EveHeight, PB001_EveHeight = EveHeight, PB011_EveHeight = EveHeight,
+        Parameter4 = EveHeight, EffectiveEaveHeightOfShape = EveHeight, Zone19 = EveHeight_Left, Zone20 = EveHeight_Right,
+        RIDGE_HEIGHT = RidgeHeight, OP_RIDGE_HEIGHT = RidgeHeight, PB001_RidgeHeight = RidgeHeight, PB011_RidgeHeight = RidgeHeight,
+        Parameter7 = RidgeHeight, EffectiveRidgeHeightOfShape = RidgeHeight, Zone21 = RidgeHeight,
     }
     
     /// <summary>

@@ -248,6 +248,11 @@ namespace Welnevan.Wireframe
 
         public bool EqualsUndirectedByCoords(WireframeEdge pEdge) => EqualsUndirected(pEdge.Segment);
 
+        /// <summary>
+        /// Both edges join the same two vertices.
+        /// </summary>
+        public bool EqualsUndirected(WireframeEdge pEdge) => EqualsUndirected(pEdge.StartVertex, pEdge.EndVertex);
+
         public bool EqualsUndirected(WireframeVertex pA, WireframeVertex pB)
         {
             return (mStartVertex == pA && mEndVertex == pB) || (mStartVertex == pB && mEndVertex == pA);

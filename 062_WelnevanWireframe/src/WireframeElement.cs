@@ -88,7 +88,7 @@ namespace Welnevan.Wireframe
         /// Setting another group moves the element through an undoable SetGroupCommand of its
         /// model; without a model the group is only recorded.
         /// </summary>
-        public WireframeGroup Group
+        public virtual WireframeGroup Group
         {
             get { return mGroup; }
             set

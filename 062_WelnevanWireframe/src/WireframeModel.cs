@@ -94,6 +94,13 @@ namespace Welnevan.Wireframe
 
         public IdProvider ElementIdProvider = new IdProvider();
 
+        /// <summary>
+        /// The model's elements by id; built from the element lists on first use, so a loaded
+        /// model has it too.
+        /// </summary>
+        [Skip]
+        private Dictionary<string, WireframeElement> mElementLookup;
+
         [Skip]
         private readonly Stack<ICommandProcessor> mCommandProcessors = new Stack<ICommandProcessor>();
 
@@ -1253,6 +1260,70 @@ namespace Welnevan.Wireframe
 
         #region Implementation of the commands
 
+        protected Dictionary<string, WireframeElement> ElementLookup
+        {
+            get
+            {
+                if (mElementLookup == null)
+                {
+                    mElementLookup = new Dictionary<string, WireframeElement>();
+                    foreach (WireframeElement element in mVertices.Concat<WireframeElement>(mEdges).Concat(mFaces))
+                        mElementLookup[element.CustomId.Id] = element;
+                }
+                return mElementLookup;
+            }
+        }
+
+        /// <summary>
+        /// The vertex list under the name the derived models use.
+        /// </summary>
+        protected List<WireframeVertex> mVerts => mVertices;
+
+        /// <summary>
+        /// An element has come into the model's lists: it is attached and the model's event is
+        /// raised. A derived model that fills the lists itself calls these too.
+        /// </summary>
+        protected void DoVertexAdded(WireframeVertex pVertex)
+        {
+            Attach(pVertex);
+            VertexAdded?.Invoke(pVertex);
+        }
+
+        protected void DoVertexRemoved(WireframeVertex pVertex)
+        {
+            Detach(pVertex);
+            VertexRemoved?.Invoke(pVertex);
+        }
+
+        protected void DoEdgeAdded(WireframeEdge pEdge)
+        {
+            Attach(pEdge);
+            if (OperationState == OperationStates.ReceivingOperations)
+                mChangedEdges.Add(pEdge);
+            EdgeAdded?.Invoke(pEdge);
+        }
+
+        protected void DoEdgeRemoved(WireframeEdge pEdge)
+        {
+            Detach(pEdge);
+            mChangedEdges.Remove(pEdge);
+            EdgeRemoved?.Invoke(pEdge);
+        }
+
+        protected void DoFaceAdded(WireframeFace pFace)
+        {
+            Attach(pFace);
+            pFace.Group?.InvalidateCoveringPlanes();
+            FaceAdded?.Invoke(pFace);
+        }
+
+        protected void DoFaceRemoved(WireframeFace pFace)
+        {
+            Detach(pFace);
+            pFace.Group?.InvalidateCoveringPlanes();
+            FaceRemoved?.Invoke(pFace);
+        }
+
         private void Attach(WireframeElement pElement)
         {
             if (pElement.IsAttached)
@@ -1269,18 +1340,18 @@ namespace Welnevan.Wireframe
 
         internal void AddVertexImpl(WireframeVertex pVertex)
         {
-            Attach(pVertex);
+            ElementLookup[pVertex.CustomId.Id] = pVertex;
             mVertices.Add(pVertex);
-            VertexAdded?.Invoke(pVertex);
+            DoVertexAdded(pVertex);
         }
 
         internal void RemoveVertexImpl(WireframeVertex pVertex)
         {
             if (pVertex.Degree > 0 || pVertex.FaceCount > 0)
                 throw new WireframeConsistencyException("A vertex with edges or faces cannot be removed.");
-            Detach(pVertex);
             mVertices.Remove(pVertex);
-            VertexRemoved?.Invoke(pVertex);
+            ElementLookup.Remove(pVertex.CustomId.Id);
+            DoVertexRemoved(pVertex);
         }
 
         /// <summary>
@@ -1295,13 +1366,11 @@ namespace Welnevan.Wireframe
                     if (!vertex.IsAttached)
                         AddVertexImpl(vertex);
             }
-            Attach(pEdge);
+            ElementLookup[pEdge.CustomId.Id] = pEdge;
             mEdges.Add(pEdge);
             pEdge.StartVertex.AddEdgeLink(pEdge);
             pEdge.EndVertex.AddEdgeLink(pEdge);
-            if (OperationState == OperationStates.ReceivingOperations)
-                mChangedEdges.Add(pEdge);
-            EdgeAdded?.Invoke(pEdge);
+            DoEdgeAdded(pEdge);
         }
 
         /// <summary>
@@ -1312,12 +1381,11 @@ namespace Welnevan.Wireframe
         {
             if (pEdge.FaceCount > 0)
                 throw new WireframeConsistencyException("An edge with faces cannot be removed.");
-            Detach(pEdge);
             pEdge.StartVertex.RemoveEdgeLink(pEdge);
             pEdge.EndVertex.RemoveEdgeLink(pEdge);
             mEdges.Remove(pEdge);
-            mChangedEdges.Remove(pEdge);
-            EdgeRemoved?.Invoke(pEdge);
+            ElementLookup.Remove(pEdge.CustomId.Id);
+            DoEdgeRemoved(pEdge);
             if (pWithVertices)
             {
                 foreach (WireframeVertex vertex in new[] { pEdge.StartVertex, pEdge.EndVertex })
@@ -1328,26 +1396,24 @@ namespace Welnevan.Wireframe
 
         internal void AddFaceImpl(WireframeFace pFace)
         {
-            Attach(pFace);
+            ElementLookup[pFace.CustomId.Id] = pFace;
             mFaces.Add(pFace);
             foreach (WireframeVertex vertex in pFace.Verts)
                 vertex.AddFaceLink(pFace);
             foreach (WireframeEdge edge in pFace.AllEdges)
                 edge.AddFaceLink(pFace);
-            pFace.Group?.InvalidateCoveringPlanes();
-            FaceAdded?.Invoke(pFace);
+            DoFaceAdded(pFace);
         }
 
         internal void RemoveFaceImpl(WireframeFace pFace)
         {
-            Detach(pFace);
             foreach (WireframeVertex vertex in pFace.Verts)
                 vertex.RemoveFaceLink(pFace);
             foreach (WireframeEdge edge in pFace.AllEdges)
                 edge.RemoveFaceLink(pFace);
             mFaces.Remove(pFace);
-            pFace.Group?.InvalidateCoveringPlanes();
-            FaceRemoved?.Invoke(pFace);
+            ElementLookup.Remove(pFace.CustomId.Id);
+            DoFaceRemoved(pFace);
         }
 
         internal void AddHoleImpl(WireframeFace pHole, WireframeFace pContainerFace)

@@ -7,13 +7,13 @@ using Framework3D.Geometry;
 using Framework3D.VirtualDatabase;
 using Kernel.dotnet;
 using Welnevan.Math.Geometry;
-using LinearAlgebra;
-using Welnevan.Gui.Tools;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.Wireframe;
 using Welnevan.ParametricBlocks;
 using Framework3D.Geometry.Blocks;
 using Kernel.dotnet.SceneGraph;
+using TelterelWireframeFace = Framework3D.Geometry.HydroWireframeFace;
+using TelterelWireframeModel = Framework3D.Geometry.HydroWireframeModel;
 
 
 namespace Framework3D.AmadeusInterface

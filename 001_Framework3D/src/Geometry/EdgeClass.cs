@@ -1,11 +1,9 @@
 using Welnevan.Math.Geometry;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.Wireframe;
-using Welnevan.Math.Intersection;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using Welnevan.FrameworkAmadeus;
 using Kernel.dotnet.Framework;
 using System;
 using Framework3D.VirtualDatabase;

@@ -1,7 +1,6 @@
 using Welnevan.Math.Geometry;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.Wireframe;
-using Welnevan.Math.Intersection;
 
 namespace Framework3D.Geometry
 {

@@ -1,10 +1,6 @@
-using System.Windows.Media.Media3D;
 using Kernel;
-using Kernel.dotnet.Dispatch;
 using Kernel.dotnet.SceneGraph;
-using Kernel.dotnet.SceneGraph.Decorators;
 using Mesh=Kernel.dotnet.SceneGraph.Mesh;
-using Microsoft.FSharp.Core;
 
 
 namespace Framework3D.Geometry {

@@ -1,7 +1,3 @@
-using Framework3D.WireframeBindings;
-using Framework3D.Utilities;
-using Framework3D.VirtualDatabase.FormulaEvaluation;
-using Framework3D.ViewModels;
 using Framework3D.Geometry;
 using Welnevan.Math.Geometry;
 using Welnevan.Math.LinearAlgebra;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Framework3D.Geometry.Blocks;
-using Framework3D.AmadeusInterface.InterfClass;
+using static Framework3D.AmadeusInterface.InterfClass;
 using Framework3D.VirtualDatabase;
 using Welnevan.Math;
 using Welnevan.Math.Geometry;
@@ -11,9 +11,9 @@ using Welnevan.Serialization.Attributes;
 using Welnevan.Wireframe;
 using Kernel.dotnet;
 using Kernel.dotnet.Framework;
-using OldSceneGraph.Geometry;
 using RenviRen.Structure;
 using Edge = Kernel.dotnet.SceneGraph.Edge;
+using Error = Framework3D.VirtualDatabase.Error;
 using LineSegment3 = Welnevan.Math.Geometry.LineSegment3;
 using Plane3 = Welnevan.Math.Geometry.Plane3;
 

@@ -2,13 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Welnevan.AppFwExt.ProjectFramework;
-using Welnevan.AppFwExt.System;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.Serialization.Attributes;
 using Welnevan.Wireframe;
 using Kernel.dotnet;
 using Kernel.dotnet.SceneGraph;
 using Framework3D.VirtualDatabase;
+using LockDimensionInfo = Framework3D.VirtualDatabase.LockDimensionInfo;
 
 namespace Framework3D.Geometry
 {

@@ -9,13 +9,10 @@ using Welnevan.Serialization.Attributes;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.Math;
 using Welnevan.ParametricBlocks;
-using Welnevan.ParametricBlocks.Arguments;
 using Welnevan.AppFwExt.ProjectFramework;
 using GlmSharp;
 using Kernel.dotnet;
 using Kernel.dotnet.Framework;
-using Welnevan.Serialization.Resolver;
-using Kernel.dotnet.Param;
 
 namespace Framework3D.Geometry
 {

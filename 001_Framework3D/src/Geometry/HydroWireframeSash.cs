@@ -15,9 +15,7 @@ namespace Framework3D.Geometry
 
     using Kernel.dotnet;
     using Kernel.dotnet.Framework;
-    using Kernel.dotnet.Generic;
 
-    using Presentation.Winforms.Framework;
 
     /// <summary>
     /// A window or door sash as a wireframe group. Vertices are sorted into corners, side and

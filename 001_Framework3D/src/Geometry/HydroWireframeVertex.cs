@@ -65,6 +65,8 @@ namespace Framework3D.Geometry
             mNumberedEdges.init(this);
         }
 
+        IEnumerable<Kernel.dotnet.Framework.IHydroWireframeEdge> Kernel.dotnet.Framework.IHydroWireframeVertex.AllEdges => AllEdges.OfType<Kernel.dotnet.Framework.IHydroWireframeEdge>();
+
         public virtual Welnevan.Math.LinearAlgebra.Vect3 HCoords
         {
             get { return base.mCoords; }

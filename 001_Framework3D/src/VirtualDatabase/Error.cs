@@ -11,5 +11,18 @@ namespace Framework3D.VirtualDatabase
         {
             mErrorNumber = ErrorNumber;
         }
+
+        /// <summary>
+        /// The errors the framework's checks report.
+        /// </summary>
+        public enum Value
+        {
+            eConflitContrainteAlignement = 1
+        }
+
+        public Error(Value value)
+            : this((int)value)
+        {
+        }
 	}
 }

@@ -2,10 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml;
-using Welnevan.AppFwExt.CAD.Graphics;
 using Welnevan.AppFwExt.ProjectFramework;
-using Welnevan.AppFwExt.TypeFramework.Dialogs.TypeEditorDlg;
-using Welnevan.Geometry;
 using Welnevan.Math.Geometry;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.ParametricBlocks;
@@ -16,14 +13,18 @@ using Kernel.dotnet;
 using Kernel.dotnet.Framework;
 using Kernel.dotnet.MemoryBuffer;
 using RenviRen.Structure;
-using RenviRen.Structure.BuildingBlocks;
+using static RenviRen.Structure.BuildingBlocks;
 using Framework3D.AmadeusInterface;
 using Framework3D.Export;
 using Framework3D.Geometry;
 using Framework3D.Geometry.Blocks;
 using Framework3D.Geometry.Numbering;
-using Framework3D.Serialization;
 using Framework3D.VirtualDatabase.Dimensions;
+using Framework3D.Tools.Serialization;
+using PB009 = Framework3D.Geometry.Blocks.PB009;
+using PB011 = Framework3D.Geometry.Blocks.PB011;
+using PB015 = Framework3D.Geometry.Blocks.PB015;
+using PB016 = Framework3D.Geometry.Blocks.PB016;
 
 namespace Framework3D.VirtualDatabase
 {

@@ -13,6 +13,8 @@ using Welnevan.ParametricBlocks;
 using Welnevan.Wireframe;
 using Kernel.dotnet.SceneGraph;
 using Math = System.Math;
+using PB023 = Framework3D.Geometry.Blocks.PB023;
+using PB024 = Framework3D.Geometry.Blocks.PB024;
 
 #endregion
 namespace Framework3D.VirtualDatabase

@@ -9,14 +9,9 @@ using Welnevan.Math;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.Math.Geometry;
 using Welnevan.Wireframe;
-using Welnevan.WireframeModel;
 
 
-using Framework3D.Common;
 using Framework3D.Geometry;
-using Framework3D.Materials;
-using Framework3D.MaterialHandling;
-using Framework3D.WireframeModel;
 
 namespace Framework3D.VirtualDatabase
 {

@@ -155,11 +155,16 @@ namespace Kernel.dotnet.Framework
 			}
 		}
 
-		public EndEdgeType EndType
+		public EndEdgeType EndType { get; set; }
+
+		/// <summary>
+		/// The model object the kernel builds from this type for one element; null when it builds
+		/// none.
+		/// </summary>
+		public unsafe EndEdgeType GenerateModelObject(FrameworkPtr framework, EndEdgeTypeModelParameter parameters, ObjectId editId, H_ErrorPtr error)
 		{
-			set
-			{
-			}
+			var modelObject = (HM_EndEdgeType*)Module1.TypeReference_GenerateModelObject(pointer, (H_GenFramework*)framework.ToPointer(), error.ToPointer());
+			return modelObject == null ? null : new EndEdgeType(modelObject);
 		}
 
 		public void findDeltaRadius(ref DoubleVect2 a)

@@ -142,6 +142,43 @@ namespace Kernel.dotnet.Framework
             writer.CompressTo(new HN_Blob(hp_Blob), COMPRESS_TYPE.COMPRESS_DEFAULT);
         }
 
+        /// <summary>
+        /// The kind of construction the framework is (conservatory, curtain wall, ...), as the
+        /// kernel numbers it.
+        /// </summary>
+        public unsafe int ConstructionType
+        {
+            get { return Module1.Framework_ConstructionType(pointer); }
+        }
+
+        /// <summary>
+        /// Write-only: the edge type index of each side of a single rectangular frame.
+        /// </summary>
+        public unsafe System.Collections.Generic.List<int> EdgeTypeIndexes
+        {
+            set { Module1.Framework_SetEdgeTypeIndexes(pointer, value); }
+        }
+
+        /// <summary>
+        /// Write-only: the number of sashes of an infill grid.
+        /// </summary>
+        public unsafe int SashNumber
+        {
+            set { Module1.Framework_SetSashNumber(pointer, value); }
+        }
+
+        /// <summary>
+        /// The framework's text variable of that name; false when it has none.
+        /// </summary>
+        public unsafe bool Gets(string name, ref string value)
+        {
+            string text = Module1.ModelObject_Gets(pointer, name);
+            if (text == null)
+                return false;
+            value = text;
+            return true;
+        }
+
         public unsafe bool SameEdgeDir
         {
             get { return Module1.fzb(pointer); }

@@ -155,11 +155,16 @@ namespace Kernel.dotnet.Framework
 			}
 		}
 
-		public EndInfillType EndType
+		public EndInfillType EndType { get; set; }
+
+		/// <summary>
+		/// The model object the kernel builds from this type for one element; null when it builds
+		/// none.
+		/// </summary>
+		public unsafe EndInfillType GenerateModelObject(FrameworkPtr framework, EndInfillTypeModelParameter parameters, ObjectId editId, H_ErrorPtr error)
 		{
-			set
-			{
-			}
+			var modelObject = (HM_EndInfillType*)Module1.TypeReference_GenerateModelObject(pointer, (H_GenFramework*)framework.ToPointer(), error.ToPointer());
+			return modelObject == null ? null : new EndInfillType(modelObject);
 		}
 
 		public NodeTypeReferenceList NodeTypes => nodeTypeReferenceList;

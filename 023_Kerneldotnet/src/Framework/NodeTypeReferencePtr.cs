@@ -59,9 +59,16 @@ namespace Kernel.dotnet.Framework
             set { mNodeNumMode = value; }
         }
 
-        public EndNodeType EndType
+        public EndNodeType EndType { get; set; }
+
+        /// <summary>
+        /// The model object the kernel builds from this type for one node and its edge ends; null
+        /// when it builds none.
+        /// </summary>
+        public unsafe EndNodeType GenerateModelObject(FrameworkPtr framework, EdgeEndInNodeData[] edgeEnds, ObjectId editId, H_ErrorPtr error)
         {
-            set {  }
+            var modelObject = (HM_EndNodeType*)Module1.TypeReference_GenerateModelObject(pointer, (H_GenFramework*)framework.ToPointer(), error.ToPointer());
+            return modelObject == null ? null : new EndNodeType(modelObject);
         }
 
         public override string GetTypeName()

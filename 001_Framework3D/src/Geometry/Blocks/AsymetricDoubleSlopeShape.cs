@@ -1,4 +1,3 @@
-using Welnevan.Util;
 using System;
 
 namespace Framework3D.Geometry.Blocks

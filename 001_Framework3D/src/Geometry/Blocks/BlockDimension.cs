@@ -102,7 +102,7 @@ namespace Framework3D.Geometry.Blocks
         /// <summary>
         /// Groups the given rules by Type, keeping each one as a base copy in its list.
         /// </summary>
-        public BlockDimension(BuildingBlock b, PBlockDimentionCotationType[] parameters)
+        public BlockDimension(BuildingBlock b, params PBlockDimentionCotationType[] parameters)
         {
             for (int i = 0; i < parameters.Length; i++)
             {

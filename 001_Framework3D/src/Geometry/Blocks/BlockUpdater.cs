@@ -8,9 +8,10 @@ using Welnevan.Math.LinearAlgebra;
 using Welnevan.ParametricBlocks;
 using Kernel.dotnet.Framework;
 using Welnevan.Wireframe;
-using LinearAlgebra;
 using Kernel.dotnet.SceneGraph;
 using Framework3D.AmadeusInterface;
+using ITelterelBlock = Framework3D.Geometry.Blocks.IHydroBlock;
+using TelterelWireframeEdge = Framework3D.Geometry.HydroWireframeEdge;
 
 namespace Framework3D.Geometry.Blocks
 {

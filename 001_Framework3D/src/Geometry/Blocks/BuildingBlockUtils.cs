@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using Welnevan.ParametricBlocks;
-using Welnevan.ParametricBlocks.Profiles;
 
 namespace Framework3D.Geometry.Blocks
 {

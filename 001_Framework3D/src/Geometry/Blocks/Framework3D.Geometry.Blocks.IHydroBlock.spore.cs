@@ -1,14 +1,8 @@
 using System.Collections.Generic;
-using System.Windows.Media.Media3D;
 using Framework3D;
 using GlmSharp;
 using Welnevan.ParametricBlocks;
-using Welnevan.WireframeModel;
-using Kernel.dotnet.Dispatch;
 using Kernel.dotnet.SceneGraph;
-using Polygon3DVolume = Kernel.dotnet.SceneGraph.Polygon3DVolume;
-using Table3DVolume = Framework3D.DataBase.Table3DVolume;
-using Microsoft.FSharp.Core;
 
 namespace Framework3D.Geometry.Blocks
 {

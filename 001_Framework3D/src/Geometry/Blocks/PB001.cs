@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using RenviRen;
 using Welnevan.Serialization;
 using Welnevan.Serialization.Attributes;
-using RenviRen.Core;
 using Welnevan.ParametricBlocks;
 using Welnevan.Math.LinearAlgebra;
 

@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 
 using Welnevan.AppFwExt.ProjectFramework;
-using Welnevan.AppFwExt.ObjectBrowser;
 using Welnevan.ParametricBlocks;
 using RenviRen.Structure;
 using Welnevan.Math.LinearAlgebra;
-using Welnevan.Transaction;
 
 namespace Framework3D.Geometry.Blocks
 {

@@ -1,15 +1,12 @@
 using Framework3D.Geometry.Blocks;
 using Welnevan.AppFwExt.ProjectFramework;
-using Welnevan.Geometry.Piece2D;
-using Welnevan.Graphics3D.Tools.Geometry.Primitives.Tools;
-using Welnevan.Math.GeneralLib;
 using Welnevan.Math.LinearAlgebra;
-using Welnevan.ParametricBlocks.Serialization;
 using Welnevan.Serialization;
 using Welnevan.Serialization.Attributes;
 using System;
 using System.Collections.Generic;
 using PBlock = Welnevan.ParametricBlocks;
+using ParametricObjectDimension = Welnevan.ParametricBlocks.ParametricObjectDimension;
 
 namespace Framework3D.Geometry.Blocks {
     /// <summary>

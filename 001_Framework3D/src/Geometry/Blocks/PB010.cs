@@ -1,11 +1,7 @@
 using Framework3D.Geometry.Blocks;
 using Welnevan.AppFwExt.ProjectFramework;
-using Welnevan.Geometry.Piece2D;
-using Welnevan.Graphics3D.Tools.Geometry.Primitives.Tools;
-using Welnevan.Math.GeneralLib;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.ParametricBlocks;
-using Welnevan.ParametricBlocks.Serialization;
 using Welnevan.Serialization;
 using Welnevan.Serialization.Attributes;
 using System;

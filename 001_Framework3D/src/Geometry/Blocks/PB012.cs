@@ -1,9 +1,7 @@
-using Framework3D.Geometry.Shapes;
 using Welnevan.AppFwExt.ProjectFramework;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.ParametricBlocks;
 using Welnevan.Serialization.Attributes;
-using Module_Geometry.Helpers;
 using System;
 using System.Collections.Generic;
 

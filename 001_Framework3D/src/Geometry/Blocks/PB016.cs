@@ -1,13 +1,7 @@
 using System;
 using System.Collections.Generic;
-using ModelData;
-using Searchlight3D;
 using Welnevan.ParametricBlocks;
-using Welnevan.Graphic.LinearAlgebra;
-using Welnevan.Math.Geometry.Parametric;
-using Welnevan.Math.Geometry.Torus;
 using Welnevan.Math.LinearAlgebra;
-using BinaryOperatorConditionsCollection = Welnevan.Math.Tools.BinaryOperatorConditionsCollection;
 using Welnevan.AppFwExt.ProjectFramework;
 
 namespace Framework3D.Geometry.Blocks

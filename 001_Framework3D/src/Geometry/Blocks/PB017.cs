@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Xml.Serialization;
 
-using Welnevan.Base;
 using Welnevan.Math;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.ParametricBlocks;

@@ -1,19 +1,10 @@
-using Framework3D.Kernel.SceneGraph.Misc;
-using Framework3D.Kernel.SceneGraph.Woo;
 using Welnevan.Math.LinearAlgebra;
-using Welnevan.AppFwExt.Core.DataSchema;
 using Welnevan.AppFwExt.ProjectFramework;
-using Welnevan.AppFwExt.RenderingFramework;
-using Welnevan.AppFwExt.RenderingFramework.Build;
 using Welnevan.ParametricBlocks;
 using System;
 using System.Collections.Generic;
 using Welnevan.Serialization.Attributes;
-using Framework3D.Math.Sketching;
-using BaseFramework.Math;
-using TechnicalHouseFramework.ParametricBlockFramework;
 using Framework3D.Geometry;
-using Welnevan.ParametricBlocks.UserDefinedBlocks;
 
 
 namespace Framework3D.Geometry.Blocks

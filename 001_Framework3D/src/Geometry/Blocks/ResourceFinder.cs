@@ -7,7 +7,8 @@ using Welnevan.ParametricBlocks;
 using Kernel.dotnet.Framework;
 using Welnevan.Wireframe;
 using Welnevan.Math.Geometry;
-using LinearAlgebra;
+using TelterelWireframeEdge = Framework3D.Geometry.HydroWireframeEdge;
+using TelterelWireframeEdgeResource = Framework3D.VirtualDatabase.HydroWireframeEdgeResource;
 
 namespace Framework3D.Geometry.Blocks
 {

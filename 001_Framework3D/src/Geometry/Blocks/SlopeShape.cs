@@ -4,6 +4,9 @@ using Welnevan.ParametricBlocks;
 using Welnevan.Wireframe;
 using Kernel.dotnet.Framework;
 using System;
+using ITelterelBlock = Framework3D.Geometry.Blocks.IHydroBlock;
+using TelterelWireframeEdge = Framework3D.Geometry.HydroWireframeEdge;
+using TelterelWireframeEdgeResource = Framework3D.VirtualDatabase.HydroWireframeEdgeResource;
 
 namespace Framework3D.Geometry.Blocks
 {

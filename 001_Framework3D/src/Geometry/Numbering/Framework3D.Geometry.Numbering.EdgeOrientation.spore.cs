@@ -1,4 +1,3 @@
-using System.Windows.Media.Media3D;
 using Kernel.dotnet.SceneGraph;
 
 namespace Framework3D.Geometry.Numbering

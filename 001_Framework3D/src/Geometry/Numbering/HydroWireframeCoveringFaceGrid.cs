@@ -2,7 +2,6 @@ namespace Framework3D.Geometry.Numbering
 {
     using System.Linq;
     using System.Collections.Generic;
-    using NATS3D.Utils;
     using Kernel.dotnet.Framework;
 
     public class HydroWireframeCoveringFaceGrid

@@ -1,7 +1,6 @@
 using System.Xml;
 using Welnevan.Serialization;
 using Welnevan.AppFwExt.ProjectFramework;
-using Welnevan.FrameworkCore;
 using Welnevan.AppFwExt;
 
 namespace Framework3D.Tools.Serialization

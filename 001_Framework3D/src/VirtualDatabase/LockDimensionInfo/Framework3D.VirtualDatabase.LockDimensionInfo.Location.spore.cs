@@ -1,16 +1,8 @@
-using System.Windows.Media.Media3D;
 using System.Xml.Serialization;
-using Framework3D.DataBase;
 using Framework3D.Geometry.Blocks;
-using Framework3D.VirtualDatabase.LockDimensionInfo.Dimensions;
-using Framework3D.VirtualDatabase.LockDimensionInfo.Locks;
 using GlmSharp;
 using Kernel;
-using Kernel.dotnet.Dispatch;
 using Kernel.dotnet.SceneGraph;
-using Microsoft.FSharp.Core;
-using Stag.Kernel;
-using Stag.Tools;
 
 
 namespace Framework3D.VirtualDatabase.LockDimensionInfo {

@@ -1,5 +1,3 @@
-using System.Windows.Media.Media3D;
-using Framework3D.VirtualDatabase.LockDimensionInfo.Dimensions;
 
 namespace Framework3D.VirtualDatabase.LockDimensionInfo {
 	public enum LockOrientation {

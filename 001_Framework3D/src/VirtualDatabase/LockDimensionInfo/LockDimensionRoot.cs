@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Framework3D.Geometry;
-using Framework3D.Geometry.WireframeBuilder;
 using Welnevan.Wireframe;
 
 

@@ -1,7 +1,5 @@
 using System.Collections.Concurrent;
 using Kernel;
-using Kernel.DataTypes;
-using Framework3D.VirtualDatabase.SashDatabase;
 
 namespace Framework3D.VirtualDatabase.LockDimensionInfo
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Framework3D.Geometry;
 using Welnevan.Math.LinearAlgebra;
-using Framework3D.Geometry.FreeFormDeformation;
 using Welnevan.Math.Geometry;
 
 namespace Framework3D.VirtualDatabase.LockDimensionInfo

@@ -1,4 +1,3 @@
-using Framework3D.LockDimensionInfo;
 using Welnevan.Math.LinearAlgebra;
 using System;
 using System.Collections.Generic;

@@ -26,6 +26,8 @@ namespace Welnevan.Math.Geometry
 		Single = Point,
 		SingleIntersection = Point,
 		PointExists = Point,
+		ExactlyOne = Point,
+		LineLine = Line,
 
 		// Names the grid manager uses.
 		Vect2 = Point,

@@ -10,5 +10,7 @@ namespace Welnevan.Math.Geometry
         /// </summary>
         Left = 1,
         Right = 2,
+        LeftSide = Left,
+        RightSide = Right,
     }
 }

@@ -67,6 +67,7 @@ namespace Welnevan.Math.LinearAlgebra
         public Vect3 Normalized { get { return Normalize(this); } }
 
         public Vect2 XY { get { return new Vect2(x, y); } set { x = value.x; y = value.y; } }
+        public Vect2 ToVect2() { return new Vect2(x, y); }
         public Vect2 XZ { get { return new Vect2(x, z); } }
         public Vect2 YZ { get { return new Vect2(y, z); } }
 
