@@ -8,6 +8,8 @@ namespace Framework3D.Geometry {
 	/// Undefined comes first, so zero means no status has been recorded yet.
 	/// </summary>
 	public enum ModelExecutionStatusEnum {
-		Undefined, CorrectlyExecuted, ErrorDuringExecution, WarningDuringExecution, InfoDuringExecution
+		Undefined, CorrectlyExecuted, ErrorDuringExecution, WarningDuringExecution, InfoDuringExecution,
+		FatalError, INVALID, StatusWaiting,
+		Error = ErrorDuringExecution, Warning = WarningDuringExecution
 	}
 }

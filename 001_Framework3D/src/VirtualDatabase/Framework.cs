@@ -69,6 +69,15 @@ namespace Framework3D.VirtualDatabase
         /// SetWireframeDelegates must run last because it subscribes to events of the new wireframe
         /// and block collection.
         /// </summary>
+        /// <summary>
+        /// A framework not bound to a host framework yet: an empty structure and no types.
+        /// </summary>
+        public Framework()
+        {
+            structure = new RenviRen.Structure.Structure(new HydroWireframeModel(null, null));
+            SetWireframeDelegates();
+        }
+
         public Framework(FrameworkPtr acFramework)
         {
             cFramework = acFramework;
@@ -1482,8 +1491,8 @@ namespace Framework3D.VirtualDatabase
             }
         }
         /// <summary>
-        /// Reads an XML file and merges CG group elements into the root group; the resulting
-        /// structure is not assigned to this object, and exceptions are swallowed.
+        /// Reads an XML file, merges CG group elements into the root group and makes the result
+        /// this framework's structure; exceptions are swallowed.
         /// </summary>
         public void LoadWireframeFromFile(String fileName)
         {
@@ -1501,7 +1510,7 @@ namespace Framework3D.VirtualDatabase
                 Structure deserialisedStructure = deserializationContext.Deserialize<Structure>();
                 if (deserialisedStructure != null)
                 {
-                    if (!deserialisedStructure.Wireframe.CGGroup.IsEmpty)
+                    if (deserialisedStructure.Wireframe.CGGroup != null && !deserialisedStructure.Wireframe.CGGroup.IsEmpty)
                     {
                         foreach (WireframeElement elem in deserialisedStructure.Wireframe.CGGroup.Elements.ToList())
                         {
@@ -1509,6 +1518,8 @@ namespace Framework3D.VirtualDatabase
                         }
                         deserialisedStructure.Wireframe.RemoveGroup(deserialisedStructure.Wireframe.CGGroup);
                     }
+                    structure = deserialisedStructure;
+                    SetWireframeDelegates();
                 }
 
             }

@@ -17,6 +17,27 @@ namespace Framework3D.VirtualDatabase {
 		Conservatory,
 		CurtainWall,
 		Pergola,
-		InfillGrid
+		InfillGrid,
+		Enum_Sash,
+		Window,
+		Door,
+		Showcase,
+		Slidings,
+		Wall,
+		Portico,
+		Gateway,
+		RecessedGable,
+		Dormer,
+		NavalArchitect,
+		FrameGlazing,
+		BuildingType_Volume,
+		SASH_SIDE,
+		BUILDING_TYPE_FASSADE_UND_PFOSTEN,
+		BUILDING_TYPE_FASSADE_UND_PFOSTEN_2,
+		// Other names the editor gives the types above, and no type.
+		Enum_Veranda = Conservatory, Veranda = Conservatory, BUILDING_TYPE_ROOF = Conservatory,
+		Curtainwall = CurtainWall, BUILDING_TYPE_CURTAINWALL = CurtainWall,
+		Enum_PergolaBlock = Pergola, Enum_Grid = InfillGrid,
+		Undefined = -1, NONE = Undefined
 	}
 }

@@ -14,6 +14,9 @@ namespace Framework3D.VirtualDatabase {
 	/// Undefined must be set to it.
 	/// </summary>
 	public enum CrossSectionDirectionEnum {
-		Undefined = -1, Vertical = 0, Horizontal = 1
+		Undefined = -1, Vertical = 0, Horizontal = 1,
+		// The section line across the screen's x (a horizontal cut) or up its z, and the same
+		// two as the kernel names them against the reference axis.
+		X = Horizontal, Z = Vertical, REFERENCE_AXIS_COINCIDES = Vertical, REFERENCE_AXIS_FLIPPED = Horizontal
 	}
 }

@@ -4,6 +4,7 @@ namespace Framework3D.VirtualDatabase.LockDimensionInfo {
 		/// <summary>
 		/// The default value zero is Horizontal, not Undefined.
 		/// </summary>
-		Undefined = -1, Horizontal = 0, Vertical = 1
+		Undefined = -1, Horizontal = 0, Vertical = 1,
+		LANDSCAPE = Horizontal, PORTRAIT = Vertical
 	}
 }

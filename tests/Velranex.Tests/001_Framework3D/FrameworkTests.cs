@@ -1,0 +1,94 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Framework3D.Geometry;
+using Framework3D.Tools;
+using Framework3D.VirtualDatabase;
+using Framework3D.VirtualDatabase.LockDimensionInfo;
+using Kernel.dotnet.Framework;
+using Welnevan.Math.LinearAlgebra;
+using Xunit;
+
+namespace Velranex.Tests.Framework3DTests
+{
+    public class FrameworkTests : ParametricBlocksTests.BlockModelTests
+    {
+        /// <summary>
+        /// A framework holding a frame of the given size, split into columns, as the editor's grid
+        /// creation makes it.
+        /// </summary>
+        private static Framework Frame(double width, double height, int columns)
+        {
+            var framework = new Framework();
+            new WireframeGenerator(framework.Wireframe, null).AddGrid(width, height, 1, columns);
+            return framework;
+        }
+
+        private static string Key(HydroWireframeEdge edge)
+        {
+            var ends = new[] { edge.StartVertex.Coords.ToString(), edge.EndVertex.Coords.ToString() }.OrderBy(s => s);
+            return string.Join("-", ends);
+        }
+
+        [Fact]
+        public void AFrameworkSavedToXmlLoadsBackWithItsVerticesEdgesAndTypes()
+        {
+            Framework framework = Frame(1200, 1000, 2);
+            foreach (HydroWireframeEdge edge in framework.Wireframe.AllEdges)
+            {
+                var resource = new HydroWireframeEdgeResource { Name = edge.IsVertical && edge.StartVertex.Coords.x == 600 ? "MULLION" : "FRAME" };
+                edge.ResourceCollection.SetValidResource(resource, edge);
+            }
+            Dictionary<string, string> types = framework.Wireframe.AllEdges.Cast<HydroWireframeEdge>().ToDictionary(Key, e => e.EdgeTypeName);
+            string path = Path.GetTempFileName();
+            try
+            {
+                framework.SaveWireframeToFile(path);
+                var loaded = new Framework();
+                loaded.LoadWireframeFromFile(path);
+
+                Assert.Equal(framework.Wireframe.Verts.Select(v => v.Coords.ToString()).OrderBy(s => s),
+                             loaded.Wireframe.Verts.Select(v => v.Coords.ToString()).OrderBy(s => s));
+                Assert.Equal(types, loaded.Wireframe.AllEdges.Cast<HydroWireframeEdge>().ToDictionary(Key, e => e.EdgeTypeName));
+                Assert.Equal(2, loaded.Wireframe.AllFaces.Count());
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void GenerateDimensionsGivesTheColumnsAndTheOverallWidthAndHeight()
+        {
+            DimensionInfo info = Frame(1200, 1000, 2).GenerateDimensions();
+
+            // Along the bottom: the two columns, then one level further out the whole width; up the
+            // right side the height.
+            DimensionInfoList columns = info.dimensions.Single(d => d.direction == new Vect3(0, 0, -1) && d.OffsetLevel == 0);
+            Assert.Equal(new[] { 0.0, 600.0, 1200.0 }, columns.points.Select(p => p.x));
+            DimensionInfoList width = info.dimensions.Single(d => d.direction == new Vect3(0, 0, -1) && d.OffsetLevel == 1);
+            Assert.Equal(1200.0, Vect3.Distance(width.points[0], width.points[1]), 6);
+            DimensionInfoList height = info.dimensions.Single(d => d.direction == new Vect3(1, 0, 0));
+            Assert.Equal(new[] { 0.0, 1000.0 }, height.points.Select(p => p.z));
+            // A flat frame has no depth to dimension.
+            Assert.Equal(3, info.dimensions.Count);
+        }
+
+        [Fact]
+        public void ALockedColumnKeepsItsWidthWhenTheSashIsWidened()
+        {
+            var framework = new Framework();
+            var sash = new HydroWireframeSash(framework.Wireframe);
+            framework.Wireframe.RootGroup.AddGroup(sash);
+            new WireframeGenerator(framework.Wireframe, null).AddGrid(1200, 1000, 0, 0, 1, 3, sash);
+            sash.ResetLockTree();
+            Assert.True(sash.HorizontalRoot.LockDimension(new LockDimensionNode(new Vect3(0, 0, 0), new Vect3(400, 0, 0), new Vect3(1, 0, 0), LockOrientation.Horizontal), true));
+
+            Assert.True(sash.StretchSashGrid(new List<Vect3> { new Vect3(0, 0, 0), new Vect3(1500, 0, 0), new Vect3(1500, 0, 1000), new Vect3(0, 0, 1000) }));
+
+            // The locked first column stays 400 wide; the two free ones share the other 1100.
+            Assert.Equal(new[] { 0.0, 400.0, 950.0, 1500.0 }, sash.Verts.Select(v => System.Math.Round(v.Coords.x, 6)).Distinct().OrderBy(x => x));
+        }
+    }
+}
