@@ -3,7 +3,6 @@ using System.IO;
 using System.Text.RegularExpressions;
 using ConstructionExport.Interfaces;
 using Framework3D.AfterExecution;
-using Framework3D.DTO;
 using Framework3D.Geometry;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.MathF.LinearAlgebra;
