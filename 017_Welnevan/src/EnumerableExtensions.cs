@@ -8,6 +8,15 @@ namespace Welnevan
     public static class EnumerableExtensions
     {
         /// <summary>
+        /// Adds the items in order, for collections that have no AddRange of their own.
+        /// </summary>
+        public static void AddRange<T>(this ICollection<T> collection, IEnumerable<T> items)
+        {
+            foreach (T item in items)
+                collection.Add(item);
+        }
+
+        /// <summary>
         /// A sequence holding only the given item.
         /// </summary>
         public static IEnumerable<T> Yield<T>(this T item)

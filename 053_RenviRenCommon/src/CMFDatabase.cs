@@ -1,4 +1,3 @@
-using Welnevan.ProductModeling.ProductGenerating;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,13 +11,9 @@ using Welnevan.ProductConfigurator.Assembling;
 using Welnevan.ProductConfigurator.GUI;
 using Welnevan.ProductConfigurator.Data;
 using Welnevan.ProductConfigurator.Reporting;
-using Welnevan.RenviRen;
 using RenviRen.Common.Content;
 using RenviRen.Common.Profiles;
 using Welnevan.ProductConfigurator.CommonTypes;
-using RenviRen.Common.DrehKipp;
-using Welnevan.ProductConfigurator.UseCases;
-using RenviRen.Common.ShadowProduct;
 using RenviRen.Common.Infills;
 
 namespace RenviRen.Common

@@ -14,7 +14,6 @@ using Welnevan.Commands;
 using GdiDrawingControl;
 using Welnevan.Utils;
 using Welnevan.VisualModeler3.Presentation.UI;
-using Welnevan.Win32.Windows.Forms;
 using VisualDrawing;
 using Welnevan.AppFwExt.Workflow;
 using Welnevan.ProductConfigurator.Assembling.Forms;

@@ -786,6 +786,15 @@ namespace Welnevan.Wireframe
                 Execute(new HideFaceCommand(pFace, pHide));
         }
 
+        /// <summary>
+        /// Hides every face that lies on the ground (the floors of blocks and templates).
+        /// </summary>
+        public void HideGroundFaces()
+        {
+            foreach (WireframeFace face in AllFaces.Where(f => f.LiesOnGround).ToList())
+                HideFace(face, true);
+        }
+
         public void ReverseFace(WireframeFace pFace)
         {
             Execute(new ReverseFaceCommand(pFace));
@@ -935,6 +944,14 @@ namespace Welnevan.Wireframe
                     dst.HideFace(dstFace, true);
             }
             dst.PostOperation();
+        }
+
+        /// <summary>
+        /// Copies the whole of another model into the destination group.
+        /// </summary>
+        public static void MergeIntoGroup(WireframeModel source, WireframeGroup dstGroup)
+        {
+            MergeGroup(source.RootGroup, dstGroup);
         }
 
         public void MergeEdgesInCommonLine()

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Globalization;
 using DevComponents.DotNetBar.Controls;
 using Welnevan.Math;
-using RenviRen.Technical.Technical.UserInterface;
 
 namespace RenviRen.Common.Controls
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Welnevan.Commands;
-using VisualDrawing.VisualDrawingTool;
 using VisualDrawing.Elements;
 using GdiDrawingControl.CadDrawing;
 

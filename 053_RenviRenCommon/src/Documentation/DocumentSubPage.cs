@@ -17,8 +17,6 @@ using VisualDrawing;
 using VisualDrawing.Elements;
 using VisualDrawing.Graphics;
 using GdiDrawingControl;
-using ProductConfigurator.Core.Profiles;
-using ProductConfigurator.VisualModel.ProductModel;
 
 namespace RenviRen.Common.Documentation
 {

@@ -16,7 +16,6 @@ using Welnevan.VisualModeler3.Presentation.UI;
 using Welnevan.Wireframe;
 using RenviRen.Common.Documentation.PdfExport;
 using RenviRen.Common.DrawingTools;
-using RenviRen.ProductConfigurator;
 using VisualDrawing;
 
 namespace RenviRen.Common.Documentation

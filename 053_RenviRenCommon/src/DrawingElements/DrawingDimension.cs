@@ -6,11 +6,9 @@ using VisualDrawing.Graphics;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using VisualDrawing.Actions;
 using Welnevan.AppFwExt;
 using Welnevan.Commands;
 using System.Drawing;
-using Wireframe.Elements.Factories;
 namespace RenviRen.Common.DrawingElements
 {
 	/// <summary>

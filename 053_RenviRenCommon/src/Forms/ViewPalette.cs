@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
-using Welnevan.VisualModeler3.General.Attributes;
 using Welnevan.VisualModeler3.Presentation;
 using Welnevan.VisualModeler3.Presentation.UI;
 using RenviRen.Common.ProjectViews;

@@ -4,9 +4,7 @@ using Welnevan.ProductModeling.LegacyCMF;
 using Welnevan.UIControls;
 
 using RenviRen.Common.Content;
-using RenviRen.ProductConfigurator.Assembling;
 
-using RenviRen.ProductConfigurator.GUI;
 
 
 namespace RenviRen.Common.Infills

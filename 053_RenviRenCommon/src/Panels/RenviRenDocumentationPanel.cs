@@ -14,6 +14,7 @@ using RenviRen.Common.ProjectViews;
 using VisualDrawing;
 using VisualDrawing.Elements;
 using GdiDrawingControl;
+using SelectionTool = RenviRen.Common.DrawingTools.SelectionTool;
 
 namespace RenviRen.Common.Panels
 {

@@ -4,7 +4,6 @@ using Welnevan.AppFwExt.Workflow;
 using Welnevan.MathF.Geometry;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.VisualModeler3.SceneGraph;
-using RenviRen.Common.Localization;
 using RenviRen.Common.ProjectViews;
 
 namespace RenviRen.Common.PhotoMatch
@@ -21,7 +20,7 @@ namespace RenviRen.Common.PhotoMatch
 
         public abstract VisualScene Scene { get; }
         public abstract ProjectViewCollection PhotoViews { get; }
-        public abstract Localization.Localization Localization { get; }
+        public abstract RenviRen.Common.Localization Localization { get; }
         public abstract AABB3F BuildingBlockWorldBoundingBox { get; }
         public abstract IEnumerable<Vect3> GetBuildingBlockWorldCornerVertices();
         /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using Welnevan.AppFwExt.ProjectFramework;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.ParametricBlocks;
@@ -25,15 +24,6 @@ namespace RenviRen.Structure
         public RenviRenWireframeModel(IViewContext pViewContext, Enum pViewFilter = null)
             : base(pViewContext, pViewFilter)
         {
-        }
-
-        /// <summary>
-        /// Hides every face that lies on the ground (the floors of blocks and templates).
-        /// </summary>
-        public void HideGroundFaces()
-        {
-            foreach (WireframeFace face in AllFaces.Where(f => f.LiesOnGround).ToList())
-                HideFace(face, true);
         }
 
         public IEnumerable<WireframeGroup> GetGroupsRemovedInLastSession()

@@ -2,6 +2,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using Welnevan.ProductConfigurator.GUI.WinForm.Controls;
+using IButtonControl = Welnevan.ProductConfigurator.GUI.WinForm.Controls.IButtonControl;
 
 namespace RenviRen.Common.Controls.ScriptParameterControls
 {

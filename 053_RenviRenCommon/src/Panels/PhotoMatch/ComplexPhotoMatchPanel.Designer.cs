@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
-using Welnevan.AppFwExt.Controls;
 
 namespace RenviRen.Common.Panels.PhotoMatch
 {

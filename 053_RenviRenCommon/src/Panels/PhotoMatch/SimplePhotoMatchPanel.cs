@@ -3,14 +3,11 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Welnevan.AppFwExt.Workflow;
-using Welnevan.IBEX2.DomainApplicationFramework;
 using Welnevan.MathF;
 using Welnevan.MathF.Geometry;
 using Welnevan.MathF.LinearAlgebra;
 using Welnevan.Math.Geometry;
 using Welnevan.Math.LinearAlgebra;
-using Welnevan.Productconfigurator.WireframeModel.WireframeModel;
-using Welnevan.VisualModeler4.Rendering;
 using Welnevan.VisualModeler3.Presentation;
 using Welnevan.VisualModeler3.SceneGraph;
 using Welnevan.VisualModeler3.Tools;
@@ -18,7 +15,8 @@ using Welnevan.VisualModeler3.Utils.PhotoMatching.P3P;
 using RenviRen.Common.Controls.PhotoMatch;
 using RenviRen.Common.PhotoMatch;
 using RenviRen.Common.ProjectViews;
-using ContentApplication = Welnevan.VisualModeler4.Rendering.ContentApplication;
+using ContentApplication = RenviRen.Common.ContentApplication;
+using Label = System.Windows.Forms.Label;
 
 namespace RenviRen.Common.Panels.PhotoMatch
 {
