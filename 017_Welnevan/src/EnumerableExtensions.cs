@@ -8,6 +8,16 @@ namespace Welnevan
     public static class EnumerableExtensions
     {
         /// <summary>
+        /// Puts every entry of the dictionary into the target, replacing the target's values of
+        /// the same keys.
+        /// </summary>
+        public static void CopyTo<TKey, TValue>(this IDictionary<TKey, TValue> source, IDictionary<TKey, TValue> target)
+        {
+            foreach (KeyValuePair<TKey, TValue> entry in source)
+                target[entry.Key] = entry.Value;
+        }
+
+        /// <summary>
         /// Adds the items in order, for collections that have no AddRange of their own.
         /// </summary>
         public static void AddRange<T>(this ICollection<T> collection, IEnumerable<T> items)

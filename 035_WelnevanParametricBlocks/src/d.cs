@@ -267,6 +267,12 @@ namespace Welnevan.ParametricBlocks {
         /// Second angle of rotation of a balustrading connection
         /// </summary>
         AngleOfRotation2 = 38,
+
+        /// <summary>
+        /// Horizontal overhang of the soffit (the asymmetric blocks refresh their parameters
+        /// before it is set)
+        /// </summary>
+        SofHorOverhang = 39,
     }
     
     /// <summary>
@@ -469,5 +475,10 @@ namespace Welnevan.ParametricBlocks {
         /// Pergola.
         /// </summary>
         Pergola = 35,
+
+        /// <summary>
+        /// Ridge block (the block placement tool keeps one roof-like block per group).
+        /// </summary>
+        RIDGE_BLOCK = 36,
     }
 }

@@ -1,7 +1,6 @@
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.MathF.LinearAlgebra;
 using RenviRen.Structure;
-using Welnevan.VisualModeler3.Workplanes;
 using Welnevan.VisualModeler3.SceneGraph;
 using System.Windows.Forms;
 using Welnevan.ParametricBlocks;
@@ -14,7 +13,7 @@ namespace RenviRen.Tools
     /// </summary>
     public class BalustradingBlockPlacementTool : BuildingBlockPlacementTool
     {
-        public BalustradingBlockPlacementTool(Structure structure, IBlockToolContext tools, IBlockController controller)
+        public BalustradingBlockPlacementTool(Structure.Structure structure, IBlockToolContext tools, IBlockController controller)
             : base(structure, tools, controller)
         {
         }

@@ -5,9 +5,7 @@ using Welnevan.MathF.LinearAlgebra;
 using RenviRen.Structure;
 using Welnevan.ParametricBlocks.Balustrading;
 using Welnevan.Wireframe;
-using Welnevan.VisualCollections;
 using Welnevan.VisualModeler3.Presentation;
-using Welnevan.VisualModeler3.Graphics;
 using Welnevan.VisualModeler3.SceneGraph;
 using System.Windows.Forms;
 
@@ -25,7 +23,7 @@ namespace RenviRen.Tools
 
         private RenviRenWireframeVertex _lastVertexClicked;
 
-        public BalustradingBlockSelectionTool(Structure structure, IBlockToolContext tools, IBalustradingBlockController controller)
+        public BalustradingBlockSelectionTool(Structure.Structure structure, IBlockToolContext tools, IBalustradingBlockController controller)
             : base(structure, tools, controller)
         {
             VertexPickingEnabled = true;

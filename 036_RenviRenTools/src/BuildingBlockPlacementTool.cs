@@ -10,7 +10,6 @@ using Welnevan.VisualModeler3.Presentation;
 using Vect3 = Welnevan.Math.LinearAlgebra.Vect3;
 using Vect2 = Welnevan.Math.LinearAlgebra.Vect2;
 using Ray3 = Welnevan.Math.Geometry.Ray3;
-using Welnevan.VisualModeler3.Drawing;
 using Welnevan.VisualModeler3.Appearance;
 using Welnevan.VisualModeler3.Shapes;
 
@@ -24,7 +23,7 @@ namespace RenviRen.Tools
       Snapped
     };
 
-    private readonly Structure _structure;
+    private readonly Structure.Structure _structure;
     protected IBlockToolContext _tools;
     private BuildingBlock _block;
     private BuildingBlock _snappedBlock;
@@ -39,7 +38,7 @@ namespace RenviRen.Tools
     private List<ConnectionFace> _placementConnectionFaces;
     private Welnevan.Math.ApproximateComparer _snapComparer;
 
-    public BuildingBlockPlacementTool(Structure structure, IBlockToolContext tools,
+    public BuildingBlockPlacementTool(Structure.Structure structure, IBlockToolContext tools,
       IBlockController controller) : base(controller, tools.Scene)
     {
       _structure = structure;

@@ -15,6 +15,7 @@ using Welnevan.Math;
 using Welnevan.Wireframe;
 using Welnevan.VisualModeler3.Appearance;
 using RenviRen.Common;
+using Circle = Welnevan.VisualModeler3.Shapes.Circle;
 
 namespace RenviRen.Tools
 {

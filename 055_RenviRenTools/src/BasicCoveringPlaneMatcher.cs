@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Welnevan.Math;
-using Welnevan.Math.Euclid;
 using Welnevan.Wireframe;
 using RenviRen.Structure.GridManager;
 using RenviRen.Tools.GridManager;

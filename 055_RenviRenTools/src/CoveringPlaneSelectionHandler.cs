@@ -1,11 +1,7 @@
 using System;
 using System.Linq;
 using System.Collections.Generic;
-using Welnevan.AppFw.Common;
-using Welnevan.AppFw.MathF;
-using Welnevan.AppFw.MathF.Primitives;
 using Welnevan.AppFwExt.ProjectFramework;
-using Welnevan.AppFwExt.GeometryData;
 using Welnevan.VisualModeler3.SceneGraph;
 using Welnevan.VisualModeler3.Appearance;
 using Welnevan.VisualModeler3.Utils;

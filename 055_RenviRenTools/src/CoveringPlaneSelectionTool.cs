@@ -2,12 +2,10 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using Welnevan.AppFwExt.GeometryData;
 using Welnevan.AppFwExt.ProjectFramework;
 using Welnevan.VisualModeler3.SceneGraph;
 using Welnevan.VisualModeler3.Appearance;
 using Welnevan.VisualModeler3.Utils;
-using Welnevan.VisualModeler3.Properties;
 using Welnevan.Wireframe;
 
 namespace RenviRen.Tools

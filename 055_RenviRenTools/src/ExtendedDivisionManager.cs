@@ -21,6 +21,7 @@ using Welnevan.GridManager.Commands;
 using GdiDrawingControl;
 using VisualDrawing;
 using WF = Welnevan.Wireframe;
+using Orientation = Welnevan.Math.Geometry.Orientation;
 
 namespace RenviRen.Tools
 {

@@ -1,8 +1,6 @@
 using Welnevan.Commands;
 using Welnevan.Wireframe;
-using Welnevan.AppFwExt.GeometryData;
 using Welnevan.AppFwExt.ProjectFramework;
-using Welnevan.Wireframe.Operations;
 using RenviRen.Structure;
 using RenviRen.Tools.GridManager;
 

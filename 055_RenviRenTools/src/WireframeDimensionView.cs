@@ -6,7 +6,6 @@ using Welnevan.VisualModeler3.SceneGraph;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.MathF.LinearAlgebra;
 using Welnevan.VisualModeler3.Appearance;
-using Welnevan.VisualModeler3.Graphics;
 using PartCon = Welnevan.ProductConfigurator;
 
 namespace RenviRen.Tools
@@ -55,7 +54,7 @@ namespace RenviRen.Tools
       // before being narrowed to float.
       Dimension d = new Dimension((Vect3F)Vect3.Transform(WireframeDimension.Start, WireframeDimension.Transform),
                             (Vect3F)Vect3.Transform(WireframeDimension.End, WireframeDimension.Transform),
-                            WireframeDimension.DisplayUnit, WireframeDimension.WorldCoordUnit);
+                            (Dimension.Units)WireframeDimension.DisplayUnit, (Dimension.Units)WireframeDimension.WorldCoordUnit);
       (d.Data)["Dimension"] = WireframeDimension;
       vo.Add(d);
 

@@ -52,7 +52,7 @@ namespace Welnevan.VisualModeler3.Utils
             return _worlds.Where(w => (w.Key & viewTypes) != 0).Select(w => w.Value).ToList();
         }
 
-        private VisualGroup GetWorld(ulong viewType)
+        public VisualGroup GetWorld(ulong viewType)
         {
             VisualGroup world;
             if (!_worlds.TryGetValue(viewType, out world))

@@ -24,7 +24,7 @@ namespace Welnevan.GridManager.Commands {
         public CopyGridPolygonCommand(GridPolygon pSrc,
                                       GridPolygon pDest,
                                       Vect2 pOffset,
-                                      CopyTargets pCopyTargets,
+                                      CopyTargets pCopyTargets = CopyTargets.All,
                                       bool extendToContour = true)
             : base(pDest, true) {
             ExtendToContour = extendToContour;

@@ -22,7 +22,11 @@ namespace Welnevan.GridManager.Tools.ExtendedGridManagerTools
         public enum MultisegmentPlacementType
         {
             Count,
-            Distance
+            Distance,
+            /// <summary>
+            /// The segments outline a rectangle.
+            /// </summary>
+            Rectangle
         }
 
         public enum SegmentsOrientationType

@@ -40,8 +40,14 @@ namespace Welnevan.GridManager.Tools.ExtendedGridManagerTools
             /// <summary>
             /// is determined by concrete implementation
             /// </summary>
-            DefinedByMultiSegmentDataProvider
+            DefinedByMultiSegmentDataProvider,
 
+            // The names the RenviRen division tools use: a segment extended to the polygon's
+            // contour is not clipped; a landing deck lies in the polygon under the mouse.
+            Extend = Never,
+            ExtendToBothEnds = Never,
+            RoofSpan = Never,
+            LandingDeck = ClipByHoveredGridPolygon
         }
 
         #region Fields

@@ -30,5 +30,9 @@ namespace Welnevan.ParametricBlocks.Balustrading {
         /// Vertex which status was defined and applied by the user.
         /// </summary>
         WallConnection = 2,
+
+        // The names the balustrading selection tool uses.
+        WallContourNode = WallConnection,
+        Null = None,
     }
 }

@@ -178,6 +178,7 @@ namespace RenviRen.Common.Documentation
                 var args = new XsltArgumentList();
                 
                 xslt.Transform(Document.CreateNavigator(), args, stream);
+                stream.Seek(0, SeekOrigin.Begin);
                 var foDoc = new xslfo.FODocument();
                 try
                 {

@@ -3,11 +3,8 @@ using System.Linq;
 using Welnevan.Commands;
 using Welnevan.GridManager.Commands;
 using Welnevan.Wireframe;
-using RenviRen.Commands;
 using RenviRen.Structure.GridManager;
 using RenviRen.Tools.GridManager.ResourcePreservation;
-using RenviRen.Wireframe;
-using Welnevan.Wireframe.Faces;
 using DebugHelper = RenviRen.Tools.GridManager.DebugHelper;
 
 namespace RenviRen.Tools.GridManager

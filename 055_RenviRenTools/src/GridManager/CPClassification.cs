@@ -23,6 +23,11 @@ namespace RenviRen.Tools.GridManager
         /// <summary>
         /// Grid plane is used as ground.
         /// </summary>
-        Ground
+        Ground,
+
+        // The names the covering-plane utilities use.
+        Vertical = Wall,
+        Horizontal = Roof,
+        Unknown = Undefined
     };
 }

@@ -15,7 +15,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using RenviRen.Structure;
-using RenviRen.Structure.Interface;
 using RenviRen.Structure.GridManager;
 using System.Security.AccessControl;
 using RenviRen.Tools.GridManager.ResourcePreservation;

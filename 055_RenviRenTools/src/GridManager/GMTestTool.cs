@@ -8,6 +8,7 @@ using Welnevan.Math.Geometry;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.Wireframe;
 using Welnevan.GridManager.Commands;
+using Orientation = Welnevan.Math.Geometry.Orientation;
 
 namespace RenviRen.Tools.GridManager
 {

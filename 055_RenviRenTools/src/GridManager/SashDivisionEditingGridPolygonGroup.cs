@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Welnevan.Commands.Actions;
-using Welnevan.Commands.ViewManagement;
 using Welnevan.GridManager;
 using Welnevan.GridManager.Commands;
 using Welnevan.GridManager.ViewManagement;
@@ -12,9 +10,7 @@ using Welnevan.MathF.Extrusion;
 using Welnevan.ProductConfigurator;
 using Welnevan.ProductModeling;
 using Welnevan.Wireframe;
-using VisualModeler3.ImportExport.DataStructures;
 using RenviRen.Structure.GridManager;
-using RenviRen.Structure.Profile.Predefined.DataObjects.Resources.GridManagement;
 
 namespace RenviRen.Tools.GridManager
 {

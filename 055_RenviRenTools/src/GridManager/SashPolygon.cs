@@ -1,4 +1,5 @@
 using Welnevan.GridManager;
+using Welnevan.GridManager.GridObjects;
 using Welnevan.Math;
 using Welnevan.Math.Geometry;
 using Welnevan.Math.LinearAlgebra;
@@ -6,11 +7,11 @@ using Welnevan.MathF.Extrusion;
 using Welnevan.ProductConfigurator;
 using Welnevan.ProductModeling;
 using Welnevan.Wireframe;
-using Welnevan.Wireframe.Gridding;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using RenviRen.Structure.GridManager.GridObjects;
+using Welnevan.Math.Topology;
 
 namespace RenviRen.Tools.GridManager {
     /// <summary>
@@ -175,7 +176,7 @@ namespace RenviRen.Tools.GridManager {
         private void CollectNonverticalEdges(List<Path> divisionDefs, List<object[]> divisionData) {
             // Vertical segments are skipped because CollectVerticalEdges already wrote them as
             // merged runs.
-            foreach (var ss in _gridPolygon.InnerStraightSegments.Where(s => !s.HasOrientation(Orientation.Y))) {
+            foreach (var ss in _gridPolygon.InnerStraightSegments.Where(s => !s.HasOrientation(Orientation.Vertical))) {
                 var path = GetPath(ss.Start, ss.End);
                 divisionDefs.Add(path);
                 divisionData.Add(EmptyArray);

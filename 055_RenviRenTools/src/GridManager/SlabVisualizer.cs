@@ -1,4 +1,3 @@
-using Welnevan.Common;
 using Welnevan.Math;
 using Welnevan.Math.Geometry;
 using Welnevan.Math.LinearAlgebra;

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Velranex.Tests.Framework3DExportTests
 {
-    public class BrataDexerTests
+    public class BrataDexerTests : Velranex.Tests.ParametricBlocksTests.BlockModelTests
     {
         /// <summary>
         /// A writer as the host would derive it: its structure and the extension of its project file.

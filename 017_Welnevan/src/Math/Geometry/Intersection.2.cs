@@ -39,6 +39,8 @@ namespace Welnevan.Math.Geometry
 		Unambiguous = Point,
 		IntersectionWithZero = Point,
 		VECT3 = Point,
+		// The name the RenviRen division tools use for two segments overlapping on one line.
+		ColinearOverlapping = LineSegment,
 	}
 
 	[Flags]

@@ -25,6 +25,8 @@ namespace Welnevan.MathF.Extrusion
 
         public Loop(IEnumerable<Vect2> vertices, bool smooth) : this(vertices, SmoothingTechniques.GetHomogene(smooth)) { }
 
+        public Loop(SimplePolygon2 polygon, bool smooth) : this(polygon.Vertices, smooth) { }
+
         /// <summary>
         /// No smoothing technique (null) means no vertex is smooth.
         /// </summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using Welnevan.Math.LinearAlgebra;
@@ -21,9 +22,9 @@ namespace Welnevan.MathF.Extrusion
         /// <summary>
         /// No smoothing technique (null) means no vertex is smooth.
         /// </summary>
-        public Path(Vect3[] vertices, SmoothingTechnique smoothing)
+        public Path(IEnumerable<Vect3> vertices, SmoothingTechnique smoothing)
         {
-            _pathVertices = (Vect3[])vertices.Clone();
+            _pathVertices = vertices.ToArray();
             ChangeSmoothing(smoothing);
         }
 

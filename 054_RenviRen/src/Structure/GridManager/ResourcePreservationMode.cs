@@ -16,6 +16,15 @@ namespace RenviRen.Structure.GridManager
         /// <summary>
         /// Snapshot of all resources is taken whenever a new resource is discovered.
         /// </summary>
-        ResourceWatcher
+        ResourceWatcher,
+        /// <summary>
+        /// The covering planes' resources are matched to the changed ones by their bounding boxes.
+        /// </summary>
+        ByBBoxMatching,
+
+        // The names the division tools use.
+        Disabled = None,
+        PreservePreviousResources = InitialSnapshot,
+        OnlyTransformed = ResourceWatcher
     }
 }

@@ -14,6 +14,11 @@ namespace RenviRen.Tools.GridManager.ResourcePreservation
         /// <summary>
         /// The initial IDs stored in roof tiles are checked against covering plane IDs.
         /// </summary>
-        ByInitialId
+        ByInitialId,
+
+        /// <summary>
+        /// The name the snapshot uses: planes are told apart by the instances referenced.
+        /// </summary>
+        ByInstance = ByReference
     }
 }

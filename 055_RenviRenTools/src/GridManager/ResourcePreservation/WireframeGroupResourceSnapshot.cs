@@ -5,8 +5,6 @@ using Welnevan.Collections;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Welnevan.Structure;
-using Welnevan.Graphs;
 using Welnevan.GridManager.ResourcePreservation;
 using Welnevan.GridManager.GridObjects;
 

@@ -6,6 +6,7 @@ using System.Linq;
 using RenviRen.Structure.GridManager;
 using RenviRen.Structure.GridManager.Commands;
 using RenviRen.Structure.GridManager.GridObjects;
+using Welnevan.GridManager.Tools;
 
 namespace RenviRen.Tools.GridManager.Tools {
     public class AnglePickerDialogCapableTool : GridManagerTool {
@@ -30,7 +31,7 @@ namespace RenviRen.Tools.GridManager.Tools {
             // applied.
             AnglePicker[] selectedPickers = GpGroup.GetSelectedObjects(GMEntities.AnglePicker).Cast<AnglePicker>().ToArray();
             double anglePickerAngleDegree = BaseMath.Rad2Deg(picker.OwnerHandle.Angle);
-            if (picker.OwnerHandle.Orientation == Orientation.Y)
+            if (picker.OwnerHandle.Orientation == Orientation.Vertical)
                 anglePickerAngleDegree = 360 - BaseMath.Rad2Deg(picker.OwnerHandle.Angle);
 
             ChangeAngleDialog form = new ChangeAngleDialog(GdiDrawingControl.LastMouseposCtrl,
@@ -39,7 +40,7 @@ namespace RenviRen.Tools.GridManager.Tools {
             if (form.ShowDialog() == System.Windows.Forms.DialogResult.OK) {
                 double newAngle = BaseMath.Deg2Rad(form.Angle);
                 // The dialog limits input to 30..330, so the mirrored value stays in that range.
-                if (picker.OwnerHandle.Orientation == Orientation.Y)
+                if (picker.OwnerHandle.Orientation == Orientation.Vertical)
                     newAngle = BaseMath.Deg2Rad(360 - form.Angle);
 
                 // An unchanged angle creates no command, so the selection stays as it was.
