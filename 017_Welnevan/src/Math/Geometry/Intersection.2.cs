@@ -26,6 +26,8 @@ namespace Welnevan.Math.Geometry
 		Single = Point,
 		SingleIntersection = Point,
 		PointExists = Point,
+		ExactlyOne = Point,
+		LineLine = Line,
 
 		// Names the grid manager uses.
 		Vect2 = Point,
@@ -39,6 +41,8 @@ namespace Welnevan.Math.Geometry
 		Unambiguous = Point,
 		IntersectionWithZero = Point,
 		VECT3 = Point,
+		// The name the RenviRen division tools use for two segments overlapping on one line.
+		ColinearOverlapping = LineSegment,
 	}
 
 	[Flags]
