@@ -94,11 +94,6 @@ namespace Kernel.dotnet
             }
         }
 
-        public unsafe void Clear()
-        {
-            Module1.Error_Entries(pointer).Clear();
-        }
-
         private unsafe void append(Error error)
         {
             Module1.Error_Entries(pointer).Add(error);
