@@ -23,6 +23,7 @@ namespace Velranex
 		public unsafe Dlg_WF_Main()
 		{
 			_hpObjectKept = global::Module1.VelranexPtObject_Get();
+			m_pPermanentDataList = new HN_PermanentDataListItem();
 			InitializeComponent();
 			InitResource();
 		}
@@ -252,6 +253,12 @@ namespace Velranex
 		private bool SetDatatoExecution()
 		{
 			return Manager.CurrentEditedJob != null && Manager.EmbededForm is Dlg_WU_Job && InvokeValidation();
+		}
+
+		/// <summary>The spreading and enforcement of the job's prices is offered while its editor allows it.</summary>
+		public void DisableEnableSpreadEnforcement(bool enable)
+		{
+			MI_JobSpreadingEnforcement.Enabled = enable;
 		}
 
 		private void EditCurrentObjectDelegate_DoClick()

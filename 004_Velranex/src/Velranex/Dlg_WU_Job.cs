@@ -539,7 +539,7 @@ namespace Velranex
             return null;
         }
 
-        public void RefreshExpandablePanelShortcuts(ExpandablePanel which)
+        public unsafe void RefreshExpandablePanelShortcuts(ExpandablePanel which)
         {
             // A null argument refreshes every section's shortcut button. Otherwise only the
             // section whose panel was passed is refreshed.
@@ -618,7 +618,7 @@ namespace Velranex
 
         }
 
-        public void CalcTableFromDbOrLocal()
+        public unsafe void CalcTableFromDbOrLocal()
         {
             // Guard against re-entry: the calls below change job data, and the flag also blocks
             // this work while SelectCalcTableComboBoxItemByCode is choosing an item.

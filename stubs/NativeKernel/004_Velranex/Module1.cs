@@ -515,4 +515,75 @@ internal static unsafe partial class Module1
     }
 
     #endregion
+
+    #region Variables of a job item
+
+    // A variable expression keeps its fields (name, export flag, value, expression, ...) as texts
+    // with its native object; a field never set reads as "".
+    internal static string VariableExpr_Value(H_VariableExpression* expression, string field) => NativeHeap.Get<string>(expression, field) ?? "";
+
+    internal static void VariableExpr_SetValue(H_VariableExpression* expression, string field, string value) => NativeHeap.Set(expression, field, value);
+
+    internal static H_Help* VariableExpr_Help(H_VariableExpression* expression) => NativeHeap.Member<H_Help>(expression, "help");
+
+    /// <summary>The codes of the piece or length articles of the permanent data: none are loaded.</summary>
+    internal static string[] Article_Codes(bool pieceArticles) => new string[0];
+
+    /// <summary>The codes of the permanent data of a type: none are loaded.</summary>
+    internal static string[] PermanentData_Codes(int type) => new string[0];
+
+    /// <summary>The type id of a database code variable.</summary>
+    internal static H_DbTypeId* mlg(H_VariableDbTypIdExpression* expression) => NativeHeap.Member<H_DbTypeId>(expression, "typeId");
+
+    internal static void nac(H_DbTypeId* typeId, VELRANEX_pt_type type) => NativeHeap.Set(typeId, "type", type);
+
+    internal static VELRANEX_pt_type nad(H_DbTypeId* typeId) => NativeHeap.Get<VELRANEX_pt_type>(typeId, "type");
+
+    #endregion
+
+    #region Jobs
+
+    /// <summary>The calculation tables of the permanent data ("prefix/code" and description): none are loaded.</summary>
+    internal static IEnumerable<string[]> CalculationTable_List() => new string[0][];
+
+    internal static void H_Job_CalculationTable_set(H_Job* job, string prefix, string code)
+    {
+        NativeHeap.Set(job, "CalculationTablePrefix", prefix);
+        NativeHeap.Set(job, "CalculationTableCode", code);
+    }
+
+    /// <summary>The currency of the job's prices: the one of its calculation table, none without data.</summary>
+    internal static string H_Job_Currency_get(H_Job* job) => NativeHeap.Get<string>(job, "Currency") ?? "";
+
+    // The price details and the carbon footprint of a job are reports that the kernel prints; the
+    // report engine is not here.
+    internal static void Job_ShowPriceDetails(H_Job* job)
+    {
+    }
+
+    internal static void Job_ShowCarbonFootprint(H_Job* job)
+    {
+    }
+
+    #endregion
+
+    #region Fixed glazing variables
+
+    internal static FixedGlazingType FixedGlazingExpr_Type(H_VariableFixedGlazingExpression* expression) => NativeHeap.Get<FixedGlazingType>(expression, "glazingType");
+
+    /// <summary>Sets the type of the fixed glazing.</summary>
+    internal static void nqq(H_VariableFixedGlazingExpression* expression, FixedGlazingType type) => NativeHeap.Set(expression, "glazingType", type);
+
+    /// <summary>The kernel's editor of the glazing type (a native dialog, not rebuilt): the glazing stays as it is.</summary>
+    internal static void nqr(H_VariableFixedGlazingExpression* expression)
+    {
+    }
+
+    /// <summary>The U-value configuration of the permanent data.</summary>
+    internal static void* UValueConfig() => NativeHeap.Single("UValueConfig", 64);
+
+    /// <summary>Whether the U-value configuration leaves out the Psi value: it does not unless set.</summary>
+    internal static bool pjf(void* config) => NativeHeap.Get<bool>(config, "withoutPsi");
+
+    #endregion
 }

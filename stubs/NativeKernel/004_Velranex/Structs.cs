@@ -108,6 +108,33 @@ public struct H_DbTypeId { }
 public struct H_VariableExpression { }
 
 [NativeCppClass]
+public struct H_Expression { }
+
+[NativeCppClass]
+public struct H_VariableBoolDefinition { }
+
+[NativeCppClass]
+public struct H_VariableInt32Expression { }
+
+[NativeCppClass]
+public struct H_VariableDoubleExpression { }
+
+[NativeCppClass]
+public struct H_VariableDoubleArrayExpression { }
+
+[NativeCppClass]
+public struct H_VariableArticleExpression { }
+
+[NativeCppClass]
+public struct H_VariableFixedGlazingExpression { }
+
+[NativeCppClass]
+public struct H_VariableDbTypIdExpression { }
+
+[NativeCppClass]
+public struct H_VariableVeListDefinition { }
+
+[NativeCppClass]
 public struct HG_List { }
 
 [NativeCppClass]
