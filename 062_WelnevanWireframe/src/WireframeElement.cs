@@ -53,13 +53,42 @@ namespace Welnevan.Wireframe
 
         public bool IsAttached => mIsAttached;
 
+        /// <summary>
+        /// True while the element is in its model, and so in the project tree under it.
+        /// </summary>
+        public bool IsAttachedToProjectTree => mIsAttached && mModel != null;
+
+        /// <summary>
+        /// Whether tools may select the element; true unless a tool locks it.
+        /// </summary>
+        public bool IsSelectable { get; set; } = true;
+
+        /// <summary>
+        /// The object (a prism, a polygon, ...) whose group holds the element, through the
+        /// parent groups; null for a loose element.
+        /// </summary>
+        public WireframeObject ContainerObject
+        {
+            get
+            {
+                for (WireframeGroup group = mGroup; group != null; group = group.ParentGroup)
+                {
+                    if (group is WireframeObject container)
+                        return container;
+                }
+                return null;
+            }
+        }
+
+        public bool IsPartOfObject => ContainerObject != null;
+
         public WireframeElementId CustomId => mCustomId;
 
         /// <summary>
         /// Setting another group moves the element through an undoable SetGroupCommand of its
         /// model; without a model the group is only recorded.
         /// </summary>
-        public WireframeGroup Group
+        public virtual WireframeGroup Group
         {
             get { return mGroup; }
             set
@@ -83,11 +112,21 @@ namespace Welnevan.Wireframe
 
         public IEnumerable<CoveringPlane> CoveringPlanes => mCoveringPlanes;
 
+        /// <summary>
+        /// The covering plane of a face (a face lies in one at most); null when it has none.
+        /// </summary>
+        public CoveringPlane CoveringPlane => mCoveringPlanes.Count > 0 ? mCoveringPlanes[0] : null;
+
         public WireframeResourceCollection ResourceCollection
         {
             get { return mResourceCollection; }
             set { mResourceCollection = value; }
         }
+
+        /// <summary>
+        /// The valid resource of the element's resource collection.
+        /// </summary>
+        public WireframeResource ValidResource => mResourceCollection?.ValidResource;
 
         WireframeResourceCollection IWireframeResourceOwner.WireframeResourceCollection
         {

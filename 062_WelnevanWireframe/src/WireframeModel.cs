@@ -71,16 +71,16 @@ namespace Welnevan.Wireframe
 
         #region Data
 
-        [WeakCollection(WeaknessMode.ContainsStrong)]
+        /// <summary>
+        /// The model owns its elements: they are written here, and every other list of them
+        /// (groups, vertices, edges, covering planes) refers to them.
+        /// </summary>
         protected List<WireframeVertex> mVertices = new List<WireframeVertex>();
 
-        [WeakCollection(WeaknessMode.ContainsStrong)]
         protected List<WireframeEdge> mEdges = new List<WireframeEdge>();
 
-        [WeakCollection(WeaknessMode.ContainsStrong)]
         protected List<WireframeFace> mFaces = new List<WireframeFace>();
 
-        [WeakCollection(WeaknessMode.ContainsStrong)]
         protected List<WireframeSegmentedArc> mArcs = new List<WireframeSegmentedArc>();
 
         protected WireframeGroup mRootGroup;
@@ -94,8 +94,18 @@ namespace Welnevan.Wireframe
 
         public IdProvider ElementIdProvider = new IdProvider();
 
+        /// <summary>
+        /// The model's elements by id; built from the element lists on first use, so a loaded
+        /// model has it too.
+        /// </summary>
+        [Skip]
+        private Dictionary<string, WireframeElement> mElementLookup;
+
         [Skip]
         private readonly Stack<ICommandProcessor> mCommandProcessors = new Stack<ICommandProcessor>();
+
+        [Skip]
+        private readonly List<Command> mExecutedCommands = new List<Command>();
 
         /// <summary>
         /// Per PreOperation: the group to go back to, or null when PreOperation began the
@@ -225,7 +235,12 @@ namespace Welnevan.Wireframe
         /// <summary>
         /// Set by a WireframeCommand while it runs; another one started then is refused.
         /// </summary>
-        public bool CommandExecutionInProgress { get; internal set; }
+        public bool CommandExecutionInProgress { get; set; }
+
+        /// <summary>
+        /// The commands run since the last operation began, its begin and end included.
+        /// </summary>
+        public IEnumerable<Command> ExecutedCommands => mExecutedCommands;
 
         public void PushCommandProcessor(ICommandProcessor pProcessor)
         {
@@ -239,6 +254,9 @@ namespace Welnevan.Wireframe
 
         public void Execute(Command pCommand)
         {
+            if (pCommand is BeginOperationCommand)
+                mExecutedCommands.Clear();
+            mExecutedCommands.Add(pCommand);
             if (mCommandProcessors.Count > 0)
             {
                 mCommandProcessors.Peek().ProcessCommand(pCommand);
@@ -791,6 +809,14 @@ namespace Welnevan.Wireframe
         }
 
         /// <summary>
+        /// Moves every vertex by the same offset.
+        /// </summary>
+        public void MoveVertices(List<WireframeVertex> pVertices, Vect3 pOffset)
+        {
+            MoveVertices(pVertices, pVertices.Select(vertex => pOffset).ToList());
+        }
+
+        /// <summary>
         /// Moves the vertices by their offsets; faces on them are taken out, and a moved vertex
         /// that lands on another one is merged into it.
         /// </summary>
@@ -893,6 +919,31 @@ namespace Welnevan.Wireframe
         /// Joins the collinear edges that meet at a vertex of no other edge and no face in the
         /// current group into one edge.
         /// </summary>
+        /// <summary>
+        /// Copies the edges and faces of a group of another model into the destination group,
+        /// hidden flags included.
+        /// </summary>
+        public static void MergeGroup(WireframeGroup srcGroup, WireframeGroup dstGroup)
+        {
+            WireframeModel dst = dstGroup.Wireframe;
+            if (dst == srcGroup.Wireframe)
+                throw new WireframeConsistencyException("Source and destination groups must be located in different WireframeModels.");
+            dst.PreOperation(dstGroup);
+            foreach (WireframeEdge srcEdge in srcGroup.AllEdges)
+            {
+                WireframeEdge dstEdge = dst.AddEdge(srcEdge.StartVertex.Coords, srcEdge.EndVertex.Coords, null);
+                if (srcEdge.IsHidden)
+                    dst.HideEdge(dstEdge, true);
+            }
+            foreach (WireframeFace srcFace in srcGroup.AllFaces)
+            {
+                WireframeFace dstFace = dst.AddFace(srcFace.VertexPositions);
+                if (srcFace.IsHidden)
+                    dst.HideFace(dstFace, true);
+            }
+            dst.PostOperation();
+        }
+
         public void MergeEdgesInCommonLine()
         {
             foreach (WireframeVertex vertex in CurrentGroup.Verts.ToList())
@@ -1108,6 +1159,76 @@ namespace Welnevan.Wireframe
         }
 
         /// <summary>
+        /// The pieces where the plane cuts the faces of the model.
+        /// </summary>
+        public List<LineSegment3> GetSplittingLines(Plane3 pPlane)
+        {
+            return mFaces.SelectMany(face => Cut(face, pPlane)).ToList();
+        }
+
+        /// <summary>
+        /// The pieces where the plane cuts the face; unless limited to the face, also the other
+        /// faces: with pConnectedOnly only those whose pieces join the face's through common
+        /// end points, otherwise every face of the model.
+        /// </summary>
+        public List<LineSegment3> GetSplittingLines(Plane3 pPlane, WireframeFace pFace, bool pLimitedToFace, bool pConnectedOnly = false)
+        {
+            if (pFace == null)
+                return GetSplittingLines(pPlane);
+            List<LineSegment3> result = Cut(pFace, pPlane);
+            if (pLimitedToFace)
+                return result;
+            if (!pConnectedOnly)
+                return result.Concat(mFaces.Where(face => face != pFace).SelectMany(face => Cut(face, pPlane))).ToList();
+
+            var pending = mFaces.Where(face => face != pFace).ToDictionary(face => face, face => Cut(face, pPlane));
+            bool grown = true;
+            while (grown)
+            {
+                grown = false;
+                foreach (var entry in pending.ToList())
+                {
+                    bool joins = entry.Value.Any(piece => result.Any(kept =>
+                        Apx.Equals(piece.Start, kept.Start) || Apx.Equals(piece.Start, kept.End) ||
+                        Apx.Equals(piece.End, kept.Start) || Apx.Equals(piece.End, kept.End)));
+                    if (!joins)
+                        continue;
+                    result.AddRange(entry.Value);
+                    pending.Remove(entry.Key);
+                    grown = true;
+                }
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// The pieces of the line where the plane meets the face's plane that lie inside the face.
+        /// A face parallel to the plane gives none.
+        /// </summary>
+        private static List<LineSegment3> Cut(WireframeFace pFace, Plane3 pPlane)
+        {
+            var result = new List<LineSegment3>();
+            Vect3 normal = Vect3.Normalize(pPlane.Normal);
+            Vect3 direction = Vect3.Cross(pFace.Normal, normal);
+            if (Apx.IsZero(direction.Length))
+                return result;
+            direction = Vect3.Normalize(direction);
+
+            // A point on both planes: from the face's origin along the face, towards the plane.
+            Vect3 inFace = Vect3.Cross(direction, pFace.Normal);
+            double planeOffset = pPlane.D / pPlane.Normal.Length;
+            double step = -(Vect3.Dot(pFace.Origin, normal) + planeOffset) / Vect3.Dot(inFace, normal);
+            Vect3 point = pFace.Origin + step * inFace;
+
+            foreach (Interval inside in InsideIntervals(pFace, point, direction))
+            {
+                if (Apx.IsLess(inside.Min, inside.Max))
+                    result.Add(new LineSegment3(point + inside.Min * direction, point + inside.Max * direction));
+            }
+            return result;
+        }
+
+        /// <summary>
         /// The parameter ranges of the line point + t * direction that lie inside the face: the
         /// crossings with the face's sides, sorted, taken in pairs.
         /// </summary>
@@ -1139,6 +1260,70 @@ namespace Welnevan.Wireframe
 
         #region Implementation of the commands
 
+        protected Dictionary<string, WireframeElement> ElementLookup
+        {
+            get
+            {
+                if (mElementLookup == null)
+                {
+                    mElementLookup = new Dictionary<string, WireframeElement>();
+                    foreach (WireframeElement element in mVertices.Concat<WireframeElement>(mEdges).Concat(mFaces))
+                        mElementLookup[element.CustomId.Id] = element;
+                }
+                return mElementLookup;
+            }
+        }
+
+        /// <summary>
+        /// The vertex list under the name the derived models use.
+        /// </summary>
+        protected List<WireframeVertex> mVerts => mVertices;
+
+        /// <summary>
+        /// An element has come into the model's lists: it is attached and the model's event is
+        /// raised. A derived model that fills the lists itself calls these too.
+        /// </summary>
+        protected void DoVertexAdded(WireframeVertex pVertex)
+        {
+            Attach(pVertex);
+            VertexAdded?.Invoke(pVertex);
+        }
+
+        protected void DoVertexRemoved(WireframeVertex pVertex)
+        {
+            Detach(pVertex);
+            VertexRemoved?.Invoke(pVertex);
+        }
+
+        protected void DoEdgeAdded(WireframeEdge pEdge)
+        {
+            Attach(pEdge);
+            if (OperationState == OperationStates.ReceivingOperations)
+                mChangedEdges.Add(pEdge);
+            EdgeAdded?.Invoke(pEdge);
+        }
+
+        protected void DoEdgeRemoved(WireframeEdge pEdge)
+        {
+            Detach(pEdge);
+            mChangedEdges.Remove(pEdge);
+            EdgeRemoved?.Invoke(pEdge);
+        }
+
+        protected void DoFaceAdded(WireframeFace pFace)
+        {
+            Attach(pFace);
+            pFace.Group?.InvalidateCoveringPlanes();
+            FaceAdded?.Invoke(pFace);
+        }
+
+        protected void DoFaceRemoved(WireframeFace pFace)
+        {
+            Detach(pFace);
+            pFace.Group?.InvalidateCoveringPlanes();
+            FaceRemoved?.Invoke(pFace);
+        }
+
         private void Attach(WireframeElement pElement)
         {
             if (pElement.IsAttached)
@@ -1155,18 +1340,18 @@ namespace Welnevan.Wireframe
 
         internal void AddVertexImpl(WireframeVertex pVertex)
         {
-            Attach(pVertex);
+            ElementLookup[pVertex.CustomId.Id] = pVertex;
             mVertices.Add(pVertex);
-            VertexAdded?.Invoke(pVertex);
+            DoVertexAdded(pVertex);
         }
 
         internal void RemoveVertexImpl(WireframeVertex pVertex)
         {
             if (pVertex.Degree > 0 || pVertex.FaceCount > 0)
                 throw new WireframeConsistencyException("A vertex with edges or faces cannot be removed.");
-            Detach(pVertex);
             mVertices.Remove(pVertex);
-            VertexRemoved?.Invoke(pVertex);
+            ElementLookup.Remove(pVertex.CustomId.Id);
+            DoVertexRemoved(pVertex);
         }
 
         /// <summary>
@@ -1181,13 +1366,11 @@ namespace Welnevan.Wireframe
                     if (!vertex.IsAttached)
                         AddVertexImpl(vertex);
             }
-            Attach(pEdge);
+            ElementLookup[pEdge.CustomId.Id] = pEdge;
             mEdges.Add(pEdge);
             pEdge.StartVertex.AddEdgeLink(pEdge);
             pEdge.EndVertex.AddEdgeLink(pEdge);
-            if (OperationState == OperationStates.ReceivingOperations)
-                mChangedEdges.Add(pEdge);
-            EdgeAdded?.Invoke(pEdge);
+            DoEdgeAdded(pEdge);
         }
 
         /// <summary>
@@ -1198,12 +1381,11 @@ namespace Welnevan.Wireframe
         {
             if (pEdge.FaceCount > 0)
                 throw new WireframeConsistencyException("An edge with faces cannot be removed.");
-            Detach(pEdge);
             pEdge.StartVertex.RemoveEdgeLink(pEdge);
             pEdge.EndVertex.RemoveEdgeLink(pEdge);
             mEdges.Remove(pEdge);
-            mChangedEdges.Remove(pEdge);
-            EdgeRemoved?.Invoke(pEdge);
+            ElementLookup.Remove(pEdge.CustomId.Id);
+            DoEdgeRemoved(pEdge);
             if (pWithVertices)
             {
                 foreach (WireframeVertex vertex in new[] { pEdge.StartVertex, pEdge.EndVertex })
@@ -1214,26 +1396,24 @@ namespace Welnevan.Wireframe
 
         internal void AddFaceImpl(WireframeFace pFace)
         {
-            Attach(pFace);
+            ElementLookup[pFace.CustomId.Id] = pFace;
             mFaces.Add(pFace);
             foreach (WireframeVertex vertex in pFace.Verts)
                 vertex.AddFaceLink(pFace);
             foreach (WireframeEdge edge in pFace.AllEdges)
                 edge.AddFaceLink(pFace);
-            pFace.Group?.InvalidateCoveringPlanes();
-            FaceAdded?.Invoke(pFace);
+            DoFaceAdded(pFace);
         }
 
         internal void RemoveFaceImpl(WireframeFace pFace)
         {
-            Detach(pFace);
             foreach (WireframeVertex vertex in pFace.Verts)
                 vertex.RemoveFaceLink(pFace);
             foreach (WireframeEdge edge in pFace.AllEdges)
                 edge.RemoveFaceLink(pFace);
             mFaces.Remove(pFace);
-            pFace.Group?.InvalidateCoveringPlanes();
-            FaceRemoved?.Invoke(pFace);
+            ElementLookup.Remove(pFace.CustomId.Id);
+            DoFaceRemoved(pFace);
         }
 
         internal void AddHoleImpl(WireframeFace pHole, WireframeFace pContainerFace)

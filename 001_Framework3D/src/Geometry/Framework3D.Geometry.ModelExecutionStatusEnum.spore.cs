@@ -1,10 +1,6 @@
-using System.Windows.Media.Media3D;
 using Kernel;
-using Kernel.dotnet.Dispatch;
 using Kernel.dotnet.SceneGraph;
-using Kernel.dotnet.SceneGraph.Decorators;
 using Mesh=Kernel.dotnet.SceneGraph.Mesh;
-using Microsoft.FSharp.Core;
 
 
 namespace Framework3D.Geometry {
@@ -12,6 +8,8 @@ namespace Framework3D.Geometry {
 	/// Undefined comes first, so zero means no status has been recorded yet.
 	/// </summary>
 	public enum ModelExecutionStatusEnum {
-		Undefined, CorrectlyExecuted, ErrorDuringExecution, WarningDuringExecution, InfoDuringExecution
+		Undefined, CorrectlyExecuted, ErrorDuringExecution, WarningDuringExecution, InfoDuringExecution,
+		FatalError, INVALID, StatusWaiting,
+		Error = ErrorDuringExecution, Warning = WarningDuringExecution
 	}
 }

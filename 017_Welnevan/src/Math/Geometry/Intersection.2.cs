@@ -25,6 +25,9 @@ namespace Welnevan.Math.Geometry
 		Intersecting = Point,
 		Single = Point,
 		SingleIntersection = Point,
+		PointExists = Point,
+		ExactlyOne = Point,
+		LineLine = Line,
 
 		// Names the grid manager uses.
 		Vect2 = Point,
@@ -35,6 +38,9 @@ namespace Welnevan.Math.Geometry
 		Intersection = Point,
 		Intersects = Point,
 		PointIntersection = Point,
+		Unambiguous = Point,
+		IntersectionWithZero = Point,
+		VECT3 = Point,
 	}
 
 	[Flags]

@@ -13,6 +13,7 @@ using Welnevan.ProductConfigurator.GUI.GuiComponents;
 using Welnevan.ProductModeling.LegacyCMF;
 using Welnevan.RubyScripting.Utils;
 using Welnevan.VisualModeler3.Appearance.Content;
+using Image = System.Drawing.Image;
 
 #endregion // using
 
@@ -153,7 +154,7 @@ namespace Welnevan.ProductConfigurator.GUI.WinForm.Controls
                 {
                     // Untextured materials are shown as a 20x20 swatch filled with the diffuse
                     // colour.
-                    diffuseBrush = new SolidBrush(materialDefinition.DiffuseColor);
+                    diffuseBrush = new SolidBrush((Color)materialDefinition.DiffuseColor);
                     image = new Bitmap(20, 20);
                     graphics = Graphics.FromImage(image);
                 }
@@ -349,7 +350,7 @@ namespace Welnevan.ProductConfigurator.GUI.WinForm.Controls
                     throw new Exception(String.Format("Localization data for language <{0}> not found !", languageId));
                 }
 
-                langId = lib.Lookup(languageId);
+                langId = lib.Records.FirstOrDefault(r => r.Id == languageId);
             }
 
             _localization = langId.GetObject();
@@ -369,8 +370,7 @@ namespace Welnevan.ProductConfigurator.GUI.WinForm.Controls
             return
                 (from e in ResourceManager.GetAllManaged<MaterialDefinitionGroup>()
                  where e.Name == materialGroup
-                 from matDefGroup in e
-                 from matDef in matDefGroup
+                 from matDef in e
                  select matDef).Distinct();
         }
 
