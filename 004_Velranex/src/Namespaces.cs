@@ -8,8 +8,6 @@ namespace H_OrderNewWin32 { }
 namespace HColorSettingLib.Dxf { }
 namespace HColorSettingLib.Generator.Dxf { }
 namespace HDialogsControllers.Models.ApplicationState { }
-namespace HDialogsDataModels { }
-namespace HDialogs.Utils { }
 namespace HGraphicsViewerLib { }
 namespace HPermissionManagement.Base.Identification { }
 namespace HPermissionManagement.DataContext.Repositories { }
