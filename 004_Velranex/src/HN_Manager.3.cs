@@ -713,6 +713,10 @@ public partial class HN_Manager : HN_Object
         {
             return m_iDataTypeObjectComboIndex;
         }
+        set
+        {
+            m_iDataTypeObjectComboIndex = value;
+        }
     }
     public E_SHOW_MODE_TYPE SaveShowModeType
     {

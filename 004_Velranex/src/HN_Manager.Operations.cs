@@ -119,13 +119,47 @@ public partial class HN_Manager
 		TreeViewGroup.CheckBoxes = aShow;
 	}
 
+	/// <summary>The entry of the object among the nodes (not below them); null when it has none there.</summary>
+	public HN_TreeNode SearchNode(TreeNodeCollection nodes, HN_EditedObject anObject)
+	{
+		foreach (TreeNode node in nodes)
+		{
+			if (node is HN_TreeNode treeNode && treeNode.ItemData == anObject)
+			{
+				return treeNode;
+			}
+		}
+		return null;
+	}
+
+	/// <summary>Goes back to the node the list was opened from: selects it and shows its form.</summary>
+	public void ClickOnPreviousNode(HN_TreeNode node)
+	{
+		if (node != null)
+		{
+			SelectNodeFromObject(node.ItemData, true);
+		}
+	}
+
+	/// <summary>The main window's context menu for the node.</summary>
+	public void CheckPopUpMenu(HN_TreeNode node)
+	{
+		(m_rDlgMain as Dlg_WF_Main)?.CheckPopUpMenu(node, true);
+	}
+
+	/// <summary>The main window's buttons for the current selection.</summary>
+	public void ActiveConfigButton()
+	{
+		(m_rDlgMain as Dlg_WF_Main)?.ActiveConfigButton();
+	}
+
 	private void SelectNode(HN_TreeNode node)
 	{
 		TreeViewGroup.SelectedNode = node;
 	}
 
 	/// <summary>Selects the first entry of the object; with synchronize its form is shown too.</summary>
-	private void SelectNodeFromObject(HN_EditedObject anObject, bool synchronize)
+	public void SelectNodeFromObject(HN_EditedObject anObject, bool synchronize)
 	{
 		if (anObject == null || anObject.TreeNodeList.Count == 0)
 		{

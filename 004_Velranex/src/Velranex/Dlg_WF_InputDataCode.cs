@@ -20,7 +20,7 @@ namespace Velranex
 
 		private VELRANEX_pt_type m_CurrentObjectType;
 
-		private HN_CompletionList m_pCompletionData;
+		private HN_SelectItemList m_pCompletionData;
 
 		private unsafe H_WinFormInputDataCode* m_aDataCodeParameter;
 
@@ -274,7 +274,7 @@ namespace Velranex
 			((List<object>)CBX_CompletionData.AutoCompleteListSource).Clear();
 			// The autocomplete list is cleared before the completion data it was filled from is
 			// disposed.
-			HN_CompletionList pCompletionData = m_pCompletionData;
+			HN_SelectItemList pCompletionData = m_pCompletionData;
 			if (pCompletionData != null)
 			{
 				((IDisposable)pCompletionData).Dispose();

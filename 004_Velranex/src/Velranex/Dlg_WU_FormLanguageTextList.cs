@@ -149,11 +149,11 @@ namespace Velranex
         /// </summary>
         /// <param name="selectedObject">Object sélectionné</param>
         /// <param name="dataRow">Ligne contenant les données</param>
-        public virtual void RefreshDataObject(DataRow dataRow, HN_EditedObject selectedObject)
+        public virtual unsafe void RefreshDataObject(DataRow dataRow, HN_EditedObject selectedObject)
         {
             // Status is null when not locked; the column's NullValue is null, so the cell stays
             // empty.
-            if (selectedObject.GetLockData() > 0) dataRow["Status"] = _manager.PermanentDataIconList[43]; // Image cadenas
+            if (selectedObject.GetLockData() != null) dataRow["Status"] = _manager.PermanentDataIconList[43]; // Image cadenas
             else dataRow["Status"] = null;
             if (selectedObject.TypeObject != VELRANEX_pt_type.groupType)
             {
@@ -165,7 +165,7 @@ namespace Velranex
                 // A WYSIWYG report keeps its own icon whether locked or not. Other entries show
                 // the locked image when locked.
                 if (formLanguageText.IsWYSIWYGReport) dataRow["Image"] = _wysiwygReportImage;
-                else dataRow["Image"] = selectedObject.GetLockData() > 0 ? _dataLockedImage : ImagePermanentData;
+                else dataRow["Image"] = selectedObject.GetLockData() != null ? _dataLockedImage : ImagePermanentData;
                 dataRow["Name"] = selectedObject.Code;
                 dataRow["Description"] = selectedObject.Description;
                 dataRow["Object"] = selectedObject;
@@ -511,7 +511,7 @@ namespace Velranex
             else UnSelectRows();
             return found;
         }
-        public virtual void InitSelected(HN_NodeList list)
+        public virtual void InitSelected(HN_TreeNodeList list)
         {
             int i, j;
             HN_TreeNode node;

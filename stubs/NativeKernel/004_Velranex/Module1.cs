@@ -435,6 +435,15 @@ internal static unsafe partial class Module1
 
     internal static string H_String_Get(H_String* text) => NativeHeap.Get<string>(text, "text") ?? "";
 
+    /// <summary>The native string's characters (c_str), valid until the string is read this way again.</summary>
+    internal static sbyte* kch(H_String* text)
+    {
+        System.Runtime.InteropServices.Marshal.FreeHGlobal(NativeHeap.Get<IntPtr>(text, "c_str"));
+        IntPtr chars = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(H_String_Get(text));
+        NativeHeap.Set(text, "c_str", chars);
+        return (sbyte*)chars;
+    }
+
     internal static void H_String_Set(H_String* text, string value) => NativeHeap.Set(text, "text", value);
 
     #endregion
@@ -584,6 +593,41 @@ internal static unsafe partial class Module1
 
     /// <summary>Whether the U-value configuration leaves out the Psi value: it does not unless set.</summary>
     internal static bool pjf(void* config) => NativeHeap.Get<bool>(config, "withoutPsi");
+
+    #endregion
+
+    #region Storing objects
+
+    // Objects are kept for the run where they are opened (see VelranexObject_Open): storing one
+    // is the kernel's database transaction around it, which holds nothing more here.
+
+    /// <summary>The database session the transactions run in.</summary>
+    internal static void* jzg() => NativeHeap.Single("DatabaseSession", 64);
+
+    /// <summary>Begins a transaction.</summary>
+    internal static void kar(void* session) => NativeHeap.Set(session, "inTransaction", true);
+
+    /// <summary>Commits the transaction.</summary>
+    internal static void kai(void* session) => NativeHeap.Set(session, "inTransaction", false);
+
+    /// <summary>Rolls the transaction back.</summary>
+    internal static void kah(void* session) => NativeHeap.Set(session, "inTransaction", false);
+
+    /// <summary>The error record of a call that reports none.</summary>
+    internal static void* NoError() => NativeHeap.Single("NoError", 64);
+
+    /// <summary>Stores the object; 0 when stored (-1 is a failure).</summary>
+    internal static int kal(HP_VelranexPtObject* anObject, void* error, int flags, int options)
+    {
+        VelranexObject_Save(anObject);
+        return 0;
+    }
+
+    /// <summary>The lock the object holds after it was stored.</summary>
+    internal static H_LockData* kit(HP_VelranexPtObject* anObject) => NativeHeap.Member<H_LockData>(anObject, "lock");
+
+    /// <summary>Edits the report in the kernel's report generator, which is not here: nothing is changed.</summary>
+    internal static bool FormLanguageText_EditReport(HP_FormLanguageText* languageText) => false;
 
     #endregion
 }

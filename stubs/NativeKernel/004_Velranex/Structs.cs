@@ -548,3 +548,33 @@ namespace std
     [NativeCppClass]
     public struct zz { }
 }
+
+[NativeCppClass]
+public struct H_WinFormInputDataCode { }
+
+[NativeCppClass]
+public struct H_BalustradeSegment { }
+
+[NativeCppClass]
+public struct H_Framework { }
+
+[NativeCppClass]
+public struct H_JobItemList { }
+
+[NativeCppClass]
+public struct H_DxfConfig { }
+
+[NativeCppClass]
+public struct H_PrinterInformation { }
+
+[NativeCppClass]
+public struct H_CadModulePrinter { }
+
+[NativeCppClass]
+public struct H_CostList { }
+
+[NativeCppClass]
+public struct H_ExcelHeaderList { }
+
+[NativeCppClass]
+public struct CDlgWait { }
