@@ -435,6 +435,15 @@ internal static unsafe partial class Module1
 
     internal static string H_String_Get(H_String* text) => NativeHeap.Get<string>(text, "text") ?? "";
 
+    /// <summary>The native string's characters (c_str), valid until the string is read this way again.</summary>
+    internal static sbyte* kch(H_String* text)
+    {
+        System.Runtime.InteropServices.Marshal.FreeHGlobal(NativeHeap.Get<IntPtr>(text, "c_str"));
+        IntPtr chars = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(H_String_Get(text));
+        NativeHeap.Set(text, "c_str", chars);
+        return (sbyte*)chars;
+    }
+
     internal static void H_String_Set(H_String* text, string value) => NativeHeap.Set(text, "text", value);
 
     #endregion
@@ -513,6 +522,112 @@ internal static unsafe partial class Module1
     {
         NativeHeap.Copy(target, source, sizeof(H_DbTypeId));
     }
+
+    #endregion
+
+    #region Variables of a job item
+
+    // A variable expression keeps its fields (name, export flag, value, expression, ...) as texts
+    // with its native object; a field never set reads as "".
+    internal static string VariableExpr_Value(H_VariableExpression* expression, string field) => NativeHeap.Get<string>(expression, field) ?? "";
+
+    internal static void VariableExpr_SetValue(H_VariableExpression* expression, string field, string value) => NativeHeap.Set(expression, field, value);
+
+    internal static H_Help* VariableExpr_Help(H_VariableExpression* expression) => NativeHeap.Member<H_Help>(expression, "help");
+
+    /// <summary>The codes of the piece or length articles of the permanent data: none are loaded.</summary>
+    internal static string[] Article_Codes(bool pieceArticles) => new string[0];
+
+    /// <summary>The codes of the permanent data of a type: none are loaded.</summary>
+    internal static string[] PermanentData_Codes(int type) => new string[0];
+
+    /// <summary>The type id of a database code variable.</summary>
+    internal static H_DbTypeId* mlg(H_VariableDbTypIdExpression* expression) => NativeHeap.Member<H_DbTypeId>(expression, "typeId");
+
+    internal static void nac(H_DbTypeId* typeId, VELRANEX_pt_type type) => NativeHeap.Set(typeId, "type", type);
+
+    internal static VELRANEX_pt_type nad(H_DbTypeId* typeId) => NativeHeap.Get<VELRANEX_pt_type>(typeId, "type");
+
+    #endregion
+
+    #region Jobs
+
+    /// <summary>The calculation tables of the permanent data ("prefix/code" and description): none are loaded.</summary>
+    internal static IEnumerable<string[]> CalculationTable_List() => new string[0][];
+
+    internal static void H_Job_CalculationTable_set(H_Job* job, string prefix, string code)
+    {
+        NativeHeap.Set(job, "CalculationTablePrefix", prefix);
+        NativeHeap.Set(job, "CalculationTableCode", code);
+    }
+
+    /// <summary>The currency of the job's prices: the one of its calculation table, none without data.</summary>
+    internal static string H_Job_Currency_get(H_Job* job) => NativeHeap.Get<string>(job, "Currency") ?? "";
+
+    // The price details and the carbon footprint of a job are reports that the kernel prints; the
+    // report engine is not here.
+    internal static void Job_ShowPriceDetails(H_Job* job)
+    {
+    }
+
+    internal static void Job_ShowCarbonFootprint(H_Job* job)
+    {
+    }
+
+    #endregion
+
+    #region Fixed glazing variables
+
+    internal static FixedGlazingType FixedGlazingExpr_Type(H_VariableFixedGlazingExpression* expression) => NativeHeap.Get<FixedGlazingType>(expression, "glazingType");
+
+    /// <summary>Sets the type of the fixed glazing.</summary>
+    internal static void nqq(H_VariableFixedGlazingExpression* expression, FixedGlazingType type) => NativeHeap.Set(expression, "glazingType", type);
+
+    /// <summary>The kernel's editor of the glazing type (a native dialog, not rebuilt): the glazing stays as it is.</summary>
+    internal static void nqr(H_VariableFixedGlazingExpression* expression)
+    {
+    }
+
+    /// <summary>The U-value configuration of the permanent data.</summary>
+    internal static void* UValueConfig() => NativeHeap.Single("UValueConfig", 64);
+
+    /// <summary>Whether the U-value configuration leaves out the Psi value: it does not unless set.</summary>
+    internal static bool pjf(void* config) => NativeHeap.Get<bool>(config, "withoutPsi");
+
+    #endregion
+
+    #region Storing objects
+
+    // Objects are kept for the run where they are opened (see VelranexObject_Open): storing one
+    // is the kernel's database transaction around it, which holds nothing more here.
+
+    /// <summary>The database session the transactions run in.</summary>
+    internal static void* jzg() => NativeHeap.Single("DatabaseSession", 64);
+
+    /// <summary>Begins a transaction.</summary>
+    internal static void kar(void* session) => NativeHeap.Set(session, "inTransaction", true);
+
+    /// <summary>Commits the transaction.</summary>
+    internal static void kai(void* session) => NativeHeap.Set(session, "inTransaction", false);
+
+    /// <summary>Rolls the transaction back.</summary>
+    internal static void kah(void* session) => NativeHeap.Set(session, "inTransaction", false);
+
+    /// <summary>The error record of a call that reports none.</summary>
+    internal static void* NoError() => NativeHeap.Single("NoError", 64);
+
+    /// <summary>Stores the object; 0 when stored (-1 is a failure).</summary>
+    internal static int kal(HP_VelranexPtObject* anObject, void* error, int flags, int options)
+    {
+        VelranexObject_Save(anObject);
+        return 0;
+    }
+
+    /// <summary>The lock the object holds after it was stored.</summary>
+    internal static H_LockData* kit(HP_VelranexPtObject* anObject) => NativeHeap.Member<H_LockData>(anObject, "lock");
+
+    /// <summary>Edits the report in the kernel's report generator, which is not here: nothing is changed.</summary>
+    internal static bool FormLanguageText_EditReport(HP_FormLanguageText* languageText) => false;
 
     #endregion
 }
