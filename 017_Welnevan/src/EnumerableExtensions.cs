@@ -35,6 +35,20 @@ namespace Welnevan
         }
 
         /// <summary>
+        /// Counts no further than n.
+        /// </summary>
+        public static bool ContainsAtLeastNElements<T>(this IEnumerable<T> items, int n)
+        {
+            int count = 0;
+            foreach (T item in items)
+            {
+                if (++count >= n)
+                    return true;
+            }
+            return n <= 0;
+        }
+
+        /// <summary>
         /// Counts no further than n + 1, so a long or endless sequence is not walked to its end.
         /// </summary>
         public static bool ContainsAtMostNElements<T>(this IEnumerable<T> items, int n)

@@ -46,7 +46,13 @@ namespace Welnevan.ParametricBlocks
 			Consistent,
 			Inconsistent,
 			TooHigh,
-			TooLow
+			TooLow,
+
+			// The names the RenviRen block tool bar uses.
+			Ok = Consistent,
+			NonConsistent = Inconsistent,
+			TooMuch = TooHigh,
+			TooLittle = TooLow
 		}
 		protected List<ParametricObjectDimension> mDimensions = new List<ParametricObjectDimension>();
 		

@@ -273,6 +273,10 @@ namespace Welnevan.ParametricBlocks {
         /// before it is set)
         /// </summary>
         SofHorOverhang = 39,
+
+        // The names the RenviRen block tool bar uses.
+        ALPHA = Alpha,
+        NMBR_OF_SEGMENTS = SegmentsNo,
     }
     
     /// <summary>

@@ -8,6 +8,8 @@ namespace Welnevan.UIControls
         SingleClick,
         DoubleClick,
         Normal,
-        StandAlone
+        StandAlone,
+        // The name the RenviRen content container uses for the library beside the 3-D view.
+        Library = Normal
     }
 }

@@ -397,6 +397,14 @@ namespace VisualDrawing
         {
             return this.GetVisualPicture(IdProvider.Provider.NewGuid(), pLayerId, pDrawingPriority, null, Matrix3x3.Identity, pRsc, pPosition, pSizeScale, pAlign);
         }
+
+        /// <summary>
+        /// Creates a scaled picture placed by its left top corner.
+        /// </summary>
+        public VisualPicture GetVisualPicture(Guid pLayerId, int pDrawingPriority, VisualGraphicsResource pRsc, Vect2 pPosition, double pSizeScale)
+        {
+            return this.GetVisualPicture(pLayerId, pDrawingPriority, pRsc, pPosition, pSizeScale, VisualPicture.Align.LeftTop);
+        }
         /// <summary>
         /// Creates a new shape visual element.
         /// </summary>
@@ -615,6 +623,14 @@ namespace VisualDrawing
         /// <param name="pDrawingPriority">Priority to ser.</param>
         /// <param name="pRsc">Visual resource to use.</param>
         /// <returns>A new symbol visual element.</returns>
+        /// <summary>
+        /// Creates a new symbol with no parent, transform or resource of its own.
+        /// </summary>
+        public VisualSymbol GetVisualSymbol(Guid pLayerId, int pDrawingPriority)
+        {
+            return this.GetVisualSymbol(pLayerId, pDrawingPriority, null, Matrix3x3.Identity, null);
+        }
+
         public VisualSymbol GetVisualSymbol(Guid pId, Guid pLayerId, int pDrawingPriority, VisualGraphicsResource pRsc)
         {
             // A null parent and the identity transform are used here, as in the picture overloads

@@ -12,7 +12,9 @@ namespace GdiDrawingControl.CadDrawing
  /// <summary>Base class for tools with special mouse input behaivior (for constrainted drawing).</summary>
  public abstract class CDConstraintTool : CadDrawingTool
  {
-  public enum State { None, GetReferenceLine, GetPoint, GetFirstPoint, GetSecondPoint }
+  public enum State { None, GetReferenceLine, GetPoint, GetFirstPoint, GetSecondPoint,
+   // The name the RenviRen drawing tool bar uses when it restarts the point picking.
+   WaitForStartPoint = GetReferenceLine }
   public enum Constraint { None, Parallel, Perpendicular, ArbitraryAngle }
 
   protected State _state;

@@ -38,6 +38,24 @@ namespace GdiDrawingControl.CadDrawing
         /// <summary>
         /// Tool that removes one hole from a shape, undoable through RemoveHoleCommand.
         /// </summary>
-        RemoveHole
+        RemoveHole,
+
+        /// <summary>
+        /// The dimension and measuring tools of the RenviRen 2D phase.
+        /// </summary>
+        CustomDim,
+        CustomDimAngle,
+        Measure,
+
+        // The names the RenviRen drawing tool bars use.
+        None = Selection,
+        CDToolNone = Selection,
+        CDToolLine = Line,
+        CDToolPolygon = Polygon,
+        CDToolCut = ExtendOrSplitLines,
+        CDToolMove = Translate,
+        CDToolRotate = Rotate,
+        CDToolMirror = Mirror,
+        PerpendicularTool = PerpendicularLine
     }
 }

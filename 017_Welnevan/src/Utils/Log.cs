@@ -22,6 +22,16 @@ namespace Welnevan.Utils
             Global.Error(msg, args);
         }
 
+        public static void Error(Exception ex)
+        {
+            Global.Error(ex);
+        }
+
+        public static void Error(Exception ex, string msg, params object[] args)
+        {
+            Global.Error(ex, msg, args);
+        }
+
         public static void Info(string msg, params object[] args)
         {
             Global.Info(msg, args);

@@ -10,6 +10,11 @@ namespace Welnevan.RubyScripting.ParameterManagement
         Callobject,
         UserGUI,
         UserProgrammatic,
-        Locked
+        Locked,
+
+        // The names the RenviRen products use for values set by the program.
+        Normal = UserProgrammatic,
+        Structural = UserProgrammatic,
+        Other = UserProgrammatic
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using Welnevan.Commands;
+using static VisualDrawing.VisualDrawingTool;
 using VisualDrawing.Elements;
 using GdiDrawingControl.CadDrawing;
 

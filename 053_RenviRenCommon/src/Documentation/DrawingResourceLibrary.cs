@@ -39,6 +39,45 @@ namespace RenviRen.Common.Documentation
             return _documentationLineResource;
         }
 
+        private static VisualGraphicsResource _documentationDimensionFeedbackResource;
+
+        /// <summary>
+        /// A new resource for a user text: black, Arial. Each text gets its own, since a text sets
+        /// its font size on it.
+        /// </summary>
+        public static VisualGraphicsResource DocumentationLabelResource(VisualDrawingDatabase drawing)
+        {
+            return CreateTextResource(drawing, Black);
+        }
+
+        /// <summary>
+        /// A new resource for a dimension: black lines and text.
+        /// </summary>
+        public static VisualGraphicsResource DocumentationDimensionResource(VisualDrawingDatabase drawing)
+        {
+            return CreateTextResource(drawing, Black);
+        }
+
+        /// <summary>
+        /// The resource of the dimension drawn while it is being placed: dark green, made once.
+        /// </summary>
+        public static VisualGraphicsResource DocumentationDimensionFeedbackResource(VisualDrawingDatabase drawing)
+        {
+            if (_documentationDimensionFeedbackResource == null)
+                _documentationDimensionFeedbackResource = CreateTextResource(drawing, DarkGreen);
+            return _documentationDimensionFeedbackResource;
+        }
+
+        private static VisualGraphicsResource CreateTextResource(VisualDrawingDatabase drawing, Vect4 color)
+        {
+            VisualGraphicsResource rsc = drawing.Factory.GetGraphicsResource();
+            rsc.SetPen(new VisualPen(color, 1));
+            rsc.SetBrush(new VisualBrush(color));
+            rsc.SetFont(new VisualFont("Arial", 10.0, false, false, false));
+            drawing.AddResource(rsc);
+            return rsc;
+        }
+
         #region Pen Colors
         /// <summary>
         /// Red color

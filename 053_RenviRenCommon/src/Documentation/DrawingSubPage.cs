@@ -231,12 +231,12 @@ namespace RenviRen.Common.Documentation
 
             // The perspective camera is cloned before Fit changes it, so the user's view can be
             // restored at the end.
-            PerspectiveCamera cameraClone = xnaControl.Renderer.Camera.Clone();
+            PerspectiveCamera cameraClone = ((PerspectiveCamera)xnaControl.Renderer.Camera).Clone();
             xnaControl.Camera.Fit();
 
             // Fit runs first so the orthographic camera starts from a camera that already frames
             // the model.
-            OrthographicCamera camera = new OrthographicCamera(xnaControl.Renderer.Camera.Clone()) {Fixed = true};
+            OrthographicCamera camera = new OrthographicCamera(((PerspectiveCamera)xnaControl.Renderer.Camera).Clone()) {Fixed = true};
             xnaControl.Camera = camera;
 
             // render xz plane (seen from -y)

@@ -1,3 +1,4 @@
+using Welnevan.Math;
 using Welnevan.Math.LinearAlgebra;
 using VisualDrawing;
 using VisualDrawing.Commands;

@@ -9,6 +9,7 @@ using Welnevan.Commands;
 using VisualDrawing.Commands;
 using VisualDrawing.Graphics;
 using System;
+using DrawingResources = RenviRen.Common.Documentation.DrawingResourceLibrary;
 
 namespace RenviRen.Common.DrawingTools
 {

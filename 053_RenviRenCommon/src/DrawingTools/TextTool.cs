@@ -10,6 +10,7 @@ using System.Windows.Forms;
 using RenviRen.Common.Forms;
 using System.Drawing;
 using GdiDrawingControl;
+using DrawingResources = RenviRen.Common.Documentation.DrawingResourceLibrary;
 
 namespace RenviRen.Common.DrawingTools
 {

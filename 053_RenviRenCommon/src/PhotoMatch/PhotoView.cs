@@ -10,6 +10,7 @@ using Welnevan.VisualModeler3.Presentation;
 using Welnevan.VisualModeler3.Utils.CameraMatching;
 using System.Drawing;
 using RenviRen.Common.ProjectViews;
+using RenviRen.Common.TypeSafeBinding;
 
 #endregion
 

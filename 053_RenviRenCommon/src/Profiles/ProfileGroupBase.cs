@@ -46,8 +46,8 @@ namespace RenviRen.Common.Profiles
             if( !double.TryParse( FixParameters[name].Value, NumberStyles.Number, 
                                   CultureInfo.InvariantCulture, out result ) )
             {
-                result = Library.ScriptInterpreter.ExpressionEvaluator.Evaluate( FixParameters[name].Value, 
-                                                                    parameters );
+                result = Convert.ToDouble( Library.ScriptInterpreter.ExpressionEvaluator.Evaluate( FixParameters[name].Value, 
+                                                                    parameters ) );
             }
             return result;
         }
@@ -99,8 +99,8 @@ namespace RenviRen.Common.Profiles
                         if ( !double.TryParse( par.Value, NumberStyles.Number, 
                                                CultureInfo.InvariantCulture, out parValue ) )
                         {
-                            parValue = Library.ScriptInterpreter.ExpressionEvaluator.Evaluate( par.Value, 
-                                                                              globalParameters );
+                            parValue = Convert.ToDouble( Library.ScriptInterpreter.ExpressionEvaluator.Evaluate( par.Value, 
+                                                                              globalParameters ) );
                         }
 
                         // Add throws on duplicate names, so parameter names must be unique.

@@ -20,7 +20,12 @@ namespace VisualDrawing.Elements
 			Din,
 
 			// The grid manager's name for the DIN tick ending.
-			Line = Din
+			Line = Din,
+
+			// The names the RenviRen documentation dimensions use.
+			Arrow = OutwardArrow,
+			Arrows = OutwardArrow,
+			DIN = Din
 		}
 
 		#region Private fields

@@ -43,7 +43,12 @@ namespace VisualDrawing.Elements
             MRIGHT = MiddleRight,
             BLEFT = BottomLeft,
             BCENTER = BottomCenter,
-            BRIGHT = BottomRight
+            BRIGHT = BottomRight,
+
+            // The names the RenviRen documentation texts use; an unspecified alignment is the
+            // default one.
+            ALI_CENTER = MiddleCenter,
+            UNSPECIFIED = TopLeft
         }
 
         #endregion

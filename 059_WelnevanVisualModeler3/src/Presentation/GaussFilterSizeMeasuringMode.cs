@@ -5,6 +5,8 @@ namespace Welnevan.VisualModeler3.Presentation
 	/// </summary>
 	public enum GaussFilterSizeMeasuringMode
 	{
-		WorldUnits, ShadowMapPixels
+		WorldUnits, ShadowMapPixels,
+		// The name RenviRen's shadow settings use: sizes in the units of the scene.
+		FarClipPlane = WorldUnits
 	}
 }

@@ -10,7 +10,10 @@ namespace Welnevan.ProductConfigurator.Assembling.Utils.ProductCommandUtils
     {
         DoNotUpdate,
         UpdateRootProducts,
-        UpdateChangedProducts
+        UpdateChangedProducts,
+
+        // The name the RenviRen sash division uses.
+        None = DoNotUpdate
     }
 
     /// <summary>

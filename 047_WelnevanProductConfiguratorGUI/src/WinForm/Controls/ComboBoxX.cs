@@ -15,6 +15,12 @@ namespace Welnevan.ProductConfigurator.GUI.WinForm.Controls
 
         public CustomListViewUC ListView { get; private set; }
 
+        /// <summary>
+        /// Moves the opened list from its place below the control, for hosts with a frame of
+        /// their own.
+        /// </summary>
+        public Point LocationOffset { get; set; }
+
         /// <param name="button">the button that shows the selection</param>
         /// <param name="materialList">whether the list shows material swatches</param>
         public ComboBoxX(IButtonControl button, bool materialList)
@@ -48,7 +54,7 @@ namespace Welnevan.ProductConfigurator.GUI.WinForm.Controls
                 if (value == _dropDown.Visible)
                     return;
                 if (value)
-                    _dropDown.Show(this, new Point(0, Height));
+                    _dropDown.Show(this, new Point(LocationOffset.X, Height + LocationOffset.Y));
                 else
                     _dropDown.Close();
             }

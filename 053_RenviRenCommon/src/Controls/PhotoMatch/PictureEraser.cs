@@ -105,7 +105,7 @@ namespace RenviRen.Common.Controls.PhotoMatch
     /// With no mask the result starts as a copy of the rendering and a fresh mask is created;
     /// otherwise the result is rebuilt from the given mask.
     /// </summary>
-    public void SetPicturesAndMask(Bitmap pBackground, Bitmap pRendered, BitmapMask pMask, bool useMask = false /*dummy*/)
+    public void SetPicturesAndMask(Bitmap pBackground, Bitmap pRendered, BitmapMask pMask = null, bool useMask = false /*dummy*/)
     {
       mBackgroundBitmap = pBackground;
       mRenderedBitmap = pRendered;

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Linq.Expressions;
 using System.Windows.Forms;
+using RenviRen.Common.TypeSafeBinding;
 
 namespace RenviRen.Common.Controls.PhotoMatch
 {
