@@ -108,8 +108,8 @@ namespace Welnevan.VisualModeler3.Presentation.Platform
 		}
 
 		/// <summary>
-		/// Offscreen targets are created before effects, so the offscreen self-test renders before
-		/// the effects and rasterizer states of this method exist.
+		/// The effects and rasterizer states are made before the offscreen targets, whose
+		/// self-test renders with them.
 		/// </summary>
 		protected virtual void InitializeResources()
 		{
@@ -119,10 +119,10 @@ namespace Welnevan.VisualModeler3.Presentation.Platform
 			_contentManager = new RSContentManager(this);
 			_defaultRenderTarget = new DefaultRenderTarget(GraphicsDevice);
 
-			if(OffscreenRenderingEnabled)
-				CreateOffscreenTargets();
 			CreateEffects();
 			InitRasterizerStates();
+			if(OffscreenRenderingEnabled)
+				CreateOffscreenTargets();
 		}
 
 		private void InitRasterizerStates()

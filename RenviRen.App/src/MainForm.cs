@@ -1,0 +1,60 @@
+using System;
+using System.Windows.Forms;
+using RenviRen.Common;
+
+namespace RenviRen.App
+{
+    /// <summary>
+    /// The main window of a content application: menu, tool bar and status bar around the phase
+    /// accordion on the left and the content beside it; the caption follows the application's.
+    /// </summary>
+    public class MainForm : Form
+    {
+        private readonly ContentApplication _application;
+
+        public MainForm(ContentApplication application)
+        {
+            _application = application;
+            application.MainForm = this;
+            Text = application.FormCaption;
+            Icon = application.Icon;
+            MinimumSize = application.MinimumSize;
+            WindowState = FormWindowState.Maximized;
+            application.PropertyChanged += (s, e) =>
+            {
+                if (e.PropertyName == "FormCaption")
+                    Text = application.FormCaption;
+            };
+
+            var split = new SplitContainer { Dock = DockStyle.Fill, FixedPanel = FixedPanel.Panel1, SplitterDistance = 240 };
+            split.Panel1.Controls.Add(application.Accordion);
+            split.Panel2.Controls.Add(application.Content);
+            Controls.Add(split);
+            if (application.HasToolBar)
+            {
+                application.ToolBar.Dock = DockStyle.Top;
+                Controls.Add(application.ToolBar);
+            }
+            if (application.HasMenu)
+            {
+                Controls.Add(application.Menu);
+                MainMenuStrip = application.Menu;
+            }
+            if (application.HasStatusBar)
+                Controls.Add(application.StatusBar);
+        }
+
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            _application.OnMainFormShown();
+        }
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            _application.OnClose();
+            base.OnFormClosed(e);
+            _application.OnExit();
+        }
+    }
+}

@@ -1,0 +1,360 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using GdiDrawingControl;
+using RenviRen.Common;
+using RenviRen.Common.Controls;
+using RenviRen.Common.Documentation;
+using RenviRen.Common.ProjectViews;
+using RenviRen.Structure;
+using RenviRen.Tools;
+using Welnevan.AppFwExt.Workflow;
+using Welnevan.ImportExport;
+using Welnevan.ImportExport.Export;
+using Welnevan.Math;
+using Welnevan.LibraryManager;
+using Welnevan.Math.Geometry;
+using Welnevan.Math.LinearAlgebra;
+using Welnevan.ProductModeling.LegacyCMF;
+using Welnevan.VisualModeler3;
+using Welnevan.Serialization;
+using Welnevan.UIControls;
+using Welnevan.Utils;
+using Welnevan.VisualModeler3.SceneGraph;
+using Welnevan.Wireframe;
+
+namespace RenviRen.App
+{
+    /// <summary>
+    /// The RenviRen application: a structure of building blocks on a wireframe, shown in the 3-D
+    /// view beside the product library of the Content folder, with the blocks and documentation
+    /// phases; structures are saved to and opened from files, and the scene is exported through
+    /// the exporters of the import/export part.
+    /// </summary>
+    public class RenviRenApplication : ContentApplication
+    {
+        public const string FileExtension = ".renviren";
+
+        private MenuStrip _menu;
+        private StatusStrip _statusBar;
+        private ToolStripStatusLabel _statusLabel;
+        private ToolStrip _toolBar;
+        private RenviRenAccordion _accordion;
+        private ContentContainer _content;
+        private RenviRenPhases _phases;
+        private readonly ProjectViewCollection _projectViews = new ProjectViewCollection();
+
+        public RenviRenApplication() : base("RenviRen") { }
+
+        public XmlLibrary Library { get; private set; }
+
+        public VisualizationBase Visualization { get; private set; }
+
+        public VisualScene Scene { get { return Visualization.Scene; } }
+
+        public RenviRenViewContext ViewContext { get; private set; }
+
+        public RenviRen.Structure.Structure Structure { get; private set; }
+
+        public BuildingBlockManager BlockManager { get; private set; }
+
+        public DocumentData DocumentData { get; private set; }
+
+        public DocumentationPanel DocumentationPanel { get; private set; }
+
+        #region ContentApplication
+
+        public override Image Image { get { return Icon.ToBitmap(); } }
+        public override Icon Icon { get { return SystemIcons.Application; } }
+        public override Size MinimumSize { get { return new Size(800, 600); } }
+        public override string HandledExtension { get { return FileExtension; } }
+        public override string ApplicationIdentifier { get { return "RenviRen"; } }
+        public override string OpenExtensionFilter { get { return "RenviRen (*" + FileExtension + ")|*" + FileExtension; } }
+        public override string SaveExtensionFilter { get { return OpenExtensionFilter; } }
+        public override string Caption { get { return "RenviRen"; } }
+        public override string ApplicationAppDataName { get { return "RenviRen"; } }
+        public override Form AboutForm { get { return new Form { Text = Caption, Icon = Icon, StartPosition = FormStartPosition.CenterParent }; } }
+        public override MenuStrip Menu { get { return _menu; } }
+        public override StatusStrip StatusBar { get { return _statusBar; } }
+        public override ToolStripStatusLabel StatusLabel { get { return _statusLabel; } }
+        public override Control ToolBar { get { return _toolBar; } }
+        public override PhaseAccordion Accordion { get { return _accordion; } }
+        public override UserControl Content { get { return _content; } }
+        public override PhaseGroup RootPhaseGroup { get { return _phases; } }
+        public override ProjectViewCollection ProjectViews { get { return _projectViews; } }
+
+        public override ViewTypeNamePair[] ViewTypeNames
+        {
+            get
+            {
+                return new[]
+                {
+                    new ViewTypeNamePair("Wireframe", "Wireframe"),
+                    new ViewTypeNamePair("CoveringPlane", "Covering planes"),
+                };
+            }
+        }
+
+        #endregion
+
+        /// <summary>
+        /// The product library over the Content folder. Its interpreter starts by running Ruby,
+        /// which the Ruby stand-in refuses; the library of the 3-D models over the same folder is
+        /// then used, without the scripted products.
+        /// </summary>
+        protected virtual XmlLibrary CreateLibrary()
+        {
+            try
+            {
+                return new RenviRenDatabase().Library;
+            }
+            catch (Microsoft.Scripting.SyntaxErrorException e)
+            {
+                Log.Error(e, "The scripted product library is not available.");
+                var library = new XmlLibrary(ContentRootFolder);
+                library.RegisterVisualModelerManagers();
+                library.CloseRegistrations();
+                return library;
+            }
+        }
+
+        public override void Initialize()
+        {
+            base.Initialize();
+            // The control makes its renderer with its window, which the scene draws with.
+            GraphicsControl.CreateControl();
+            Library = CreateLibrary();
+            Visualization = new VisualizationBase(GraphicsControl, Library, FrameworkPreferences.GraphicsSettings);
+            OffscreenRenderer = Visualization.OffscreenRenderer;
+            ViewContext = new RenviRenViewContext(Scene);
+            _gdiControl = new GdiUserControl(_drawing);
+            _viewPalette.ViewsChanged += OnViewsChanged;
+            DocumentData = new DocumentData();
+
+            var workplane = new VisualWorkplane(new WorkPlane(Vect3.UnitX, Vect3.UnitY, Vect3.Zero,
+                new AABB2(new Vect2(-50000, -50000), new Vect2(50000, 50000))));
+            Scene.Add(workplane);
+            var libraryManager = new LibraryManagerUC(Library);
+            _content = new ContentContainer(libraryManager, GraphicsControl) { Dock = DockStyle.Fill };
+            SetStructure(new RenviRen.Structure.Structure(new RenviRenWireframeModel(ViewContext), ViewContext));
+            BlockManager = new BuildingBlockManager(Structure, Scene, GraphicsControl, workplane, ViewContext, CommandStack,
+                new DefaultWireframeResourceValidator(), libraryManager);
+
+            _phases = new RenviRenPhases();
+            _phases.Blocks.Entered += c => { _content.SwitchToModel(); GraphicsControl.UserTool = BlockManager.SelectionTool; };
+            DocumentationPanel = new DocumentationPanel(this);
+            _accordion = new RenviRenAccordion { Dock = DockStyle.Fill, CommandStack = CommandStack };
+            _accordion.Panels = new List<PhasePanel> { new BlockToolbar(BlockManager), DocumentationPanel };
+            _phases.Start();
+            _accordion.PhaseGroup = _phases;
+
+            CreateMenu();
+            _toolBar = new ToolStrip();
+            _toolBar.Items.Add("Undo", null, (s, e) => CommandStack.Undo());
+            _toolBar.Items.Add("Redo", null, (s, e) => CommandStack.Redo());
+            _statusLabel = new ToolStripStatusLabel();
+            _statusBar = new StatusStrip();
+            _statusBar.Items.Add(_statusLabel);
+        }
+
+        /// <summary>
+        /// Shows the structure: its elements get their views in the scene.
+        /// </summary>
+        private void SetStructure(RenviRen.Structure.Structure structure)
+        {
+            if (Structure != null)
+                Structure.DeactivateViews();
+            Structure = structure;
+            if (BlockManager != null)
+                BlockManager = new BuildingBlockManager(Structure, Scene, GraphicsControl, BlockManager.Workplane, ViewContext, CommandStack,
+                    BlockManager.ResourceValidator, BlockManager.LibraryManager);
+            UpdateScene();
+        }
+
+        public void UpdateScene()
+        {
+            Structure.UpdateViews();
+            Scene.CommitChanges();
+            GraphicsControl.Invalidate();
+        }
+
+        private void OnViewsChanged(IDictionary<string, bool> viewTypeNames)
+        {
+            foreach (var pair in viewTypeNames)
+            {
+                ulong viewType = pair.Key == "CoveringPlane" ? RenviRenViewTypes.CoveringPlane : RenviRenViewTypes.Wireframe;
+                Structure.SetVisibility(pair.Value, viewType);
+            }
+            UpdateScene();
+        }
+
+        protected override void OnCommandExecUnexec(Welnevan.Commands.CommandStack.StateChangeTrigger trigger, Welnevan.Commands.Command[] commands)
+        {
+            UpdateScene();
+        }
+
+        #region Files
+
+        public override bool OpenStructure(string filename)
+        {
+            var ctx = new DeserializationContext(filename, null);
+            RenviRenSerialization.Init(ctx.Profile);
+            var structure = ctx.Deserialize<RenviRen.Structure.Structure>();
+            structure.ViewContext = ViewContext;
+            CommandStack.Reset();
+            SetStructure(structure);
+            return base.OpenStructure(filename);
+        }
+
+        public override bool SaveStructure(string filename)
+        {
+            // The licence is checked by the base before anything is written.
+            bool saved = base.SaveStructure(filename);
+            SerializationContext ctx = RenviRenSerialization.CreateSerializationContext();
+            ctx.Serialize(Structure);
+            ctx.Save(filename, null);
+            return saved;
+        }
+
+        #endregion
+
+        #region Exports
+
+        /// <summary>
+        /// The visible scene, without the work plane.
+        /// </summary>
+        private IEnumerable<VisualNode> ExportedNodes
+        {
+            get { return Scene.Children.Where(n => !(n is VisualWorkplane)); }
+        }
+
+        public override bool ExportCollada(string filename)
+        {
+            return Export(() => new ColladaExporter(ExportedNodes, Scene.GetTextureCache(0)).WriteToFile(filename));
+        }
+
+        public override bool Export3DS(string filename)
+        {
+            return Export(() => new _3DSExporter(ExportedNodes, Scene.GetTextureCache(0)).WriteToFile(filename));
+        }
+
+        /// <summary>
+        /// Goes through the SketchUp SDK's native library, which only a Windows installation has.
+        /// </summary>
+        public override bool ExportSketchup(string filename)
+        {
+            return Export(() => new SketchupExporter(Scene, ExportedNodes).WriteToFile(filename));
+        }
+
+        /// <summary>
+        /// The IFC exporter of the tree (005) writes the 3-D framework's hydro wireframe, not a
+        /// RenviRen structure.
+        /// </summary>
+        public override bool ExportIFC(string filename)
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// The tree has no Amadeus exporter for a RenviRen structure.
+        /// </summary>
+        public override bool ExportAmadeus(string filename)
+        {
+            return false;
+        }
+
+        public override bool ExportExplodedAmadeus(string filename)
+        {
+            return false;
+        }
+
+        private static bool Export(Action export)
+        {
+            try
+            {
+                export();
+                return true;
+            }
+            catch (Exception e)
+            {
+                Log.Error(e, "Export failed!");
+                return false;
+            }
+        }
+
+        #endregion
+
+        #region Settings
+
+        /// <summary>
+        /// The settings of the structure's presentation: the graphics settings.
+        /// </summary>
+        public override void StructureSettings()
+        {
+            using (var form = new Welnevan.VisualModeler3.Utils.GraphicsSettingsForm(FrameworkPreferences.GraphicsSettings))
+            {
+                if (form.ShowDialog(MainForm) == DialogResult.OK)
+                    FrameworkPreferences.GraphicsSettings = form.GraphicsSettings;
+            }
+        }
+
+        public override void LanguageSettings()
+        {
+            var localization = FrameworkLocalization.Instance;
+            using (var form = new Form { Text = "Language", FormBorderStyle = FormBorderStyle.FixedDialog, StartPosition = FormStartPosition.CenterParent, ClientSize = new Size(220, 60) })
+            {
+                var languages = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(8, 8), Width = 120 };
+                languages.Items.AddRange(localization.LanguageNames.Cast<object>().ToArray());
+                languages.SelectedItem = localization.CurrentLanguageName;
+                var ok = new Button { Text = localization["Ok"], DialogResult = DialogResult.OK, Location = new Point(136, 7) };
+                form.Controls.AddRange(new Control[] { languages, ok });
+                form.AcceptButton = ok;
+                if (form.ShowDialog(MainForm) != DialogResult.OK || languages.SelectedItem == null)
+                    return;
+                localization.CurrentLanguage = localization.GetLanguageId((string)languages.SelectedItem);
+                FrameworkPreferences.Language = localization.CurrentLanguage;
+                OnCurrentLanguageChanged();
+            }
+        }
+
+        /// <summary>
+        /// No update service is known to the program.
+        /// </summary>
+        public override void CheckForUpdates()
+        {
+            MessageBox.Show(MainForm, "No update service is configured.", Caption);
+        }
+
+        #endregion
+
+        private void CreateMenu()
+        {
+            var localization = FrameworkLocalization.Instance;
+            _menu = new MenuStrip();
+            var file = new ToolStripMenuItem("File");
+            file.DropDownItems.Add("Open...", null, (s, e) => OpenStructure());
+            file.DropDownItems.Add("Save", null, (s, e) => SaveStructure());
+            file.DropDownItems.Add(localization["SaveAs"] + "...", null, (s, e) => SaveStructureAs());
+            var export = new ToolStripMenuItem("Export");
+            export.DropDownItems.Add(localization["Export3DSMenuItem"], null, (s, e) => Export3DS());
+            export.DropDownItems.Add(localization["ExportColladaMenuItem"], null, (s, e) => ExportCollada());
+            export.DropDownItems.Add(localization["ExportSketchupMenuItem"], null, (s, e) => ExportSketchup());
+            export.DropDownItems.Add(localization["ExportIFCMenuItem"], null, (s, e) => ExportIFC());
+            export.DropDownItems.Add(localization["ExportImageMenuItem"], null, (s, e) => ExportImage());
+            file.DropDownItems.Add(export);
+            file.DropDownItems.Add("Exit", null, (s, e) => MainForm.Close());
+            var edit = new ToolStripMenuItem("Edit");
+            edit.DropDownItems.Add("Undo", null, (s, e) => CommandStack.Undo());
+            edit.DropDownItems.Add("Redo", null, (s, e) => CommandStack.Redo());
+            var extras = new ToolStripMenuItem("Extras");
+            extras.DropDownItems.Add("Settings...", null, (s, e) => StructureSettings());
+            extras.DropDownItems.Add("Language...", null, (s, e) => LanguageSettings());
+            extras.DropDownItems.Add("Check for updates", null, (s, e) => CheckForUpdates());
+            extras.DropDownItems.Add("About", null, (s, e) => AboutForm.ShowDialog(MainForm));
+            _menu.Items.AddRange(new ToolStripItem[] { file, edit, extras });
+        }
+    }
+}

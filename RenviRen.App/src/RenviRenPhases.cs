@@ -1,0 +1,30 @@
+using Welnevan.AppFwExt.Workflow;
+
+namespace RenviRen.App
+{
+    /// <summary>
+    /// Placing the building blocks of the facade.
+    /// </summary>
+    public class Blocks : Phase { }
+
+    /// <summary>
+    /// The documentation of the facade, exported to PDF.
+    /// </summary>
+    public class Documentation : Phase { }
+
+    /// <summary>
+    /// The phases of RenviRen, in the order of the accordion.
+    /// </summary>
+    public class RenviRenPhases : PhaseGroup
+    {
+        public RenviRenPhases()
+        {
+            AddPhase(Blocks);
+            AddPhase(Documentation);
+        }
+
+        public Blocks Blocks { get; } = new Blocks();
+
+        public Documentation Documentation { get; } = new Documentation();
+    }
+}
