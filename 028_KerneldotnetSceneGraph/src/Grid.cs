@@ -3,7 +3,7 @@ namespace Kernel.dotnet.SceneGraph
     /// <summary>
     /// The grid under the model.
     /// </summary>
-    public class Grid : GraphElement
+    public class Grid : GraphElement, IGridReleasable
     {
         public unsafe Grid()
             : base(Module1.Grid_New())

@@ -7,7 +7,7 @@ namespace Kernel.dotnet.SceneGraph
     /// <summary>
     /// The native scene: its graph under Root, its camera, rendering and picking.
     /// </summary>
-    public class Scene : NativeObject
+    public class Scene : NativeObject, ISceneReleasable
     {
         private Camera _camera;
 

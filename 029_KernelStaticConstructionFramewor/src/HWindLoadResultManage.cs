@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using Kernel.StaticConstruction;
 using Presentation.Winforms.Translation;
-using RenviRen.Common;
 using RenviRen.Structure;
 
 namespace Kernel.StaticConstruction.FrameworkHelper

@@ -1047,6 +1047,14 @@ namespace Welnevan.Wireframe
         /// are projected onto the plane and its regions become faces. Only planes through edges
         /// added in the running operation are looked at, unless pAllEdges is set.
         /// </summary>
+        /// <summary>
+        /// Detects the faces in the group of the running operation (else the default group).
+        /// </summary>
+        public void DetectFaces(bool pAllEdges)
+        {
+            DetectFaces(CurrentGroup, pAllEdges);
+        }
+
         public void DetectFaces(WireframeGroup pGroup, bool pAllEdges = false)
         {
             ApproximateComparer apx = FaceDetectionApx;

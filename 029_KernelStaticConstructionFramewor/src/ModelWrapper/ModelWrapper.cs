@@ -4,7 +4,7 @@ namespace Kernel.StaticConstruction.FrameworkHelper.ModelWrapper
     /// Wraps a native window model pointer; it never allocates or frees it, so the native object
     /// must outlive this wrapper.
     /// </summary>
-    public class WindowModel : ShapeModel
+    public partial class WindowModel : ShapeModel
     {
         unsafe H_WindowModel* _nativeWindowModel;
 
@@ -36,7 +36,7 @@ namespace Kernel.StaticConstruction.FrameworkHelper.ModelWrapper
         }
     }
 
-    public class VerandaModel : ShapeModel
+    public class VerandaModel : SlopedPartOnFacadeModel
     {
         /// <summary>
         /// Held as a raw pointer, not owned; a null or freed pointer is only detected, if at all,
@@ -90,7 +90,7 @@ namespace Kernel.StaticConstruction.FrameworkHelper.ModelWrapper
         }
     }
 
-    public class TwoPanesModel : ShapeModel
+    public partial class TwoPanesModel : ShapeModel
     {
         unsafe H_TwoPanesModel* _nativeTwoPanesModel;
 
@@ -134,7 +134,7 @@ namespace Kernel.StaticConstruction.FrameworkHelper.ModelWrapper
         }
     }
 
-    public class SloppedFacadeModel : ShapeModel
+    public class SloppedFacadeModel : SlopedPartOnFacadeModel
     {
         /// <summary>
         /// Like the other wrappers, this stores the native pointer without taking ownership.

@@ -4,7 +4,6 @@ using System.Linq;
 using GlmSharp;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.Math.Geometry;
-using Welnevan.Geometry;
 using Welnevan.Wireframe;
 using Kernel.dotnet.SceneGraph;
 using Kernel.StaticConstruction.FrameworkHelper.ModelWrapper.View3D;
@@ -26,7 +25,7 @@ namespace Kernel.StaticConstruction.FrameworkHelper.ModelWrapper
     /// hands out IDs from one counter per kind. CommitChanges rebuilds connections and merges
     /// beams; UpdateHydroWireframeModel redraws the wireframe from the current lists.
     /// </summary>
-    public class Static3DFramework : IDisposable
+    public partial class Static3DFramework : IDisposable
     {
         private List<StaticSupport> _supports;
         private List<StaticViewSupportFixation> _supportFixations;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
-using Welnevan.Framework.Utils.Base;
 
 namespace Kernel.StaticConstruction.FrameworkHelper.ModelWrapper
 {
@@ -57,7 +56,7 @@ namespace Kernel.StaticConstruction.FrameworkHelper.ModelWrapper
                 {
                     // Pairs are built by index, so this relies on nxs yielding no more values than
                     // nxt did in the first pass.
-                    fxList.Add(new F_And_X_Pair(xList[count], *f));
+                    fxList.Add(new F_And_X_Pair(*f, xList[count]));
                     count++;
                 }
                 return fxList;

@@ -11,7 +11,7 @@ namespace Kernel.StaticConstruction.FrameworkHelper.ModelWrapper.View3D
     /// A beam runs from a begin node to an end node and is split into edges at every node lying on
     /// that line; supports, point loads and line loads belong to the beam itself.
     /// </summary>
-    public class StaticBeam
+    public partial class StaticBeam
     {
         private int _id;
 

@@ -1,0 +1,14 @@
+namespace Kernel.StaticConstruction.FrameworkHelper.ModelWrapper
+{
+    public partial class StaticBeamLoad
+    {
+        private unsafe void oox()
+        {
+            if (_nativeLoad != null)
+            {
+                NativeHeap.Free(_nativeLoad);
+                _nativeLoad = null;
+            }
+        }
+    }
+}
