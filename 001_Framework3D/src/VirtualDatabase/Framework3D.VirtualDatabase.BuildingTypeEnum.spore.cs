@@ -1,21 +1,10 @@
 using System.Windows;
-using System.Windows.Media.Media3D;
 using System.Xml.Serialization;
-using Framework3D.DataBase;
 using Framework3D.Geometry.Blocks;
-using Framework3D.VirtualDatabase.Serialize;
 using GlmSharp;
 using Welnevan.ParametricBlocks;
-using Welnevan.WireframeModel;
 using Kernel;
-using Kernel.dotnet.Dispatch;
 using Kernel.dotnet.SceneGraph;
-using Kernel.dotnet.SceneGraph.Decorators;
-using Microsoft.FSharp.Collections;
-using Core;
-using Microsoft.FSharp.Core;
-using Stag.Kernel;
-using Stag.Tools;
 using Mesh=Kernel.dotnet.SceneGraph.Mesh;
 
 
@@ -28,6 +17,27 @@ namespace Framework3D.VirtualDatabase {
 		Conservatory,
 		CurtainWall,
 		Pergola,
-		InfillGrid
+		InfillGrid,
+		Enum_Sash,
+		Window,
+		Door,
+		Showcase,
+		Slidings,
+		Wall,
+		Portico,
+		Gateway,
+		RecessedGable,
+		Dormer,
+		NavalArchitect,
+		FrameGlazing,
+		BuildingType_Volume,
+		SASH_SIDE,
+		BUILDING_TYPE_FASSADE_UND_PFOSTEN,
+		BUILDING_TYPE_FASSADE_UND_PFOSTEN_2,
+		// Other names the editor gives the types above, and no type.
+		Enum_Veranda = Conservatory, Veranda = Conservatory, BUILDING_TYPE_ROOF = Conservatory,
+		Curtainwall = CurtainWall, BUILDING_TYPE_CURTAINWALL = CurtainWall,
+		Enum_PergolaBlock = Pergola, Enum_Grid = InfillGrid,
+		Undefined = -1, NONE = Undefined
 	}
 }

@@ -1,21 +1,10 @@
 using System.Windows;
-using System.Windows.Media.Media3D;
 using System.Xml.Serialization;
-using Framework3D.DataBase;
 using Framework3D.Geometry.Blocks;
-using Framework3D.VirtualDatabase.Serialize;
 using GlmSharp;
 using Welnevan.ParametricBlocks;
-using Welnevan.WireframeModel;
 using Kernel;
-using Kernel.dotnet.Dispatch;
 using Kernel.dotnet.SceneGraph;
-using Kernel.dotnet.SceneGraph.Decorators;
-using Microsoft.FSharp.Collections;
-using Core;
-using Microsoft.FSharp.Core;
-using Stag.Kernel;
-using Stag.Tools;
 using Mesh=Kernel.dotnet.SceneGraph.Mesh;
 
 
@@ -25,6 +14,9 @@ namespace Framework3D.VirtualDatabase {
 	/// Undefined must be set to it.
 	/// </summary>
 	public enum CrossSectionDirectionEnum {
-		Undefined = -1, Vertical = 0, Horizontal = 1
+		Undefined = -1, Vertical = 0, Horizontal = 1,
+		// The section line across the screen's x (a horizontal cut) or up its z, and the same
+		// two as the kernel names them against the reference axis.
+		X = Horizontal, Z = Vertical, REFERENCE_AXIS_COINCIDES = Vertical, REFERENCE_AXIS_FLIPPED = Horizontal
 	}
 }
