@@ -55,6 +55,10 @@ namespace Kernel.StaticConstruction.FrameworkHelper
                     H_StaticSupport* native = (H_StaticSupport*)item;
                     StaticSupport support = new StaticSupport(native->ID);
                     support.Node = nodeList.Find(n => n.ID == native->NodeId);
+                    if (support.Node == null)
+                    {
+                        continue;
+                    }
                     support.ConnectedToBeam = beams.Find(b => b.ID == native->BeamId);
                     support.Type = native->DisplayType;
                     support.Rotation = new Vect3(native->RotationX, native->RotationY, native->RotationZ);
@@ -81,15 +85,12 @@ namespace Kernel.StaticConstruction.FrameworkHelper
             framework.LineLoads = new List<StaticLineLoad>();
             framework.PointLoads = new List<StaticPointLoad>();
             ShapeModel shapeModel = staticConstruction.ShapeModel;
-            if (shapeModel != null && shapeModel.ShapeType == ShapeType.Veranda)
+            if (shapeModel.ShapeType == ShapeType.Veranda)
             {
                 DisableDeflectionOnFixedVerandaBeam(framework.Beams);
             }
             framework.CalculateIDs();
-            if (shapeModel != null)
-            {
-                framework.GetFixationDef(shapeModel);
-            }
+            framework.GetFixationDef(shapeModel);
             framework.CommitChanges();
             if (statics != null)
             {

@@ -37,7 +37,8 @@ namespace Kernel.StaticConstruction.FrameworkHelper
 
         /// <summary>
         /// Builds the statics geometry of the construction's shape with the construction's
-        /// limits, hands it to the construction and loads it into the construction's framework.
+        /// limits (and the limits of single beams these add), hands it to the construction and
+        /// loads it into the construction's framework.
         /// </summary>
         public static unsafe void GenerateFramework(ModelWrapper.StaticConstruction staticConstruction)
         {
@@ -45,6 +46,7 @@ namespace Kernel.StaticConstruction.FrameworkHelper
             {
                 helper.limitChannelDisplacement = staticConstruction.LimitChannelDisplacements;
                 staticConstruction.Statics = helper.GenerateGeometry(staticConstruction.ShapeModel);
+                staticConstruction.LimitChannelDisplacements = helper.limitChannelDisplacement;
             }
             NativeToInternal3DFramework(staticConstruction);
         }

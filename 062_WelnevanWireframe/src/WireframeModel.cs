@@ -1066,12 +1066,6 @@ namespace Welnevan.Wireframe
         #region Face detection
 
         /// <summary>
-        /// Makes faces of the closed loops of coplanar visible edges in the group that no face
-        /// covers yet: for every plane spanned by two edges at a vertex, the group's edges in it
-        /// are projected onto the plane and its regions become faces. Only planes through edges
-        /// added in the running operation are looked at, unless pAllEdges is set.
-        /// </summary>
-        /// <summary>
         /// Detects the faces in the group of the running operation (else the default group).
         /// </summary>
         public void DetectFaces(bool pAllEdges)
@@ -1079,6 +1073,12 @@ namespace Welnevan.Wireframe
             DetectFaces(CurrentGroup, pAllEdges);
         }
 
+        /// <summary>
+        /// Makes faces of the closed loops of coplanar visible edges in the group that no face
+        /// covers yet: for every plane spanned by two edges at a vertex, the group's edges in it
+        /// are projected onto the plane and its regions become faces. Only planes through edges
+        /// added in the running operation are looked at, unless pAllEdges is set.
+        /// </summary>
         public void DetectFaces(WireframeGroup pGroup, bool pAllEdges = false)
         {
             ApproximateComparer apx = FaceDetectionApx;
@@ -1093,10 +1093,10 @@ namespace Welnevan.Wireframe
                     foreach (WireframeEdge other in vertex.EdgesVisible)
                     {
                         Vect3 normal = Vect3.Cross(seed.EndVertex.Coords - seed.StartVertex.Coords, other.EndVertex.Coords - other.StartVertex.Coords);
-                        if (other == seed || apx.IsZero(normal.Length / (seed.Length * other.Length)))
+                        if (other == seed || Apx.IsZero(normal.Length / (seed.Length * other.Length)))
                             continue;
                         var plane = new Plane3(vertex.Coords, Vect3.Normalize(normal));
-                        if (!planes.Any(p => apx.IsZero(Vect3.Cross(p.Normal, plane.Normal).Length) && p.ContainsPoint(vertex.Coords, ref apx)))
+                        if (!planes.Any(p => Apx.IsZero(Vect3.Cross(p.Normal, plane.Normal).Length) && p.ContainsPoint(vertex.Coords, ref apx)))
                             planes.Add(plane);
                     }
                 }

@@ -23,7 +23,15 @@ internal static unsafe class NativeHeap
         IntPtr p = Marshal.AllocHGlobal((IntPtr)(long)n);
         byte* b = (byte*)p;
         for (ulong i = 0; i < n; i++) b[i] = 0;
-        lock (Sync) Blocks[p] = n;
+        lock (Sync)
+        {
+            // A block freed without its object's destruction (a member) may come back at the same
+            // address: what was kept for the old object is not the new one's.
+            Blocks[p] = n;
+            Values.Remove(p);
+            Lists.Remove(p);
+            Members.Remove(p);
+        }
         return (void*)p;
     }
 

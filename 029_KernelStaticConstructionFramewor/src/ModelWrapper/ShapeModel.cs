@@ -1,16 +1,24 @@
 namespace Kernel.StaticConstruction.FrameworkHelper.ModelWrapper
 {
     /// <summary>
-    /// The shape a static construction is built from, over its native model. Each shape type has
-    /// its own subclass; FromNative picks it by the type the native model holds.
+    /// The shape a static construction is built from, over its native model. Each modelled shape
+    /// type has its own subclass; FromNative picks it by the type the native model holds, and
+    /// wraps a shape without a model of its own in this class.
     /// </summary>
-    public abstract class ShapeModel
+    public class ShapeModel
     {
         private readonly ShapeType _shapeType;
+        private readonly unsafe H_ShapeModel* _nativeShapeModel;
 
         protected ShapeModel(ShapeType shapeType)
         {
             _shapeType = shapeType;
+        }
+
+        internal unsafe ShapeModel(H_ShapeModel* nativeShapeModel)
+            : this(nativeShapeModel->Type)
+        {
+            _nativeShapeModel = nativeShapeModel;
         }
 
         public ShapeType ShapeType
@@ -18,10 +26,13 @@ namespace Kernel.StaticConstruction.FrameworkHelper.ModelWrapper
             get { return _shapeType; }
         }
 
-        internal abstract unsafe H_ShapeModel* GetShapeModel();
+        internal virtual unsafe H_ShapeModel* GetShapeModel()
+        {
+            return _nativeShapeModel;
+        }
 
         /// <summary>
-        /// The wrapper of the native model, or null for a shape that has no model.
+        /// The wrapper of the native model.
         /// </summary>
         internal static unsafe ShapeModel FromNative(H_ShapeModel* native)
         {
@@ -48,7 +59,7 @@ namespace Kernel.StaticConstruction.FrameworkHelper.ModelWrapper
                 case ShapeType.Beam:
                     return new BeamModel((H_BeamModel*)native);
                 default:
-                    return null;
+                    return new ShapeModel(native);
             }
         }
 

@@ -22,7 +22,7 @@ namespace Kernel.StaticConstruction.FrameworkHelper.ModelWrapper
         }
 
         /// <summary>
-        /// The model of the construction's shape; null for a shape that has none.
+        /// The model of the construction's shape.
         /// </summary>
         public unsafe ShapeModel ShapeModel
         {

@@ -33,10 +33,13 @@ namespace Velranex.Tests.StaticConstruction
             _pane.Transoms = 1;
         }
 
+        /// <summary>
+        /// The construction's block stays allocated: the kernel keeps what it holds beside the
+        /// construction by its address.
+        /// </summary>
         public void Dispose()
         {
             _construction.Dispose();
-            Marshal.FreeHGlobal((IntPtr)_native);
         }
 
         private static bool At(StaticNode node, double x, double y, double z)
