@@ -2,7 +2,6 @@ using Framework3D.VirtualDatabase;
 using Welnevan.Wireframe;
 using Kernel.dotnet;
 using Kernel.dotnet.Framework;
-using Kernel.dotnet.Wireframe;
 using Presentation.Winforms;
 using System.Collections.Generic;
 using System.ComponentModel;

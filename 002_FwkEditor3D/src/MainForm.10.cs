@@ -3,35 +3,15 @@ using System.Windows.Forms;
 
 using Welnevan.Math.LinearAlgebra;
 
-using Welnevan.Presentation.Graphic;
-using Welnevan.Presentation.Graphic.Devices;
-using Welnevan.Presentation.Controls;
-using Welnevan.Presentation.Tools.DockWindows;
-using Welnevan.Presentation.Undo;
-using Welnevan.Presentation.GraphicPanel;
-using Welnevan.Presentation.ColorSettings;
-using Welnevan.Presentation.TranslationSystem;
-using Welnevan.Presentation.Winforms.Tools;
-using Welnevan.Presentation.Winforms.Framework;
 using Welnevan.AppFwExt.ProjectFramework;
-using Welnevan.Presentation.Winforms.Framework.Tools;
 using DevComponents.DotNetBar;
 using NotificationMessage = Welnevan.Presentation.Notification.NotificationMessage;
-using Welnevan.Presentation.Notification;
-using Welnevan.Presentation.Notification.GUI.Winforms;
-using Welnevan.Kernel.Tools;
-using Welnevan.Math.Statistics;
 using Welnevan.Math.Geometry;
-using Welnevan.Presentation.Graphic.Scenegraph;
 using Presentation.Winforms.GraphicPanel;
 
 using Framework3D.VirtualDatabase;
 using Framework3D.Geometry;
-using Framework3D.Geometry.CoveringFaceDims;
-using Framework3D.StrucPosition;
-using Framework3D.CalculationData;
 using FwkEditor3D.FaceDivision;
-using Framework3D.FaceDivisionChanges;
 
 using Welnevan.Wireframe;
 using Welnevan.ParametricBlocks;
@@ -57,14 +37,6 @@ using FwkEditor3D.VisualObjects;
 using FwkEditor3D.Scripts;
 
 
-using Welnevan.Math.Statistics.Sorting;
-using Welnevan.Presentation.Winforms;
-using Welnevan.Presentation.Winforms.Framework.Printing;
-using Welnevan.Presentation.Graphic.Designs;
-using Framework3D.Wpf.XmlTools;
-using Welnevan.Wireframe.Connection;
-using Welnevan.Presentation.Tools;
-using Welnevan.Kernel.Persistency;
 
 
 namespace FwkEditor3D
@@ -130,10 +102,6 @@ namespace FwkEditor3D
 
         #region Nested Classes
 
-        /// <summary>
-        /// Carries a building block paired with an object parameter and its new double value.
-        /// </summary>
-        public delegate void UpdateHeightsDelegate(Tuple<BuildingBlock, Tuple<ObjectParameter, double>> parameter);
 
         #endregion
 

@@ -8,7 +8,6 @@ using System.Threading;
 using System.Globalization;
 
 using Kernel.dotnet.SceneGraph;
-using Kernel.dotnet.Graphics;
 using Kernel.dotnet.Framework;
 using RenviRen.Structure;
 

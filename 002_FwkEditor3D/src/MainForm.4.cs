@@ -22,9 +22,7 @@ using Presentation.Winforms.GraphicPanel;
 using GlmSharp;
 using DevComponents.DotNetBar;
 using Welnevan.Wireframe;
-using RenviRen.Structure.BuildingBlocks;
 using FwkEditor3D.FaceDivision;
-using Welnevan.AppFwExt.Tools;
 using Welnevan.AppFwExt.ProjectFramework;
 
 namespace FwkEditor3D

@@ -10,7 +10,6 @@ using Kernel.dotnet.SceneGraph;
 using Welnevan.MathF.LinearAlgebra;
 using Kernel.dotnet;
 
-using Kernel.SceneGraph;
 using Welnevan.AppFwExt.ProjectFramework;
 using Welnevan.Wireframe;
 
@@ -20,20 +19,16 @@ using FwkEditor3D.Tools;
 using FwkEditor3D.Forms;
 
 using Welnevan.Math.LinearAlgebra;
-using Welnevan.FrameworkCore.Dockable;
 using Framework3D;
-using Framework3D.SceneGraph;
 using Framework3D.VirtualDatabase;
 using Framework3D.Geometry;
 
-using AMADEUS.Serialization;
 using SceneGraph;
 using System.Linq;
 
 
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
-using Welnevan.FrameworkCore.Serialization;
 using Presentation.Winforms;
 using Presentation.Winforms.Translation;
 

@@ -10,18 +10,15 @@ using Kernel.dotnet;
 using Kernel.dotnet.SceneGraph;
 using Kernel.dotnet.SceneGraph.Picking;
 using Framework3D.VirtualDatabase;
-using Welnevan.AppFwExt.ProjectFramework.Command;
 using Framework3D.Geometry;
 using Presentation.Winforms.Translation;
 using Presentation.Winforms.Framework.Tools;
 using Welnevan.AppFwExt.ProjectFramework;
-using FwkEditor3D.Tools.ProjectCommands;
 using FwkEditor3D.FaceDivision;
 using Welnevan.Wireframe;
 using static FwkEditor3D.Tools.InfillEqualMenu;
 using Welnevan.Math.LinearAlgebra;
 using FwkEditor3D.Properties;
-using Presentation.Winforms.Framework.ProgramOption;
 
 namespace FwkEditor3D
 {

@@ -6,43 +6,27 @@ using System.Drawing;
 using System.Windows.Forms;
 using Kernel.dotnet.SceneGraph;
 using Kernel.dotnet;
-using Evnoro_core;
 
 using Framework3D.Geometry;
-using Framework3D.ModelObject;
-using Framework3D.GraphElement;
 using Framework3D.VirtualDatabase;
 using FwkEditor3D;
 
 using Welnevan.Wireframe;
 
-using Welnevan.Presentation.Winforms.Translation;
 using Welnevan.Math.LinearAlgebra;
-using FwkEditor3D.UserControls;
 using FwkEditor3D.VisualObjects;
-using Framework3D.SpecialDesign.Modeler.Primitives;
 using FwkEditor3D.Tools.Modeler;
 using FwkEditor3D.Tools;
 using Kernel.dotnet.Framework;
-using Welnevan.Wireframe.Internal;
-using Welnevan.Presentation.Winforms;
 using System.Threading;
 using FwkEditor3D.Forms;
 using EvnoroComponents;
 using System.Runtime.InteropServices;
-using Welnevan.Graphics;
-using Welnevan.Data;
-using Welnevan.Presentation.Winforms.GraphicPanel.RendererObjects;
-using Kernel.dotnet.ErrorCodes.Writing;
 
-using Welnevan.FrameworkCore.BackElements;
 
-using BackHydroFramework.Framework.Equilibrium;
 
-using FwkEditor3D.Modeler.UserControls;
 
 using Welnevan.AppFwExt.ProjectFramework;
-using Welnevan.Presentation.Winforms.ErrorWriting;
 
 
 
@@ -54,7 +38,6 @@ namespace FwkEditor3D
         public Welnevan.Math.LinearAlgebra.Vect3 polyInsertNormal = null;
         public List<Welnevan.Math.LinearAlgebra.Vect3> polyInsert = null;
 
-        private Framework3D.VirtualDatabase.Framework framework3D = new Framework3D.VirtualDatabase.Framework();
         public event TakeSnapEventHandler SaveView;
 
         public FwkEditor3D.Forms.EdgesForm TPFormEdge = null;

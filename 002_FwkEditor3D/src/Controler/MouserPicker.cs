@@ -5,8 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Welnevan.Wireframe;
 using Welnevan.AppFwExt.ProjectFramework;
-using FwkEditor3D.Commands;
-using FwkEditor3D.Commands.BasicCommands;
 using Kernel.dotnet.SceneGraph.Picking;
 
 namespace FwkEditor3D.Controler

@@ -1,5 +1,4 @@
 using Welnevan.AppFwExt.ProjectFramework;
-using Welnevan.GridManager.CalculatedObjects.Dimensions.Markers;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.Wireframe;
 using Kernel.dotnet.Framework;

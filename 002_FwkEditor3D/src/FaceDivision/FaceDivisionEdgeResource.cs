@@ -1,25 +1,11 @@
 using Welnevan.FrameworkCore;
-using Welnevan.FrameworkCore.Data;
-using Welnevan.FrameworkCore.Data.Xml;
-using Welnevan.FrameworkCore.Database;
-using Welnevan.Kernel.Framework.Data.ReferenceGraph;
-using Welnevan.Kernel.Persistency;
 
-using Welnevan.Presentation.Graphic;
-using Welnevan.Presentation.Tools.SelectSaveDialog;
-using Welnevan.Wireframe.Connection;
-using Welnevan.Presentation.Graphic.Scenegraph;
-using Welnevan.Presentation.Allocation;
 
-using Welnevan.Kernel.dotnet.SceneGraph;
-using Welnevan.Presentation.Tools;
 using Welnevan.AppFwExt.ProjectFramework;
 
 using Welnevan.GridManager.CalculatedObjects;
-using Welnevan.GridManager.FaceDivision;
 using Welnevan.GridManager.GridObjects;
 using Welnevan.GridManager;
-using Welnevan.Kernel.dotnet.Data;
 
 using Framework3D;
 using Framework3D.Geometry;
@@ -27,7 +13,6 @@ using Framework3D.VirtualDatabase;
 
 using Welnevan.Math;
 using Welnevan.Math.Geometry;
-using Welnevan.Presentation.Notification;
 
 namespace FwkEditor3D.FaceDivision
 {

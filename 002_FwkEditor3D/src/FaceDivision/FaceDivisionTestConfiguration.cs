@@ -1,4 +1,3 @@
-using Welnevan.Buildings.AssetSettings;
 using Welnevan.GridManager.CalculatedObjects.Dimensions;
 using Welnevan.GridManager.Configuration;
 using Welnevan.GridManager.GridObjects;

@@ -12,7 +12,6 @@ using Framework3D.Geometry;
 using Framework3D.AmadeusInterface;
 using Presentation.Winforms.Translation;
 using Presentation.Winforms;
-using Presentation.Winforms.Dialog;
 
 
 namespace FwkEditor3D.Forms
@@ -433,7 +432,7 @@ namespace FwkEditor3D.Forms
 
         private void cms_menu_Opening(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            MainForm.CheckContextMenuStrip(this, this.cms_menu);
+            MainForm.CheckContextMenuStrip(this, this.cms_menu, null);
 
             List<ListBoxItem> itemsSelected = new List<ListBoxItem>();
             foreach (ListBoxItem listboxItem in this.lb_edges.ListBoxItems)

@@ -4,9 +4,7 @@ using System.Windows.Forms;
 
 
 using Welnevan.ParametricBlocks;
-using MathF3D;
 using Framework3D;
-using FormLotus;
 using Framework3D.Geometry.Blocks;
 using Welnevan.AppFwExt.ProjectFramework;
 using Presentation.Winforms.Translation;

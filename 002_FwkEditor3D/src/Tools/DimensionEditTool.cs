@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Linq;
 using Framework3D;
-using Framework3D.Commands;
 using Framework3D.Geometry;
 using Framework3D.VirtualDatabase;
 using FwkEditor3D.Properties;
@@ -20,7 +19,6 @@ using RenviRen.Structure;
 using HMath = Welnevan.Math;
 using System.Windows.Forms;
 using FwkEditor3D.Forms.Dimensions;
-using Welnevan.Math.DelaunayTriangulation;
 using Framework3D.VirtualDatabase.Dimensions;
 
 namespace FwkEditor3D.Tools
@@ -115,7 +113,7 @@ namespace FwkEditor3D.Tools
         private byte[] getBitmapData(Bitmap bmp)
         {
             // Lock the bitmap's bits.
-            Rectangle rect = new Rectangle(0, 0, bmp.Width, bmp.Height);
+            System.Drawing.Rectangle rect = new System.Drawing.Rectangle(0, 0, bmp.Width, bmp.Height);
             BitmapData bmpData =
                 bmp.LockBits(rect, ImageLockMode.ReadWrite,
                 bmp.PixelFormat);
@@ -623,7 +621,7 @@ namespace FwkEditor3D.Tools
         /// <param name="dim"></param>
         /// <param name="mousePos"></param>
         /// <param name="parentRect"></param>
-        public void OnDimensionClicked(Dimension dim, Point mousePos, Rectangle parentRect)
+        public void OnDimensionClicked(Dimension dim, Point mousePos, System.Drawing.Rectangle parentRect)
         {
             // Fictive dimensions open no dialog.
             if (dim.IsFictive) return;

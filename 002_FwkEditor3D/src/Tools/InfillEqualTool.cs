@@ -1,6 +1,5 @@
 using FwkEditor3D.Forms.Dimensions;
 using Framework3D;
-using Framework3D.Data;
 using Framework3D.Geometry;
 using Framework3D.VirtualDatabase;
 using Framework3D.VirtualDatabase.LockDimensionInfo;

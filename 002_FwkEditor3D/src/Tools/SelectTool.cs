@@ -470,7 +470,7 @@ namespace FwkEditor3D.Tools
                             RubberBandEnd = new Point(RubberBandEnd.X + 1, RubberBandEnd.Y);
                         if (RubberBandStart.Y == RubberBandEnd.Y)
                             RubberBandEnd = new Point(RubberBandEnd.X, RubberBandEnd.Y + 1);
-                        Pyramid cast = Scene.Camera.Cast(RubberBandStart, RubberBandEnd);
+                        Kernel.dotnet.SceneGraph.Pyramid cast = Scene.Camera.Cast(RubberBandStart, RubberBandEnd);
                         intersected = Scene.Pick(cast, boxingMode);
                         intersected = intersected.FindAll(element => SelectionGroup.Elements.Contains(element.WireframeRef));
                         switch (phase)

@@ -2,7 +2,6 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
-using FwkEditor3D.Controller;
 using Kernel.dotnet.SceneGraph;
 using Framework3D;
 using FwkEditor3D.Tools;

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Linq;
 using Framework3D.Geometry;
 using Kernel.dotnet.Framework;
-using FwkEditor3D.Interfaces;
 using FwkEditor3D.Controler;
 using Framework3D.VirtualDatabase;
 using Welnevan.Math.Geometry;

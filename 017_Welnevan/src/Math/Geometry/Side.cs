@@ -10,5 +10,9 @@ namespace Welnevan.Math.Geometry
         /// </summary>
         Left = 1,
         Right = 2,
+        /// <summary>
+        /// The left side under the name 002's face division resources use.
+        /// </summary>
+        Positive = Left,
     }
 }
