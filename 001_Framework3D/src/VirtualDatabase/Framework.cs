@@ -2,10 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml;
-using Welnevan.AppFwExt.CAD.Graphics;
 using Welnevan.AppFwExt.ProjectFramework;
-using Welnevan.AppFwExt.TypeFramework.Dialogs.TypeEditorDlg;
-using Welnevan.Geometry;
 using Welnevan.Math.Geometry;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.ParametricBlocks;
@@ -16,14 +13,18 @@ using Kernel.dotnet;
 using Kernel.dotnet.Framework;
 using Kernel.dotnet.MemoryBuffer;
 using RenviRen.Structure;
-using RenviRen.Structure.BuildingBlocks;
+using static RenviRen.Structure.BuildingBlocks;
 using Framework3D.AmadeusInterface;
 using Framework3D.Export;
 using Framework3D.Geometry;
 using Framework3D.Geometry.Blocks;
 using Framework3D.Geometry.Numbering;
-using Framework3D.Serialization;
 using Framework3D.VirtualDatabase.Dimensions;
+using Framework3D.Tools.Serialization;
+using PB009 = Framework3D.Geometry.Blocks.PB009;
+using PB011 = Framework3D.Geometry.Blocks.PB011;
+using PB015 = Framework3D.Geometry.Blocks.PB015;
+using PB016 = Framework3D.Geometry.Blocks.PB016;
 
 namespace Framework3D.VirtualDatabase
 {
@@ -68,6 +69,15 @@ namespace Framework3D.VirtualDatabase
         /// SetWireframeDelegates must run last because it subscribes to events of the new wireframe
         /// and block collection.
         /// </summary>
+        /// <summary>
+        /// A framework not bound to a host framework yet: an empty structure and no types.
+        /// </summary>
+        public Framework()
+        {
+            structure = new RenviRen.Structure.Structure(new HydroWireframeModel(null, null));
+            SetWireframeDelegates();
+        }
+
         public Framework(FrameworkPtr acFramework)
         {
             cFramework = acFramework;
@@ -1481,8 +1491,8 @@ namespace Framework3D.VirtualDatabase
             }
         }
         /// <summary>
-        /// Reads an XML file and merges CG group elements into the root group; the resulting
-        /// structure is not assigned to this object, and exceptions are swallowed.
+        /// Reads an XML file, merges CG group elements into the root group and makes the result
+        /// this framework's structure; exceptions are swallowed.
         /// </summary>
         public void LoadWireframeFromFile(String fileName)
         {
@@ -1500,7 +1510,7 @@ namespace Framework3D.VirtualDatabase
                 Structure deserialisedStructure = deserializationContext.Deserialize<Structure>();
                 if (deserialisedStructure != null)
                 {
-                    if (!deserialisedStructure.Wireframe.CGGroup.IsEmpty)
+                    if (deserialisedStructure.Wireframe.CGGroup != null && !deserialisedStructure.Wireframe.CGGroup.IsEmpty)
                     {
                         foreach (WireframeElement elem in deserialisedStructure.Wireframe.CGGroup.Elements.ToList())
                         {
@@ -1508,6 +1518,8 @@ namespace Framework3D.VirtualDatabase
                         }
                         deserialisedStructure.Wireframe.RemoveGroup(deserialisedStructure.Wireframe.CGGroup);
                     }
+                    structure = deserialisedStructure;
+                    SetWireframeDelegates();
                 }
 
             }

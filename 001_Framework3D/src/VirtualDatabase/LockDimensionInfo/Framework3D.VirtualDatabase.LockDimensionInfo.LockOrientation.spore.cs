@@ -1,11 +1,10 @@
-using System.Windows.Media.Media3D;
-using Framework3D.VirtualDatabase.LockDimensionInfo.Dimensions;
 
 namespace Framework3D.VirtualDatabase.LockDimensionInfo {
 	public enum LockOrientation {
 		/// <summary>
 		/// The default value zero is Horizontal, not Undefined.
 		/// </summary>
-		Undefined = -1, Horizontal = 0, Vertical = 1
+		Undefined = -1, Horizontal = 0, Vertical = 1,
+		LANDSCAPE = Horizontal, PORTRAIT = Vertical
 	}
 }

@@ -10,6 +10,8 @@ namespace Welnevan.Math.Geometry
         /// </summary>
         Left = 1,
         Right = 2,
+        LeftSide = Left,
+        RightSide = Right,
         /// <summary>
         /// The left side under the name 002's face division resources use.
         /// </summary>
