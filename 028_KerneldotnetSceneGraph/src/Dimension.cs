@@ -62,18 +62,5 @@ namespace Kernel.dotnet.SceneGraph
         {
             set { Module1.Dimension_SetMaxSize((global::SceneGraph.GraphElement*)ToPointer(), value); }
         }
-
-        /// <summary>
-        /// Colours the dimension and its parts.
-        /// </summary>
-        public void RecursiveColor(vec3 color)
-        {
-            RecursiveColor(new vec4(color, 1f));
-        }
-
-        public unsafe void RecursiveColor(vec4 color)
-        {
-            Module1.Dimension_SetColor((global::SceneGraph.GraphElement*)ToPointer(), color);
-        }
     }
 }

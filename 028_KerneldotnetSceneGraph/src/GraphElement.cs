@@ -61,9 +61,39 @@ namespace Kernel.dotnet.SceneGraph
             return pointer == null;
         }
 
+        /// <summary>
+        /// Whether a ray pick can hit the node.
+        /// </summary>
+        public unsafe bool Pickable
+        {
+            get { return Module1.GraphElement_GetPickable(Native); }
+            set { Module1.GraphElement_SetPickable(Native, value); }
+        }
+
+        /// <summary>
+        /// The node's material; null gives it the default material back.
+        /// </summary>
         public unsafe void SetMaterial(Material material)
         {
+            material = material ?? new Material();
             Module1.GraphElement_SetMaterial(Native, material.Alpha, material.DiffuseColor, material.SpecularColor, material.Shininess);
+        }
+
+        /// <summary>
+        /// Colours the node and all its children.
+        /// </summary>
+        public void RecursiveColor(vec3 color)
+        {
+            RecursiveColor(new vec4(color, 1f));
+        }
+
+        public unsafe void RecursiveColor(vec4 color)
+        {
+            Module1.GraphElement_SetColor(Native, color);
+            foreach (GraphElement child in _children)
+            {
+                child.RecursiveColor(color);
+            }
         }
 
         public unsafe void SetPosition(vec3 position)

@@ -114,7 +114,7 @@ namespace Kernel.dotnet.SceneGraph
                 return;
             }
             float distance;
-            if (Module1.GraphElement_Intersect((global::SceneGraph.GraphElement*)element.ToPointer(), ray.Origin, ray.Direction, out distance))
+            if (element.Pickable && Module1.GraphElement_Intersect((global::SceneGraph.GraphElement*)element.ToPointer(), ray.Origin, ray.Direction, out distance))
             {
                 hits.Add(Tuple.Create(element, distance));
             }

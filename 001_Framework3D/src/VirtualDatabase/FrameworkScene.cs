@@ -398,53 +398,53 @@ namespace Framework3D.VirtualDatabase
         {
             // A changed element is removed and added again, so its labels and scene objects are
             // rebuilt from the current wireframe data and not patched.
-            foreach (var vertu in Scene_Updater.VertexChanged)
+            foreach (HydroWireframeVertex vertu in Scene_Updater.VertexChanged)
             {
                 HydroWireframeVertex vert = vertu;
                 RemoveGraphElement(vert);
                 AddGraphElement(vert);
             }
 
-            foreach (var edgeu in Scene_Updater.EdgeChanged)
+            foreach (HydroWireframeEdge edgeu in Scene_Updater.EdgeChanged)
             {
                 HydroWireframeEdge edge = edgeu;
                 RemoveGraphElement(edge);
                 AddGraphElement(edge);
             }
 
-            foreach (var faceu in Scene_Updater.FaceChanged)
+            foreach (HydroWireframeFace faceu in Scene_Updater.FaceChanged)
             {
                 HydroWireframeFace face = faceu;
                 RemoveGraphElement(face);
                 AddGraphElement(face);
             }
 
-            foreach (var vertu in Scene_Updater.VertexAdded)
+            foreach (HydroWireframeVertex vertu in Scene_Updater.VertexAdded)
             {
                 AddGraphElement(vertu);
             }
 
-            foreach (var edgeu in Scene_Updater.EdgeAdded)
+            foreach (HydroWireframeEdge edgeu in Scene_Updater.EdgeAdded)
             {
                 AddGraphElement(edgeu);
             }
 
-            foreach (var faceu in Scene_Updater.FaceAdded)
+            foreach (HydroWireframeFace faceu in Scene_Updater.FaceAdded)
             {
                 AddGraphElement(faceu);
             }
 
-            foreach (var vert in Scene_Updater.VertexRemoved)
+            foreach (HydroWireframeVertex vert in Scene_Updater.VertexRemoved)
             {
                 RemoveGraphElement(vert);
             }
 
-            foreach (var edge in Scene_Updater.EdgeRemoved)
+            foreach (HydroWireframeEdge edge in Scene_Updater.EdgeRemoved)
             {
                 RemoveGraphElement(edge);
             }
 
-            foreach (var face in Scene_Updater.FaceRemoved)
+            foreach (HydroWireframeFace face in Scene_Updater.FaceRemoved)
             {
                 RemoveGraphElement(face);
             }
@@ -617,8 +617,8 @@ namespace Framework3D.VirtualDatabase
                                     // building block views invalidated and updated.
                                     dim.IsLocked = !buttState;
                                     ((AsymmetricParametricBlock)dim.Object).SetLock(dim.Parameter, dim.IsLocked);
-                                    dim.Object.InvalidateViews(Presentation.Winforms.Framework.Tools.RenviRenViewTypes.BuildingBlock, true);
-                                    dim.Object.UpdateViews(Presentation.Winforms.Framework.Tools.RenviRenViewTypes.BuildingBlock, true);
+                                    dim.Object.InvalidateViews(RenviRen.Tools.RenviRenViewTypes.BuildingBlock, true);
+                                    dim.Object.UpdateViews(RenviRen.Tools.RenviRenViewTypes.BuildingBlock, true);
                                 }, dim.IsLocked);
                                 // Shifts the button by 1 along x and -1 along z in its local
                                 // frame, before the scale and billboard place it at the middle of

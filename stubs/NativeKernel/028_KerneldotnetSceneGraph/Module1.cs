@@ -11,6 +11,19 @@ internal unsafe partial class Module1
         return NativeHeap.New<SceneGraph.GraphElement>();
     }
 
+    internal static void Billboard_SetAlwaysUpward(SceneGraph.GraphElement* a0, bool a1)
+    {
+    }
+
+    internal static void Block_AddFace(SceneGraph.Mesh* a0, GlmSharp.vec2* a1, int a2, GlmSharp.mat4 a3)
+    {
+    }
+
+    internal static SceneGraph.Mesh* Block_New()
+    {
+        return NativeHeap.New<SceneGraph.Mesh>();
+    }
+
     internal static GlmSharp.vec3 Camera_CastDirection(SceneGraph.Camera* a0, int a1, int a2)
     {
         return default;
@@ -108,10 +121,6 @@ internal unsafe partial class Module1
         return NativeHeap.New<SceneGraph.GraphElement>();
     }
 
-    internal static void Dimension_SetColor(SceneGraph.GraphElement* a0, GlmSharp.vec4 a1)
-    {
-    }
-
     internal static void Dimension_SetMaxSize(SceneGraph.GraphElement* a0, float a1)
     {
     }
@@ -142,6 +151,11 @@ internal unsafe partial class Module1
     {
     }
 
+    internal static SceneGraph.Mesh* EndEdge_New()
+    {
+        return NativeHeap.New<SceneGraph.Mesh>();
+    }
+
     internal static void GraphElement_Delete(SceneGraph.GraphElement* a0)
     {
         NativeHeap.Free(a0);
@@ -152,9 +166,15 @@ internal unsafe partial class Module1
         return NativeHeap.Get<GlmSharp.mat4>(a0, "GraphElement_GetTransform");
     }
 
+    internal static bool GraphElement_GetPickable(SceneGraph.GraphElement* a0)
+    {
+        return NativeHeap.Get<bool?>(a0, "GraphElement_GetPickable") ?? true;
+    }
+
+    /// <summary>A native node is created visible.</summary>
     internal static bool GraphElement_GetVisible(SceneGraph.GraphElement* a0)
     {
-        return NativeHeap.Get<bool>(a0, "GraphElement_GetVisible");
+        return NativeHeap.Get<bool?>(a0, "GraphElement_GetVisible") ?? true;
     }
 
     internal static bool GraphElement_Intersect(SceneGraph.GraphElement* a0, GlmSharp.vec3 a1, GlmSharp.vec3 a2, out float a3)
@@ -172,8 +192,17 @@ internal unsafe partial class Module1
     {
     }
 
+    internal static void GraphElement_SetColor(SceneGraph.GraphElement* a0, GlmSharp.vec4 a1)
+    {
+    }
+
     internal static void GraphElement_SetMaterial(SceneGraph.GraphElement* a0, float a1, GlmSharp.vec3 a2, GlmSharp.vec3 a3, float a4)
     {
+    }
+
+    internal static void GraphElement_SetPickable(SceneGraph.GraphElement* a0, bool a1)
+    {
+        NativeHeap.Set(a0, "GraphElement_GetPickable", a1);
     }
 
     internal static void GraphElement_SetPosition(SceneGraph.GraphElement* a0, GlmSharp.vec3 a1)
@@ -308,6 +337,16 @@ internal unsafe partial class Module1
     {
     }
 
+    internal static GlmSharp.vec2 Label_BoundingRect(SceneGraph.Label* a0)
+    {
+        return default;
+    }
+
+    internal static SceneGraph.Label* Label_New(char* a0)
+    {
+        return NativeHeap.New<SceneGraph.Label>();
+    }
+
     internal static SceneGraph.Line* Line_New(GlmSharp.vec3 a0, GlmSharp.vec3 a1, GlmSharp.vec4 a2)
     {
         return NativeHeap.New<SceneGraph.Line>();
@@ -325,6 +364,11 @@ internal unsafe partial class Module1
     internal static SceneGraph.Pyramid* Pyramid_New(GlmSharp.vec2* a0, int a1, int a2)
     {
         return NativeHeap.New<SceneGraph.Pyramid>();
+    }
+
+    internal static SceneGraph.GraphElement* RelativeScale_New(float a0, float a1, float a2)
+    {
+        return NativeHeap.New<SceneGraph.GraphElement>();
     }
 
     internal static void Scene_Delete(SceneGraph.Scene* a0)

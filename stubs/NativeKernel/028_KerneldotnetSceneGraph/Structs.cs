@@ -17,6 +17,9 @@ namespace SceneGraph
     public struct Infill { }
 
     [NativeCppClass]
+    public struct Label { }
+
+    [NativeCppClass]
     public struct Line { }
 
     [NativeCppClass]
