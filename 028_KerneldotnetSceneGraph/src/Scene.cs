@@ -81,6 +81,14 @@ namespace Kernel.dotnet.SceneGraph
         }
 
         /// <summary>
+        /// Brings the bounding boxes of the whole graph up to date.
+        /// </summary>
+        public void updateBB()
+        {
+            _root.RecursiveUpdateBoundingBox();
+        }
+
+        /// <summary>
         /// Frees what the graph built for drawing.
         /// </summary>
         public void Postrender()

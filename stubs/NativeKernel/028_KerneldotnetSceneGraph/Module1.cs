@@ -230,7 +230,6 @@ internal unsafe partial class Module1
 
     internal static void Grid_Update(SceneGraph.GraphElement* a0, SceneGraph.GraphElement* a1)
     {
-        NativeHeap.Copy(a0, a1, sizeof(SceneGraph.GraphElement));
     }
 
     internal static void hhy(void* a0, HP_Blob* a1, HP_Blob* a2)
