@@ -81,6 +81,14 @@ namespace Kernel.dotnet.SceneGraph
         }
 
         /// <summary>
+        /// Brings the bounding boxes of the whole graph up to date.
+        /// </summary>
+        public void updateBB()
+        {
+            _root.RecursiveUpdateBoundingBox();
+        }
+
+        /// <summary>
         /// Frees what the graph built for drawing.
         /// </summary>
         public void Postrender()
@@ -114,7 +122,7 @@ namespace Kernel.dotnet.SceneGraph
                 return;
             }
             float distance;
-            if (Module1.GraphElement_Intersect((global::SceneGraph.GraphElement*)element.ToPointer(), ray.Origin, ray.Direction, out distance))
+            if (element.Pickable && Module1.GraphElement_Intersect((global::SceneGraph.GraphElement*)element.ToPointer(), ray.Origin, ray.Direction, out distance))
             {
                 hits.Add(Tuple.Create(element, distance));
             }
