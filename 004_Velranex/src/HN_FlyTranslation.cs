@@ -13,10 +13,14 @@ public class HN_FlyTranslation : Translation
 {
 	private string m_sLanguageText;
 
-	/// <summary>Makes this the interface that every dialog translates through.</summary>
+	/// <summary>
+	/// Makes this the interface that every dialog translates through, under both names the parts
+	/// read it by.
+	/// </summary>
 	public static void Init()
 	{
 		syrotecTranslationInterface = new HN_FlyTranslation();
+		amadeusTranslationInterface = syrotecTranslationInterface;
 	}
 
 	private static unsafe string Lookup(string languageText, int code, string defaultText)
