@@ -280,6 +280,16 @@ namespace Welnevan.ParametricBlocks {
         Parameter4 = EveHeight, EffectiveEaveHeightOfShape = EveHeight, Zone19 = EveHeight_Left, Zone20 = EveHeight_Right,
         RIDGE_HEIGHT = RidgeHeight, OP_RIDGE_HEIGHT = RidgeHeight, PB001_RidgeHeight = RidgeHeight, PB011_RidgeHeight = RidgeHeight,
         Parameter7 = RidgeHeight, EffectiveRidgeHeightOfShape = RidgeHeight, Zone21 = RidgeHeight,
+
+        /// <summary>
+        /// Horizontal overhang of the soffit (the asymmetric blocks refresh their parameters
+        /// before it is set)
+        /// </summary>
+        SofHorOverhang = 39,
+
+        // The names the RenviRen block tool bar uses.
+        ALPHA = Alpha,
+        NMBR_OF_SEGMENTS = SegmentsNo,
     }
     
     /// <summary>
@@ -482,5 +492,10 @@ namespace Welnevan.ParametricBlocks {
         /// Pergola.
         /// </summary>
         Pergola = 35,
+
+        /// <summary>
+        /// Ridge block (the block placement tool keeps one roof-like block per group).
+        /// </summary>
+        RIDGE_BLOCK = 36,
     }
 }

@@ -793,6 +793,15 @@ namespace Welnevan.Wireframe
                 Execute(new HideFaceCommand(pFace, pHide));
         }
 
+        /// <summary>
+        /// Hides every face that lies on the ground (the floors of blocks and templates).
+        /// </summary>
+        public void HideGroundFaces()
+        {
+            foreach (WireframeFace face in AllFaces.Where(f => f.LiesOnGround).ToList())
+                HideFace(face, true);
+        }
+
         public void ReverseFace(WireframeFace pFace)
         {
             Execute(new ReverseFaceCommand(pFace));
@@ -944,6 +953,14 @@ namespace Welnevan.Wireframe
             dst.PostOperation();
         }
 
+        /// <summary>
+        /// Copies the whole of another model into the destination group.
+        /// </summary>
+        public static void MergeIntoGroup(WireframeModel source, WireframeGroup dstGroup)
+        {
+            MergeGroup(source.RootGroup, dstGroup);
+        }
+
         public void MergeEdgesInCommonLine()
         {
             foreach (WireframeVertex vertex in CurrentGroup.Verts.ToList())
@@ -1049,6 +1066,14 @@ namespace Welnevan.Wireframe
         #region Face detection
 
         /// <summary>
+        /// Detects the faces in the group of the running operation (else the default group).
+        /// </summary>
+        public void DetectFaces(bool pAllEdges)
+        {
+            DetectFaces(CurrentGroup, pAllEdges);
+        }
+
+        /// <summary>
         /// Makes faces of the closed loops of coplanar visible edges in the group that no face
         /// covers yet: for every plane spanned by two edges at a vertex, the group's edges in it
         /// are projected onto the plane and its regions become faces. Only planes through edges
@@ -1068,10 +1093,10 @@ namespace Welnevan.Wireframe
                     foreach (WireframeEdge other in vertex.EdgesVisible)
                     {
                         Vect3 normal = Vect3.Cross(seed.EndVertex.Coords - seed.StartVertex.Coords, other.EndVertex.Coords - other.StartVertex.Coords);
-                        if (other == seed || apx.IsZero(normal.Length / (seed.Length * other.Length)))
+                        if (other == seed || Apx.IsZero(normal.Length / (seed.Length * other.Length)))
                             continue;
                         var plane = new Plane3(vertex.Coords, Vect3.Normalize(normal));
-                        if (!planes.Any(p => apx.IsZero(Vect3.Cross(p.Normal, plane.Normal).Length) && p.ContainsPoint(vertex.Coords, ref apx)))
+                        if (!planes.Any(p => Apx.IsZero(Vect3.Cross(p.Normal, plane.Normal).Length) && p.ContainsPoint(vertex.Coords, ref apx)))
                             planes.Add(plane);
                     }
                 }

@@ -1,3 +1,4 @@
+using Welnevan.Math;
 using Welnevan.Math.LinearAlgebra;
 using VisualDrawing;
 using VisualDrawing.Commands;
@@ -6,11 +7,9 @@ using VisualDrawing.Graphics;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using VisualDrawing.Actions;
 using Welnevan.AppFwExt;
 using Welnevan.Commands;
 using System.Drawing;
-using Wireframe.Elements.Factories;
 namespace RenviRen.Common.DrawingElements
 {
 	/// <summary>

@@ -43,7 +43,15 @@ namespace VisualDrawing.Elements
             MRIGHT = MiddleRight,
             BLEFT = BottomLeft,
             BCENTER = BottomCenter,
-            BRIGHT = BottomRight
+            BRIGHT = BottomRight,
+
+            // The name the print preview (044) uses.
+            middlecenter = MiddleCenter,
+
+            // The names the RenviRen documentation texts use; an unspecified alignment is the
+            // default one.
+            ALI_CENTER = MiddleCenter,
+            UNSPECIFIED = TopLeft
         }
 
         #endregion
