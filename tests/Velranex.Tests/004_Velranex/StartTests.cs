@@ -1,0 +1,184 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Windows.Forms;
+using DevComponents.DotNetBar;
+using HPermissionManagement.Base;
+using Xunit;
+
+namespace Velranex.Tests.VelranexPart
+{
+    public class StartTests
+    {
+        /// <summary>The text of a message box (Mono's own message box form keeps it in a field).</summary>
+        private static string MessageText(Form box)
+        {
+            FieldInfo text = box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+            return text == null ? box.Text : (string)text.GetValue(box);
+        }
+
+        /// <summary>
+        /// Runs the message loop until the steps are done: a message box that any step (or the
+        /// window's opening) shows is recorded and closed first, then the next step runs.
+        /// </summary>
+        private static List<string> RunSteps(Action start, Func<Form> window, params Action[] steps)
+        {
+            List<string> messages = new List<string>();
+            Exception failure = null;
+            int next = 0;
+            bool busy = false;
+            using (Timer timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                    if (box != null)
+                    {
+                        messages.Add(MessageText(box));
+                        box.Close();
+                        return;
+                    }
+                    Form shown = window();
+                    if (busy || shown == null || !shown.Visible)
+                    {
+                        return;
+                    }
+                    if (next >= steps.Length || failure != null)
+                    {
+                        timer.Stop();
+                        shown.Close();
+                        return;
+                    }
+                    // The step runs from the message queue, not inside this tick: a message box
+                    // it shows is then answered by the next ticks.
+                    busy = true;
+                    Action step = steps[next++];
+                    shown.BeginInvoke((Action)(() =>
+                    {
+                        try
+                        {
+                            step();
+                        }
+                        catch (Exception ex)
+                        {
+                            failure = ex;
+                        }
+                        busy = false;
+                    }));
+                };
+                timer.Start();
+                start();
+            }
+            if (failure != null)
+            {
+                ExceptionDispatchInfo.Capture(failure).Throw();
+            }
+            return messages;
+        }
+
+        /// <summary>Opens the main window as the start does once the licence check has passed.</summary>
+        private static List<string> RunMainWindow(params Action<Dlg_WF_Main>[] steps)
+        {
+            Program.Initialize();
+            Dlg_WF_Main window = Program.CreateMainWindow();
+            return RunSteps(() => Application.Run(window), () => window, steps.Select(step => (Action)(() => step(window))).ToArray());
+        }
+
+        private static ButtonItem FindItem(Dlg_WF_Main window, string name)
+        {
+            RibbonControl ribbon = (RibbonControl)window.Controls.Find("_RB_Control", true).Single();
+            IEnumerable<BaseItem> items = ribbon.Controls.OfType<RibbonPanel>().SelectMany(p => p.Controls.OfType<RibbonBar>()).SelectMany(b => b.Items.Cast<BaseItem>());
+            Stack<BaseItem> open = new Stack<BaseItem>(items);
+            while (open.Count > 0)
+            {
+                BaseItem item = open.Pop();
+                if (item.Name == name)
+                {
+                    return (ButtonItem)item;
+                }
+                foreach (BaseItem sub in item.SubItems)
+                {
+                    open.Push(sub);
+                }
+            }
+            return null;
+        }
+
+        [Fact]
+        public void WithoutALicenceTheStartEndsAtTheLicenceCheck()
+        {
+            List<Form> seen = new List<Form>();
+            string state = null;
+            bool shouldExit = false;
+            Form check = null;
+            RunSteps(Program.Main,
+                () => check = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is Dlg_WF_CheckLicense),
+                () =>
+                {
+                    seen.AddRange(Application.OpenForms.Cast<Form>());
+                    state = check.Controls.Find("lState", true).Single().Text;
+                    shouldExit = ((Dlg_WF_CheckLicense)check).ShouldExitProgram();
+                    ((Button)check.Controls.Find("btn_Exit", true).Single()).PerformClick();
+                });
+
+            Assert.Equal(new[] { typeof(Dlg_WF_CheckLicense) }, seen.Select(f => f.GetType()));
+            Assert.Equal("__The license is not activated", state);
+            Assert.True(shouldExit);
+            Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f is Dlg_WF_Main);
+        }
+
+        [Fact]
+        public void TheMainWindowOpensWithItsRibbonAndAnEmptyTreeAndSaysNoPermanentDataIsLoaded()
+        {
+            string[] tabs = null;
+            int treeNodes = -1;
+            List<string> messages = RunMainWindow(window =>
+            {
+                RibbonControl ribbon = (RibbonControl)window.Controls.Find("_RB_Control", true).Single();
+                tabs = ribbon.Items.OfType<RibbonTabItem>().Select(t => t.Name).ToArray();
+                treeNodes = ((TreeView)window.Controls.Find("TrwGroup", true).Single()).Nodes.Count;
+            });
+
+            Assert.Contains("_RB_Tab_Job", tabs);
+            Assert.Contains("_RB_Tab_PermanentData", tabs);
+            Assert.Equal(0, treeNodes);
+            Assert.Equal(new[] { "__No permanent data is loaded." }, messages);
+        }
+
+        [Fact]
+        public void TheRibbonsRefreshButtonRebuildsTheTree()
+        {
+            // The rebuild finds no permanent data either, and says so again.
+            List<string> messages = RunMainWindow(window => FindItem(window, "MI_RefreshBrowser_RB").RaiseClick());
+
+            Assert.Equal(2, messages.Count(m => m == "__No permanent data is loaded."));
+        }
+
+        [Fact]
+        public void ARibbonButtonTheRoleDeniesIsDisabledWhenTheWindowOpens()
+        {
+            HPermissionRepository.Default.Store(new HPermission
+            {
+                MenuItemPermissions = new List<HMenuItemPermission> { new HMenuItemPermission("MI_RefreshBrowser_RB", "Refresh") },
+            });
+            try
+            {
+                bool denied = true, other = false;
+                RunMainWindow(window =>
+                {
+                    denied = FindItem(window, "MI_RefreshBrowser_RB").Enabled;
+                    other = FindItem(window, "MI_CheckPermanentData").Enabled;
+                });
+
+                Assert.False(denied);
+                Assert.True(other);
+            }
+            finally
+            {
+                HPermissionRepository.Default.Store(new HPermission());
+            }
+        }
+    }
+}
