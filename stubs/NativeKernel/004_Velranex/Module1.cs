@@ -630,4 +630,27 @@ internal static unsafe partial class Module1
     internal static bool FormLanguageText_EditReport(HP_FormLanguageText* languageText) => false;
 
     #endregion
+
+    #region Drawings and calculation items
+
+    /// <summary>Brings the drawing up to date: the kernel's drawing holds nothing to update here.</summary>
+    internal static void Drawing_Update(H_Drawing* drawing)
+    {
+    }
+
+    /// <summary>Paints the drawing into the device context: the kernel's renderer is not here, nothing is drawn.</summary>
+    internal static void Drawing_Paint(H_Drawing* drawing, H_CsysOn3D* csys, IntPtr hdc, int width, int height)
+    {
+    }
+
+    /// <summary>The calculation variable of a calculation item (its id string).</summary>
+    internal static H_String* mkr(H_CalculationItem* item) => NativeHeap.Member<H_String>(item, "variable");
+
+    /// <summary>The characters of a native string.</summary>
+    internal static sbyte* mks(H_String* text) => kch(text);
+
+    /// <summary>The number of decimals of a calculation item.</summary>
+    internal static int* mkn(H_CalculationItem* item) => NativeHeap.Member<int>(item, "digits");
+
+    #endregion
 }

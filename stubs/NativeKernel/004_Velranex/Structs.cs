@@ -578,3 +578,6 @@ public struct H_ExcelHeaderList { }
 
 [NativeCppClass]
 public struct CDlgWait { }
+
+[NativeCppClass]
+public struct H_CsysOn3D { }
