@@ -970,7 +970,7 @@ internal partial class Module1
         {
             return (HN_Job)null;
         }
-        return selectedNode.TypeObject == VELRANEX_pt_type.CPT_cjob ? selectedNode.ItemData : Module1.GetJobItemFromNode(selectedNode.Parent);
+        return selectedNode.TypeObject == VELRANEX_pt_type.CPT_cjob ? (HN_Job)selectedNode.ItemData : Module1.GetJobItemFromNode(selectedNode.Parent);
     }
 
     /// <summary>

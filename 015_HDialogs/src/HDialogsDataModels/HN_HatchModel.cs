@@ -4,7 +4,7 @@ namespace HDialogsDataModels
     /// A hatch pattern being defined in the hatch editor: its database id, description and
     /// pattern.
     /// </summary>
-    public class HN_HatchModel : HN_NotifyModel
+    public class HN_HatchModel : HN_NotifyModel, IHN_HatchModel
     {
         private string _description = "";
         private string _pattern = "";

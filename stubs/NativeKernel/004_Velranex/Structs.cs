@@ -581,3 +581,11 @@ public struct CDlgWait { }
 
 [NativeCppClass]
 public struct H_CsysOn3D { }
+
+/// <summary>The parts list's configuration of the output grids; the code copies and releases it as 72 bytes.</summary>
+[StructLayout(LayoutKind.Sequential, Size = 72)]
+[NativeCppClass]
+public struct H_PartsListInDGConfiguration { }
+
+[NativeCppClass]
+public struct H_PartsListTypeConfiguration { }

@@ -145,6 +145,8 @@ namespace Velranex.Tests.VelranexPart
             Assert.Contains("_RB_Tab_PermanentData", tabs);
             Assert.Equal(0, treeNodes);
             Assert.Equal(new[] { "__No permanent data is loaded." }, messages);
+            // The start made the program the 3-D framework's interface to the construction engine.
+            Assert.IsType<HN_InheritedInterfCom>(Framework3D.AmadeusInterface.InterfClass.amadeusInterface);
         }
 
         [Fact]
