@@ -589,3 +589,21 @@ public struct H_PartsListInDGConfiguration { }
 
 [NativeCppClass]
 public struct H_PartsListTypeConfiguration { }
+
+/// <summary>The language a default set of settings is written in.</summary>
+internal enum language_type
+{
+    deutsch
+}
+
+/// <summary>The statics settings of the program.</summary>
+[NativeCppClass]
+public struct H_StaticsGlobalConfig { }
+
+/// <summary>The statics settings per country, with the country chosen.</summary>
+[NativeCppClass]
+public struct H_StaticsConfigList { }
+
+/// <summary>One country of the statics settings.</summary>
+[NativeCppClass]
+public struct H_StaticsConfigItem { }
