@@ -11,6 +11,8 @@ public class HN_GroupList : HN_List
 		return (HN_Group)base.Search(sCode);
 	}
 
+	public new HN_Group this[int index] => (HN_Group)fList[index];
+
 	public HN_Group op_Subscript(int index)
 	{
 		return (HN_Group)fList[index];

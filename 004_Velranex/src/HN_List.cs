@@ -40,6 +40,12 @@ public class HN_List : HN_Object
 		fList.RemoveAt(index);
 	}
 
+	/// <summary>Takes the object out of the list; it is not disposed.</summary>
+	public void Remove(HN_EditedObject item)
+	{
+		fList.Remove(item);
+	}
+
 	/// <summary>The first object with this code, or null.</summary>
 	public virtual HN_EditedObject Search(string sCode)
 	{

@@ -11,6 +11,12 @@ using Velranex;
 /// </summary>
 public partial class HN_Manager
 {
+	/// <summary>A native wide string as text; null gives an empty text.</summary>
+	public static unsafe string Char_To_String(char* text)
+	{
+		return text == null ? "" : new string(text);
+	}
+
 	/// <summary>Set while the spreading question is not to be asked again.</summary>
 	private bool qep;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using H_CalcTypes;
-using H_List;
 using System.Collections;
 using System.Security.Permissions;
 using System.Runtime.CompilerServices;
@@ -9,7 +8,7 @@ using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 using H_OrderNewWin32;
 
-public class HN_OrderArticleList : HN_List
+public partial class HN_OrderArticleList : HN_List
 {
     // Fields
     private HN_Order m_pCurrentOrder;

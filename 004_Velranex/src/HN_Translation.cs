@@ -17,8 +17,12 @@ public class HN_Translation : HN_Object
 
 	public string LanguageText => m_sLanguageText;
 
-	/// <summary>Name of the language text group of the order split criteria.</summary>
-	public static string fn_SplitOrderCriteria => "WF_SPLITOR";
+	/// <summary>The texts of the order split criteria (group "WF_SPLITOR").</summary>
+	public enum fn_SplitOrderCriteria
+	{
+		BTN_DELETE_CURRENT_CRITERIA = 1,
+		BTN_ADD_NEW_CRITERIA = 2,
+	}
 
 	#region Texts
 

@@ -3,7 +3,6 @@ namespace Deltawall_Packages { }
 namespace ERP_Services { }
 namespace FrameworkHelper { }
 namespace H_CalcTypes { }
-namespace H_List { }
 namespace H_OrderNewWin32 { }
 namespace HColorSettingLib.Dxf { }
 namespace HColorSettingLib.Generator.Dxf { }
@@ -27,3 +26,4 @@ namespace Utilities { }
 namespace VELRANEX_cli.ReportGenerator { }
 namespace velranexPma { }
 namespace Welnevan.FrameworkCore { }
+namespace HPerm { }

@@ -4,10 +4,10 @@ using System.Windows.Forms;
 namespace EvnoroComponents
 {
     /// <summary>
-    /// A FlowLayoutPanel that keeps its scroll position when a child gets the focus, instead of
-    /// scrolling that child into view.
+    /// A layout panel of rows and columns (its callers place their parts in cells) that keeps its
+    /// scroll position when a child gets the focus, instead of scrolling that child into view.
     /// </summary>
-    public class VelranexFlowLayoutPanelNoAutoScroll : FlowLayoutPanel
+    public class VelranexFlowLayoutPanelNoAutoScroll : TableLayoutPanel
     {
         protected override Point ScrollToControl(Control activeControl)
         {

@@ -78,6 +78,9 @@ namespace Velranex
             }
         }
 
+        /// <summary>The number of lines of the text; 0 when it is empty.</summary>
+        public int LinesNumber => rtbText.TextLength == 0 ? 0 : rtbText.Lines.Length;
+
         public string GetRemark()
         {
             return rtbText.Rtf;

@@ -607,3 +607,61 @@ public struct H_StaticsConfigList { }
 /// <summary>One country of the statics settings.</summary>
 [NativeCppClass]
 public struct H_StaticsConfigItem { }
+
+/// <summary>An order of the kernel, with its article lists.</summary>
+[NativeCppClass]
+public struct H_OrderNew { }
+
+/// <summary>An article of an order; the kinds below share its start.</summary>
+[NativeCppClass]
+public struct H_OrderArticle { }
+
+[NativeCppClass]
+public struct H_OrderLengthArticle { }
+
+[NativeCppClass]
+public struct H_OrderPieceArticle { }
+
+[NativeCppClass]
+public struct H_OrderFixedGlazing { }
+
+[NativeCppClass]
+public struct H_OrderVulcanizedFrame { }
+
+/// <summary>The specific articles of an order.</summary>
+[NativeCppClass]
+public struct H_SpecificArticle { }
+
+/// <summary>The criteria an order is split by, and one set of them.</summary>
+[NativeCppClass]
+public unsafe struct H_SplitOrderCriteria
+{
+    /// <summary>The kind of data the criteria split (the index of its type).</summary>
+    public int GetTypeIndex()
+    {
+        fixed (H_SplitOrderCriteria* self = &this)
+        {
+            return NativeHeap.Get<int>(self, "TypeIndex");
+        }
+    }
+}
+
+[NativeCppClass]
+public struct H_SplitOrderCriteriaItemSet { }
+
+/// <summary>What the result of an order article is.</summary>
+public enum H_ResultType
+{
+    C_RESULTTYPE_NONE = 0,
+    C_RESULTTYPE_SURFACEFINISH = 1,
+}
+
+/// <summary>The shape of a fixed glazing.</summary>
+public enum GEOM_SHAPE_TYPE_T
+{
+    GEOM_SHAPE_TYPE_UNKNOWN = 0,
+    GEOM_SHAPE_TYPE_RECTANGLE = 1,
+    GEOM_SHAPE_TYPE_TRIANGLE = 2,
+    GEOM_SHAPE_TYPE_TRAPEZE = 3,
+    GEOM_SHAPE_TYPE_IRREGULAR = 4,
+}

@@ -182,5 +182,17 @@ namespace Velranex.Tests.VelranexPart
                 HPermissionRepository.Default.Store(new HPermission());
             }
         }
+
+        [Fact]
+        public void ThePermissionEditorListsTheProgramsOwnDialogs()
+        {
+            List<string> names = null;
+            RunMainWindow(window => names = HApplicationDialogRepository.Default.GetAll().Select(d => d.Name).ToList());
+
+            Assert.Contains("Static Global Config", names);
+            Assert.Contains("Role", names);
+            Assert.Contains("Order", names);
+            Assert.Contains("Job", names);
+        }
     }
 }
