@@ -624,11 +624,14 @@ namespace VisualDrawing
         /// <param name="pRsc">Visual resource to use.</param>
         /// <returns>A new symbol visual element.</returns>
         /// <summary>
-        /// Creates a new symbol with no parent, transform or resource of its own.
+        /// Creates a new symbol with no parent or transform, and a resource of its own with a
+        /// black pen (its elements draw with their own resources).
         /// </summary>
         public VisualSymbol GetVisualSymbol(Guid pLayerId, int pDrawingPriority)
         {
-            return this.GetVisualSymbol(pLayerId, pDrawingPriority, null, Matrix3x3.Identity, null);
+            VisualGraphicsResource rsc = this.GetGraphicsResource();
+            rsc.SetPen(new VisualPen(new Vect4(0, 0, 0, 1)));
+            return this.GetVisualSymbol(pLayerId, pDrawingPriority, null, Matrix3x3.Identity, rsc);
         }
 
         public VisualSymbol GetVisualSymbol(Guid pId, Guid pLayerId, int pDrawingPriority, VisualGraphicsResource pRsc)

@@ -508,7 +508,7 @@ namespace RenviRen.Common.Documentation
 			pNameHeight = pScale * pNameHeight;
 			pValueHeight = pScale * pValueHeight;
 			// this visual symbol contains all visual elements of a head field
-			var ret = _drawing.Factory.GetVisualSymbol(_headerLayerId, HeaderPriority, null, Matrix3x3.Identity, null);
+			var ret = _drawing.Factory.GetVisualSymbol(_headerLayerId, HeaderPriority, null, Matrix3x3.Identity, DrawingResourceLibrary.DocumentationLineResource(_drawing));
 			// create visual text containing field name and value
 			var nameText = _drawing.Factory.GetVisualText(_headerLayerId, HeaderPriority, ret, Matrix3x3.Identity, GetTextRsc8(_drawing),
 				pName, Vect2.Zero, pScale, VisualText.Align.Center, _gdiControl.Device);

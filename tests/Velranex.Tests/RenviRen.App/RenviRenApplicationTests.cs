@@ -6,6 +6,7 @@ using ICSharpCode.SharpZipLib.Zip;
 using RenviRen.App;
 using RenviRen.Common;
 using Velranex.Tests.ParametricBlocksTests;
+using Welnevan.AppFwExt.Workflow;
 using Welnevan.ParametricBlocks;
 using Xunit;
 
@@ -82,6 +83,56 @@ namespace Velranex.Tests.RenviRenApp
                 if (data[i] == 0x10 && data[i + 1] == 0x41 && BitConverter.ToInt32(data, i + 2) == 8 + BitConverter.ToUInt16(data, i + 6) * 12)
                     count += BitConverter.ToUInt16(data, i + 6);
             return count;
+        }
+
+        [Fact]
+        public void TheDocumentationPanelWritesAPdf()
+        {
+            // The page header takes the logo from the Content folder beside the running program,
+            // here the test runner; it is put there for the test.
+            string icons = Path.Combine(System.Windows.Forms.Application.StartupPath, "Content", "RenviRenIcons");
+            bool madeIcons = !Directory.Exists(icons);
+            Directory.CreateDirectory(icons);
+            string logo = Path.Combine(icons, "zalderex_logo.png");
+            File.Copy(Path.Combine(Path.GetDirectoryName(typeof(RenviRenApplication).Assembly.Location), "Content", "RenviRenIcons", "zalderex_logo.png"), logo, true);
+            try
+            {
+                WriteDocumentation();
+            }
+            finally
+            {
+                File.Delete(logo);
+                if (madeIcons)
+                    Directory.Delete(Path.GetDirectoryName(icons), true);
+            }
+        }
+
+        private void WriteDocumentation()
+        {
+            using (var shown = new ShownRenviRen())
+            {
+                shown.PlaceBlock();
+                var phases = (RenviRenPhases)shown.App.RootPhaseGroup;
+                shown.App.CommandStack.Execute(new SequentialTransitCommand(phases.Documentation, false));
+                string pdf = Path.Combine(_dir, "facade.pdf");
+
+                // After writing, the panel opens the PDF with the desktop's viewer; there is none
+                // here, so it shows its message box, which is closed.
+                var closer = new System.Windows.Forms.Timer { Interval = 100 };
+                closer.Tick += (s, e) =>
+                {
+                    foreach (var form in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.Modal).ToList())
+                        form.Close();
+                };
+                closer.Start();
+                shown.App.DocumentationPanel.Export(pdf);
+                closer.Stop();
+
+                string text = Encoding.ASCII.GetString(File.ReadAllBytes(pdf));
+                Assert.StartsWith("%PDF", text);
+                // The drawing page is one image filling the page's frame.
+                Assert.Contains("/Subtype/Image", text);
+            }
         }
 
         private class ProtectedRenviRen : RenviRenApplication

@@ -149,7 +149,7 @@ namespace RenviRen.Common.Documentation.PdfExport
             foreach (var element in elements)
                 element.Draw(target);
 
-            string file = AppData.Local.NewTemporal(DocumentData.TempImageDir, ".png");
+            string file = AppData.Local.NewTemporal(DocumentData.TempImageDir, "png");
             target.Bitmap.Save(file, ImageFormat.Png);
             target.Bitmap.Dispose();
 
