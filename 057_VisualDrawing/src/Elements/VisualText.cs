@@ -45,6 +45,9 @@ namespace VisualDrawing.Elements
             BCENTER = BottomCenter,
             BRIGHT = BottomRight,
 
+            // The name the print preview (044) uses.
+            middlecenter = MiddleCenter,
+
             // The names the RenviRen documentation texts use; an unspecified alignment is the
             // default one.
             ALI_CENTER = MiddleCenter,
