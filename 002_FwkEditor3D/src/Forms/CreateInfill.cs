@@ -8,6 +8,7 @@ using FwkEditor3D;
 using Presentation.Winforms.Translation;
 using Presentation.Winforms.GraphicPanel;
 using System.Windows.Forms;
+using Label = System.Windows.Forms.Label;
 
 namespace FwkEditor3D.Forms
 {
