@@ -124,6 +124,26 @@ namespace RenviRen.Tools
 			Configuration = configuration;
 			_resourceValidator = resourceValidator;
 			ShowToolTips = true;
+			ApplicationCommandStack.CommandStackStateChanged += HandleApplicationCommandStackStateChanged;
+		}
+
+		/// <summary>
+		/// The wireframe group each save of divisions was applied to.
+		/// </summary>
+		private readonly Dictionary<Command, WireframeGroup> _savedGroups = new Dictionary<Command, WireframeGroup>();
+
+		private void HandleApplicationCommandStackStateChanged(CommandStack commandStack, CommandStack.StateChangeTrigger trigger, Command[] commands)
+		{
+			if (trigger == CommandStack.StateChangeTrigger.Reset)
+				_savedGroups.Clear();
+			if (trigger != CommandStack.StateChangeTrigger.Redo)
+				return;
+			foreach (var command in commands)
+			{
+				WireframeGroup group;
+				if (_savedGroups.TryGetValue(command, out group))
+					_resourceValidator.Validate(group);
+			}
 		}
 
 		public IEnumerable<CoveringPlane> SelectedCoveringPlanes
@@ -388,7 +408,10 @@ namespace RenviRen.Tools
 				var wbs = _selectedCoveringPlanes.First().Group;
 
 				// The save runs on the application command stack, so it can be undone there as one
-				// step; the resources of the affected group are validated afterwards.
+				// step; the resources of the affected group are validated afterwards, and again
+				// whenever the save is redone, since the command restores only the resources it
+				// preserved.
+				_savedGroups[command] = wbs;
 				ApplicationCommandStack.Execute(command);
 				_resourceValidator.Validate(wbs);
 

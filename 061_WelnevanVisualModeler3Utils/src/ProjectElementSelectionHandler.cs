@@ -142,7 +142,7 @@ namespace Welnevan.VisualModeler3.Utils
          var pe = ViewManager.GetProjectElement(selectedNode);
          return ModifySelection(pe, out clearPreviousSelection)
             .Select(pe2 => pe2.Views.Last(view => (_viewFilter & view.TypeUL) == view.TypeUL))
-            .Select(view => ((View3D)view).VisualObject);
+            .Select(view => ((IView3D)view).VisualObject);
       }
 
       protected virtual IEnumerable<ProjectElement> ModifySelection(ProjectElement selectedElement, out bool clearPreviousSelection)

@@ -10,8 +10,10 @@ using RenviRen.Common.Controls;
 using RenviRen.Common.Documentation;
 using RenviRen.Common.ProjectViews;
 using RenviRen.Structure;
+using RenviRen.Structure.GridManager;
 using RenviRen.Tools;
 using Welnevan.AppFwExt.Workflow;
+using Welnevan.GridManager.ViewManagement;
 using Welnevan.ImportExport;
 using Welnevan.ImportExport.Export;
 using Welnevan.Math;
@@ -64,6 +66,13 @@ namespace RenviRen.App
         public DocumentData DocumentData { get; private set; }
 
         public DocumentationPanel DocumentationPanel { get; private set; }
+
+        /// <summary>
+        /// Divides the covering planes of the structure in the divisions phase.
+        /// </summary>
+        public ExtendedDivisionManager DivisionManager { get; private set; }
+
+        private DivisionEditor _divisionEditor;
 
         #region ContentApplication
 
@@ -145,9 +154,10 @@ namespace RenviRen.App
 
             _phases = new RenviRenPhases();
             _phases.Blocks.Entered += c => { _content.SwitchToModel(); GraphicsControl.UserTool = BlockManager.SelectionTool; };
+            var divisionsPanel = CreateDivisions();
             DocumentationPanel = new DocumentationPanel(this);
             _accordion = new RenviRenAccordion { Dock = DockStyle.Fill, CommandStack = CommandStack };
-            _accordion.Panels = new List<PhasePanel> { new BlockToolbar(BlockManager), DocumentationPanel };
+            _accordion.Panels = new List<PhasePanel> { new BlockToolbar(BlockManager), divisionsPanel, DocumentationPanel };
             _phases.Start();
             _accordion.PhaseGroup = _phases;
 
@@ -160,11 +170,84 @@ namespace RenviRen.App
             _statusBar.Items.Add(_statusLabel);
         }
 
+        #region Divisions
+
+        /// <summary>
+        /// The division manager over the 3-D and 2-D controls, with the plainest division resources,
+        /// and the panel of its phase: covering planes are picked in the 3-D view, then divided in
+        /// the 2-D view of the division editor.
+        /// </summary>
+        private DivisionsPanel CreateDivisions()
+        {
+            var watcher = new DivisionResourceWatcher(ViewContext);
+            var configuration = new ExtendedGridManagerConfiguration(ViewConfiguration.Default, watcher, 0);
+            DivisionManager = new ExtendedDivisionManager(CommandStack, Scene, ViewContext, new DivisionResourceValidator(watcher.ResourcePrototypes), configuration)
+            {
+                GraphicsControl = GraphicsControl,
+                GdiControl = _gdiControl,
+            };
+            _divisionEditor = new DivisionEditor(DivisionManager) { Dock = DockStyle.Fill };
+            DivisionManager.StateChanging += OnDivisionStateChanging;
+            DivisionManager.StateChanged += OnDivisionStateChanged;
+            _phases.Divisions.Entered += c => EnterDivisions();
+            _phases.Divisions.Left += c => LeaveDivisions();
+            return new DivisionsPanel(this, DivisionManager);
+        }
+
+        /// <summary>
+        /// The covering planes are shown so that they can be picked.
+        /// </summary>
+        private void EnterDivisions()
+        {
+            _content.SwitchToModel();
+            Structure.SetVisibility(true, RenviRenViewTypes.CoveringPlane);
+            UpdateScene();
+            DivisionManager.Enter(Structure);
+        }
+
+        /// <summary>
+        /// Divisions being defined are dropped.
+        /// </summary>
+        private void LeaveDivisions()
+        {
+            if (DivisionManager.CurrentState == ExtendedDivisionManager.State.ComplexDivisionDefinition)
+                DivisionManager.EndComplexDivisionDefinition(false);
+            if (DivisionManager.CurrentState == ExtendedDivisionManager.State.SelectingCP)
+                DivisionManager.Leave();
+            Structure.SetVisibility(false, RenviRenViewTypes.CoveringPlane);
+            UpdateScene();
+        }
+
+        /// <summary>
+        /// The manager is asked to prepare the 2-D definition as it begins, with the 2-D control
+        /// shown in the division editor.
+        /// </summary>
+        private void OnDivisionStateChanging(ExtendedDivisionManager manager, ExtendedDivisionManager.StateTransitionType transition)
+        {
+            if (transition != ExtendedDivisionManager.StateTransitionType.BeginComplexDefinition)
+                return;
+            _divisionEditor.Host(_gdiControl);
+            _content.SwitchToContentPanel(_divisionEditor);
+            manager.InitComplexDivisionDefinition();
+        }
+
+        private void OnDivisionStateChanged(ExtendedDivisionManager manager, ExtendedDivisionManager.StateTransitionType transition)
+        {
+            if (transition == ExtendedDivisionManager.StateTransitionType.SaveComplexDefinition
+                || transition == ExtendedDivisionManager.StateTransitionType.CancelComplexDefinition)
+                _content.SwitchToModel();
+        }
+
+        #endregion
+
         /// <summary>
         /// Shows the structure: its elements get their views in the scene.
         /// </summary>
         private void SetStructure(RenviRen.Structure.Structure structure)
         {
+            bool dividing = DivisionManager != null && DivisionManager.CurrentState != ExtendedDivisionManager.State.Inactive;
+            if (dividing)
+                LeaveDivisions();
             if (Structure != null)
                 Structure.DeactivateViews();
             Structure = structure;
@@ -172,6 +255,8 @@ namespace RenviRen.App
                 BlockManager = new BuildingBlockManager(Structure, Scene, GraphicsControl, BlockManager.Workplane, ViewContext, CommandStack,
                     BlockManager.ResourceValidator, BlockManager.LibraryManager);
             UpdateScene();
+            if (dividing)
+                EnterDivisions();
         }
 
         public void UpdateScene()
@@ -201,6 +286,7 @@ namespace RenviRen.App
         public override bool OpenStructure(string filename)
         {
             var ctx = new DeserializationContext(filename, null);
+            RegisterSerializedTypes();
             RenviRenSerialization.Init(ctx.Profile);
             var structure = ctx.Deserialize<RenviRen.Structure.Structure>();
             structure.ViewContext = ViewContext;
@@ -213,10 +299,19 @@ namespace RenviRen.App
         {
             // The licence is checked by the base before anything is written.
             bool saved = base.SaveStructure(filename);
+            RegisterSerializedTypes();
             SerializationContext ctx = RenviRenSerialization.CreateSerializationContext();
             ctx.Serialize(Structure);
             ctx.Save(filename, null);
             return saved;
+        }
+
+        /// <summary>
+        /// The structure's types, and the application's own: the resources of the divisions.
+        /// </summary>
+        private static void RegisterSerializedTypes()
+        {
+            SerializationProfile.EnsureComponentRegistered<DivisionResource>();
         }
 
         #endregion

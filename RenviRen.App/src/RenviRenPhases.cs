@@ -8,6 +8,11 @@ namespace RenviRen.App
     public class Blocks : Phase { }
 
     /// <summary>
+    /// Dividing the covering planes of the facade into panes with bars.
+    /// </summary>
+    public class Divisions : Phase { }
+
+    /// <summary>
     /// The documentation of the facade, exported to PDF.
     /// </summary>
     public class Documentation : Phase { }
@@ -20,10 +25,13 @@ namespace RenviRen.App
         public RenviRenPhases()
         {
             AddPhase(Blocks);
+            AddPhase(Divisions);
             AddPhase(Documentation);
         }
 
         public Blocks Blocks { get; } = new Blocks();
+
+        public Divisions Divisions { get; } = new Divisions();
 
         public Documentation Documentation { get; } = new Documentation();
     }

@@ -258,6 +258,8 @@ namespace Welnevan.Serialization
 
         /// <summary>
         /// In case of custom serializable metadata is needed. Otherwise assembly will be loaded on demand.
+        /// The assembly's types are also made known by their simplified names when the name map
+        /// was built before the assembly was loaded.
         /// </summary>
         /// <param name="assembly"></param>
         public static void EnsureComponentRegistered(Assembly assembly)
@@ -265,6 +267,13 @@ namespace Welnevan.Serialization
             lock (_staticSyncRoot)
             {
                 ComponentSerializationMedatada.EnsureComponentRegistered(assembly);
+                if (mSimplifiedTypeNames2Types != null)
+                    foreach (Type type in assembly.GetTypes())
+                    {
+                        string stn = XmlSerializer.SimplifiedTypeName(type);
+                        if (!mSimplifiedTypeNames2Types.ContainsKey(stn))
+                            mSimplifiedTypeNames2Types[stn] = type;
+                    }
             }
         }
 

@@ -114,7 +114,6 @@ namespace RenviRen.Tools.GridManager
         {
             RenviRenGridObjectFactory factory = new RenviRenGridObjectFactory(viewConfiguratorFactory, false, profiledConfig != null);
             CPEditingGridPolygonGroup cgpg = new CPEditingGridPolygonGroup(factory, unfolding);
-            cgpg.AutoCalculateExtendedModel = profiledConfig != null;
             cgpg.AutoCalculateInfills = profiledConfig != null;
             if(profiledConfig!=null)
             {
@@ -134,6 +133,9 @@ namespace RenviRen.Tools.GridManager
                 var cpd = new CPData(coveringPlane, cgpg, unfolding, keepExistingEdges, vertexResourceLookup);
                 cgpg._cpData.Add(cpd);
             }
+            // Turned on once every contour is whole: a grid polygon registers its contour segments
+            // one by one, and the extended model cannot be built over a half-made contour.
+            cgpg.AutoCalculateExtendedModel = profiledConfig != null;
           
             // Wrap everything into a command -> fill
             // grid structure with info from wireframe

@@ -1,7 +1,12 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using RenviRen.App;
 using RenviRen.Common;
+using Welnevan.MathF.LinearAlgebra;
+using Welnevan.VisualModeler3.Presentation;
 
 namespace Velranex.Tests.RenviRenApp
 {
@@ -30,6 +35,44 @@ namespace Velranex.Tests.RenviRenApp
         public void PlaceBlock(string id = "PB001")
         {
             App.BlockManager.PlaceBuildingBlock(id);
+        }
+
+        /// <summary>
+        /// Points the 3-D view's camera and renders once, which sets the viewport picking uses.
+        /// </summary>
+        public void LookAt(Vect3F target, Vect3F eye)
+        {
+            var camera = (PerspectiveCamera)App.GraphicsControl.Renderer.Camera;
+            camera.LookAtPoint = target;
+            camera.EyeLocation = eye;
+            App.GraphicsControl.Renderer.Render();
+        }
+
+        /// <summary>
+        /// A left click on the 3-D view's surface at the pixel where a world point shows.
+        /// </summary>
+        public void Click(Vect3F point)
+        {
+            var pixel = App.GraphicsControl.Renderer.ProjectToViewport(point);
+            Raise(App.GraphicsControl.ImplementingControl.AsControl(), pixel.x, pixel.y, MouseButtons.Left, "OnMouseDown", "OnMouseUp");
+        }
+
+        /// <summary>
+        /// Raises a control's own mouse events (OnMouseMove, OnMouseDown, ...) in turn at a pixel.
+        /// </summary>
+        public static void Raise(Control control, double x, double y, MouseButtons button, params string[] events)
+        {
+            var args = new MouseEventArgs(button, 1, (int)Math.Round(x), (int)Math.Round(y), 0);
+            foreach (var name in events)
+                typeof(Control).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { args });
+        }
+
+        /// <summary>
+        /// The control of the main window with that name.
+        /// </summary>
+        public T Find<T>(string name) where T : Control
+        {
+            return (T)Form.Controls.Find(name, true).Single();
         }
 
         public void Dispose()

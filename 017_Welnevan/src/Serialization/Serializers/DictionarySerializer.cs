@@ -11,7 +11,8 @@ namespace Welnevan.Serialization.Serializers
 {
     /// <summary>
     /// Dictionaries as "item" elements with a "key" and a "value", each written like a field;
-    /// with [WeakCollection] the keys, the values or both are stored as references.
+    /// with [WeakCollection] the keys, the values or both are stored as references (values and
+    /// strings excepted).
     /// </summary>
     internal class DictionarySerializer : CollectionSerializerBase
     {
@@ -30,9 +31,18 @@ namespace Welnevan.Serialization.Serializers
             return (ICollection)Activator.CreateInstance(pConcreteType, true);
         }
 
-        private static NodeType PartType(NodeType weakness, NodeType weakBit)
+        /// <summary>
+        /// A weak key or value is stored as a reference, unless it is a value or a string: these
+        /// have no identity to refer to and are written in place.
+        /// </summary>
+        private static NodeType PartType(NodeType weakness, NodeType weakBit, object part)
         {
-            return (weakness & weakBit) != 0 ? NodeType.Ref : NodeType.Child;
+            return (weakness & weakBit) != 0 && !HasNoIdentity(part?.GetType()) ? NodeType.Ref : NodeType.Child;
+        }
+
+        private static bool HasNoIdentity(Type type)
+        {
+            return type != null && (type.IsValueType || type == typeof(string));
         }
 
         protected override void SerializeElements(SerializationContext ctx, XmlElement node, NodeType weakness, Type definedElementType, IEnumerable collection)
@@ -41,8 +51,8 @@ namespace Welnevan.Serialization.Serializers
             foreach (DictionaryEntry entry in (IDictionary)collection)
             {
                 var item = ctx.Document.CreateElement(SpecialNames.Element);
-                DefaultSerializer.SerializeMember(ctx, item, SpecialNames.Key, entry.Key, arguments[0], PartType(weakness, NodeType.WeakKeys));
-                DefaultSerializer.SerializeMember(ctx, item, SpecialNames.Value, entry.Value, arguments[1], PartType(weakness, NodeType.WeakValues));
+                DefaultSerializer.SerializeMember(ctx, item, SpecialNames.Key, entry.Key, arguments[0], PartType(weakness, NodeType.WeakKeys, entry.Key));
+                DefaultSerializer.SerializeMember(ctx, item, SpecialNames.Value, entry.Value, arguments[1], PartType(weakness, NodeType.WeakValues, entry.Value));
                 node.AppendChild(item);
             }
         }
@@ -52,8 +62,8 @@ namespace Welnevan.Serialization.Serializers
             if (FieldSerializationInfoAttribute.IsChildlessNodetype(nodeType))
                 return NoObjects;
             var dictionary = (IDictionary)obj;
-            return dictionary.Keys.Cast<object>().Select(k => new Tuple<object, NodeType>(k, PartType(nodeType, NodeType.WeakKeys)))
-                .Concat(dictionary.Values.Cast<object>().Select(v => new Tuple<object, NodeType>(v, PartType(nodeType, NodeType.WeakValues))))
+            return dictionary.Keys.Cast<object>().Select(k => new Tuple<object, NodeType>(k, PartType(nodeType, NodeType.WeakKeys, k)))
+                .Concat(dictionary.Values.Cast<object>().Select(v => new Tuple<object, NodeType>(v, PartType(nodeType, NodeType.WeakValues, v))))
                 .Where(t => t.Item1 != null)
                 .ToArray();
         }
@@ -70,7 +80,7 @@ namespace Welnevan.Serialization.Serializers
                 object value;
                 if (ctx.Profile.TryGetGlobalObject(attribute.Value, out value))
                     return new FakeWeakCollectionItem(value);
-                if (weak || !ctx.Profile.GetSerializer(declaredType).SerializesToAttribute)
+                if ((weak && !HasNoIdentity(declaredType)) || !ctx.Profile.GetSerializer(declaredType).SerializesToAttribute)
                     return new ObjectReference(new Guid(attribute.Value));
                 return new FakeWeakCollectionItem(ctx.Profile.GetSerializer(declaredType).Deserialize(attribute, ctx, declaredType));
             }

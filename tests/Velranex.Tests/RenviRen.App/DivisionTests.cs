@@ -1,0 +1,92 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using RenviRen.App;
+using RenviRen.Tools;
+using Velranex.Tests.ParametricBlocksTests;
+using Welnevan.AppFwExt.Workflow;
+using Welnevan.Math.LinearAlgebra;
+using Welnevan.MathF.LinearAlgebra;
+using Welnevan.Wireframe;
+using Xunit;
+using Orientation = Welnevan.Math.Geometry.Orientation;
+
+namespace Velranex.Tests.RenviRenApp
+{
+    public class DivisionTests : BlockModelTests
+    {
+        /// <summary>
+        /// The block's front: the plane at y = -3000, from x = -2000 to 2000 and z = 0 to 2200.
+        /// </summary>
+        private static CoveringPlane Front(ShownRenviRen shown)
+        {
+            return shown.App.Structure.StructureGroups.Single().CoveringPlanes
+                .Single(cp => cp.IsVertical && cp.BoundingBox.Min.y == -3000 && cp.BoundingBox.Max.y == -3000);
+        }
+
+        [Fact]
+        public void ACoveringPlaneDividedByOneVerticalBarHasTwoPanes()
+        {
+            using (var shown = new ShownRenviRen())
+            {
+                shown.PlaceBlock();
+                var phases = (RenviRenPhases)shown.App.RootPhaseGroup;
+                shown.App.CommandStack.Execute(new SequentialTransitCommand(phases.Divisions, false));
+                var manager = shown.App.DivisionManager;
+                Assert.Single(Front(shown).Faces);
+
+                // The front is picked in the 3-D view, and its division is begun from the panel.
+                shown.LookAt(new Vect3F(0, -3000, 1100), new Vect3F(0, -12000, 1100));
+                shown.Click(new Vect3F(0, -3000, 1100));
+                Assert.Equal(new[] { Front(shown) }, manager.SelectedCoveringPlanes);
+                shown.Find<Button>("btnComplexDefinition").PerformClick();
+                Assert.Equal(ExtendedDivisionManager.State.ComplexDivisionDefinition, manager.CurrentState);
+
+                // The unfolded front, 4000 by 2200, gets a vertical bar through its middle.
+                var box = manager.GridPolygonGroup.Polygons.Single().ContourPolygon.BoundingBox;
+                Assert.Equal(4000, box.Max.x - box.Min.x, 6);
+                manager.SetSegmentPlacementTool(Orientation.Vertical, true);
+                Vect2 middle = manager.GdiControl.Device.TransformToDevice.HomogeneTransform((box.Min + box.Max) / 2);
+                // The control passes a move to the tools before it records the position, so the
+                // cursor is moved onto the point twice.
+                ShownRenviRen.Raise(manager.GdiControl, middle.x, middle.y, MouseButtons.None, "OnMouseMove", "OnMouseMove");
+                ShownRenviRen.Raise(manager.GdiControl, middle.x, middle.y, MouseButtons.Left, "OnMouseDown", "OnMouseUp");
+                manager.EndComplexDivisionDefinition(true);
+
+                // Two panes of about 2000 each (the click lands on a whole pixel, some mm from the
+                // middle), glazed, parted by a bar of the first profile.
+                var panes = Front(shown).Faces.Select(f => f.BoundingBox).OrderBy(b => b.Min.x).ToArray();
+                Assert.Equal(2, panes.Length);
+                Assert.Equal(-2000, panes[0].Min.x, 6);
+                Assert.Equal(2000, panes[1].Max.x, 6);
+                Assert.Equal(panes[0].Max.x, panes[1].Min.x, 6);
+                Assert.InRange(panes[0].Max.x, -20, 20);
+                Assert.All(Front(shown).Faces, f => Assert.Equal("Glass", f.ValidResource.ToString()));
+                Assert.Contains(shown.App.Structure.StructureGroups.Single().Edges,
+                    e => e.BoundingBox.Min.x == panes[0].Max.x && e.BoundingBox.Max.x == panes[0].Max.x
+                        && e.ValidResource.ToString() == "Mullion 50");
+
+                // Undone on the application's stack, the front is whole again; redone, divided.
+                shown.App.CommandStack.Undo();
+                Assert.Single(Front(shown).Faces);
+                shown.App.CommandStack.Redo();
+                Assert.Equal(2, Front(shown).Faces.Count);
+
+                // The divided structure is saved and opened again with its panes.
+                string file = Path.Combine(Path.GetTempPath(), "divided-" + Guid.NewGuid().ToString("N") + RenviRenApplication.FileExtension);
+                try
+                {
+                    Assert.True(shown.App.SaveStructure(file));
+                    Assert.True(shown.App.OpenStructure(file));
+                    Assert.Equal(2, Front(shown).Faces.Count);
+                    Assert.All(Front(shown).Faces, f => Assert.Equal("Glass", f.ValidResource.ToString()));
+                }
+                finally
+                {
+                    File.Delete(file);
+                }
+            }
+        }
+    }
+}
