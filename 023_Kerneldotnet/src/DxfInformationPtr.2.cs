@@ -38,3 +38,37 @@ namespace Kernel.dotnet
         }
     }
 }
+
+namespace Kernel.dotnet
+{
+    public partial class DxfInformationPtr
+    {
+        /// <summary>
+        /// A new scene that shows the imported drawing, for a preview; it is disposed with this
+        /// information (or by the next call).
+        /// </summary>
+        public unsafe HN_Scene MakeSceneFrom()
+        {
+            if (_scene != null)
+            {
+                _scene.Dispose();
+            }
+            _scene = new HN_Scene();
+            Module1.DxfInformation_FillScene(ToPointer(), _scene);
+            return _scene;
+        }
+
+        /// <summary>
+        /// The layers of the imported drawing, in the drawing's order.
+        /// </summary>
+        public unsafe List<HN_LayerPtr> GetLayerList()
+        {
+            List<HN_LayerPtr> layers = new List<HN_LayerPtr>();
+            foreach (System.IntPtr layer in Module1.DxfInformation_Layers(ToPointer()))
+            {
+                layers.Add(new HN_LayerPtr((H_Layer*)layer.ToPointer()));
+            }
+            return layers;
+        }
+    }
+}

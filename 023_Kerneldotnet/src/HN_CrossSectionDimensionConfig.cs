@@ -86,8 +86,15 @@ namespace Kernel.dotnet
         {
             get
             {
-                // Copies the native C string into a new managed string; there is no setter.
+                // Copies the native C string into a new managed string.
                 return new string(NativeKernel.String_CStr(NativeKernel.CrossSectionDimensionConfig_Prefix(this.pointer)));
+            }
+            set
+            {
+                fixed (char* text = value)
+                {
+                    Module1.StdString_Assign(NativeKernel.CrossSectionDimensionConfig_Prefix(this.pointer), text);
+                }
             }
         }
 

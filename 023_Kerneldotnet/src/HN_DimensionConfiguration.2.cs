@@ -7,5 +7,23 @@ namespace Kernel.dotnet
         {
             _configuration = t;
         }
+
+        /// <summary>
+        /// The name of the font the dimension texts are written in.
+        /// </summary>
+        public string FontName
+        {
+            get
+            {
+                return new string(Module1.StdString_CStr(Module1.DimensioningConfig_FontName(_configuration)));
+            }
+            set
+            {
+                fixed (char* text = value)
+                {
+                    Module1.StdString_Assign(Module1.DimensioningConfig_FontName(_configuration), text);
+                }
+            }
+        }
     }
 }

@@ -26,7 +26,7 @@ namespace Kernel.dotnet
             // page.
             return new string((sbyte*)Module1.fnv(Module1.gfv(ToPointer())));
         }
-        public unsafe ValueType GetColor()
+        public unsafe Color GetColor()
         {
             uint color = Module1.gfz(Module1.gfy(), Module1.gfw(ToPointer()));
             // Red sits in the lowest byte, green next, blue third, and alpha is always 255; e.g.

@@ -122,6 +122,14 @@ namespace Kernel.dotnet
 		}
 
 		/// <summary>
+		/// The text with the id in the loaded language; empty when the context has none.
+		/// </summary>
+		public string Translate(int id)
+		{
+			return translateId(_translations, _context, id, string.Empty);
+		}
+
+		/// <summary>
 		/// Searches the id corresponding to a string. 
 		/// <para>
 		/// Only returns an id in case the given context contains this string.

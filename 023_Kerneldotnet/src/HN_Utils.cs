@@ -36,5 +36,21 @@ namespace Kernel.dotnet
         {
             return System.Drawing.Icon.FromHandle(Module1.Utils_GetBrandIcon());
         }
+
+        /// <summary>
+        /// The brand's icon for a WPF window.
+        /// </summary>
+        public static System.Windows.Media.ImageSource GetBrandIconAsImageSource()
+        {
+            return System.Windows.Interop.Imaging.CreateBitmapSourceFromHIcon(Module1.Utils_GetBrandIcon(), System.Windows.Int32Rect.Empty, System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions());
+        }
+
+        /// <summary>
+        /// The folder the program is installed in (its data folders are below it).
+        /// </summary>
+        public static unsafe string GetVelranexDirectory()
+        {
+            return new string(Module1.Utils_GetProgramDirectory());
+        }
     }
 }

@@ -84,6 +84,39 @@ namespace Kernel.dotnet
         {
             return new WYSIWYGDataPtr(Module1.LanguageText_WYSIWYGData(pointer));
         }
+
+        /// <summary>
+        /// Starts the walk of the entries of a choice list over again.
+        /// </summary>
+        public void ResetList()
+        {
+            Module1.LanguageText_ResetList(pointer);
+        }
+
+        /// <summary>
+        /// The next entry of a choice list in the language: its short and long text and its id;
+        /// false after the last.
+        /// </summary>
+        public bool NextChoice(ref string text, ref string longText, ref int id, int language)
+        {
+            char* shortChars;
+            char* longChars;
+            int entry;
+            if (!Module1.LanguageText_NextChoice(pointer, language, &shortChars, &longChars, &entry))
+                return false;
+            text = new string(shortChars);
+            longText = new string(longChars);
+            id = entry;
+            return true;
+        }
+
+        /// <summary>
+        /// The short text of the entry with the id in the language, or "".
+        /// </summary>
+        public string GetTextfromLanguageAndId(int language, int id)
+        {
+            return new string(Module1.LanguageText_TextOf(pointer, language, id));
+        }
     }
 
     /// <summary>

@@ -67,6 +67,12 @@ namespace Kernel.dotnet
 				Module1.ggd(Module1.gge(ToPointer()), value.ToPointer());
 			}
 		}
+		/// <summary>
+		/// Makes the profile take the settings given to it (OptiProperties) for its optimisation.
+		/// </summary>
+		public unsafe void ApplyChanges() {
+			Module1.LengthPart_ApplyIdealOrderLength(ToPointer());
+		}
 	}
 	/// <summary>
 	/// Objet qui encapsule un objet natif de type H_ProfileGroupIdealOrderLength
@@ -251,6 +257,17 @@ namespace Kernel.dotnet
 		public unsafe H_DbIdPtr GetSpecificityCodeArticle() {
 			return new H_DbIdPtr(Module1.ggv(pointer));
 		}
+		/// <summary>
+		/// The order list part at the address given as decimal text (as the sum list's table
+		/// holds it), or null for a text that is no address.
+		/// </summary>
+		public static unsafe HN_OrderListPartPtr GetOrderListPart(string address) {
+			long value;
+			if (!long.TryParse(address, out value) || value == 0) {
+				return null;
+			}
+			return new HN_OrderListPartPtr((H_OrderListPart*)new IntPtr(value).ToPointer());
+		}
 	}
 	/// <summary>
 	/// Objet qui encapsule un objet natif de type H_ORDER_LIST_PART
@@ -362,7 +379,7 @@ namespace Kernel.dotnet {
 	/// <summary>
 	/// Objet qui encapsule un objet natif de type H_Address
 	/// </summary>
-	public class H_AddressPtr {
+	public partial class H_AddressPtr {
 		public unsafe void* hAddressPointer;
 		public unsafe H_Address* pointer;
 		public unsafe H_AddressPtr() {
@@ -424,45 +441,90 @@ namespace Kernel.dotnet {
 			get {
 				return new string(Module1.fxo(Module1.gkj(pointer)));
 			}
+			set {
+				fixed (char* text = value) {
+					Module1.StdString_Assign(Module1.gkj(pointer), text);
+				}
+			}
 		}
 		public unsafe string CompanyName {
 			get {
 				return new string(Module1.fxo(Module1.gki(pointer)));
+			}
+			set {
+				fixed (char* text = value) {
+					Module1.StdString_Assign(Module1.gki(pointer), text);
+				}
 			}
 		}
 		public unsafe string FirstName1 {
 			get {
 				return new string(Module1.fxo(Module1.gkl(pointer)));
 			}
+			set {
+				fixed (char* text = value) {
+					Module1.StdString_Assign(Module1.gkl(pointer), text);
+				}
+			}
 		}
 		public unsafe string Salutation1 {
 			get {
 				return new string(Module1.fxo(Module1.gkn(pointer)));
+			}
+			set {
+				fixed (char* text = value) {
+					Module1.StdString_Assign(Module1.gkn(pointer), text);
+				}
 			}
 		}
 		public unsafe string Name2 {
 			get {
 				return new string(Module1.fxo(Module1.gkk(pointer)));
 			}
+			set {
+				fixed (char* text = value) {
+					Module1.StdString_Assign(Module1.gkk(pointer), text);
+				}
+			}
 		}
 		public unsafe string FirstName2 {
 			get {
 				return new string(Module1.fxo(Module1.gkm(pointer)));
+			}
+			set {
+				fixed (char* text = value) {
+					Module1.StdString_Assign(Module1.gkm(pointer), text);
+				}
 			}
 		}
 		public unsafe string Salutation2 {
 			get {
 				return new string(Module1.fxo(Module1.gko(pointer)));
 			}
+			set {
+				fixed (char* text = value) {
+					Module1.StdString_Assign(Module1.gko(pointer), text);
+				}
+			}
 		}
 		public unsafe string Country {
 			get {
 				return new string(Module1.fxo(Module1.gkt(pointer)));
 			}
+			set {
+				fixed (char* text = value) {
+					Module1.StdString_Assign(Module1.gkt(pointer), text);
+				}
+			}
 		}
 		public unsafe string CountryCode {
 			get {
 				return new string(Module1.fxo(Module1.gku(pointer)));
+			}
+			set {
+				fixed (char* text = value) {
+					Module1.StdString_Assign(Module1.gku(pointer), text);
+				}
 			}
 		}
 		/// <summary>
@@ -481,30 +543,60 @@ namespace Kernel.dotnet {
 			get {
 				return new string(Module1.fxo(Module1.gla(pointer)));
 			}
+			set {
+				fixed (char* text = value) {
+					Module1.StdString_Assign(Module1.gla(pointer), text);
+				}
+			}
 		}
 		public unsafe string Street {
 			get {
 				return new string(Module1.fxo(Module1.gkr(pointer)));
+			}
+			set {
+				fixed (char* text = value) {
+					Module1.StdString_Assign(Module1.gkr(pointer), text);
+				}
 			}
 		}
 		public unsafe string StreetAddInfo {
 			get {
 				return new string(Module1.fxo(Module1.gks(pointer)));
 			}
+			set {
+				fixed (char* text = value) {
+					Module1.StdString_Assign(Module1.gks(pointer), text);
+				}
+			}
 		}
 		public unsafe string PoBox {
 			get {
 				return new string(Module1.fxo(Module1.gkw(pointer)));
+			}
+			set {
+				fixed (char* text = value) {
+					Module1.StdString_Assign(Module1.gkw(pointer), text);
+				}
 			}
 		}
 		public unsafe string Zip0 {
 			get {
 				return new string(Module1.fxo(Module1.gkx(pointer)));
 			}
+			set {
+				fixed (char* text = value) {
+					Module1.StdString_Assign(Module1.gkx(pointer), text);
+				}
+			}
 		}
 		public unsafe string Zip1 {
 			get {
 				return new string(Module1.fxo(Module1.gky(pointer)));
+			}
+			set {
+				fixed (char* text = value) {
+					Module1.StdString_Assign(Module1.gky(pointer), text);
+				}
 			}
 		}
 		public unsafe byte Type0 {
@@ -519,85 +611,170 @@ namespace Kernel.dotnet {
 			get {
 				return new string(Module1.fxo(Module1.glb(pointer)));
 			}
+			set {
+				fixed (char* text = value) {
+					Module1.StdString_Assign(Module1.glb(pointer), text);
+				}
+			}
 		}
 		public unsafe string AreaCode {
 			get {
 				return new string(Module1.fxo(Module1.glc(pointer)));
+			}
+			set {
+				fixed (char* text = value) {
+					Module1.StdString_Assign(Module1.glc(pointer), text);
+				}
 			}
 		}
 		public unsafe string Phone {
 			get {
 				return new string(Module1.fxo(Module1.gld(pointer)));
 			}
+			set {
+				fixed (char* text = value) {
+					Module1.StdString_Assign(Module1.gld(pointer), text);
+				}
+			}
 		}
 		public unsafe string Fax {
 			get {
 				return new string(Module1.fxo(Module1.gle(pointer)));
+			}
+			set {
+				fixed (char* text = value) {
+					Module1.StdString_Assign(Module1.gle(pointer), text);
+				}
 			}
 		}
 		public unsafe string Email {
 			get {
 				return new string(Module1.fxo(Module1.glf(pointer)));
 			}
+			set {
+				fixed (char* text = value) {
+					Module1.StdString_Assign(Module1.glf(pointer), text);
+				}
+			}
 		}
 		public unsafe string Internet {
 			get {
 				return new string(Module1.fxo(Module1.glg(pointer)));
+			}
+			set {
+				fixed (char* text = value) {
+					Module1.StdString_Assign(Module1.glg(pointer), text);
+				}
 			}
 		}
 		public unsafe string Rem {
 			get {
 				return new string(Module1.fxo(Module1.glh(pointer)));
 			}
+			set {
+				fixed (char* text = value) {
+					Module1.StdString_Assign(Module1.glh(pointer), text);
+				}
+			}
 		}
 		public unsafe string Supplier {
 			get {
 				return new string(Module1.fxo(Module1.gma(pointer)));
+			}
+			set {
+				fixed (char* text = value) {
+					Module1.StdString_Assign(Module1.gma(pointer), text);
+				}
 			}
 		}
 		public unsafe string Email2 {
 			get {
 				return new string(Module1.fxo(Module1.gli(pointer)));
 			}
+			set {
+				fixed (char* text = value) {
+					Module1.StdString_Assign(Module1.gli(pointer), text);
+				}
+			}
 		}
 		public unsafe string MobilePhone {
 			get {
 				return new string(Module1.fxo(Module1.glj(pointer)));
+			}
+			set {
+				fixed (char* text = value) {
+					Module1.StdString_Assign(Module1.glj(pointer), text);
+				}
 			}
 		}
 		public unsafe string CustomerId {
 			get {
 				return new string(Module1.fxo(Module1.glk(pointer)));
 			}
+			set {
+				fixed (char* text = value) {
+					Module1.StdString_Assign(Module1.glk(pointer), text);
+				}
+			}
 		}
 		public unsafe string ShipToId {
 			get {
 				return new string(Module1.fxo(Module1.gll(pointer)));
+			}
+			set {
+				fixed (char* text = value) {
+					Module1.StdString_Assign(Module1.gll(pointer), text);
+				}
 			}
 		}
 		public unsafe string Info1 {
 			get {
 				return new string(Module1.fxo(Module1.glm(pointer)));
 			}
+			set {
+				fixed (char* text = value) {
+					Module1.StdString_Assign(Module1.glm(pointer), text);
+				}
+			}
 		}
 		public unsafe string Info2 {
 			get {
 				return new string(Module1.fxo(Module1.gln(pointer)));
+			}
+			set {
+				fixed (char* text = value) {
+					Module1.StdString_Assign(Module1.gln(pointer), text);
+				}
 			}
 		}
 		public unsafe string Info3 {
 			get {
 				return new string(Module1.fxo(Module1.glo(pointer)));
 			}
+			set {
+				fixed (char* text = value) {
+					Module1.StdString_Assign(Module1.glo(pointer), text);
+				}
+			}
 		}
 		public unsafe string Info4 {
 			get {
 				return new string(Module1.fxo(Module1.glp(pointer)));
 			}
+			set {
+				fixed (char* text = value) {
+					Module1.StdString_Assign(Module1.glp(pointer), text);
+				}
+			}
 		}
 		public unsafe string Info5 {
 			get {
 				return new string(Module1.fxo(Module1.glq(pointer)));
+			}
+			set {
+				fixed (char* text = value) {
+					Module1.StdString_Assign(Module1.glq(pointer), text);
+				}
 			}
 		}
 		public unsafe byte IsAlvetecAddress {
@@ -632,9 +809,15 @@ namespace Kernel.dotnet {
 				Module1.gkq(pointer)[0] = value;
 			}
 		}
+		/// <summary>
+		/// Setting copies the given id into the address.
+		/// </summary>
 		public unsafe H_DbIdPtr DbId {
 			get {
 				return new H_DbIdPtr(Module1.gkh(pointer));
+			}
+			set {
+				Module1.DbId_Assign(Module1.gkh(pointer), value.ToPointer());
 			}
 		}
 		/// <summary>

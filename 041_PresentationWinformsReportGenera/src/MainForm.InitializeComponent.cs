@@ -1182,6 +1182,7 @@ namespace Presentation.Winforms.ReportGenerator
             this.KeyPreview = true;
             this.Text = "Report Generator";
             this._saveDocument.Click += this.OnFileSaveButtonClick;
+            this._sendEmailButton.Click += this.OnSendEmailButtonClick;
             this._compileSaveDocument.Click += this.OnFileCompileSaveButtonClick;
             this.btnOpenSourceCode.Click += this.evOpenScriptReport;
             this._indentIncreaseButtonHome.Click += this.OnIndentIncreaseButtonClick;

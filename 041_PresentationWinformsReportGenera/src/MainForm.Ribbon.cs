@@ -7,6 +7,7 @@ using System.Text;
 using System.Xml.Linq;
 using DevComponents.DotNetBar;
 using Kernel.dotnet;
+using Kernel.dotnet.Email.Model;
 using Kernel.dotnet.ReportGenerator;
 using TXTextControl;
 
@@ -18,6 +19,22 @@ namespace Presentation.Winforms.ReportGenerator
     /// </summary>
     public partial class MainForm
     {
+        /// <summary>
+        /// Raised by the send-by-email button with an EmailEventArg whose message has the report,
+        /// exported as PDF, as attachment; the host opens its e-mail dialog with it.
+        /// </summary>
+        public event EventHandler SendEmailHandler;
+
+        private void OnSendEmailButtonClick(object sender, EventArgs e)
+        {
+            string name = string.Concat((Text ?? "Report").Split(Path.GetInvalidFileNameChars()));
+            string path = Path.Combine(Path.GetTempPath(), (name.Length > 0 ? name : "Report") + ".pdf");
+            if (ExportReportAsFile(path, eExportType.PDF, false, true))
+            {
+                SendEmailHandler?.Invoke(this, new EmailEventArg { EmailMsg = new EmailMessage { AttachmentsPaths = new[] { path } } });
+            }
+        }
+
         private void RaiseExecute(bool begin)
         {
             if (begin)

@@ -5,4 +5,3 @@ namespace Presentation.Winforms.RMF { }
 namespace Presentation.Winforms.ReportGenerator.EditObjects { }
 namespace Kernel.ReportGenerator { }
 namespace Kernel.dotnet.cli.ReportGenerator { }
-namespace Kernel.dotnet.Email { }

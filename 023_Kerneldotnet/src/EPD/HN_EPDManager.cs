@@ -12,7 +12,7 @@ namespace Kernel.dotnet.EPD
     /// Steps through PrintInformation one entry per call and reports each selection through
     /// OnJobItemSelectedEvent. The job pointer must be supplied at construction.
     /// </summary>
-    public unsafe class HN_EPDManager : IDisposable
+    public unsafe partial class HN_EPDManager : IDisposable
     {
         private Int32 MaterialCountForSum;
 

@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 
 namespace Kernel.dotnet.GlassIO
 {
-    public class HN_GlassIO : IDisposable
+    public partial class HN_GlassIO : IDisposable
     {
         private unsafe void DeleteExcelIO()
         {

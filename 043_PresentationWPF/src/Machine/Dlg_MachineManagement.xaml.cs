@@ -37,6 +37,7 @@ using MessageBoxButton = System.Windows.MessageBoxButton;
 using MessageBoxImage = System.Windows.MessageBoxImage;
 using MessageBoxResult = System.Windows.MessageBoxResult;
 using Popup = System.Windows.Controls.Primitives.Popup;
+using BoolToVisibleConverter = Presentation.WPF.ERPExport.BoolToVisibleConverter;
 
 
 

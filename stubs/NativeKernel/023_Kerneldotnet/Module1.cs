@@ -169,7 +169,7 @@ internal unsafe partial class Module1
 
     internal static int fpe(H_ExcelHeaderEntry* a0)
     {
-        return default;
+        return NativeHeap.Get<int>(a0, "type");
     }
 
     internal static int fpf(H_ExcelHeaderEntry* a0)
@@ -383,7 +383,7 @@ internal unsafe partial class Module1
 
     internal static char* fxo(void* a0)
     {
-        return null;
+        return StdString_CStr(a0);
     }
 
     internal static void fxp(void* a0, int a1)
@@ -525,10 +525,12 @@ internal unsafe partial class Module1
 
     internal static void gak(void* a0, H_ExcelHeaderEntry* a1)
     {
+        ExcelHeader_AddEntry(a0, a1);
     }
 
     internal static void gal(void* a0, H_ExcelHeaderEntry* a1)
     {
+        ExcelHeader_AddEntry(a0, a1);
     }
 
     internal static H_ExcelHeaderEntry* gam(H_ExcelHeaderEntry* a0, H_ExcelHeader* a1, H_Cost* a2, int a3)
@@ -827,7 +829,7 @@ internal unsafe partial class Module1
 
     internal static bool glz(H_Address* a0)
     {
-        return default;
+        return Address_Save(a0);
     }
 
     internal static void* gma(H_Address* a0)

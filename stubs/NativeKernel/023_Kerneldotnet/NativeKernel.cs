@@ -90,6 +90,6 @@ internal static unsafe partial class NativeKernel
 
     internal static char* String_CStr(void* a0)
     {
-        return null;
+        return Module1.StdString_CStr(a0);
     }
 }

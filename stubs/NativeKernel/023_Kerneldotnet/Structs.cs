@@ -242,3 +242,12 @@ public struct HP_FormLanguageText { }
 
 [NativeCppClass]
 public struct HP_WYSIWYGData { }
+
+[NativeCppClass]
+public struct HP_Choice { }
+
+[NativeCppClass]
+public struct H_CostList { }
+
+[NativeCppClass]
+public struct H_ExcelHeaderList { }

@@ -373,6 +373,13 @@ namespace Kernel.dotnet
             {
                 return new string(Module1.fnv(Module1.fph(this.ToPointer())));
             }
+            set
+            {
+                fixed (char* text = value)
+                {
+                    Module1.StdString_Assign(Module1.fph(this.ToPointer()), text);
+                }
+            }
         }
 
         public bool ShowSum

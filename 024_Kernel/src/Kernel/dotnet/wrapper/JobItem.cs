@@ -7,7 +7,7 @@ using System.Text;
 namespace Kernel.dotnet.wrapper
 {
     [ContextClass(TranslateID = 215, DefaultLabel = "Job item")]
-    public class JobItem : Construction
+    public class JobItem : Construction, IEntryPoint
     {
         /// <summary>
         /// When true, ReleaseComponents also runs CleanEPD on the native job item.
