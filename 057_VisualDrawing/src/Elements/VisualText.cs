@@ -46,7 +46,12 @@ namespace VisualDrawing.Elements
             BRIGHT = BottomRight,
 
             // The name the print preview (044) uses.
-            middlecenter = MiddleCenter
+            middlecenter = MiddleCenter,
+
+            // The names the RenviRen documentation texts use; an unspecified alignment is the
+            // default one.
+            ALI_CENTER = MiddleCenter,
+            UNSPECIFIED = TopLeft
         }
 
         #endregion

@@ -108,6 +108,33 @@ public struct H_DbTypeId { }
 public struct H_VariableExpression { }
 
 [NativeCppClass]
+public struct H_Expression { }
+
+[NativeCppClass]
+public struct H_VariableBoolDefinition { }
+
+[NativeCppClass]
+public struct H_VariableInt32Expression { }
+
+[NativeCppClass]
+public struct H_VariableDoubleExpression { }
+
+[NativeCppClass]
+public struct H_VariableDoubleArrayExpression { }
+
+[NativeCppClass]
+public struct H_VariableArticleExpression { }
+
+[NativeCppClass]
+public struct H_VariableFixedGlazingExpression { }
+
+[NativeCppClass]
+public struct H_VariableDbTypIdExpression { }
+
+[NativeCppClass]
+public struct H_VariableVeListDefinition { }
+
+[NativeCppClass]
 public struct HG_List { }
 
 [NativeCppClass]
@@ -521,3 +548,33 @@ namespace std
     [NativeCppClass]
     public struct zz { }
 }
+
+[NativeCppClass]
+public struct H_WinFormInputDataCode { }
+
+[NativeCppClass]
+public struct H_BalustradeSegment { }
+
+[NativeCppClass]
+public struct H_Framework { }
+
+[NativeCppClass]
+public struct H_JobItemList { }
+
+[NativeCppClass]
+public struct H_DxfConfig { }
+
+[NativeCppClass]
+public struct H_PrinterInformation { }
+
+[NativeCppClass]
+public struct H_CadModulePrinter { }
+
+[NativeCppClass]
+public struct H_CostList { }
+
+[NativeCppClass]
+public struct H_ExcelHeaderList { }
+
+[NativeCppClass]
+public struct CDlgWait { }

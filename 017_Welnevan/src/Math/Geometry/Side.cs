@@ -12,5 +12,9 @@ namespace Welnevan.Math.Geometry
         Right = 2,
         LeftSide = Left,
         RightSide = Right,
+        /// <summary>
+        /// The left side under the name 002's face division resources use.
+        /// </summary>
+        Positive = Left,
     }
 }
