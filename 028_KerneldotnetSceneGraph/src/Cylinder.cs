@@ -17,5 +17,14 @@ namespace Kernel.dotnet.SceneGraph
             : this(Module1.Cylinder_New(slices, radius, height))
         {
         }
+
+        /// <summary>
+        /// A cylinder of the radius and length (rounded to whole units) with the given number of
+        /// slices.
+        /// </summary>
+        public Cylinder(float radius, float length, int slices)
+            : this(slices, radius, (int)System.Math.Round(length))
+        {
+        }
     }
 }

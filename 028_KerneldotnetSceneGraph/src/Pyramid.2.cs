@@ -13,6 +13,14 @@ namespace Kernel.dotnet.SceneGraph
         {
         }
 
+        /// <summary>
+        /// A pyramid over the base outline, of the given height (rounded to whole units).
+        /// </summary>
+        public Pyramid(List<vec2> baseOutline, float height)
+            : this(baseOutline, (int)System.Math.Round(height))
+        {
+        }
+
         private static global::SceneGraph.Pyramid* NewPyramid(List<vec2> baseOutline, int height)
         {
             vec2[] points = baseOutline.ToArray();

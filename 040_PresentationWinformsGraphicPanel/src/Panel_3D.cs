@@ -51,7 +51,9 @@ namespace Presentation.Winforms.GraphicPanel
                 if (mGraphicsAPI != value)
                 {
                     // In the designer no native context is created; only the stored value changes.
-                    if (!DesignMode)
+                    // Nor is one where the Windows graphics libraries (user32, gdi32, opengl32,
+                    // d3d11) are not there, as under Mono on Linux: the panel then draws nothing.
+                    if (!DesignMode && Environment.OSVersion.Platform == PlatformID.Win32NT)
                     {
                         switch (value)
                         {
@@ -107,7 +109,7 @@ namespace Presentation.Winforms.GraphicPanel
         /// </summary>
         public new void Dispose()
         {
-            Context.Dispose();
+            Context?.Dispose();
             base.Dispose();
         }
 

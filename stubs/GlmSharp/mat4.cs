@@ -68,6 +68,12 @@ namespace GlmSharp
             }
         }
 
+        /// <summary>The determinant.</summary>
+        public float Determinant
+        {
+            get { return ToNumerics().GetDeterminant(); }
+        }
+
         public static mat4 Translate(vec3 v) => new mat4(N.CreateTranslation(v.x, v.y, v.z));
         public static mat4 Scale(vec3 v) => new mat4(N.CreateScale(v.x, v.y, v.z));
         public static mat4 Scale(float s) => new mat4(N.CreateScale(s));

@@ -22,7 +22,7 @@ namespace Presentation.StaticConstruction.Dialog
         private StaticCalculation3DControl staticCalculation3DControl;
         private bool _first3DFrameworkInitialization = true;
 
-        public virtual Control WizardContentPanel => contentPanel;
+        public virtual System.Windows.Forms.Control WizardContentPanel => contentPanel;
 
         /// <summary>
         /// Gets the view tools manager.

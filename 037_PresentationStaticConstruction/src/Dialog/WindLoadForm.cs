@@ -11,6 +11,8 @@ using Kernel.StaticConstruction.FrameworkHelper.ModelWrapper;
 
 namespace Presentation.StaticConstruction.Dialog
 {
+    using ModelWrapper = Kernel.StaticConstruction.FrameworkHelper.ModelWrapper;
+
     public partial class WindLoadForm : Form
     {
         //Fields:

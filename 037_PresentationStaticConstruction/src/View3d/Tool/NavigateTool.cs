@@ -6,6 +6,8 @@ using System.Windows.Forms;
 
 namespace Presentation.StaticConstruction.View3d.Tool
 {
+    using Tool = Presentation.Winforms.GraphicPanel.Tool;
+
     public class NavigateTool : Tool
     {
         private Camera _camera;
