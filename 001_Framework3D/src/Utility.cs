@@ -869,7 +869,7 @@ namespace Framework3D
 			return result;
 		}
 
-		public static bool areAllColinearToEdge(List<WireframeEdge> edgelist, WireframeEdge edge)
+		public static bool areAllColinearToEdge(this List<WireframeEdge> edgelist, WireframeEdge edge)
 		{
 			bool result = true;
 			foreach (var edgelistIt in edgelist)

@@ -8,7 +8,21 @@ namespace Framework3D
         Down,
         Left,
         Right,
-        Both
+        Both,
+        // The same sides under the names the editor's dimension, infill and slope tools use
+        // (002): top is up, bottom and back are down, all is both; none is no side.
+        Top = Up,
+        Bottom = Down,
+        All = Both,
+        UP = Up,
+        DOWN = Down,
+        LEFT = Left,
+        RIGHT = Right,
+        BOTH = Both,
+        TOP = Up,
+        BOTTOM = Down,
+        BACK = Down,
+        NONE = -1
     }
 }
 

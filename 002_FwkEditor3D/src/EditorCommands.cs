@@ -9,6 +9,7 @@ namespace FwkEditor3D
     public enum CameraDefaultView
     {
         Unknow = 0,
+        Undefined = Unknow,
         Perspective = 1,
         PerspectiveInversed = 2,
         Front = 3,

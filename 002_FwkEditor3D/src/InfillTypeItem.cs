@@ -13,6 +13,10 @@ using Kernel.dotnet.Framework;
 using Welnevan.Wireframe;
 using Presentation.Winforms;
 
+using TelterelWireframeEdge = Framework3D.Geometry.HydroWireframeEdge;
+using TelterelWireframeFace = Framework3D.Geometry.HydroWireframeFace;
+using TelterelWireframeVertex = Framework3D.Geometry.HydroWireframeVertex;
+
 namespace FwkEditor3D
 {
     /// <summary>

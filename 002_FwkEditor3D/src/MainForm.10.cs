@@ -5,7 +5,6 @@ using Welnevan.Math.LinearAlgebra;
 
 using Welnevan.AppFwExt.ProjectFramework;
 using DevComponents.DotNetBar;
-using NotificationMessage = Welnevan.Presentation.Notification.NotificationMessage;
 using Welnevan.Math.Geometry;
 using Presentation.Winforms.GraphicPanel;
 
@@ -16,22 +15,9 @@ using FwkEditor3D.FaceDivision;
 using Welnevan.Wireframe;
 using Welnevan.ParametricBlocks;
 
-using HatchStyle = Framework3D.Geometry.HatchStyle;
 using HydroWireframeEdge = Framework3D.Geometry.HydroWireframeEdge;
-using HydroWireframeEdgeList = Framework3D.Geometry.HydroWireframeEdgeList;
 using HydroWireframeVertex = Framework3D.Geometry.HydroWireframeVertex;
 using HydroWireframeFace = Framework3D.Geometry.HydroWireframeFace;
-using SchemeCircle = Framework3D.Geometry.SchemeCircle;
-using SchemeLine = Framework3D.Geometry.SchemeLine;
-using SchemeVertex = Framework3D.Geometry.SchemeVertex;
-using SchemeDimension = Framework3D.Geometry.SchemeDimension;
-using SchemeRectangle = Framework3D.Geometry.SchemeRectangle;
-using SchemeSegment = Framework3D.Geometry.SchemeSegment;
-using SchemeArc = Framework3D.Geometry.SchemeArc;
-using TextDescription = Framework3D.Geometry.TextDescription;
-using TextContainer = Framework3D.Geometry.TextContainer;
-using GlassSegment = Framework3D.Geometry.GlassSegment;
-using Glass = Framework3D.Geometry.Glass;
 using Framework3D;
 using FwkEditor3D.VisualObjects;
 using FwkEditor3D.Scripts;

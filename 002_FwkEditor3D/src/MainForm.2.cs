@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using System.Threading;
 using System.Globalization;
 
+using Kernel.dotnet;
 using Kernel.dotnet.SceneGraph;
 using Kernel.dotnet.Framework;
 using RenviRen.Structure;

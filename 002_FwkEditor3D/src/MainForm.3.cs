@@ -14,7 +14,6 @@ using Welnevan.Commands;
 using Welnevan.ParametricBlocks;
 using Welnevan.Wireframe;
 using Kernel.dotnet;
-using Microsoft.Win32;
 using Presentation.Winforms;
 using Presentation.Winforms.Translation;
 using SharpDX.Direct3D11;
@@ -24,6 +23,10 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
+
+using TelterelWireframeEdge = Framework3D.Geometry.HydroWireframeEdge;
+using TelterelWireframeFace = Framework3D.Geometry.HydroWireframeFace;
+using TelterelWireframeVertex = Framework3D.Geometry.HydroWireframeVertex;
 
 namespace FwkEditor3D
 {

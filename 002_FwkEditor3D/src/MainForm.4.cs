@@ -13,6 +13,7 @@ using Framework3D.AmadeusInterface;
 
 using Framework3D;
 using Framework3D.Geometry;
+using BuildingTypeEnum = Framework3D.VirtualDatabase.BuildingTypeEnum;
 
 using FwkEditor3D.Forms;
 using FwkEditor3D.Tools;
@@ -535,7 +536,7 @@ namespace FwkEditor3D
             ProgressBarThread1.Start();
 
             ExecutedSceneElements execSceneElements = null;
-            int F40success = global::Framework3D.AmadeusInterface.InterfClass.amadeusInterface.ExecuteConstructionF40(Framework3D, DetailedDrawing, out execSceneElements, errors, progressBarData, ParentHWND);
+            int F40success = global::Framework3D.AmadeusInterface.InterfClass.amadeusInterface.ExecuteConstructionF40(Framework3D, DetailedDrawing, ref execSceneElements, errors, progressBarData, ParentHWND);
             // Closing goes through Invoke and then the thread is joined, so the progress window is
             // gone before errors are applied and the scene is redrawn.
             this.Invoke(new MethodInvoker(() => PBthreadHandle.Close()));

@@ -14,6 +14,7 @@ using Framework3D.VirtualDatabase;
 using FwkEditor3D.Tools.Modeler;
 using System.Linq;
 using Kernel.dotnet;
+using RenviRen.Tools;
 using Framework3D.AfterExecution;
 using Welnevan.Math;
 using Framework3D.Tools;
@@ -442,7 +443,7 @@ namespace FwkEditor3D
         {
             // ToList snapshots the collection so each lock-dimension update runs over a fixed
             // list.
-            this.framework3D.Wireframe.CoveringFaces.ToList().ForEach(cd => cd.UpdateLockDimensionTree());
+            this.framework3D.Wireframe.CoveringFaces.ToList().ForEach(cd => cd.updateLockDimensionTree(new HashSet<HydroWireframeCoveringFace>(this.framework3D.Wireframe.CoveringFaces)));
         }
 
 
@@ -557,7 +558,7 @@ namespace FwkEditor3D
 
         private void bt_reset_numbering_MouseClick(object sender, MouseEventArgs e)
         {
-            foreach (var v in Framework3D.Wireframe.RootVerts)
+            foreach (HydroWireframeVertex v in Framework3D.Wireframe.RootVerts)
             {
                 // Turning automatic mode back on drops manual end-edge placement. Geometry and
                 // graphics are invalidated so the next model update renumbers every vertex.

@@ -36,6 +36,8 @@ using Presentation.Winforms.Translation;
 using System.Data;
 
 
+using LockDimensionInfo = Framework3D.VirtualDatabase.LockDimensionInfo;
+
 namespace FwkEditor3D
 {
     /// <summary>

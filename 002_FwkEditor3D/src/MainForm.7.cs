@@ -464,24 +464,24 @@ namespace FwkEditor3D
             resource.Name = edge.EdgeTypeName;
             // Each width is looked up first under its ABREITE key and then under its WIDTH key;
             // only when neither is found is it set to 0.
-            if (edge.EndEdgeType.Getd("ABREITE_R", ref length) ||
-                edge.EndEdgeType.Getd("WIDTH_R", ref length))
+            if (edge.EndEdgeType.Getd("ABREITE_R", out length) ||
+                edge.EndEdgeType.Getd("WIDTH_R", out length))
                 resource.VarWidthR = length;
             else
                 resource.VarWidthR = 0;
-            if (edge.EndEdgeType.Getd("ABREITE_L", ref length) ||
-                edge.EndEdgeType.Getd("WIDTH_L", ref length))
+            if (edge.EndEdgeType.Getd("ABREITE_L", out length) ||
+                edge.EndEdgeType.Getd("WIDTH_L", out length))
                 resource.VarWidthL = length;
             else
                 resource.VarWidthL = 0;
 
-            if (edge.EndEdgeType.Getd("ABREITE_ML", ref length) ||
-                edge.EndEdgeType.Getd("WIDTH_ML", ref length))
+            if (edge.EndEdgeType.Getd("ABREITE_ML", out length) ||
+                edge.EndEdgeType.Getd("WIDTH_ML", out length))
                 resource.VarWidthML = length;
             else
                 resource.VarWidthML = 0;
-            if (edge.EndEdgeType.Getd("ABREITE_MR", ref length) ||
-                edge.EndEdgeType.Getd("WIDTH_MR", ref length))
+            if (edge.EndEdgeType.Getd("ABREITE_MR", out length) ||
+                edge.EndEdgeType.Getd("WIDTH_MR", out length))
                 resource.VarWidthMR = length;
             else
                 resource.VarWidthMR = 0;
@@ -489,9 +489,9 @@ namespace FwkEditor3D
             // Unlike the four widths above, these two read only the ABREITE keys and have no
             // fallback to 0, so each takes whatever the shared length variable holds after the
             // call.
-            edge.EndEdgeType.Getd("ABREITE_GL", ref length);
+            edge.EndEdgeType.Getd("ABREITE_GL", out length);
             resource.VarWidthGL = length;
-            edge.EndEdgeType.Getd("ABREITE_GR", ref length);
+            edge.EndEdgeType.Getd("ABREITE_GR", out length);
             resource.VarWidthGR = length;
 
             // The input angles are copied only when the current resource is a

@@ -396,7 +396,7 @@ namespace FwkEditor3D
                     Vect3 newPos = new Vect3(0, 0, 0);
 
                     Vect3 project = getProjectionDirection(v, sortedList).Coords;// Getting the projection coplanair direction 
-                    if (!v.getAlignementPosition((HydroWireframeVertex)first, (HydroWireframeVertex)last, project, out newPos))
+                    if (!v.getAlignementPosition((HydroWireframeVertex)first, (HydroWireframeVertex)last, project, ref newPos))
                         return false;
 
                     // Each new position is compared with the current positions of the other chain
@@ -438,7 +438,7 @@ namespace FwkEditor3D
                         // position matches the one already accepted during validation. This is why
                         // the return value is not checked here.
                         Vect3 project = getProjectionDirection(v, sortedList).Coords;// Getting the projection coplanair direction 
-                        v.getAlignementPosition((HydroWireframeVertex)first, (HydroWireframeVertex)last, project, out newPos);
+                        v.getAlignementPosition((HydroWireframeVertex)first, (HydroWireframeVertex)last, project, ref newPos);
 
                         //Translation of the node                  
                         v.setCoords(newPos);

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 using Kernel.dotnet.SceneGraph;
+using Label = System.Windows.Forms.Label;
 using Kernel.dotnet;
 
 using Framework3D.Geometry;
@@ -35,7 +36,7 @@ namespace FwkEditor3D
     public partial class MainForm : UserControl
     {
 
-        public Welnevan.Math.LinearAlgebra.Vect3 polyInsertNormal = null;
+        public Welnevan.Math.LinearAlgebra.Vect3 polyInsertNormal;
         public List<Welnevan.Math.LinearAlgebra.Vect3> polyInsert = null;
 
         public event TakeSnapEventHandler SaveView;

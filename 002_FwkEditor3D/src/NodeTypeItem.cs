@@ -318,7 +318,7 @@ namespace FwkEditor3D
                 vertex.InvalidateModelObject();
             }
 
-            ((Kernel.dotnet.__nbe9124c26babd372eb14ec1f)this.MainForm.NodeTypes.Peek()).Remove(this.NodeType);
+            this.MainForm.NodeTypes.Peek().Remove(this.NodeType);
             this.MainForm.clearErrors();
             this.Framework3D.UpdateWireframeModelObject(new M_NoError());
 

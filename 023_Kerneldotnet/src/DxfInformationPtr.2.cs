@@ -11,6 +11,14 @@ namespace Kernel.dotnet
         }
 
         /// <summary>
+        /// Reads the DXF drawing of the file.
+        /// </summary>
+        public unsafe DxfInformationPtr(string fileName)
+            : this(Module1.DxfInformation_Open(fileName))
+        {
+        }
+
+        /// <summary>
         /// The polygons of the imported drawing's object list that lie on the layer, each as its
         /// list of points.
         /// </summary>

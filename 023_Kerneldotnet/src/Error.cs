@@ -9,7 +9,11 @@ namespace Kernel.dotnet
     {
         ERROR,
         WARNING,
-        MESSAGE
+        MESSAGE,
+        // The severities under the kernel's names, as the framework editor (002) reads them.
+        HETError = ERROR,
+        HETWarning = WARNING,
+        HETFatalError
     }
 
     /// <summary>

@@ -22,6 +22,14 @@ namespace Kernel.dotnet
         }
 
         /// <summary>
+        /// The brand's colour, which the program's lists mark selected items with.
+        /// </summary>
+        public static System.Drawing.Color GetBrandColor()
+        {
+            return System.Drawing.ColorTranslator.FromWin32(Module1.Utils_GetBrandColor());
+        }
+
+        /// <summary>
         /// The brand's icon, shown by the program's windows.
         /// </summary>
         public static System.Drawing.Icon GetBrandIcon()

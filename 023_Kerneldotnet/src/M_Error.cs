@@ -26,6 +26,14 @@ namespace Kernel.dotnet
         }
 
         /// <summary>
+        /// Number of entries of type WARNING.
+        /// </summary>
+        public unsafe int WarningCount
+        {
+            get { return Module1.Error_Entries(pointer).FindAll(e => e.Type == ErrorType.WARNING).Count; }
+        }
+
+        /// <summary>
         /// Appends an error about no object.
         /// </summary>
         public void AppendError(string message)

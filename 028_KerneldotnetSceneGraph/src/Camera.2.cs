@@ -85,6 +85,14 @@ namespace Kernel.dotnet.SceneGraph
         }
 
         /// <summary>
+        /// The pick volume from the camera through the rectangle between the points of the view.
+        /// </summary>
+        public unsafe Pyramid Cast(Point start, Point end)
+        {
+            return new Pyramid(Module1.Camera_CastPyramid(pCamera, start.X, start.Y, end.X, end.Y));
+        }
+
+        /// <summary>
         /// The section in the scene between the points of the view, on the vision plane.
         /// </summary>
         public Section CastSection(Point start, Point end)

@@ -70,6 +70,10 @@ namespace Kernel.dotnet.SceneGraph
 
 		public unsafe bool Perspective
 		{
+			get
+			{
+				return Module1.Camera_GetPerspective((void*)pointer);
+			}
 			// Marshaled as a one-byte bool.
 			[param: MarshalAs(UnmanagedType.U1)]
 			set

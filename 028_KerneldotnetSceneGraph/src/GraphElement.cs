@@ -66,6 +66,32 @@ namespace Kernel.dotnet.SceneGraph
             Module1.GraphElement_SetMaterial(Native, material.Alpha, material.DiffuseColor, material.SpecularColor, material.Shininess);
         }
 
+        /// <summary>
+        /// Whether the element is drawn faded behind the others (hidden elements of the model).
+        /// </summary>
+        public unsafe bool IsBackground
+        {
+            get { return Module1.GraphElement_GetBackground(Native); }
+            set { Module1.GraphElement_SetBackground(Native, value); }
+        }
+
+        /// <summary>
+        /// Whether picking can hit the element; its children are picked on their own.
+        /// </summary>
+        public bool Pickable { get; set; } = true;
+
+        /// <summary>
+        /// Gives the element and all its children the colour.
+        /// </summary>
+        public unsafe void RecursiveColor(vec3 color)
+        {
+            Module1.GraphElement_SetColor(Native, color);
+            foreach (GraphElement child in _children)
+            {
+                child.RecursiveColor(color);
+            }
+        }
+
         public unsafe void SetPosition(vec3 position)
         {
             Module1.GraphElement_SetPosition(Native, position);

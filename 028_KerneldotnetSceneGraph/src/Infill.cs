@@ -17,6 +17,10 @@ namespace Kernel.dotnet.SceneGraph
         public unsafe bool ThicknessVisible { [param: MarshalAs(UnmanagedType.U1)] set { Module1.hjy((global::SceneGraph.Infill*)pointer, value); } }
         public unsafe bool CompositionVisible { [param: MarshalAs(UnmanagedType.U1)] set { Module1.hjx((global::SceneGraph.Infill*)pointer, value); } }
         /// <summary>
+        /// Whether the infill's symbol (its opening lines) is drawn.
+        /// </summary>
+        public unsafe bool ShowSymbol { [param: MarshalAs(UnmanagedType.U1)] set { Module1.Infill_SetShowSymbol((global::SceneGraph.Infill*)pointer, value); } }
+        /// <summary>
         /// Static, so it sets one shared native flag for every infill, not this instance.
         /// </summary>
         public static unsafe bool NormalVisibility { [param: MarshalAs(UnmanagedType.U1)] set { *Module1.foi = value; } }

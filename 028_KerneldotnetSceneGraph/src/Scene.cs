@@ -107,6 +107,33 @@ namespace Kernel.dotnet.SceneGraph
             return DistPick(ray).ConvertAll(hit => hit.Item1);
         }
 
+        /// <summary>
+        /// The visible, pickable elements in the volume: with boxing, those wholly inside it,
+        /// otherwise those it touches.
+        /// </summary>
+        public List<GraphElement> Pick(Pyramid volume, bool boxing)
+        {
+            List<GraphElement> hits = new List<GraphElement>();
+            collectHits(_root, volume, boxing, hits);
+            return hits;
+        }
+
+        private static unsafe void collectHits(GraphElement element, Pyramid volume, bool boxing, List<GraphElement> hits)
+        {
+            if (!element.Visible)
+            {
+                return;
+            }
+            if (element.Pickable && Module1.GraphElement_InVolume((global::SceneGraph.GraphElement*)element.ToPointer(), (global::SceneGraph.Pyramid*)volume.ToPointer(), boxing))
+            {
+                hits.Add(element);
+            }
+            foreach (GraphElement child in element.Children)
+            {
+                collectHits(child, volume, boxing, hits);
+            }
+        }
+
         private static unsafe void collectHits(GraphElement element, Ray ray, List<Tuple<GraphElement, float>> hits)
         {
             if (!element.Visible)
@@ -114,7 +141,7 @@ namespace Kernel.dotnet.SceneGraph
                 return;
             }
             float distance;
-            if (Module1.GraphElement_Intersect((global::SceneGraph.GraphElement*)element.ToPointer(), ray.Origin, ray.Direction, out distance))
+            if (element.Pickable && Module1.GraphElement_Intersect((global::SceneGraph.GraphElement*)element.ToPointer(), ray.Origin, ray.Direction, out distance))
             {
                 hits.Add(Tuple.Create(element, distance));
             }

@@ -40,5 +40,10 @@ namespace Welnevan.ParametricBlocks {
         /// Pergola Back Side
         /// </summary>
         PergolaBack = 6,
+
+        /// <summary>
+        /// The side by which a block hangs from the root of its chain.
+        /// </summary>
+        Root = 7,
     }
 }

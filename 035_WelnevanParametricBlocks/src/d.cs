@@ -257,6 +257,12 @@ namespace Welnevan.ParametricBlocks {
         /// None parameter
         /// </summary>
         None = 36,
+
+        /// <summary>
+        /// SegmentsNo, under the names the framework editor's block panels use (002).
+        /// </summary>
+        Segments = SegmentsNo,
+        iSegments = SegmentsNo,
         
         /// <summary>
         /// Angle of rotation of a balustrading connection
@@ -482,5 +488,13 @@ namespace Welnevan.ParametricBlocks {
         /// Pergola.
         /// </summary>
         Pergola = 35,
+
+        /// <summary>
+        /// Infill blocks (rectangle, triangle, parallelogram), which the framework editor (002)
+        /// keeps from connecting to one another.
+        /// </summary>
+        InfillRectangle = 36,
+        InfillTriangle = 37,
+        InfillParallelogram = 38,
     }
 }

@@ -58,5 +58,15 @@ namespace Presentation.Winforms.GraphicPanel
         public virtual void Detach()
         {
         }
+
+        /// <summary>
+        /// Raised, with the tool, when the tool has applied a change to the model.
+        /// </summary>
+        public event Action<object> Applyed;
+
+        public void OnApplyed()
+        {
+            Applyed?.Invoke(this);
+        }
     }
 }

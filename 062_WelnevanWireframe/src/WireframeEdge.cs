@@ -83,6 +83,24 @@ namespace Welnevan.Wireframe
 
         public WireframeVertex EndVertex => mEndVertex;
 
+        /// <summary>
+        /// The start and the end vertex.
+        /// </summary>
+        public IEnumerable<WireframeVertex> AllVertices
+        {
+            get
+            {
+                yield return mStartVertex;
+                yield return mEndVertex;
+            }
+        }
+
+        /// <summary>
+        /// The normal of the edge in the plane of its first face: that face's normal crossed with
+        /// the edge direction.
+        /// </summary>
+        public Vect3 FirstFaceEdgeNormalVector => Vect3.Cross(FirstFace.Normal, Direction).Normalized;
+
         public LineSegment3 Segment => new LineSegment3(mStartVertex.Coords, mEndVertex.Coords);
 
         /// <summary>

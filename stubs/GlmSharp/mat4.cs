@@ -51,6 +51,13 @@ namespace GlmSharp
             }
         }
 
+        /// <summary>Element of column <paramref name="column"/>, row <paramref name="row"/>.</summary>
+        public float this[int column, int row]
+        {
+            get { return this[column * 4 + row]; }
+            set { this[column * 4 + row] = value; }
+        }
+
         /// <summary>The inverse; a singular matrix gives NaN entries.</summary>
         public mat4 Inverse
         {

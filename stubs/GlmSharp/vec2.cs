@@ -13,7 +13,7 @@ namespace GlmSharp
         public vec2(float v) : this(v, v) { }
         public vec2(vec2 v) : this(v.x, v.y) { }
 
-        private float Length => (float)Math.Sqrt(x * x + y * y);
+        public float Length => (float)Math.Sqrt(x * x + y * y);
         public vec2 Normalized => this / Length;
 
         public static bool ApproxEqual(vec2 a, vec2 b, float eps = 0.1f) =>

@@ -13,6 +13,8 @@ namespace GlmSharp
         public vec3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
         public vec3(float v) : this(v, v, v) { }
         public vec3(vec2 xy, float z) : this(xy.x, xy.y, z) { }
+        /// <summary>The first three components (no division by w).</summary>
+        public vec3(vec4 v) : this(v.x, v.y, v.z) { }
 
         public static vec3 Zero => new vec3(0f);
 
@@ -31,5 +33,9 @@ namespace GlmSharp
         public static vec3 operator *(vec3 a, float s) => new vec3(a.x * s, a.y * s, a.z * s);
         public static vec3 operator *(float s, vec3 a) => a * s;
         public static vec3 operator /(vec3 a, float s) => new vec3(a.x / s, a.y / s, a.z / s);
+        public static bool operator ==(vec3 a, vec3 b) => a.x == b.x && a.y == b.y && a.z == b.z;
+        public static bool operator !=(vec3 a, vec3 b) => !(a == b);
+        public override bool Equals(object obj) => obj is vec3 v && this == v;
+        public override int GetHashCode() => x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2);
     }
 }

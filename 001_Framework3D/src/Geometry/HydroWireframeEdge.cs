@@ -193,6 +193,13 @@ namespace Framework3D.Geometry
             }
         }
 
+        /// <summary>
+        /// The end vertices as the framework's vertices.
+        /// </summary>
+        public new HydroWireframeVertex StartVertex => (HydroWireframeVertex)base.StartVertex;
+
+        public new HydroWireframeVertex EndVertex => (HydroWireframeVertex)base.EndVertex;
+
         public virtual IHydroWireframeVertex OrientedStartVertex =>
             (IHydroWireframeVertex)(Mirrored ? EndVertex : StartVertex);
 

@@ -2090,7 +2090,7 @@ namespace Framework3D.VirtualDatabase
         /// </summary>
         public void ApplyEdgeTypeFromEdgeClass(IEnumerable<WireframeEdge> Edges,
                                                EdgeTypeReferenceList edgeTypeList,
-                                               bool bOnlyUndefined)
+                                               bool bOnlyUndefined = false)
         {
             Dictionary<EdgeClassEnum, EdgeTypeReferencePtr> mapEdgeClass =
                 new Dictionary<EdgeClassEnum, EdgeTypeReferencePtr>();
@@ -2144,7 +2144,7 @@ namespace Framework3D.VirtualDatabase
 
         public void ApplyNodeTypeFromNodeClass(IEnumerable<WireframeVertex> Nodes,
                                                NodeTypeReferenceList nodeTypeList,
-                                               bool bOnlyUndefined)
+                                               bool bOnlyUndefined = false)
         {
             Dictionary<NodeClassEnum, NodeTypeReferencePtr> mapNodeClass = new Dictionary<NodeClassEnum, NodeTypeReferencePtr>();
             foreach (NodeTypeReferencePtr nodt in nodeTypeList)
@@ -2178,7 +2178,7 @@ namespace Framework3D.VirtualDatabase
         /// </summary>
         public void ApplyInfillTypeFromInfillClass(IEnumerable<WireframeFace> Faces,
                                                    InfillTypeReferenceList infillTypeList,
-                                                   bool bOnlyUndefined)
+                                                   bool bOnlyUndefined = false)
         {
             Dictionary<InfillClassEnum, InfillTypeReferencePtr> mapInfillClass =
                 new Dictionary<InfillClassEnum, InfillTypeReferencePtr>();

@@ -394,57 +394,65 @@ namespace Framework3D.VirtualDatabase
         /// Blocks, bounding boxes and the grid are refreshed last, and the queue is only validated
         /// after all of that.
         /// </summary>
+        /// <summary>
+        /// Brings the bounding boxes of the scene up to date, before picking.
+        /// </summary>
+        public void updateBB()
+        {
+            Root.RecursiveUpdateBoundingBox();
+        }
+
         public void Update()
         {
             // A changed element is removed and added again, so its labels and scene objects are
             // rebuilt from the current wireframe data and not patched.
-            foreach (var vertu in Scene_Updater.VertexChanged)
+            foreach (HydroWireframeVertex vertu in Scene_Updater.VertexChanged)
             {
                 HydroWireframeVertex vert = vertu;
                 RemoveGraphElement(vert);
                 AddGraphElement(vert);
             }
 
-            foreach (var edgeu in Scene_Updater.EdgeChanged)
+            foreach (HydroWireframeEdge edgeu in Scene_Updater.EdgeChanged)
             {
                 HydroWireframeEdge edge = edgeu;
                 RemoveGraphElement(edge);
                 AddGraphElement(edge);
             }
 
-            foreach (var faceu in Scene_Updater.FaceChanged)
+            foreach (HydroWireframeFace faceu in Scene_Updater.FaceChanged)
             {
                 HydroWireframeFace face = faceu;
                 RemoveGraphElement(face);
                 AddGraphElement(face);
             }
 
-            foreach (var vertu in Scene_Updater.VertexAdded)
+            foreach (HydroWireframeVertex vertu in Scene_Updater.VertexAdded)
             {
                 AddGraphElement(vertu);
             }
 
-            foreach (var edgeu in Scene_Updater.EdgeAdded)
+            foreach (HydroWireframeEdge edgeu in Scene_Updater.EdgeAdded)
             {
                 AddGraphElement(edgeu);
             }
 
-            foreach (var faceu in Scene_Updater.FaceAdded)
+            foreach (HydroWireframeFace faceu in Scene_Updater.FaceAdded)
             {
                 AddGraphElement(faceu);
             }
 
-            foreach (var vert in Scene_Updater.VertexRemoved)
+            foreach (HydroWireframeVertex vert in Scene_Updater.VertexRemoved)
             {
                 RemoveGraphElement(vert);
             }
 
-            foreach (var edge in Scene_Updater.EdgeRemoved)
+            foreach (HydroWireframeEdge edge in Scene_Updater.EdgeRemoved)
             {
                 RemoveGraphElement(edge);
             }
 
-            foreach (var face in Scene_Updater.FaceRemoved)
+            foreach (HydroWireframeFace face in Scene_Updater.FaceRemoved)
             {
                 RemoveGraphElement(face);
             }

@@ -44,6 +44,11 @@ namespace FwkEditor3D.Controler
             set;
         }
 
+        /// <summary>
+        /// The scene element of each entry of PickedElements, at the same index.
+        /// </summary>
+        private readonly List<GraphElement> pickedGraphElements = new List<GraphElement>();
+
         public MouserPicker()
         {
             PickedElements = new List<Tuple<object, float, vec3>>();
@@ -59,6 +64,7 @@ namespace FwkEditor3D.Controler
         {
             // Nur das letzte Pick soll von Relevanz sein
             PickedElements.Clear();
+            pickedGraphElements.Clear();
 
             // The hit point is origin plus distance times the normalized direction, e.g. distance
             // 2 along (0,0,1) from the origin gives (0,0,2).
@@ -74,6 +80,7 @@ namespace FwkEditor3D.Controler
                     if (element.Item1.GetType() == type)
                     {
                         PickedElements.Add(new Tuple<object, float, vec3>(element.Item1, element.Item2, element.Item2 * r.Direction.Normalized + r.Origin));
+                        pickedGraphElements.Add(element.Item1);
                         isFound = true;
                         break;
                     }
@@ -103,6 +110,7 @@ namespace FwkEditor3D.Controler
                         // The cast throws if WireframeRef is set but is not a WireframeElement; a
                         // null reference is added as a null entry.
                         PickedElements.Add(new Tuple<object, float, vec3>((WireframeElement)element.Item1.WireframeRef, element.Item2, element.Item2 * r.Direction.Normalized + r.Origin));
+                        pickedGraphElements.Add(element.Item1);
                         break;
                     }
                 }
@@ -115,6 +123,14 @@ namespace FwkEditor3D.Controler
         public List<Tuple<object, float, vec3>> RetrieveAll()
         {
             return PickedElements;
+        }
+
+        /// <summary>
+        /// The picked elements whose scene element is not drawn as background.
+        /// </summary>
+        public List<Tuple<object, float, vec3>> RetrieveNotBackground()
+        {
+            return PickedElements.Where((picked, i) => !pickedGraphElements[i].IsBackground).ToList();
         }
 
         /// <summary>

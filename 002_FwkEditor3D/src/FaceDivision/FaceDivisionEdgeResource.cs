@@ -1,4 +1,4 @@
-using Welnevan.FrameworkCore;
+using Welnevan.Wireframe;
 
 
 using Welnevan.AppFwExt.ProjectFramework;

@@ -112,7 +112,7 @@ namespace FwkEditor3D.FaceDivision
                 {
                     // The ABREITE_ key is tried first and the WIDTH_ key only if it is absent; a
                     // null type or two missing keys give 0.
-                    if (edgetype.is_nullptr() || (!edgetype.Getd("ABREITE_R", ref defaultwidth)) && (!edgetype.Getd("WIDTH_R", ref defaultwidth)))
+                    if (edgetype.is_nullptr() || (!edgetype.Getd("ABREITE_R", out defaultwidth)) && (!edgetype.Getd("WIDTH_R", out defaultwidth)))
                     {
                         edgeresource.VarWidthR = 0;
                     }
@@ -124,7 +124,7 @@ namespace FwkEditor3D.FaceDivision
 
 
                 {
-                    if (edgetype.is_nullptr() || (!edgetype.Getd("ABREITE_L", ref defaultwidth)) && (!edgetype.Getd("WIDTH_L", ref defaultwidth)))
+                    if (edgetype.is_nullptr() || (!edgetype.Getd("ABREITE_L", out defaultwidth)) && (!edgetype.Getd("WIDTH_L", out defaultwidth)))
                     {
                         edgeresource.VarWidthL = 0;
                     }
@@ -135,7 +135,7 @@ namespace FwkEditor3D.FaceDivision
                 };
 
                 {
-                    if (edgetype.is_nullptr() || (!edgetype.Getd("ABREITE_ML", ref defaultwidth)) && (!edgetype.Getd("WIDTH_ML", ref defaultwidth)))
+                    if (edgetype.is_nullptr() || (!edgetype.Getd("ABREITE_ML", out defaultwidth)) && (!edgetype.Getd("WIDTH_ML", out defaultwidth)))
                     {
                         edgeresource.VarWidthML = 0;
                     }
@@ -146,7 +146,7 @@ namespace FwkEditor3D.FaceDivision
                 };
 
                 {
-                    if (edgetype.is_nullptr() || (!edgetype.Getd("ABREITE_MR", ref defaultwidth)) && (!edgetype.Getd("WIDTH_MR", ref defaultwidth)))
+                    if (edgetype.is_nullptr() || (!edgetype.Getd("ABREITE_MR", out defaultwidth)) && (!edgetype.Getd("WIDTH_MR", out defaultwidth)))
                     {
                         edgeresource.VarWidthMR = 0;
                     }
@@ -157,12 +157,11 @@ namespace FwkEditor3D.FaceDivision
                 };
 
                 {
-                    // The glass widths have no fallback key and no reset to 0: if ABREITE_GL is
-                    // missing or the type is null, VarWidthGL takes whatever defaultwidth last
-                    // held, such as the MR width just read.
+                    // The glass widths have no fallback key: if the type is null, VarWidthGL takes
+                    // whatever defaultwidth last held, such as the MR width just read.
                     if (!edgetype.is_nullptr())
                     {
-                        edgetype.Getd("ABREITE_GL", ref defaultwidth);
+                        edgetype.Getd("ABREITE_GL", out defaultwidth);
                     }
                     edgeresource.VarWidthGL = defaultwidth;
                 };
@@ -170,7 +169,7 @@ namespace FwkEditor3D.FaceDivision
                 {
                     if (!edgetype.is_nullptr())
                     {
-                        edgetype.Getd("ABREITE_GR", ref defaultwidth);
+                        edgetype.Getd("ABREITE_GR", out defaultwidth);
                     }
                     edgeresource.VarWidthGR = defaultwidth;
                 };

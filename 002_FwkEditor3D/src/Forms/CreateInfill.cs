@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Collections.Generic;
 using System.ComponentModel;
 using Kernel.dotnet.SceneGraph;
+using Label = System.Windows.Forms.Label;
 using GlmSharp;
 using FwkEditor3D;
 using Presentation.Winforms.Translation;

@@ -14,6 +14,8 @@ using Presentation.Winforms.Translation;
 using Presentation.Winforms;
 
 
+using TechClass = Kernel.dotnet.Framework.EdgeClassEnum;
+
 namespace FwkEditor3D.Forms
 {
 	/// <summary>

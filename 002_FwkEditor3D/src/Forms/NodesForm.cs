@@ -15,6 +15,10 @@ using Kernel.dotnet;
 using Presentation.Winforms.Translation;
 using Welnevan.AppFwExt.ProjectFramework;
 
+using TelterelWireframeEdge = Framework3D.Geometry.HydroWireframeEdge;
+using TelterelWireframeSash = Framework3D.Geometry.HydroWireframeSash;
+using TelterelWireframeVertex = Framework3D.Geometry.HydroWireframeVertex;
+
 namespace FwkEditor3D.Forms
 {
     public partial class NodesForm : UserControl
@@ -137,7 +141,7 @@ namespace FwkEditor3D.Forms
                 bool allButtonsEnabled = true;
                 foreach (TelterelWireframeEdge e in vertex.AllEdges)
                 {
-                    if (e.EdgeClass == TelterelWireframeEdge.EdgeClassEnum.FE_AUTO_INFILL_HORIZONTAL || e.EdgeClass == TelterelWireframeEdge.EdgeClassEnum.FE_AUTO_INFILL_TOP || e.EdgeClass == TelterelWireframeEdge.EdgeClassEnum.FE_AUTO_INFILL_BOTTOM || e.EdgeClass == TelterelWireframeEdge.EdgeClassEnum.FE_AUTO_INFILL_VERTICAL)
+                    if (e.EdgeClass == EdgeClassEnum.FE_AUTO_INFILL_HORIZONTAL || e.EdgeClass == EdgeClassEnum.FE_AUTO_INFILL_TOP || e.EdgeClass == EdgeClassEnum.FE_AUTO_INFILL_BOTTOM || e.EdgeClass == EdgeClassEnum.FE_AUTO_INFILL_VERTICAL)
                     {
                         allButtonsEnabled = false;
                     }

@@ -11,6 +11,11 @@ using Presentation.Winforms.Translation;
 
 
 
+using PB002 = Framework3D.Geometry.Blocks.PB002;
+using PB017 = Framework3D.Geometry.Blocks.PB017;
+using PB018 = Framework3D.Geometry.Blocks.PB018;
+using ParametricBlocksFactory = Welnevan.ParametricBlocks.ParametricBlocksFactory;
+
 namespace FwkEditor3D.Forms
 {
     public partial class PergolaBlockPanel : UserControl

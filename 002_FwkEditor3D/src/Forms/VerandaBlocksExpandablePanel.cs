@@ -14,6 +14,11 @@ using Framework3D.VirtualDatabase;
 using DevComponents.DotNetBar;
 using EvnoroComponents;
 
+using PB002 = Framework3D.Geometry.Blocks.PB002;
+using PB017 = Framework3D.Geometry.Blocks.PB017;
+using PB018 = Framework3D.Geometry.Blocks.PB018;
+using ParametricBlocksFactory = Welnevan.ParametricBlocks.ParametricBlocksFactory;
+
 namespace FwkEditor3D.Forms
 {
     public partial class VerandaBlocksExpandablePanel : System.Windows.Forms.UserControl

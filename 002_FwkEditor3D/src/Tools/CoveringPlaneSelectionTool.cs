@@ -26,7 +26,7 @@ namespace FwkEditor3D.Tools
                 // Each stored element is cast to WireframeElement without a check. Select only
                 // adds elements whose WireframeRef is a face with a covering plane, so the cast
                 // and the lookup hold for everything in the list.
-                return selected.ConvertAll(delegate(GraphElement elem) { return ((WireframeElement)elem.WireframeRef).CoveringPlane; });
+                return selected.ConvertAll<ProjectElement>(delegate(GraphElement elem) { return ((WireframeElement)elem.WireframeRef).CoveringPlane; });
             }
         }
 

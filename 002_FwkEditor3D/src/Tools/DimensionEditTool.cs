@@ -17,6 +17,7 @@ using Kernel.dotnet.Framework;
 using Kernel.dotnet.SceneGraph;
 using RenviRen.Structure;
 using HMath = Welnevan.Math;
+using LockDimensionInfo = Framework3D.VirtualDatabase.LockDimensionInfo;
 using System.Windows.Forms;
 using FwkEditor3D.Forms.Dimensions;
 using Framework3D.VirtualDatabase.Dimensions;
@@ -333,12 +334,12 @@ namespace FwkEditor3D.Tools
 
             foreach (var ls in dimensionInfo)
             {
-                if(ls.dimensions.Count > 0 && !ls.dimensions[0].isGlobal)
+                if(ls.dimensions.Count > 0 && !((DimensionItemInfoList)ls.dimensions[0]).isGlobal)
                 {
                     localOffset += offset;
                 }
 
-                foreach (var l in ls.dimensions)
+                foreach (DimensionItemInfoList l in ls.dimensions)
                 {
                     vec3 dirOffset = new vec3((float)l.direction.x, (float)l.direction.y, (float)l.direction.z);
                     vec3 pStart = new vec3((float)l.points[0].x, (float)l.points[0].y, (float)l.points[0].z);
@@ -356,11 +357,11 @@ namespace FwkEditor3D.Tools
                     VerticalBillboard vb = new VerticalBillboard(start);
                     RelativeScale rs = new RelativeScale(0.017f, 100f, 10000f);
 
-                    bool edgesLocked = (dim.Face != null && !dim.Face.InfillGrid.IsEmpty);
+                    bool edgesLocked = (dim.Face != null && !((HydroWireframeFace)dim.Face).InfillGrid.IsEmpty);
                     if (edgesLocked && dim.IsGlobal)
                     {
                         // Operator precedence reads this as (!vertical && one child) || vertical.
-                        dim.IsFictive = !dim.IsVertical && ((CoreProjectElement)dim.Face.InfillGrid).Children.ToList().Count == 1 || dim.IsVertical;
+                        dim.IsFictive = !dim.IsVertical && ((CoreProjectElement)((HydroWireframeFace)dim.Face).InfillGrid).Children.ToList().Count == 1 || dim.IsVertical;
                     }
                     if (dim.IsGlobal && !(OperationGroup is HydroWireframeConstructionGroup) && !(OperationGroup is HydroWireframeInfillGroup))
                     {
@@ -430,12 +431,12 @@ namespace FwkEditor3D.Tools
 
             foreach (var dimInfo in dimensionInfoMap.Reverse())
             {
-                if(dimInfo.Value.dimensions.Count > 0 && !dimInfo.Value.dimensions[0].isGlobal)
+                if(dimInfo.Value.dimensions.Count > 0 && !((DimensionItemInfoList)dimInfo.Value.dimensions[0]).isGlobal)
                 {
                     localOffset += offset;
                 }
 
-                foreach (var l in dimInfo.Value.dimensions)
+                foreach (DimensionItemInfoList l in dimInfo.Value.dimensions)
                 {
                     vec3 dirOffset = new vec3((float)l.direction.x, (float)l.direction.y, (float)l.direction.z);
                     vec3 pStart = new vec3((float)l.points[0].x, (float)l.points[0].y, (float)l.points[0].z);
@@ -471,7 +472,7 @@ namespace FwkEditor3D.Tools
             }
         }
 
-        private Dimension CreateDimensionFromDimensionItemInfoList(DimensionInfoList infos, vec3 start, vec3 end)
+        private Dimension CreateDimensionFromDimensionItemInfoList(DimensionItemInfoList infos, vec3 start, vec3 end)
         {
             Dimension dim = new Dimension(start, end);
             dim.IsItem = true;
@@ -795,7 +796,7 @@ namespace FwkEditor3D.Tools
                 }
                 hasParentDimensionLocked = true;
                 
-                dimensionsTree.Root.ComputeListNodesToResize(parentNode, ref listNodesResizable, edges);
+                dimensionsTree.Root.ComputeListNodesToResize(parentNode, out listNodesResizable, edges);
                 if (dimensionsTree.getEqualNode(node) != null)
                 {
                     listNodesResizable.Add(node);
@@ -867,7 +868,7 @@ namespace FwkEditor3D.Tools
                 }
                 hasParentDimensionLocked = true;
 
-                dimensionsTree.Root.ComputeListNodesToResize(parentNode, ref listNodesResizable, edges);
+                dimensionsTree.Root.ComputeListNodesToResize(parentNode, out listNodesResizable, edges);
                 if (dimensionsTree.getEqualNode(node) != null)
                 {
                     listNodesResizable.Add(node);

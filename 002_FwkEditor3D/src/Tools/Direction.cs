@@ -6,6 +6,10 @@ namespace FwkEditor3D.Tools
     public enum Direction
     {
         Horizontal = 0,
-        Vertical = 1
+        Vertical = 1,
+        // The same directions under the names the dimension forms use.
+        HORIZONTAL = Horizontal,
+        Width = Horizontal,
+        Height = Vertical
     }
 }

@@ -99,9 +99,8 @@ namespace FwkEditor3D.Tools
                     double bottomSideOverlap = 0;
                     for (int i = 0; i < sashlist.Count; i++)
                     {
-                        // The overlaps are passed by ref and are not reset, so each call is
-                        // expected to overwrite all four.
-                        infillGroup.Sash[i].GetOverlap(ref leftSideOverlap, ref rightSideOverlap, ref topSideOverlap, ref bottomSideOverlap);
+                        // Each call writes all four overlaps of that sash.
+                        infillGroup.Sash[i].GetOverlap(out leftSideOverlap, out rightSideOverlap, out topSideOverlap, out bottomSideOverlap);
                         lisOfIvfillWidth.Add(leftSideOverlap + rightSideOverlap);
                         sumOfSashWidth += sashlist[i].Width + leftSideOverlap + rightSideOverlap;
                     }
@@ -120,7 +119,7 @@ namespace FwkEditor3D.Tools
                     double bottomSideOverlap = 0;
                     for (int i = 0; i < sashlist.Count; i++)
                     {
-                        infillGroup.Sash[i].GetOverlap(ref leftSideOverlap, ref rightSideOverlap, ref topSideOverlap, ref bottomSideOverlap);
+                        infillGroup.Sash[i].GetOverlap(out leftSideOverlap, out rightSideOverlap, out topSideOverlap, out bottomSideOverlap);
                         sumOfSashWidth += sashlist[i].Width + leftSideOverlap + rightSideOverlap;
                         lisOfIvfillWidth.Add(leftSideOverlap + rightSideOverlap);
                     }
@@ -592,7 +591,7 @@ namespace FwkEditor3D.Tools
             var rightOverlap = 0.0;
             var topOverlap = 0.0;
             var bottomOverlap = 0.0;
-            (fc as HydroWireframeFace).GetAbreite(ref leftOverlap, ref rightOverlap, ref topOverlap, ref bottomOverlap);
+            (fc as HydroWireframeFace).GetAbreite(out leftOverlap, out rightOverlap, out topOverlap, out bottomOverlap);
             offset = leftOverlap + rightOverlap;
             width = fc.BoundingBox2.Width - offset;
         }
@@ -604,7 +603,7 @@ namespace FwkEditor3D.Tools
             var rightOverlap = 0.0;
             var topOverlap = 0.0;
             var bottomOverlap = 0.0;
-            (fc as HydroWireframeFace).GetAbreite(ref leftOverlap, ref rightOverlap, ref topOverlap, ref bottomOverlap);
+            (fc as HydroWireframeFace).GetAbreite(out leftOverlap, out rightOverlap, out topOverlap, out bottomOverlap);
             offset = topOverlap + bottomOverlap;
             height = fc.BoundingBox2.Height - offset;
         }

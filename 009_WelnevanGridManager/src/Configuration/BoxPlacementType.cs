@@ -15,7 +15,9 @@ namespace Welnevan.GridManager.Configuration {
 	public enum BoxPlacementType {
 		Undefined = 0, LeftOrBottom = 1, RightOrTop = 2,
 		// The names the RenviRen grid managers use (054).
-		INSIDE = LeftOrBottom, MARGIN = RightOrTop, Positive = RightOrTop
+		INSIDE = LeftOrBottom, MARGIN = RightOrTop, Positive = RightOrTop,
+		// The names the framework editor's face division uses (002).
+		Above = RightOrTop, Below = LeftOrBottom
 	}
 
 	#endregion

@@ -90,6 +90,12 @@ namespace Kernel.dotnet.Framework
         FADED_DELIVERY_FIXED_OPEN,
         FADED_GENERAL_DELIVERY_NICHE,
         FADED_GENERAL_DELIVERY_NICHE_LINE,
-        WEDGE_CPROFIL_CURVED
+        WEDGE_CPROFIL_CURVED,
+        // Curtain wall classes, which the framework editor (002) treats as fixed in a locked
+        // frame.
+        MULLION,
+        TRANSOM,
+        JOINT,
+        CORNERMULLION
     }
 }

@@ -37,6 +37,14 @@ namespace Kernel.dotnet.Framework
 			return Getd(name, out double angle) ? angle : 0.0;
 		}
 
+		/// <summary>
+		/// The name of the edge's main profile; empty when it has none.
+		/// </summary>
+		public unsafe string GetMainProfile()
+		{
+			return Module1.EndEdgeType_MainProfile(pointer) ?? string.Empty;
+		}
+
 		public unsafe void GetEdgeCodeName(out string codeName)
 		{
 			codeName = Module1.EndEdgeType_CodeName(pointer) ?? string.Empty;

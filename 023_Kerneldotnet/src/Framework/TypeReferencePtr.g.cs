@@ -35,6 +35,19 @@ namespace Kernel.dotnet.Framework
 
 		public bool Editable => isEditable;
 
+		/// <summary>
+		/// The name held by the native type reference itself; setting it renames the type.
+		/// </summary>
+		public unsafe string PtrName
+		{
+			get { return new string(Module1.FrameworkTypeReference_Name(pointer)); }
+			set
+			{
+				Module1.FrameworkTypeReference_SetName(pointer, value);
+				name = value;
+			}
+		}
+
 		public unsafe TypeReferencePtr(H_FrameworkTypeReference* ptr)
 		{
 			pointer = ptr;

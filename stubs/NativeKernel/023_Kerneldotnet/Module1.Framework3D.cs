@@ -33,6 +33,11 @@ internal unsafe partial class Module1
         return null;
     }
 
+    internal static string EndEdgeType_MainProfile(HM_EndEdgeType* endType)
+    {
+        return null;
+    }
+
     internal static Vect2 EndEdgeType_InfillOffset(HM_EndEdgeType* endType, Side side)
     {
         return Vect2.Zero;

@@ -126,6 +126,11 @@ internal unsafe partial class Module1
     }
 
     /// <summary>The brand the program is sold under.</summary>
+    internal static int Utils_GetBrandColor()
+    {
+        return 0;
+    }
+
     internal static char* Utils_GetBrand()
     {
         return NativeHeap.Chars(NativeHeap.Single("Brand", 1), "name", "VELRANEX");

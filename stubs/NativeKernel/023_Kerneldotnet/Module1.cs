@@ -128,6 +128,11 @@ internal unsafe partial class Module1
     {
     }
 
+    internal static H_DxfInformation* DxfInformation_Open(string a0)
+    {
+        return NativeHeap.New<H_DxfInformation>();
+    }
+
     internal static H_Drawing* fmo(H_DxfInformation* a0)
     {
         return NativeHeap.Member<H_Drawing>(a0, "fmo");
@@ -295,7 +300,12 @@ internal unsafe partial class Module1
 
     internal static char* FrameworkTypeReference_Name(H_FrameworkTypeReference* a0)
     {
-        return null;
+        return NativeHeap.Chars(a0, "Name", NativeHeap.Get<string>(a0, "Name"));
+    }
+
+    internal static void FrameworkTypeReference_SetName(H_FrameworkTypeReference* a0, string a1)
+    {
+        NativeHeap.Set(a0, "Name", a1);
     }
 
     internal static H_FrameworkTypeReference* FrameworkTypeReference_New()

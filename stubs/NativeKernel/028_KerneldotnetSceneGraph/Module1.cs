@@ -210,6 +210,7 @@ internal unsafe partial class Module1
 
     internal static void hhz(void* a0, bool a1)
     {
+        NativeHeap.Set(a0, "Perspective", a1);
     }
 
     internal static float hia(void* a0)
@@ -388,5 +389,82 @@ internal unsafe partial class Module1
     internal static SceneGraph.Texture* Texture_New(byte* a0, int a1, int a2, int a3)
     {
         return NativeHeap.New<SceneGraph.Texture>();
+    }
+
+    internal static SceneGraph.GraphElement* Label_New(string a0)
+    {
+        return NativeHeap.New<SceneGraph.GraphElement>();
+    }
+
+    internal static float Label_GetWidth(SceneGraph.GraphElement* a0)
+    {
+        return 0;
+    }
+
+    internal static float Label_GetHeight(SceneGraph.GraphElement* a0)
+    {
+        return 0;
+    }
+
+    internal static SceneGraph.GraphElement* EndEdge_New()
+    {
+        return NativeHeap.New<SceneGraph.GraphElement>();
+    }
+
+    internal static SceneGraph.GraphElement* RelativeScale_New(float a0, float a1, float a2)
+    {
+        return NativeHeap.New<SceneGraph.GraphElement>();
+    }
+
+    internal static SceneGraph.GraphElement* VerticalBillboard_New(GlmSharp.vec3 a0)
+    {
+        return NativeHeap.New<SceneGraph.GraphElement>();
+    }
+
+    internal static SceneGraph.GraphElement* Block_New()
+    {
+        return NativeHeap.New<SceneGraph.GraphElement>();
+    }
+
+    internal static void Block_AddFace(SceneGraph.GraphElement* a0, GlmSharp.vec2* a1, int a2, GlmSharp.mat4 a3)
+    {
+    }
+
+    internal static void GraphElement_SetColor(SceneGraph.GraphElement* a0, GlmSharp.vec3 a1)
+    {
+    }
+
+    internal static bool Camera_GetPerspective(void* a0)
+    {
+        return NativeHeap.Get<bool>(a0, "Perspective");
+    }
+
+    internal static SceneGraph.Pyramid* Camera_CastPyramid(SceneGraph.Camera* a0, int a1, int a2, int a3, int a4)
+    {
+        return NativeHeap.New<SceneGraph.Pyramid>();
+    }
+
+    internal static bool GraphElement_InVolume(SceneGraph.GraphElement* a0, SceneGraph.Pyramid* a1, bool a2)
+    {
+        return false;
+    }
+
+    internal static bool GraphElement_GetBackground(SceneGraph.GraphElement* a0)
+    {
+        return NativeHeap.Get<bool>(a0, "Background");
+    }
+
+    internal static void GraphElement_SetBackground(SceneGraph.GraphElement* a0, bool a1)
+    {
+        NativeHeap.Set(a0, "Background", a1);
+    }
+
+    internal static void Infill_SetShowSymbol(SceneGraph.Infill* a0, bool a1)
+    {
+    }
+
+    internal static SceneGraph.GraphElement* Dot_New(GlmSharp.vec3 a0, GlmSharp.vec4 a1)
+    {
+        return NativeHeap.New<SceneGraph.GraphElement>();
     }
 }

@@ -23,7 +23,7 @@ namespace Framework3D.Geometry.Blocks
         /// Only the first block is checked; if it is not an IHydroBlock the result is null, even
         /// when later blocks are.
         /// </summary>
-        public static SlopeShape GetReferenceShape(BuildingBlockChain chain)
+        public static SlopeShape GetReferenceShape(this BuildingBlockChain chain)
         {
             if (chain.BlockCount > 0)
             {
@@ -42,7 +42,7 @@ namespace Framework3D.Geometry.Blocks
         /// Only a change of shape type returns values: the old eave and symmetric ridge D, to be
         /// applied to the new shape. The same type or a null shape returns null.
         /// </summary>
-        public static Tuple<ObjectParameter, double, ObjectParameter, double> GetParameterToReinject(SlopeShape oldShape, SlopeShape newShape)
+        public static Tuple<ObjectParameter, double, ObjectParameter, double> GetParameterToReinject(this SlopeShape oldShape, SlopeShape newShape)
         {
             if (oldShape == null || newShape == null || oldShape.GetType() == newShape.GetType()) { return null; }
             return new Tuple<ObjectParameter, double, ObjectParameter, double>(ObjectParameter.EffectiveEaveHeightOfShape, oldShape.EveHeight.D, ObjectParameter.EffectiveRidgeHeightOfShape, oldShape.SymmetricRidgeHeight.D);

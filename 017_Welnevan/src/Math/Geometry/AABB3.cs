@@ -54,6 +54,11 @@ namespace Welnevan.Math.Geometry
         public bool IsValid { get { return Min.x <= Max.x && Min.y <= Max.y && Min.z <= Max.z; } }
 
         /// <summary>
+        /// True when the box is a single point (no extent along any axis).
+        /// </summary>
+        public bool IsZeroSize { get { return SizeX == 0 && SizeY == 0 && SizeZ == 0; } }
+
+        /// <summary>
         /// The projection on the xy-plane.
         /// </summary>
         public AABB2 XY { get { return new AABB2 { Min = Min.XY, Max = Max.XY }; } }
@@ -125,6 +130,14 @@ namespace Welnevan.Math.Geometry
             return apx.IsGreaterOrEqual(p.x, Min.x) && apx.IsLessOrEqual(p.x, Max.x)
                 && apx.IsGreaterOrEqual(p.y, Min.y) && apx.IsLessOrEqual(p.y, Max.y)
                 && apx.IsGreaterOrEqual(p.z, Min.z) && apx.IsLessOrEqual(p.z, Max.z);
+        }
+
+        /// <summary>
+        /// True when the other box lies in this one, within the tolerance.
+        /// </summary>
+        public bool Contains(AABB3 other, ref ApproximateComparer apx)
+        {
+            return Contains(other.Min, ref apx) && Contains(other.Max, ref apx);
         }
 
         public bool ContainsPoint(Vect3 p) { return Contains(p); }
