@@ -36,7 +36,16 @@ namespace Presentation.Winforms.GraphicPanel
             mHeight = Math.Max(height, 1);
 
             mHWND = hwnd;
-            mHDC = GetDC(hwnd);
+            // Without the window system's device context (user32 absent, as under Mono) the
+            // context is not loaded: it draws nothing.
+            try
+            {
+                mHDC = GetDC(hwnd);
+            }
+            catch (Exception)
+            {
+                loaded = false;
+            }
 
             if (mHDC != IntPtr.Zero)
             {
@@ -57,12 +66,15 @@ namespace Presentation.Winforms.GraphicPanel
             }
         }
         /// <summary>
-        /// The finalizer releases the device context taken in the constructor; Dispose never does,
-        /// so the DC stays held until collection.
+        /// The finalizer releases the device context taken in the constructor, if one was; Dispose
+        /// never does, so the DC stays held until collection.
         /// </summary>
         ~Context()
         {
-            ReleaseDC(mHWND, mHDC);
+            if (mHDC != IntPtr.Zero)
+            {
+                ReleaseDC(mHWND, mHDC);
+            }
         }
         public virtual void SwapBuffers()
         {

@@ -77,22 +77,31 @@ namespace Presentation.Winforms.GraphicPanel
                 Usage = Usage.RenderTargetOutput
             };
 
-            // Create Device and DeviceContext
-            Device.CreateWithSwapChain(SharpDX.Direct3D.DriverType.Hardware, DeviceCreationFlags.None, description, out device, out swapChain);
-            DeviceContext = Device.ImmediateContext;
+            // As with OpenGL, a failure to set up Direct3D (no device, no d3d11 as under Mono)
+            // leaves IsLoaded false instead of throwing to the caller.
+            try
+            {
+                // Create Device and DeviceContext
+                Device.CreateWithSwapChain(SharpDX.Direct3D.DriverType.Hardware, DeviceCreationFlags.None, description, out device, out swapChain);
+                DeviceContext = Device.ImmediateContext;
 
-            // Must run before the window association and size-dependent resources, because it
-            // disposes and replaces the swap chain those steps use.
-            UpdateMSAA();
+                // Must run before the window association and size-dependent resources, because it
+                // disposes and replaces the swap chain those steps use.
+                UpdateMSAA();
 
-            // ignore all windows events
-            var factory = swapChain.GetParent<Factory>();
-            // IgnoreAll stops DXGI from reacting to window messages such as Alt+Enter, so the
-            // panel keeps control of its mode and size.
-            factory.MakeWindowAssociation(hwnd, WindowAssociationFlags.IgnoreAll);
-            factory.Dispose();
+                // ignore all windows events
+                var factory = swapChain.GetParent<Factory>();
+                // IgnoreAll stops DXGI from reacting to window messages such as Alt+Enter, so the
+                // panel keeps control of its mode and size.
+                factory.MakeWindowAssociation(hwnd, WindowAssociationFlags.IgnoreAll);
+                factory.Dispose();
 
-            CreateSizeDependantResources();
+                CreateSizeDependantResources();
+            }
+            catch (Exception)
+            {
+                loaded = false;
+            }
         }
         /// <summary>
         /// Views and swap chain are released before the device state is cleared and flushed, so no
@@ -100,6 +109,11 @@ namespace Presentation.Winforms.GraphicPanel
         /// </summary>
         public override void Dispose()
         {
+            // Only a context that was set up holds Direct3D objects.
+            if (!IsLoaded)
+            {
+                return;
+            }
             depthView.Dispose();
             renderView.Dispose();
             swapChain.Dispose();

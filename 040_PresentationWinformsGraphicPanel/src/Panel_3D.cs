@@ -71,7 +71,10 @@ namespace Presentation.Winforms.GraphicPanel
                         // The new context gets the current back colour and is made current at
                         // once, so the first paint needs no extra setup.
                         Context.BackgroundColor = BackColor;
-                        Context.MakeCurrent();
+                        if (Context.IsLoaded)
+                        {
+                            Context.MakeCurrent();
+                        }
                     }
 
                     mGraphicsAPI = value;
@@ -90,11 +93,12 @@ namespace Presentation.Winforms.GraphicPanel
             set
             {
                 mAntiAliasing = value;
-                if (Context is GlContext)
+                // A context that did not load has no buffers to rebuild.
+                if (Context is GlContext && Context.IsLoaded)
                 {
                     ((GlContext)Context).MSAA = value;
                 }
-                if (Context is DxContext)
+                if (Context is DxContext && Context.IsLoaded)
                 {
                     ((DxContext)Context).MSAA = value;
                 }
@@ -116,9 +120,9 @@ namespace Presentation.Winforms.GraphicPanel
         {
             base.OnPaint(e);
 
-            // Nothing is drawn unless a Render handler exists; the order is clear, user drawing,
-            // then present.
-            if (!DesignMode && Render != null && Context != null)
+            // Nothing is drawn unless a Render handler exists and the context loaded; the order
+            // is clear, user drawing, then present.
+            if (!DesignMode && Render != null && Context != null && Context.IsLoaded)
             {
                 Context.MakeCurrent();
 
@@ -161,7 +165,7 @@ namespace Presentation.Winforms.GraphicPanel
         void resizeTimer_Tick(object sender, EventArgs e)
         {
             resizeTimer.IsEnabled = false;
-            if (Context != null)
+            if (Context != null && Context.IsLoaded)
             {
                 Context.Resize(this);
                 Invalidate();
@@ -173,7 +177,7 @@ namespace Presentation.Winforms.GraphicPanel
         public void ForceContextResize()
         {
             resizeTimer.IsEnabled = false;
-            if (Context != null)
+            if (Context != null && Context.IsLoaded)
             {
                 Context.Resize(this);
                 Invalidate();
