@@ -22,11 +22,11 @@ namespace Kernel.dotnet
         }
 
         /// <summary>
-        /// The brand's colour, which the program's lists mark selected items with.
+        /// The colour of the brand, that the program's windows are themed with.
         /// </summary>
         public static System.Drawing.Color GetBrandColor()
         {
-            return System.Drawing.ColorTranslator.FromWin32(Module1.Utils_GetBrandColor());
+            return System.Drawing.Color.FromArgb(Module1.Utils_GetBrandColor());
         }
 
         /// <summary>
@@ -35,6 +35,22 @@ namespace Kernel.dotnet
         public static System.Drawing.Icon GetBrandIcon()
         {
             return System.Drawing.Icon.FromHandle(Module1.Utils_GetBrandIcon());
+        }
+
+        /// <summary>
+        /// The brand's icon for a WPF window.
+        /// </summary>
+        public static System.Windows.Media.ImageSource GetBrandIconAsImageSource()
+        {
+            return System.Windows.Interop.Imaging.CreateBitmapSourceFromHIcon(Module1.Utils_GetBrandIcon(), System.Windows.Int32Rect.Empty, System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions());
+        }
+
+        /// <summary>
+        /// The folder the program is installed in (its data folders are below it).
+        /// </summary>
+        public static unsafe string GetVelranexDirectory()
+        {
+            return new string(Module1.Utils_GetProgramDirectory());
         }
     }
 }

@@ -1,16 +1,14 @@
 namespace Kernel.dotnet.SceneGraph
 {
     /// <summary>
-    /// The label of an angle of a building block, with the block's angle dimension it shows.
+    /// The label of an angle dimension: the text of the angle, with the dimension it shows.
     /// </summary>
     public class AngleDimLabel : Label
     {
         public AngleDimLabel(string text, object dimension)
             : base(text)
         {
-            Dimension = dimension;
+            mWireframeRef = dimension;
         }
-
-        public object Dimension { get; }
     }
 }

@@ -4,21 +4,21 @@ using GlmSharp;
 namespace Kernel.dotnet.SceneGraph
 {
     /// <summary>
-    /// A building block drawn as its faces: each face outline (in the face's plane) placed by its
-    /// transformation. WireframeRef is the block.
+    /// A building block of the scene: its faces, each an outline in its own plane placed by its
+    /// matrix.
     /// </summary>
-    public class Block : GraphElement
+    public class Block : Mesh
     {
-        public unsafe Block(object block, List<List<vec2>> faces, List<mat4> transformations)
+        public unsafe Block(object block, List<List<vec2>> faces, List<mat4> transforms)
             : base(Module1.Block_New())
         {
             mWireframeRef = block;
             for (int i = 0; i < faces.Count; i++)
             {
-                vec2[] outline = faces[i].ToArray();
-                fixed (vec2* points = outline)
+                vec2[] points = faces[i].ToArray();
+                fixed (vec2* p = points)
                 {
-                    Module1.Block_AddFace((global::SceneGraph.GraphElement*)ToPointer(), points, outline.Length, transformations[i]);
+                    Module1.Block_AddFace((global::SceneGraph.Mesh*)ToPointer(), p, points.Length, transforms[i]);
                 }
             }
         }

@@ -1,10 +1,9 @@
 namespace Kernel.dotnet.SceneGraph
 {
     /// <summary>
-    /// The marker of an edge end at its node (the end-edge numbers), for the framework's end edge
-    /// it shows.
+    /// The marker of an edge end at a framework node, which carries the end's number.
     /// </summary>
-    public class EndEdge : GraphElement
+    public class EndEdge : Cylinder
     {
         public unsafe EndEdge(object endEdge)
             : base(Module1.EndEdge_New())

@@ -61,8 +61,21 @@ namespace Kernel.dotnet.SceneGraph
             return pointer == null;
         }
 
+        /// <summary>
+        /// Whether a ray pick can hit the node.
+        /// </summary>
+        public unsafe bool Pickable
+        {
+            get { return Module1.GraphElement_GetPickable(Native); }
+            set { Module1.GraphElement_SetPickable(Native, value); }
+        }
+
+        /// <summary>
+        /// The node's material; null gives it the default material back.
+        /// </summary>
         public unsafe void SetMaterial(Material material)
         {
+            material = material ?? new Material();
             Module1.GraphElement_SetMaterial(Native, material.Alpha, material.DiffuseColor, material.SpecularColor, material.Shininess);
         }
 
@@ -76,14 +89,14 @@ namespace Kernel.dotnet.SceneGraph
         }
 
         /// <summary>
-        /// Whether picking can hit the element; its children are picked on their own.
+        /// Colours the node and all its children.
         /// </summary>
-        public bool Pickable { get; set; } = true;
+        public void RecursiveColor(vec3 color)
+        {
+            RecursiveColor(new vec4(color, 1f));
+        }
 
-        /// <summary>
-        /// Gives the element and all its children the colour.
-        /// </summary>
-        public unsafe void RecursiveColor(vec3 color)
+        public unsafe void RecursiveColor(vec4 color)
         {
             Module1.GraphElement_SetColor(Native, color);
             foreach (GraphElement child in _children)

@@ -3,34 +3,44 @@ using GlmSharp;
 namespace Kernel.dotnet.SceneGraph
 {
     /// <summary>
-    /// A text drawn in the scene (ids, numbers, thicknesses), measured in scene units.
+    /// A text drawn in the scene.
     /// </summary>
     public class Label : GraphElement
     {
-        public unsafe Label(string text)
-            : base(Module1.Label_New(text))
+        public unsafe Label(global::SceneGraph.Label* pointer)
+            : base((global::SceneGraph.GraphElement*)pointer)
         {
-            Text = text;
         }
 
-        public string Text { get; }
-
-        public unsafe float Width
+        public unsafe Label(string text)
+            : this(NewLabel(text))
         {
-            get { return Module1.Label_GetWidth((global::SceneGraph.GraphElement*)ToPointer()); }
+        }
+
+        private static unsafe global::SceneGraph.Label* NewLabel(string text)
+        {
+            fixed (char* chars = text)
+            {
+                return Module1.Label_New(chars);
+            }
         }
 
         /// <summary>
-        /// The width and height of the text.
+        /// The width and height of the text in the label's own units.
         /// </summary>
-        public vec2 BoundingRect
+        public unsafe vec2 BoundingRect
         {
-            get { return new vec2(Width, Height); }
+            get { return Module1.Label_BoundingRect((global::SceneGraph.Label*)pointer); }
         }
 
-        public unsafe float Height
+        public float Width
         {
-            get { return Module1.Label_GetHeight((global::SceneGraph.GraphElement*)ToPointer()); }
+            get { return BoundingRect.x; }
+        }
+
+        public float Height
+        {
+            get { return BoundingRect.y; }
         }
     }
 }

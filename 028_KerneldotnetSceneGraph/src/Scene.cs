@@ -7,7 +7,7 @@ namespace Kernel.dotnet.SceneGraph
     /// <summary>
     /// The native scene: its graph under Root, its camera, rendering and picking.
     /// </summary>
-    public class Scene : NativeObject
+    public class Scene : NativeObject, ISceneReleasable
     {
         private Camera _camera;
 
@@ -78,6 +78,14 @@ namespace Kernel.dotnet.SceneGraph
         public unsafe void RenderDX(SharpDX.Direct3D11.DeviceContext context)
         {
             Module1.Scene_RenderDX(Native, (void*)context.NativePointer);
+        }
+
+        /// <summary>
+        /// Brings the bounding boxes of the whole graph up to date.
+        /// </summary>
+        public void updateBB()
+        {
+            _root.RecursiveUpdateBoundingBox();
         }
 
         /// <summary>

@@ -3,12 +3,12 @@ using GlmSharp;
 namespace Kernel.dotnet.SceneGraph
 {
     /// <summary>
-    /// Turns its children about the vertical axis through the position to face the camera.
+    /// A billboard at a position that turns its children about the vertical axis only.
     /// </summary>
-    public class VerticalBillboard : GraphElement
+    public class VerticalBillboard : Billboard
     {
-        public unsafe VerticalBillboard(vec3 position)
-            : base(Module1.VerticalBillboard_New(position))
+        public VerticalBillboard(vec3 position)
+            : base(new vec3(0f, 0f, 1f), position)
         {
         }
     }

@@ -51,7 +51,7 @@ namespace GlmSharp
             }
         }
 
-        /// <summary>Element of column <paramref name="column"/>, row <paramref name="row"/>.</summary>
+        /// <summary>Element in the column and row.</summary>
         public float this[int column, int row]
         {
             get { return this[column * 4 + row]; }

@@ -625,8 +625,8 @@ namespace Framework3D.VirtualDatabase
                                     // building block views invalidated and updated.
                                     dim.IsLocked = !buttState;
                                     ((AsymmetricParametricBlock)dim.Object).SetLock(dim.Parameter, dim.IsLocked);
-                                    dim.Object.InvalidateViews(Presentation.Winforms.Framework.Tools.RenviRenViewTypes.BuildingBlock, true);
-                                    dim.Object.UpdateViews(Presentation.Winforms.Framework.Tools.RenviRenViewTypes.BuildingBlock, true);
+                                    dim.Object.InvalidateViews(RenviRen.Tools.RenviRenViewTypes.BuildingBlock, true);
+                                    dim.Object.UpdateViews(RenviRen.Tools.RenviRenViewTypes.BuildingBlock, true);
                                 }, dim.IsLocked);
                                 // Shifts the button by 1 along x and -1 along z in its local
                                 // frame, before the scale and billboard place it at the middle of

@@ -3,12 +3,12 @@ using System.Drawing;
 using System.Collections.Generic;
 using System.ComponentModel;
 using Kernel.dotnet.SceneGraph;
-using Label = System.Windows.Forms.Label;
 using GlmSharp;
 using FwkEditor3D;
 using Presentation.Winforms.Translation;
 using Presentation.Winforms.GraphicPanel;
 using System.Windows.Forms;
+using Label = System.Windows.Forms.Label;
 
 namespace FwkEditor3D.Forms
 {

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Welnevan.AppFwExt.ProjectFramework;
-using Welnevan.Commands.Actions;
-using Welnevan.Common.Structual;
 using Welnevan.GridManager;
 using Welnevan.GridManager.CalculatedObjects.Dimensions;
 using Welnevan.GridManager.Commands;
@@ -17,11 +15,6 @@ using Welnevan.Math.Utils;
 using Welnevan.ProductConfigurator;
 using Welnevan.ProductModeling;
 using Welnevan.Wireframe;
-using VisualDrawing.Wireframe;
-using VisualDrawing.Wireframe.Groups;
-using VisualModeler3.ImportExport.DataStructures;
-using VisualModeler3.ImportExport.DataStructures.Structure;
-using RenviRen.Structure.Wireframe.HelperObjects;
 using RenviRen.Structure.GridManager;
 using RenviRen.Tools.GridManager.CPMultiselection;
 using RenviRen.Structure.GridManager.Commands;
@@ -121,7 +114,6 @@ namespace RenviRen.Tools.GridManager
         {
             RenviRenGridObjectFactory factory = new RenviRenGridObjectFactory(viewConfiguratorFactory, false, profiledConfig != null);
             CPEditingGridPolygonGroup cgpg = new CPEditingGridPolygonGroup(factory, unfolding);
-            cgpg.AutoCalculateExtendedModel = profiledConfig != null;
             cgpg.AutoCalculateInfills = profiledConfig != null;
             if(profiledConfig!=null)
             {
@@ -141,6 +133,9 @@ namespace RenviRen.Tools.GridManager
                 var cpd = new CPData(coveringPlane, cgpg, unfolding, keepExistingEdges, vertexResourceLookup);
                 cgpg._cpData.Add(cpd);
             }
+            // Turned on once every contour is whole: a grid polygon registers its contour segments
+            // one by one, and the extended model cannot be built over a half-made contour.
+            cgpg.AutoCalculateExtendedModel = profiledConfig != null;
           
             // Wrap everything into a command -> fill
             // grid structure with info from wireframe

@@ -61,7 +61,10 @@ namespace VisualDrawing.Graphics
 
 			// The names the RenviRen grid views use.
 			SOLID = Solid,
-			SEMI_SHADY = Dot
+			SEMI_SHADY = Dot,
+
+			// The name the print preview (044) uses.
+			Dotted = Dot
 		}
 		#endregion
 

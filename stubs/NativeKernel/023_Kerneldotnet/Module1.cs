@@ -174,7 +174,7 @@ internal unsafe partial class Module1
 
     internal static int fpe(H_ExcelHeaderEntry* a0)
     {
-        return default;
+        return NativeHeap.Get<int>(a0, "type");
     }
 
     internal static int fpf(H_ExcelHeaderEntry* a0)
@@ -393,7 +393,7 @@ internal unsafe partial class Module1
 
     internal static char* fxo(void* a0)
     {
-        return null;
+        return StdString_CStr(a0);
     }
 
     internal static void fxp(void* a0, int a1)
@@ -535,10 +535,12 @@ internal unsafe partial class Module1
 
     internal static void gak(void* a0, H_ExcelHeaderEntry* a1)
     {
+        ExcelHeader_AddEntry(a0, a1);
     }
 
     internal static void gal(void* a0, H_ExcelHeaderEntry* a1)
     {
+        ExcelHeader_AddEntry(a0, a1);
     }
 
     internal static H_ExcelHeaderEntry* gam(H_ExcelHeaderEntry* a0, H_ExcelHeader* a1, H_Cost* a2, int a3)
@@ -837,7 +839,7 @@ internal unsafe partial class Module1
 
     internal static bool glz(H_Address* a0)
     {
-        return default;
+        return Address_Save(a0);
     }
 
     internal static void* gma(H_Address* a0)
@@ -971,7 +973,13 @@ internal unsafe partial class Module1
 
     internal static char* StdString_CStr(void* a0)
     {
-        return null;
+        return NativeHeap.Chars(a0, "cstr", NativeHeap.Get<string>(a0, "text") ?? string.Empty);
+    }
+
+    /// <summary>Assigns the text to a native string.</summary>
+    internal static void StdString_Assign(void* a0, char* text)
+    {
+        NativeHeap.Set(a0, "text", new string(text));
     }
 
     internal static void TrimsScene_RegenerateOrUpdate(NativeLayouts.NativeBlock16B* a0, HGM_TrimsGroup* a1, H_K_BackgroundWorkerEvent* a2)

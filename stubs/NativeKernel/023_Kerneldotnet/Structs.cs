@@ -239,3 +239,15 @@ public struct H_VariableAction { }
 
 [NativeCppClass]
 public struct HP_FormLanguageText { }
+
+[NativeCppClass]
+public struct HP_WYSIWYGData { }
+
+[NativeCppClass]
+public struct HP_Choice { }
+
+[NativeCppClass]
+public struct H_CostList { }
+
+[NativeCppClass]
+public struct H_ExcelHeaderList { }
