@@ -238,6 +238,7 @@ internal unsafe partial class Module1
 
     internal static void hhz(void* a0, bool a1)
     {
+        NativeHeap.Set(a0, "Perspective", a1);
     }
 
     internal static float hia(void* a0)
@@ -431,5 +432,39 @@ internal unsafe partial class Module1
     internal static SceneGraph.Texture* Texture_New(byte* a0, int a1, int a2, int a3)
     {
         return NativeHeap.New<SceneGraph.Texture>();
+    }
+
+    internal static bool Camera_GetPerspective(void* a0)
+    {
+        return NativeHeap.Get<bool>(a0, "Perspective");
+    }
+
+    internal static SceneGraph.Pyramid* Camera_CastPyramid(SceneGraph.Camera* a0, int a1, int a2, int a3, int a4)
+    {
+        return NativeHeap.New<SceneGraph.Pyramid>();
+    }
+
+    internal static bool GraphElement_InVolume(SceneGraph.GraphElement* a0, SceneGraph.Pyramid* a1, bool a2)
+    {
+        return false;
+    }
+
+    internal static bool GraphElement_GetBackground(SceneGraph.GraphElement* a0)
+    {
+        return NativeHeap.Get<bool>(a0, "Background");
+    }
+
+    internal static void GraphElement_SetBackground(SceneGraph.GraphElement* a0, bool a1)
+    {
+        NativeHeap.Set(a0, "Background", a1);
+    }
+
+    internal static void Infill_SetShowSymbol(SceneGraph.Infill* a0, bool a1)
+    {
+    }
+
+    internal static SceneGraph.GraphElement* Dot_New(GlmSharp.vec3 a0, GlmSharp.vec4 a1)
+    {
+        return NativeHeap.New<SceneGraph.GraphElement>();
     }
 }
