@@ -11,9 +11,6 @@ using RenviRen.Structure;
 using Presentation.Winforms.Framework.Tools.GridManager.ResourcePreservation;
 using Presentation.Winforms.Framework.Tools.GridManager.CPMultiselection;
 using Presentation.Winforms.Framework.Tools.GridManager;
-using Presentation.Winforms.Framework.Tools.GridManager.LocationMarking;
-using Welnevan.CommonExtensions;
-using Presentation.Winforms.Framework.Commands;
 
 namespace Presentation.Winforms.Framework.Tools
 {

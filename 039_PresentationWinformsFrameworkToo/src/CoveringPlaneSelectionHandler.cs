@@ -5,6 +5,7 @@ using Welnevan.VisualModeler3.Appearance;
 using Welnevan.Wireframe;
 using Welnevan.AppFwExt.ProjectFramework;
 using Presentation.Winforms.Framework.Tools.GridManager.CPMultiselection;
+using RenviRenViewContext = RenviRen.Tools.RenviRenViewContext;
 
 namespace Presentation.Winforms.Framework.Tools
 {

@@ -7,6 +7,7 @@ using Welnevan.VisualModeler3.Appearance;
 using System;
 using Welnevan.Wireframe;
 using Presentation.Winforms.Framework.Tools.GridManager.CPMultiselection;
+using RenviRenViewContext = RenviRen.Tools.RenviRenViewContext;
 
 namespace Presentation.Winforms.Framework.Tools
 {

@@ -12,6 +12,7 @@ using RenviRen.Structure.GridManager;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using RenviRenViewContext = RenviRen.Tools.RenviRenViewContext;
 
 namespace Presentation.Winforms.Framework.Tools
 {

@@ -8,9 +8,7 @@ using GdiDrawingControl;
 using VisualDrawing;
 using Welnevan.Commands;
 using Welnevan.GridManager;
-using Welnevan.GridManager.Actions;
 using Welnevan.GridManager.Commands;
-using Welnevan.GridManager.Controls;
 using Welnevan.GridManager.Tools;
 using Welnevan.GridManager.Tools.ExtendedGridManagerTools;
 using Welnevan.GridManager.ViewManagement;
@@ -26,6 +24,7 @@ using Presentation.Winforms.Framework.Tools.GridManager;
 using Presentation.Winforms.Framework.Tools.GridManager.CPMultiselection;
 using RenviRen.Structure;
 using RenviRen.Structure.GridManager;
+using RenviRenViewContext = RenviRen.Tools.RenviRenViewContext;
 
 namespace Presentation.Winforms.Framework.Tools
 {

@@ -6,15 +6,13 @@ using Welnevan.GridManager;
 using Welnevan.GridManager.CalculatedObjects.Dimensions;
 using Welnevan.GridManager.Descriptors;
 using Welnevan.GridManager.Tools.ExtendedGridManagerTools;
-using Welnevan.GridManager.Tools.ExtendedGridManagerTools.XMultiSegmentToolBase;
+using static Welnevan.GridManager.Tools.ExtendedGridManagerTools.XMultiSegmentToolBase;
 using Welnevan.Math;
 using Welnevan.Math.Geometry;
-using Welnevan.Translation;
 using Welnevan.UIControls;
 using Presentation.Winforms.Framework.Tools.GridManager;
-using RenviRen.CMS.IXT.Library.UI.Panels;
 using DevComponents.DotNetBar;
-using Welnevan.GridManager.Tools.ExtendedGridManagerTools.XSegmentPlacementToolBase;
+using static Welnevan.GridManager.Tools.ExtendedGridManagerTools.XSegmentPlacementToolBase;
 using RenviRen.Common.Panels;
 
 namespace Presentation.Winforms.Framework.Tools.Controls

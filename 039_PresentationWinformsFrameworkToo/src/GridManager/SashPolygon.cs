@@ -10,8 +10,6 @@ using Welnevan.GridManager;
 using Welnevan.GridManager.GridObjects;
 using Welnevan.ProductModeling;
 using Welnevan.ProductConfigurator;
-using Welnevan.ProductConfigurator.Parameters;
-using Welnevan.Structure.ProductModeling.ParameterTypes;
 
 namespace Presentation.Winforms.Framework.Tools.GridManager
 {

@@ -3,7 +3,6 @@ using Welnevan.Commands;
 using Welnevan.GridManager;
 using Welnevan.GridManager.GridObjects;
 using Welnevan.Math.LinearAlgebra;
-using Welnevan.GridManager.GridObjects.Attributes;
 using RenviRen.Structure.GridManager;
 using RenviRen.Structure.GridManager.GridObjects;
 using VisualDrawing;

@@ -5,12 +5,10 @@ using Welnevan.GridManager.Commands;
 using Welnevan.GridManager.GridObjects;
 using Welnevan.Math;
 using Welnevan.Math.LinearAlgebra;
-using Welnevan.GridManager.GridObjects.Attributes;
 using Welnevan.GridManager.Tools;
 using Welnevan.GridManager.Descriptors;
 using RenviRen.Structure.GridManager;
 using RenviRen.Structure.GridManager.GridObjects;
-using RenviRen.Structure.GridManager.Services;
 using VisualDrawing;
 
 namespace Presentation.Winforms.Framework.Tools.GridManager.Tools

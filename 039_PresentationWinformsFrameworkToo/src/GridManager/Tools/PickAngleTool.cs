@@ -7,7 +7,6 @@ using Welnevan.Math;
 using Welnevan.Math.LinearAlgebra;
 using RenviRen.Structure.GridManager;
 using RenviRen.Structure.GridManager.GridObjects;
-using RenviRen.Structure.GridManager.Services;
 using VisualDrawing;
 
 namespace Presentation.Winforms.Framework.Tools.GridManager.Tools

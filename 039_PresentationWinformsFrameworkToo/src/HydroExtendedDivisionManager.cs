@@ -1,10 +1,5 @@
-using DotNetBarInterop.Common;
-using GDIControl;
 using GdiDrawingControl;
-using GridManager;
-using GridManagerTools;
 using Welnevan.Commands;
-using Welnevan.FrameworkCore;
 using Welnevan.GridManager;
 using Welnevan.GridManager.Tools;
 using Welnevan.GridManager.Tools.ExtendedGridManagerTools;
@@ -15,7 +10,6 @@ using Welnevan.Math.LinearAlgebra;
 using Welnevan.Wireframe;
 using Presentation.Winforms.Framework.Tools.GridManager;
 using Presentation.Winforms.Framework.Tools.GridManager.CPMultiselection;
-using ProductConfigurator.Core;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -23,15 +17,12 @@ using System.Linq;
 using System.Windows.Forms;
 using RenviRen.Structure;
 using RenviRen.Structure.GridManager;
-using Translation;
-using UIControls.GdiDrawingControl;
 using VisualDrawing;
-using VisualModeler3.ProjectFramework;
+using Orientation = Welnevan.Math.Geometry.Orientation;
+using RenviRenViewContext = RenviRen.Tools.RenviRenViewContext;
 
 namespace Presentation.Winforms.Framework.Tools {
-    using FacadePlanner.RenviRen.Calculation;
-
-    public class TelterelExtendedDivisionManager {
+    public class HydroExtendedDivisionManager {
         public static CultureInfo CurrentCulture {
             get {
                 return RenviRenToolsLocalization.Culture;
@@ -84,7 +75,7 @@ namespace Presentation.Winforms.Framework.Tools {
 
         private readonly IWireframeResourceValidator _resourceValidator;
 
-        public TelterelExtendedDivisionManager(CommandStack applicationCommandStack, RenviRenViewContext viewContext, IWireframeResourceValidator resourceValidator, ExtendedGridManagerConfiguration configuration) {
+        public HydroExtendedDivisionManager(CommandStack applicationCommandStack, RenviRenViewContext viewContext, IWireframeResourceValidator resourceValidator, ExtendedGridManagerConfiguration configuration) {
             ApplicationCommandStack = applicationCommandStack;
             ViewContext = viewContext;
             Configuration = configuration;
@@ -108,14 +99,17 @@ namespace Presentation.Winforms.Framework.Tools {
             _skeletons[group] = new WireframeSkeleton(group);
         }
 
-        public delegate void TransitionDelegate(TelterelExtendedDivisionManager mgr, StateTransitionType transitionType);
+        public delegate void TransitionDelegate(HydroExtendedDivisionManager mgr, StateTransitionType transitionType);
 
         public enum StateTransitionType {
             Entering,
             Leaving,
             BeginComplexDefinition,
             CancelComplexDefinition,
-            SaveComplexDefinition
+            SaveComplexDefinition,
+            Revoked,
+            Committed,
+            Aborded
         };
 
         public event TransitionDelegate StateChanging;
