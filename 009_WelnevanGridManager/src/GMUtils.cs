@@ -30,6 +30,14 @@ namespace Welnevan.GridManager
             return (flags & refFlags) != 0;
         }
 
+        /// <summary>
+        /// The flags less those of <paramref name="excluded"/>.
+        /// </summary>
+        public static GMEntities EntityBut(this GMEntities flags, GMEntities excluded)
+        {
+            return flags & ~excluded;
+        }
+
         public static bool HasAll(this GMViewTypes types, GMViewTypes refTypes)
         {
             return (types & refTypes) == refTypes;

@@ -139,5 +139,24 @@ namespace Welnevan.GridManager{
 		displayFacesAll = Infills,
 		decorationObject = Dimensions | BayHandles,
 		eventWallObject = ExternConnections,
+
+		// The names 039's covering-plane grid managers and the grid manager dialog use.
+		OBJECT_COVERINGGRIDPOLYGON = ExternConnections,
+		OBJECT_GRIDPOLYGON = ExternConnections,
+		OBJECTS_VIEW = objectWF | displayFacesAll,
+		OBJECT_COVERING_3D_POLYGON_GROUP = decorationObject,
+		OBJECT_SEGMENT = Segments,
+		SEGMENTS = Segments,
+		ModelObjects = Segments | Infills,
+		ProfileLine = Segments,
+		GMCornerPoint = NetNodes,
+		GMOutlineSegment = Contour,
+		gOutlines = Contour,
+		geOutlines = Contour,
+		gMainBodyOutline = PolygonShape,
+		NonOutline = InnerStraightSegments | ArcSegments,
+		reserved_1 = AnglePicker,
+		NonHandle = None,
+		InternalVorteil = None,
 	}
 }

@@ -22,7 +22,9 @@ namespace Welnevan.GridManager.Tools {
     public enum ClipMode {
       Never = 0,
       Selected = 1,
-      Shift = 2
+      Shift = 2,
+      // The name 039's grid manager dialog uses: segments are clipped to the selected polygon.
+      PlaceOutsideClipped = Selected
     } ;
     #endregion
 

@@ -286,6 +286,7 @@ namespace Welnevan.ParametricBlocks {
         /// before it is set)
         /// </summary>
         SofHorOverhang = 39,
+        General_Ground_Adaption = SofHorOverhang,
 
         // The names the RenviRen block tool bar uses.
         ALPHA = Alpha,

@@ -3,6 +3,7 @@ namespace Presentation.Winforms.Framework.Tools
     using System.ComponentModel;
     using System.Windows.Forms;
     using Controls;
+    using RenviRenToolsLocalization = RenviRen.Tools.RenviRenToolsLocalization;
 
     /// <summary>
     /// Encapsulates a dialog, allowing to modify under editing complex division.
@@ -97,7 +98,7 @@ namespace Presentation.Winforms.Framework.Tools
         {
             InitializeComponent();
 
-            Text = Tasks.RenviRenTools.Division.Models.ExtendedDivision.Resources.RenviRenToolsLocalization.ComplexGridDefinition;
+            Text = RenviRenToolsLocalization.ComplexGridDefinition;
 
             var visualDrawingDatabase =
                 new VisualDrawing.VisualDrawingDatabase(new GdiDrawingControl.GdiVisualDrawingFactory());

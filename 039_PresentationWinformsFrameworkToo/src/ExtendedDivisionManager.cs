@@ -25,6 +25,7 @@ using Presentation.Winforms.Framework.Tools.GridManager.CPMultiselection;
 using RenviRen.Structure;
 using RenviRen.Structure.GridManager;
 using RenviRenViewContext = RenviRen.Tools.RenviRenViewContext;
+using RenviRenToolsLocalization = RenviRen.Tools.RenviRenToolsLocalization;
 
 namespace Presentation.Winforms.Framework.Tools
 {

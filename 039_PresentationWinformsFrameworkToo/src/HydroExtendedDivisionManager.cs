@@ -20,6 +20,8 @@ using RenviRen.Structure.GridManager;
 using VisualDrawing;
 using Orientation = Welnevan.Math.Geometry.Orientation;
 using RenviRenViewContext = RenviRen.Tools.RenviRenViewContext;
+using RenviRenToolsLocalization = RenviRen.Tools.RenviRenToolsLocalization;
+using Welnevan.GridManager.Commands;
 
 namespace Presentation.Winforms.Framework.Tools {
     public class HydroExtendedDivisionManager {
@@ -158,6 +160,9 @@ namespace Presentation.Winforms.Framework.Tools {
                 throw new InvalidOperationException("Invalid state for calling BeginEditingDivisions2D()!");
             }
 
+            // The covering-plane selection gives way to the complex definition: a host opens its
+            // division editor on Revoked.
+            FireStateChanging(StateTransitionType.Revoked);
             FireStateChanging(StateTransitionType.BeginComplexDefinition);
             // The transition ends only in ChangingToComplexDivisionDefinition. A StateChanging
             // handler may already have moved the manager on by calling
@@ -180,7 +185,7 @@ namespace Presentation.Winforms.Framework.Tools {
         /// </summary>
         private void CheckCpSelection() {
             foreach (var coveringPlane in SelectedCoveringPlanes) {
-                var skSurface = _skeletons[coveringPlane.Group].GetFaces().FirstOrDefault(sk => sk.BaseCoveringPlane == coveringPlane);
+                var skSurface = _skeletons[coveringPlane.Group].SkeletonFaces.FirstOrDefault(sk => sk.CoveringPlane == coveringPlane);
                 if (skSurface == null) {
                     throw new Exception("CheckCpSelection failed!");
                 }
@@ -218,7 +223,7 @@ namespace Presentation.Winforms.Framework.Tools {
             Configuration.CurrentDevice = GdiControl.Device;
             Configuration.CurrentDrawing = _currentDrawing;
 
-            _gridPolygonGroup = CPEditingGridPolygonGroup.Create(unfolding, true,  configuration: Configuration, skeleton: skeleton);
+            _gridPolygonGroup = CPEditingGridPolygonGroup.Create(unfolding, true,  profiledConfig: Configuration, skeleton: skeleton);
             _gridPolygonGroup.ActiveGridPolygonsChanged += gpg => {
                 HandleActiveGridPolygonsChanged();
             };
@@ -259,15 +264,15 @@ namespace Presentation.Winforms.Framework.Tools {
         /// command onto the application stack, so the whole editing session undoes as one step
         /// there. Cancelling simply drops the divisions stack.
         /// </summary>
-        public void EndComplexDivisionDefinition(bool save) {
+        public void EndComplexDivisionDefinition(bool done) {
             if (CurrentState != State.ComplexDivisionDefinition) {
                 throw new InvalidOperationException("Invalid state for calling EndEditingDivisions2D()!");
             }
 
-            var transitionType = save ? StateTransitionType.SaveComplexDefinition : StateTransitionType.CancelComplexDefinition;
+            var transitionType = done ? StateTransitionType.SaveComplexDefinition : StateTransitionType.CancelComplexDefinition;
             FireStateChanging(transitionType);
 
-            if (save) {
+            if (done) {
                 foreach (var cp in SelectedCoveringPlanes) {
                     cp.Data[CoveringPlaneFlags.ManuallyModified] = true;
                 }
@@ -292,6 +297,8 @@ namespace Presentation.Winforms.Framework.Tools {
 
             CurrentState = State.SelectingCP;
             FireStateChanged(transitionType);
+            // Then the definition as a whole is reported as committed or aborted.
+            FireStateChanged(done ? StateTransitionType.Committed : StateTransitionType.Aborded);
         }
 
         private void DebugPrintInternalEdgeResources() {

@@ -18,6 +18,7 @@ using RenviRen.Structure.GridManager;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Welnevan;
 
 namespace Presentation.Winforms.Framework.Tools
 {
@@ -66,7 +67,7 @@ namespace Presentation.Winforms.Framework.Tools
 
             // Built before the rebuild, because the matcher and the copy step below read the
             // original planes' layouts from this dictionary.
-            var originalGridPolyGroups = mBlock.Chain.WireframeObject.CoveringPlanes.ToDictionary(cp => cp, cp => CPEditingGridPolygonGroup.Create(cp, autoFixPolygon: true, noCPHandling: true));
+            var originalGridPolyGroups = mBlock.Chain.WireframeObject.CoveringPlanes.ToDictionary(cp => cp, cp => CPEditingGridPolygonGroup.Create(cp));
             var resourceSnapshot = new WireframeGroupResourceSnapshot(mBlock.Chain.WireframeObject, CoveringPlaneIdentificationMode.ByInitialId);
             
             resourceSnapshot.BeginFirstExecOn(this);
@@ -100,7 +101,7 @@ namespace Presentation.Winforms.Framework.Tools
 
                 var origGridGroup = originalGridPolyGroups[origCp];
 
-                var updatedGridGroup = CPEditingGridPolygonGroup.Create(updatedCp, autoFixPolygon: true);
+                var updatedGridGroup = CPEditingGridPolygonGroup.Create(updatedCp);
                 updatedGridPolyGrps.Add(updatedGridGroup);
 
                 ProcessCommand(new CopyGridPolygonCommand(origGridGroup.SingleGridPolygon, updatedGridGroup.SingleGridPolygon,

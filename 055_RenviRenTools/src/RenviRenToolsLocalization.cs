@@ -1,8 +1,8 @@
 namespace RenviRen.Tools {
     /// <summary>
-    ///   The texts of the RenviRen division tools, read from RenviRenToolsLocalization.resx.
+    ///   The texts of the RenviRen division tools, read from RenviRenToolsLocalization.resx (039's copies of the tools read them too).
     /// </summary>
-    internal class RenviRenToolsLocalization {
+    public class RenviRenToolsLocalization {
         
         private static global::System.Resources.ResourceManager resourceMan;
         
@@ -20,7 +20,7 @@ namespace RenviRen.Tools {
             }
         }
         
-        internal static global::System.Globalization.CultureInfo Culture {
+        public static global::System.Globalization.CultureInfo Culture {
             get {
                 return resourceCulture;
             }
@@ -29,9 +29,58 @@ namespace RenviRen.Tools {
             }
         }
         
-        internal static string ComplexGridDefinition {
+        public static string ComplexGridDefinition {
             get {
                 return ResourceManager.GetString("ComplexGridDefinition", resourceCulture);
+            }
+        }
+    
+        
+        public static string Tools {
+            get {
+                return ResourceManager.GetString("Tools", resourceCulture);
+            }
+        }
+        
+        public static string VisibleElements {
+            get {
+                return ResourceManager.GetString("VisibleElements", resourceCulture);
+            }
+        }
+        
+        public static string NumberOfPanels {
+            get {
+                return ResourceManager.GetString("NumberOfPanels", resourceCulture);
+            }
+        }
+        
+        public static string Distance {
+            get {
+                return ResourceManager.GetString("Distance", resourceCulture);
+            }
+        }
+        
+        public static string Infills {
+            get {
+                return ResourceManager.GetString("Infills", resourceCulture);
+            }
+        }
+        
+        public static string Profiles {
+            get {
+                return ResourceManager.GetString("Profiles", resourceCulture);
+            }
+        }
+        
+        public static string Done {
+            get {
+                return ResourceManager.GetString("Done", resourceCulture);
+            }
+        }
+        
+        public static string Cancel {
+            get {
+                return ResourceManager.GetString("Cancel", resourceCulture);
             }
         }
     }

@@ -15,7 +15,9 @@ namespace Welnevan.GridManager.Commands {
         public enum CopyTargets {
             OnlyHorizontal,
             OnlyVertical,
-            All
+            All,
+            // The name 039's block parameter update uses: the whole layout goes onto the matched plane.
+            MirroringPlanes = All
         }
 
         private ApproximateComparer _apx;

@@ -7,7 +7,9 @@ namespace Welnevan.GridManager.Commands {
 
 	public enum BayExtensionMode { Minus = 0, Center = 1, Plus = 2,
 		// The names the grid manager tools use: the start (Minus) or end (Plus) of the bay moves.
-		Start = Minus, End = Plus }
+		Start = Minus, End = Plus,
+		// The names 039's handle menu uses: top/left is the minus side, bottom/right the plus side.
+		e_Top_Left = Minus, e_Bottom_Right = Plus }
 	public enum BayExtensionModeFilter {
 		None  = 0,
 		Minus = 1,
@@ -24,6 +26,8 @@ namespace Welnevan.GridManager.Commands {
 		ShiftToMinus = Minus,
 		ShiftToPlus = Plus,
 		Center = Both,
+		// The name 039's handle menu uses: either side may extend.
+		e_Top_Bottom = Both,
 	}
 
 }

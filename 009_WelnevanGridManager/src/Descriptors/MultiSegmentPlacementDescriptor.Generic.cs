@@ -21,7 +21,10 @@ namespace Welnevan.GridManager.Descriptors
 		public enum PlacementType
 		{
 			Count,
-			Distance
+			Distance,
+			// The names 039's grid manager dialog uses.
+			NumberOfSegments = Count,
+			Dimension = Distance
 		}
 
 		// context

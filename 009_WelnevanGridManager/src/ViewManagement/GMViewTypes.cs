@@ -45,7 +45,17 @@ namespace Welnevan.GridManager.ViewManagement {
 		CenterLines = SegmentCenterLines,
 		Infill = Infills,
 		DebugNetNode = NetNodes,
-		Polygon_West_East_Northwards = PolygonShape
+		Polygon_West_East_Northwards = PolygonShape,
+
+		// The names 039's division managers use.
+		GMNetComponentCenterLinesView = SegmentCenterLines,
+		GMNetComponentProfilesView = SegmentProfiles,
+		GMInfillsView = Infills,
+		GMDebugNetNodesView = NetNodes,
+		ModelObjects = SegmentCenterLines,
+		Profiles = SegmentProfiles,
+		Everything = All,
+		AllResourceViews = ResourceViews
 	}
 
 	/// <summary>

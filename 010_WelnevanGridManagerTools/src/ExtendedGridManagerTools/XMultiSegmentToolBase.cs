@@ -26,7 +26,13 @@ namespace Welnevan.GridManager.Tools.ExtendedGridManagerTools
             /// <summary>
             /// The segments outline a rectangle.
             /// </summary>
-            Rectangle
+            Rectangle,
+
+            // The names 039's division panels and managers use.
+            MegasegmentCount = Count,
+            MegaSegmentsDistance = Distance,
+            KeepLast = Rectangle,
+            Multi = Rectangle
         }
 
         public enum SegmentsOrientationType

@@ -47,7 +47,17 @@ namespace Welnevan.GridManager.Tools.ExtendedGridManagerTools
             Extend = Never,
             ExtendToBothEnds = Never,
             RoofSpan = Never,
-            LandingDeck = ClipByHoveredGridPolygon
+            LandingDeck = ClipByHoveredGridPolygon,
+
+            // The names 039's division managers use: the multisegment tools take the clip mode
+            // from their data provider, which answers Second (the hovered polygon) for the
+            // rectangle placement and First (the hovered polygon with Shift) otherwise.
+            MultisegmentAdapting = DefinedByMultiSegmentDataProvider,
+            Multi = DefinedByMultiSegmentDataProvider,
+            Second = ClipByHoveredGridPolygon,
+            First = ClipByHoveredGridPolygonWhenShiftPressed,
+            None = Never,
+            Radial = Never
         }
 
         #region Fields

@@ -32,7 +32,7 @@ namespace Welnevan.Wireframe
         /// none of those mementos has a collection, the owner is left unchanged.
         /// </summary>
         public static void RestoreResources<TResourceMemento, TResourceOwner>(
-            Many2ManyMapping<TResourceMemento, TResourceOwner> mapping,
+            this Many2ManyMapping<TResourceMemento, TResourceOwner> mapping,
             Action<TResourceOwner, WireframeResourceCollection> resourceSetter = null)
             where TResourceMemento : IWireframeResourceOwner
             where TResourceOwner : IWireframeResourceOwner

@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 
 using RenviRen.Common.Panels;
+using RenviRenToolsLocalization = RenviRen.Tools.RenviRenToolsLocalization;
 
 namespace Presentation.Winforms.Framework.Tools.Controls
 {

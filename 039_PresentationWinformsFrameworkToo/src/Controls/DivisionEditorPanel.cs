@@ -14,6 +14,7 @@ using Presentation.Winforms.Framework.Tools.GridManager;
 using DevComponents.DotNetBar;
 using static Welnevan.GridManager.Tools.ExtendedGridManagerTools.XSegmentPlacementToolBase;
 using RenviRen.Common.Panels;
+using RenviRenToolsLocalization = RenviRen.Tools.RenviRenToolsLocalization;
 
 namespace Presentation.Winforms.Framework.Tools.Controls
 {

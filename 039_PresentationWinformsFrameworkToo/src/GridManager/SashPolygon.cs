@@ -214,7 +214,7 @@ namespace Presentation.Winforms.Framework.Tools.GridManager
       private void CollectNonverticalEdges(List<Path> divisionDefs, List<object[]> divisionData)
       {
          // Vertical segments are skipped here since CollectVerticalEdges already covers them.
-         foreach (var curSegment in _gridPolygon.InnerStraightSegments.Where(s => !s.HasOrientation(Orientation.X)))
+         foreach (var curSegment in _gridPolygon.InnerStraightSegments.Where(s => !s.HasOrientation(Orientation.Vertical)))
          {
             var curve = GetPath(curSegment.Start, curSegment.End);
             divisionDefs.Add(curve);

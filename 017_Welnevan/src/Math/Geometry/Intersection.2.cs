@@ -43,6 +43,7 @@ namespace Welnevan.Math.Geometry
 		VECT3 = Point,
 		// The name the RenviRen division tools use for two segments overlapping on one line.
 		ColinearOverlapping = LineSegment,
+		Coincident = LineSegment,
 	}
 
 	[Flags]

@@ -12,6 +12,7 @@ namespace Welnevan.Math.Geometry
 		HORIZONTAL = Horizontal,
 		VERTICAL = Vertical,
 		Horziontal = Horizontal,
+		horizontal = Horizontal,
 
 		// The name the RenviRen angle pickers give the orientation of the folding handles.
 		CLOCKWISE = Vertical

@@ -17,6 +17,11 @@ namespace Presentation.Winforms.Framework.Tools.GridManager.ResourcePreservation
         /// <summary>
         /// Covering planes are saved and loaded by their id.
         /// </summary>
-        ByInitialId
+        ByInitialId,
+
+        /// <summary>
+        /// The name the snapshot uses: planes are keyed by the objects themselves.
+        /// </summary>
+        Logical = ByReference
     }
 }

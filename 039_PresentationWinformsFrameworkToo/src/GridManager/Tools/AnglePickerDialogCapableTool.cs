@@ -12,6 +12,7 @@ using System.Windows.Forms;
 using RenviRen.Structure.GridManager;
 using RenviRen.Structure.GridManager.Commands;
 using RenviRen.Structure.GridManager.GridObjects;
+using Orientation = Welnevan.Math.Geometry.Orientation;
 
 namespace Presentation.Winforms.Framework.Tools.GridManager.Tools
 {
@@ -39,7 +40,7 @@ namespace Presentation.Winforms.Framework.Tools.GridManager.Tools
          double angle = BaseMath.Rad2Deg(picker.OwnerHandle.Angle);
          // X-oriented handles show their angle mirrored: 30 degrees internally appears as 330 in
          // the dialog.
-         if (picker.OwnerHandle.Orientation == Orientation.X)
+         if (picker.OwnerHandle.Orientation == Orientation.Vertical)
          {
             angle = 360.0 - BaseMath.Rad2Deg(picker.OwnerHandle.Angle);
          }
@@ -48,7 +49,7 @@ namespace Presentation.Winforms.Framework.Tools.GridManager.Tools
          if (dlg.ShowDialog() == DialogResult.OK)
          {
             double newAngle = BaseMath.Deg2Rad(dlg.Angle);
-            if (picker.OwnerHandle.Orientation == Orientation.X)
+            if (picker.OwnerHandle.Orientation == Orientation.Vertical)
             {
                // The same mirroring is undone on the way back.
                newAngle = BaseMath.Deg2Rad(360.0 - dlg.Angle);

@@ -138,7 +138,7 @@ namespace Presentation.Winforms.Framework.Tools.GridManager.Tools
 		{
 			// Deletes the segments at this handle's orientation and position through the command
 			// stack.
-			var cmd = new GDeleteSegmentsForNCHCommand(GpGroup, mHandle.Orientation, mHandle.Position);
+			var cmd = new GDeleteSegmentsForNCHCommand(GpGroup, mHandle.Orientation, mHandle.Position, -1);
 			mCommandStack.Execute(cmd);
 			mTool.GdiDrawingControl.Invalidate();
 
@@ -151,7 +151,7 @@ namespace Presentation.Winforms.Framework.Tools.GridManager.Tools
 		private void insert_Click(object sender, EventArgs e)
 		{
 			// Relies on at least one bay handle next to this one. Its thickness seeds the dialog.
-			var thickness = mHandle.OwnerGroup.BayHandlesNextTo(mHandle)[0].Thickness;
+			var thickness = mHandle.OwnerGroup.BayHandlesNextTo(mHandle)[0].BaySize;
 
 			// Without a locked outline only a thickness is asked, and the bay always extends
 			// bottom/right.

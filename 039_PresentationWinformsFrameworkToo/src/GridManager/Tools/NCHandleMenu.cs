@@ -104,7 +104,7 @@ namespace Presentation.Winforms.Framework.Tools.GridManager.Tools
 		{
 			// Deletes the segments at this handle's orientation and position through the command
 			// stack.
-			var cmd = new GDeleteSegmentsForNCHCommand(GpGroup, mHandle.Orientation, mHandle.Position);
+			var cmd = new GDeleteSegmentsForNCHCommand(GpGroup, mHandle.Orientation, mHandle.Position, -1);
 			mCommandStack.Execute(cmd);
 			mTool.GdiDrawingControl.Invalidate();
 

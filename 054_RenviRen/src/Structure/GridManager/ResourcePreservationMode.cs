@@ -25,6 +25,12 @@ namespace RenviRen.Structure.GridManager
         // The names the division tools use.
         Disabled = None,
         PreservePreviousResources = InitialSnapshot,
-        OnlyTransformed = ResourceWatcher
+        OnlyTransformed = ResourceWatcher,
+
+        // The names 039's copies of the division tools use.
+        ReplaceAll = None,
+        Global = ByBBoxMatching,
+        DivisionsCP = ResourceWatcher,
+        CopyToNew = InitialSnapshot
     }
 }
