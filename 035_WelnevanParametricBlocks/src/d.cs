@@ -257,6 +257,12 @@ namespace Welnevan.ParametricBlocks {
         /// None parameter
         /// </summary>
         None = 36,
+
+        /// <summary>
+        /// SegmentsNo, under the names the framework editor's block panels use (002).
+        /// </summary>
+        Segments = SegmentsNo,
+        iSegments = SegmentsNo,
         
         /// <summary>
         /// Angle of rotation of a balustrading connection
@@ -286,6 +292,7 @@ namespace Welnevan.ParametricBlocks {
         /// before it is set)
         /// </summary>
         SofHorOverhang = 39,
+        General_Ground_Adaption = SofHorOverhang,
 
         // The names the RenviRen block tool bar uses.
         ALPHA = Alpha,
@@ -497,5 +504,13 @@ namespace Welnevan.ParametricBlocks {
         /// Ridge block (the block placement tool keeps one roof-like block per group).
         /// </summary>
         RIDGE_BLOCK = 36,
+
+        /// <summary>
+        /// Infill blocks (rectangle, triangle, parallelogram), which the framework editor (002)
+        /// keeps from connecting to one another.
+        /// </summary>
+        InfillRectangle = 37,
+        InfillTriangle = 38,
+        InfillParallelogram = 39,
     }
 }

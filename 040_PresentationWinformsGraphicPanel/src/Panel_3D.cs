@@ -51,7 +51,9 @@ namespace Presentation.Winforms.GraphicPanel
                 if (mGraphicsAPI != value)
                 {
                     // In the designer no native context is created; only the stored value changes.
-                    if (!DesignMode)
+                    // Nor is one where the Windows graphics libraries (user32, gdi32, opengl32,
+                    // d3d11) are not there, as under Mono on Linux: the panel then draws nothing.
+                    if (!DesignMode && Environment.OSVersion.Platform == PlatformID.Win32NT)
                     {
                         switch (value)
                         {
@@ -71,7 +73,10 @@ namespace Presentation.Winforms.GraphicPanel
                         // The new context gets the current back colour and is made current at
                         // once, so the first paint needs no extra setup.
                         Context.BackgroundColor = BackColor;
-                        Context.MakeCurrent();
+                        if (Context.IsLoaded)
+                        {
+                            Context.MakeCurrent();
+                        }
                     }
 
                     mGraphicsAPI = value;
@@ -90,11 +95,12 @@ namespace Presentation.Winforms.GraphicPanel
             set
             {
                 mAntiAliasing = value;
-                if (Context is GlContext)
+                // A context that did not load has no buffers to rebuild.
+                if (Context is GlContext && Context.IsLoaded)
                 {
                     ((GlContext)Context).MSAA = value;
                 }
-                if (Context is DxContext)
+                if (Context is DxContext && Context.IsLoaded)
                 {
                     ((DxContext)Context).MSAA = value;
                 }
@@ -107,7 +113,7 @@ namespace Presentation.Winforms.GraphicPanel
         /// </summary>
         public new void Dispose()
         {
-            Context.Dispose();
+            Context?.Dispose();
             base.Dispose();
         }
 
@@ -116,9 +122,9 @@ namespace Presentation.Winforms.GraphicPanel
         {
             base.OnPaint(e);
 
-            // Nothing is drawn unless a Render handler exists; the order is clear, user drawing,
-            // then present.
-            if (!DesignMode && Render != null && Context != null)
+            // Nothing is drawn unless a Render handler exists and the context loaded; the order
+            // is clear, user drawing, then present.
+            if (!DesignMode && Render != null && Context != null && Context.IsLoaded)
             {
                 Context.MakeCurrent();
 
@@ -161,7 +167,7 @@ namespace Presentation.Winforms.GraphicPanel
         void resizeTimer_Tick(object sender, EventArgs e)
         {
             resizeTimer.IsEnabled = false;
-            if (Context != null)
+            if (Context != null && Context.IsLoaded)
             {
                 Context.Resize(this);
                 Invalidate();
@@ -173,7 +179,7 @@ namespace Presentation.Winforms.GraphicPanel
         public void ForceContextResize()
         {
             resizeTimer.IsEnabled = false;
-            if (Context != null)
+            if (Context != null && Context.IsLoaded)
             {
                 Context.Resize(this);
                 Invalidate();

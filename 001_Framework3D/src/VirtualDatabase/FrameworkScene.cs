@@ -394,6 +394,14 @@ namespace Framework3D.VirtualDatabase
         /// Blocks, bounding boxes and the grid are refreshed last, and the queue is only validated
         /// after all of that.
         /// </summary>
+        /// <summary>
+        /// Brings the bounding boxes of the scene up to date, before picking.
+        /// </summary>
+        public void updateBB()
+        {
+            Root.RecursiveUpdateBoundingBox();
+        }
+
         public void Update()
         {
             // A changed element is removed and added again, so its labels and scene objects are
