@@ -192,7 +192,7 @@ namespace Velranex
 			this.MI_AboutAmadeus = Item("MI_AboutAmadeus", "__About Amadeus");
 			this._RB_Tab_PermanentData = new DevComponents.DotNetBar.RibbonTabItem { Name = "_RB_Tab_PermanentData", Text = "__Permanent Data" };
 			this._RB_Btn_PermanentData_Job = Item("_RB_Btn_PermanentData_Job", "__Job");
-			this._RB_Btn_PermanentData_Glass = Item("_RB_Btn_PermanentData_Glass", "__Glass");
+			this._RB_Btn_PermanentData_Glass = Item("_RB_Btn_PermanentData_Glass", "__Glass", this.PermanentDataGlass_Click);
 			this._RB_Btn_PermanentData_Order = Item("_RB_Btn_PermanentData_Order", "__Order");
 			this._RB_Btn_PermanentData_LengthArticles = Item("_RB_Btn_PermanentData_LengthArticles", "__Length Articles");
 			this._RB_Btn_PermanentData_PieceArticles = Item("_RB_Btn_PermanentData_PieceArticles", "__Piece Articles");
@@ -237,7 +237,7 @@ namespace Velranex
 			this._RB_Btn_PermanentData_Texts = Item("_RB_Btn_PermanentData_Texts", "__Texts");
 			this._RB_Btn_PermanentData_DataIntegration = Item("_RB_Btn_PermanentData_DataIntegration", "__Data Integration");
 			this._RB_Btn_PermanentData_SoftwareConfiguration = Item("_RB_Btn_PermanentData_SoftwareConfiguration", "__Software Configuration");
-			this._RB_Btn_PermanentData_Drawing = Item("_RB_Btn_PermanentData_Drawing", "__Drawing");
+			this._RB_Btn_PermanentData_Drawing = Item("_RB_Btn_PermanentData_Drawing", "__Drawing", this.PermanentDataDrawing_Click);
 			this._RB_Btn_PermanentData_Help = Item("_RB_Btn_PermanentData_Help", "__Help");
 			this._RB_Btn_PermanentData_LanguageTexts = Item("_RB_Btn_PermanentData_LanguageTexts", "__Language Texts");
 			this._RB_Btn_PermanentData_PartLengthArticle = Item("_RB_Btn_PermanentData_PartLengthArticle", "__Part Length Article");
@@ -320,14 +320,14 @@ namespace Velranex
 			this._RB_Btn_PermanentDataIntegrator_Others_VulcanizedFrame = Item("_RB_Btn_PermanentDataIntegrator_Others_VulcanizedFrame", "__Others Vulcanized Frame");
 			this._RB_Btn_PermanentDataIntegrator_Others_Material = Item("_RB_Btn_PermanentDataIntegrator_Others_Material", "__Others Material");
 			this._RB_Btn_PermanentDataIntegrator_Others_Role = Item("_RB_Btn_PermanentDataIntegrator_Others_Role", "__Others Role");
-			this._RB_Btn_PermanentDataIntegrator_Others_Layer = Item("_RB_Btn_PermanentDataIntegrator_Others_Layer", "__Others Layer");
-			this._RB_Btn_PermanentDataIntegrator_Others_Currency = Item("_RB_Btn_PermanentDataIntegrator_Others_Currency", "__Others Currency");
+			this._RB_Btn_PermanentDataIntegrator_Others_Layer = Item("_RB_Btn_PermanentDataIntegrator_Others_Layer", "__Others Layer", (s, e) => this.IntegratePermanentData("Layer", (DevComponents.DotNetBar.BaseItem)s));
+			this._RB_Btn_PermanentDataIntegrator_Others_Currency = Item("_RB_Btn_PermanentDataIntegrator_Others_Currency", "__Others Currency", (s, e) => this.IntegratePermanentData("Currency", (DevComponents.DotNetBar.BaseItem)s));
 			this._RB_Btn_PermanentDataIntegrator_Others_JobArticleSet = Item("_RB_Btn_PermanentDataIntegrator_Others_JobArticleSet", "__Others Job Article Set");
 			this._RB_Btn_PermanentDataIntegrator_DataInt = Item("_RB_Btn_PermanentDataIntegrator_DataInt", "__Data Int");
 			this._RB_Btn_PermanentDataIntegrator_DataInt_Config = Item("_RB_Btn_PermanentDataIntegrator_DataInt_Config", "__Data Int Config");
 			this._RB_Btn_PermanentDataIntegrator_DataInt_Drawing = Item("_RB_Btn_PermanentDataIntegrator_DataInt_Drawing", "__Data Int Drawing");
 			this._RB_Btn_PermanentDataIntegrator_DataInt_Help = Item("_RB_Btn_PermanentDataIntegrator_DataInt_Help", "__Data Int Help");
-			this._RB_Btn_PermanentDataIntegrator_DataInt_LanguageText = Item("_RB_Btn_PermanentDataIntegrator_DataInt_LanguageText", "__Data Int Language Text");
+			this._RB_Btn_PermanentDataIntegrator_DataInt_LanguageText = Item("_RB_Btn_PermanentDataIntegrator_DataInt_LanguageText", "__Data Int Language Text", (s, e) => this.IntegratePermanentData("LanguageText", (DevComponents.DotNetBar.BaseItem)s));
 			this._RB_Btn_PermanentDataIntegrator_DataInt_Hatch = Item("_RB_Btn_PermanentDataIntegrator_DataInt_Hatch", "__Data Int Hatch");
 			this._RB_Btn_PermanentDataIntegrator_Choice = Item("_RB_Btn_PermanentDataIntegrator_Choice", "__Choice");
 			this._RB_Btn_PermanentDataIntegrator_Therm = Item("_RB_Btn_PermanentDataIntegrator_Therm", "__Therm");
@@ -339,7 +339,7 @@ namespace Velranex
 			this._RB_Btn_PermanentDataIntegrator_EdgeType = Item("_RB_Btn_PermanentDataIntegrator_EdgeType", "__Edge Type");
 			this._RB_Btn_PermanentDataIntegrator_EdgeTypeMacro = Item("_RB_Btn_PermanentDataIntegrator_EdgeTypeMacro", "__Edge Type Macro");
 			this.itemContainer15 = new DevComponents.DotNetBar.ItemContainer { Name = "itemContainer15" };
-			this._RB_Btn_PermanentDataIntegrator_NodeType = Item("_RB_Btn_PermanentDataIntegrator_NodeType", "__Node Type");
+			this._RB_Btn_PermanentDataIntegrator_NodeType = Item("_RB_Btn_PermanentDataIntegrator_NodeType", "__Node Type", (s, e) => this.IntegratePermanentData("NodeType", (DevComponents.DotNetBar.BaseItem)s));
 			this._RB_Btn_PermanentDataIntegrator_NodeTypeMacro = Item("_RB_Btn_PermanentDataIntegrator_NodeTypeMacro", "__Node Type Macro");
 			this.itemContainer17 = new DevComponents.DotNetBar.ItemContainer { Name = "itemContainer17" };
 			this._RB_Btn_PermanentDataIntegrator_InfillType = Item("_RB_Btn_PermanentDataIntegrator_InfillType", "__Infill Type");
@@ -365,7 +365,7 @@ namespace Velranex
 			this.RB_MI_JobItemEmpty = Item("RB_MI_JobItemEmpty", "__Job Item Empty");
 			this.MI_AdditionalCostHour = Item("MI_AdditionalCostHour", "__Additional Cost Hour");
 			this.MI_PMCViewer = Item("MI_PMCViewer", "__PMC Viewer");
-			this.MI_Drawings = Item("MI_Drawings", "__Drawings");
+			this.MI_Drawings = Item("MI_Drawings", "__Drawings", this.MI_Drawings_Click);
 			this.buttonItem1 = Item("buttonItem1", "__Button Item1");
 			this.MI_JobMachine = Item("MI_JobMachine", "__Job Machine");
 			this.MI_JobMachineManagement = Item("MI_JobMachineManagement", "__Job Machine Management");

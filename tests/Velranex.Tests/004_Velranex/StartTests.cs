@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
@@ -193,6 +194,71 @@ namespace Velranex.Tests.VelranexPart
             Assert.Contains("Role", names);
             Assert.Contains("Order", names);
             Assert.Contains("Job", names);
+        }
+
+        /// <summary>Runs the action once on the first form of the type that shows (a modal dialog a step opens).</summary>
+        private static Timer WhenShown<T>(Action<T> action) where T : Form
+        {
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (form != null)
+                {
+                    timer.Stop();
+                    action(form);
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+
+        [Fact]
+        public void TheGlassCommandOpensTheGlassTable()
+        {
+            bool opened = false;
+            using (WhenShown<HDialogs.GlassPanelTable.Dlg_WF_GlassPanelTable>(table =>
+            {
+                opened = table.Controls.Find("tCompositions", true).Length == 1;
+                table.DialogResult = DialogResult.Cancel;
+            }))
+            {
+                RunMainWindow(window => FindItem(window, "_RB_Btn_PermanentData_Glass").RaiseClick());
+            }
+
+            Assert.True(opened);
+        }
+
+        [Fact]
+        public unsafe void TheCompareViewOfTwoRecordsThatDifferShowsTheDifferenceAndTakesItOver()
+        {
+            // Two layers of the permanent data; the integrated one has colour 5.
+            HN_Mappers.HN_Layer_Mapper mapper = new HN_Mappers.HN_Layer_Mapper();
+            IntPtr current = Marshal.AllocHGlobal(256), integrated = Marshal.AllocHGlobal(256);
+            for (int i = 0; i < 256; i++)
+            {
+                Marshal.WriteByte(current, i, 0);
+                Marshal.WriteByte(integrated, i, 0);
+            }
+            HMerge.Base.ICompositeNode colour5 = mapper.ToNodes((HN_Mappers.H_Layer*)integrated);
+            colour5.Children[2] = new HMerge.Base.LeafNode("HN_Layer_Mapper.Color", "Color", "5", new IntPtr(5));
+            mapper.ToObject(colour5, (HN_Mappers.HP_Layer*)integrated);
+
+            string shown = null;
+            bool merged = false;
+            using (WhenShown<Dlg_WF_MergePermanentData>(view =>
+            {
+                shown = view.Controls.Find("LBL_Differences", true).Single().Text;
+                ((Button)view.Controls.Find("BT_TakeOverAll", true).Single()).PerformClick();
+                ((Button)view.Controls.Find("BT_Ok", true).Single()).PerformClick();
+            }))
+            {
+                RunMainWindow(window => merged = HN_DataIntegrator.Compare(window, "Layer", current, integrated, "Layer"));
+            }
+
+            Assert.StartsWith("1 ", shown);
+            Assert.True(merged);
+            Assert.Equal("5", ((HMerge.Base.ILeafNode)mapper.ToNodes((HN_Mappers.H_Layer*)current).Children[2]).Value);
         }
     }
 }
