@@ -160,10 +160,10 @@ namespace Presentation.Winforms.Framework.Tools {
                 throw new InvalidOperationException("Invalid state for calling BeginEditingDivisions2D()!");
             }
 
+            FireStateChanging(StateTransitionType.BeginComplexDefinition);
             // The covering-plane selection gives way to the complex definition: a host opens its
             // division editor on Revoked.
             FireStateChanging(StateTransitionType.Revoked);
-            FireStateChanging(StateTransitionType.BeginComplexDefinition);
             // The transition ends only in ChangingToComplexDivisionDefinition. A StateChanging
             // handler may already have moved the manager on by calling
             // InitComplexDivisionDefinition, and this check keeps that newer state from being

@@ -128,7 +128,6 @@ namespace Presentation.Winforms.Framework.Tools.GridManager
             // config is given.
             var newGpGroup = new CPEditingGridPolygonGroup(new RenviRenGridObjectFactory(viewConfiguratorFactory, false, profiledConfig is object), unfolding);
 
-            newGpGroup.AutoCalculateExtendedModel = profiledConfig is object;
             newGpGroup.AutoCalculateInfills = profiledConfig is object;
             if (profiledConfig is object)
             {
@@ -148,6 +147,9 @@ namespace Presentation.Winforms.Framework.Tools.GridManager
 
                 newGpGroup._cpData.Add(cpData);
             }
+            // Turned on once every contour is whole: a grid polygon registers its contour segments
+            // one by one, and the extended model cannot be built over a half-made contour.
+            newGpGroup.AutoCalculateExtendedModel = profiledConfig is object;
 
             // An empty operation pair runs the base synchronization once, so the grid polygons
             // exist before infills are imported into them.

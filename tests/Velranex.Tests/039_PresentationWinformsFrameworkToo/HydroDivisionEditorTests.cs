@@ -1,0 +1,90 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Presentation.Winforms.Framework.Tools;
+using RenviRen.App;
+using RenviRen.Structure.GridManager;
+using Velranex.Tests.ParametricBlocksTests;
+using Velranex.Tests.RenviRenApp;
+using Welnevan.GridManager.ViewManagement;
+using Welnevan.Math.LinearAlgebra;
+using Welnevan.Wireframe;
+using Xunit;
+using Transition = Presentation.Winforms.Framework.Tools.HydroExtendedDivisionManager.StateTransitionType;
+
+namespace Velranex.Tests.PresentationWinformsFrameworkTools
+{
+    public class HydroDivisionEditorTests : BlockModelTests
+    {
+        public HydroDivisionEditorTests()
+        {
+            // The dialogs translate their texts through the engine the program installs.
+            if (Presentation.Winforms.Translation.Translation.syrotecTranslationInterface == null)
+                Presentation.Winforms.Translation.Translation.syrotecTranslationInterface = new Presentation.Winforms.Translation.Translation();
+        }
+
+        /// <summary>
+        /// The block's front: the plane at y = -3000, from x = -2000 to 2000.
+        /// </summary>
+        private static CoveringPlane Front(ShownRenviRen shown)
+        {
+            return shown.App.Structure.StructureGroups.Single().CoveringPlanes
+                .Single(cp => cp.IsVertical && cp.BoundingBox.Min.y == -3000 && cp.BoundingBox.Max.y == -3000);
+        }
+
+        [Fact]
+        public void ADivisionDefinedInTheEditorDialogAndCommittedDividesTheCoveringPlane()
+        {
+            using (var shown = new ShownRenviRen())
+            {
+                shown.PlaceBlock();
+                var front = Front(shown);
+                Assert.Single(front.Faces);
+
+                // The host's part, as the 3-D editor's face division sets it up: the manager, its
+                // dialog, the dialog shown once the plane selection is revoked (the 3-D editor
+                // shows it modally; here it is shown and driven from the test).
+                var watcher = new DivisionResourceWatcher(shown.App.ViewContext);
+                var configuration = new ExtendedGridManagerConfiguration(ViewConfiguration.Default, watcher, 0);
+                var manager = new HydroExtendedDivisionManager(shown.App.CommandStack, shown.App.ViewContext,
+                    new DivisionResourceValidator(watcher.ResourcePrototypes), configuration) { ShowToolTips = false };
+                var dialog = new HydroExtendedDivisionEditorDialog { Manager = manager };
+                var changed = new List<Transition>();
+                manager.StateChanging += (m, t) => { if (t == Transition.Revoked) shown.Form.BeginInvoke(new System.Action(dialog.Show)); };
+                manager.StateChanged += (m, t) => changed.Add(t);
+                manager.Enter(shown.App.Structure);
+                manager.SelectedCoveringPlanes = new List<CoveringPlane> { front };
+                try
+                {
+                    manager.BeginComplexDivisionDefinition();
+                    Application.DoEvents();
+                    Assert.Equal(HydroExtendedDivisionManager.State.ComplexDivisionDefinition, manager.CurrentState);
+
+                    // The partial mullion tool of the dialog's panel, clicked in the middle of the
+                    // unfolded front.
+                    ((RadioButton)dialog.Controls.Find("rbVerSegment", true).Single()).Checked = true;
+                    var box = manager.GridPolygonGroup.Polygons.Single().ContourPolygon.BoundingBox;
+                    Vect2 middle = manager.GdiControl.Device.TransformToDevice.HomogeneTransform((box.Min + box.Max) / 2);
+                    ShownRenviRen.Raise(manager.GdiControl, middle.x, middle.y, MouseButtons.None, "OnMouseMove", "OnMouseMove");
+                    ShownRenviRen.Raise(manager.GdiControl, middle.x, middle.y, MouseButtons.Left, "OnMouseDown", "OnMouseUp");
+                    ((Button)dialog.Controls.Find("bt_ok", true).Single()).PerformClick();
+                }
+                finally
+                {
+                    dialog.Close();
+                }
+
+                Assert.Equal(new[] { Transition.Entering, Transition.BeginComplexDefinition, Transition.SaveComplexDefinition, Transition.Committed }, changed.ToArray());
+                var panes = Front(shown).Faces.Select(f => f.BoundingBox).OrderBy(b => b.Min.x).ToArray();
+                Assert.Equal(2, panes.Length);
+                Assert.Equal(-2000, panes[0].Min.x, 6);
+                Assert.Equal(2000, panes[1].Max.x, 6);
+                Assert.InRange(panes[0].Max.x, -20, 20);
+
+                // One step on the application's stack: undone, the front is whole again.
+                shown.App.CommandStack.Undo();
+                Assert.Single(Front(shown).Faces);
+            }
+        }
+    }
+}
