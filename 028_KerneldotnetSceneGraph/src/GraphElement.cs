@@ -80,6 +80,15 @@ namespace Kernel.dotnet.SceneGraph
         }
 
         /// <summary>
+        /// Whether the element is drawn faded behind the others (hidden elements of the model).
+        /// </summary>
+        public unsafe bool IsBackground
+        {
+            get { return Module1.GraphElement_GetBackground(Native); }
+            set { Module1.GraphElement_SetBackground(Native, value); }
+        }
+
+        /// <summary>
         /// Colours the node and all its children.
         /// </summary>
         public void RecursiveColor(vec3 color)
