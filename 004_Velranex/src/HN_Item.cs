@@ -39,6 +39,9 @@ public class HN_Item : HN_EditedObject
 
 	public bool IsSelected => m_bSelected;
 
+	/// <summary>The item's row in the spreading and enforcement dialog while it is open.</summary>
+	public Velranex.Dlg_WU_SpreadEnforcementRow SpreadEnforcementDlg { get; set; }
+
 	/// <summary>Marks the item as chosen for the job's outputs (its check box in the tree).</summary>
 	public void Select(bool select)
 	{

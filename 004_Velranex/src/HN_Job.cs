@@ -27,6 +27,26 @@ public class HN_Job : HN_EditedObject
 
 	public bool Optimized { get; set; }
 
+	/// <summary>The job's row (its totals) in the spreading and enforcement dialog while it is open.</summary>
+	public Dlg_WU_SpreadEnforcementRow SpreadEnforcementDlg { get; set; }
+
+	public void WriteEnforcementPropertyToVELRANEXObject()
+	{
+		WritePropertyToVELRANEXObject();
+	}
+
+	/// <summary>Once prices are enforced, the job's new total is shown for checking.</summary>
+	public void CheckJobTotalPriceOnEnforcement()
+	{
+		if (UseSpreadingAndEnforcement())
+		{
+			using (Dlg_WF_SpreadCheckJobEnforcement check = new Dlg_WF_SpreadCheckJobEnforcement(m_pManager, this))
+			{
+				check.ShowDialog(m_pManager?.DlgMain);
+			}
+		}
+	}
+
 	public unsafe H_Job* GetJob()
 	{
 		if (m_pJob == null && GetHPObject() != null)

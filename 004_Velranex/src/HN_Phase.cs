@@ -10,6 +10,19 @@ public class HN_Phase : HN_EditedObject
 
 	public string PhaseIdText { get; set; } = "";
 
+	/// <summary>Whether the phase's unit price is enforced, and to what.</summary>
+	public bool IsForced { get; set; }
+
+	public int EnforcementAmount { get; set; }
+
+	/// <summary>The phase's row in the spreading and enforcement dialog while it is open.</summary>
+	public Velranex.Dlg_WU_SpreadEnforcementRow SpreadEnforcementDlg { get; set; }
+
+	public void WriteEnforcementPropertyToVELRANEXObject()
+	{
+		WritePropertyToVELRANEXObject();
+	}
+
 	/// <summary>Reads the phase total shown in the tree.</summary>
 	public unsafe void GetPricingDisplayData()
 	{

@@ -7,6 +7,8 @@ using System.Drawing;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
+// The WinForms label; the scene graph (028) has a Label of its own.
+using Label = System.Windows.Forms.Label;
 
 namespace Velranex
 {

@@ -24,3 +24,131 @@ internal static unsafe partial class Module1
     /// <summary>Stores the glass table (a new one under the empty code).</summary>
     internal static void GlassTable_Store(string code, string summary) => NativeHeap.Set(NativeHeap.Single("GlassTables", 8), code ?? "", summary ?? "");
 }
+
+internal static unsafe partial class Module1
+{
+    /// <summary>The names of the edge types (or the infill types) of the framework.</summary>
+    internal static string[] Framework_TypeNames(H_Framework* framework, bool infillTypes) => new string[0];
+
+    /// <summary>A value of a segment of a balustrade, as text.</summary>
+    internal static string BalustradeSegment_Value(H_BalustradeSegment* segment, string name) => NativeHeap.Get<string>(segment, name);
+
+    internal static void BalustradeSegment_SetValue(H_BalustradeSegment* segment, string name, string value) => NativeHeap.Set(segment, name, value);
+}
+
+internal static unsafe partial class Module1
+{
+    internal static H_DxfConfig* DxfConfig_New() => NativeHeap.New<H_DxfConfig>();
+
+    /// <summary>The text codings of a DXF file and the versions of a DWG file.</summary>
+    internal static string[] DxfConfig_TextModes() => new string[0];
+
+    internal static string[] DxfConfig_DwgVersions() => new string[0];
+
+    /// <summary>The drawings of the job's items: item number and drawing name.</summary>
+    internal static string[][] JobItems_Drawings(H_JobItemList* jobItems) => new string[0][];
+
+    /// <summary>Writing a drawing to a printer or a file: the CAD output module is not here, so nothing is written.</summary>
+    internal static bool JobItems_OutputDrawing(H_JobItemList* jobItems, int drawing, string output, string target, string option) => false;
+}
+
+internal static unsafe partial class Module1
+{
+    /// <summary>The cost lines of a calculation table: parent code, code, text.</summary>
+    internal static string[][] CostList_Lines(H_CostList* calcTable) => new string[0][];
+
+    /// <summary>The discounts of a calculation table: code, text.</summary>
+    internal static string[][] CostList_Discounts(H_CostList* calcTable) => new string[0][];
+
+    internal static H_ExcelHeader* ExcelHeader_New() => NativeHeap.New<H_ExcelHeader>();
+
+    internal static void ExcelHeaderList_Insert(H_ExcelHeaderList* list, int index, H_ExcelHeader* header) => NativeHeap.Items(list).Insert(index, (IntPtr)header);
+
+    /// <summary>Moves the header at from to the place to.</summary>
+    internal static void kre(H_Parray* list, int from, int to)
+    {
+        System.Collections.Generic.List<IntPtr> items = NativeHeap.Items(list);
+        IntPtr header = items[from];
+        items.RemoveAt(from);
+        items.Insert(to, header);
+    }
+
+    internal static string ExcelHeader_Text(H_ExcelHeader* header, string name) => NativeHeap.Get<string>(header, name) ?? "";
+
+    internal static void ExcelHeader_SetText(H_ExcelHeader* header, string name, string text) => NativeHeap.Set(header, name, text);
+
+    /// <summary>The entries the header exports: code, text.</summary>
+    internal static System.Collections.Generic.List<string[]> ExcelHeader_Entries(H_ExcelHeader* header) => NativeHeap.Get<System.Collections.Generic.List<string[]>>(header, "Entries") ?? new System.Collections.Generic.List<string[]>();
+
+    internal static void ExcelHeader_SetEntries(H_ExcelHeader* header, System.Collections.Generic.List<string[]> entries) => NativeHeap.Set(header, "Entries", entries);
+}
+
+internal static unsafe partial class Module1
+{
+    /// <summary>What the code dialog shows: the kernel's parameter decides.</summary>
+    internal static E_INPUT_DATA_CODE_UI_TYPE GetInputDataCodeUiType(H_WinFormInputDataCode* parameter) => NativeHeap.Get<E_INPUT_DATA_CODE_UI_TYPE>(parameter, "UiType");
+
+    internal static string InputDataCode_Text(H_WinFormInputDataCode* parameter, string name) => NativeHeap.Get<string>(parameter, name) ?? "";
+
+    internal static void InputDataCode_SetText(H_WinFormInputDataCode* parameter, string name, string value) => NativeHeap.Set(parameter, name, value);
+}
+
+internal static unsafe partial class Module1
+{
+    /// <summary>The codes of the objects a new object may be completed from (piece articles or their templates).</summary>
+    internal static string[] InputDataCode_CompletionCodes(H_WinFormInputDataCode* parameter, bool templates) => new string[0];
+}
+
+internal static unsafe partial class Module1
+{
+    /// <summary>
+    /// Changes (or, duplicating, copies) the permanent data of the file's codes to their new codes;
+    /// each code that could not be changed comes back with its error. No permanent data is loaded
+    /// here, so every code of the file is reported as missing.
+    /// </summary>
+    internal static System.Collections.Generic.List<string[]> PermanentData_ChangeIdsFromFile(string fileName, bool duplicate)
+    {
+        System.Collections.Generic.List<string[]> errors = new System.Collections.Generic.List<string[]>();
+        foreach (string line in System.IO.File.ReadAllLines(fileName))
+        {
+            string[] codes = line.Split(new[] { ';', '\t', ',' });
+            if (codes[0].Trim().Length != 0)
+            {
+                errors.Add(new[] { codes[0].Trim(), "__Input does not exist" });
+            }
+        }
+        return errors;
+    }
+}
+
+internal static unsafe partial class Module1
+{
+    /// <summary>The folder of the automatic saves of jobs, in the user's application data.</summary>
+    internal static string AutoSave_Folder() => System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Velranex", "AutoSave");
+
+    /// <summary>Loading a saved job: the stand-in holds no jobs, so nothing is loaded.</summary>
+    internal static void AutoSave_Load(string saveFolder)
+    {
+    }
+}
+
+internal static unsafe partial class Module1
+{
+    internal static string PieceArticle_Code(HP_PieceArticleRoot* pieceArticle) => NativeHeap.Get<string>(pieceArticle, "Code") ?? "";
+
+    /// <summary>Takes the DXF file as the view of the piece article.</summary>
+    internal static void PieceArticle_ImportDxfView(HP_PieceArticleRoot* pieceArticle, int view, string fileName)
+    {
+        if (pieceArticle->pmkVelranexPiecePathData == null)
+        {
+            pieceArticle->pmkVelranexPiecePathData = NativeHeap.New<H_VelranexPiecePathData>();
+        }
+        NativeHeap.Set(pieceArticle->pmkVelranexPiecePathData, "View" + view, fileName);
+    }
+}
+
+internal static unsafe partial class Module1
+{
+    /// <summary>A price value of a job, phase or job item (its quantity, unit, total and final prices, discount).</summary>
+    internal static double Pricing_Value(HP_VelranexPtObject* velranex, string name) => velranex == null ? 0 : NativeHeap.Get<double>(velranex, "Pricing." + name);
+}

@@ -665,3 +665,30 @@ public enum GEOM_SHAPE_TYPE_T
     GEOM_SHAPE_TYPE_TRAPEZE = 3,
     GEOM_SHAPE_TYPE_IRREGULAR = 4,
 }
+
+/// <summary>What the dialog of a data code shows.</summary>
+public enum E_INPUT_DATA_CODE_UI_TYPE
+{
+    UITYPE_HIDE = 0,
+    UITYPE_SHOW_FULL = 1,
+    UITYPE_SHOW_SELECT_ID = 2,
+    UITYPE_SHOW_CHANGE_ID = 3,
+    UITYPE_DISABLED = 4,
+}
+
+/// <summary>A piece article (or its template) of the kernel, with the DXF files of its views.</summary>
+[NativeCppClass]
+public unsafe struct HP_PieceArticleRoot
+{
+    public H_VelranexPiecePathData* pmkVelranexPiecePathData;
+}
+
+/// <summary>The files of the six views of a piece article.</summary>
+[NativeCppClass]
+public struct H_VelranexPiecePathData { }
+
+/// <summary>The views of a piece article: whether a view has its file.</summary>
+internal static unsafe class VelranexPiecePathView
+{
+    internal static bool GetVelranexFileStateOfView(H_VelranexPiecePathData* pathData, int view) => pathData != null && NativeHeap.Get<string>(pathData, "View" + view) != null;
+}
