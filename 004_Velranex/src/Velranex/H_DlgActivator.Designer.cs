@@ -50,7 +50,7 @@ namespace Velranex
 			}
 		}
 
-		public sealed override void Dispose()
+		public void Dispose()
 		{
 			this.Dispose(true);
 			GC.SuppressFinalize(this);

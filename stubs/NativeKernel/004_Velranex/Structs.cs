@@ -692,3 +692,22 @@ internal static unsafe class VelranexPiecePathView
 {
     internal static bool GetVelranexFileStateOfView(H_VelranexPiecePathData* pathData, int view) => pathData != null && NativeHeap.Get<string>(pathData, "View" + view) != null;
 }
+
+/// <summary>MFC windows and dialogs of the kernel, and their events.</summary>
+[NativeCppClass]
+public struct CWnd { }
+
+[NativeCppClass]
+public struct CDialog { }
+
+[NativeCppClass]
+public struct HWND__ { }
+
+[NativeCppClass]
+public struct H_TranslationDlg { }
+
+[NativeCppClass]
+public struct H_CloseEvent { }
+
+[NativeCppClass]
+public struct H_ClickItemEvent { }
