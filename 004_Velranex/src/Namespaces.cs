@@ -27,3 +27,4 @@ namespace VELRANEX_cli.ReportGenerator { }
 namespace velranexPma { }
 namespace Welnevan.FrameworkCore { }
 namespace HPerm { }
+namespace Presentation.WPF { }

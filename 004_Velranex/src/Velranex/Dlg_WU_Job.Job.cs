@@ -140,6 +140,11 @@ namespace Velranex
             return null;
         }
 
+        public virtual bool CheckValidityOfDialogInputData()
+        {
+            return true;
+        }
+
         public virtual bool IsList => false;
 
         public virtual bool NoEventOnList { get; set; }

@@ -711,3 +711,28 @@ public struct H_CloseEvent { }
 
 [NativeCppClass]
 public struct H_ClickItemEvent { }
+
+/// <summary>A piece article template of the kernel; it starts as a piece article does.</summary>
+[NativeCppClass]
+public struct HP_PieceArticleTemplate { }
+
+/// <summary>The specific article data a piece article is edited with from a job.</summary>
+[NativeCppClass]
+public struct H_SpecificArticlePiece { }
+
+/// <summary>The kinds of treatment of a piece article (its machining information).</summary>
+public enum BEARB_INFO_TYP
+{
+    T_MARK = 0,
+    T_SLOT = 1,
+    T_SAUSCHNITT = 2,
+    T_AUSFRAESUNG = 3,
+    T_AKTION = 4,
+}
+
+/// <summary>A treatment of a piece article, and a mechanical property of it.</summary>
+[NativeCppClass]
+public struct H_SubTreatment { }
+
+[NativeCppClass]
+public struct H_SubMechanicalProperty { }

@@ -28,6 +28,9 @@ namespace Velranex
         /// <summary>The grid of a list form; null for an editor.</summary>
         DataGridView GetListView();
 
+        /// <summary>False (and the user is told why) when the data entered cannot be kept.</summary>
+        bool CheckValidityOfDialogInputData();
+
         bool IsList { get; }
 
         bool NoEventOnList { get; set; }
