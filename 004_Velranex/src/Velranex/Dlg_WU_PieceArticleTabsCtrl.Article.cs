@@ -92,7 +92,7 @@ namespace Velranex
             TXT_SupplierCode.Text = Convert.ToString(MainRow["supplier"]);
             LBL_SupllierDescription.Text = Convert.ToString(MainRow["supplierName"]);
             TXT_Weight.Text = Convert.ToString(MainRow["TotalWeight"]);
-            CKB_IsTemplate.Checked = Convert.ToString(MainRow["isTemplate"]) == "1";
+            CKB_IsTemplate.Checked = MainRow["isTemplate"] is bool isTemplate && isTemplate;
             DRW_SmalPicture.Image = ImageOf(MainRow["image"]);
             SelectTechnicalLanguage(0);
             ShowDxfViews();
@@ -109,8 +109,8 @@ namespace Velranex
             row["SeriesCode"] = TXT_SeriesCode.Text;
             row["supplier"] = TXT_SupplierCode.Text;
             row["supplierName"] = LBL_SupllierDescription.Text;
-            row["TotalWeight"] = TXT_Weight.Text;
-            row["isTemplate"] = CKB_IsTemplate.Checked ? "1" : "0";
+            row["TotalWeight"] = TXT_Weight.GetNumericValue();
+            row["isTemplate"] = CKB_IsTemplate.Checked;
             bindingSourceTechnicalData.EndEdit();
             m_pPieceArticle.Description = TXT_Description.Text;
             HP_PieceArticleRoot* article = m_pPieceArticle.PPieceArticle;
@@ -494,21 +494,34 @@ namespace Velranex
         private void SelectTechnicalLanguage(int language)
         {
             bindingSourceTechnicalData.EndEdit();
-            int index = bindingSourceTechnicalData.Find("language", language.ToString());
+            int index = TechnicalLanguageIndex(language);
             if (index < 0)
             {
                 DataRow row = TechnicalTable.NewRow();
                 row["artID"] = ArticleId;
-                row["language"] = language.ToString();
+                row["language"] = language;
                 TechnicalTable.Rows.Add(row);
-                index = bindingSourceTechnicalData.Find("language", language.ToString());
+                index = TechnicalLanguageIndex(language);
             }
             bindingSourceTechnicalData.Position = index;
         }
 
+        private int TechnicalLanguageIndex(int language)
+        {
+            for (int i = 0; i < bindingSourceTechnicalData.Count; i++)
+            {
+                if (bindingSourceTechnicalData.List[i] is DataRowView view && Convert.ToString(view["language"]) == language.ToString())
+                {
+                    return i;
+                }
+            }
+            return -1;
+        }
+
         private void TechnicalDataRelationBindingSource_PositionChanged(object sender, EventArgs e)
         {
-            if (bindingSourceTechnicalData.Current is DataRowView view)
+            int position = bindingSourceTechnicalData.Position;
+            if (position >= 0 && position < bindingSourceTechnicalData.Count && bindingSourceTechnicalData.List[position] is DataRowView view)
             {
                 TXT_TechnicalData.Text = Convert.ToString(view["language"]);
             }
@@ -636,7 +649,8 @@ namespace Velranex
         /// <summary>The flag button shows the technical text of the next language.</summary>
         private void btnCountryFlag_Click(object sender, EventArgs e)
         {
-            int language = bindingSourceTechnicalData.Current is DataRowView view && int.TryParse(Convert.ToString(view["language"]), out int current) ? current + 1 : 0;
+            int position = bindingSourceTechnicalData.Position;
+            int language = position >= 0 && position < bindingSourceTechnicalData.Count && bindingSourceTechnicalData.List[position] is DataRowView view && int.TryParse(Convert.ToString(view["language"]), out int current) ? current + 1 : 0;
             SelectTechnicalLanguage(language > 26 ? 0 : language);
         }
 

@@ -51,7 +51,7 @@ internal static unsafe partial class Module1
         if (callback != IntPtr.Zero)
         {
             NativeHeap.Set(dialog, "OnClose", IntPtr.Zero);
-            Marshal.GetDelegateForFunctionPointer<NativeEventCallback>(callback)();
+            Marshal.GetDelegateForFunctionPointer(callback, typeof(NativeEventCallback)).DynamicInvoke();
         }
     }
 
