@@ -132,47 +132,6 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Counter counts the holders beyond the first. Each release decrements it, and only the
-    /// release at zero tears the builder down and clears the static field. Must be paired
-    /// one-to-one with Create3DFrameworkInstance. Always returns 1.
-    /// </summary>
-    internal static int Release3DFrameworkInstance()
-    {
-        if (Kernel.dotnet.Framework.FrameworkBuilder.builder != null)
-        {
-            int counter = Kernel.dotnet.Framework.FrameworkBuilder.builder.Counter;
-            if (counter > 0)
-            {
-                Kernel.dotnet.Framework.FrameworkBuilder.builder.Counter = counter - 1;
-            }
-            else
-            {
-                Kernel.dotnet.Framework.FrameworkBuilder.builder.Release();
-                Kernel.dotnet.Framework.FrameworkBuilder.builder = null;
-            }
-        }
-        return 1;
-    }
-
-    /// <summary>
-    /// Either creates the shared builder with Counter as it starts, or bumps Counter on the
-    /// existing one. Always returns 1.
-    /// </summary>
-    internal static int Create3DFrameworkInstance()
-    {
-        if (Kernel.dotnet.Framework.FrameworkBuilder.builder != null)
-        {
-            Kernel.dotnet.Framework.FrameworkBuilder builder = Kernel.dotnet.Framework.FrameworkBuilder.builder;
-            builder.Counter++;
-        }
-        else
-        {
-            Kernel.dotnet.Framework.FrameworkBuilder.builder = new Kernel.dotnet.Framework.FrameworkBuilder();
-        }
-        return 1;
-    }
-
-    /// <summary>
     /// Treats each point as a row vector (x, y, z, 1) times m, so the translation sits in m41..m43.
     /// For example, identity with m41 = 5 maps (1, 2, 3) to (6, 2, 3).
     /// </summary>

@@ -10,6 +10,11 @@ namespace Kernel.dotnet.Framework
     {
         public unsafe FrameworkPtr(H_3DFramework* t) : base(t)
         {
+            // The framework's type lists, as the kernel holds them.
+            nodeTypeReferenceList = new NodeTypeReferenceList(Module1.Framework_NodeTypes(t));
+            edgeTypeReferenceList = new EdgeTypeReferenceList(Module1.Framework_EdgeTypes(t));
+            infillTypeReferenceList = new InfillTypeReferenceList(Module1.Framework_InfillTypes(t));
+            compositionTypeReferenceList = new CompositionTypeReferenceList(Module1.Framework_CompositionTypes(t));
         }
 
         private NodeTypeReferenceList nodeTypeReferenceList;

@@ -227,6 +227,12 @@ internal static unsafe partial class Module1
         }
     }
 
+    /// <summary>The 3-D framework of a construction: the same one each time it is asked for.</summary>
+    internal static H_3DFramework* VelranexObject_Framework(HP_VelranexPtObject* anObject)
+    {
+        return NativeHeap.Member<H_3DFramework>(anObject, "framework");
+    }
+
     internal static void VelranexObject_Close(HP_VelranexPtObject* anObject)
     {
     }

@@ -63,9 +63,30 @@ internal unsafe partial class Module1
         return 0.0;
     }
 
+    internal static H_Parray* Framework_NodeTypes(H_3DFramework* framework)
+    {
+        return NativeHeap.Member<H_Parray>(framework, "nodeTypes");
+    }
+
+    internal static H_Parray* Framework_EdgeTypes(H_3DFramework* framework)
+    {
+        return NativeHeap.Member<H_Parray>(framework, "edgeTypes");
+    }
+
+    internal static H_Parray* Framework_InfillTypes(H_3DFramework* framework)
+    {
+        return NativeHeap.Member<H_Parray>(framework, "infillTypes");
+    }
+
+    internal static H_Parray* Framework_CompositionTypes(H_3DFramework* framework)
+    {
+        return NativeHeap.Member<H_Parray>(framework, "compositionTypes");
+    }
+
+    /// <summary>The kind of construction the framework belongs to, as the kernel keeps it.</summary>
     internal static int Framework_ConstructionType(H_3DFramework* framework)
     {
-        return 0;
+        return NativeHeap.Get<int>(framework, "ConstructionType");
     }
 
     internal static void Framework_SetEdgeTypeIndexes(H_3DFramework* framework, List<int> indexes)
