@@ -25,6 +25,8 @@ using Welnevan.ParametricBlocks;
 using FwkEditor3D.Forms;
 using System.Reflection;
 
+using RenviRenViewTypes = RenviRen.Tools.RenviRenViewTypes;
+
 namespace FwkEditor3D
 {
     public partial class MainForm : UserControl

@@ -26,6 +26,8 @@ using Welnevan.Wireframe;
 using FwkEditor3D.FaceDivision;
 using Welnevan.AppFwExt.ProjectFramework;
 
+using RenviRenViewTypes = RenviRen.Tools.RenviRenViewTypes;
+
 namespace FwkEditor3D
 {
     public partial class MainForm : UserControl
@@ -44,12 +46,12 @@ namespace FwkEditor3D
             this.buttonXFaceDivision.Enabled = false;
             activeViewFilter = RenviRenViewTypes.Wireframe | RenviRenViewTypes.CoveringPlane;
             this.framework3D.structure.SetVisibleExclusive(activeViewFilter);
-            this.framework3D.structure.SetVisibleExclusive(Presentation.Winforms.Framework.Tools.RenviRenViewTypes.Wireframe | Presentation.Winforms.Framework.Tools.RenviRenViewTypes.CoveringPlane);
+            this.framework3D.structure.SetVisibleExclusive(RenviRen.Tools.RenviRenViewTypes.Wireframe | RenviRen.Tools.RenviRenViewTypes.CoveringPlane);
 
 
             var facedivisionConfiguration = FaceDivisionTestConfiguration.Create(this.framework3D);
             _dManager = new Presentation.Winforms.Framework.Tools.HydroExtendedDivisionManager(new Welnevan.Commands.CommandStack(),
-                 this.Framework3D.Wireframe.ViewContext as Presentation.Winforms.Framework.Tools.RenviRenViewContext,
+                 this.Framework3D.Wireframe.ViewContext as RenviRen.Tools.RenviRenViewContext,
                 FaceDivisionResourceValidator,
                 facedivisionConfiguration);
 

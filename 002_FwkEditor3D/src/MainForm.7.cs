@@ -20,6 +20,8 @@ using static FwkEditor3D.Tools.InfillEqualMenu;
 using Welnevan.Math.LinearAlgebra;
 using FwkEditor3D.Properties;
 
+using RenviRenViewTypes = RenviRen.Tools.RenviRenViewTypes;
+
 namespace FwkEditor3D
 {
     public partial class MainForm : UserControl

@@ -186,13 +186,14 @@ namespace Presentation.Winforms.GraphicPanel
             }
         }
         /// <summary>
-        /// Throws if no graphics API has been selected, since Context is still null.
+        /// False also when the panel has no context (no API selected, or none made outside
+        /// Windows).
         /// </summary>
         public bool isAPILoaded
         {
             get
             {
-                return Context.IsLoaded;
+                return Context != null && Context.IsLoaded;
             }
         }
 

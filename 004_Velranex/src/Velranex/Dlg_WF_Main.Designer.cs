@@ -454,7 +454,7 @@ namespace Velranex
 			this.MI_AppendJobItemFromFile = Item("MI_AppendJobItemFromFile", "__Append Job Item From File");
 			this.buttonItem2 = Item("buttonItem2", "__Button Item2");
 			this.MI_Find2 = Item("MI_Find2", "__Find2");
-			this.MI_Framework = Item("MI_Framework", "__Framework");
+			this.MI_Framework = Item("MI_Framework", "__Framework", this.MI_Framework_Click);
 			this.MI_MenuItemNew = Item("MI_MenuItemNew", "__Item New");
 			this.MI_NewJob = Item("MI_NewJob", "__New Job");
 			this.MI_NewPermanentData = Item("MI_NewPermanentData", "__New Permanent Data");

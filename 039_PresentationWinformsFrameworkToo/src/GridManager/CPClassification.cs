@@ -24,6 +24,12 @@ namespace Presentation.Winforms.Framework.Tools.GridManager
         /// <summary>
         /// Clssification as a ground
         /// </summary>
-        Ground
+        Ground,
+
+        /// <summary>
+        /// Roof and wall under the names the framework editor's face division uses (002).
+        /// </summary>
+        ROOF_DELIVERY = Roof,
+        WALL_DELIVERY = Wall
     }
 }

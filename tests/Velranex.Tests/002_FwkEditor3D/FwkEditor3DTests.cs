@@ -64,7 +64,17 @@ namespace Velranex.Tests.FwkEditor3DPart
                         started = true;
                         window.TreeViewGroup.Nodes.Add(construction);
                         window.TreeViewGroup.SelectedNode = construction;
-                        window.BeginInvoke((Action)(() => window.PopUpMenuList.SubItems["MI_Framework"].RaiseClick()));
+                        window.BeginInvoke((Action)(() =>
+                        {
+                            try
+                            {
+                                window.PopUpMenuList.SubItems["MI_Framework"].RaiseClick();
+                            }
+                            catch (Exception ex)
+                            {
+                                failure = ex;
+                            }
+                        }));
                     }
                     else if (editor != null && !busy)
                     {
@@ -89,7 +99,7 @@ namespace Velranex.Tests.FwkEditor3DPart
                             busy = false;
                         }));
                     }
-                    else if (started && editor == null && !busy && next > 0)
+                    else if (started && editor == null && !busy && (next > 0 || failure != null))
                     {
                         timer.Stop();
                         window.Close();
