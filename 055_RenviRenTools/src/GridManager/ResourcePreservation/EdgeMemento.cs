@@ -1,4 +1,5 @@
-// The contour-edge memento of 055's resource preservation; 039 keeps its own, internal, copy.
+// The contour-edge memento of 055's resource preservation. 039's class of this name is bound to 039's VertexMemento and
+// WireframeGroupResourceSnapshot; 055's own (first commit) build and read this one with theirs, so 039's cannot serve them.
 using System.Collections.Generic;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.Math.Topology;
