@@ -30,6 +30,21 @@ namespace Velranex.Tests.FwkEditor3DPart
 
         private static List<string> RunEditor(BuildingTypeEnum kind, Dictionary<Type, Action<Form>> dialogs, params Action<MainForm>[] steps)
         {
+            // The start installs the framework's block factory for the whole process; the other
+            // parts' tests keep the library's own.
+            var blockFactory = global::Welnevan.ParametricBlocks.ParametricBlocksFactory.Instance;
+            try
+            {
+                return RunEditorWindow(kind, dialogs, steps);
+            }
+            finally
+            {
+                global::Welnevan.ParametricBlocks.ParametricBlocksFactory.Instance = blockFactory;
+            }
+        }
+
+        private static List<string> RunEditorWindow(BuildingTypeEnum kind, Dictionary<Type, Action<Form>> dialogs, Action<MainForm>[] steps)
+        {
             List<string> messages = new List<string>();
             Exception failure = null;
             Program.Initialize();
