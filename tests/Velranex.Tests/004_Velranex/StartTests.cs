@@ -11,8 +11,17 @@ using Xunit;
 
 namespace Velranex.Tests.VelranexPart
 {
-    public class StartTests
+    public class StartTests : IDisposable
     {
+        // The start installs the 3-D framework's block factory for the whole process; the other
+        // parts' tests keep the library's own.
+        private readonly global::Welnevan.ParametricBlocks.IParametricBlocksFactory m_BlockFactory = global::Welnevan.ParametricBlocks.ParametricBlocksFactory.Instance;
+
+        public void Dispose()
+        {
+            global::Welnevan.ParametricBlocks.ParametricBlocksFactory.Instance = m_BlockFactory;
+        }
+
         /// <summary>The text of a message box (Mono's own message box form keeps it in a field).</summary>
         private static string MessageText(Form box)
         {
