@@ -21,7 +21,7 @@ public class HN_OrderFixedGlazing : HN_OrderArticle
 
 		if(oDlg != null)
 		{
-			if(oDlg.ShowDialog() == DialogResult.OK)
+			if(oDlg.ShowDialog() == DialogResult.Yes)
 			{
 				result = 1;
 			}

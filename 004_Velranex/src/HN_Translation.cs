@@ -104,6 +104,10 @@ public class HN_Translation : HN_Object
 
 	public string InitTranslateTransStatic(Control control, int code, string defaultText) => TransStatic(code, defaultText);
 
+	public string InitTranslateTransStatic(ToolStripItem item, int code, string defaultText) => TransStatic(code, defaultText);
+
+	public string InitTranslateTransStatic(DataGridViewColumn column, int code, string defaultText) => TransStatic(code, defaultText);
+
 	public string InitTranslateTransButton(Control control, int code, string defaultText) => TransStatic(code, defaultText);
 
 	public string TransTextBox(Control control, int code, string defaultText) => TransStatic(code, defaultText);

@@ -127,6 +127,12 @@ namespace DevComponents.DotNetBar
             get { return LineColor; }
             set { LineColor = value; }
         }
+
+        /// <summary>Reads the values of the selected object's properties again.</summary>
+        public void RefreshPropertyValues()
+        {
+            Refresh();
+        }
     }
 
     public class ExpandedChangeEventArgs : EventArgs

@@ -27,6 +27,7 @@ namespace Velranex
         private Panel m_psplitContainer;
         private bool m_bNoEventOnList;
         private bool m_bInit;
+        private readonly Dlg_WU_IPA m_pIpa;
 
         /// <summary>The editor the permission editor of 021 would make has no article; the program passes its article.</summary>
         public unsafe Dlg_WU_PieceArticleTabsCtrl(HN_PieceArticleRoot pieceArticle, HN_Manager manager, long specificArticle)
@@ -45,6 +46,12 @@ namespace Velranex
             bindingSource1.DataMember = MainDtTable.TableName;
             bindingSourceTimeTable.DataSource = bindingSource1;
             bindingSourceMaterialTable.DataSource = bindingSource1;
+            // The machining (IPA) editor of the article fills the panel made for it, on a tab of its own.
+            m_pIpa = new Dlg_WU_IPA(pieceArticle, manager) { Dock = DockStyle.Fill };
+            panel_IPA.Controls.Add(m_pIpa);
+            TabPage ipaPage = new TabPage("IPA") { Name = "TBC_IPA", UseVisualStyleBackColor = true };
+            ipaPage.Controls.Add(panel_IPA);
+            tabControl2.TabPages.Add(ipaPage);
         }
 
         /// <summary>True once the user changed the article in the editor.</summary>
@@ -96,6 +103,7 @@ namespace Velranex
             DRW_SmalPicture.Image = ImageOf(MainRow["image"]);
             SelectTechnicalLanguage(0);
             ShowDxfViews();
+            m_pIpa.InitControlsFromObject();
             m_bInit = false;
             Modified = false;
         }

@@ -676,7 +676,11 @@ public enum E_INPUT_DATA_CODE_UI_TYPE
     UITYPE_DISABLED = 4,
 }
 
-/// <summary>A piece article (or its template) of the kernel, with the DXF files of its views.</summary>
+/// <summary>
+/// A piece article (or its template) of the kernel, with the DXF files of its views; the machining
+/// editor reads it as H_PieceArticle, with its machining definition and sub-articles after them.
+/// </summary>
+[StructLayout(LayoutKind.Sequential, Size = 24)]
 [NativeCppClass]
 public unsafe struct HP_PieceArticleRoot
 {

@@ -269,5 +269,42 @@ namespace Velranex.Tests.VelranexPart
             Assert.True(merged);
             Assert.Equal("5", ((HMerge.Base.ILeafNode)mapper.ToNodes((HN_Mappers.H_Layer*)current).Children[2]).Value);
         }
+
+        [Fact]
+        public unsafe void ADrillingAddedInTheMachiningEditorOfAPieceArticleTemplateKeepsTheDescriptionItsPropertiesGet()
+        {
+            // The template's object of the kernel: zeroed memory, as the kernel hands a new one.
+            IntPtr kernelTemplate = Marshal.AllocHGlobal(256);
+            for (int i = 0; i < 256; i++)
+            {
+                Marshal.WriteByte(kernelTemplate, i, 0);
+            }
+            HN_PieceArticleTemplate template = null;
+            DataGridView treatments = null;
+            object shown = null;
+            RunMainWindow(window =>
+            {
+                // The template chosen in the tree shows its editor, whose IPA tab holds the machining editor.
+                template = new HN_PieceArticleTemplate("T1", "Template", VELRANEX_pt_type.VELRANEX_ARTICLE_PIECE, Dlg_WF_Main.Manager);
+                template.SetHPObject((HP_VelranexPtObject*)kernelTemplate);
+                window.TreeViewGroup.Nodes.Add(new HN_TreeNode(template));
+                Dlg_WF_Main.Manager.SelectNodeFromObject(template, true);
+                Control editor = Dlg_WF_Main.Manager.PanelEditListContainer;
+                treatments = (DataGridView)editor.Controls.Find("dataGridViewDefinitionTreatments", true).Single();
+                ((ToolStrip)editor.Controls.Find("toolStripDefinitionTreatments", true).Single()).Items["toolStripDefinitionTreatmentDrilling"].PerformClick();
+            }, window =>
+            {
+                shown = ((PropertyGrid)Dlg_WF_Main.Manager.PanelEditListContainer.Controls.Find("propertyGridTreatment", true).Single()).SelectedObject;
+                ((HN_IPATreatmentProperties)shown).Description = "Hole 8";
+                // Shown again, the template's treatments are read back from it.
+                Dlg_WF_Main.Manager.SelectNodeFromObject(template, true);
+            });
+
+            Assert.IsType<HN_IPATreatmentProperties_Drilling>(shown);
+            Assert.Equal(new object[] { "Drilling", null, "Hole 8" }, treatments.Rows[0].Cells.Cast<DataGridViewCell>().Select(c => c.Value));
+            Assert.Equal(1, treatments.Rows.Count);
+            // The treatment took the next id of the template's machining elements.
+            Assert.Equal(1, template.GetIpaIdCounter());
+        }
     }
 }
