@@ -204,13 +204,13 @@ namespace Welnevan.Wireframe.Scripting
             }
 
             var pts = new List<Vect3F>();
-            // The step angle is 2π/n; with n = 4 that is 90°, placing points at 360°, 270°, 180°,
+            // The step angle is 2π/n; with n = 4 that is 90°, placing points at 0°, 270°, 180°,
             // 90° and 0°.
             float a = 2.0f * (float)System.Math.PI / n;
             // n + 1 points are built, the last repeating the first, so the loop below closes the
             // polygon with n edges. The points run in the z = 0 plane, centred on the local
             // origin.
-            for (int n2 = 0; n2 <= n; ++n2) { pts.Add(new Vect3F(r * (float)System.Math.Cos(a * (n - n2)), r * (float)System.Math.Sin(a * (n - n2)), 0.0f)); } // Go backwards so normals point inwards
+            for (int n2 = 0; n2 <= n; ++n2) { pts.Add(new Vect3F(r * (float)System.Math.Cos(a * ((n - n2) % n)), r * (float)System.Math.Sin(a * ((n - n2) % n)), 0.0f)); } // Go backwards so normals point inwards
 
             // Transform from local to world space
             var vertices = Vect3F.ToVect3Array(Matrix4F.HomogeneTransform(pts.ToArray(), (Matrix4F)_builder.CurrentTransform));
