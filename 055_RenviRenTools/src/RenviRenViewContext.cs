@@ -1,4 +1,5 @@
 using RenviRen.Structure;
+using Welnevan.ParametricBlocks;
 using Welnevan.AppFwExt.ProjectFramework;
 using Welnevan.VisualModeler3.SceneGraph;
 using Welnevan.VisualModeler3.Utils;
@@ -9,8 +10,8 @@ namespace RenviRen.Tools
 {
     /// <summary>
     /// The view context of a structure's 3-D views: its view manager puts the views of the
-    /// wireframe's vertices and faces, of its covering planes and of the dimensions into the scene,
-    /// each kind in a world of its own.
+    /// wireframe's vertices and faces, of its covering planes, of its building blocks and of the
+    /// dimensions into the scene, each kind in a world of its own.
     /// </summary>
     public class RenviRenViewContext : BasicViewContext, IViewContext3D
     {
@@ -21,6 +22,7 @@ namespace RenviRen.Tools
             ViewRegistry.Register(typeof(RenviRenWireframeFace), new RenviRenWireframeFaceView.Factory());
             ViewRegistry.Register(typeof(CoveringPlane), new CoveringPlaneView.Factory());
             ViewRegistry.Register(typeof(WireframeDimension), new WireframeDimensionView.Factory());
+            ViewRegistry.Register(typeof(BuildingBlock), new BuildingBlockView.Factory());
             ViewRegistry.EndViewRegistration();
         }
 
