@@ -665,3 +665,74 @@ public enum GEOM_SHAPE_TYPE_T
     GEOM_SHAPE_TYPE_TRAPEZE = 3,
     GEOM_SHAPE_TYPE_IRREGULAR = 4,
 }
+
+/// <summary>What the dialog of a data code shows.</summary>
+public enum E_INPUT_DATA_CODE_UI_TYPE
+{
+    UITYPE_HIDE = 0,
+    UITYPE_SHOW_FULL = 1,
+    UITYPE_SHOW_SELECT_ID = 2,
+    UITYPE_SHOW_CHANGE_ID = 3,
+    UITYPE_DISABLED = 4,
+}
+
+/// <summary>A piece article (or its template) of the kernel, with the DXF files of its views.</summary>
+[NativeCppClass]
+public unsafe struct HP_PieceArticleRoot
+{
+    public H_VelranexPiecePathData* pmkVelranexPiecePathData;
+}
+
+/// <summary>The files of the six views of a piece article.</summary>
+[NativeCppClass]
+public struct H_VelranexPiecePathData { }
+
+/// <summary>The views of a piece article: whether a view has its file.</summary>
+internal static unsafe class VelranexPiecePathView
+{
+    internal static bool GetVelranexFileStateOfView(H_VelranexPiecePathData* pathData, int view) => pathData != null && NativeHeap.Get<string>(pathData, "View" + view) != null;
+}
+
+/// <summary>MFC windows and dialogs of the kernel, and their events.</summary>
+[NativeCppClass]
+public struct CWnd { }
+
+[NativeCppClass]
+public struct CDialog { }
+
+[NativeCppClass]
+public struct HWND__ { }
+
+[NativeCppClass]
+public struct H_TranslationDlg { }
+
+[NativeCppClass]
+public struct H_CloseEvent { }
+
+[NativeCppClass]
+public struct H_ClickItemEvent { }
+
+/// <summary>A piece article template of the kernel; it starts as a piece article does.</summary>
+[NativeCppClass]
+public struct HP_PieceArticleTemplate { }
+
+/// <summary>The specific article data a piece article is edited with from a job.</summary>
+[NativeCppClass]
+public struct H_SpecificArticlePiece { }
+
+/// <summary>The kinds of treatment of a piece article (its machining information).</summary>
+public enum BEARB_INFO_TYP
+{
+    T_MARK = 0,
+    T_SLOT = 1,
+    T_SAUSCHNITT = 2,
+    T_AUSFRAESUNG = 3,
+    T_AKTION = 4,
+}
+
+/// <summary>A treatment of a piece article, and a mechanical property of it.</summary>
+[NativeCppClass]
+public struct H_SubTreatment { }
+
+[NativeCppClass]
+public struct H_SubMechanicalProperty { }
