@@ -157,6 +157,8 @@ namespace RenviRen.App
             var divisionsPanel = CreateDivisions();
             DocumentationPanel = new DocumentationPanel(this);
             _accordion = new RenviRenAccordion { Dock = DockStyle.Fill, CommandStack = CommandStack };
+            // A panel taken out of the accordion leaves its phase, so it can be given to it again.
+            _accordion.ControlRemoved += (s, e) => (e.Control as PhasePanel)?.Reset();
             _accordion.Panels = new List<PhasePanel> { new BlockToolbar(BlockManager), divisionsPanel, DocumentationPanel };
             _phases.Start();
             _accordion.PhaseGroup = _phases;
@@ -249,14 +251,37 @@ namespace RenviRen.App
             if (dividing)
                 LeaveDivisions();
             if (Structure != null)
+            {
+                // The views leave the scene at their update.
                 Structure.DeactivateViews();
+                Structure.UpdateViews();
+            }
             Structure = structure;
             if (BlockManager != null)
-                BlockManager = new BuildingBlockManager(Structure, Scene, GraphicsControl, BlockManager.Workplane, ViewContext, CommandStack,
-                    BlockManager.ResourceValidator, BlockManager.LibraryManager);
+                SetBlockManager(new BuildingBlockManager(Structure, Scene, GraphicsControl, BlockManager.Workplane, ViewContext, CommandStack,
+                    BlockManager.ResourceValidator, BlockManager.LibraryManager));
             UpdateScene();
             if (dividing)
                 EnterDivisions();
+        }
+
+        /// <summary>
+        /// The blocks' tool bar and the 3-D view's tool go over to the manager of the structure now
+        /// shown; the old manager leaves the library.
+        /// </summary>
+        private void SetBlockManager(BuildingBlockManager manager)
+        {
+            var old = BlockManager;
+            BlockManager = manager;
+            old.Dispose();
+            var panels = _accordion.Panels;
+            var toolbar = panels[0];
+            panels[0] = new BlockToolbar(manager);
+            _accordion.Panels = panels;
+            _accordion.SelectItem(_phases.CurrentPhase);
+            toolbar.Dispose();
+            if (GraphicsControl.UserTool == old.SelectionTool || GraphicsControl.UserTool == old.PlacementTool)
+                GraphicsControl.UserTool = manager.SelectionTool;
         }
 
         public void UpdateScene()

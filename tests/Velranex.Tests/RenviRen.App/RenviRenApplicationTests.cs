@@ -7,6 +7,7 @@ using RenviRen.App;
 using RenviRen.Common;
 using Velranex.Tests.ParametricBlocksTests;
 using Welnevan.AppFwExt.Workflow;
+using Welnevan.MathF.LinearAlgebra;
 using Welnevan.ParametricBlocks;
 using Xunit;
 
@@ -40,6 +41,25 @@ namespace Velranex.Tests.RenviRenApp
                 var block = Assert.IsType<PB001>(shown.App.Structure.Blocks.Chains.Single().Blocks.Single());
                 Assert.Equal(4000.0, block.Width);
                 Assert.Equal(file, shown.App.SavedFileName);
+            }
+        }
+
+        [Fact]
+        public void AfterAnOpenTheToolbarsDeleteRemovesTheClickedBlockOfTheOpenedStructure()
+        {
+            using (var shown = new ShownRenviRen())
+            {
+                shown.PlaceBlock();
+                string file = Path.Combine(_dir, "facade" + RenviRenApplication.FileExtension);
+                Assert.True(shown.App.SaveStructure(file));
+                Assert.True(shown.App.OpenStructure(file));
+                var front = new Vect3F(0, -3000, 1100);
+                shown.LookAt(front, new Vect3F(0, -14000, 6000));
+
+                shown.Click(front);
+                shown.Find<System.Windows.Forms.Button>("pbtnDelete").PerformClick();
+
+                Assert.Empty(shown.App.Structure.Blocks.Chains);
             }
         }
 
