@@ -159,7 +159,7 @@ namespace RenviRen.App
             _accordion = new RenviRenAccordion { Dock = DockStyle.Fill, CommandStack = CommandStack };
             // A panel taken out of the accordion leaves its phase, so it can be given to it again.
             _accordion.ControlRemoved += (s, e) => (e.Control as PhasePanel)?.Reset();
-            _accordion.Panels = new List<PhasePanel> { new BlockToolbar(BlockManager), divisionsPanel, DocumentationPanel };
+            _accordion.Panels = new List<PhasePanel> { new BlocksPanel(BlockManager, this), divisionsPanel, DocumentationPanel };
             _phases.Start();
             _accordion.PhaseGroup = _phases;
 
@@ -276,7 +276,7 @@ namespace RenviRen.App
             old.Dispose();
             var panels = _accordion.Panels;
             var toolbar = panels[0];
-            panels[0] = new BlockToolbar(manager);
+            panels[0] = new BlocksPanel(manager, this);
             _accordion.Panels = panels;
             _accordion.SelectItem(_phases.CurrentPhase);
             toolbar.Dispose();

@@ -35,4 +35,17 @@ namespace RenviRen.App
 
         public Documentation Documentation { get; } = new Documentation();
     }
+
+    /// <summary>
+    /// 036's tool bar as the panel of the blocks phase: it is built without a content application,
+    /// which a phase panel clears the status message of when its phase is entered again.
+    /// </summary>
+    public class BlocksPanel : RenviRen.Tools.BlockToolbar
+    {
+        public BlocksPanel(RenviRen.Tools.BuildingBlockManager manager, RenviRen.Common.ContentApplication application)
+            : base(manager)
+        {
+            _contentApp = application;
+        }
+    }
 }

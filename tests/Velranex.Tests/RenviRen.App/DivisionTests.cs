@@ -86,6 +86,10 @@ namespace Velranex.Tests.RenviRenApp
                 {
                     File.Delete(file);
                 }
+
+                // Back in the blocks phase, the view's tool is the blocks' selection tool again.
+                shown.App.CommandStack.Execute(new SequentialTransitCommand(phases.Blocks, false));
+                Assert.Same(shown.App.BlockManager.SelectionTool, shown.App.GraphicsControl.UserTool);
             }
         }
     }
