@@ -10,7 +10,7 @@ namespace GdiDrawingControl
     /// <summary>
     /// Implementation of class VisualDrawingDevice supporting a GDI+ bitmap object.
     /// </summary>
-    public class BitmapDrawingDevice : GdiDrawingDeviceBase
+    public class BitmapDrawingDevice : GdiDrawingDeviceBase, System.IDisposable
     {
         #region Members
         /// <summary>
@@ -96,8 +96,8 @@ namespace GdiDrawingControl
         /// <param name="pHeight">Bitmap height.</param>
         public BitmapDrawingDevice(int pWidth, int pHeight, AABB2 pWorldRect)
         {
-            // The bitmap and both graphics wrappers are created here and never disposed by this
-            // class, so the owner of the device decides their lifetime.
+            // The bitmap and both graphics wrappers are created here; the owner of the device decides
+            // their lifetime: it keeps the bitmap, or disposes the device.
             mBitmap = new Bitmap(pWidth, pHeight);
             mGdiGraphics = System.Drawing.Graphics.FromImage(mBitmap);
             mGraphics = new GdiGraphics(mGdiGraphics);
@@ -138,6 +138,16 @@ namespace GdiDrawingControl
             // BackgroundColor has no setter here, so this always clears to white unless the field
             // is changed elsewhere in the class.
             mGdiGraphics.Clear(mBackgroundColor);
+        }
+
+        /// <summary>
+        /// Disposes the graphics on the bitmap, then the bitmap: GDI+ needs a graphics deleted
+        /// before the image it draws on.
+        /// </summary>
+        public void Dispose()
+        {
+            mGdiGraphics.Dispose();
+            mBitmap.Dispose();
         }
         #endregion
     }

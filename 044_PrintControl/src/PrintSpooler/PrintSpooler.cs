@@ -127,12 +127,12 @@ namespace Welnevan.PrintSpooler
         {
             int width = System.Math.Max(1, (int)(pArea.Width / 100f * DOTS_PER_INCH));
             int height = System.Math.Max(1, (int)(pArea.Height / 100f * DOTS_PER_INCH));
-            BitmapDrawingDevice device = new BitmapDrawingDevice(width, height, pExtent);
-            Database2D.DrawLayers(new[] { DrawingLayerID }, device);
-            // The device keeps a graphics on its bitmap and lets the owner of the device decide
-            // their lifetime; both are left to the garbage collector, since the printer may read
-            // the image only when the page ends.
-            pGraphics.DrawImage(device.Bitmap, pArea);
+            // The printer keeps its own copy of the image once the bitmap is disposed.
+            using (BitmapDrawingDevice device = new BitmapDrawingDevice(width, height, pExtent))
+            {
+                Database2D.DrawLayers(new[] { DrawingLayerID }, device);
+                pGraphics.DrawImage(device.Bitmap, pArea);
+            }
         }
 
         private static void DrawCuttingSigns(Graphics pGraphics, Pen pPen, RectangleF pArea, float pLength)
