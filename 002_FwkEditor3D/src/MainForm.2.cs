@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using System.Threading;
 using System.Globalization;
 
+using Kernel.dotnet;
 using Kernel.dotnet.SceneGraph;
 using Kernel.dotnet.Framework;
 using RenviRen.Structure;
@@ -23,6 +24,8 @@ using FwkEditor3D.FaceDivision;
 using Welnevan.ParametricBlocks;
 using FwkEditor3D.Forms;
 using System.Reflection;
+
+using RenviRenViewTypes = RenviRen.Tools.RenviRenViewTypes;
 
 namespace FwkEditor3D
 {

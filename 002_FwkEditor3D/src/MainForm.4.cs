@@ -13,6 +13,7 @@ using Framework3D.AmadeusInterface;
 
 using Framework3D;
 using Framework3D.Geometry;
+using BuildingTypeEnum = Framework3D.VirtualDatabase.BuildingTypeEnum;
 
 using FwkEditor3D.Forms;
 using FwkEditor3D.Tools;
@@ -24,6 +25,8 @@ using DevComponents.DotNetBar;
 using Welnevan.Wireframe;
 using FwkEditor3D.FaceDivision;
 using Welnevan.AppFwExt.ProjectFramework;
+
+using RenviRenViewTypes = RenviRen.Tools.RenviRenViewTypes;
 
 namespace FwkEditor3D
 {
@@ -43,12 +46,12 @@ namespace FwkEditor3D
             this.buttonXFaceDivision.Enabled = false;
             activeViewFilter = RenviRenViewTypes.Wireframe | RenviRenViewTypes.CoveringPlane;
             this.framework3D.structure.SetVisibleExclusive(activeViewFilter);
-            this.framework3D.structure.SetVisibleExclusive(Presentation.Winforms.Framework.Tools.RenviRenViewTypes.Wireframe | Presentation.Winforms.Framework.Tools.RenviRenViewTypes.CoveringPlane);
+            this.framework3D.structure.SetVisibleExclusive(RenviRen.Tools.RenviRenViewTypes.Wireframe | RenviRen.Tools.RenviRenViewTypes.CoveringPlane);
 
 
             var facedivisionConfiguration = FaceDivisionTestConfiguration.Create(this.framework3D);
             _dManager = new Presentation.Winforms.Framework.Tools.HydroExtendedDivisionManager(new Welnevan.Commands.CommandStack(),
-                 this.Framework3D.Wireframe.ViewContext as Presentation.Winforms.Framework.Tools.RenviRenViewContext,
+                 this.Framework3D.Wireframe.ViewContext as RenviRen.Tools.RenviRenViewContext,
                 FaceDivisionResourceValidator,
                 facedivisionConfiguration);
 
@@ -535,7 +538,7 @@ namespace FwkEditor3D
             ProgressBarThread1.Start();
 
             ExecutedSceneElements execSceneElements = null;
-            int F40success = global::Framework3D.AmadeusInterface.InterfClass.amadeusInterface.ExecuteConstructionF40(Framework3D, DetailedDrawing, out execSceneElements, errors, progressBarData, ParentHWND);
+            int F40success = global::Framework3D.AmadeusInterface.InterfClass.amadeusInterface.ExecuteConstructionF40(Framework3D, DetailedDrawing, ref execSceneElements, errors, progressBarData, ParentHWND);
             // Closing goes through Invoke and then the thread is joined, so the progress window is
             // gone before errors are applied and the scene is redrawn.
             this.Invoke(new MethodInvoker(() => PBthreadHandle.Close()));

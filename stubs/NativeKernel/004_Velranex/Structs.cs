@@ -581,3 +581,158 @@ public struct CDlgWait { }
 
 [NativeCppClass]
 public struct H_CsysOn3D { }
+
+/// <summary>The parts list's configuration of the output grids; the code copies and releases it as 72 bytes.</summary>
+[StructLayout(LayoutKind.Sequential, Size = 72)]
+[NativeCppClass]
+public struct H_PartsListInDGConfiguration { }
+
+[NativeCppClass]
+public struct H_PartsListTypeConfiguration { }
+
+/// <summary>The language a default set of settings is written in.</summary>
+internal enum language_type
+{
+    deutsch
+}
+
+/// <summary>The statics settings of the program.</summary>
+[NativeCppClass]
+public struct H_StaticsGlobalConfig { }
+
+/// <summary>The statics settings per country, with the country chosen.</summary>
+[NativeCppClass]
+public struct H_StaticsConfigList { }
+
+/// <summary>One country of the statics settings.</summary>
+[NativeCppClass]
+public struct H_StaticsConfigItem { }
+
+/// <summary>An order of the kernel, with its article lists.</summary>
+[NativeCppClass]
+public struct H_OrderNew { }
+
+/// <summary>An article of an order; the kinds below share its start.</summary>
+[NativeCppClass]
+public struct H_OrderArticle { }
+
+[NativeCppClass]
+public struct H_OrderLengthArticle { }
+
+[NativeCppClass]
+public struct H_OrderPieceArticle { }
+
+[NativeCppClass]
+public struct H_OrderFixedGlazing { }
+
+[NativeCppClass]
+public struct H_OrderVulcanizedFrame { }
+
+/// <summary>The specific articles of an order.</summary>
+[NativeCppClass]
+public struct H_SpecificArticle { }
+
+/// <summary>The criteria an order is split by, and one set of them.</summary>
+[NativeCppClass]
+public unsafe struct H_SplitOrderCriteria
+{
+    /// <summary>The kind of data the criteria split (the index of its type).</summary>
+    public int GetTypeIndex()
+    {
+        fixed (H_SplitOrderCriteria* self = &this)
+        {
+            return NativeHeap.Get<int>(self, "TypeIndex");
+        }
+    }
+}
+
+[NativeCppClass]
+public struct H_SplitOrderCriteriaItemSet { }
+
+/// <summary>What the result of an order article is.</summary>
+public enum H_ResultType
+{
+    C_RESULTTYPE_NONE = 0,
+    C_RESULTTYPE_SURFACEFINISH = 1,
+}
+
+/// <summary>The shape of a fixed glazing.</summary>
+public enum GEOM_SHAPE_TYPE_T
+{
+    GEOM_SHAPE_TYPE_UNKNOWN = 0,
+    GEOM_SHAPE_TYPE_RECTANGLE = 1,
+    GEOM_SHAPE_TYPE_TRIANGLE = 2,
+    GEOM_SHAPE_TYPE_TRAPEZE = 3,
+    GEOM_SHAPE_TYPE_IRREGULAR = 4,
+}
+
+/// <summary>What the dialog of a data code shows.</summary>
+public enum E_INPUT_DATA_CODE_UI_TYPE
+{
+    UITYPE_HIDE = 0,
+    UITYPE_SHOW_FULL = 1,
+    UITYPE_SHOW_SELECT_ID = 2,
+    UITYPE_SHOW_CHANGE_ID = 3,
+    UITYPE_DISABLED = 4,
+}
+
+/// <summary>A piece article (or its template) of the kernel, with the DXF files of its views.</summary>
+[NativeCppClass]
+public unsafe struct HP_PieceArticleRoot
+{
+    public H_VelranexPiecePathData* pmkVelranexPiecePathData;
+}
+
+/// <summary>The files of the six views of a piece article.</summary>
+[NativeCppClass]
+public struct H_VelranexPiecePathData { }
+
+/// <summary>The views of a piece article: whether a view has its file.</summary>
+internal static unsafe class VelranexPiecePathView
+{
+    internal static bool GetVelranexFileStateOfView(H_VelranexPiecePathData* pathData, int view) => pathData != null && NativeHeap.Get<string>(pathData, "View" + view) != null;
+}
+
+/// <summary>MFC windows and dialogs of the kernel, and their events.</summary>
+[NativeCppClass]
+public struct CWnd { }
+
+[NativeCppClass]
+public struct CDialog { }
+
+[NativeCppClass]
+public struct HWND__ { }
+
+[NativeCppClass]
+public struct H_TranslationDlg { }
+
+[NativeCppClass]
+public struct H_CloseEvent { }
+
+[NativeCppClass]
+public struct H_ClickItemEvent { }
+
+/// <summary>A piece article template of the kernel; it starts as a piece article does.</summary>
+[NativeCppClass]
+public struct HP_PieceArticleTemplate { }
+
+/// <summary>The specific article data a piece article is edited with from a job.</summary>
+[NativeCppClass]
+public struct H_SpecificArticlePiece { }
+
+/// <summary>The kinds of treatment of a piece article (its machining information).</summary>
+public enum BEARB_INFO_TYP
+{
+    T_MARK = 0,
+    T_SLOT = 1,
+    T_SAUSCHNITT = 2,
+    T_AUSFRAESUNG = 3,
+    T_AKTION = 4,
+}
+
+/// <summary>A treatment of a piece article, and a mechanical property of it.</summary>
+[NativeCppClass]
+public struct H_SubTreatment { }
+
+[NativeCppClass]
+public struct H_SubMechanicalProperty { }

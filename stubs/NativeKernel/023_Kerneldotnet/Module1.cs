@@ -128,6 +128,11 @@ internal unsafe partial class Module1
     {
     }
 
+    internal static H_DxfInformation* DxfInformation_Open(string a0)
+    {
+        return NativeHeap.New<H_DxfInformation>();
+    }
+
     internal static H_Drawing* fmo(H_DxfInformation* a0)
     {
         return NativeHeap.Member<H_Drawing>(a0, "fmo");
@@ -169,7 +174,7 @@ internal unsafe partial class Module1
 
     internal static int fpe(H_ExcelHeaderEntry* a0)
     {
-        return default;
+        return NativeHeap.Get<int>(a0, "type");
     }
 
     internal static int fpf(H_ExcelHeaderEntry* a0)
@@ -295,7 +300,12 @@ internal unsafe partial class Module1
 
     internal static char* FrameworkTypeReference_Name(H_FrameworkTypeReference* a0)
     {
-        return null;
+        return NativeHeap.Chars(a0, "Name", NativeHeap.Get<string>(a0, "Name"));
+    }
+
+    internal static void FrameworkTypeReference_SetName(H_FrameworkTypeReference* a0, string a1)
+    {
+        NativeHeap.Set(a0, "Name", a1);
     }
 
     internal static H_FrameworkTypeReference* FrameworkTypeReference_New()
@@ -383,7 +393,7 @@ internal unsafe partial class Module1
 
     internal static char* fxo(void* a0)
     {
-        return null;
+        return StdString_CStr(a0);
     }
 
     internal static void fxp(void* a0, int a1)
@@ -525,10 +535,12 @@ internal unsafe partial class Module1
 
     internal static void gak(void* a0, H_ExcelHeaderEntry* a1)
     {
+        ExcelHeader_AddEntry(a0, a1);
     }
 
     internal static void gal(void* a0, H_ExcelHeaderEntry* a1)
     {
+        ExcelHeader_AddEntry(a0, a1);
     }
 
     internal static H_ExcelHeaderEntry* gam(H_ExcelHeaderEntry* a0, H_ExcelHeader* a1, H_Cost* a2, int a3)
@@ -827,7 +839,7 @@ internal unsafe partial class Module1
 
     internal static bool glz(H_Address* a0)
     {
-        return default;
+        return Address_Save(a0);
     }
 
     internal static void* gma(H_Address* a0)

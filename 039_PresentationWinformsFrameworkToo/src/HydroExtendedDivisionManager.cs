@@ -1,10 +1,5 @@
-using DotNetBarInterop.Common;
-using GDIControl;
 using GdiDrawingControl;
-using GridManager;
-using GridManagerTools;
 using Welnevan.Commands;
-using Welnevan.FrameworkCore;
 using Welnevan.GridManager;
 using Welnevan.GridManager.Tools;
 using Welnevan.GridManager.Tools.ExtendedGridManagerTools;
@@ -15,7 +10,6 @@ using Welnevan.Math.LinearAlgebra;
 using Welnevan.Wireframe;
 using Presentation.Winforms.Framework.Tools.GridManager;
 using Presentation.Winforms.Framework.Tools.GridManager.CPMultiselection;
-using ProductConfigurator.Core;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -23,15 +17,14 @@ using System.Linq;
 using System.Windows.Forms;
 using RenviRen.Structure;
 using RenviRen.Structure.GridManager;
-using Translation;
-using UIControls.GdiDrawingControl;
 using VisualDrawing;
-using VisualModeler3.ProjectFramework;
+using Orientation = Welnevan.Math.Geometry.Orientation;
+using RenviRenViewContext = RenviRen.Tools.RenviRenViewContext;
+using RenviRenToolsLocalization = RenviRen.Tools.RenviRenToolsLocalization;
+using Welnevan.GridManager.Commands;
 
 namespace Presentation.Winforms.Framework.Tools {
-    using FacadePlanner.RenviRen.Calculation;
-
-    public class TelterelExtendedDivisionManager {
+    public class HydroExtendedDivisionManager {
         public static CultureInfo CurrentCulture {
             get {
                 return RenviRenToolsLocalization.Culture;
@@ -84,7 +77,7 @@ namespace Presentation.Winforms.Framework.Tools {
 
         private readonly IWireframeResourceValidator _resourceValidator;
 
-        public TelterelExtendedDivisionManager(CommandStack applicationCommandStack, RenviRenViewContext viewContext, IWireframeResourceValidator resourceValidator, ExtendedGridManagerConfiguration configuration) {
+        public HydroExtendedDivisionManager(CommandStack applicationCommandStack, RenviRenViewContext viewContext, IWireframeResourceValidator resourceValidator, ExtendedGridManagerConfiguration configuration) {
             ApplicationCommandStack = applicationCommandStack;
             ViewContext = viewContext;
             Configuration = configuration;
@@ -108,14 +101,17 @@ namespace Presentation.Winforms.Framework.Tools {
             _skeletons[group] = new WireframeSkeleton(group);
         }
 
-        public delegate void TransitionDelegate(TelterelExtendedDivisionManager mgr, StateTransitionType transitionType);
+        public delegate void TransitionDelegate(HydroExtendedDivisionManager mgr, StateTransitionType transitionType);
 
         public enum StateTransitionType {
             Entering,
             Leaving,
             BeginComplexDefinition,
             CancelComplexDefinition,
-            SaveComplexDefinition
+            SaveComplexDefinition,
+            Revoked,
+            Committed,
+            Aborded
         };
 
         public event TransitionDelegate StateChanging;
@@ -165,6 +161,9 @@ namespace Presentation.Winforms.Framework.Tools {
             }
 
             FireStateChanging(StateTransitionType.BeginComplexDefinition);
+            // The covering-plane selection gives way to the complex definition: a host opens its
+            // division editor on Revoked.
+            FireStateChanging(StateTransitionType.Revoked);
             // The transition ends only in ChangingToComplexDivisionDefinition. A StateChanging
             // handler may already have moved the manager on by calling
             // InitComplexDivisionDefinition, and this check keeps that newer state from being
@@ -186,7 +185,7 @@ namespace Presentation.Winforms.Framework.Tools {
         /// </summary>
         private void CheckCpSelection() {
             foreach (var coveringPlane in SelectedCoveringPlanes) {
-                var skSurface = _skeletons[coveringPlane.Group].GetFaces().FirstOrDefault(sk => sk.BaseCoveringPlane == coveringPlane);
+                var skSurface = _skeletons[coveringPlane.Group].SkeletonFaces.FirstOrDefault(sk => sk.CoveringPlane == coveringPlane);
                 if (skSurface == null) {
                     throw new Exception("CheckCpSelection failed!");
                 }
@@ -224,7 +223,7 @@ namespace Presentation.Winforms.Framework.Tools {
             Configuration.CurrentDevice = GdiControl.Device;
             Configuration.CurrentDrawing = _currentDrawing;
 
-            _gridPolygonGroup = CPEditingGridPolygonGroup.Create(unfolding, true,  configuration: Configuration, skeleton: skeleton);
+            _gridPolygonGroup = CPEditingGridPolygonGroup.Create(unfolding, true,  profiledConfig: Configuration, skeleton: skeleton);
             _gridPolygonGroup.ActiveGridPolygonsChanged += gpg => {
                 HandleActiveGridPolygonsChanged();
             };
@@ -265,15 +264,15 @@ namespace Presentation.Winforms.Framework.Tools {
         /// command onto the application stack, so the whole editing session undoes as one step
         /// there. Cancelling simply drops the divisions stack.
         /// </summary>
-        public void EndComplexDivisionDefinition(bool save) {
+        public void EndComplexDivisionDefinition(bool done) {
             if (CurrentState != State.ComplexDivisionDefinition) {
                 throw new InvalidOperationException("Invalid state for calling EndEditingDivisions2D()!");
             }
 
-            var transitionType = save ? StateTransitionType.SaveComplexDefinition : StateTransitionType.CancelComplexDefinition;
+            var transitionType = done ? StateTransitionType.SaveComplexDefinition : StateTransitionType.CancelComplexDefinition;
             FireStateChanging(transitionType);
 
-            if (save) {
+            if (done) {
                 foreach (var cp in SelectedCoveringPlanes) {
                     cp.Data[CoveringPlaneFlags.ManuallyModified] = true;
                 }
@@ -298,6 +297,8 @@ namespace Presentation.Winforms.Framework.Tools {
 
             CurrentState = State.SelectingCP;
             FireStateChanged(transitionType);
+            // Then the definition as a whole is reported as committed or aborted.
+            FireStateChanged(done ? StateTransitionType.Committed : StateTransitionType.Aborded);
         }
 
         private void DebugPrintInternalEdgeResources() {
