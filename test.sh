@@ -6,7 +6,8 @@ dotnet build Velranex.sln -c Debug -nologo -v q -clp:ErrorsOnly || { echo "build
 RUNNER=$(ls "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 DLL=tests/Velranex.Tests/bin/Debug/net48/Velranex.Tests.dll
 OUT=$(mktemp)
-if [ -z "$DISPLAY" ]; then RUN="xvfb-run -a -s '-screen 0 1280x1024x24'"; else RUN=""; fi
+# -noreset: GDI+ opens and closes a display connection at its start; a reset then can refuse the next one.
+if [ -z "$DISPLAY" ]; then RUN="xvfb-run -a -s '-noreset -screen 0 1280x1024x24'"; else RUN=""; fi
 eval $RUN mono "$RUNNER" "$DLL" -noappdomain -parallel none "$@" 2>&1 | tee "$OUT"
 RC=$?
 TOTAL=$(grep -o 'Total: [0-9]*' "$OUT" | tail -1 | grep -o '[0-9]*')
