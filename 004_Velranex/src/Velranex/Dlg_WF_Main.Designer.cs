@@ -652,6 +652,7 @@ namespace Velranex
 			this.TrwGroup.ImageList = this.PermanentDataIcons;
 			this.TrwGroup.KeyDown += new System.Windows.Forms.KeyEventHandler(this.TrwGroup_KeyDown);
 			this.TrwGroup.MouseDown += new System.Windows.Forms.MouseEventHandler(this.TrwGroup_MouseDown);
+			this.TrwGroup.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.TrwGroup_AfterSelect);
 			this.velranexSearchBox.Name = "velranexSearchBox";
 			this.velranexSearchBox.Width = 160;
 			this.pb_search.Name = "pb_search";

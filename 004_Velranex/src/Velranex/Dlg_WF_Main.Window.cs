@@ -281,6 +281,18 @@ namespace Velranex
 		}
 
 		/// <summary>Enables the tree's menu items for what the node allows.</summary>
+		/// <summary>
+		/// An entry chosen in the tree becomes the current object and shows its form, unless the
+		/// manager holds object events off while it moves entries itself.
+		/// </summary>
+		private void TrwGroup_AfterSelect(object sender, TreeViewEventArgs e)
+		{
+			if (Manager.EventOnCurrentObject)
+			{
+				Manager.SynchronizeDialogs(e.Node as HN_TreeNode);
+			}
+		}
+
 		public void CheckPopUpMenu(HN_TreeNode node, bool fromSelection)
 		{
 			bool hasNode = node != null && node.ItemData != null;

@@ -287,8 +287,9 @@ namespace Velranex.Tests.VelranexPart
                 // The template chosen in the tree shows its editor, whose IPA tab holds the machining editor.
                 template = new HN_PieceArticleTemplate("T1", "Template", VELRANEX_pt_type.VELRANEX_ARTICLE_PIECE, Dlg_WF_Main.Manager);
                 template.SetHPObject((HP_VelranexPtObject*)kernelTemplate);
-                window.TreeViewGroup.Nodes.Add(new HN_TreeNode(template));
-                Dlg_WF_Main.Manager.SelectNodeFromObject(template, true);
+                var node = new HN_TreeNode(template);
+                window.TreeViewGroup.Nodes.Add(node);
+                window.TreeViewGroup.SelectedNode = node;
                 Control editor = Dlg_WF_Main.Manager.PanelEditListContainer;
                 treatments = (DataGridView)editor.Controls.Find("dataGridViewDefinitionTreatments", true).Single();
                 ((ToolStrip)editor.Controls.Find("toolStripDefinitionTreatments", true).Single()).Items["toolStripDefinitionTreatmentDrilling"].PerformClick();
