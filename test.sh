@@ -8,7 +8,8 @@ DLL=tests/Velranex.Tests/bin/Debug/net48/Velranex.Tests.dll
 OUT=$(mktemp)
 # -noreset: GDI+ opens and closes a display connection at its start; a reset then can refuse the next one.
 if [ -z "$DISPLAY" ]; then RUN="xvfb-run -a -s '-noreset -screen 0 1280x1024x24'"; else RUN=""; fi
-eval $RUN mono "$RUNNER" "$DLL" -noappdomain -parallel none "$@" 2>&1 | tee "$OUT"
+# A test that hangs (a modal window nobody closes) ends the run after 50 minutes instead of the CI.
+eval $RUN timeout 3000 mono "$RUNNER" "$DLL" -noappdomain -parallel none "$@" 2>&1 | tee "$OUT"
 RC=$?
 TOTAL=$(grep -o 'Total: [0-9]*' "$OUT" | tail -1 | grep -o '[0-9]*')
 FAILED=$(grep -o 'Failed: [0-9]*' "$OUT" | tail -1 | grep -o '[0-9]*')

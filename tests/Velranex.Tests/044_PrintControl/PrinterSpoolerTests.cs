@@ -43,9 +43,13 @@ namespace Velranex.Tests.PrintControl044
             File.WriteAllText(loc, "<Localization><data name=\"NextEnabled\" value=\"true\"/></Localization>");
 
             int drawing = -1, grid = -1, gridAfter = -1;
+            bool refused = false;
             Timer timer = new Timer { Interval = 200 };
             timer.Tick += (s, e) =>
             {
+                // With no valid printer the spooler shows the exception's message box instead.
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                if (box != null) { refused = true; timer.Stop(); box.Close(); return; }
                 Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MainForm" && f.Visible);
                 if (form == null) return;
                 timer.Stop();
@@ -61,6 +65,7 @@ namespace Velranex.Tests.PrintControl044
 
             PrinterSpooler spooler = new PrinterSpooler(loc, svg);
 
+            Assert.False(refused, "the printer was refused: the tests need a printer queue (.ci/run sets one up)");
             Assert.Equal(string.Empty, spooler.ErrorMessage);
             Assert.True(spooler.Next);
             // The line, the polygon and the symbol's circle.
