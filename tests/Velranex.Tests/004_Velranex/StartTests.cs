@@ -23,7 +23,7 @@ namespace Velranex.Tests.VelranexPart
         }
 
         /// <summary>The text of a message box (Mono's own message box form keeps it in a field).</summary>
-        private static string MessageText(Form box)
+        internal static string MessageText(Form box)
         {
             FieldInfo text = box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
             return text == null ? box.Text : (string)text.GetValue(box);
@@ -33,7 +33,7 @@ namespace Velranex.Tests.VelranexPart
         /// Runs the message loop until the steps are done: a message box that any step (or the
         /// window's opening) shows is recorded and closed first, then the next step runs.
         /// </summary>
-        private static List<string> RunSteps(Action start, Func<Form> window, params Action[] steps)
+        internal static List<string> RunSteps(Action start, Func<Form> window, params Action[] steps)
         {
             List<string> messages = new List<string>();
             Exception failure = null;
@@ -89,14 +89,14 @@ namespace Velranex.Tests.VelranexPart
         }
 
         /// <summary>Opens the main window as the start does once the licence check has passed.</summary>
-        private static List<string> RunMainWindow(params Action<Dlg_WF_Main>[] steps)
+        internal static List<string> RunMainWindow(params Action<Dlg_WF_Main>[] steps)
         {
             Program.Initialize();
             Dlg_WF_Main window = Program.CreateMainWindow();
             return RunSteps(() => Application.Run(window), () => window, steps.Select(step => (Action)(() => step(window))).ToArray());
         }
 
-        private static ButtonItem FindItem(Dlg_WF_Main window, string name)
+        internal static ButtonItem FindItem(Dlg_WF_Main window, string name)
         {
             RibbonControl ribbon = (RibbonControl)window.Controls.Find("_RB_Control", true).Single();
             IEnumerable<BaseItem> items = ribbon.Controls.OfType<RibbonPanel>().SelectMany(p => p.Controls.OfType<RibbonBar>()).SelectMany(b => b.Items.Cast<BaseItem>());
@@ -206,7 +206,7 @@ namespace Velranex.Tests.VelranexPart
         }
 
         /// <summary>Runs the action once on the first form of the type that shows (a modal dialog a step opens).</summary>
-        private static Timer WhenShown<T>(Action<T> action) where T : Form
+        internal static Timer WhenShown<T>(Action<T> action) where T : Form
         {
             Timer timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
