@@ -7,7 +7,7 @@ using System.Collections.Generic;
 public class HN_Group : HN_EditedObject
 {
 	/// <summary>One link of the group: the child and, for the recycle bin, where it came from.</summary>
-	private class Link
+	internal class Link
 	{
 		public string Code;
 		public VELRANEX_pt_type Type;

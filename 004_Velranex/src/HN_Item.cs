@@ -76,6 +76,6 @@ public class HN_Item : HN_EditedObject
 
 	public override string NodeText()
 	{
-		return ItemNumber + " " + Description;
+		return m_pManager != null && m_pManager.JobItemDescriptionFirst ? Description + " " + ItemNumber : ItemNumber + " " + Description;
 	}
 }

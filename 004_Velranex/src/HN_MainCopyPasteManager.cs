@@ -190,14 +190,20 @@ public class HN_MainCopyPasteManager : IDisposable
 
     private void CopyEventAction(List<HN_TreeNode> targetNodes)
     {
+        if (targetNodes.Count > 0)
+        {
+            Velranex.Dlg_WF_Main.Manager.CopyReference();
+        }
     }
 
     private void CutEventAction(List<HN_TreeNode> targetNodes)
     {
+        Velranex.Dlg_WF_Main.Manager.Cut(targetNodes);
     }
 
     private void PasteEventAction()
     {
+        Velranex.Dlg_WF_Main.Manager.PasteIntoSelection();
     }
 
     /// <summary>

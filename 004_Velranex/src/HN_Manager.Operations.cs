@@ -326,14 +326,14 @@ public partial class HN_Manager
 			return;
 		}
 		group.ReadPropertyFromVELRANEXObject();
-		List<KeyValuePair<string, VELRANEX_pt_type>> links = new List<KeyValuePair<string, VELRANEX_pt_type>>();
+		List<(string Key, VELRANEX_pt_type Value, string Place)> links = new List<(string Key, VELRANEX_pt_type Value, string Place)>();
 		group.reset();
 		while (group.Next())
 		{
-			links.Add(new KeyValuePair<string, VELRANEX_pt_type>(group.GetChildId(), group.GetChild_Pt_Type()));
+			links.Add((group.GetChildId(), group.GetChild_Pt_Type(), group.GetChildPlaceCode()));
 		}
 		group.CloseVELRANEXObject();
-		foreach (KeyValuePair<string, VELRANEX_pt_type> link in links)
+		foreach (var link in links)
 		{
 			HN_EditedObject child;
 			if (link.Value == aDataType)
@@ -357,6 +357,7 @@ public partial class HN_Manager
 				continue;
 			}
 			HN_TreeNode childNode = new HN_TreeNode(child);
+			childNode.GroupToRestore = link.Place;
 			node.Nodes.Add(childNode);
 			if (aRankPath.Length > 0 && childNode.PathToRank == aRankPath || aSearchedObject != null && child == aSearchedObject)
 			{
@@ -415,7 +416,10 @@ public partial class HN_Manager
 		(m_rDlgMain as Dlg_WF_Main)?.CheckPopUpMenu(node, true);
 	}
 
-	/// <summary>Shows the root list with the objects under the node; rebuild refills it.</summary>
+	/// <summary>
+	/// Shows the root list with the objects under the node (all the objects of the kind at the
+	/// root while the root displays all data).
+	/// </summary>
 	public void UpdateEmbededListRoot(HN_TreeNode node, bool rebuild)
 	{
 		m_pDisplayingRootList = node != null && node.ItemData == m_pRootGroup;
@@ -423,11 +427,12 @@ public partial class HN_Manager
 		{
 			return;
 		}
-		EmbededForm = m_pEmbededListRoot;
-		if (rebuild)
+		if (m_pEmbededListRoot is Dlg_WU_PermanentDataList list)
 		{
-			m_pEmbededListRoot.RebuildList(m_pCurrentList);
+			list.CurrentNode = node;
 		}
+		EmbededForm = m_pEmbededListRoot;
+		m_pEmbededListRoot.RebuildList(m_pCurrentList);
 	}
 
 	/// <summary>Opens the current object for editing when it can be locked.</summary>
@@ -499,9 +504,7 @@ public partial class HN_Manager
 		{
 			code = global::Module1.VelranexObject_NewCode((int)type);
 		}
-		HN_EditedObject anObject = type == VELRANEX_pt_type.E_PT_GROUP
-			? new HN_Group(code, parent.Code, "", this)
-			: new HN_EditedObject(code, "", type, this);
+		HN_EditedObject anObject = NewEditedObject(type, code, parent.Code);
 		if (anObject.OpenVELRANEXObjectFromDB(false) == E_DB_ACCESS.NO_ACCESS)
 		{
 			anObject.Dispose();

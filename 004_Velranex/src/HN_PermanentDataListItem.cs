@@ -95,8 +95,9 @@ public class HN_PermanentDataListItem : HN_Object
 	}
 
 	/// <summary>
-	/// Adds to the main tree the root node of the library entry at the index: the main group of
-	/// that kind of permanent data.
+	/// Sets in the main tree the root node of the library entry at the index: the main group of
+	/// that kind of permanent data, added when the tree has none. The root node of the kind the
+	/// manager shows is filled again.
 	/// </summary>
 	public void SetRootNodesByItemIndex(int itemIndex)
 	{
@@ -108,11 +109,19 @@ public class HN_PermanentDataListItem : HN_Object
 		}
 		HN_SelectItem entry = form.LibrairieList[itemIndex];
 		VELRANEX_pt_type id = (VELRANEX_pt_type)entry.ID;
-		HN_Group root = new HN_Group("K/" + MainGroupName(id), "", entry.Description, manager);
-		HN_TreeNode node = new HN_TreeNode(root);
-		node.ImageIndex = IconByID(id);
-		node.SelectedImageIndex = node.ImageIndex;
-		form.TreeViewGroup.Nodes.Add(node);
+		HN_TreeNode node = form.FindRootNode(id);
+		if (node == null)
+		{
+			HN_Group root = new HN_Group("DRAVATRO/" + MainGroupName(id), "", entry.Description, manager);
+			node = new HN_TreeNode(root) { Tag = id };
+			node.ImageIndex = IconByID(id);
+			node.SelectedImageIndex = node.ImageIndex;
+			form.TreeViewGroup.Nodes.Add(node);
+		}
+		if (id == manager.DataTypeObjectComboIndex)
+		{
+			manager.OpenPermanentDataKind(id, node);
+		}
 	}
 
 	[HandleProcessCorruptedStateExceptions]

@@ -2,7 +2,7 @@
 public class HN_Role : HN_EditedObject
 {
 	public HN_Role(string code, string description, HN_Manager manager)
-		: base(code, description, VELRANEX_pt_type.NONE, manager)
+		: base(code, description, VELRANEX_pt_type.E_PT_ROLE, manager)
 	{
 	}
 }

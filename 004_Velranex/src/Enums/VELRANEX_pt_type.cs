@@ -70,4 +70,5 @@ public enum VELRANEX_pt_type
     VELRANEX_pt_EnergyImportW = 38,
     VELRANEX_pt_FillingGasType = 39,
     WUDato_permanenteByID = 40,
+    E_PT_ROLE = 41,
 }

@@ -24,8 +24,11 @@ namespace Velranex
 		{
 			_hpObjectKept = global::Module1.VelranexPtObject_Get();
 			m_pPermanentDataList = new HN_PermanentDataListItem();
+			m_pLibrairieList = new HN_SelectItemList();
 			InitializeComponent();
 			InitResource();
+			m_CopyPasteManager.SetTreeView(TrwGroup);
+			pdTabControl.SelectedIndexChanged += PdTabControl_SelectedIndexChanged;
 		}
 
 		/// <summary>Criteria lists the photo and material dialogs offer, read with the permanent data.</summary>
@@ -289,6 +292,12 @@ namespace Velranex
 		{
 			if (Manager.EventOnCurrentObject)
 			{
+				// The root entry of another kind of permanent data shows that kind.
+				if (e.Node.Parent == null && e.Node.Tag is VELRANEX_pt_type kind && kind != Manager.DataTypeObjectComboIndex)
+				{
+					ShowPermanentData(kind);
+					return;
+				}
 				Manager.SynchronizeDialogs(e.Node as HN_TreeNode);
 			}
 		}
@@ -394,6 +403,7 @@ namespace Velranex
 		private void DisposeManagedResources()
 		{
 			components?.Dispose();
+			m_CopyPasteManager.Dispose();
 			pg1TreeViewContextMenu?.Dispose();
 			pg2TreeViewContextMenu?.Dispose();
 			m_pPermanentDataList?.Dispose();

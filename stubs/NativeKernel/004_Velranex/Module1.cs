@@ -1,8 +1,8 @@
 // Native-kernel stand-in (not the project's code): the native functions that the 004 code calls
-// through the global Module1, with the signatures of their call sites. The kernel holds no
-// permanent data here: its lists are empty, no licence or module is present. Objects opened by
-// type and code are kept for the run (the same code gives the same object), values set on them
-// are read back, and new objects are zeroed memory (see NativeHeap).
+// through the global Module1, with the signatures of their call sites. No licence or module is
+// present. Objects opened by type and code are kept for the run (the same code gives the same
+// object), values set on them are read back, and new objects are zeroed memory (see NativeHeap);
+// the permanent data they make up is in Module1.PermanentData.cs.
 using System;
 using System.Collections.Generic;
 
@@ -135,25 +135,6 @@ internal static unsafe partial class Module1
 
     #region Permanent data
 
-    internal static int PermanentData_Count(bool onlyCustomerData, bool allTypes) => 0;
-
-    internal static VELRANEX_pt_type PermanentData_Type(int index) => VELRANEX_pt_type.NONE;
-
-    internal static string PermanentData_Name(int index) => "";
-
-    internal static int PermanentData_Icon(int index) => 0;
-
-    internal static string PermanentData_MainGroupName(int index) => "";
-
-    internal static E_TYPE_EDIT PermanentData_TypeEdit(int index) => E_TYPE_EDIT.TYPE_TABBED_NOT_MODAL;
-
-    internal static bool PermanentData_FlatTreeView(int index) => false;
-
-    internal static string PermanentData_PrefixSeparator(int index) => "/";
-
-    /// <summary>The permanent data the kernel has open: none.</summary>
-    internal static HP_PermanentData* PermanentData_GetCurrent() => null;
-
     internal static void PermanentData_ReleaseMemory(string id)
     {
     }
@@ -178,12 +159,6 @@ internal static unsafe partial class Module1
 
     internal static H_DataBaseContainer* DataBaseContainer_Get() => NativeHeap.Single<H_DataBaseContainer>("DataBaseContainer");
 
-    internal static int DataBaseContainer_LibraryCount(H_DataBaseContainer* container) => 0;
-
-    internal static int DataBaseContainer_LibraryType(H_DataBaseContainer* container, int index) => 0;
-
-    internal static string DataBaseContainer_LibraryName(H_DataBaseContainer* container, int index) => "";
-
     internal static int Choice_Count(int type, string code) => 0;
 
     internal static int Choice_ID(int type, string code, int index) => 0;
@@ -191,10 +166,6 @@ internal static unsafe partial class Module1
     internal static string Choice_Text(int type, string code, int index) => "";
 
     internal static string Choice_AlphaCode(int type, string code, int index) => "";
-
-    internal static int Group_Count(int type) => 0;
-
-    internal static string Group_Code(int type, int index) => "";
 
     /// <summary>Updates the orphans of the kind of permanent data.</summary>
     internal static void kba(VELRANEX_pt_type type)
@@ -235,23 +206,6 @@ internal static unsafe partial class Module1
 
     internal static void VelranexObject_Close(HP_VelranexPtObject* anObject)
     {
-    }
-
-    internal static void VelranexObject_Save(HP_VelranexPtObject* anObject)
-    {
-    }
-
-    internal static void VelranexObject_Delete(int type, string code)
-    {
-        string key = type + "/" + code;
-        lock (s_Objects)
-        {
-            if (s_Objects.TryGetValue(key, out IntPtr pointer))
-            {
-                s_Objects.Remove(key);
-                NativeHeap.Free((void*)pointer);
-            }
-        }
     }
 
     internal static bool VelranexObject_IsReadOnly(int type, string code) => false;
@@ -540,12 +494,6 @@ internal static unsafe partial class Module1
     internal static void VariableExpr_SetValue(H_VariableExpression* expression, string field, string value) => NativeHeap.Set(expression, field, value);
 
     internal static H_Help* VariableExpr_Help(H_VariableExpression* expression) => NativeHeap.Member<H_Help>(expression, "help");
-
-    /// <summary>The codes of the piece or length articles of the permanent data: none are loaded.</summary>
-    internal static string[] Article_Codes(bool pieceArticles) => new string[0];
-
-    /// <summary>The codes of the permanent data of a type: none are loaded.</summary>
-    internal static string[] PermanentData_Codes(int type) => new string[0];
 
     /// <summary>The type id of a database code variable.</summary>
     internal static H_DbTypeId* mlg(H_VariableDbTypIdExpression* expression) => NativeHeap.Member<H_DbTypeId>(expression, "typeId");

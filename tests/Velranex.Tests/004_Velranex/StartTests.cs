@@ -140,7 +140,7 @@ namespace Velranex.Tests.VelranexPart
         }
 
         [Fact]
-        public void TheMainWindowOpensWithItsRibbonAndAnEmptyTreeAndSaysNoPermanentDataIsLoaded()
+        public void TheMainWindowOpensWithItsRibbonAndATreeEntryForEachKindOfThePermanentData()
         {
             string[] tabs = null;
             int treeNodes = -1;
@@ -153,8 +153,9 @@ namespace Velranex.Tests.VelranexPart
 
             Assert.Contains("_RB_Tab_Job", tabs);
             Assert.Contains("_RB_Tab_PermanentData", tabs);
-            Assert.Equal(0, treeNodes);
-            Assert.Equal(new[] { "__No permanent data is loaded." }, messages);
+            // The kernel has its permanent data open: the tree shows the main group of each kind.
+            Assert.Equal(new HN_PermanentDataListItem().Count, treeNodes);
+            Assert.Empty(messages);
             // The start made the program the 3-D framework's interface to the construction engine.
             Assert.IsType<HN_InheritedInterfCom>(Framework3D.AmadeusInterface.InterfClass.amadeusInterface);
         }
@@ -162,10 +163,23 @@ namespace Velranex.Tests.VelranexPart
         [Fact]
         public void TheRibbonsRefreshButtonRebuildsTheTree()
         {
-            // The rebuild finds no permanent data either, and says so again.
-            List<string> messages = RunMainWindow(window => FindItem(window, "MI_RefreshBrowser_RB").RaiseClick());
+            // A job made, the tree is built again from the permanent data: the same kinds, the job
+            // still among the jobs and chosen.
+            int before = -1, after = -1;
+            HN_EditedObject job = null, selected = null;
+            RunMainWindow(window =>
+            {
+                FindItem(window, "_RB_Btn_PermanentData_Job").RaiseClick();
+                before = window.TreeViewGroup.Nodes.Count;
+                FindItem(window, "MI_New").RaiseClick();
+                job = Dlg_WF_Main.Manager.CurrentEditedObject;
+                FindItem(window, "MI_RefreshBrowser_RB").RaiseClick();
+                after = window.TreeViewGroup.Nodes.Count;
+                selected = ((HN_TreeNode)window.TreeViewGroup.SelectedNode).ItemData;
+            });
 
-            Assert.Equal(2, messages.Count(m => m == "__No permanent data is loaded."));
+            Assert.Equal(before, after);
+            Assert.Same(job, selected);
         }
 
         [Fact]
