@@ -88,12 +88,23 @@ namespace Velranex.Tests.VelranexPart
             return messages;
         }
 
-        /// <summary>Opens the main window as the start does once the licence check has passed.</summary>
+        /// <summary>
+        /// Opens the main window as the start does once the licence check has passed; the block
+        /// factory the start installs is put back afterwards.
+        /// </summary>
         internal static List<string> RunMainWindow(params Action<Dlg_WF_Main>[] steps)
         {
-            Program.Initialize();
-            Dlg_WF_Main window = Program.CreateMainWindow();
-            return RunSteps(() => Application.Run(window), () => window, steps.Select(step => (Action)(() => step(window))).ToArray());
+            global::Welnevan.ParametricBlocks.IParametricBlocksFactory blockFactory = global::Welnevan.ParametricBlocks.ParametricBlocksFactory.Instance;
+            try
+            {
+                Program.Initialize();
+                Dlg_WF_Main window = Program.CreateMainWindow();
+                return RunSteps(() => Application.Run(window), () => window, steps.Select(step => (Action)(() => step(window))).ToArray());
+            }
+            finally
+            {
+                global::Welnevan.ParametricBlocks.ParametricBlocksFactory.Instance = blockFactory;
+            }
         }
 
         internal static ButtonItem FindItem(Dlg_WF_Main window, string name)
