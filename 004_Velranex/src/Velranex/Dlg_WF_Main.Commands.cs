@@ -7,7 +7,8 @@ namespace Velranex
 {
 	/// <summary>
 	/// The ribbon's, the tree buttons' and the tree popup's commands on the permanent data: the
-	/// permanent data buttons, New, the job mode and the list mode, copy, cut and paste.
+	/// permanent data buttons, New, the job mode and the list mode, copy, cut and paste, the
+	/// recycle bin's links.
 	/// </summary>
 	public partial class Dlg_WF_Main
 	{
@@ -203,6 +204,34 @@ namespace Velranex
 			{
 				Manager.PasteIntoSelection();
 			}
+		}
+
+		#endregion
+
+		#region Recycle bin
+
+		/// <summary>Restore link: the chosen entries of the recycle bin go back to the groups they came from.</summary>
+		private void MI_MenuEditRestoreLink_Click(object sender, EventArgs e)
+		{
+			ChangeRecycleBin(Manager.RestoreLink);
+		}
+
+		/// <summary>Delete from recycle bin: the chosen entries leave the bin; what no group links any more is deleted.</summary>
+		private void MI_MenuEditDeleteFromRecycleBin_Click(object sender, EventArgs e)
+		{
+			ChangeRecycleBin(Manager.DeleteLinkFromRecycleBin);
+		}
+
+		private void ChangeRecycleBin(Action change)
+		{
+			if (!InvokeValidation())
+			{
+				return;
+			}
+			m_pManager.CursorWait();
+			change();
+			m_pManager.CursorDefault();
+			MI_RefreshBrowser_Click(null, null);
 		}
 
 		#endregion

@@ -384,9 +384,9 @@ namespace Velranex
 			this._machineManagementDataTypeButton = Item("_machineManagementDataTypeButton", "__Machine Management Data Type Button");
 			this._machineManagementDataTypeButton_DI = Item("_machineManagementDataTypeButton_DI", "__Machine Management Data Type Button (data integration)");
 			this.MI_MenuEditSendToRecycleBin = Item("MI_MenuEditSendToRecycleBin", "__Send To Recycle Bin", this.SendToRecycleBin);
-			this.MI_MenuEditDeleteFromRecycleBin = Item("MI_MenuEditDeleteFromRecycleBin", "__Delete From Recycle Bin");
+			this.MI_MenuEditDeleteFromRecycleBin = Item("MI_MenuEditDeleteFromRecycleBin", "__Delete From Recycle Bin", this.MI_MenuEditDeleteFromRecycleBin_Click);
 			this.MI_MenuEditEmptyRecycleBin = Item("MI_MenuEditEmptyRecycleBin", "__Empty Recycle Bin", this.EmptyRecycleBin);
-			this.MI_MenuEditRestoreLink = Item("MI_MenuEditRestoreLink", "__Restore Link");
+			this.MI_MenuEditRestoreLink = Item("MI_MenuEditRestoreLink", "__Restore Link", this.MI_MenuEditRestoreLink_Click);
 			this.MI_SplitOrder = Item("MI_SplitOrder", "__Split Order");
 			this.MI_UnSplitOrder = Item("MI_UnSplitOrder", "__Un Split Order");
 			this.ImportEPDLengthArticle = Item("ImportEPDLengthArticle", "__Import EPD Length Article", this.ImportEPDLengthArticle_Click);

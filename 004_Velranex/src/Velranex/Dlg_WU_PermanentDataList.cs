@@ -10,7 +10,7 @@ namespace Velranex
 	public class Dlg_WU_PermanentDataList : UserControl, IDlg_WU_ManagedAncestorList
 	{
 		private readonly HN_Manager m_pManager;
-		private readonly DataGridView m_Grid = new DataGridView
+		private readonly DataGridView m_Grid = new Grid
 		{
 			Name = "DGV_List",
 			Dock = DockStyle.Fill,
@@ -75,12 +75,35 @@ namespace Velranex
 					InsertObject(node.ItemData);
 				}
 			}
-			m_Grid.ClearSelection();
+			Unselect();
 		}
 
 		public void InsertObject(HN_EditedObject currentObject)
 		{
 			m_Grid.Rows.Add(currentObject, currentObject.Description);
+			Unselect();
+		}
+
+		/// <summary>No row is chosen but by the user (or FindRecord): the commands act on the tree's entry then.</summary>
+		private void Unselect()
+		{
+			Unselect(m_Grid);
+		}
+
+		private static void Unselect(DataGridView grid)
+		{
+			grid.CurrentCell = null;
+			grid.ClearSelection();
+		}
+
+		/// <summary>The grid, which chooses no row of its own when the list moves to another panel.</summary>
+		private class Grid : DataGridView
+		{
+			protected override void OnBindingContextChanged(System.EventArgs e)
+			{
+				base.OnBindingContextChanged(e);
+				Unselect(this);
+			}
 		}
 
 		public void RefreshList(HN_EditedObject selectedObject)
@@ -108,7 +131,7 @@ namespace Velranex
 		/// <summary>Selects the first row whose code is the code (or starts with it); false when none is.</summary>
 		public bool FindRecord(string aCode, bool bStartBeging, bool bCompleteCode, bool bSearchByCode)
 		{
-			m_Grid.ClearSelection();
+			Unselect();
 			foreach (DataGridViewRow row in m_Grid.Rows)
 			{
 				string code = ((HN_EditedObject)row.Cells[0].Value).Code;

@@ -257,5 +257,32 @@ namespace Velranex.Tests.VelranexPart
             Assert.DoesNotContain(code, binRestored);
             Assert.True(gone);
         }
+    
+        [Fact]
+        public void RestoreLinkPutsAnArticleOfTheBinBackAndDeleteFromTheBinDeletesTheOther()
+        {
+            string kept = null, deleted = null;
+            string[] inGroup = null;
+            bool gone = false;
+            List<string> messages = RunMainWindow(window =>
+            {
+                Click(window, "_RB_Btn_PermanentData_PieceArticles");
+                kept = NewPieceArticle(window).Code;
+                deleted = NewPieceArticle(window).Code;
+                Click(window, "MI_MenuEditSendToRecycleBin");
+                Select(window, Entries(window.TreeViewGroup.Nodes).Single(n => n.ItemData.Code == kept));
+                Click(window, "MI_MenuEditSendToRecycleBin");
+                Select(window, Entries(window.TreeViewGroup.Nodes).Single(n => n.ItemData.Code == kept));
+                Click(window, "MI_MenuEditRestoreLink");
+                Select(window, Entries(window.TreeViewGroup.Nodes).Single(n => n.ItemData.Code == deleted));
+                Click(window, "MI_MenuEditDeleteFromRecycleBin");
+                inGroup = Below(Group(window, "SYS/PieceArticle"));
+                gone = !Entries(window.TreeViewGroup.Nodes).Any(n => n.ItemData.Code == deleted);
+            });
+
+            Assert.Contains(kept, inGroup);
+            Assert.True(gone);
+            Assert.Equal(new[] { "__Are you sure to remove these links from the recycle bin?" }, messages);
+        }
     }
 }
