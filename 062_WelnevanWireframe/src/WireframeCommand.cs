@@ -23,11 +23,10 @@ namespace Welnevan.Wireframe
             if (mModel.CommandExecutionInProgress)
                 throw new WireframeException("Command execution nesting is not allowed.");
 
-            // If ExecuteImpl throws, the flag stays true and every later command on this model is
-            // rejected as nested.
             mModel.CommandExecutionInProgress = true;
-            var result = ExecuteImpl();
-            mModel.CommandExecutionInProgress = false;
+            Command.Result result;
+            try { result = ExecuteImpl(); }
+            finally { mModel.CommandExecutionInProgress = false; }
 
             // Any result other than Success is reported to the base command as a failed execution.
             return result == Command.Result.Success;
@@ -43,8 +42,8 @@ namespace Welnevan.Wireframe
                 throw new WireframeException("Command execution nesting is not allowed.");
 
             mModel.CommandExecutionInProgress = true;
-            UnexecuteImpl();
-            mModel.CommandExecutionInProgress = false;
+            try { UnexecuteImpl(); }
+            finally { mModel.CommandExecutionInProgress = false; }
         }
 
         #endregion
