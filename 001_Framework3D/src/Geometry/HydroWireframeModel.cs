@@ -1061,27 +1061,16 @@ namespace Framework3D.Geometry
             face.InfillGrid.ParentFace = null; //InfillGrid must know that it has been removed
 			face.InfillGrid = new HydroWireframeInfillGroup(this); //will allow garbage collector to work
 
-            //clear link in the vertice
-            foreach (WireframeVertex vertex in face.Verts.Distinct())
-			{
-				vertex.RemoveFaceLink(face);
-			}
-			foreach (WireframeEdge edge in face.AllEdges.Distinct())
-			{
-				edge.RemoveFaceLink(face);
-			}
-
 			if (face.Parent != null)
 				RemoveChild(face);
-			mFaces.Remove(face);
-
-			ElementLookup.Remove(face.CustomId.Id);
 
 			face.CoveringFace = null;
 			// Covering planes are invalidated while face.Group is still set. The group is cleared
 			// only after UpdateCoveringFaces.
 			face.Group.InvalidateCoveringPlanes();
-			DoFaceRemoved(face);
+			// The links in the vertices and edges, the face list and the lookup go as a command, so
+			// a command processor (a block's add) records the removal and its undo puts them back.
+			Execute(new RemoveFaceCommand(face, this));
 
 			UpdateCoveringFaces();
 			face.Group = null;
