@@ -15,8 +15,14 @@ namespace Welnevan.H3D
 
         private static readonly BinaryFormatter _formatter = new BinaryFormatter();
 
-        private readonly Dictionary<IH3DSerializable, IH3DProxy> _map = new Dictionary<IH3DSerializable, IH3DProxy>();
+        private readonly Dictionary<IH3DSerializable, IH3DProxy> _map;
         private Dictionary<string, object> _attachments = new Dictionary<string, object>();
+
+        public H3DSerializationContextBase()
+        {
+            // Objects are told apart by reference (this comparer): transforms compare equal by value.
+            _map = new Dictionary<IH3DSerializable, IH3DProxy>(this);
+        }
 
         public TProxy ToProxy<TProxy>(IH3DSerializable obj) where TProxy : IH3DProxy
         {
