@@ -12,7 +12,6 @@ using Welnevan.VisualModeler3.Presentation;
 using Welnevan.VisualModeler3.SceneGraph;
 using Welnevan.VisualModeler3.SceneGraph.Utils;
 using Welnevan.VisualModeler3.Appearance;
-using Point = Welnevan.MathF.LinearAlgebra.Vect3F;
 using M = Welnevan.VisualModeler3.Appearance.VisualMaterial;
 using M4 = Welnevan.MathF.LinearAlgebra.Matrix4F;
 
@@ -356,11 +355,11 @@ namespace Welnevan.ImportExport
         private List<Chunk> CreateMaterialChunks()
         {
             List<Chunk> materialChunks = new List<Chunk>();
-            // For each effect in library
-            foreach (var libEffect in mLibraryEffects.Effects)
+            // For each effect in library, with the key the scene's materials are grouped by
+            foreach (var libEffect in _libraryEffects)
             {
                 // For every profile common in effect
-                foreach (ProfileCommon pc in libEffect.ProfileCommon)
+                foreach (ProfileCommon pc in libEffect.Value.ProfileCommon)
                 {
                     if (pc.Technique.Lambert.Diffuse.Texture == null) // no texture to handle
                     {
@@ -368,7 +367,7 @@ namespace Welnevan.ImportExport
                         Chunk chunkMaterial = new Chunk(ChunkType.EDIT_MATERIAL);
                         materialChunks.Add(chunkMaterial);
 
-                        FillChunkMaterialWithColor(ref chunkMaterial, pc.Technique.Lambert, string.Empty);
+                        FillChunkMaterialWithColor(ref chunkMaterial, pc.Technique.Lambert, string.Empty, libEffect.Key);
                     }
                     else // handle the texture
                     {
@@ -376,7 +375,7 @@ namespace Welnevan.ImportExport
                         Chunk chunkMaterial = new Chunk(ChunkType.EDIT_MATERIAL);
                         materialChunks.Add(chunkMaterial);
 
-                        FillChunkMaterialWithTexture(ref chunkMaterial, pc.NewParams, pc.Technique.Lambert);
+                        FillChunkMaterialWithTexture(ref chunkMaterial, pc.NewParams, pc.Technique.Lambert, libEffect.Key);
                     }
                 }
             }
@@ -398,19 +397,17 @@ namespace Welnevan.ImportExport
         /// <param name="chunkMaterial"></param>
         /// <param name="lambert"></param>
         /// <param name="name"></param>
+        /// <param name="key">the material's key in the library (its colour string when untextured)</param>
         /// <returns></returns>
-        private Chunk FillChunkMaterialWithColor(ref Chunk chunkMaterial, Lambert lambert, string name)
+        private Chunk FillChunkMaterialWithColor(ref Chunk chunkMaterial, Lambert lambert, string name, string key)
         {
-            // The colour is normalised to 0..1 only to build the lookup key; the chunks store the
-            // 8-bit colour.
-            Point color = new Point(lambert.Diffuse.Color.R / 255f, lambert.Diffuse.Color.G / 255f, lambert.Diffuse.Color.B / 255f);
             string materialName = string.Empty;
             if (string.IsNullOrEmpty(name))
             {
-                // Materials without a name are keyed by their colour string, so identical colours
-                // share one generated ID, e.g. two red materials both become "M1" and the second
-                // lookup reuses it.
-                materialName = color.ToString();
+                // Materials without a name are keyed by their library key, the key CreateChunkObject
+                // looks up, so identical colours share one generated ID, e.g. two red materials
+                // both become "M1" and the second lookup reuses it.
+                materialName = key;
                 if (!mMaterialIDs.ContainsKey(materialName))
                 {
                     // Reading MaterialID increments the counter, so it is read exactly once per
@@ -467,7 +464,8 @@ namespace Welnevan.ImportExport
         /// <param name="chunkMaterial"></param>
         /// <param name="pNewParams"></param>
         /// <param name="pLambert"></param>
-        private void FillChunkMaterialWithTexture(ref Chunk chunkMaterial, IList<NewParam> pNewParams, Lambert pLambert)
+        /// <param name="pKey"></param>
+        private void FillChunkMaterialWithTexture(ref Chunk chunkMaterial, IList<NewParam> pNewParams, Lambert pLambert, string pKey)
         {
             string sourceName = "";
             // The image source of the last surface parameter whose InitFrom matches a library
@@ -488,7 +486,7 @@ namespace Welnevan.ImportExport
                     }
                 }
             }
-            Chunk chunkMaterialTransparency = FillChunkMaterialWithColor(ref chunkMaterial, pLambert, sourceName);
+            Chunk chunkMaterialTransparency = FillChunkMaterialWithColor(ref chunkMaterial, pLambert, sourceName, pKey);
 
             // MaterialTexture
             Chunk chunkMaterialTexture = new Chunk(ChunkType.EDIT_MATERIAL_TEXTURE_MAP);
