@@ -132,7 +132,8 @@ namespace Welnevan.Utils
         }
 
         /// <summary>
-        /// Whether the access rules of the directory grant the current user the right.
+        /// Whether the access rules of the directory grant the current user the right. Where the
+        /// platform has no access rules to read (Mono), the right is tried on the directory.
         /// </summary>
         public static bool DirectoryHasPermission(string directory, FileSystemRights right)
         {
@@ -155,7 +156,31 @@ namespace Welnevan.Utils
                 }
                 return allowed;
             }
-            catch (Exception ex) when (ex is UnauthorizedAccessException || ex is PlatformNotSupportedException || ex is NotImplementedException)
+            catch (Exception ex) when (ex is PlatformNotSupportedException || ex is NotImplementedException)
+            {
+                return TryDirectoryRight(directory, right);
+            }
+            catch (UnauthorizedAccessException)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// A write right is tried by creating a file in the directory (deleted when closed), any
+        /// other by listing it.
+        /// </summary>
+        private static bool TryDirectoryRight(string directory, FileSystemRights right)
+        {
+            try
+            {
+                if ((right & FileSystemRights.Write) != 0)
+                    File.Create(Path.Combine(directory, Path.GetRandomFileName()), 1, FileOptions.DeleteOnClose).Dispose();
+                else
+                    Directory.EnumerateFileSystemEntries(directory).Any();
+                return true;
+            }
+            catch (Exception ex) when (ex is UnauthorizedAccessException || ex is IOException)
             {
                 return false;
             }
