@@ -19,7 +19,8 @@ namespace VisualDrawing.CADInterop.Import.Dwg
     }
 
     /// <summary>
-    /// The DWG file is converted to a temporary DXF file and then handed to the DXF importer.
+    /// The DWG file is converted to a temporary DXF file and then handed to the DXF importer. A
+    /// refusal of the converter ends the import with the converter's exception.
     /// </summary>
     private static string Dwg2Dxf(string pFile)
     {
@@ -31,16 +32,7 @@ namespace VisualDrawing.CADInterop.Import.Dwg
       ad.OutputFileName = outputName;
       ad.Type = 1;
       ad.Version = 0;
-      try
-      {
-        ad.Convert();
-      }
-      catch
-      {
-        // If conversion fails, an empty path is returned, so the base importer receives "" instead
-        // of an exception.
-        outputName = "";
-      }
+      ad.Convert();
       return outputName;
     }
   }
