@@ -72,7 +72,7 @@ namespace H_InterfacePLM
                     Stream streamWeb = client.OpenRead(url);
                     StreamReader reader = new StreamReader(streamWeb, encode);
                     string content = reader.ReadToEnd();
-                    File.WriteAllText(@"c:\output.html", content);
+                    File.WriteAllText(Path.Combine(Path.GetTempPath(), "output.html"), content);
                     streamWeb.Close();
                     reader.Close();
                     HtmlDocument doc = new HtmlDocument();

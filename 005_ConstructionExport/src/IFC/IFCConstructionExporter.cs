@@ -64,7 +64,7 @@ namespace ConstructionExport.IFC
             {
                 string invalid = new string(Path.GetInvalidFileNameChars()) + new string(Path.GetInvalidPathChars());
                 Regex r = new Regex(string.Format("[{0}]", Regex.Escape(invalid)));
-                filePath = exportFolder + "\\" + r.Replace(constructionInfo.Label, "") + ".ifc";
+                filePath = Path.Combine(exportFolder, r.Replace(constructionInfo.Label, "") + ".ifc");
             }
 
             // Any failure in generation or saving is shown to the user in a message box and is not
@@ -444,7 +444,7 @@ namespace ConstructionExport.IFC
             saveFileDialog.InitialDirectory = ".";
             // Spaces are removed from the label for the suggested name, which is placed on the
             // desktop.
-            saveFileDialog.FileName = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop) + "\\" + label.Replace(" ", string.Empty) + ".ifc";
+            saveFileDialog.FileName = Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop), label.Replace(" ", string.Empty) + ".ifc");
 
             if (saveFileDialog.ShowDialog() == DialogResult.OK)
                 return saveFileDialog.FileName;

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -26,13 +25,8 @@ namespace Velranex.Tests.InterfacePLM
                 "<tr><td>100</td><td>W123</td><td>T9</td><td>Frame  profile\nwide</td></tr>" +
                 "</table></body></html>";
             string requested = null;
-            // The service keeps a copy of the page at c:\output.html; under Mono that path lies below the current folder.
-            string dir = Path.Combine(Path.GetTempPath(), "plm" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(Path.Combine(dir, "c:"));
-            string old = Environment.CurrentDirectory;
             using (HttpListener server = new HttpListener())
             {
-                Environment.CurrentDirectory = dir;
                 server.Prefixes.Add(prefix);
                 server.Start();
                 Task serve = Task.Run(() =>
@@ -47,7 +41,6 @@ namespace Velranex.Tests.InterfacePLM
                 // Any failure shows a modal message box; the wait keeps that from stalling the run.
                 Task<DataTable> scrape = Task.Run(() => HN_HtmlService.GetArticlesInfoFromPLM("4711", 1, prefix + "plm?series=", prefix + "all"));
                 bool done = scrape.Wait(30000);
-                Environment.CurrentDirectory = old;
                 Assert.True(done, "the scrape failed and shows its message box");
                 DataTable table = scrape.Result;
 
