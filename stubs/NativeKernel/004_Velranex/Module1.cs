@@ -1,6 +1,7 @@
 // Native-kernel stand-in (not the project's code): the native functions that the 004 code calls
 // through the global Module1, with the signatures of their call sites. The kernel holds no
-// permanent data here: its lists are empty, no licence or module is present. Objects opened by
+// permanent data here: its lists are empty, no licence or module is present; language texts come
+// from TranslateTxt.txt through 023's loader. Objects opened by
 // type and code are kept for the run (the same code gives the same object), values set on them
 // are read back, and new objects are zeroed memory (see NativeHeap).
 using System;
@@ -116,8 +117,21 @@ internal static unsafe partial class Module1
 
     internal static string ObjectHandler_FirstArticlePrefix(H_VelranexObjectHandler* handler, bool longPrefix, bool partner) => null;
 
-    /// <summary>The language texts of the program: none are loaded, so each caller keeps its default.</summary>
-    internal static string LanguageText_Get(string languageText, int code) => null;
+    /// <summary>
+    /// The text of the language text group in the program's language, as 023's loader reads it
+    /// from TranslateTxt.txt; null when the group holds none, so the caller keeps its default.
+    /// </summary>
+    internal static string LanguageText_Get(string languageText, int code)
+    {
+        using (Kernel.dotnet.HN_Localization texts = new Kernel.dotnet.HN_Localization(languageText ?? ""))
+        {
+            // The loader formats the text with the arguments it is given: given its own
+            // placeholders, it hands the text back as the file holds it, for the caller to format.
+            return texts.FindID(code) ? texts.Translate(code, null, s_Placeholders) : null;
+        }
+    }
+
+    private static readonly object[] s_Placeholders = { "{0}", "{1}", "{2}", "{3}", "{4}", "{5}", "{6}", "{7}", "{8}", "{9}" };
 
     internal static string[] Criteria_Texts(string criteria) => new string[0];
 
