@@ -24,6 +24,7 @@ namespace Velranex
         private string m_sWarningCaption;
         private string m_sWarningInfo;
         private Panel m_psplitContainer;
+        private Panel pnlVariable;
 
         /// <summary>Also the constructor that the permission editor of 021 calls to read the dialog's name.</summary>
         public Dlg_WU_Job()
@@ -31,6 +32,7 @@ namespace Velranex
             InitializeComponent();
             Translate();
             InitExpandablePanels();
+            InitVariables();
         }
 
         public HN_Manager Manager => Dlg_WF_Main.Manager;
@@ -84,6 +86,7 @@ namespace Velranex
             setJobDescription(CurrentJob.Description);
             tbCustomerID.Text = CurrentJob.CustomerAddressName ?? "";
             InitComboBoxCalcTable();
+            FillVariables();
             RefreshExpandablePanelShortcuts(null);
             Dis_EnableCalcTableFields();
         }
@@ -101,6 +104,7 @@ namespace Velranex
             }
             CurrentJob.CustomerAddressName = tbCustomerID.Text;
             SaveCalcTableToObjects();
+            (tvVariables.SelectedNode as HN_VariableTreeNode)?.GetExprDialog().SaveControlsToObjects();
         }
 
         // The job editor is not a list: the list members give fixed empty answers.
@@ -164,6 +168,72 @@ namespace Velranex
         public void UpdateGlassNode(HN_VariableTreeNode node)
         {
             RefreshNode(node);
+        }
+
+        /// <summary>
+        /// The variable chosen in the tree shows its page beside the tree; the page of the one
+        /// left writes its input back first. Insert adds a variable of the kind chosen.
+        /// </summary>
+        private void InitVariables()
+        {
+            pnlVariable = new Panel { Name = "pnlVariable", Dock = DockStyle.Right, Width = 420 };
+            GBX_Parameters.Controls.Add(pnlVariable);
+            tvVariables.BeforeSelect += (s, e) => (tvVariables.SelectedNode as HN_VariableTreeNode)?.GetExprDialog().SaveControlsToObjects();
+            tvVariables.AfterSelect += (s, e) => ShowVariable((HN_VariableTreeNode)e.Node);
+            E_ExpressionType[] kinds = { E_ExpressionType.ET_INT32, E_ExpressionType.ET_DOUBLE, E_ExpressionType.ET_BOOL, E_ExpressionType.ET_CHOICE, E_ExpressionType.ET_DATABASEOBJECT_TYPE_ID, E_ExpressionType.ET_DOUBLE_ARRAY, E_ExpressionType.ET_VE_LIST, E_ExpressionType.ET_ARTICLE, E_ExpressionType.ET_FIXED_GLAZING };
+            for (int i = 0; i < kinds.Length; i++)
+            {
+                E_ExpressionType kind = kinds[i];
+                ItemInsert.DropDownItems[i].Click += (s, e) => InsertVariable(kind);
+            }
+        }
+
+        /// <summary>The job's variables under the tree's root.</summary>
+        private unsafe void FillVariables()
+        {
+            foreach (TreeNode node in tvVariables.Nodes)
+            {
+                ((HN_VariableTreeNode)node).Dispose();
+            }
+            tvVariables.Nodes.Clear();
+            pnlVariable.Controls.Clear();
+            HN_VariableTreeNode root = new HN_VariableTreeNode(null) { Text = GBX_Parameters.Text };
+            H_Job* job = CurrentJob.GetJob();
+            int count = job == null ? 0 : global::Module1.H_Job_VariableCount(job);
+            for (int i = 0; i < count; i++)
+            {
+                root.Nodes.Add(new HN_VariableTreeNode(global::Module1.H_Job_Variable(job, i)));
+            }
+            tvVariables.Nodes.Add(root);
+            root.Expand();
+        }
+
+        private void ShowVariable(HN_VariableTreeNode node)
+        {
+            IDlg_WU_VariableExpr page = node.GetExprDialog();
+            pnlVariable.Controls.Clear();
+            if (page is Control control)
+            {
+                control.Dock = DockStyle.Fill;
+                pnlVariable.Controls.Add(control);
+                page.InitControlsFromObject();
+            }
+        }
+
+        /// <summary>A new variable after the one chosen (first when the root is chosen), chosen in turn.</summary>
+        private unsafe void InsertVariable(E_ExpressionType kind)
+        {
+            H_Job* job = CurrentJob?.GetJob();
+            if (job == null)
+            {
+                return;
+            }
+            HN_VariableTreeNode root = (HN_VariableTreeNode)tvVariables.Nodes[0];
+            TreeNode selected = tvVariables.SelectedNode;
+            int index = selected == null || selected == root ? 0 : selected.Index + 1;
+            HN_VariableTreeNode node = new HN_VariableTreeNode(global::Module1.H_Job_InsertVariable(job, index, kind));
+            root.Nodes.Insert(index, node);
+            tvVariables.SelectedNode = node;
         }
 
         #endregion

@@ -15,7 +15,7 @@ namespace Velranex.Tests.VelranexPart
     public class PermanentDataCommandsTests
     {
         /// <summary>A ribbon item, or an item of the tree's popup menu.</summary>
-        private static BaseItem Command(Dlg_WF_Main window, string name)
+        internal static BaseItem Command(Dlg_WF_Main window, string name)
         {
             BaseItem item = FindItem(window, name);
             if (item != null)

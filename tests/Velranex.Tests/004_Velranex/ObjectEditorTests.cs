@@ -1,0 +1,71 @@
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+using static Velranex.Tests.VelranexPart.StartTests;
+
+namespace Velranex.Tests.VelranexPart
+{
+    /// <summary>The editors an object chosen in the main tree shows: jobs and their variables, orders, roles, group lists.</summary>
+    public class ObjectEditorTests
+    {
+        private static Control Editor => Dlg_WF_Main.Manager.PanelEditListContainer.Controls.Cast<Control>().Single();
+
+        private static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true).Single();
+        }
+
+        /// <summary>The entry of the object in the tree.</summary>
+        private static HN_TreeNode EntryOf(Dlg_WF_Main window, HN_EditedObject anObject)
+        {
+            return anObject.TreeNodeList[0];
+        }
+
+        [Fact]
+        public void AJobChosenInTheTreeShowsItsEditor()
+        {
+            HN_EditedObject job = null;
+            Control shown = null;
+            string code = null;
+            RunMainWindow(window =>
+            {
+                PermanentDataCommandsTests.Command(window, "MI_NewJob").RaiseClick();
+                job = Dlg_WF_Main.Manager.CurrentEditedObject;
+                // The job's group shows its list; the job chosen again shows the job's editor.
+                window.TreeViewGroup.SelectedNode = EntryOf(window, job).Parent;
+                window.TreeViewGroup.SelectedNode = EntryOf(window, job);
+                shown = Editor;
+                code = Find<Label>(shown, "lJobSubCode").Text;
+            });
+
+            Assert.IsType<Dlg_WU_Job>(shown);
+            Assert.Equal(job.Code, code);
+        }
+
+        [Fact]
+        public void AnIntegerVariableInsertedInTheJobShowsItsPageAndKeepsTheValueTyped()
+        {
+            Control page = null;
+            string kept = null;
+            RunMainWindow(window =>
+            {
+                PermanentDataCommandsTests.Command(window, "MI_NewJob").RaiseClick();
+                TabPage settings = Find<TabPage>(Editor, "tabItemDefaultSetting");
+                ((TabControl)settings.Parent).SelectedTab = settings;
+                TreeView variables = Find<TreeView>(Editor, "tvVariables");
+                ToolStripMenuItem insert = (ToolStripMenuItem)variables.ContextMenuStrip.Items["ItemInsert"];
+                insert.DropDownItems["integerToolStripMenuItem"].PerformClick();
+                page = Find<Panel>(Editor, "pnlVariable").Controls.Cast<Control>().Single();
+                Find<TextBox>(page, "tbDescr").Text = "12";
+                // Another variable chosen (the root), then this one again.
+                TreeNode variable = variables.SelectedNode;
+                variables.SelectedNode = variables.Nodes[0];
+                variables.SelectedNode = variable;
+                kept = Find<TextBox>(Find<Panel>(Editor, "pnlVariable"), "tbDescr").Text;
+            });
+
+            Assert.IsType<Dlg_WU_Int32Variable>(page);
+            Assert.Equal("12", kept);
+        }
+    }
+}
