@@ -50,7 +50,7 @@ public class HN_Order : HN_EditedObject
 
 	#endregion
 
-	public new Dlg_WU_Order LocalForm
+	public override IDlg_WU_ManagedAncestor LocalForm
 	{
 		get
 		{
@@ -58,7 +58,7 @@ public class HN_Order : HN_EditedObject
 			{
 				m_LocalForm = new Dlg_WU_Order(this, m_pManager);
 			}
-			return (Dlg_WU_Order)m_LocalForm;
+			return m_LocalForm;
 		}
 	}
 

@@ -19,7 +19,7 @@ namespace Velranex
 			m_bNotEventOnResize = 1;
 			InitializeComponent();
 			m_Order = order;
-			Dlg_WU_Order editor = order.LocalForm;
+			Dlg_WU_Order editor = (Dlg_WU_Order)order.LocalForm;
 			base.ClientSize = new Size(editor.MinimumSize.Width, panel1.Size.Height + editor.MinimumSize.Height);
 			PNL_Main.Controls.Clear();
 			PNL_Main.Controls.Add(editor);

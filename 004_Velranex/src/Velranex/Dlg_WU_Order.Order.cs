@@ -134,6 +134,7 @@ namespace Velranex
             InitializeComponent();
             m_CurrentOrder = order;
             m_pManager = manager;
+            m_psplitContainer = manager.PanelEditListContainer;
             InitializeMembers();
             m_RichTextEditorDelivery = AddRichTextEditor(PNL_delivery);
             m_RichTextEditorComments = AddRichTextEditor(PNL_Remarks);
@@ -256,9 +257,17 @@ namespace Velranex
             ResizePanel();
         }
 
-        private unsafe void SelectSupplierAddress_Click(object sender, EventArgs e)
+        /// <summary>The order's supplier, chosen in the supplier selection.</summary>
+        private void SelectSupplierAddress_Click(object sender, EventArgs e)
         {
-            string code = PickAddress();
+            string code = null;
+            using (Dlg_WF_SupplierSelection selection = new Dlg_WF_SupplierSelection(m_pManager, false))
+            {
+                if (selection.ShowDialog(this) == DialogResult.OK)
+                {
+                    code = selection.SupplierAddress.Code;
+                }
+            }
             if (code != null && CurrentOrderDialog != null)
             {
                 CurrentOrderDialog.SupplierAddress = new HN_Address { Code = code, Description = code };

@@ -345,7 +345,8 @@ internal static unsafe partial class Module1
         return new StaticConstructInterfaceLib.ArticleContainer();
     }
 
-    internal static string[] Supplier_Codes() => new string[0];
+    /// <summary>The codes of the supplier companies the permanent data holds.</summary>
+    internal static string[] Supplier_Codes() => PermanentData_Codes((int)VELRANEX_pt_type.VELRANEX_SUPPLIER_COMPANY);
 
     internal static string RtfViewer_Title(H_WinFormRtfViewer* viewer) => NativeHeap.Get<string>(viewer, "title");
 

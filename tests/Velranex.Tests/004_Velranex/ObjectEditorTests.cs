@@ -67,5 +67,32 @@ namespace Velranex.Tests.VelranexPart
             Assert.IsType<Dlg_WU_Int32Variable>(page);
             Assert.Equal("12", kept);
         }
+
+        [Fact]
+        public void ANewOrderShowsItsEditorWithItsArticleListAndOpensTheSupplierSelection()
+        {
+            Control shown = null, articles = null;
+            string[] suppliers = null;
+            using (WhenShown<Dlg_WF_SupplierSelection>(selection =>
+            {
+                suppliers = Find<ComboBox>(selection, "cbSupplier").Items.Cast<string>().ToArray();
+                selection.DialogResult = DialogResult.Cancel;
+            }))
+            {
+                RunMainWindow(window =>
+                {
+                    PermanentDataCommandsTests.Command(window, "_RB_Btn_PermanentData_Order").RaiseClick();
+                    PermanentDataCommandsTests.Command(window, "MI_New").RaiseClick();
+                    shown = Editor;
+                    articles = Find<Control>(shown, "Dlg_WU_OrderArticleList");
+                    Find<Button>(shown, "BTN_SelectSupplierAddress").PerformClick();
+                });
+            }
+
+            Assert.IsType<Dlg_WU_Order>(shown);
+            Assert.IsType<Dlg_WU_OrderArticleList>(articles);
+            // The permanent data holds no supplier company.
+            Assert.Empty(suppliers);
+        }
     }
 }
