@@ -47,6 +47,12 @@ namespace Velranex
 			base.OnLoad(e);
 			ActivateContextMenu(0);
 			SetTabControlClickEvent();
+			// The user rights the role editor saved are the permissions in force.
+			HPermissionManagement.Persistence.PersistenceObject rights = HN_Role.LoadUserRights();
+			if (rights != null)
+			{
+				HPermissionRepository.Default.Store(rights.Repository.GetPermission());
+			}
 			ApplyMenuPermissions();
 			OpenPermanentData();
 		}

@@ -224,10 +224,10 @@ internal static unsafe partial class Module1
 
     internal static bool VelranexObject_IsReadOnly(int type, string code) => false;
 
-    /// <summary>A new code for an object of the type.</summary>
+    /// <summary>A new code for an object of the type: the prefix "NEW" and the next number.</summary>
     internal static string VelranexObject_NewCode(int type)
     {
-        return "NEW" + System.Threading.Interlocked.Increment(ref s_NewCode);
+        return "NEW/" + System.Threading.Interlocked.Increment(ref s_NewCode);
     }
 
     internal static string VelranexObject_Description(HP_VelranexPtObject* anObject) => NativeHeap.Get<string>(anObject, "description");

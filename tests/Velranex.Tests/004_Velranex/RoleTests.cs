@@ -1,0 +1,69 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using HPermissionManagement.Base;
+using HPermissionManagement.EditPermission;
+using Xunit;
+using static Velranex.Tests.VelranexPart.StartTests;
+
+namespace Velranex.Tests.VelranexPart
+{
+    public class RoleTests : IDisposable
+    {
+        private readonly string m_OldDirectory = Environment.CurrentDirectory;
+        private readonly string m_Directory = Path.Combine(Path.GetTempPath(), "roles" + Guid.NewGuid().ToString("N"));
+
+        public RoleTests()
+        {
+            // The kernel keeps the user rights in the working directory.
+            Directory.CreateDirectory(m_Directory);
+            Environment.CurrentDirectory = m_Directory;
+        }
+
+        public void Dispose()
+        {
+            Environment.CurrentDirectory = m_OldDirectory;
+            Directory.Delete(m_Directory, true);
+            HPermissionRepository.Default.Store(new HPermission());
+        }
+
+        private static IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes)
+        {
+            return nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(Nodes(n.Nodes)));
+        }
+
+        private static TreeNode MenuEntry(string key)
+        {
+            Control editor = Dlg_WF_Main.Manager.PanelEditListContainer.Controls.Cast<Control>().Single();
+            TreeView menus = (TreeView)editor.Controls.Find("menuItemPermissionsTreeView", true).Single();
+            return Nodes(menus.Nodes).Single(n => ((HMenuItemPermissionViewModel)n.Tag).MenuItemPermission.Key == key);
+        }
+
+        [Fact]
+        public void ARibbonButtonDeniedInTheRoleEditorIsDisabledAtTheNextStart()
+        {
+            Control shown = null;
+            bool deniedShownAgain = true, enabledNextTime = true;
+            RunMainWindow(window =>
+            {
+                PermanentDataCommandsTests.Command(window, "_RB_Btn_PermanentData_Role").RaiseClick();
+                PermanentDataCommandsTests.Command(window, "MI_New").RaiseClick();
+                shown = Dlg_WF_Main.Manager.PanelEditListContainer.Controls.Cast<Control>().Single();
+                MenuEntry("MI_CheckPermanentData").Checked = false;
+                // Another kind chosen: the editor's input is kept; the role chosen again shows it.
+                HN_EditedObject role = Dlg_WF_Main.Manager.CurrentEditedObject;
+                PermanentDataCommandsTests.Command(window, "_RB_Btn_PermanentData_Job").RaiseClick();
+                PermanentDataCommandsTests.Command(window, "_RB_Btn_PermanentData_Role").RaiseClick();
+                window.TreeViewGroup.SelectedNode = Dlg_WF_Main.Manager.CurrentList.Search(role.Code).TreeNodeList[0];
+                deniedShownAgain = MenuEntry("MI_CheckPermanentData").Checked;
+            });
+            RunMainWindow(window => enabledNextTime = FindItem(window, "MI_CheckPermanentData").Enabled);
+
+            Assert.IsType<Dlg_WU_Role>(shown);
+            Assert.False(deniedShownAgain);
+            Assert.False(enabledNextTime);
+        }
+    }
+}
