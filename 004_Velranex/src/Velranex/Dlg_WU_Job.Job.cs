@@ -97,8 +97,9 @@ namespace Velranex
             {
                 return;
             }
-            // The job code stands in the box, in italics, while the job has no description.
-            if (!tbDescription.Font.Italic)
+            // The job code stands in the box, in italics, while the job has no description: what
+            // else the box holds is the description typed.
+            if (!tbDescription.Font.Italic || tbDescription.Text != CurrentJob.Code)
             {
                 CurrentJob.Description = tbDescription.Text;
             }

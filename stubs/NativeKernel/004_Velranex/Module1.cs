@@ -207,6 +207,7 @@ internal static unsafe partial class Module1
             if (!s_Objects.TryGetValue(key, out IntPtr pointer))
             {
                 s_Objects[key] = pointer = (IntPtr)NativeHeap.New<HP_VelranexPtObject>();
+                NativeHeap.Set((void*)pointer, "code", code);
             }
             return (HP_VelranexPtObject*)pointer;
         }
@@ -232,7 +233,11 @@ internal static unsafe partial class Module1
 
     internal static string VelranexObject_Description(HP_VelranexPtObject* anObject) => NativeHeap.Get<string>(anObject, "description");
 
-    internal static void VelranexObject_SetDescription(HP_VelranexPtObject* anObject, string description) => NativeHeap.Set(anObject, "description", description);
+    internal static void VelranexObject_SetDescription(HP_VelranexPtObject* anObject, string description)
+    {
+        NativeHeap.Set(anObject, "description", description);
+        Job_Update(anObject);
+    }
 
     internal static object VelranexObject_GetValue(HP_VelranexPtObject* anObject, string key) => NativeHeap.Get<object>(anObject, key);
 
@@ -271,7 +276,27 @@ internal static unsafe partial class Module1
 
     #region Jobs
 
-    internal static H_Job* H_Job_Get(HP_VelranexPtObject* anObject) => NativeHeap.Member<H_Job>(anObject, "job");
+    /// <summary>The job of the object, with the object's number and description.</summary>
+    internal static H_Job* H_Job_Get(HP_VelranexPtObject* anObject)
+    {
+        NativeHeap.Set(anObject, "job", (IntPtr)NativeHeap.Member<H_Job>(anObject, "job"));
+        Job_Update(anObject);
+        return NativeHeap.Member<H_Job>(anObject, "job");
+    }
+
+    /// <summary>
+    /// Writes the object's number (the digits its code ends with) and description into its job,
+    /// where the job has been asked for.
+    /// </summary>
+    private static void Job_Update(HP_VelranexPtObject* anObject)
+    {
+        H_Job* job = (H_Job*)NativeHeap.Get<IntPtr>(anObject, "job");
+        if (job != null)
+        {
+            int.TryParse(System.Text.RegularExpressions.Regex.Match(NativeHeap.Get<string>(anObject, "code") ?? "", "[0-9]+$").Value, out job->m_iNumber);
+            job->m_pDescription = NativeHeap.Chars(job, "description", VelranexObject_Description(anObject) ?? "");
+        }
+    }
 
     internal static void* H_Job_JobItem_get(H_Job* job) => NativeHeap.Member(job, "jobItem", 64);
 

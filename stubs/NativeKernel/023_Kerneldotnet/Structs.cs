@@ -127,8 +127,16 @@ public struct H_GroupElement { }
 [NativeCppClass]
 public struct H_Image { }
 
+/// <summary>
+/// A job of the kernel: its number and its description (a native string: the pointer to its
+/// characters first), which the job's object writes and the report wrappers read.
+/// </summary>
 [NativeCppClass]
-public struct H_Job { }
+public unsafe struct H_Job
+{
+    public int m_iNumber;
+    public char* m_pDescription;
+}
 
 [NativeCppClass]
 public struct H_JobItem { }

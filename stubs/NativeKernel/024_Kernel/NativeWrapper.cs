@@ -40,9 +40,10 @@ internal static unsafe partial class NativeWrapper
         return NativeHeap.Member<NativeDbId>(a0, "getBuildingOwnerAddressId");
     }
 
+    /// <summary>The job's description (a native string).</summary>
     internal static void* getCodeJob(H_Job* a0)
     {
-        return NativeHeap.Member(a0, "getCodeJob", 64);
+        return &a0->m_pDescription;
     }
 
     internal static void* getCosts(H_Job* a0)
@@ -87,7 +88,7 @@ internal static unsafe partial class NativeWrapper
 
     internal static int getJobNumber(H_Job* a0)
     {
-        return default;
+        return a0->m_iNumber;
     }
 
     internal static void* getLCATransports(H_Job* a0)
@@ -315,8 +316,10 @@ internal static unsafe partial class NativeWrapper
         return default;
     }
 
+    /// <summary>The characters of the native string without leading and trailing blanks; null for a string never set.</summary>
     internal static char* trimString(void* a0)
     {
-        return null;
+        char* chars = *(char**)a0;
+        return chars == null ? null : NativeHeap.Chars(a0, "trimString", new string(chars).Trim());
     }
 }

@@ -1,8 +1,10 @@
+using System.Linq;
 using Kernel.dotnet;
 using Kernel.dotnet.ReportGenerator;
 using Kernel.dotnet.wrapper;
 using Presentation.Winforms.ReportGenerator;
 using TXTextControl;
+using Velranex;
 using Xunit;
 
 namespace Velranex.Tests.ReportGenerator041
@@ -21,15 +23,21 @@ namespace Velranex.Tests.ReportGenerator041
         }
 
         /// <summary>
-        /// A template whose text is "Job number: " and a field that shows Job.JobNumber.
+        /// A template whose text is "Job " and a field for each property path of the job (path
+        /// and types), a blank before each.
         /// </summary>
-        private static WYSIWYGDataPtr template(string variablePath)
+        private static WYSIWYGDataPtr template(params string[] fields)
         {
             TextStructure structure = new TextStructure((byte[])null, null, null, new M_Error());
             structure.InitializeEntryPoint("Job");
-            structure.TextControl.Text = "Job number: ";
-            structure.TextControl.Select(structure.TextControl.TextLength, 0);
-            structure.CreateContextTextField(new MainText(), new ContextInfo(variablePath, "Job.Int32"), 0);
+            structure.TextControl.Text = "Job";
+            for (int i = 0; i < fields.Length; i += 2)
+            {
+                structure.TextControl.Select(structure.TextControl.TextLength, 0);
+                structure.TextControl.SelectedText = " ";
+                structure.TextControl.Select(structure.TextControl.TextLength, 0);
+                structure.CreateContextTextField(new MainText(), new ContextInfo(fields[i], fields[i + 1]), 0);
+            }
 
             WYSIWYGDataPtr data = WYSIWYGDataPtr.Create();
             data.SetGlobalData(structure.WriteGlobal());
@@ -40,25 +48,36 @@ namespace Velranex.Tests.ReportGenerator041
         }
 
         [Fact]
-        public void FillsAFieldOfTheTemplateFromTheContextPropertyOfTheJobItIsGiven()
+        public unsafe void FillsTheFieldsOfTheTemplateFromTheJobMadeAndDescribedInTheMainWindow()
         {
-            using (MainForm form = new MainForm(template("Job.JobNumber"), "Offer"))
+            HN_Job job = null;
+            Velranex.Tests.VelranexPart.StartTests.RunMainWindow(window =>
             {
-                form.AddObject("Job", new Job(HN_JobPtr.GetCurrentJob()));
+                Velranex.Tests.VelranexPart.PermanentDataCommandsTests.Command(window, "MI_NewJob").RaiseClick();
+                job = (HN_Job)Dlg_WF_Main.Manager.CurrentEditedObject;
+                Dlg_WF_Main.Manager.PanelEditListContainer.Controls.Find("tbDescription", true).Single().Text = "Villa Rosa ";
+                // Another job made: the first one is stored.
+                Velranex.Tests.VelranexPart.PermanentDataCommandsTests.Command(window, "MI_NewJob").RaiseClick();
+            });
+
+            using (MainForm form = new MainForm(template("Job.JobNumber", "Job.Int32", "Job.Description", "Job.String"), "Offer"))
+            {
+                form.AddObject("Job", new Job(new HN_JobPtr(job.GetJob())));
 
                 byte[] report;
                 Assert.True(form.ExportReportAsBinary(out report, eExportType.TXTEXTCONTROL_INTERNAL, false));
 
                 TextControl text = new TextControl();
                 text.Load(report, BinaryStreamType.InternalUnicodeFormat);
-                Assert.Equal("Job number: 0", text.Text.TrimEnd('\n'));
+                // The job's number is the number its code ends with.
+                Assert.Equal("Job " + job.Code.Substring(job.Code.IndexOf('/') + 1) + " Villa Rosa", text.Text.TrimEnd('\n'));
             }
         }
 
         [Fact]
         public void AFieldReadingAPropertyTheJobDoesNotHaveIsAnErrorAndGivesNoReport()
         {
-            using (MainForm form = new MainForm(template("Job.NoSuchProperty"), "Offer"))
+            using (MainForm form = new MainForm(template("Job.NoSuchProperty", "Job.Int32"), "Offer"))
             {
                 form.AddObject("Job", new Job(HN_JobPtr.GetCurrentJob()));
 
