@@ -94,5 +94,24 @@ namespace Velranex.Tests.VelranexPart
             // The permanent data holds no supplier company.
             Assert.Empty(suppliers);
         }
+
+        [Fact]
+        public void AGroupChosenInTheTreeShowsTheListOfWhatItHoldsInPlaceOfTheEditor()
+        {
+            Control shown = null;
+            string job = null;
+            string[] listed = null;
+            RunMainWindow(window =>
+            {
+                PermanentDataCommandsTests.Command(window, "MI_NewJob").RaiseClick();
+                job = Dlg_WF_Main.Manager.CurrentEditedObject.Code;
+                window.TreeViewGroup.SelectedNode = EntryOf(window, Dlg_WF_Main.Manager.CurrentEditedObject).Parent;
+                shown = Editor;
+                listed = Find<DataGridView>(shown, "DGV_List").Rows.Cast<DataGridViewRow>().Select(r => ((HN_EditedObject)r.Cells[0].Value).Code).ToArray();
+            });
+
+            Assert.IsType<Dlg_WU_PermanentDataList>(shown);
+            Assert.Contains(job, listed);
+        }
     }
 }
