@@ -279,7 +279,7 @@ namespace Velranex
 			this.MI_JobSpreadingEnforcement = Item("MI_JobSpreadingEnforcement", "__Job Spreading Enforcement");
 			this.MI_JobCostListSupplier = Item("MI_JobCostListSupplier", "__Job Cost List Supplier");
 			this.MI_JobCostListSupplierPerItem = Item("MI_JobCostListSupplierPerItem", "__Job Cost List Supplier Per Item");
-			this.MI_JobPartList = Item("MI_JobPartList", "__Job Part List");
+			this.MI_JobPartList = Item("MI_JobPartList", "__Job Part List", this.MI_JobPartList_Click);
 			this.MI_JobCreateOrder = Item("MI_JobCreateOrder", "__Job Create Order");
 			this.MI_JobGlassPerItem = Item("MI_JobGlassPerItem", "__Job Glass Per Item");
 			this.MI_JobPrintSumList = Item("MI_JobPrintSumList", "__Job Print Sum List");
@@ -450,7 +450,7 @@ namespace Velranex
 			this.MI_InsertJobItemFromFile = Item("MI_InsertJobItemFromFile", "__Insert Job Item From File");
 			this.MI_AppendJobItemByGeneral = Item("MI_AppendJobItemByGeneral", "__Append Job Item By General");
 			this.MI_AppendJobItemByCopy = Item("MI_AppendJobItemByCopy", "__Append Job Item By Copy");
-			this.MI_AppendJobItemEmpty = Item("MI_AppendJobItemEmpty", "__Append Job Item Empty");
+			this.MI_AppendJobItemEmpty = Item("MI_AppendJobItemEmpty", "__Append Job Item Empty", this.MI_AppendJobItemEmpty_Click);
 			this.MI_AppendJobItemFromFile = Item("MI_AppendJobItemFromFile", "__Append Job Item From File");
 			this.buttonItem2 = Item("buttonItem2", "__Button Item2");
 			this.MI_Find2 = Item("MI_Find2", "__Find2");

@@ -56,7 +56,7 @@ internal static unsafe partial class Module1
     /// <summary>Applies a table's type configuration to the configuration of the grids.</summary>
     internal static void lqe(H_PartsListInDGConfiguration* configuration, H_PartsListTypeConfiguration* typeConfiguration)
     {
-        NativeHeap.Items(configuration).Add((IntPtr)typeConfiguration);
+        PartsListTypeConfiguration_SetVisible(PartsListConfiguration_Type(configuration, NativeHeap.Get<int>(typeConfiguration, "Type")), PartsListTypeConfiguration_Visible(typeConfiguration));
     }
 
     #endregion

@@ -113,5 +113,32 @@ namespace Velranex.Tests.VelranexPart
             Assert.IsType<Dlg_WU_PermanentDataList>(shown);
             Assert.Contains(job, listed);
         }
+
+        [Fact]
+        public void TheJobsPartsListShowsARowForEachItemOfTheJob()
+        {
+            string[] items = null, rows = null;
+            using (WhenShown<Dlg_WF_PartsList>(view =>
+            {
+                Find<CheckedListBox>(view, "lbTypes").SelectedIndex = 0;
+                rows = Find<DataGridView>(view, "dgvOutput").Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["Code"].Value).ToArray();
+                view.DialogResult = DialogResult.OK;
+            }))
+            {
+                RunMainWindow(window =>
+                {
+                    PermanentDataCommandsTests.Command(window, "MI_NewJob").RaiseClick();
+                    PermanentDataCommandsTests.Command(window, "MI_EditJob").RaiseClick();
+                    PermanentDataCommandsTests.Command(window, "MI_AppendJobItemEmpty").RaiseClick();
+                    PermanentDataCommandsTests.Command(window, "MI_AppendJobItemEmpty").RaiseClick();
+                    HN_JobItemList list = Dlg_WF_Main.Manager.CurrentEditedJob.JobItemList;
+                    items = Enumerable.Range(0, list.Count).Select(i => list[i].Code).ToArray();
+                    PermanentDataCommandsTests.Command(window, "MI_JobPartList").RaiseClick();
+                });
+            }
+
+            Assert.Equal(2, items.Length);
+            Assert.Equal(items, rows);
+        }
     }
 }

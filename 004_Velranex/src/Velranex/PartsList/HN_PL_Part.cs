@@ -14,6 +14,9 @@ namespace Velranex
         private HN_PL_Part _parentPart;
         private bool _selected;
 
+        /// <summary>What the parts list tree shows for the part.</summary>
+        public string Name { get; set; }
+
         /// <summary>The article type the article type tree sorts the part under.</summary>
         public string ArticleType { get; set; }
 

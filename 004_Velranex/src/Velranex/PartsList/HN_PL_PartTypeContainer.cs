@@ -9,6 +9,9 @@ namespace Velranex
 
         public bool Selected { get; set; }
 
+        /// <summary>The article type of the parts.</summary>
+        public string ArticleType { get; set; }
+
         public List<HN_PL_Part> GetParts()
         {
             return _parts;

@@ -14,7 +14,7 @@ namespace Velranex
                 string type = part.ArticleType ?? "";
                 if (!byType.TryGetValue(type, out HN_PL_PartTypeContainer container))
                 {
-                    container = new HN_PL_PartTypeContainer();
+                    container = new HN_PL_PartTypeContainer { ArticleType = type };
                     byType.Add(type, container);
                     typesContainer.Containers.Add(container);
                 }
