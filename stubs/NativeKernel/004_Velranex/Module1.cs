@@ -2,7 +2,8 @@
 // through the global Module1, with the signatures of their call sites. No licence or module is
 // present. Objects opened by type and code are kept for the run (the same code gives the same
 // object), values set on them are read back, and new objects are zeroed memory (see NativeHeap);
-// the permanent data they make up is in Module1.PermanentData.cs.
+// the permanent data they make up is in Module1.PermanentData.cs. Language texts come from
+// TranslateTxt.txt through 023's loader.
 using System;
 using System.Collections.Generic;
 
@@ -116,8 +117,21 @@ internal static unsafe partial class Module1
 
     internal static string ObjectHandler_FirstArticlePrefix(H_VelranexObjectHandler* handler, bool longPrefix, bool partner) => null;
 
-    /// <summary>The language texts of the program: none are loaded, so each caller keeps its default.</summary>
-    internal static string LanguageText_Get(string languageText, int code) => null;
+    /// <summary>
+    /// The text of the language text group in the program's language, as 023's loader reads it
+    /// from TranslateTxt.txt; null when the group holds none, so the caller keeps its default.
+    /// </summary>
+    internal static string LanguageText_Get(string languageText, int code)
+    {
+        using (Kernel.dotnet.HN_Localization texts = new Kernel.dotnet.HN_Localization(languageText ?? ""))
+        {
+            // The loader formats the text with the arguments it is given: given its own
+            // placeholders, it hands the text back as the file holds it, for the caller to format.
+            return texts.FindID(code) ? texts.Translate(code, null, s_Placeholders) : null;
+        }
+    }
+
+    private static readonly object[] s_Placeholders = { "{0}", "{1}", "{2}", "{3}", "{4}", "{5}", "{6}", "{7}", "{8}", "{9}" };
 
     internal static string[] Criteria_Texts(string criteria) => new string[0];
 
@@ -193,6 +207,7 @@ internal static unsafe partial class Module1
             if (!s_Objects.TryGetValue(key, out IntPtr pointer))
             {
                 s_Objects[key] = pointer = (IntPtr)NativeHeap.New<HP_VelranexPtObject>();
+                NativeHeap.Set((void*)pointer, "code", code);
             }
             return (HP_VelranexPtObject*)pointer;
         }
@@ -210,15 +225,19 @@ internal static unsafe partial class Module1
 
     internal static bool VelranexObject_IsReadOnly(int type, string code) => false;
 
-    /// <summary>A new code for an object of the type.</summary>
+    /// <summary>A new code for an object of the type: the prefix "NEW" and the next number.</summary>
     internal static string VelranexObject_NewCode(int type)
     {
-        return "NEW" + System.Threading.Interlocked.Increment(ref s_NewCode);
+        return "NEW/" + System.Threading.Interlocked.Increment(ref s_NewCode);
     }
 
     internal static string VelranexObject_Description(HP_VelranexPtObject* anObject) => NativeHeap.Get<string>(anObject, "description");
 
-    internal static void VelranexObject_SetDescription(HP_VelranexPtObject* anObject, string description) => NativeHeap.Set(anObject, "description", description);
+    internal static void VelranexObject_SetDescription(HP_VelranexPtObject* anObject, string description)
+    {
+        NativeHeap.Set(anObject, "description", description);
+        Job_Update(anObject);
+    }
 
     internal static object VelranexObject_GetValue(HP_VelranexPtObject* anObject, string key) => NativeHeap.Get<object>(anObject, key);
 
@@ -257,7 +276,27 @@ internal static unsafe partial class Module1
 
     #region Jobs
 
-    internal static H_Job* H_Job_Get(HP_VelranexPtObject* anObject) => NativeHeap.Member<H_Job>(anObject, "job");
+    /// <summary>The job of the object, with the object's number and description.</summary>
+    internal static H_Job* H_Job_Get(HP_VelranexPtObject* anObject)
+    {
+        NativeHeap.Set(anObject, "job", (IntPtr)NativeHeap.Member<H_Job>(anObject, "job"));
+        Job_Update(anObject);
+        return NativeHeap.Member<H_Job>(anObject, "job");
+    }
+
+    /// <summary>
+    /// Writes the object's number (the digits its code ends with) and description into its job,
+    /// where the job has been asked for.
+    /// </summary>
+    private static void Job_Update(HP_VelranexPtObject* anObject)
+    {
+        H_Job* job = (H_Job*)NativeHeap.Get<IntPtr>(anObject, "job");
+        if (job != null)
+        {
+            int.TryParse(System.Text.RegularExpressions.Regex.Match(NativeHeap.Get<string>(anObject, "code") ?? "", "[0-9]+$").Value, out job->m_iNumber);
+            job->m_pDescription = NativeHeap.Chars(job, "description", VelranexObject_Description(anObject) ?? "");
+        }
+    }
 
     internal static void* H_Job_JobItem_get(H_Job* job) => NativeHeap.Member(job, "jobItem", 64);
 
@@ -331,7 +370,8 @@ internal static unsafe partial class Module1
         return new StaticConstructInterfaceLib.ArticleContainer();
     }
 
-    internal static string[] Supplier_Codes() => new string[0];
+    /// <summary>The codes of the supplier companies the permanent data holds.</summary>
+    internal static string[] Supplier_Codes() => PermanentData_Codes((int)VELRANEX_pt_type.VELRANEX_SUPPLIER_COMPANY);
 
     internal static string RtfViewer_Title(H_WinFormRtfViewer* viewer) => NativeHeap.Get<string>(viewer, "title");
 
