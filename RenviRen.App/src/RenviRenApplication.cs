@@ -324,11 +324,17 @@ namespace RenviRen.App
         {
             // The licence is checked by the base before anything is written.
             bool saved = base.SaveStructure(filename);
+            using (var file = File.Create(filename))
+                SaveProject(file);
+            return saved;
+        }
+
+        private void SaveProject(Stream stream)
+        {
             RegisterSerializedTypes();
             SerializationContext ctx = RenviRenSerialization.CreateSerializationContext();
             ctx.Serialize(Structure);
-            ctx.Save(filename, null);
-            return saved;
+            ctx.Save(stream, null);
         }
 
         /// <summary>
@@ -370,25 +376,37 @@ namespace RenviRen.App
         }
 
         /// <summary>
-        /// The IFC exporter of the tree (005) writes the 3-D framework's hydro wireframe, not a
-        /// RenviRen structure.
+        /// The IFC exporter of the tree (005) writes what the native engine filled in for a 3-D
+        /// framework; nothing leads from a RenviRen structure to it.
         /// </summary>
         public override bool ExportIFC(string filename)
         {
             return false;
         }
 
-        /// <summary>
-        /// The tree has no Amadeus exporter for a RenviRen structure.
-        /// </summary>
         public override bool ExportAmadeus(string filename)
         {
-            return false;
+            return ExportAmadeus(exporter => exporter.Export(filename));
         }
 
         public override bool ExportExplodedAmadeus(string filename)
         {
-            return false;
+            return ExportAmadeus(exporter => exporter.ExportExploded(filename));
+        }
+
+        /// <summary>
+        /// The structure with the project as it would be saved.
+        /// </summary>
+        private bool ExportAmadeus(Action<AmadeusExporter> export)
+        {
+            return Export(() =>
+            {
+                using (var project = new MemoryStream())
+                {
+                    SaveProject(project);
+                    export(new AmadeusExporter(Structure, project));
+                }
+            });
         }
 
         private static bool Export(Action export)
@@ -463,6 +481,8 @@ namespace RenviRen.App
             export.DropDownItems.Add(localization["ExportColladaMenuItem"], null, (s, e) => ExportCollada());
             export.DropDownItems.Add(localization["ExportSketchupMenuItem"], null, (s, e) => ExportSketchup());
             export.DropDownItems.Add(localization["ExportIFCMenuItem"], null, (s, e) => ExportIFC());
+            export.DropDownItems.Add(localization["ExportAmadeusMenuItem"], null, (s, e) => ExportAmadeus());
+            export.DropDownItems.Add(localization["ExportAmadeusMenuItem"] + " (unpacked)", null, (s, e) => ExportExplodedAmadeus());
             export.DropDownItems.Add(localization["ExportImageMenuItem"], null, (s, e) => ExportImage());
             file.DropDownItems.Add(export);
             file.DropDownItems.Add("Exit", null, (s, e) => MainForm.Close());

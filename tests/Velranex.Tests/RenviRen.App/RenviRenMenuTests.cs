@@ -1,0 +1,72 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml;
+using ICSharpCode.SharpZipLib.Zip;
+using Velranex.Tests.ParametricBlocksTests;
+using Welnevan.VisualModeler3.Utils;
+using Xunit;
+
+namespace Velranex.Tests.RenviRenApp
+{
+    public class RenviRenMenuTests : BlockModelTests, IDisposable
+    {
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "renviren-" + Guid.NewGuid().ToString("N"));
+
+        public RenviRenMenuTests() => Directory.CreateDirectory(_dir);
+
+        public new void Dispose()
+        {
+            base.Dispose();
+            Directory.Delete(_dir, true);
+        }
+
+        [Fact]
+        public void TheAmadeusExportWritesTheStructureAsDataXmlWithTheProject()
+        {
+            using (var shown = new ShownRenviRen())
+            {
+                shown.PlaceBlock();
+                string file = Path.Combine(_dir, "facade.xml");
+
+                var messages = UserDialogs.Answer(
+                    () => UserDialogs.MenuItem(shown.App.Menu, "File", "Export", "Export Amadeus").PerformClick(), file);
+
+                Assert.Equal(new[] { "The operation was successful." }, messages);
+                using (var zip = new ZipFile(file))
+                {
+                    Assert.Equal(new[] { "data.xml", "projSave.renviren" }, zip.Cast<ZipEntry>().Select(e => e.Name));
+                    var data = new XmlDocument();
+                    data.Load(zip.GetInputStream(zip.GetEntry("data.xml")));
+                    // The structure's types carry the 3-D framework's names, the wireframe its type.
+                    XmlNode wireframe = data.DocumentElement.SelectSingleNode("RootObject/Structure/_wireframe");
+                    Assert.Equal("Framework3D.Geometry.HydroWireframeModel", wireframe.Attributes["s:type"].Value);
+                    Assert.Contains("Framework3D.Geometry.Blocks.PB001", data.OuterXml);
+                    Assert.DoesNotContain("RenviRen.Structure.RenviRenWireframeEdge", data.OuterXml);
+                }
+            }
+        }
+
+        [Fact]
+        public void TheSettingsFormOpensWithOpenGLChosenWhereXnaIsAbsent()
+        {
+            using (var shown = new ShownRenviRen())
+            {
+                GraphicsSettingsForm settings = null;
+                bool openGlChosen = false, xnaOffered = true;
+
+                UserDialogs.Answer(() => UserDialogs.MenuItem(shown.App.Menu, "Extras", "Settings...").PerformClick(), dialog: form =>
+                {
+                    settings = (GraphicsSettingsForm)form;
+                    openGlChosen = form.Controls.Find("rbOpenGl", true).Cast<RadioButton>().Single(r => r.Enabled).Checked;
+                    xnaOffered = form.Controls.Find("rbXna", true).Single().Enabled;
+                });
+
+                Assert.NotNull(settings);
+                Assert.True(openGlChosen);
+                Assert.False(xnaOffered);
+            }
+        }
+    }
+}
