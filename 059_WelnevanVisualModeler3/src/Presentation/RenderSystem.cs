@@ -107,7 +107,8 @@ namespace Welnevan.VisualModeler3.Presentation
     
     /// <summary>
     /// Matching is case-insensitive. Throws RenderSystemNotFoundException when the name is unknown,
-    /// when no loaded type reports a matching Name, or when the assembly's types fail to load.
+    /// when no loaded type reports a matching Name, or when the assembly is absent or its types
+    /// fail to load.
     /// </summary>
     public static RenderSystem LoadKnownRenderSystem(string name)
     {
@@ -130,7 +131,7 @@ namespace Welnevan.VisualModeler3.Presentation
           if (inst.Name.ToUpperInvariant() == name) return inst;
         }
       }
-      catch (ReflectionTypeLoadException ex)
+      catch (Exception ex) when (ex is ReflectionTypeLoadException || ex is System.IO.FileNotFoundException)
       {
         throw new RenderSystemNotFoundException(name, assemblyName, ex);
       }
