@@ -8,6 +8,7 @@ using GdiDrawingControl;
 using RenviRen.Common;
 using RenviRen.Common.Controls;
 using RenviRen.Common.Documentation;
+using RenviRen.Common.Panels;
 using RenviRen.Common.ProjectViews;
 using RenviRen.Structure;
 using RenviRen.Structure.GridManager;
@@ -159,7 +160,7 @@ namespace RenviRen.App
             _accordion = new RenviRenAccordion { Dock = DockStyle.Fill, CommandStack = CommandStack };
             // A panel taken out of the accordion leaves its phase, so it can be given to it again.
             _accordion.ControlRemoved += (s, e) => (e.Control as PhasePanel)?.Reset();
-            _accordion.Panels = new List<PhasePanel> { new BlocksPanel(BlockManager, this), divisionsPanel, DocumentationPanel };
+            _accordion.Panels = new List<PhasePanel> { new BlocksPanel(BlockManager, this), divisionsPanel, CreatePhotoMatch(), CreateDrawing2D(), DocumentationPanel };
             _phases.Start();
             _accordion.PhaseGroup = _phases;
 
@@ -241,6 +242,26 @@ namespace RenviRen.App
         }
 
         #endregion
+
+        /// <summary>
+        /// The photo is shown behind the 3-D view, whose panel takes the photo's proportions while
+        /// the phase lasts.
+        /// </summary>
+        private PhotoMatchPanel CreatePhotoMatch()
+        {
+            _phases.PhotoMatch.Left += c => _content.ContainerPanel.Dock = DockStyle.Fill;
+            return new PhotoMatchPanel(this);
+        }
+
+        /// <summary>
+        /// The 2-D drawing is shown in place of the 3-D view while the phase lasts.
+        /// </summary>
+        private RenviRenCustom2DPanel CreateDrawing2D()
+        {
+            _phases.Drawing2D.Entered += c => _content.SwitchToContentPanel(_gdiControl);
+            _phases.Drawing2D.Left += c => _content.SwitchToModel();
+            return new RenviRenCustom2DPanel(this);
+        }
 
         /// <summary>
         /// Shows the structure: its elements get their views in the scene.

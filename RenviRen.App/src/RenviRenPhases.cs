@@ -13,6 +13,47 @@ namespace RenviRen.App
     public class Divisions : Phase { }
 
     /// <summary>
+    /// Matching the 3-D view's camera to a photo of the site, simply or with more points.
+    /// </summary>
+    public class PhotoMatch : Phase
+    {
+        public PhotoMatch()
+        {
+            RegisterSubPhaseGroup(Phases);
+        }
+
+        public PhotoMatchPhases Phases { get; } = new PhotoMatchPhases();
+    }
+
+    /// <summary>
+    /// The camera matched from the block's corner and three edges.
+    /// </summary>
+    public class SimplePhotoMatch : Phase { }
+
+    /// <summary>
+    /// The camera matched from points picked on the model and placed on the photo.
+    /// </summary>
+    public class ComplexPhotoMatch : Phase { }
+
+    public class PhotoMatchPhases : PhaseGroup
+    {
+        public PhotoMatchPhases()
+        {
+            AddPhase(Simple);
+            AddPhase(Complex);
+        }
+
+        public SimplePhotoMatch Simple { get; } = new SimplePhotoMatch();
+
+        public ComplexPhotoMatch Complex { get; } = new ComplexPhotoMatch();
+    }
+
+    /// <summary>
+    /// Drawing lines, polygons, texts and dimensions on the 2-D drawing.
+    /// </summary>
+    public class Drawing2D : Phase { }
+
+    /// <summary>
     /// The documentation of the facade, exported to PDF.
     /// </summary>
     public class Documentation : Phase { }
@@ -26,12 +67,18 @@ namespace RenviRen.App
         {
             AddPhase(Blocks);
             AddPhase(Divisions);
+            AddPhase(PhotoMatch);
+            AddPhase(Drawing2D);
             AddPhase(Documentation);
         }
 
         public Blocks Blocks { get; } = new Blocks();
 
         public Divisions Divisions { get; } = new Divisions();
+
+        public PhotoMatch PhotoMatch { get; } = new PhotoMatch();
+
+        public Drawing2D Drawing2D { get; } = new Drawing2D();
 
         public Documentation Documentation { get; } = new Documentation();
     }

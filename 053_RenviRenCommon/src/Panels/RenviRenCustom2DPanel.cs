@@ -40,6 +40,16 @@ namespace RenviRen.Common.Panels
 
 		} //Constructor RenviRenCustom2DPanel
 
+		/// <summary>
+		/// The 2D control is shared with other phases, which give it their own tools: the main tool
+		/// goes back on it whenever the phase is entered.
+		/// </summary>
+		protected override void OnPhaseEntered(LocalTransitionContext pTransitionContext)
+		{
+			base.OnPhaseEntered(pTransitionContext);
+			_mainTool.Activate(_contentApp.GdiControl);
+		}
+
 		//Execute
 		private void Execute(Command cmd)
 		{

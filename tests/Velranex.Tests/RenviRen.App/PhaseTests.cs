@@ -1,0 +1,133 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using RenviRen.App;
+using RenviRen.Common.Controls;
+using RenviRen.Common.Panels;
+using Velranex.Tests.ParametricBlocksTests;
+using VisualDrawing.Elements;
+using Welnevan.AppFwExt.Workflow;
+using Welnevan.MathF.Geometry;
+using Welnevan.MathF.LinearAlgebra;
+using Welnevan.VisualModeler3.Presentation;
+using Xunit;
+
+namespace Velranex.Tests.RenviRenApp
+{
+    public class PhaseTests : BlockModelTests, IDisposable
+    {
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "renviren-" + Guid.NewGuid().ToString("N"));
+
+        public PhaseTests() => Directory.CreateDirectory(_dir);
+
+        public new void Dispose()
+        {
+            base.Dispose();
+            Directory.Delete(_dir, true);
+        }
+
+        private static void ClickPhase(ShownRenviRen shown, Phase phase)
+        {
+            shown.App.RootPhaseGroup.EnableAll();
+            var button = ((Control)shown.App.Accordion).Controls.OfType<RenviRenAccordionButton>().Single(b => b.Phase == phase);
+            button.PerformClick();
+            Assert.Same(phase, shown.App.RootPhaseGroup.CurrentPhase);
+        }
+
+        private static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true).Single();
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> Descendants(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
+        }
+
+        [Fact]
+        public void APhotoWithTheBlocksFourCornersPlacedOnItMatchesTheCamera()
+        {
+            string photo = Path.Combine(_dir, "site.png");
+            using (var bitmap = new Bitmap(900, 600))
+                bitmap.Save(photo, ImageFormat.Png);
+            using (var shown = new ShownRenviRen())
+            {
+                shown.PlaceBlock();
+                shown.LookAt(new Vect3F(0, 0, 1100), new Vect3F(-9000, -14000, 6000));
+                ClickPhase(shown, ((RenviRenPhases)shown.App.RootPhaseGroup).PhotoMatch);
+                var panel = ((Control)shown.App.Accordion).Controls.OfType<PhotoMatchPanel>().Single();
+
+                UserDialogs.Answer(() => Find<Button>(panel, "btnLoadBackground").PerformClick(), photo);
+
+                var control = shown.App.GraphicsControl;
+                Assert.NotNull(control.BackgroundImage);
+                // The view takes the photo's proportions.
+                Assert.Equal(1.5, (double)control.Width / control.Height, 1);
+                control.Renderer.Render();
+
+                // The block's corner and the ends of its three edges from there, as the tool shows
+                // them, and where the photo shows them: as seen by a camera 1.5 m to the left and
+                // 2 m nearer, the block moved the other way.
+                AABB3F box = new AABB3F(shown.App.Structure.Wireframe.Verts.Select(v => (Vect3F)v.Coords));
+                var corners = new[]
+                {
+                    new Vect3F(box.Min.x, box.Max.y, box.Min.z), new Vect3F(box.Min.x, box.Min.y, box.Min.z),
+                    new Vect3F(box.Max.x, box.Max.y, box.Min.z), new Vect3F(box.Min.x, box.Max.y, box.Max.z),
+                };
+                var moved = Matrix4F.CreateTranslation(1500, -2000, 0);
+                var onPhoto = corners.Select(c => control.Renderer.ProjectToViewport(c, ref moved)).ToArray();
+
+                Assert.InRange(Vect2F.Distance(control.Renderer.ProjectToViewport(corners[1]), onPhoto[1]), 50, 1000);
+
+                // Each is dragged onto the photo: the corner first, which carries the others along.
+                foreach (int i in new[] { 0, 3, 2, 1 })
+                {
+                    Vect2F at = control.Renderer.ProjectToViewport(corners[i]);
+                    var surface = control.ImplementingControl.AsControl();
+                    ShownRenviRen.Raise(surface, at.x, at.y, MouseButtons.Left, "OnMouseDown");
+                    ShownRenviRen.Raise(surface, onPhoto[i].x, onPhoto[i].y, MouseButtons.Left, "OnMouseMove", "OnMouseUp");
+                }
+
+                for (int i = 0; i < 4; i++)
+                {
+                    Vect2F shown2d = control.Renderer.ProjectToViewport(corners[i]);
+                    Assert.InRange(Vect2F.Distance(shown2d, onPhoto[i]), 0, 2);
+                }
+            }
+        }
+
+        [Fact]
+        public void ALineDrawnInThe2DPhaseIsKept()
+        {
+            using (new LogoBesideRunner())
+            using (var shown = new ShownRenviRen())
+            {
+                shown.PlaceBlock();
+                var phases = (RenviRenPhases)shown.App.RootPhaseGroup;
+                // The documentation's pages take the 2-D view's tools while it is shown.
+                ClickPhase(shown, phases.Documentation);
+                ClickPhase(shown, phases.Drawing2D);
+                var panel = ((Control)shown.App.Accordion).Controls.OfType<RenviRenCustom2DPanel>().Single();
+                var canvas = shown.App.GdiControl;
+                Assert.True(canvas.Visible);
+
+                var before = shown.App.Drawing.ToList();
+                Descendants(panel).OfType<DrawingToolsUC>().Single().rbtnLine.Checked = true;
+                foreach (var at in new[] { new Point(100, 100), new Point(300, 200) })
+                {
+                    ShownRenviRen.Raise(canvas, at.X, at.Y, MouseButtons.None, "OnMouseMove", "OnMouseMove");
+                    ShownRenviRen.Raise(canvas, at.X, at.Y, MouseButtons.Left, "OnMouseDown", "OnMouseUp");
+                }
+
+                var line = Assert.IsAssignableFrom<VisualLine>(Assert.Single(shown.App.Drawing.Except(before)));
+
+                ClickPhase(shown, phases.Blocks);
+                ClickPhase(shown, phases.Drawing2D);
+                Assert.Contains(line, shown.App.Drawing);
+            }
+        }
+    }
+}
