@@ -262,6 +262,9 @@ namespace Welnevan.UIControls {
                     lButton.Click += new EventHandler(Button_Click);
 
                     this._temoraryPanels[lCounter].Assign(lPhase);
+                    // The accordion places each panel between the buttons itself: a docked panel
+                    // would cover the buttons below it.
+                    this._temoraryPanels[lCounter].Dock = DockStyle.None;
                     this._items.Add(new PhaseAccordionItem(lButton, this._temoraryPanels[lCounter]));
 
                     Controls.Add(lButton.AsControl());

@@ -161,6 +161,8 @@ namespace RenviRen.App
             _accordion.ControlRemoved += (s, e) => (e.Control as PhasePanel)?.Reset();
             _accordion.Panels = new List<PhasePanel> { new BlocksPanel(BlockManager, this), divisionsPanel, DocumentationPanel };
             _phases.Start();
+            // Every phase can be entered from the accordion's buttons.
+            _phases.EnableAll();
             _accordion.PhaseGroup = _phases;
 
             CreateMenu();

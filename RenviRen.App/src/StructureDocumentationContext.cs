@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using RenviRen.Common.Documentation;
 using Welnevan.Math.Geometry;
+using Welnevan.Math.LinearAlgebra;
 using Welnevan.Wireframe;
 
 namespace RenviRen.App
@@ -45,9 +46,14 @@ namespace RenviRen.App
             return System.Math.Max(box.SizeX, box.SizeY) / 20.0;
         }
 
+        /// <summary>
+        /// The extent of the structure's vertices; an empty structure has the extent of a metre
+        /// cube at the origin, so that its pages show empty views.
+        /// </summary>
         public override AABB3 GetModelBBox()
         {
-            return new AABB3(Wireframe.Verts.Select(v => v.Coords));
+            var box = new AABB3(Wireframe.Verts.Select(v => v.Coords));
+            return box.IsValid ? box : new AABB3(Vect3.Zero, new Vect3(1000, 1000, 1000));
         }
     }
 }

@@ -108,23 +108,7 @@ namespace Velranex.Tests.RenviRenApp
         [Fact]
         public void TheDocumentationPanelWritesAPdf()
         {
-            // The page header takes the logo from the Content folder beside the running program,
-            // here the test runner; it is put there for the test.
-            string icons = Path.Combine(System.Windows.Forms.Application.StartupPath, "Content", "RenviRenIcons");
-            bool madeIcons = !Directory.Exists(icons);
-            Directory.CreateDirectory(icons);
-            string logo = Path.Combine(icons, "zalderex_logo.png");
-            File.Copy(Path.Combine(Path.GetDirectoryName(typeof(RenviRenApplication).Assembly.Location), "Content", "RenviRenIcons", "zalderex_logo.png"), logo, true);
-            try
-            {
-                WriteDocumentation();
-            }
-            finally
-            {
-                File.Delete(logo);
-                if (madeIcons)
-                    Directory.Delete(Path.GetDirectoryName(icons), true);
-            }
+            ShownRenviRen.WithLogoBesideRunner(WriteDocumentation);
         }
 
         private void WriteDocumentation()

@@ -75,6 +75,29 @@ namespace Velranex.Tests.RenviRenApp
             return (T)Form.Controls.Find(name, true).Single();
         }
 
+        /// <summary>
+        /// Runs an action with the Content folder's logo beside the running program, here the test
+        /// runner, where the documentation's page header takes it from.
+        /// </summary>
+        public static void WithLogoBesideRunner(Action action)
+        {
+            string icons = Path.Combine(Application.StartupPath, "Content", "RenviRenIcons");
+            bool madeIcons = !Directory.Exists(icons);
+            Directory.CreateDirectory(icons);
+            string logo = Path.Combine(icons, "zalderex_logo.png");
+            File.Copy(Path.Combine(Path.GetDirectoryName(typeof(RenviRenApplication).Assembly.Location), "Content", "RenviRenIcons", "zalderex_logo.png"), logo, true);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                File.Delete(logo);
+                if (madeIcons)
+                    Directory.Delete(Path.GetDirectoryName(icons), true);
+            }
+        }
+
         public void Dispose()
         {
             Form.Close();
