@@ -162,6 +162,8 @@ namespace RenviRen.App
             _accordion.ControlRemoved += (s, e) => (e.Control as PhasePanel)?.Reset();
             _accordion.Panels = new List<PhasePanel> { new BlocksPanel(BlockManager, this), divisionsPanel, CreatePhotoMatch(), CreateDrawing2D(), DocumentationPanel };
             _phases.Start();
+            // Every phase can be entered from the accordion's buttons.
+            _phases.EnableAll();
             _accordion.PhaseGroup = _phases;
 
             CreateMenu();

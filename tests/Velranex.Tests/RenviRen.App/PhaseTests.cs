@@ -31,8 +31,7 @@ namespace Velranex.Tests.RenviRenApp
 
         private static void ClickPhase(ShownRenviRen shown, Phase phase)
         {
-            shown.App.RootPhaseGroup.EnableAll();
-            var button = ((Control)shown.App.Accordion).Controls.OfType<RenviRenAccordionButton>().Single(b => b.Phase == phase);
+            var button = shown.App.Accordion.Controls.OfType<RenviRenAccordionButton>().Single(b => b.Phase == phase);
             button.PerformClick();
             Assert.Same(phase, shown.App.RootPhaseGroup.CurrentPhase);
         }
@@ -58,7 +57,7 @@ namespace Velranex.Tests.RenviRenApp
                 shown.PlaceBlock();
                 shown.LookAt(new Vect3F(0, 0, 1100), new Vect3F(-9000, -14000, 6000));
                 ClickPhase(shown, ((RenviRenPhases)shown.App.RootPhaseGroup).PhotoMatch);
-                var panel = ((Control)shown.App.Accordion).Controls.OfType<PhotoMatchPanel>().Single();
+                var panel = shown.App.Accordion.Controls.OfType<PhotoMatchPanel>().Single();
 
                 UserDialogs.Answer(() => Find<Button>(panel, "btnLoadBackground").PerformClick(), photo);
 
@@ -102,15 +101,18 @@ namespace Velranex.Tests.RenviRenApp
         [Fact]
         public void ALineDrawnInThe2DPhaseIsKept()
         {
-            using (new LogoBesideRunner())
+            ShownRenviRen.WithLogoBesideRunner(DrawALine);
+        }
+
+        private void DrawALine()
+        {
             using (var shown = new ShownRenviRen())
             {
-                shown.PlaceBlock();
                 var phases = (RenviRenPhases)shown.App.RootPhaseGroup;
                 // The documentation's pages take the 2-D view's tools while it is shown.
                 ClickPhase(shown, phases.Documentation);
                 ClickPhase(shown, phases.Drawing2D);
-                var panel = ((Control)shown.App.Accordion).Controls.OfType<RenviRenCustom2DPanel>().Single();
+                var panel = shown.App.Accordion.Controls.OfType<RenviRenCustom2DPanel>().Single();
                 var canvas = shown.App.GdiControl;
                 Assert.True(canvas.Visible);
 

@@ -108,8 +108,7 @@ namespace Velranex.Tests.RenviRenApp
         [Fact]
         public void TheDocumentationPanelWritesAPdf()
         {
-            using (new LogoBesideRunner())
-                WriteDocumentation();
+            ShownRenviRen.WithLogoBesideRunner(WriteDocumentation);
         }
 
         private void WriteDocumentation()
