@@ -109,6 +109,7 @@ namespace Velranex.Tests.RenviRenApp
             using (var shown = new ShownRenviRen())
             {
                 var phases = (RenviRenPhases)shown.App.RootPhaseGroup;
+                shown.PlaceBlock();
                 // The documentation's pages take the 2-D view's tools while it is shown.
                 ClickPhase(shown, phases.Documentation);
                 ClickPhase(shown, phases.Drawing2D);
