@@ -8,6 +8,7 @@ using GdiDrawingControl;
 using RenviRen.Common;
 using RenviRen.Common.Controls;
 using RenviRen.Common.Documentation;
+using RenviRen.Common.Panels;
 using RenviRen.Common.ProjectViews;
 using RenviRen.Structure;
 using RenviRen.Structure.GridManager;
@@ -159,8 +160,10 @@ namespace RenviRen.App
             _accordion = new RenviRenAccordion { Dock = DockStyle.Fill, CommandStack = CommandStack };
             // A panel taken out of the accordion leaves its phase, so it can be given to it again.
             _accordion.ControlRemoved += (s, e) => (e.Control as PhasePanel)?.Reset();
-            _accordion.Panels = new List<PhasePanel> { new BlocksPanel(BlockManager, this), divisionsPanel, DocumentationPanel };
+            _accordion.Panels = new List<PhasePanel> { new BlocksPanel(BlockManager, this), divisionsPanel, CreatePhotoMatch(), CreateDrawing2D(), DocumentationPanel };
             _phases.Start();
+            // Every phase can be entered from the accordion's buttons.
+            _phases.EnableAll();
             _accordion.PhaseGroup = _phases;
 
             CreateMenu();
@@ -241,6 +244,26 @@ namespace RenviRen.App
         }
 
         #endregion
+
+        /// <summary>
+        /// The photo is shown behind the 3-D view, whose panel takes the photo's proportions while
+        /// the phase lasts.
+        /// </summary>
+        private PhotoMatchPanel CreatePhotoMatch()
+        {
+            _phases.PhotoMatch.Left += c => _content.ContainerPanel.Dock = DockStyle.Fill;
+            return new PhotoMatchPanel(this);
+        }
+
+        /// <summary>
+        /// The 2-D drawing is shown in place of the 3-D view while the phase lasts.
+        /// </summary>
+        private RenviRenCustom2DPanel CreateDrawing2D()
+        {
+            _phases.Drawing2D.Entered += c => _content.SwitchToContentPanel(_gdiControl);
+            _phases.Drawing2D.Left += c => _content.SwitchToModel();
+            return new RenviRenCustom2DPanel(this);
+        }
 
         /// <summary>
         /// Shows the structure: its elements get their views in the scene.
@@ -324,11 +347,17 @@ namespace RenviRen.App
         {
             // The licence is checked by the base before anything is written.
             bool saved = base.SaveStructure(filename);
+            using (var file = File.Create(filename))
+                SaveProject(file);
+            return saved;
+        }
+
+        private void SaveProject(Stream stream)
+        {
             RegisterSerializedTypes();
             SerializationContext ctx = RenviRenSerialization.CreateSerializationContext();
             ctx.Serialize(Structure);
-            ctx.Save(filename, null);
-            return saved;
+            ctx.Save(stream, null);
         }
 
         /// <summary>
@@ -370,25 +399,37 @@ namespace RenviRen.App
         }
 
         /// <summary>
-        /// The IFC exporter of the tree (005) writes the 3-D framework's hydro wireframe, not a
-        /// RenviRen structure.
+        /// The IFC exporter of the tree (005) writes what the native engine filled in for a 3-D
+        /// framework; nothing leads from a RenviRen structure to it.
         /// </summary>
         public override bool ExportIFC(string filename)
         {
             return false;
         }
 
-        /// <summary>
-        /// The tree has no Amadeus exporter for a RenviRen structure.
-        /// </summary>
         public override bool ExportAmadeus(string filename)
         {
-            return false;
+            return ExportAmadeus(exporter => exporter.Export(filename));
         }
 
         public override bool ExportExplodedAmadeus(string filename)
         {
-            return false;
+            return ExportAmadeus(exporter => exporter.ExportExploded(filename));
+        }
+
+        /// <summary>
+        /// The structure with the project as it would be saved.
+        /// </summary>
+        private bool ExportAmadeus(Action<AmadeusExporter> export)
+        {
+            return Export(() =>
+            {
+                using (var project = new MemoryStream())
+                {
+                    SaveProject(project);
+                    export(new AmadeusExporter(Structure, project));
+                }
+            });
         }
 
         private static bool Export(Action export)
@@ -463,6 +504,8 @@ namespace RenviRen.App
             export.DropDownItems.Add(localization["ExportColladaMenuItem"], null, (s, e) => ExportCollada());
             export.DropDownItems.Add(localization["ExportSketchupMenuItem"], null, (s, e) => ExportSketchup());
             export.DropDownItems.Add(localization["ExportIFCMenuItem"], null, (s, e) => ExportIFC());
+            export.DropDownItems.Add(localization["ExportAmadeusMenuItem"], null, (s, e) => ExportAmadeus());
+            export.DropDownItems.Add(localization["ExportAmadeusMenuItem"] + " (unpacked)", null, (s, e) => ExportExplodedAmadeus());
             export.DropDownItems.Add(localization["ExportImageMenuItem"], null, (s, e) => ExportImage());
             file.DropDownItems.Add(export);
             file.DropDownItems.Add("Exit", null, (s, e) => MainForm.Close());
