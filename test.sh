@@ -6,6 +6,8 @@ dotnet build Velranex.sln -c Debug -nologo -v q -clp:ErrorsOnly || { echo "build
 RUNNER=$(ls "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 DLL=tests/Velranex.Tests/bin/Debug/net48/Velranex.Tests.dll
 OUT=$(mktemp)
+# Mono's file dialogs open on the user's desktop folder and refuse to save while it is missing.
+mkdir -p "$HOME/Desktop"
 # -noreset: GDI+ opens and closes a display connection at its start; a reset then can refuse the next one.
 if [ -z "$DISPLAY" ]; then RUN="xvfb-run -a -s '-noreset -screen 0 1280x1024x24'"; else RUN=""; fi
 # A test that hangs (a modal window nobody closes) ends the run after 50 minutes instead of the CI.
