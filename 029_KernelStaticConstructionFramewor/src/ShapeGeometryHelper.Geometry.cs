@@ -147,7 +147,8 @@ namespace Kernel.StaticConstruction.FrameworkHelper
             PanelGrid roof = AddSlopedPartOnFacade(model, model.B, 0.0,
                 LimitChannelDisplacementType.IRafter, LimitChannelDisplacementType.I_TransomIX | LimitChannelDisplacementType.I_TransomIY,
                 LimitChannelDisplacementType.II, LimitChannelDisplacementType.II_TransomIX | LimitChannelDisplacementType.II_TransomIY);
-            AddLimitTypeToBeam(roof.AcrossBeam(0), LimitChannelDisplacementType.I_TransomEaveIX | LimitChannelDisplacementType.I_TransomEaveIY);
+            if (roof.AcrossBeams.Count > 0)
+                AddLimitTypeToBeam(roof.AcrossBeam(0), LimitChannelDisplacementType.I_TransomEaveIX | LimitChannelDisplacementType.I_TransomEaveIY);
             return _statics;
         }
 
@@ -254,6 +255,10 @@ namespace Kernel.StaticConstruction.FrameworkHelper
         private unsafe PanelGrid AddPanel(Vect3 b, Vect3 a, Vect3 c, List<double> upPositions, List<double> acrossPositions,
             LimitChannelDisplacementType upLimit, LimitChannelDisplacementType acrossLimit, H_StaticBeam.BeamType edgeType)
         {
+            // A side shorter than the nodes' tolerance (a size not given yet, e.g. 0) has no
+            // direction: no panel is made of it.
+            if ((a - b).Length < 0.1 || (c - b).Length < 0.1)
+                return new PanelGrid();
             int id = ++panelId;
             Vect3 alongA = Vect3.Normalize(a - b);
             Vect3 alongC = Vect3.Normalize(c - b);
@@ -374,6 +379,8 @@ namespace Kernel.StaticConstruction.FrameworkHelper
 
         private unsafe void AddCornerSupports(PanelGrid grid)
         {
+            if (grid.Up.Count == 0)
+                return;
             List<IntPtr> first = grid.Up[0];
             List<IntPtr> last = grid.Up[grid.Up.Count - 1];
             MakeSupport((H_StaticNode*)first[0], null, BeamLoadSupportType.Pinned);
