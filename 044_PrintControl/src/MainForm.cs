@@ -1103,7 +1103,10 @@ namespace PrintControl
       // Selecting the printer fires cbPrinter_SelectedIndexChanged, which replaces
       // PageManager.PrinterSetting with fresh A4 settings. The saved PrinterSetting is therefore
       // applied after this line, so that it wins.
-      cbPrinter.SelectedItem = Settings.Default.PrinterName;
+      // A name that is no printer here (none saved yet) keeps the default printer, as .NET's
+      // ComboBox does; Mono's would select no printer.
+      if (cbPrinter.Items.Contains(Settings.Default.PrinterName))
+        cbPrinter.SelectedItem = Settings.Default.PrinterName;
       dltbDrawingScale.DoubleValue = Settings.Default.DrawingScale;
       mSvgManager.Multiplier = dltbDrawingScale.DoubleValue;
       dltbSymbolScalePercent.DoubleValue = Settings.Default.TextScale;

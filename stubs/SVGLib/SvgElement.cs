@@ -1,10 +1,12 @@
 // Replacement for SVGLib's element classes (SvgElement, SvgGroup, SvgPolygon, SvgPath, SvgText, SvgLine,
 // SvgCircle), compiled into 044_PrintControl with the rest of stubs/SVGLib: a tree of the elements read from
-// an SVG file, with their attributes (presentation attributes, or the same property in "style").
+// an SVG file, with their attributes (presentation attributes, or the same property in "style"); polylines
+// are read as polygons, ellipses as circles.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
+using System.Text.RegularExpressions;
 using System.Xml;
 using Welnevan.Math.LinearAlgebra;
 
@@ -28,11 +30,13 @@ namespace SVGLib
             switch (xml.LocalName)
             {
                 case "g": e = new SvgGroup(); break;
-                case "polygon": e = new SvgPolygon(); break;
+                case "polygon":
+                case "polyline": e = new SvgPolygon(); break;
                 case "path": e = new SvgPath(); break;
                 case "text": e = new SvgText(); break;
                 case "line": e = new SvgLine(); break;
-                case "circle": e = new SvgCircle(); break;
+                case "circle":
+                case "ellipse": e = new SvgCircle(); break;
                 default: e = new SvgElement(); break;
             }
             e.ElementName = xml.LocalName;
@@ -133,9 +137,10 @@ namespace SVGLib
         public Vect2 BoundingBoxCenter { get; set; }
     }
 
+    /// <summary>A polygon or polyline: its points as one comma-separated list of x and y values.</summary>
     public class SvgPolygon : SvgShape
     {
-        public string Points => GetAttributeStringValue("points");
+        public string Points => Regex.Replace(GetAttributeStringValue("points"), @"[\s,]+", ",");
     }
 
     public class SvgPath : SvgShape
@@ -151,20 +156,44 @@ namespace SVGLib
         public string Y2 => GetAttributeStringValue("y2");
     }
 
+    /// <summary>A circle, or an ellipse taken as the circle of its x radius.</summary>
     public class SvgCircle : SvgShape
     {
         public string CX => GetAttributeStringValue("cx");
         public string CY => GetAttributeStringValue("cy");
-        public string R => GetAttributeStringValue("r");
+        public string R => ElementName == "ellipse" ? GetAttributeStringValue("rx") : GetAttributeStringValue("r");
     }
 
+    /// <summary>A text; its position and size are given in its parent's coordinates, through its
+    /// transform matrix when it has one (the drawing export places and scales its texts so).</summary>
     public class SvgText : SvgShape
     {
-        public string X => GetAttributeStringValue("x");
-        public string Y => GetAttributeStringValue("y");
-        public string FontSize => GetAttributeStringValue("font-size");
+        public string X => Placed(0);
+        public string Y => Placed(1);
+        public string FontSize => Placed(2);
         public string FontFamily => GetAttributeStringValue("font-family");
         public string TextAnchor => GetAttributeStringValue("text-anchor");
         public string Rotate => GetAttributeStringValue("rotate");
+
+        private string Placed(int value)
+        {
+            string[] own = { GetAttributeStringValue("x"), GetAttributeStringValue("y"), GetAttributeStringValue("font-size") };
+            Match m = Regex.Match(GetAttributeStringValue("transform"), @"^matrix\(([^)]*)\)$");
+            double x, y, size;
+            if (!m.Success || !Parse(own[0], out x) || !Parse(own[1], out y) || !Parse(own[2], out size))
+                return own[value];
+            double[] t = new double[6];
+            string[] parts = m.Groups[1].Value.Split(new[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries);
+            for (int i = 0; i < 6; i++)
+                if (parts.Length != 6 || !Parse(parts[i], out t[i]))
+                    return own[value];
+            double[] placed = { t[0] * x + t[2] * y + t[4], t[1] * x + t[3] * y + t[5], size * Math.Sqrt(t[0] * t[0] + t[1] * t[1]) };
+            return placed[value].ToString("R", CultureInfo.InvariantCulture);
+        }
+
+        private static bool Parse(string s, out double value)
+        {
+            return double.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out value);
+        }
     }
 }

@@ -297,11 +297,14 @@ namespace SvgNet.SvgGdi
                 return "";
             PointF[] pts = path.PathPoints;
             byte[] types = path.PathTypes;
-            for (int i = 0; i < pts.Length; i++)
+            for (int i = 0, start = 0; i < pts.Length; i++)
             {
                 int kind = types[i] & 0x07;
                 if (kind == 0)
+                {
+                    start = i;
                     sb.Append(" M").Append(N(pts[i].X)).Append(',').Append(N(pts[i].Y));
+                }
                 else if (kind == 3 && i + 2 < pts.Length)
                 {
                     sb.Append(" C");
@@ -309,7 +312,9 @@ namespace SvgNet.SvgGdi
                         sb.Append(k == 0 ? "" : " ").Append(N(pts[i + k].X)).Append(',').Append(N(pts[i + k].Y));
                     i += 2;
                 }
-                else
+                // Written once: a point libgdiplus repeats where two lines join, and the start that a
+                // closed figure's last line comes back to ("Z" draws that line).
+                else if (pts[i] != pts[i - 1] && ((types[i] & 0x80) == 0 || pts[i] != pts[start]))
                     sb.Append(" L").Append(N(pts[i].X)).Append(',').Append(N(pts[i].Y));
                 if ((types[i] & 0x80) != 0)
                     sb.Append(" Z");

@@ -1,0 +1,99 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using GdiDrawingControl;
+using PrintControl;
+using VisualDrawing;
+using VisualDrawing.Elements;
+using VisualDrawing.Graphics;
+using Welnevan.Math.Geometry;
+using Welnevan.Math.LinearAlgebra;
+using Xunit;
+
+namespace Velranex.Tests.PrintControl044
+{
+    public class PrintDrawingExportTests
+    {
+        /// <summary>
+        /// What 008's drawing export writes of a drawing: lines, a circle, an arc, a polycurve of a
+        /// line and an arc and a filled shape on one layer, a text on a second.
+        /// </summary>
+        internal static string ExportedDrawing()
+        {
+            var device = new BitmapDrawingDevice(400, 300, new AABB2(new Vect2(0, 0), new Vect2(4000, 3000)));
+            var drawing = new VisualDrawingDatabase(new GdiVisualDrawingFactory());
+            VisualDrawingFactory f = drawing.Factory;
+            Guid contour = drawing.ActualLayer, labels = Guid.NewGuid();
+            VisualGraphicsResource pen = f.GetCachedVisualResource(new VisualPen(Vect4.Black), new VisualBrush(Vect4.Black), new VisualFont("Arial", 10, false, false, false));
+            drawing.AddElement(f.GetVisualLine(contour, 0, null, Matrix3x3.Identity, pen, new Vect2(0, 0), new Vect2(3000, 0)));
+            drawing.AddElement(f.GetVisualLine(contour, 0, null, Matrix3x3.Identity, pen, new Vect2(3000, 0), new Vect2(3000, 2000)));
+            drawing.AddElement(f.GetVisualCircle(contour, 0, null, Matrix3x3.Identity, pen, new Vect2(1000, 1000), 300));
+            drawing.AddElement(f.GetVisualEllipticalArc(contour, 0, null, Matrix3x3.Identity, pen, new Vect2(2000, 1000), 400, 400, 0, 90));
+            VisualPolyCurve polyCurve = f.GetVisualPolyCurve(Guid.NewGuid(), contour, 0, null, Matrix3x3.Identity, pen);
+            polyCurve.AddEndingCurve(f.GetVisualLine(contour, 0, polyCurve, Matrix3x3.Identity, pen, new Vect2(0, 2500), new Vect2(1000, 2500)));
+            polyCurve.AddEndingCurve(f.GetVisualSimpleArc(contour, 0, polyCurve, Matrix3x3.Identity, pen, new Vect2(1000, 2500), new Vect2(2000, 2500), 300));
+            drawing.AddElement(polyCurve);
+            VisualShape shape = f.GetVisualShape(contour, 0, null, Matrix3x3.Identity, pen);
+            shape.SetMainContour(new List<VisualCurve>
+            {
+                f.GetVisualLine(contour, 0, shape, Matrix3x3.Identity, pen, new Vect2(3500, 0), new Vect2(4000, 0)),
+                f.GetVisualLine(contour, 0, shape, Matrix3x3.Identity, pen, new Vect2(4000, 0), new Vect2(4000, 500)),
+                f.GetVisualLine(contour, 0, shape, Matrix3x3.Identity, pen, new Vect2(4000, 500), new Vect2(3500, 0)),
+            });
+            drawing.AddElement(shape);
+            drawing.AddElement(f.GetVisualText(labels, 0, null, Matrix3x3.Identity, pen, "Facade", new Vect2(500, 1500), 1, device));
+            return new SvgExport().RenderSvg(drawing, device.TransformToDevice);
+        }
+
+        private static object Get(object target, string name)
+        {
+            Type type = target as Type ?? target.GetType();
+            const BindingFlags flags = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+            PropertyInfo property = type.GetProperty(name, flags);
+            return property != null ? property.GetValue(target is Type ? null : target) : type.GetField(name, flags).GetValue(target is Type ? null : target);
+        }
+
+        [Fact]
+        public void ThePrintPreviewShowsTheDrawingTheProgramExported()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "printexport" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string svg = Path.Combine(dir, "drawing.svg");
+            string loc = Path.Combine(dir, "loc.xml");
+            File.WriteAllText(svg, ExportedDrawing());
+            File.WriteAllText(loc, "<Localization><data name=\"NextEnabled\" value=\"true\"/></Localization>");
+
+            int drawn = -1;
+            Timer timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.GetType().Name == "MessageBoxForm");
+                if (box != null) { timer.Stop(); box.Close(); return; }
+                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.GetType().Name == "MainForm" && x.Visible);
+                if (form == null) return;
+                timer.Stop();
+                object framework = Get(form.GetType(), "Framework");
+                Type layers = typeof(PrinterSpooler).Assembly.GetType("PrintControl.Layer2D");
+                object id = framework.GetType().GetMethod("Get2DLayer", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(framework, new[] { Enum.Parse(layers, "Drawing") });
+                object database = Get(framework, "Database2D");
+                drawn = ((ICollection)database.GetType().GetMethod("GetElementsFromLayer").Invoke(database, new[] { id })).Count;
+                ((Button)Get(form, "btnNext")).PerformClick();
+            };
+            timer.Start();
+
+            PrinterSpooler spooler = new PrinterSpooler(loc, svg);
+
+            Assert.True(spooler.Next);
+            Assert.NotNull(Get(typeof(PrinterSpooler).Assembly.GetType("PrintControl.MainForm"), "mSvgManager"));
+            // Every shape of the SVG but its background: the two lines, the circle (its fill and its
+            // outline), the arc, the polycurve (its line and its arc), the shape (its fill and its
+            // outline) and the text.
+            Assert.Equal(10, drawn);
+            Directory.Delete(dir, true);
+        }
+    }
+}
