@@ -28,10 +28,11 @@ namespace xslfo
         private readonly XGraphics _measure =
             XGraphics.CreateMeasureContext(new XSize(2000, 2000), XGraphicsUnit.Point, XPageDirection.Downwards);
         private double _bodyHeight = double.MaxValue;
+        private PdfDocument _document;
 
         public PdfDocument Render(XmlDocument fo)
         {
-            var doc = new PdfDocument();
+            var doc = _document = new PdfDocument();
             var root = fo.DocumentElement;
             foreach (XmlElement m in Elements(root, "layout-master-set"))
             {
@@ -427,7 +428,7 @@ namespace xslfo
                 src = new Uri(src).LocalPath;
             if (!File.Exists(src))
                 return;
-            var img = XImage.FromFile(src);
+            var img = FoSvg.IsSvg(src) ? FoSvg.Load(src, _document) : XImage.FromFile(src);
             double iw = img.PointWidth, ih = img.PointHeight;
             string cw = FoStyle.Attr(c, "content-width") ?? FoStyle.Attr(c, "width");
             string ch = FoStyle.Attr(c, "content-height") ?? FoStyle.Attr(c, "height");

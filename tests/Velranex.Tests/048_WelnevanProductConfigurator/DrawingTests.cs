@@ -24,7 +24,8 @@ namespace Velranex.Tests.ProductConfiguratorDrawingTests
         }
 
         private readonly Drawings _drawings = new Drawings();
-        private readonly GdiResourceCache _gdi = new GdiResourceCache();
+        /// <summary>The drawing of the script's line, circle and dimension.</summary>
+        internal readonly GdiResourceCache _gdi = new GdiResourceCache();
 
         public DrawingTests()
         {
