@@ -24,8 +24,8 @@ namespace Welnevan.ProductConfigurator.Reporting
         }
 
         /// <summary>
-        /// Helper object with formatting and path functions meant for stylesheets; it is only
-        /// created, never added to the argument list.
+        /// Helper object with formatting and path functions for stylesheets, which reach it through
+        /// the namespace URI "urn:DrawingDatabase".
         /// </summary>
         private class ExtensionObject
         {
@@ -165,6 +165,7 @@ namespace Welnevan.ProductConfigurator.Reporting
             // Passing false disables the XSLT document() function.
             XslCompiledTransform transformer = new XslCompiledTransform(enableDocumentFunction);
             XsltArgumentList arglist = new XsltArgumentList();
+            arglist.AddExtensionObject("urn:DrawingDatabase", extObj);
             transformer.Load(XsltFile);
             transformer.Transform((XPathNavigator)XDocument.CreateNavigator(), arglist, result);
             result.Seek(0, SeekOrigin.Begin);

@@ -52,6 +52,22 @@ namespace Velranex.Tests.ProductConfiguratorDrawingTests
         }
 
         [Fact]
+        public void TheReportStylesheetCallsTheGeneratorsFunctions()
+        {
+            string xslt = Stylesheet("<fo:block><xsl:value-of select=\"drw:Localize('Total')\"/></fo:block>"
+                + "<fo:block><fo:external-graphic src=\"url({drw:GetFileUrl('logo.png')})\"/></fo:block>");
+            Directory.CreateDirectory(Path.Combine(_dir, "images"));
+            using (var logo = new Bitmap(4, 4))
+                logo.Save(Path.Combine(_dir, "images", "logo.png"), ImageFormat.Png);
+            // The report XML as a complex report hands it over.
+            var report = new XDocument(new XElement("Report", new XElement("Frame"), new XElement("Tables")));
+
+            MemoryStream pdf = new ReportGenerator(xslt, report).Generate();
+
+            Assert.Single(Pictures(pdf, "/Image"));
+        }
+
+        [Fact]
         public void TheSvgDrawingOfAProductIsDrawnInItsPdf()
         {
             // The product drawing of the drawing tests: a line, a circle and a dimension.
