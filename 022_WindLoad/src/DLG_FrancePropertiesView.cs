@@ -4,6 +4,7 @@ using DevComponents.Editors;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -207,6 +208,39 @@ namespace WindLoad
 			}
 			HN_Department canton = this.GetSelectedCanton();
 			return canton != null ? canton.getSnowZone() : base.GetSnowZone();
+		}
+
+		public override int GetDepartmentId()
+		{
+			return this.velranexRadioButtonFranceMertop.Checked && this.velranexComboBoxDepartments.SelectedItem != null
+				? (int)((ComboItem)this.velranexComboBoxDepartments.SelectedItem).Tag : -1;
+		}
+
+		public override int GetCantonId()
+		{
+			HN_Department canton = this.GetSelectedCanton();
+			return canton != null ? canton.GetId() : -1;
+		}
+
+		/// <summary>A mainland department of the list (the canton's, when the canton is known), and its canton.</summary>
+		public override void SetRegion(int departmentId, int cantonId)
+		{
+			if (this._departments != null && this._departments.GetCanton(cantonId) != null)
+			{
+				departmentId = this._departments.GetDepartmentsList().First(d => d.GetDistricts().Any(c => c.GetId() == cantonId)).GetId();
+			}
+			ComboItem department = this.velranexComboBoxDepartments.Items.Cast<ComboItem>().FirstOrDefault(i => (int)i.Tag == departmentId);
+			if (department == null)
+			{
+				return;
+			}
+			this.velranexRadioButtonFranceMertop.Checked = true;
+			this.velranexComboBoxDepartments.SelectedItem = department;
+			ComboItem canton = this.velranexComboBoxCanton.Items.Cast<ComboItem>().FirstOrDefault(i => (int)i.Tag == cantonId);
+			if (canton != null)
+			{
+				this.velranexComboBoxCanton.SelectedItem = canton;
+			}
 		}
 
 		private HN_Department GetSelectedCanton()

@@ -80,8 +80,9 @@ namespace WindLoad
         }
 
         /// <summary>
-        /// The settings: the country (while it may be chosen), mode, dimensions, Cpe type, wind zone
-        /// and Cpi values from this control; other keys as they were last set.
+        /// The settings: the country (while it may be chosen), mode, dimensions, Cpe type, wind zone,
+        /// Cpi values and the region (department and canton) from this control; other keys as they
+        /// were last set.
         /// </summary>
         public void SetSettings(string settings)
         {
@@ -125,6 +126,8 @@ namespace WindLoad
                         break;
                 }
             }
+            if (this.m_pView != null)
+                this.m_pView.SetRegion(ParseInt(this.GetKept("DEPARTMENTID")), ParseInt(this.GetKept("CANTONID")));
         }
 
         public string GetWindLoadSettings()
@@ -147,10 +150,19 @@ namespace WindLoad
             Append(work, "REAR_SIDE_PERCENT_PERMEABILITY", Format(this.m_dRearPercent));
             foreach (KeyValuePair<string, string> kept in this.m_settings)
             {
-                if (kept.Key != "NAMEZONE")
+                if (kept.Key != "NAMEZONE" && kept.Key != "CANTONID" && kept.Key != "DEPARTMENTID")
                     Append(work, kept.Key, kept.Value);
             }
+            Append(work, "CANTONID", this.Region(this.m_pView != null ? this.m_pView.GetCantonId() : -1, "CANTONID"));
+            Append(work, "DEPARTMENTID", this.Region(this.m_pView != null ? this.m_pView.GetDepartmentId() : -1, "DEPARTMENTID"));
             return work.ToString();
+        }
+
+        /// <summary>The id chosen in the view, else the one last set (-1 when none was).</summary>
+        private string Region(int id, string key)
+        {
+            string kept = this.GetKept(key);
+            return id >= 0 || kept.Length == 0 ? id.ToString(CultureInfo.InvariantCulture) : kept;
         }
 
         private string GetKept(string key)

@@ -117,6 +117,25 @@ namespace WindLoad
             return -1;
         }
 
+        /// <summary>
+        /// The department and canton chosen in the view ("DEPARTMENTID" and "CANTONID" of the
+        /// settings); -1 until a derived view has them.
+        /// </summary>
+        public virtual int GetDepartmentId()
+        {
+            return -1;
+        }
+
+        public virtual int GetCantonId()
+        {
+            return -1;
+        }
+
+        /// <summary>Chooses the department and canton of the settings, where the view has them.</summary>
+        public virtual void SetRegion(int departmentId, int cantonId)
+        {
+        }
+
         public delegate void DepartmentChanged();
         public event DepartmentChanged DepartmentChangedEvent;
         protected void raise_DepartmentChangedEvent()

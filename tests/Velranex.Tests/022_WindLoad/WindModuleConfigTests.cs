@@ -66,9 +66,10 @@ namespace Velranex.Tests.WindLoadPart
                 config.SetSettings("COUNTRY:1$MODE:MANUAL$HEIGHT:20.$WIDTH:12.$TERRAINCATEGORY:4$CANTONID:10016$");
                 string settings = config.GetWindLoadSettings();
 
-                // The roof display keeps France; the values the control holds come back, the others as set.
+                // The roof display keeps France; the values the control holds come back (the canton with its
+                // department, Ain), the others as set.
                 Assert.StartsWith("COUNTRY:0$MODE:MANUAL$HEIGHT:20$WIDTH:12$", settings);
-                Assert.EndsWith("$TERRAINCATEGORY:4$CANTONID:10016$", settings);
+                Assert.EndsWith("$TERRAINCATEGORY:4$CANTONID:10016$DEPARTMENTID:1$", settings);
             }
         }
     }
