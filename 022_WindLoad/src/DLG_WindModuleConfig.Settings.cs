@@ -72,6 +72,15 @@ namespace WindLoad
         }
 
         /// <summary>
+        /// The factor of the zone's normative snow load for the kind of construction, worked out by
+        /// the country's module; NaN when the module has none.
+        /// </summary>
+        public unsafe double GetSnowFactor(int snowZone, DisplayType displayType)
+        {
+            return Module1.ModuleProvider_SnowFactor(this.m_pModuleProvider, snowZone, displayType);
+        }
+
+        /// <summary>
         /// The wind and snow loads, worked out by the country's module from the settings.
         /// </summary>
         public unsafe string GetWindLoadResult()

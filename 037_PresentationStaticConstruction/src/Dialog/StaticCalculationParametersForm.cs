@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using Kernel.StaticConstruction.FrameworkHelper.ModelWrapper;
 using Presentation.StaticConstruction.Controller;
@@ -19,6 +21,7 @@ namespace Presentation.StaticConstruction.Dialog
         private CalculationForm _limits;
         private Button _windLoadButton;
         private Label _windLoadResult;
+        private readonly ErrorProvider _errors = new ErrorProvider { BlinkRate = 100 };
         private bool _initialized;
 
         public StaticCalculationParametersForm(StaticConstructionMainController mainController)
@@ -108,9 +111,22 @@ namespace Presentation.StaticConstruction.Dialog
             _limits.UpdateToModel(model);
         }
 
+        /// <summary>
+        /// Every deflection limit of the members is chosen, as the limits form writes each of them
+        /// into the construction; a box without a choice is marked.
+        /// </summary>
         public bool ModelIsValid()
         {
-            return true;
+            _errors.Clear();
+            ComboBox[] empty = LimitBoxes(_limits).Where(box => box.SelectedIndex < 0).ToArray();
+            foreach (ComboBox box in empty)
+                _errors.SetError(box, Translation.amadeusTranslationInterface.TranslateMessage("STT_CSR", 183, "__Field cannot be empty"));
+            return empty.Length == 0;
+        }
+
+        private static IEnumerable<ComboBox> LimitBoxes(System.Windows.Forms.Control parent)
+        {
+            return parent.Controls.Cast<System.Windows.Forms.Control>().SelectMany(c => c is ComboBox box ? new[] { box } : LimitBoxes(c));
         }
 
         public void ResetValues()

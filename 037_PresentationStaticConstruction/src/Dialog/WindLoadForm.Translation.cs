@@ -34,12 +34,12 @@ namespace Presentation.StaticConstruction.Dialog
         }
 
         /// <summary>
-        /// The factor the normative snow load of the zone is multiplied by: the partial factor
-        /// 1.5 of variable actions, the same in every zone, country and kind of construction here.
+        /// The factor the normative snow load of the zone is multiplied by, as the wind module of
+        /// the chosen country gives it for the kind of construction; NaN when it has none.
         /// </summary>
-        private static double EvaluateSnowFactorBasedOnSnowZone(int snowZone, int country, DisplayType displayType)
+        private double EvaluateSnowFactorBasedOnSnowZone(int snowZone, int country, DisplayType displayType)
         {
-            return 1.5;
+            return _DLG_WindModuleConfig.GetSnowFactor(snowZone, displayType);
         }
     }
 }

@@ -58,4 +58,13 @@ internal static unsafe class Module1
     {
         return string.Empty;
     }
+
+    /// <summary>
+    /// The factor of a snow zone's normative load for the kind of construction. The country
+    /// modules that know it are native code that is not here: there is none (NaN).
+    /// </summary>
+    internal static double ModuleProvider_SnowFactor(H_IModuleProvider* provider, int snowZone, DisplayType displayType)
+    {
+        return double.NaN;
+    }
 }
