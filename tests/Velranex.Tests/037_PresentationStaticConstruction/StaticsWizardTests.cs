@@ -63,7 +63,8 @@ namespace Velranex.Tests.StaticsWizard
                 Assert.True(wizard.GetActiveControl().Visible);
 
                 // The last step goes no further; back, the parameters show again.
-                Assert.False(wizard.NextStep() && wizard._currentStep != StaticConstructionWizardStep.Validation);
+                Assert.False(wizard.NextStep());
+                Assert.Equal(StaticConstructionWizardStep.Validation, wizard._currentStep);
                 wizard.PrevStep();
                 Assert.Equal(StaticConstructionWizardStep.Parameters, wizard._currentStep);
             }
