@@ -12,7 +12,20 @@ namespace Velranex.Tests.PresentationWPF
     /// </summary>
     public class SendEmailDialogTests
     {
-        private static readonly System.Reflection.Assembly Wpf = typeof(Presentation.WPF.Email.EmailDialogHelper).Assembly;
+        // Loaded for reflection only: 017's serializer scans the assemblies loaded to run, and
+        // cannot load the WPF types of this one.
+        private static readonly string Folder = Path.GetDirectoryName(typeof(SendEmailDialogTests).Assembly.Location);
+        private static readonly System.Reflection.Assembly Wpf = LoadForReflection("Presentation.WPF");
+
+        private static System.Reflection.Assembly LoadForReflection(string name)
+        {
+            System.AppDomain.CurrentDomain.ReflectionOnlyAssemblyResolve += (s, e) =>
+            {
+                string local = Path.Combine(Folder, new System.Reflection.AssemblyName(e.Name).Name + ".dll");
+                return File.Exists(local) ? System.Reflection.Assembly.ReflectionOnlyLoadFrom(local) : System.Reflection.Assembly.ReflectionOnlyLoad(e.Name);
+            };
+            return System.Reflection.Assembly.ReflectionOnlyLoadFrom(Path.Combine(Folder, name + ".dll"));
+        }
 
         /// <summary>The dialog's compiled XAML, its texts readable as Latin-1.</summary>
         private static string CompiledDialog()
@@ -32,7 +45,6 @@ namespace Velranex.Tests.PresentationWPF
         public void TheFieldsAndTheSendButtonAreBoundToTheViewModel()
         {
             string dialog = CompiledDialog();
-            // Reflection only: the view model's window field is a WPF type, which Mono cannot load.
             System.Type viewModel = Wpf.GetType("Presentation.WPF.Email.ViewModel.SendEmailVM", true);
             // Each control binds the property within its own element, up to the next named one.
             var bindings = new[]
@@ -50,7 +62,7 @@ namespace Velranex.Tests.PresentationWPF
                 Assert.True(dialog.IndexOf(binding[1], start, end - start) > 0, binding[0] + " binds " + binding[1]);
                 Assert.NotNull(viewModel.GetProperty(binding[1]));
             }
-            Assert.True(typeof(System.Windows.Input.ICommand).IsAssignableFrom(viewModel.GetProperty("SendEmailCommand").PropertyType));
+            Assert.Contains("System.Windows.Input.ICommand", viewModel.GetProperty("SendEmailCommand").PropertyType.GetInterfaces().Select(i => i.FullName));
         }
     }
 }
