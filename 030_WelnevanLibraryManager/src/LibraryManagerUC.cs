@@ -316,6 +316,8 @@ namespace Welnevan.LibraryManager
             cbView.SelectedIndexChanged += cbView_SelectedIndexChanged;
             SizeChanged += LibraryManagerUC_SizeChanged;
             AddLibraryStyle(LibraryStyle.CreateDefault());
+            // Removes the designer's placeholder nodes.
+            mTreeView.Nodes.Clear();
         }
 
         /// <summary>

@@ -1,6 +1,7 @@
 using System;
 using RenviRen.Structure;
 using Welnevan.ParametricBlocks;
+using Welnevan.ParametricBlocks.Balustrading;
 using Welnevan.VisualModeler3.Utils;
 using Welnevan.Commands;
 using Ha = Welnevan.AppFwExt;
@@ -24,6 +25,11 @@ namespace RenviRen.Tools
         public VisualWorkplane Workplane { get; }
 
         public BuildingBlockPlacementTool PlacementTool { get; }
+
+        /// <summary>
+        /// Places the balustrades chosen in the library.
+        /// </summary>
+        public BalustradingBlockPlacementTool BalustradingPlacementTool { get; }
 
         public BuildingBlockSelectionTool SelectionTool { get; }
 
@@ -55,6 +61,7 @@ namespace RenviRen.Tools
             LibraryManager = libMgr;            
 
             PlacementTool = new BuildingBlockPlacementTool(this.Structure, this, this);
+            BalustradingPlacementTool = new BalustradingBlockPlacementTool(this.Structure, this, this);
             SelectionTool = new BuildingBlockSelectionTool(this.Structure, this, this);
             
             if(this.LibraryManager != null) {
@@ -74,8 +81,10 @@ namespace RenviRen.Tools
         private void LibraryManager_SelectionChanged(object sender, EventArgs e)
         {
             if (LibraryManager.SelectedElement != null) {
-                PlacementTool.Block = (BuildingBlock)ParametricBlocksFactory.Instance.CreateClassInstance(LibraryManager.SelectedElementID, ViewContext);                
-                XnaControl.UserTool = PlacementTool;
+                var block = (BuildingBlock)ParametricBlocksFactory.Instance.CreateClassInstance(LibraryManager.SelectedElementID, ViewContext);
+                BuildingBlockPlacementTool tool = block is BalustradingBlock ? BalustradingPlacementTool : PlacementTool;
+                tool.Block = block;
+                XnaControl.UserTool = tool;
             }
             else {                
                 XnaControl.UserTool = SelectionTool;
@@ -95,20 +104,32 @@ namespace RenviRen.Tools
             BuildingBlock b = (BuildingBlock)ParametricBlocksFactory.Instance.CreateClassInstance(bbId, ViewContext);
             b.Origo = new Welnevan.Math.LinearAlgebra.Vect3(offset, 0);
             b.Rotation = rotation;
+            SetChainFactory(b);
             var cmd = new AddBuildingBlockCommand(Structure, b);
             CommandStack.Execute(cmd);
         }
 
         public void PlaceBuildingBlock(BuildingBlock block, BuildingBlock snappedBlock = null)
         {
+            SetChainFactory(block);
             var cmd = new AddBuildingBlockCommand(Structure, block, snappedBlock);
             CommandStack.Execute(cmd);
         }
 
         public void MoveBuildingBlock(BuildingBlock toDelete, BuildingBlock toPlace, BuildingBlock snappedBlock)
         {
+            SetChainFactory(toPlace);
             var cmd = new MoveBuildingBlockCommand(Structure, toDelete, toPlace, snappedBlock);
             CommandStack.Execute(cmd);
+        }
+
+        /// <summary>
+        /// A balustrade's chain is a balustrading chain (BalustradingBlock.Chain): a chain the
+        /// structure makes for the block is made by the factory of its kind.
+        /// </summary>
+        private void SetChainFactory(BuildingBlock block)
+        {
+            Structure.Blocks.ChainFactory = block is BalustradingBlock ? new BalustradingBlockChainFactory() : new BuildingBlockChainFactory();
         }
 
         public void DeleteBuildingBlock(BuildingBlock block)

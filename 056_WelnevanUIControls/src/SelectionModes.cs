@@ -9,6 +9,7 @@ namespace Welnevan.UIControls
         AlwaysOn,
         OnDemand,
         Off,
-        SingleSelection
+        // The name the library manager uses: one item chosen at a time, reported when chosen.
+        SingleSelection = AlwaysOn
     }
 }

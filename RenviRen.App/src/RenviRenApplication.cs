@@ -20,8 +20,10 @@ using Welnevan.Math;
 using Welnevan.LibraryManager;
 using Welnevan.Math.Geometry;
 using Welnevan.Math.LinearAlgebra;
+using Welnevan.MathF.LinearAlgebra;
 using Welnevan.ProductModeling.LegacyCMF;
 using Welnevan.VisualModeler3;
+using Welnevan.VisualModeler3.Presentation;
 using Welnevan.Serialization;
 using Welnevan.UIControls;
 using Welnevan.Utils;
@@ -146,7 +148,13 @@ namespace RenviRen.App
             var workplane = new VisualWorkplane(new WorkPlane(Vect3.UnitX, Vect3.UnitY, Vect3.Zero,
                 new AABB2(new Vect2(-50000, -50000), new Vect2(50000, 50000))));
             Scene.Add(workplane);
-            var libraryManager = new LibraryManagerUC(Library);
+            // The view starts in front of the work plane's middle, some metres away and above it,
+            // so that what is placed there (blocks some metres wide) is seen whole.
+            var camera = (PerspectiveCamera)GraphicsControl.Renderer.Camera;
+            camera.LookAtPoint = Vect3F.Zero;
+            camera.EyeLocation = new Vect3F(0, -20000, 10000);
+            // The block types of the Content folder's Libraries.xml, read by the manager at the container's Init.
+            var libraryManager = new LibraryManagerUC(Path.Combine(ContentRootFolder, "Libraries.xml"));
             _content = new ContentContainer(libraryManager, GraphicsControl) { Dock = DockStyle.Fill };
             SetStructure(new RenviRen.Structure.Structure(new RenviRenWireframeModel(ViewContext), ViewContext));
             BlockManager = new BuildingBlockManager(Structure, Scene, GraphicsControl, workplane, ViewContext, CommandStack,
@@ -282,7 +290,8 @@ namespace RenviRen.App
             _accordion.Panels = panels;
             _accordion.SelectItem(_phases.CurrentPhase);
             toolbar.Dispose();
-            if (GraphicsControl.UserTool == old.SelectionTool || GraphicsControl.UserTool == old.PlacementTool)
+            if (GraphicsControl.UserTool == old.SelectionTool || GraphicsControl.UserTool == old.PlacementTool
+                || GraphicsControl.UserTool == old.BalustradingPlacementTool)
                 GraphicsControl.UserTool = manager.SelectionTool;
         }
 

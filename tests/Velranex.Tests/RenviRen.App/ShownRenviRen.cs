@@ -53,8 +53,44 @@ namespace Velranex.Tests.RenviRenApp
         /// </summary>
         public void Click(Vect3F point)
         {
+            At(point, MouseButtons.Left, "OnMouseDown", "OnMouseUp");
+        }
+
+        /// <summary>
+        /// The pointer moved over the 3-D view's surface onto the pixel where a world point shows.
+        /// </summary>
+        public void Move(Vect3F point)
+        {
+            At(point, MouseButtons.None, "OnMouseMove");
+        }
+
+        /// <summary>
+        /// The pointer moved onto a world point and clicked there (as a block chosen in the
+        /// library is placed).
+        /// </summary>
+        public void MoveAndClick(Vect3F point)
+        {
+            Move(point);
+            Click(point);
+        }
+
+        private void At(Vect3F point, MouseButtons button, params string[] events)
+        {
             var pixel = App.GraphicsControl.Renderer.ProjectToViewport(point);
-            Raise(App.GraphicsControl.ImplementingControl.AsControl(), pixel.x, pixel.y, MouseButtons.Left, "OnMouseDown", "OnMouseUp");
+            Raise(App.GraphicsControl.ImplementingControl.AsControl(), pixel.x, pixel.y, button, events);
+        }
+
+        /// <summary>
+        /// Chooses an element in the library pane: its library in the tree, then its item in the
+        /// list beneath.
+        /// </summary>
+        public void Choose(string library, string element)
+        {
+            var manager = App.BlockManager.LibraryManager;
+            var tree = (TreeView)manager.Controls.Find("mTreeView", true).Single();
+            tree.SelectedNode = tree.Nodes.Cast<TreeNode>().Single(n => n.Text == library);
+            var list = (ListView)manager.Controls.Find("mListView", true).Single();
+            list.Items.Cast<ListViewItem>().Single(i => i.Text == element).Selected = true;
         }
 
         /// <summary>
