@@ -731,12 +731,14 @@ namespace Welnevan.Wireframe
         }
 
         /// <summary>
-        /// Removes the group's subgroups with their elements; the group keeps its own.
+        /// Removes the elements of the group and of all its subgroups; the groups stay, so those
+        /// that others hold (a balustrading object's lines and slab body groups) are filled again.
         /// </summary>
         public void ClearGroupHierarchy(WireframeGroup pGroup)
         {
             foreach (WireframeGroup subGroup in pGroup.SubGroups.ToList())
-                RemoveGroup(subGroup);
+                ClearGroupHierarchy(subGroup);
+            RemoveGroupLocalElements(pGroup);
         }
 
         /// <summary>
