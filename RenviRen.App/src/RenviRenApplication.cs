@@ -156,7 +156,7 @@ namespace RenviRen.App
             // The block types of the Content folder's Libraries.xml, read by the manager at the container's Init.
             var libraryManager = new LibraryManagerUC(Path.Combine(ContentRootFolder, "Libraries.xml"));
             _content = new ContentContainer(libraryManager, GraphicsControl) { Dock = DockStyle.Fill };
-            SetStructure(new RenviRen.Structure.Structure(new RenviRenWireframeModel(ViewContext), ViewContext));
+            CreateStructure();
             BlockManager = new BuildingBlockManager(Structure, Scene, GraphicsControl, workplane, ViewContext, CommandStack,
                 new DefaultWireframeResourceValidator(), libraryManager);
 
@@ -319,6 +319,16 @@ namespace RenviRen.App
 
         #region Files
 
+        /// <summary>
+        /// A new, empty structure replaces the open one; it has no file yet and nothing to undo.
+        /// </summary>
+        public override void CreateStructure()
+        {
+            CommandStack.Reset();
+            SetStructure(new RenviRen.Structure.Structure(new RenviRenWireframeModel(ViewContext), ViewContext));
+            ResetFileNameAndNumberOfCommands();
+        }
+
         public override bool OpenStructure(string filename)
         {
             var ctx = new DeserializationContext(filename, null);
@@ -466,6 +476,7 @@ namespace RenviRen.App
             var localization = FrameworkLocalization.Instance;
             _menu = new MenuStrip();
             var file = new ToolStripMenuItem("File");
+            file.DropDownItems.Add("New", null, (s, e) => CreateStructure());
             file.DropDownItems.Add("Open...", null, (s, e) => OpenStructure());
             file.DropDownItems.Add("Save", null, (s, e) => SaveStructure());
             file.DropDownItems.Add(localization["SaveAs"] + "...", null, (s, e) => SaveStructureAs());
