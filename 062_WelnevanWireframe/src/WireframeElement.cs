@@ -31,7 +31,6 @@ namespace Welnevan.Wireframe
 
         protected IProjectElement mAlu3DData;
 
-        [Skip]
         private bool mIsAttached;
 
         protected internal WireframeElement()

@@ -19,10 +19,23 @@ namespace Velranex.Tests.RenviRenApp
         /// <summary>
         /// The block's front: the plane at y = -3000, from x = -2000 to 2000 and z = 0 to 2200.
         /// </summary>
-        private static CoveringPlane Front(ShownRenviRen shown)
+        internal static CoveringPlane Front(ShownRenviRen shown)
         {
             return shown.App.Structure.StructureGroups.Single().CoveringPlanes
                 .Single(cp => cp.IsVertical && cp.BoundingBox.Min.y == -3000 && cp.BoundingBox.Max.y == -3000);
+        }
+
+        /// <summary>
+        /// A click in the 2-D view on the middle of the unfolded covering plane.
+        /// </summary>
+        internal static void ClickMiddle(ExtendedDivisionManager manager)
+        {
+            var box = manager.GridPolygonGroup.Polygons.Single().ContourPolygon.BoundingBox;
+            Vect2 middle = manager.GdiControl.Device.TransformToDevice.HomogeneTransform((box.Min + box.Max) / 2);
+            // The control passes a move to the tools before it records the position, so the
+            // cursor is moved onto the point twice.
+            ShownRenviRen.Raise(manager.GdiControl, middle.x, middle.y, MouseButtons.None, "OnMouseMove", "OnMouseMove");
+            ShownRenviRen.Raise(manager.GdiControl, middle.x, middle.y, MouseButtons.Left, "OnMouseDown", "OnMouseUp");
         }
 
         [Fact]
@@ -47,11 +60,7 @@ namespace Velranex.Tests.RenviRenApp
                 var box = manager.GridPolygonGroup.Polygons.Single().ContourPolygon.BoundingBox;
                 Assert.Equal(4000, box.Max.x - box.Min.x, 6);
                 manager.SetSegmentPlacementTool(Orientation.Vertical, true);
-                Vect2 middle = manager.GdiControl.Device.TransformToDevice.HomogeneTransform((box.Min + box.Max) / 2);
-                // The control passes a move to the tools before it records the position, so the
-                // cursor is moved onto the point twice.
-                ShownRenviRen.Raise(manager.GdiControl, middle.x, middle.y, MouseButtons.None, "OnMouseMove", "OnMouseMove");
-                ShownRenviRen.Raise(manager.GdiControl, middle.x, middle.y, MouseButtons.Left, "OnMouseDown", "OnMouseUp");
+                ClickMiddle(manager);
                 manager.EndComplexDivisionDefinition(true);
 
                 // Two panes of about 2000 each (the click lands on a whole pixel, some mm from the
