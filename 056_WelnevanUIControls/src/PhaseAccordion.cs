@@ -270,6 +270,8 @@ namespace Welnevan.UIControls {
                     Controls.Add(lButton.AsControl());
                     Controls.Add(this._temoraryPanels[lCounter++]);
                 }
+                // New content takes the accordion's width at once, not at its next resize.
+                ResizeItems();
                 SelectItem(0);
                 SetHandlers();
             }

@@ -2,6 +2,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using RenviRen.App;
+using RenviRen.Common.Controls;
 using Velranex.Tests.ParametricBlocksTests;
 using Welnevan.MathF.LinearAlgebra;
 using Xunit;
@@ -38,6 +39,8 @@ namespace Velranex.Tests.RenviRenApp
                 Assert.Empty(shown.App.Structure.Wireframe.Edges);
                 Assert.False(shown.App.CommandStack.CanUndo);
                 Assert.Null(shown.App.SavedFileName);
+                // The accordion made again for the new structure's blocks keeps its buttons' width.
+                Assert.All(shown.App.Accordion.Controls.OfType<RenviRenAccordionButton>(), b => Assert.Equal(shown.App.Accordion.Width, b.Width));
 
                 // The library places into the new structure.
                 shown.Choose("Building blocks", "PB001");
