@@ -153,7 +153,8 @@ namespace RenviRen.App
             var camera = (PerspectiveCamera)GraphicsControl.Renderer.Camera;
             camera.LookAtPoint = Vect3F.Zero;
             camera.EyeLocation = new Vect3F(0, -20000, 10000);
-            // The block types of the Content folder's Libraries.xml, read by the manager at the container's Init.
+            // The block types of the Content folder's Libraries.xml, which the manager reads at the
+            // content container's Init.
             var libraryManager = new LibraryManagerUC(Path.Combine(ContentRootFolder, "Libraries.xml"));
             _content = new ContentContainer(libraryManager, GraphicsControl) { Dock = DockStyle.Fill };
             CreateStructure();
