@@ -21,8 +21,10 @@ using Welnevan.Math;
 using Welnevan.LibraryManager;
 using Welnevan.Math.Geometry;
 using Welnevan.Math.LinearAlgebra;
+using Welnevan.MathF.LinearAlgebra;
 using Welnevan.ProductModeling.LegacyCMF;
 using Welnevan.VisualModeler3;
+using Welnevan.VisualModeler3.Presentation;
 using Welnevan.Serialization;
 using Welnevan.UIControls;
 using Welnevan.Utils;
@@ -147,9 +149,16 @@ namespace RenviRen.App
             var workplane = new VisualWorkplane(new WorkPlane(Vect3.UnitX, Vect3.UnitY, Vect3.Zero,
                 new AABB2(new Vect2(-50000, -50000), new Vect2(50000, 50000))));
             Scene.Add(workplane);
-            var libraryManager = new LibraryManagerUC(Library);
+            // The view starts in front of the work plane's middle, some metres away and above it,
+            // so that what is placed there (blocks some metres wide) is seen whole.
+            var camera = (PerspectiveCamera)GraphicsControl.Renderer.Camera;
+            camera.LookAtPoint = Vect3F.Zero;
+            camera.EyeLocation = new Vect3F(0, -20000, 10000);
+            // The block types of the Content folder's Libraries.xml, which the manager reads at the
+            // content container's Init.
+            var libraryManager = new LibraryManagerUC(Path.Combine(ContentRootFolder, "Libraries.xml"));
             _content = new ContentContainer(libraryManager, GraphicsControl) { Dock = DockStyle.Fill };
-            SetStructure(new RenviRen.Structure.Structure(new RenviRenWireframeModel(ViewContext), ViewContext));
+            CreateStructure();
             BlockManager = new BuildingBlockManager(Structure, Scene, GraphicsControl, workplane, ViewContext, CommandStack,
                 new DefaultWireframeResourceValidator(), libraryManager);
 
@@ -303,7 +312,8 @@ namespace RenviRen.App
             _accordion.Panels = panels;
             _accordion.SelectItem(_phases.CurrentPhase);
             toolbar.Dispose();
-            if (GraphicsControl.UserTool == old.SelectionTool || GraphicsControl.UserTool == old.PlacementTool)
+            if (GraphicsControl.UserTool == old.SelectionTool || GraphicsControl.UserTool == old.PlacementTool
+                || GraphicsControl.UserTool == old.BalustradingPlacementTool)
                 GraphicsControl.UserTool = manager.SelectionTool;
         }
 
@@ -330,6 +340,16 @@ namespace RenviRen.App
         }
 
         #region Files
+
+        /// <summary>
+        /// A new, empty structure replaces the open one; it has no file yet and nothing to undo.
+        /// </summary>
+        public override void CreateStructure()
+        {
+            CommandStack.Reset();
+            SetStructure(new RenviRen.Structure.Structure(new RenviRenWireframeModel(ViewContext), ViewContext));
+            ResetFileNameAndNumberOfCommands();
+        }
 
         public override bool OpenStructure(string filename)
         {
@@ -496,6 +516,7 @@ namespace RenviRen.App
             var localization = FrameworkLocalization.Instance;
             _menu = new MenuStrip();
             var file = new ToolStripMenuItem("File");
+            file.DropDownItems.Add("New", null, (s, e) => CreateStructure());
             file.DropDownItems.Add("Open...", null, (s, e) => OpenStructure());
             file.DropDownItems.Add("Save", null, (s, e) => SaveStructure());
             file.DropDownItems.Add(localization["SaveAs"] + "...", null, (s, e) => SaveStructureAs());
