@@ -195,7 +195,7 @@ namespace HDialogs
             // 
             // propertyGrid
             // 
-            this.propertyGrid.CanShowVisualStyleGlyphs = false;
+            typeof(System.Windows.Forms.PropertyGrid).GetProperty("CanShowVisualStyleGlyphs")?.SetValue(this.propertyGrid, false); // Mono's PropertyGrid lacks it
             this.propertyGrid.Dock = System.Windows.Forms.DockStyle.Fill;
             this.propertyGrid.HelpVisible = false;
             this.propertyGrid.Location = new System.Drawing.Point(4, 28);

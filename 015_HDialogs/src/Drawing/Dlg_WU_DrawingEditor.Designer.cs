@@ -141,7 +141,7 @@ namespace HDialogs.Drawing
             // 
             // propertyGrid
             // 
-            this.propertyGrid.CanShowVisualStyleGlyphs = false;
+            typeof(System.Windows.Forms.PropertyGrid).GetProperty("CanShowVisualStyleGlyphs")?.SetValue(this.propertyGrid, false); // Mono's PropertyGrid lacks it
             this.propertyGrid.Dock = System.Windows.Forms.DockStyle.Fill;
             this.propertyGrid.HelpVisible = false;
             this.propertyGrid.Location = new System.Drawing.Point(3, 24);
