@@ -123,9 +123,9 @@ namespace Velranex
 			this.MI_BackupData = Item("MI_BackupData", "__Backup Data");
 			this.MI_LoadData = Item("MI_LoadData", "__Load Data");
 			this._RB_Container_Extras_Data_1 = new DevComponents.DotNetBar.ItemContainer { Name = "_RB_Container_Extras_Data_1" };
-			this.MI_AttendPermanentData = Item("MI_AttendPermanentData", "__Attend Permanent Data");
-			this.MI_LoadAutoSave = Item("MI_LoadAutoSave", "__Load Auto Save");
-			this.MI_GeneralOptions = Item("MI_GeneralOptions", "__General Options");
+			this.MI_AttendPermanentData = Item("MI_AttendPermanentData", "__Attend Permanent Data", this.MI_AttendPermanentData_Click);
+			this.MI_LoadAutoSave = Item("MI_LoadAutoSave", "__Load Auto Save", this.MI_LoadAutoSave_Click);
+			this.MI_GeneralOptions = Item("MI_GeneralOptions", "__General Options", this.MI_GeneralOptions_Click);
 			this.MI_Options = Item("MI_Options", "__Options");
 			this.MI_ErrorMessages = Item("MI_ErrorMessages", "__Error Messages");
 			this.MI_StockManagement = Item("MI_StockManagement", "__Stock Management");
@@ -276,7 +276,7 @@ namespace Velranex
 			this.MI_MenuEditSaveToFile_RB = Item("MI_MenuEditSaveToFile_RB", "__Save To File");
 			this.MI_MenuEditSaveJobItemInFile_RB = Item("MI_MenuEditSaveJobItemInFile_RB", "__Save Job Item In File");
 			this.MI_JobEstimate = Item("MI_JobEstimate", "__Job Estimate");
-			this.MI_JobSpreadingEnforcement = Item("MI_JobSpreadingEnforcement", "__Job Spreading Enforcement");
+			this.MI_JobSpreadingEnforcement = Item("MI_JobSpreadingEnforcement", "__Job Spreading Enforcement", this.MI_JobSpreadingEnforcement_Click);
 			this.MI_JobCostListSupplier = Item("MI_JobCostListSupplier", "__Job Cost List Supplier");
 			this.MI_JobCostListSupplierPerItem = Item("MI_JobCostListSupplierPerItem", "__Job Cost List Supplier Per Item");
 			this.MI_JobPartList = Item("MI_JobPartList", "__Job Part List");
@@ -376,7 +376,7 @@ namespace Velranex
 			this.MI_JobOptimizeMachineManagement = Item("MI_JobOptimizeMachineManagement", "__Job Optimize Machine Management");
 			this.MI_JobCalculationJob = Item("MI_JobCalculationJob", "__Job Calculation Job");
 			this.MI_JobPrintData = Item("MI_JobPrintData", "__Job Print Data");
-			this.BTN_PrintAllDocuments = Item("BTN_PrintAllDocuments", "__Print All Documents");
+			this.BTN_PrintAllDocuments = Item("BTN_PrintAllDocuments", "__Print All Documents", this.BTN_PrintAllDocuments_Click);
 			this.itemContainer6 = new DevComponents.DotNetBar.ItemContainer { Name = "itemContainer6" };
 			this.MI_Erp_Sql_Export = Item("MI_Erp_Sql_Export", "__Erp Sql Export");
 			this.MI_SaveTop = Item("MI_SaveTop", "__Save Top");
@@ -396,8 +396,8 @@ namespace Velranex
 			this.EPDMatGabiID = Item("EPDMatGabiID", "__EPD Mat Gabi ID");
 			this.EPDMapList = Item("EPDMapList", "__EPD Map List");
 			this.ImportLCAFromExcel = Item("ImportLCAFromExcel", "__Import LCA From Excel");
-			this.MI_StaticConstruction = Item("MI_StaticConstruction", "__Static Construction");
-			this._RB_Btn_PermanentData_StaticConstruction = Item("_RB_Btn_PermanentData_StaticConstruction", "__Static Construction");
+			this.MI_StaticConstruction = Item("MI_StaticConstruction", "__Static Construction", this.MI_StaticConstruction_Click);
+			this._RB_Btn_PermanentData_StaticConstruction = Item("_RB_Btn_PermanentData_StaticConstruction", "__Static Construction", this.StaticsSettings_Click);
 			this._RB_Btn_PermanentData_StaticConstruction_DI = Item("_RB_Btn_PermanentData_StaticConstruction_DI", "__Static Construction (data integration)");
 			this.MI_JobPriceDetails = Item("MI_JobPriceDetails", "__Job Price Details", this.MI_JobPriceDetails_Click);
 			this._ImportMaterialsFromPlm = Item("_ImportMaterialsFromPlm", "__Import Materials From Plm");

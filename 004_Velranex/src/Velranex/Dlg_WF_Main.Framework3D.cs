@@ -12,13 +12,11 @@ namespace Velranex
 		/// </summary>
 		private unsafe void MI_Framework_Click(object sender, EventArgs e)
 		{
-			HN_TreeNode node = TreeViewGroup.SelectedNode as HN_TreeNode;
-			if (node == null || node.TypeObject != VELRANEX_pt_type.VELRANEX_PT_CONSTRUCTION)
+			HN_EditedObject construction = OpenSelectedConstruction();
+			if (construction == null)
 			{
 				return;
 			}
-			HN_EditedObject construction = node.ItemData;
-			construction.OpenVELRANEXObjectFromDB(true);
 			global::Module1.Create3DFrameworkInstance();
 			try
 			{

@@ -4,6 +4,39 @@ namespace Velranex
 {
 	public partial class Dlg_WF_StaticsGlobalConfig
 	{
+		/// <summary>
+		/// Opens the dialog on the statics settings it edits: the countries of their list (the
+		/// current one, or the first, chosen), the load case types and the colours kept.
+		/// </summary>
+		public unsafe Dlg_WF_StaticsGlobalConfig(HN_StaticsGlobalConfig config) : this()
+		{
+			m_GlobalConfig = config;
+			m_bInitState = true;
+			Translate();
+			InitLoadCaseTypes();
+			InitPictures();
+			if (!config.GetNodeColor().IsEmpty)
+			{
+				LoadColors();
+			}
+			H_StaticsConfigList* countries = global::Module1.pgf(config.Config());
+			H_StaticsConfigItem* current = global::Module1.pgj(countries);
+			int selected = 0;
+			foreach (System.IntPtr item in global::Module1.StaticsConfigList_Items(countries))
+			{
+				if ((H_StaticsConfigItem*)item == current)
+				{
+					selected = cbCurrentCountry.Items.Count;
+				}
+				cbCurrentCountry.Items.Add(new CountryInfo(global::Module1.StaticsConfigItem_Id((H_StaticsConfigItem*)item), global::Module1.StaticsConfigItem_Name((H_StaticsConfigItem*)item)));
+			}
+			m_bInitState = false;
+			if (cbCurrentCountry.Items.Count > 0)
+			{
+				cbCurrentCountry.SelectedIndex = selected;
+			}
+		}
+
 		/// <summary>The controls that show a value of the country's settings; the kernel keeps each under the control's name.</summary>
 		private Control[] StaticConfigControls()
 		{

@@ -1,0 +1,120 @@
+using System;
+using System.Windows.Forms;
+using Presentation.StaticConstruction.Controller;
+using StaticConstructionModel = Kernel.StaticConstruction.FrameworkHelper.ModelWrapper.StaticConstruction;
+
+namespace Velranex
+{
+	/// <summary>
+	/// The ribbon's commands that open the program's dialogs on what the application keeps (the
+	/// general options, the automatic saves, the statics settings) or on the current job or
+	/// construction (the spreading and enforcement, the documents to print, the statics wizard).
+	/// </summary>
+	public partial class Dlg_WF_Main
+	{
+		private HN_StaticsGlobalConfig m_StaticsGlobalConfig;
+
+		/// <summary>Extras, General options: the options of the order numbers.</summary>
+		private unsafe void MI_GeneralOptions_Click(object sender, EventArgs e)
+		{
+			Module1.OptionGeneralSetting(global::Module1.OrderNumberConfig_Get(_hpObjectKept));
+		}
+
+		/// <summary>Extras, Load auto save: a job saved automatically is loaded again.</summary>
+		private void MI_LoadAutoSave_Click(object sender, EventArgs e)
+		{
+			using (Dlg_WF_LoadAutoSave dialog = new Dlg_WF_LoadAutoSave(Manager))
+			{
+				if (dialog.ShowDialog(this) == DialogResult.OK)
+				{
+					RefreshBrowser();
+				}
+			}
+		}
+
+		/// <summary>Extras, Attend permanent data: the codes of the permanent data are changed as a file lists them.</summary>
+		private void MI_AttendPermanentData_Click(object sender, EventArgs e)
+		{
+			if (!InvokeValidation())
+			{
+				return;
+			}
+			using (Dlg_WF_AttentPermanentDataFromFile dialog = new Dlg_WF_AttentPermanentDataFromFile())
+			{
+				dialog.ShowDialog(this);
+			}
+			RefreshBrowser();
+		}
+
+		/// <summary>Job, Spreading / enforcement: the prices of the current job's items spread and enforced.</summary>
+		private void MI_JobSpreadingEnforcement_Click(object sender, EventArgs e)
+		{
+			if (!SetDatatoExecution())
+			{
+				return;
+			}
+			using (Dlg_WF_SpreadEnforcement dialog = new Dlg_WF_SpreadEnforcement(Manager, Manager.CurrentEditedJob))
+			{
+				dialog.ShowDialog(this);
+			}
+		}
+
+		/// <summary>Job, Print all documents: the documents chosen are printed for the current job.</summary>
+		private void BTN_PrintAllDocuments_Click(object sender, EventArgs e)
+		{
+			if (!SetDatatoExecution())
+			{
+				return;
+			}
+			using (Dlg_WF_PrintAllDocuments dialog = new Dlg_WF_PrintAllDocuments(Manager, true))
+			{
+				dialog.ShowDialog(this);
+			}
+		}
+
+		/// <summary>Permanent data, Static construction: the statics settings of every country.</summary>
+		private unsafe void StaticsSettings_Click(object sender, EventArgs e)
+		{
+			if (m_StaticsGlobalConfig == null)
+			{
+				m_StaticsGlobalConfig = new HN_StaticsGlobalConfig(global::Module1.StaticsGlobalConfig_Get(_hpObjectKept));
+			}
+			using (Dlg_WF_StaticsGlobalConfig dialog = new Dlg_WF_StaticsGlobalConfig(m_StaticsGlobalConfig))
+			{
+				dialog.ShowDialog(this);
+			}
+		}
+
+		/// <summary>Modules, Static construction: the statics wizard over the selected construction.</summary>
+		private unsafe void MI_StaticConstruction_Click(object sender, EventArgs e)
+		{
+			HN_EditedObject construction = OpenSelectedConstruction();
+			if (construction == null)
+			{
+				return;
+			}
+			using (StaticConstructionModel model = new StaticConstructionModel(global::Module1.VelranexObject_StaticConstruction(construction.GetHPObject())))
+			{
+				StaticConstructionMainController wizard = new StaticConstructionMainController(model);
+				using (Form window = new Form { Text = MI_StaticConstruction.Text + " " + construction.Code, ClientSize = new System.Drawing.Size(1100, 750), StartPosition = FormStartPosition.CenterParent })
+				{
+					wizard.MainForm.Dock = DockStyle.Fill;
+					window.Controls.Add(wizard.MainForm);
+					window.ShowDialog(this);
+				}
+			}
+		}
+
+		/// <summary>The construction chosen in the tree, opened from the database; null when the entry is none.</summary>
+		private HN_EditedObject OpenSelectedConstruction()
+		{
+			HN_TreeNode node = TreeViewGroup.SelectedNode as HN_TreeNode;
+			if (node == null || node.TypeObject != VELRANEX_pt_type.VELRANEX_PT_CONSTRUCTION)
+			{
+				return null;
+			}
+			node.ItemData.OpenVELRANEXObjectFromDB(true);
+			return node.ItemData;
+		}
+	}
+}

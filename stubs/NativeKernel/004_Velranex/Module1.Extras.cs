@@ -1,0 +1,40 @@
+// Native-kernel stand-in (not the project's code): what the application object keeps for the main
+// window's Extras and Modules commands: the order numbers' general options, the statics settings
+// with one entry per country whose wind and snow rules the program knows (022's countries), and
+// the statics model of a construction. Each is one block per owner, kept for the run.
+using System;
+using System.Collections.Generic;
+
+internal static unsafe partial class Module1
+{
+    /// <summary>The general options of the order numbers that the application keeps.</summary>
+    internal static HP_OrderNumberConfig* OrderNumberConfig_Get(HP_VelranexPtObject* application) => NativeHeap.Member<HP_OrderNumberConfig>(application, "OrderNumberConfig");
+
+    /// <summary>The statics settings of the application; their list holds one entry per country.</summary>
+    internal static H_StaticsGlobalConfig* StaticsGlobalConfig_Get(HP_VelranexPtObject* application)
+    {
+        H_StaticsGlobalConfig* config = NativeHeap.Member<H_StaticsGlobalConfig>(application, "StaticsGlobalConfig");
+        List<IntPtr> countries = NativeHeap.Items(pgf(config));
+        if (countries.Count == 0)
+        {
+            foreach (WindLoad.WindLoadCountry country in Enum.GetValues(typeof(WindLoad.WindLoadCountry)))
+            {
+                H_StaticsConfigItem* item = NativeHeap.New<H_StaticsConfigItem>();
+                NativeHeap.Set(item, "ID", (int)country);
+                NativeHeap.Set(item, "Name", country.ToString());
+                countries.Add((IntPtr)item);
+            }
+        }
+        return config;
+    }
+
+    /// <summary>The countries of the statics settings.</summary>
+    internal static List<IntPtr> StaticsConfigList_Items(H_StaticsConfigList* list) => NativeHeap.Items(list);
+
+    internal static int StaticsConfigItem_Id(H_StaticsConfigItem* item) => NativeHeap.Get<int>(item, "ID");
+
+    internal static string StaticsConfigItem_Name(H_StaticsConfigItem* item) => NativeHeap.Get<string>(item, "Name");
+
+    /// <summary>The statics model of a construction: the same one each time it is asked for.</summary>
+    internal static H_StaticConstruction* VelranexObject_StaticConstruction(HP_VelranexPtObject* anObject) => NativeHeap.Member<H_StaticConstruction>(anObject, "StaticConstruction");
+}
