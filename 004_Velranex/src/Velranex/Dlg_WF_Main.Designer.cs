@@ -315,8 +315,8 @@ namespace Velranex
 			this._RB_Btn_PermanentDataIntegrator_Texts = Item("_RB_Btn_PermanentDataIntegrator_Texts", "__Texts");
 			this._RB_Btn_PermanentDataIntegrator_Others = Item("_RB_Btn_PermanentDataIntegrator_Others", "__Others");
 			this._RB_Btn_PermanentDataIntegrator_Others_Color = Item("_RB_Btn_PermanentDataIntegrator_Others_Color", "__Others Color");
-			this._RB_Btn_PermanentDataIntegrator_Others_DynamicSelection = Item("_RB_Btn_PermanentDataIntegrator_Others_DynamicSelection", "__Others Dynamic Selection");
-			this._RB_Btn_PermanentDataIntegrator_Others_Gap = Item("_RB_Btn_PermanentDataIntegrator_Others_Gap", "__Others Gap");
+			this._RB_Btn_PermanentDataIntegrator_Others_DynamicSelection = Item("_RB_Btn_PermanentDataIntegrator_Others_DynamicSelection", "__Others Dynamic Selection", (s, e) => this.IntegratePermanentData("DynamicSelection", (DevComponents.DotNetBar.BaseItem)s));
+			this._RB_Btn_PermanentDataIntegrator_Others_Gap = Item("_RB_Btn_PermanentDataIntegrator_Others_Gap", "__Others Gap", (s, e) => this.IntegratePermanentData("Gap2Method", (DevComponents.DotNetBar.BaseItem)s));
 			this._RB_Btn_PermanentDataIntegrator_Others_VulcanizedFrame = Item("_RB_Btn_PermanentDataIntegrator_Others_VulcanizedFrame", "__Others Vulcanized Frame");
 			this._RB_Btn_PermanentDataIntegrator_Others_Material = Item("_RB_Btn_PermanentDataIntegrator_Others_Material", "__Others Material");
 			this._RB_Btn_PermanentDataIntegrator_Others_Role = Item("_RB_Btn_PermanentDataIntegrator_Others_Role", "__Others Role");
@@ -336,7 +336,7 @@ namespace Velranex
 			this._RB_Btn_PermanentDataIntegrator_ProfileComb = Item("_RB_Btn_PermanentDataIntegrator_ProfileComb", "__Profile Comb");
 			this._RB_Btn_PermanentDataIntegrator_MacroConstruction = Item("_RB_Btn_PermanentDataIntegrator_MacroConstruction", "__Macro Construction");
 			this.itemContainer12 = new DevComponents.DotNetBar.ItemContainer { Name = "itemContainer12" };
-			this._RB_Btn_PermanentDataIntegrator_EdgeType = Item("_RB_Btn_PermanentDataIntegrator_EdgeType", "__Edge Type");
+			this._RB_Btn_PermanentDataIntegrator_EdgeType = Item("_RB_Btn_PermanentDataIntegrator_EdgeType", "__Edge Type", (s, e) => this.IntegratePermanentData("EdgeType", (DevComponents.DotNetBar.BaseItem)s));
 			this._RB_Btn_PermanentDataIntegrator_EdgeTypeMacro = Item("_RB_Btn_PermanentDataIntegrator_EdgeTypeMacro", "__Edge Type Macro");
 			this.itemContainer15 = new DevComponents.DotNetBar.ItemContainer { Name = "itemContainer15" };
 			this._RB_Btn_PermanentDataIntegrator_NodeType = Item("_RB_Btn_PermanentDataIntegrator_NodeType", "__Node Type", (s, e) => this.IntegratePermanentData("NodeType", (DevComponents.DotNetBar.BaseItem)s));

@@ -46,6 +46,10 @@ namespace Velranex
                 ToNodes = record => new Mappers.HN_NodeType_Mapper().ToNodes((Mappers.HM_NodeType*)record),
                 ToObject = (tree, record) => new Mappers.HN_NodeType_Mapper().ToObject(tree, (Mappers.HM_NodeType*)record),
             },
+            // 027's mappers of these kinds read a record only: the records are compared, not written back.
+            ["EdgeType"] = new Kind { ToNodes = record => new Mappers.HN_EdgeType_Mapper().ToNodes((Mappers.HM_EdgeType*)record) },
+            ["DynamicSelection"] = new Kind { ToNodes = record => new Mappers.HN_DynamicSelection_Mapper().ToNodes((Mappers.HP_DynamicSelection*)record) },
+            ["Gap2Method"] = new Kind { ToNodes = record => new Mappers.HN_Gap2Method_Mapper().ToNodes((Mappers.HM_Gap2Method*)record) },
         };
 
         /// <summary>
@@ -63,7 +67,8 @@ namespace Velranex
 
         /// <summary>
         /// Shows the current record (left) beside the integrated one (right); with Ok the current
-        /// record takes the merged values. True when the record was merged.
+        /// record takes the merged values where the kind's mapper writes a record. True when the
+        /// record was merged.
         /// </summary>
         public static bool Compare(IWin32Window owner, string kind, IntPtr current, IntPtr integrated, string title)
         {
@@ -73,7 +78,7 @@ namespace Velranex
             DiffViewModel diff = new DiffViewModel(mapper.ToNodes(current), new List<IChangeInfo>(), mapper.ToNodes(integrated), new List<IChangeInfo>());
             using (Dlg_WF_MergePermanentData dialog = new Dlg_WF_MergePermanentData(diff, title))
             {
-                if (dialog.ShowDialog(owner) != DialogResult.OK)
+                if (dialog.ShowDialog(owner) != DialogResult.OK || mapper.ToObject == null)
                 {
                     return false;
                 }
