@@ -17,6 +17,7 @@ namespace Kernel.StaticConstruction.FrameworkHelper
     public partial class ShapeGeometryHelper
     {
         private unsafe H_StaticsObject* _statics;
+        private bool emptyPanel;
 
         public ShapeGeometryHelper()
         {
@@ -45,7 +46,9 @@ namespace Kernel.StaticConstruction.FrameworkHelper
             using (ShapeGeometryHelper helper = new ShapeGeometryHelper())
             {
                 helper.limitChannelDisplacement = staticConstruction.LimitChannelDisplacements;
-                staticConstruction.Statics = helper.GenerateGeometry(staticConstruction.ShapeModel);
+                H_StaticsObject* statics = helper.GenerateGeometry(staticConstruction.ShapeModel);
+                // A shape whose sizes are not entered yet has a panel without area: no geometry.
+                staticConstruction.Statics = helper.emptyPanel ? null : statics;
                 staticConstruction.LimitChannelDisplacements = helper.limitChannelDisplacement;
             }
             NativeToInternal3DFramework(staticConstruction);
@@ -255,6 +258,7 @@ namespace Kernel.StaticConstruction.FrameworkHelper
             LimitChannelDisplacementType upLimit, LimitChannelDisplacementType acrossLimit, H_StaticBeam.BeamType edgeType)
         {
             int id = ++panelId;
+            emptyPanel |= a == b || c == b;
             Vect3 alongA = Vect3.Normalize(a - b);
             Vect3 alongC = Vect3.Normalize(c - b);
             PanelGrid grid = new PanelGrid();

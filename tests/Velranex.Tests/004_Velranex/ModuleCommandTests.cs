@@ -1,0 +1,86 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using DevComponents.DotNetBar;
+using Presentation.StaticConstruction.Dialog;
+using Xunit;
+
+namespace Velranex.Tests.VelranexPart
+{
+    /// <summary>The main window's Modules commands on the construction chosen in the tree.</summary>
+    public class ModuleCommandTests
+    {
+        /// <summary>Runs the action once on the first window shown whose title starts so.</summary>
+        private static Timer WhenWindowShown(string title, Action<Form> action)
+        {
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Text.StartsWith(title));
+                if (form != null)
+                {
+                    timer.Stop();
+                    action(form);
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+
+        private static void Type(Form window, string name, string text)
+        {
+            window.Controls.Find(name, true).Single().Text = text;
+        }
+
+        [Fact]
+        public void TheStaticsWizardOpensOnTheNewConstructionAndKeepsTheSizesOfItsGeometry()
+        {
+            string code = null, title = null, length = null;
+            bool parametersShown = false;
+            StartTests.RunMainWindow(window =>
+            {
+                StartTests.FindItem(window, "_RB_Btn_PermanentData_Construction").RaiseClick();
+                StartTests.FindItem(window, "MI_New").RaiseClick();
+                code = Dlg_WF_Main.Manager.CurrentEditedObject.Code;
+                using (WhenWindowShown("__Static Construction", wizard =>
+                {
+                    title = wizard.Text;
+                    Type(wizard, "tbLength", "2000");
+                    Type(wizard, "tbHeight", "1500");
+                    ((ButtonX)wizard.Controls.Find("btnNext", true).Single()).PerformClick();
+                    parametersShown = Descendants(wizard).OfType<StaticCalculationParametersForm>().Any(f => f.Visible);
+                    wizard.Close();
+                }))
+                {
+                    StartTests.FindItem(window, "MI_StaticConstruction").RaiseClick();
+                }
+            }, window =>
+            {
+                using (WhenWindowShown("__Static Construction", wizard =>
+                {
+                    length = wizard.Controls.Find("tbLength", true).Single().Text;
+                    wizard.Close();
+                }))
+                {
+                    StartTests.FindItem(window, "MI_StaticConstruction").RaiseClick();
+                }
+            });
+
+            Assert.Equal("__Static Construction " + code, title);
+            Assert.True(parametersShown);
+            Assert.Equal("2000", length);
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> Descendants(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                yield return child;
+                foreach (Control below in Descendants(child))
+                {
+                    yield return below;
+                }
+            }
+        }
+    }
+}
