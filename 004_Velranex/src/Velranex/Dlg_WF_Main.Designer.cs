@@ -99,14 +99,14 @@ namespace Velranex
 			this.IL30x28 = new System.Windows.Forms.ImageList(this.components);
 			this.SuspendLayout();
 			// Ribbon items: each button with its name, text and the handler the code has for it.
-			this.MI_MenuEditLock = Item("MI_MenuEditLock", "__Lock");
-			this.MI_MenuEditUnlock = Item("MI_MenuEditUnlock", "__Unlock");
-			this.MI_DataExit = Item("MI_DataExit", "__Data Exit");
+			this.MI_MenuEditLock = Item("MI_MenuEditLock", "__Lock", this.MI_MenuEditLock_Click);
+			this.MI_MenuEditUnlock = Item("MI_MenuEditUnlock", "__Unlock", this.MI_MenuEditUnlock_Click);
+			this.MI_DataExit = Item("MI_DataExit", "__Data Exit", this.MI_DataExit_Click);
 			this.MI_PageSetup = Item("MI_PageSetup", "__Page Setup");
 			this.MI_PrinterSetup = Item("MI_PrinterSetup", "__Printer Setup");
 			this.MI_New = Item("MI_New", "__New", this.MI_New_Click);
-			this.MI_Edit = Item("MI_Edit", "__Edit");
-			this.MI_Save = Item("MI_Save", "__Save");
+			this.MI_Edit = Item("MI_Edit", "__Edit", this.MI_MenuEditEdit_Click);
+			this.MI_Save = Item("MI_Save", "__Save", this.MI_Save_Click);
 			this.MI_MenuEditCut_RB = Item("MI_MenuEditCut_RB", "__Cut", this.MI_MenuEditCut_Click);
 			this.MI_MenuEditCopy_RB = Item("MI_MenuEditCopy_RB", "__Copy", this.MI_MenuEditCopy_Click);
 			this.MI_MenuEditAppend_RB = Item("MI_MenuEditAppend_RB", "__Append", this.MI_MenuEditInsert_Click);
@@ -154,8 +154,8 @@ namespace Velranex
 			this.MI_MenuEditFindReplace_RB = Item("MI_MenuEditFindReplace_RB", "__Find Replace");
 			this.MI_RefreshBrowser_RB = Item("MI_RefreshBrowser_RB", "__Refresh Browser", this.MI_RefreshBrowser_Click);
 			this._RB_Container_Edit_Tools_1 = new DevComponents.DotNetBar.ItemContainer { Name = "_RB_Container_Edit_Tools_1" };
-			this.MI_MenuEditLock_RB = Item("MI_MenuEditLock_RB", "__Lock");
-			this._RB_Btn_Tools_Unlock = Item("_RB_Btn_Tools_Unlock", "__Tools Unlock");
+			this.MI_MenuEditLock_RB = Item("MI_MenuEditLock_RB", "__Lock", this.MI_MenuEditLock_Click);
+			this._RB_Btn_Tools_Unlock = Item("_RB_Btn_Tools_Unlock", "__Tools Unlock", this.MI_MenuEditUnlock_Click);
 			this._RB_Btn_Tools_Delete = Item("_RB_Btn_Tools_Delete", "__Tools Delete", this.Delete_ClickObject);
 			this.MI_MenuPurgeGroups_RB = Item("MI_MenuPurgeGroups_RB", "__Purge Groups");
 			this.MI_MenuEditCleanUpGroup_RB = Item("MI_MenuEditCleanUpGroup_RB", "__Clean Up Group", this.CleanUpGroupOfNotUserData);
@@ -178,7 +178,7 @@ namespace Velranex
 			this.MI_CheckPermanentData = Item("MI_CheckPermanentData", "__Check Permanent Data", this.MI_CheckPermanentData_Click);
 			this.MI_UnlockAllObjects = Item("MI_UnlockAllObjects", "__Unlock All Objects");
 			this.MI_UnlockObjectsLockedByYou = Item("MI_UnlockObjectsLockedByYou", "__Unlock Objects Locked By You");
-			this.MI_MenuEditUnlock_RB = Item("MI_MenuEditUnlock_RB", "__Unlock");
+			this.MI_MenuEditUnlock_RB = Item("MI_MenuEditUnlock_RB", "__Unlock", this.MI_MenuEditUnlock_Click);
 			this.MI_MenuEditCopyShortCut = Item("MI_MenuEditCopyShortCut", "__Copy Short Cut");
 			this.MI_LoadJobWithData = Item("MI_LoadJobWithData", "__Load Job With Data");
 			this.MI_URL4 = Item("MI_URL4", "__URL4");
@@ -245,7 +245,7 @@ namespace Velranex
 			this._RB_Btn_PermanentData_ConstructionMacro = Item("_RB_Btn_PermanentData_ConstructionMacro", "__Construction Macro");
 			this.itemContainer5 = new DevComponents.DotNetBar.ItemContainer { Name = "itemContainer5" };
 			this._RB_Container_Edit_Tools_2 = new DevComponents.DotNetBar.ItemContainer { Name = "_RB_Container_Edit_Tools_2" };
-			this.MI_MenuEditEdit_RB = Item("MI_MenuEditEdit_RB", "__Edit");
+			this.MI_MenuEditEdit_RB = Item("MI_MenuEditEdit_RB", "__Edit", this.MI_MenuEditEdit_Click);
 			this.MI_MenuEditEditMainGroup_RB = Item("MI_MenuEditEditMainGroup_RB", "__Edit Main Group");
 			this.itemContainer13 = new DevComponents.DotNetBar.ItemContainer { Name = "itemContainer13" };
 			this.itemContainer14 = new DevComponents.DotNetBar.ItemContainer { Name = "itemContainer14" };
@@ -344,7 +344,7 @@ namespace Velranex
 			this.itemContainer17 = new DevComponents.DotNetBar.ItemContainer { Name = "itemContainer17" };
 			this._RB_Btn_PermanentDataIntegrator_InfillType = Item("_RB_Btn_PermanentDataIntegrator_InfillType", "__Infill Type");
 			this._RB_Btn_PermanentDataIntegrator_InfillTypeMacro = Item("_RB_Btn_PermanentDataIntegrator_InfillTypeMacro", "__Infill Type Macro");
-			this.MI_DeleteConstructionPicturesCache = Item("MI_DeleteConstructionPicturesCache", "__Delete Construction Pictures Cache");
+			this.MI_DeleteConstructionPicturesCache = Item("MI_DeleteConstructionPicturesCache", "__Delete Construction Pictures Cache", this.MI_DeleteConstructionPicturesCache_Click);
 			this.MI_ReplaceJobItemByGeneral = Item("MI_ReplaceJobItemByGeneral", "__Replace Job Item By General");
 			this._lcaIndicatorsToolsButton = Item("_lcaIndicatorsToolsButton", "__Lca Indicators Tools Button");
 			this._importLCAIndicators = Item("_importLCAIndicators", "__Import LCA Indicators");
@@ -441,7 +441,7 @@ namespace Velranex
 			this.MI_RefreshBrowser = Item("MI_RefreshBrowser", "__Refresh Browser", this.MI_RefreshBrowser_Click);
 			this.MI_LoadArticleImageData = Item("MI_LoadArticleImageData", "__Load Article Image Data");
 			this.MI_MenuEditLoadSave = Item("MI_MenuEditLoadSave", "__Load Save");
-			this.MI_ExpandAll = Item("MI_ExpandAll", "__Expand All");
+			this.MI_ExpandAll = Item("MI_ExpandAll", "__Expand All", this.MI_ExpandAll_Click);
 			this.MI_PopUpMenuTreeView = Item("MI_PopUpMenuTreeView", "__Pop Up Menu Tree View");
 			this.MI_PopUpMenuList = Item("MI_PopUpMenuList", "__Pop Up Menu List");
 			this.MI_InsertJobItemByGeneral = Item("MI_InsertJobItemByGeneral", "__Insert Job Item By General");
@@ -476,7 +476,7 @@ namespace Velranex
 			this.MI_MenuEditInsert = Item("MI_MenuEditInsert", "__Insert", this.MI_MenuEditInsert_Click);
 			this.MI_MenuEditInsertShortCut = Item("MI_MenuEditInsertShortCut", "__Insert Short Cut");
 			this.MI_MenuEditAppendShortCut = Item("MI_MenuEditAppendShortCut", "__Append Short Cut");
-			this.MI_MenuEditEdit = Item("MI_MenuEditEdit", "__Edit");
+			this.MI_MenuEditEdit = Item("MI_MenuEditEdit", "__Edit", this.MI_MenuEditEdit_Click);
 			this.MI_MenuEditFindReplace = Item("MI_MenuEditFindReplace", "__Find Replace");
 			this.MI_MenuEditUp = Item("MI_MenuEditUp", "__Up", this.MI_MenuEditUp_Click);
 			this.MI_MenuEditLoadFromFile = Item("MI_MenuEditLoadFromFile", "__Load From File");

@@ -1,0 +1,53 @@
+using System.Collections.Generic;
+using System.Linq;
+using DevComponents.DotNetBar;
+using Xunit;
+
+namespace Velranex.Tests.VelranexPart
+{
+    /// <summary>The main window's commands on the current object: edit, lock and unlock.</summary>
+    public class EditToolsCommandTests
+    {
+        /// <summary>A ribbon item, or an item of the tree's popup menu.</summary>
+        private static void Click(Dlg_WF_Main window, string name)
+        {
+            BaseItem item = StartTests.FindItem(window, name);
+            if (item == null)
+            {
+                ContextMenuBar popup = (ContextMenuBar)window.Controls.Find("contextMenuBar1", true).Single();
+                Stack<BaseItem> open = new Stack<BaseItem>(popup.Items.Cast<BaseItem>());
+                while (item == null && open.Count > 0)
+                {
+                    BaseItem next = open.Pop();
+                    item = next.Name == name ? next : null;
+                    foreach (BaseItem sub in next.SubItems)
+                    {
+                        open.Push(sub);
+                    }
+                }
+            }
+            item.RaiseClick();
+        }
+
+        [Fact]
+        public unsafe void UnlockReleasesTheNewArticleEditAndLockTakeItAgain()
+        {
+            List<bool> locked = new List<bool>();
+            List<string> messages = StartTests.RunMainWindow(window =>
+            {
+                Click(window, "_RB_Btn_PermanentData_PieceArticles");
+                Click(window, "MI_New");
+                Dlg_WF_Main.Manager.PanelEditListContainer.Controls.Find("TXT_Description", true).Single().Text = "Hinge";
+                HN_EditedObject article = Dlg_WF_Main.Manager.CurrentEditedObject;
+                foreach (string command in new[] { "MI_MenuEditUnlock", "MI_MenuEditEdit_RB", "MI_MenuEditUnlock_RB", "MI_MenuEditLock" })
+                {
+                    Click(window, command);
+                    locked.Add(article.GetLockData() != null);
+                }
+            });
+
+            Assert.Empty(messages);
+            Assert.Equal(new[] { false, true, false, true }, locked);
+        }
+    }
+}
