@@ -19,7 +19,8 @@ public class HN_Job : HN_EditedObject
 
 	public string CustomerAddressName { get; set; }
 
-	public new Dlg_WU_Job LocalForm => m_LocalForm as Dlg_WU_Job;
+	/// <summary>The job's editor, made when the job is first shown.</summary>
+	public override IDlg_WU_ManagedAncestor LocalForm => m_LocalForm ?? (m_LocalForm = new Dlg_WU_Job { CurrentJob = this });
 
 	public bool JobItemUnitPricesCalculated { get; set; }
 
