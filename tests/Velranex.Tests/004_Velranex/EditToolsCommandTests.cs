@@ -1,34 +1,13 @@
 using System.Collections.Generic;
 using System.Linq;
-using DevComponents.DotNetBar;
 using Xunit;
+using static Velranex.Tests.VelranexPart.MainWindowCommands;
 
 namespace Velranex.Tests.VelranexPart
 {
     /// <summary>The main window's commands on the current object: edit, lock and unlock.</summary>
     public class EditToolsCommandTests
     {
-        /// <summary>A ribbon item, or an item of the tree's popup menu.</summary>
-        private static void Click(Dlg_WF_Main window, string name)
-        {
-            BaseItem item = StartTests.FindItem(window, name);
-            if (item == null)
-            {
-                ContextMenuBar popup = (ContextMenuBar)window.Controls.Find("contextMenuBar1", true).Single();
-                Stack<BaseItem> open = new Stack<BaseItem>(popup.Items.Cast<BaseItem>());
-                while (item == null && open.Count > 0)
-                {
-                    BaseItem next = open.Pop();
-                    item = next.Name == name ? next : null;
-                    foreach (BaseItem sub in next.SubItems)
-                    {
-                        open.Push(sub);
-                    }
-                }
-            }
-            item.RaiseClick();
-        }
-
         [Fact]
         public unsafe void UnlockReleasesTheNewArticleEditAndLockTakeItAgain()
         {

@@ -1,25 +1,13 @@
-using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
+using static Velranex.Tests.VelranexPart.MainWindowCommands;
 
 namespace Velranex.Tests.VelranexPart
 {
     /// <summary>The main window's commands that open the program's settings dialogs.</summary>
     public class ExtrasCommandTests
     {
-        private static IEnumerable<Control> Descendants(Control parent)
-        {
-            foreach (Control child in parent.Controls)
-            {
-                yield return child;
-                foreach (Control grandChild in Descendants(child))
-                {
-                    yield return grandChild;
-                }
-            }
-        }
-
         private static T Find<T>(Form form, string name) where T : Control
         {
             return (T)form.Controls.Find(name, true).Single();

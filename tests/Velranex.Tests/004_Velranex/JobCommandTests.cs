@@ -1,48 +1,18 @@
-using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using DevComponents.DotNetBar;
 using Xunit;
+using static Velranex.Tests.VelranexPart.MainWindowCommands;
 
 namespace Velranex.Tests.VelranexPart
 {
     /// <summary>The Job tab's commands on the job shown in the job mode.</summary>
     public class JobCommandTests
     {
-        private static BaseItem Command(Dlg_WF_Main window, string name)
-        {
-            BaseItem item = StartTests.FindItem(window, name);
-            ContextMenuBar popup = (ContextMenuBar)window.Controls.Find("contextMenuBar1", true).Single();
-            Stack<BaseItem> open = new Stack<BaseItem>(popup.Items.Cast<BaseItem>());
-            while (item == null && open.Count > 0)
-            {
-                BaseItem next = open.Pop();
-                item = next.Name == name ? next : null;
-                foreach (BaseItem sub in next.SubItems)
-                {
-                    open.Push(sub);
-                }
-            }
-            return item;
-        }
-
-        private static IEnumerable<Control> Descendants(Control parent)
-        {
-            foreach (Control child in parent.Controls)
-            {
-                yield return child;
-                foreach (Control below in Descendants(child))
-                {
-                    yield return below;
-                }
-            }
-        }
-
         /// <summary>A new job, shown in the job mode with its editor.</summary>
         private static HN_EditedObject NewJobInJobMode(Dlg_WF_Main window)
         {
-            Command(window, "MI_NewJob").RaiseClick();
-            Command(window, "MI_EditJob").RaiseClick();
+            Click(window, "MI_NewJob");
+            Click(window, "MI_EditJob");
             return Dlg_WF_Main.Manager.CurrentEditedJob;
         }
 

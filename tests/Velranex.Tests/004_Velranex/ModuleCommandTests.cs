@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using Presentation.StaticConstruction.Dialog;
 using Xunit;
+using static Velranex.Tests.VelranexPart.MainWindowCommands;
 
 namespace Velranex.Tests.VelranexPart
 {
@@ -69,18 +70,6 @@ namespace Velranex.Tests.VelranexPart
             Assert.Equal("__Static Construction " + code, title);
             Assert.True(parametersShown);
             Assert.Equal("2000", length);
-        }
-
-        private static System.Collections.Generic.IEnumerable<Control> Descendants(Control parent)
-        {
-            foreach (Control child in parent.Controls)
-            {
-                yield return child;
-                foreach (Control below in Descendants(child))
-                {
-                    yield return below;
-                }
-            }
         }
     }
 }
