@@ -54,18 +54,23 @@ namespace Velranex
 		/// <summary>Selects the tab of the kind, added the first time; the selected tab shows the edit panel.</summary>
 		private void ShowPermanentDataTab(HN_TreeNode root)
 		{
+			ShowPermanentDataTab(root.ItemData.Code, root.ItemData.Description);
+		}
+
+		private void ShowPermanentDataTab(string code, string text)
+		{
 			m_bIgnoreTabChangeEvent = true;
 			TabPage page = null;
 			foreach (TabPage tab in pdTabControl.TabPages)
 			{
-				if (((PermanentDataTabControl.PermanentDataInfo)tab.Tag).ID == root.ItemData.Code)
+				if (((PermanentDataTabControl.PermanentDataInfo)tab.Tag).ID == code)
 				{
 					page = tab;
 				}
 			}
 			if (page == null)
 			{
-				page = new TabPage(root.ItemData.Description) { Tag = new PermanentDataTabControl.PermanentDataInfo(root.ItemData.Code) };
+				page = new TabPage(text) { Tag = new PermanentDataTabControl.PermanentDataInfo(code) };
 				pdTabControl.TabPages.Add(page);
 			}
 			pdTabControl.SelectedTab = page;

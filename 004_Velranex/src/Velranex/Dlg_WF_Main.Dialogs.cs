@@ -39,6 +39,8 @@ namespace Velranex
 		{
 			Dlg_WU_DrawingEditor editor = new HN_DrawingController(new HN_DrawingModel(new HN_Scene())).CreateView();
 			editor.Dock = DockStyle.Fill;
+			// The edit panel shows in the selected tab: the drawing's tab.
+			ShowPermanentDataTab(_RB_Btn_PermanentData_Drawing.Name, _RB_Btn_PermanentData_Drawing.Text);
 			Panel panel = PanelEditListContainer;
 			panel.Controls.Clear();
 			panel.Controls.Add(editor);

@@ -16,6 +16,7 @@ namespace Velranex.Tests.HDialogsPart
             GraphicsForm generator = null;
             bool generatorShown = false;
             Dlg_WU_DrawingEditor editor = null;
+            bool editorShown = false;
             string[] tabs = null;
             StartTests.RunMainWindow(window =>
             {
@@ -24,13 +25,14 @@ namespace Velranex.Tests.HDialogsPart
                 generatorShown = generator != null && generator.Visible && generator.Controls.Find("propertyGrid", true).Single() is PropertyGrid;
                 StartTests.FindItem(window, "_RB_Btn_PermanentData_Drawing").RaiseClick();
                 editor = Dlg_WF_Main.Manager.PanelEditListContainer.Controls.OfType<Dlg_WU_DrawingEditor>().SingleOrDefault();
+                editorShown = editor != null && editor.Visible;
                 RibbonControl ribbon = (RibbonControl)window.Controls.Find("_RB_Control", true).Single();
                 tabs = ribbon.Items.OfType<RibbonTabItem>().Select(t => t.Text).ToArray();
                 generator?.FindForm().Close();
             });
 
             Assert.True(generatorShown);
-            Assert.NotNull(editor);
+            Assert.True(editorShown);
             Assert.Contains(editor.GetRibbonTabItem().Text, tabs);
         }
     }
