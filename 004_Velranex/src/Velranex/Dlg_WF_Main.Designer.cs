@@ -166,7 +166,7 @@ namespace Velranex
 			this.MI_ImportGlazings = Item("MI_ImportGlazings", "__Import Glazings");
 			this.MI_LoadJobWithPermanentDataBySelection = Item("MI_LoadJobWithPermanentDataBySelection", "__Load Job With Permanent Data By Selection");
 			this.MI_ImportImagesPieces = Item("MI_ImportImagesPieces", "__Import Images Pieces");
-			this.MI_ExportASCII = Item("MI_ExportASCII", "__Export ASCII");
+			this.MI_ExportASCII = Item("MI_ExportASCII", "__Export ASCII", this.MI_ExportASCII_Click);
 			this.MI_ExportPermanetData = Item("MI_ExportPermanetData", "__Export Permanet Data");
 			this.MI_ExportDxf = Item("MI_ExportDxf", "__Export Dxf");
 			this.MI_SaveJobWithData = Item("MI_SaveJobWithData", "__Save Job With Data");

@@ -46,6 +46,18 @@ namespace Velranex
 			RefreshBrowser();
 		}
 
+		/// <summary>Extras, Export ASCII: the permanent data of the kind chosen written to the file chosen.</summary>
+		private void MI_ExportASCII_Click(object sender, EventArgs e)
+		{
+			using (Dlg_WF_ExportAscii dialog = new Dlg_WF_ExportAscii(Manager))
+			{
+				if (dialog.ShowDialog(this) == DialogResult.OK)
+				{
+					global::Module1.PermanentData_ExportAscii((int)dialog.CurrentObjectType, dialog.Path + dialog.FileName);
+				}
+			}
+		}
+
 		/// <summary>Job, Spreading / enforcement: the prices of the current job's items spread and enforced.</summary>
 		private void MI_JobSpreadingEnforcement_Click(object sender, EventArgs e)
 		{

@@ -1,7 +1,8 @@
 // Native-kernel stand-in (not the project's code): what the application object keeps for the main
 // window's Extras and Modules commands: the order numbers' general options, the statics settings
 // with one entry per country whose wind and snow rules the program knows (022's countries), and
-// the statics model of a construction. Each is one block per owner, kept for the run.
+// the statics model of a construction. Each is one block per owner, kept for the run. The ASCII
+// export writes the stored objects of a kind as the kernel holds them: code and description.
 using System;
 using System.Collections.Generic;
 
@@ -37,4 +38,15 @@ internal static unsafe partial class Module1
 
     /// <summary>The statics model of a construction: the same one each time it is asked for.</summary>
     internal static H_StaticConstruction* VelranexObject_StaticConstruction(HP_VelranexPtObject* anObject) => NativeHeap.Member<H_StaticConstruction>(anObject, "StaticConstruction");
+
+    /// <summary>Writes the stored objects of the type to the file, one line each: code, tab, description.</summary>
+    internal static void PermanentData_ExportAscii(int type, string fileName)
+    {
+        List<string> lines = new List<string>();
+        foreach (string code in PermanentData_Codes(type))
+        {
+            lines.Add(code + "\t" + NativeHeap.Get<string>(VelranexObject_Open(type, code), "description"));
+        }
+        System.IO.File.WriteAllLines(fileName, lines);
+    }
 }

@@ -81,5 +81,33 @@ namespace Velranex.Tests.VelranexPart
             Assert.Equal("Czech", country);
             Assert.Equal("0.8", windLoad);
         }
+
+        [Fact]
+        public void ExportAsciiWritesTheStoredPieceArticlesOfTheKindChosenToTheFileChosen()
+        {
+            string file = System.IO.Path.GetTempFileName();
+            string code = null;
+            StartTests.RunMainWindow(window =>
+            {
+                Click(window, "_RB_Btn_PermanentData_PieceArticles");
+                Click(window, "MI_New");
+                code = Dlg_WF_Main.Manager.CurrentEditedObject.Code;
+                Dlg_WF_Main.Manager.PanelEditListContainer.Controls.Find("TXT_Description", true).Single().Text = "Hinge";
+                Click(window, "MI_Save");
+                using (StartTests.WhenShown<Dlg_WF_ExportAscii>(export =>
+                {
+                    ComboBox kinds = Find<ComboBox>(export, "CB_PermanentDataType");
+                    kinds.SelectedIndex = kinds.Items.IndexOf("Piece articles");
+                    Find<TextBox>(export, "TBX_FolderFileName").Text = file;
+                    Find<Button>(export, "BT_Apply").PerformClick();
+                }))
+                {
+                    Click(window, "MI_ExportASCII");
+                }
+            });
+
+            Assert.Equal(new[] { code + "\tHinge" }, System.IO.File.ReadAllLines(file));
+            System.IO.File.Delete(file);
+        }
     }
 }
