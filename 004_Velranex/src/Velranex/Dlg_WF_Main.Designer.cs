@@ -103,7 +103,7 @@ namespace Velranex
 			this.MI_MenuEditUnlock = Item("MI_MenuEditUnlock", "__Unlock", this.MI_MenuEditUnlock_Click);
 			this.MI_DataExit = Item("MI_DataExit", "__Data Exit", this.MI_DataExit_Click);
 			this.MI_PageSetup = Item("MI_PageSetup", "__Page Setup");
-			this.MI_PrinterSetup = Item("MI_PrinterSetup", "__Printer Setup");
+			this.MI_PrinterSetup = Item("MI_PrinterSetup", "__Printer Setup", this.MI_PrinterSetup_Click);
 			this.MI_New = Item("MI_New", "__New", this.MI_New_Click);
 			this.MI_Edit = Item("MI_Edit", "__Edit", this.MI_MenuEditEdit_Click);
 			this.MI_Save = Item("MI_Save", "__Save", this.MI_Save_Click);

@@ -2,7 +2,8 @@
 // window's Extras and Modules commands: the order numbers' general options, the statics settings
 // with one entry per country whose wind and snow rules the program knows (022's countries), and
 // the statics model of a construction. Each is one block per owner, kept for the run. The ASCII
-// export writes the stored objects of a kind as the kernel holds them: code and description.
+// export writes the stored objects of a kind as the kernel holds them: code and description. The
+// print setup keeps the margins and options the printer setup writes, by name.
 using System;
 using System.Collections.Generic;
 
@@ -49,4 +50,9 @@ internal static unsafe partial class Module1
         }
         System.IO.File.WriteAllLines(fileName, lines);
     }
+
+    /// <summary>A value of the application's print setup (margins in HIMETRIC, options 0 or 1); null until set.</summary>
+    internal static double? PrintSetup_Get(HP_VelranexPtObject* application, string name) => NativeHeap.Get<double?>(application, "PrintSetup." + name);
+
+    internal static void PrintSetup_Set(HP_VelranexPtObject* application, string name, double value) => NativeHeap.Set<double?>(application, "PrintSetup." + name, value);
 }

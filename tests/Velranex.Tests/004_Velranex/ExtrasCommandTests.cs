@@ -109,5 +109,38 @@ namespace Velranex.Tests.VelranexPart
             Assert.Equal(new[] { code + "\tHinge" }, System.IO.File.ReadAllLines(file));
             System.IO.File.Delete(file);
         }
+
+        [Fact]
+        public void ThePrinterSetupKeepsTheMarginAndTheFrameChosen()
+        {
+            decimal margin = 0;
+            bool frame = false;
+            StartTests.RunMainWindow(window =>
+            {
+                using (StartTests.WhenShown<Presentation.Winforms.CadModule.Dlg_WF_PrintSetup>(setup =>
+                {
+                    Find<NumericUpDown>(setup, "nLeftMargin").Value = 1;
+                    Find<CheckBox>(setup, "cbFrame").Checked = true;
+                    Find<Button>(setup, "bOk").PerformClick();
+                }))
+                {
+                    Click(window, "MI_PrinterSetup");
+                }
+            }, window =>
+            {
+                using (StartTests.WhenShown<Presentation.Winforms.CadModule.Dlg_WF_PrintSetup>(setup =>
+                {
+                    margin = Find<NumericUpDown>(setup, "nLeftMargin").Value;
+                    frame = Find<CheckBox>(setup, "cbFrame").Checked;
+                    Find<Button>(setup, "bCancel").PerformClick();
+                }))
+                {
+                    Click(window, "MI_PrinterSetup");
+                }
+            });
+
+            Assert.Equal(1, margin);
+            Assert.True(frame);
+        }
     }
 }
