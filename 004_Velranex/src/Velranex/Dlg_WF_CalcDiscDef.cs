@@ -196,6 +196,19 @@ namespace Velranex
 		#region Designer generated code
 		
 		/// <summary>
+		/// A new one is created: its code is checked against the user's and the system's (the
+		/// lists the kernel holds).
+		/// </summary>
+		public Dlg_WF_CalcDiscDef(global::HN_Manager manager, HN_SelectItemList userList, HN_SelectItemList systemList)
+		{
+			m_pManager = manager;
+			m_bCreateMode = true;
+			CalcDiscSelectItemList = userList;
+			CalcDiscSystemSelectItemList = systemList;
+			InitializeComponent();
+		}
+
+		/// <summary>
 		/// Required method for Designer support - do not modify 
 		/// the contents of this method with the code editor.
 		/// </summary>
@@ -362,11 +375,13 @@ namespace Velranex
 		/// <summary>
 		/// Runs for every close. Only a close that follows the OK click is validated; any other
 		/// close (Cancel, Escape, the window's close box) sets the result to accepted and always
-		/// lets the dialog close.
+		/// lets the dialog close. Mono closes a dialog whose OK button sets its result before the
+		/// button's Click runs (and the Click then sets the flag again): the result OK is the OK click,
+		/// Cancel never is.
 		/// </summary>
 		private void Dlg_WF_CalcDiscDef_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
 		{
-			if (m_bOkClick)
+			if (DialogResult == DialogResult.OK || (m_bOkClick && DialogResult != DialogResult.Cancel))
 			{
 				if (this.tbCode_Validating() == true)
 				{

@@ -179,6 +179,19 @@ namespace Velranex
 			base.Dispose(disposing);
 		}
 
+		/// <summary>
+		/// A new one is created: its code is checked against the user's and the system's (the
+		/// lists the kernel holds).
+		/// </summary>
+		public Dlg_WF_CalcVarDef(global::HN_Manager manager, HN_SelectItemList userList, HN_SelectItemList systemList)
+		{
+			m_pManager = manager;
+			m_bCreateMode = true;
+			calcVarSelectItemList = userList;
+			calcVarSystemSelectItemList = systemList;
+			InitializeComponent();
+		}
+
 		protected void InitializeComponent()
 		{
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Dlg_WF_CalcVarDef));
@@ -346,11 +359,13 @@ namespace Velranex
 		/// <summary>
 		/// OK and the Enter handler set m_bOkClick, so only those closes are validated. Cancel or
 		/// the close box skips the checks. Setting e.Cancel keeps the dialog open after a failed
-		/// check.
+		/// check. Mono closes a dialog whose OK button sets its result before the button's Click
+		/// runs (and the Click then sets the flag again): the result OK is the OK click, Cancel never
+		/// is.
 		/// </summary>
 		private void Dlg_WF_CalcVarDef_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
 		{
-			if (m_bOkClick == true)
+			if (DialogResult == DialogResult.OK || (m_bOkClick == true && DialogResult != DialogResult.Cancel))
 			{
 				if(tbCode_Validating() == true )
 				{

@@ -129,8 +129,8 @@ namespace Velranex
 			this.MI_Options = Item("MI_Options", "__Options");
 			this.MI_ErrorMessages = Item("MI_ErrorMessages", "__Error Messages");
 			this.MI_StockManagement = Item("MI_StockManagement", "__Stock Management");
-			this.MI_CalcVarCreate = Item("MI_CalcVarCreate", "__Calc Var Create");
-			this.MI_CalcDiscCreate = Item("MI_CalcDiscCreate", "__Calc Disc Create");
+			this.MI_CalcVarCreate = Item("MI_CalcVarCreate", "__Calc Var Create", this.MI_CalcVarCreate_Click);
+			this.MI_CalcDiscCreate = Item("MI_CalcDiscCreate", "__Calc Disc Create", this.MI_CalcDiscCreate_Click);
 			this.MI_MailJournal = Item("MI_MailJournal", "__Mail Journal");
 			this.MI_DI_PLM_PieceArticleDescription = Item("MI_DI_PLM_PieceArticleDescription", "__DI PLM Piece Article Description");
 			this.MI_LanguageFlag = new DevComponents.DotNetBar.CheckBoxItem { Name = "MI_LanguageFlag", Text = "__Language Flag" };

@@ -58,6 +58,41 @@ namespace Velranex
 			}
 		}
 
+		/// <summary>Extras, Calc var create: a new calculation variable of the user.</summary>
+		private void MI_CalcVarCreate_Click(object sender, EventArgs e)
+		{
+			using (Dlg_WF_CalcVarDef dialog = new Dlg_WF_CalcVarDef(Manager, CalcVariables(false, false), CalcVariables(false, true)))
+			{
+				if (dialog.ShowDialog(this) == DialogResult.OK)
+				{
+					global::Module1.CalcVariable_Create(false, dialog.AlphaCode, dialog.Description);
+				}
+			}
+		}
+
+		/// <summary>Extras, Calc disc create: a new calculation discount of the user.</summary>
+		private void MI_CalcDiscCreate_Click(object sender, EventArgs e)
+		{
+			using (Dlg_WF_CalcDiscDef dialog = new Dlg_WF_CalcDiscDef(Manager, CalcVariables(true, false), CalcVariables(true, true)))
+			{
+				if (dialog.ShowDialog(this) == DialogResult.OK)
+				{
+					global::Module1.CalcVariable_Create(true, dialog.AlphaDiscount, dialog.Description);
+				}
+			}
+		}
+
+		/// <summary>The calculation variables (or discounts) the kernel holds, the user's or the system's.</summary>
+		private static HN_SelectItemList CalcVariables(bool discounts, bool system)
+		{
+			HN_SelectItemList list = new HN_SelectItemList();
+			foreach (string[] variable in global::Module1.CalcVariable_List(discounts, system))
+			{
+				list.Add(new HN_SelectCalcVar(variable[0], variable[1]));
+			}
+			return list;
+		}
+
 		/// <summary>Job, Spreading / enforcement: the prices of the current job's items spread and enforced.</summary>
 		private void MI_JobSpreadingEnforcement_Click(object sender, EventArgs e)
 		{

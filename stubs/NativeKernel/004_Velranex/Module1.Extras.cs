@@ -3,7 +3,8 @@
 // with one entry per country whose wind and snow rules the program knows (022's countries), and
 // the statics model of a construction. Each is one block per owner, kept for the run. The ASCII
 // export writes the stored objects of a kind as the kernel holds them: code and description. The
-// print setup keeps the margins and options the printer setup writes, by name.
+// print setup keeps the margins and options the printer setup writes, by name. The calculation
+// variables and discounts are those the program creates; the kernel's own (system) ones are none.
 using System;
 using System.Collections.Generic;
 
@@ -55,4 +56,19 @@ internal static unsafe partial class Module1
     internal static double? PrintSetup_Get(HP_VelranexPtObject* application, string name) => NativeHeap.Get<double?>(application, "PrintSetup." + name);
 
     internal static void PrintSetup_Set(HP_VelranexPtObject* application, string name, double value) => NativeHeap.Set<double?>(application, "PrintSetup." + name, value);
+
+    /// <summary>The calculation variables (or discounts) of the permanent data, code and description: the user's or the system's.</summary>
+    internal static List<string[]> CalcVariable_List(bool discounts, bool system)
+    {
+        List<string[]> variables = NativeHeap.Get<List<string[]>>(NativeHeap.Single("CalcVariables", 8), (system ? "system " : "user ") + (discounts ? "discounts" : "variables"));
+        return variables ?? new List<string[]>();
+    }
+
+    /// <summary>A new calculation variable (or discount) of the user.</summary>
+    internal static void CalcVariable_Create(bool discounts, string code, string description)
+    {
+        List<string[]> variables = CalcVariable_List(discounts, false);
+        variables.Add(new[] { code, description });
+        NativeHeap.Set(NativeHeap.Single("CalcVariables", 8), "user " + (discounts ? "discounts" : "variables"), variables);
+    }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -141,6 +142,41 @@ namespace Velranex.Tests.VelranexPart
 
             Assert.Equal(1, margin);
             Assert.True(frame);
+        }
+
+        [Fact]
+        public void ACalculationVariableCreatedOnceIsRefusedTheSecondTime()
+        {
+            bool secondStillOpen = false;
+            List<string> messages = StartTests.RunMainWindow(window =>
+            {
+                using (StartTests.WhenShown<Dlg_WF_CalcVarDef>(create =>
+                {
+                    Find<TextBox>(create, "tbCode").Text = "4105";
+                    Find<TextBox>(create, "tbDescription").Text = "Assembly";
+                    Find<Button>(create, "BT_Ok").PerformClick();
+                }))
+                {
+                    Click(window, "MI_CalcVarCreate");
+                }
+            }, window =>
+            {
+                using (StartTests.WhenShown<Dlg_WF_CalcVarDef>(create =>
+                {
+                    Find<TextBox>(create, "tbCode").Text = "4105";
+                    Find<Button>(create, "BT_Ok").PerformClick();
+                    // The dialog closes, checks the code and, refused, stays open.
+                    Application.DoEvents();
+                    secondStillOpen = create.Visible;
+                    Find<Button>(create, "BT_Cancel").PerformClick();
+                }))
+                {
+                    Click(window, "MI_CalcVarCreate");
+                }
+            });
+
+            Assert.Equal(new[] { "Calculation variable already exists in user calculation variables." }, messages);
+            Assert.True(secondStillOpen);
         }
     }
 }
