@@ -287,8 +287,8 @@ namespace Velranex
 			this.MI_JobItemNew = Item("MI_JobItemNew", "__Job Item New");
 			this.MI_JobOfferLevel = Item("MI_JobOfferLevel", "__Job Offer Level");
 			this.itemContainer2 = new DevComponents.DotNetBar.ItemContainer { Name = "itemContainer2" };
-			this.MI_JobOutputDXF = Item("MI_JobOutputDXF", "__Job Output DXF");
-			this.MI_JobOutputDrawing = Item("MI_JobOutputDrawing", "__Job Output Drawing");
+			this.MI_JobOutputDXF = Item("MI_JobOutputDXF", "__Job Output DXF", this.MI_JobOutputDrawing_Click);
+			this.MI_JobOutputDrawing = Item("MI_JobOutputDrawing", "__Job Output Drawing", this.MI_JobOutputDrawing_Click);
 			this.MI_JobCalculationJobItem = Item("MI_JobCalculationJobItem", "__Job Calculation Job Item");
 			this.MI_JobJobPartList = Item("MI_JobJobPartList", "__Job Job Part List");
 			this.MI_EditJob = Item("MI_EditJob", "__Job", this.MI_EditJob_Click);

@@ -119,6 +119,20 @@ namespace Velranex
 			}
 		}
 
+		/// <summary>Job, Output drawing / Output DXF: the drawings of the current job's items printed or written to files.</summary>
+		private unsafe void MI_JobOutputDrawing_Click(object sender, EventArgs e)
+		{
+			if (!SetDatatoExecution())
+			{
+				return;
+			}
+			H_Job* job = Manager.CurrentEditedJob.GetJob();
+			using (Dlg_WF_DrawingSelection dialog = new Dlg_WF_DrawingSelection(Manager, global::Module1.H_Job_JobItems(job), global::Module1.H_Job_Results(job)))
+			{
+				dialog.ShowDialog(this);
+			}
+		}
+
 		/// <summary>Permanent data, Static construction: the statics settings of every country.</summary>
 		private unsafe void StaticsSettings_Click(object sender, EventArgs e)
 		{

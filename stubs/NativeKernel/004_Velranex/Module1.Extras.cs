@@ -71,4 +71,9 @@ internal static unsafe partial class Module1
         variables.Add(new[] { code, description });
         NativeHeap.Set(NativeHeap.Single("CalcVariables", 8), "user " + (discounts ? "discounts" : "variables"), variables);
     }
+
+    /// <summary>The job's items and the results of its calculation: the same blocks each time they are asked for.</summary>
+    internal static H_JobItemList* H_Job_JobItems(H_Job* job) => NativeHeap.Member<H_JobItemList>(job, "JobItems");
+
+    internal static H_JobResultHandler* H_Job_Results(H_Job* job) => NativeHeap.Member<H_JobResultHandler>(job, "Results");
 }

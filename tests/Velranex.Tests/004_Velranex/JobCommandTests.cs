@@ -17,10 +17,10 @@ namespace Velranex.Tests.VelranexPart
         }
 
         [Fact]
-        public void SpreadingAndEnforcementShowTheJobsTotalsAndPrintAllDocumentsOffersItsDocuments()
+        public void SpreadingAndEnforcementShowTheJobsTotalsAndTheJobsDocumentsAndDrawingsAreOffered()
         {
             string code = null;
-            bool jobRow = false, documents = false;
+            bool jobRow = false, documents = false, drawings = false;
             StartTests.RunMainWindow(window =>
             {
                 code = NewJobInJobMode(window).Code;
@@ -40,10 +40,19 @@ namespace Velranex.Tests.VelranexPart
                 {
                     StartTests.FindItem(window, "BTN_PrintAllDocuments").RaiseClick();
                 }
+                using (StartTests.WhenShown<Dlg_WF_DrawingSelection>(selection =>
+                {
+                    drawings = selection.Controls.Find("dgvDrawingsNames", true).Single() is DataGridView;
+                    selection.Close();
+                }))
+                {
+                    StartTests.FindItem(window, "MI_JobOutputDrawing").RaiseClick();
+                }
             });
 
             Assert.True(jobRow);
             Assert.True(documents);
+            Assert.True(drawings);
         }
     }
 }
