@@ -99,14 +99,14 @@ namespace Velranex
 			this.IL30x28 = new System.Windows.Forms.ImageList(this.components);
 			this.SuspendLayout();
 			// Ribbon items: each button with its name, text and the handler the code has for it.
-			this.MI_MenuEditLock = Item("MI_MenuEditLock", "__Lock");
-			this.MI_MenuEditUnlock = Item("MI_MenuEditUnlock", "__Unlock");
-			this.MI_DataExit = Item("MI_DataExit", "__Data Exit");
+			this.MI_MenuEditLock = Item("MI_MenuEditLock", "__Lock", this.MI_MenuEditLock_Click);
+			this.MI_MenuEditUnlock = Item("MI_MenuEditUnlock", "__Unlock", this.MI_MenuEditUnlock_Click);
+			this.MI_DataExit = Item("MI_DataExit", "__Data Exit", this.MI_DataExit_Click);
 			this.MI_PageSetup = Item("MI_PageSetup", "__Page Setup");
-			this.MI_PrinterSetup = Item("MI_PrinterSetup", "__Printer Setup");
+			this.MI_PrinterSetup = Item("MI_PrinterSetup", "__Printer Setup", this.MI_PrinterSetup_Click);
 			this.MI_New = Item("MI_New", "__New", this.MI_New_Click);
-			this.MI_Edit = Item("MI_Edit", "__Edit");
-			this.MI_Save = Item("MI_Save", "__Save");
+			this.MI_Edit = Item("MI_Edit", "__Edit", this.MI_MenuEditEdit_Click);
+			this.MI_Save = Item("MI_Save", "__Save", this.MI_Save_Click);
 			this.MI_MenuEditCut_RB = Item("MI_MenuEditCut_RB", "__Cut", this.MI_MenuEditCut_Click);
 			this.MI_MenuEditCopy_RB = Item("MI_MenuEditCopy_RB", "__Copy", this.MI_MenuEditCopy_Click);
 			this.MI_MenuEditAppend_RB = Item("MI_MenuEditAppend_RB", "__Append", this.MI_MenuEditInsert_Click);
@@ -123,14 +123,14 @@ namespace Velranex
 			this.MI_BackupData = Item("MI_BackupData", "__Backup Data");
 			this.MI_LoadData = Item("MI_LoadData", "__Load Data");
 			this._RB_Container_Extras_Data_1 = new DevComponents.DotNetBar.ItemContainer { Name = "_RB_Container_Extras_Data_1" };
-			this.MI_AttendPermanentData = Item("MI_AttendPermanentData", "__Attend Permanent Data");
-			this.MI_LoadAutoSave = Item("MI_LoadAutoSave", "__Load Auto Save");
-			this.MI_GeneralOptions = Item("MI_GeneralOptions", "__General Options");
+			this.MI_AttendPermanentData = Item("MI_AttendPermanentData", "__Attend Permanent Data", this.MI_AttendPermanentData_Click);
+			this.MI_LoadAutoSave = Item("MI_LoadAutoSave", "__Load Auto Save", this.MI_LoadAutoSave_Click);
+			this.MI_GeneralOptions = Item("MI_GeneralOptions", "__General Options", this.MI_GeneralOptions_Click);
 			this.MI_Options = Item("MI_Options", "__Options");
 			this.MI_ErrorMessages = Item("MI_ErrorMessages", "__Error Messages");
 			this.MI_StockManagement = Item("MI_StockManagement", "__Stock Management");
-			this.MI_CalcVarCreate = Item("MI_CalcVarCreate", "__Calc Var Create");
-			this.MI_CalcDiscCreate = Item("MI_CalcDiscCreate", "__Calc Disc Create");
+			this.MI_CalcVarCreate = Item("MI_CalcVarCreate", "__Calc Var Create", this.MI_CalcVarCreate_Click);
+			this.MI_CalcDiscCreate = Item("MI_CalcDiscCreate", "__Calc Disc Create", this.MI_CalcDiscCreate_Click);
 			this.MI_MailJournal = Item("MI_MailJournal", "__Mail Journal");
 			this.MI_DI_PLM_PieceArticleDescription = Item("MI_DI_PLM_PieceArticleDescription", "__DI PLM Piece Article Description");
 			this.MI_LanguageFlag = new DevComponents.DotNetBar.CheckBoxItem { Name = "MI_LanguageFlag", Text = "__Language Flag" };
@@ -154,8 +154,8 @@ namespace Velranex
 			this.MI_MenuEditFindReplace_RB = Item("MI_MenuEditFindReplace_RB", "__Find Replace");
 			this.MI_RefreshBrowser_RB = Item("MI_RefreshBrowser_RB", "__Refresh Browser", this.MI_RefreshBrowser_Click);
 			this._RB_Container_Edit_Tools_1 = new DevComponents.DotNetBar.ItemContainer { Name = "_RB_Container_Edit_Tools_1" };
-			this.MI_MenuEditLock_RB = Item("MI_MenuEditLock_RB", "__Lock");
-			this._RB_Btn_Tools_Unlock = Item("_RB_Btn_Tools_Unlock", "__Tools Unlock");
+			this.MI_MenuEditLock_RB = Item("MI_MenuEditLock_RB", "__Lock", this.MI_MenuEditLock_Click);
+			this._RB_Btn_Tools_Unlock = Item("_RB_Btn_Tools_Unlock", "__Tools Unlock", this.MI_MenuEditUnlock_Click);
 			this._RB_Btn_Tools_Delete = Item("_RB_Btn_Tools_Delete", "__Tools Delete", this.Delete_ClickObject);
 			this.MI_MenuPurgeGroups_RB = Item("MI_MenuPurgeGroups_RB", "__Purge Groups");
 			this.MI_MenuEditCleanUpGroup_RB = Item("MI_MenuEditCleanUpGroup_RB", "__Clean Up Group", this.CleanUpGroupOfNotUserData);
@@ -166,7 +166,7 @@ namespace Velranex
 			this.MI_ImportGlazings = Item("MI_ImportGlazings", "__Import Glazings");
 			this.MI_LoadJobWithPermanentDataBySelection = Item("MI_LoadJobWithPermanentDataBySelection", "__Load Job With Permanent Data By Selection");
 			this.MI_ImportImagesPieces = Item("MI_ImportImagesPieces", "__Import Images Pieces");
-			this.MI_ExportASCII = Item("MI_ExportASCII", "__Export ASCII");
+			this.MI_ExportASCII = Item("MI_ExportASCII", "__Export ASCII", this.MI_ExportASCII_Click);
 			this.MI_ExportPermanetData = Item("MI_ExportPermanetData", "__Export Permanet Data");
 			this.MI_ExportDxf = Item("MI_ExportDxf", "__Export Dxf");
 			this.MI_SaveJobWithData = Item("MI_SaveJobWithData", "__Save Job With Data");
@@ -178,7 +178,7 @@ namespace Velranex
 			this.MI_CheckPermanentData = Item("MI_CheckPermanentData", "__Check Permanent Data", this.MI_CheckPermanentData_Click);
 			this.MI_UnlockAllObjects = Item("MI_UnlockAllObjects", "__Unlock All Objects");
 			this.MI_UnlockObjectsLockedByYou = Item("MI_UnlockObjectsLockedByYou", "__Unlock Objects Locked By You");
-			this.MI_MenuEditUnlock_RB = Item("MI_MenuEditUnlock_RB", "__Unlock");
+			this.MI_MenuEditUnlock_RB = Item("MI_MenuEditUnlock_RB", "__Unlock", this.MI_MenuEditUnlock_Click);
 			this.MI_MenuEditCopyShortCut = Item("MI_MenuEditCopyShortCut", "__Copy Short Cut");
 			this.MI_LoadJobWithData = Item("MI_LoadJobWithData", "__Load Job With Data");
 			this.MI_URL4 = Item("MI_URL4", "__URL4");
@@ -245,7 +245,7 @@ namespace Velranex
 			this._RB_Btn_PermanentData_ConstructionMacro = Item("_RB_Btn_PermanentData_ConstructionMacro", "__Construction Macro");
 			this.itemContainer5 = new DevComponents.DotNetBar.ItemContainer { Name = "itemContainer5" };
 			this._RB_Container_Edit_Tools_2 = new DevComponents.DotNetBar.ItemContainer { Name = "_RB_Container_Edit_Tools_2" };
-			this.MI_MenuEditEdit_RB = Item("MI_MenuEditEdit_RB", "__Edit");
+			this.MI_MenuEditEdit_RB = Item("MI_MenuEditEdit_RB", "__Edit", this.MI_MenuEditEdit_Click);
 			this.MI_MenuEditEditMainGroup_RB = Item("MI_MenuEditEditMainGroup_RB", "__Edit Main Group");
 			this.itemContainer13 = new DevComponents.DotNetBar.ItemContainer { Name = "itemContainer13" };
 			this.itemContainer14 = new DevComponents.DotNetBar.ItemContainer { Name = "itemContainer14" };
@@ -276,7 +276,7 @@ namespace Velranex
 			this.MI_MenuEditSaveToFile_RB = Item("MI_MenuEditSaveToFile_RB", "__Save To File");
 			this.MI_MenuEditSaveJobItemInFile_RB = Item("MI_MenuEditSaveJobItemInFile_RB", "__Save Job Item In File");
 			this.MI_JobEstimate = Item("MI_JobEstimate", "__Job Estimate");
-			this.MI_JobSpreadingEnforcement = Item("MI_JobSpreadingEnforcement", "__Job Spreading Enforcement");
+			this.MI_JobSpreadingEnforcement = Item("MI_JobSpreadingEnforcement", "__Job Spreading Enforcement", this.MI_JobSpreadingEnforcement_Click);
 			this.MI_JobCostListSupplier = Item("MI_JobCostListSupplier", "__Job Cost List Supplier");
 			this.MI_JobCostListSupplierPerItem = Item("MI_JobCostListSupplierPerItem", "__Job Cost List Supplier Per Item");
 			this.MI_JobPartList = Item("MI_JobPartList", "__Job Part List", this.MI_JobPartList_Click);
@@ -287,8 +287,8 @@ namespace Velranex
 			this.MI_JobItemNew = Item("MI_JobItemNew", "__Job Item New");
 			this.MI_JobOfferLevel = Item("MI_JobOfferLevel", "__Job Offer Level");
 			this.itemContainer2 = new DevComponents.DotNetBar.ItemContainer { Name = "itemContainer2" };
-			this.MI_JobOutputDXF = Item("MI_JobOutputDXF", "__Job Output DXF");
-			this.MI_JobOutputDrawing = Item("MI_JobOutputDrawing", "__Job Output Drawing");
+			this.MI_JobOutputDXF = Item("MI_JobOutputDXF", "__Job Output DXF", this.MI_JobOutputDrawing_Click);
+			this.MI_JobOutputDrawing = Item("MI_JobOutputDrawing", "__Job Output Drawing", this.MI_JobOutputDrawing_Click);
 			this.MI_JobCalculationJobItem = Item("MI_JobCalculationJobItem", "__Job Calculation Job Item");
 			this.MI_JobJobPartList = Item("MI_JobJobPartList", "__Job Job Part List");
 			this.MI_EditJob = Item("MI_EditJob", "__Job", this.MI_EditJob_Click);
@@ -315,8 +315,8 @@ namespace Velranex
 			this._RB_Btn_PermanentDataIntegrator_Texts = Item("_RB_Btn_PermanentDataIntegrator_Texts", "__Texts");
 			this._RB_Btn_PermanentDataIntegrator_Others = Item("_RB_Btn_PermanentDataIntegrator_Others", "__Others");
 			this._RB_Btn_PermanentDataIntegrator_Others_Color = Item("_RB_Btn_PermanentDataIntegrator_Others_Color", "__Others Color");
-			this._RB_Btn_PermanentDataIntegrator_Others_DynamicSelection = Item("_RB_Btn_PermanentDataIntegrator_Others_DynamicSelection", "__Others Dynamic Selection");
-			this._RB_Btn_PermanentDataIntegrator_Others_Gap = Item("_RB_Btn_PermanentDataIntegrator_Others_Gap", "__Others Gap");
+			this._RB_Btn_PermanentDataIntegrator_Others_DynamicSelection = Item("_RB_Btn_PermanentDataIntegrator_Others_DynamicSelection", "__Others Dynamic Selection", (s, e) => this.IntegratePermanentData("DynamicSelection", (DevComponents.DotNetBar.BaseItem)s));
+			this._RB_Btn_PermanentDataIntegrator_Others_Gap = Item("_RB_Btn_PermanentDataIntegrator_Others_Gap", "__Others Gap", (s, e) => this.IntegratePermanentData("Gap2Method", (DevComponents.DotNetBar.BaseItem)s));
 			this._RB_Btn_PermanentDataIntegrator_Others_VulcanizedFrame = Item("_RB_Btn_PermanentDataIntegrator_Others_VulcanizedFrame", "__Others Vulcanized Frame");
 			this._RB_Btn_PermanentDataIntegrator_Others_Material = Item("_RB_Btn_PermanentDataIntegrator_Others_Material", "__Others Material");
 			this._RB_Btn_PermanentDataIntegrator_Others_Role = Item("_RB_Btn_PermanentDataIntegrator_Others_Role", "__Others Role");
@@ -336,7 +336,7 @@ namespace Velranex
 			this._RB_Btn_PermanentDataIntegrator_ProfileComb = Item("_RB_Btn_PermanentDataIntegrator_ProfileComb", "__Profile Comb");
 			this._RB_Btn_PermanentDataIntegrator_MacroConstruction = Item("_RB_Btn_PermanentDataIntegrator_MacroConstruction", "__Macro Construction");
 			this.itemContainer12 = new DevComponents.DotNetBar.ItemContainer { Name = "itemContainer12" };
-			this._RB_Btn_PermanentDataIntegrator_EdgeType = Item("_RB_Btn_PermanentDataIntegrator_EdgeType", "__Edge Type");
+			this._RB_Btn_PermanentDataIntegrator_EdgeType = Item("_RB_Btn_PermanentDataIntegrator_EdgeType", "__Edge Type", (s, e) => this.IntegratePermanentData("EdgeType", (DevComponents.DotNetBar.BaseItem)s));
 			this._RB_Btn_PermanentDataIntegrator_EdgeTypeMacro = Item("_RB_Btn_PermanentDataIntegrator_EdgeTypeMacro", "__Edge Type Macro");
 			this.itemContainer15 = new DevComponents.DotNetBar.ItemContainer { Name = "itemContainer15" };
 			this._RB_Btn_PermanentDataIntegrator_NodeType = Item("_RB_Btn_PermanentDataIntegrator_NodeType", "__Node Type", (s, e) => this.IntegratePermanentData("NodeType", (DevComponents.DotNetBar.BaseItem)s));
@@ -344,7 +344,7 @@ namespace Velranex
 			this.itemContainer17 = new DevComponents.DotNetBar.ItemContainer { Name = "itemContainer17" };
 			this._RB_Btn_PermanentDataIntegrator_InfillType = Item("_RB_Btn_PermanentDataIntegrator_InfillType", "__Infill Type");
 			this._RB_Btn_PermanentDataIntegrator_InfillTypeMacro = Item("_RB_Btn_PermanentDataIntegrator_InfillTypeMacro", "__Infill Type Macro");
-			this.MI_DeleteConstructionPicturesCache = Item("MI_DeleteConstructionPicturesCache", "__Delete Construction Pictures Cache");
+			this.MI_DeleteConstructionPicturesCache = Item("MI_DeleteConstructionPicturesCache", "__Delete Construction Pictures Cache", this.MI_DeleteConstructionPicturesCache_Click);
 			this.MI_ReplaceJobItemByGeneral = Item("MI_ReplaceJobItemByGeneral", "__Replace Job Item By General");
 			this._lcaIndicatorsToolsButton = Item("_lcaIndicatorsToolsButton", "__Lca Indicators Tools Button");
 			this._importLCAIndicators = Item("_importLCAIndicators", "__Import LCA Indicators");
@@ -376,7 +376,7 @@ namespace Velranex
 			this.MI_JobOptimizeMachineManagement = Item("MI_JobOptimizeMachineManagement", "__Job Optimize Machine Management");
 			this.MI_JobCalculationJob = Item("MI_JobCalculationJob", "__Job Calculation Job");
 			this.MI_JobPrintData = Item("MI_JobPrintData", "__Job Print Data");
-			this.BTN_PrintAllDocuments = Item("BTN_PrintAllDocuments", "__Print All Documents");
+			this.BTN_PrintAllDocuments = Item("BTN_PrintAllDocuments", "__Print All Documents", this.BTN_PrintAllDocuments_Click);
 			this.itemContainer6 = new DevComponents.DotNetBar.ItemContainer { Name = "itemContainer6" };
 			this.MI_Erp_Sql_Export = Item("MI_Erp_Sql_Export", "__Erp Sql Export");
 			this.MI_SaveTop = Item("MI_SaveTop", "__Save Top");
@@ -396,8 +396,8 @@ namespace Velranex
 			this.EPDMatGabiID = Item("EPDMatGabiID", "__EPD Mat Gabi ID");
 			this.EPDMapList = Item("EPDMapList", "__EPD Map List");
 			this.ImportLCAFromExcel = Item("ImportLCAFromExcel", "__Import LCA From Excel");
-			this.MI_StaticConstruction = Item("MI_StaticConstruction", "__Static Construction");
-			this._RB_Btn_PermanentData_StaticConstruction = Item("_RB_Btn_PermanentData_StaticConstruction", "__Static Construction");
+			this.MI_StaticConstruction = Item("MI_StaticConstruction", "__Static Construction", this.MI_StaticConstruction_Click);
+			this._RB_Btn_PermanentData_StaticConstruction = Item("_RB_Btn_PermanentData_StaticConstruction", "__Static Construction", this.StaticsSettings_Click);
 			this._RB_Btn_PermanentData_StaticConstruction_DI = Item("_RB_Btn_PermanentData_StaticConstruction_DI", "__Static Construction (data integration)");
 			this.MI_JobPriceDetails = Item("MI_JobPriceDetails", "__Job Price Details", this.MI_JobPriceDetails_Click);
 			this._ImportMaterialsFromPlm = Item("_ImportMaterialsFromPlm", "__Import Materials From Plm");
@@ -441,7 +441,7 @@ namespace Velranex
 			this.MI_RefreshBrowser = Item("MI_RefreshBrowser", "__Refresh Browser", this.MI_RefreshBrowser_Click);
 			this.MI_LoadArticleImageData = Item("MI_LoadArticleImageData", "__Load Article Image Data");
 			this.MI_MenuEditLoadSave = Item("MI_MenuEditLoadSave", "__Load Save");
-			this.MI_ExpandAll = Item("MI_ExpandAll", "__Expand All");
+			this.MI_ExpandAll = Item("MI_ExpandAll", "__Expand All", this.MI_ExpandAll_Click);
 			this.MI_PopUpMenuTreeView = Item("MI_PopUpMenuTreeView", "__Pop Up Menu Tree View");
 			this.MI_PopUpMenuList = Item("MI_PopUpMenuList", "__Pop Up Menu List");
 			this.MI_InsertJobItemByGeneral = Item("MI_InsertJobItemByGeneral", "__Insert Job Item By General");
@@ -476,7 +476,7 @@ namespace Velranex
 			this.MI_MenuEditInsert = Item("MI_MenuEditInsert", "__Insert", this.MI_MenuEditInsert_Click);
 			this.MI_MenuEditInsertShortCut = Item("MI_MenuEditInsertShortCut", "__Insert Short Cut");
 			this.MI_MenuEditAppendShortCut = Item("MI_MenuEditAppendShortCut", "__Append Short Cut");
-			this.MI_MenuEditEdit = Item("MI_MenuEditEdit", "__Edit");
+			this.MI_MenuEditEdit = Item("MI_MenuEditEdit", "__Edit", this.MI_MenuEditEdit_Click);
 			this.MI_MenuEditFindReplace = Item("MI_MenuEditFindReplace", "__Find Replace");
 			this.MI_MenuEditUp = Item("MI_MenuEditUp", "__Up", this.MI_MenuEditUp_Click);
 			this.MI_MenuEditLoadFromFile = Item("MI_MenuEditLoadFromFile", "__Load From File");

@@ -1,0 +1,58 @@
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+using static Velranex.Tests.VelranexPart.MainWindowCommands;
+
+namespace Velranex.Tests.VelranexPart
+{
+    /// <summary>The Job tab's commands on the job shown in the job mode.</summary>
+    public class JobCommandTests
+    {
+        /// <summary>A new job, shown in the job mode with its editor.</summary>
+        private static HN_EditedObject NewJobInJobMode(Dlg_WF_Main window)
+        {
+            Click(window, "MI_NewJob");
+            Click(window, "MI_EditJob");
+            return Dlg_WF_Main.Manager.CurrentEditedJob;
+        }
+
+        [Fact]
+        public void SpreadingAndEnforcementShowTheJobsTotalsAndTheJobsDocumentsAndDrawingsAreOffered()
+        {
+            string code = null;
+            bool jobRow = false, documents = false, drawings = false;
+            StartTests.RunMainWindow(window =>
+            {
+                code = NewJobInJobMode(window).Code;
+                using (StartTests.WhenShown<Dlg_WF_SpreadEnforcement>(spreading =>
+                {
+                    jobRow = Descendants(spreading.Controls.Find("PNL_JobFooterReceptor", true).Single()).Any(c => c.Text == code);
+                    ((Button)spreading.Controls.Find("BT_Ok", true).Single()).PerformClick();
+                }))
+                {
+                    StartTests.FindItem(window, "MI_JobSpreadingEnforcement").RaiseClick();
+                }
+                using (StartTests.WhenShown<Dlg_WF_PrintAllDocuments>(print =>
+                {
+                    documents = print.Controls.Find("clbDocuments", true).Single() is CheckedListBox;
+                    print.Close();
+                }))
+                {
+                    StartTests.FindItem(window, "BTN_PrintAllDocuments").RaiseClick();
+                }
+                using (StartTests.WhenShown<Dlg_WF_DrawingSelection>(selection =>
+                {
+                    drawings = selection.Controls.Find("dgvDrawingsNames", true).Single() is DataGridView;
+                    selection.Close();
+                }))
+                {
+                    StartTests.FindItem(window, "MI_JobOutputDrawing").RaiseClick();
+                }
+            });
+
+            Assert.True(jobRow);
+            Assert.True(documents);
+            Assert.True(drawings);
+        }
+    }
+}
