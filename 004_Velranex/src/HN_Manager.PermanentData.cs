@@ -76,11 +76,16 @@ public partial class HN_Manager
 		return anObject;
 	}
 
+	/// <summary>Whether the text New makes is a WYSIWYG report (else an ASCII text).</summary>
+	public bool NewTextIsWYSIWYGReport { get; set; }
+
 	/// <summary>The program's object for the kernel's object of the type and code.</summary>
 	private HN_EditedObject NewEditedObject(VELRANEX_pt_type type, string code, string parentCode)
 	{
 		switch (type)
 		{
+			case (VELRANEX_pt_type)31:
+				return new HN_FormLanguageText(code, parentCode, "", NewTextIsWYSIWYGReport, this);
 			case VELRANEX_pt_type.E_PT_GROUP:
 				return new HN_Group(code, parentCode, "", this);
 			case VELRANEX_pt_type.E_PT_JOB:

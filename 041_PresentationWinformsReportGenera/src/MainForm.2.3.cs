@@ -55,7 +55,6 @@ namespace Presentation.Winforms.ReportGenerator
         private enum eOpenMode
         {
             Nothing,
-            VIEW,
             EDIT,
             GENERATE,
             EXPORT

@@ -25,6 +25,16 @@ namespace Presentation.Winforms.ReportGenerator
                 TabSwitch?.Invoke(this, new TabSwitchEventArgs(old < TabCount ? old : -1, SelectedIndex));
         }
 
+        /// <summary>
+        /// Mono's tab control reads its selected tab when it is entered, which throws once its last
+        /// tab was removed (the form removes its tabs when it closes).
+        /// </summary>
+        protected override void OnEnter(EventArgs e)
+        {
+            if (TabCount > 0)
+                base.OnEnter(e);
+        }
+
         protected override void OnMouseUp(MouseEventArgs e)
         {
             base.OnMouseUp(e);

@@ -121,6 +121,14 @@ namespace Velranex
 			}
 		}
 
+		/// <summary>New, Permanent data, OCM ASCII text or WYSIWYG report: a new text of that kind among the texts, in its editor.</summary>
+		private void NewText(bool report)
+		{
+			Manager.NewTextIsWYSIWYGReport = report;
+			NewPermanentData((VELRANEX_pt_type)31);
+			Manager.NewTextIsWYSIWYGReport = false;
+		}
+
 		private void NewPermanentData(VELRANEX_pt_type type)
 		{
 			if (type == VELRANEX_pt_type.NONE)

@@ -234,7 +234,7 @@ namespace Velranex
 			this._RB_Btn_PermanentData_PsiCriterion = Item("_RB_Btn_PermanentData_PsiCriterion", "__Psi Criterion");
 			this._RB_Btn_PermanentData_RegressionLine = Item("_RB_Btn_PermanentData_RegressionLine", "__Regression Line");
 			this._RB_Btn_PermanentData_Role = Item("_RB_Btn_PermanentData_Role", "__Role", (s, e) => this.ShowPermanentData(VELRANEX_pt_type.E_PT_ROLE));
-			this._RB_Btn_PermanentData_Texts = Item("_RB_Btn_PermanentData_Texts", "__Texts");
+			this._RB_Btn_PermanentData_Texts = Item("_RB_Btn_PermanentData_Texts", "__Texts", (s, e) => this.ShowPermanentData((VELRANEX_pt_type)31));
 			this._RB_Btn_PermanentData_DataIntegration = Item("_RB_Btn_PermanentData_DataIntegration", "__Data Integration");
 			this._RB_Btn_PermanentData_SoftwareConfiguration = Item("_RB_Btn_PermanentData_SoftwareConfiguration", "__Software Configuration");
 			this._RB_Btn_PermanentData_Drawing = Item("_RB_Btn_PermanentData_Drawing", "__Drawing", this.PermanentDataDrawing_Click);
@@ -458,8 +458,8 @@ namespace Velranex
 			this.MI_MenuItemNew = Item("MI_MenuItemNew", "__Item New");
 			this.MI_NewJob = Item("MI_NewJob", "__New Job", this.MI_NewJob_Click);
 			this.MI_NewPermanentData = Item("MI_NewPermanentData", "__New Permanent Data", this.MI_New_Click);
-			this.MI_NewPermanentData_OCM_ASCII_TEXT = Item("MI_NewPermanentData_OCM_ASCII_TEXT", "__New Permanent Data OCM ASCII TEXT");
-			this.MI_NewPermanentData_WYSIWYG_REPORT = Item("MI_NewPermanentData_WYSIWYG_REPORT", "__New Permanent Data WYSIWYG REPORT");
+			this.MI_NewPermanentData_OCM_ASCII_TEXT = Item("MI_NewPermanentData_OCM_ASCII_TEXT", "__New Permanent Data OCM ASCII TEXT", (s, e) => this.NewText(false));
+			this.MI_NewPermanentData_WYSIWYG_REPORT = Item("MI_NewPermanentData_WYSIWYG_REPORT", "__New Permanent Data WYSIWYG REPORT", (s, e) => this.NewText(true));
 			this.MI_NewGroup = Item("MI_NewGroup", "__New Group", this.MI_NewGroup_Click);
 			this.MI_ReplaceJobItem = Item("MI_ReplaceJobItem", "__Replace Job Item");
 			this.MI_InsertJobItem = Item("MI_InsertJobItem", "__Insert Job Item");

@@ -33,9 +33,9 @@ namespace Velranex
 
         public override E_DB_ACCESS Edit()
         {
-            // Editing goes ahead only when the open result is READ_ONLY; every other result
+            // Editing goes ahead only when the text opens for writing; every other result
             // returns NO_ACCESS and no editor opens.
-            if (OpenVELRANEXObjectFromDB(priviligeCheck: true) == E_DB_ACCESS.READ_ONLY)
+            if (OpenVELRANEXObjectFromDB(priviligeCheck: true) == E_DB_ACCESS.E_DB_ACCESS_OK)
             {
                 if (_isWYSIWYGReport)
                 {

@@ -28,6 +28,7 @@ internal static unsafe partial class Module1
         (VELRANEX_pt_type.VELRANEX_pt_surface_finish, "Surface finishes", "SurfaceFinish"),
         (VELRANEX_pt_type.pt_Action, "Actions", "Action"),
         (VELRANEX_pt_type.E_PT_ROLE, "Roles", "Role"),
+        ((VELRANEX_pt_type)31, "Texts", "Text"),
     };
 
     /// <summary>The stored objects ("type/code"), in the order they were first stored.</summary>

@@ -620,8 +620,19 @@ internal static unsafe partial class Module1
     /// <summary>The lock the object holds after it was stored.</summary>
     internal static H_LockData* kit(HP_VelranexPtObject* anObject) => NativeHeap.Member<H_LockData>(anObject, "lock");
 
-    /// <summary>Edits the report in the kernel's report generator, which is not here: nothing is changed.</summary>
-    internal static bool FormLanguageText_EditReport(HP_FormLanguageText* languageText) => false;
+    /// <summary>
+    /// Edits the report in the report generator the program's interface opens; the text keeps the
+    /// report data it saves (new until some is saved).
+    /// </summary>
+    internal static bool FormLanguageText_EditReport(HP_FormLanguageText* languageText)
+    {
+        Kernel.dotnet.WYSIWYGDataPtr report = NativeHeap.Get<Kernel.dotnet.WYSIWYGDataPtr>(languageText, "report");
+        if (report == null)
+        {
+            NativeHeap.Set(languageText, "report", report = Kernel.dotnet.WYSIWYGDataPtr.Create());
+        }
+        return ((HN_KernelDotNetVelranexInterface)Kernel.dotnet.HN_IKernelDotNetVelranexInterface.getInstance()).EditWYSIWYGReport(report, NativeHeap.Get<string>(languageText, "code"), report.GetReportData() == null);
+    }
 
     #endregion
 

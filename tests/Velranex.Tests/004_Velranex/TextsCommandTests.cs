@@ -1,0 +1,113 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using DevComponents.DotNetBar;
+using Presentation.Winforms.ReportGenerator;
+using Xunit;
+using static Velranex.Tests.VelranexPart.MainWindowCommands;
+
+namespace Velranex.Tests.VelranexPart
+{
+    /// <summary>The texts of the permanent data: New > OCM ASCII text and WYSIWYG report, each edited again.</summary>
+    public class TextsCommandTests
+    {
+        /// <summary>
+        /// The report editor holds a WPF control, whose assembly Mono cannot load all the types of:
+        /// the serializer, which scans the loaded assemblies, skips it (see ReportGeneratorTests).
+        /// </summary>
+        public TextsCommandTests()
+        {
+            global::Welnevan.Serialization.SerializationProfile.SkipAssemblies(typeof(MainForm).Assembly.GetName().Name);
+        }
+
+        /// <summary>Another kind shown and the texts again, the text with the code chosen and edited.</summary>
+        private static void EditAgain(Dlg_WF_Main window, string code)
+        {
+            Click(window, "_RB_Btn_PermanentData_Job");
+            Click(window, "_RB_Btn_PermanentData_Texts");
+            Stack<TreeNode> open = new Stack<TreeNode>(window.TreeViewGroup.Nodes.Cast<TreeNode>());
+            while (((HN_TreeNode)open.Peek()).ItemData.Code != code)
+            {
+                foreach (TreeNode node in open.Pop().Nodes)
+                {
+                    open.Push(node);
+                }
+            }
+            window.TreeViewGroup.SelectedNode = open.Peek();
+            Click(window, "MI_MenuEditEdit_RB");
+        }
+
+        [Fact]
+        public void ANewWYSIWYGReportOpensInTheReportEditorWhichShowsWhatWasSavedTheNextTime()
+        {
+            string code = null, title = null, shownAgain = null;
+            List<string> messages = StartTests.RunMainWindow(window =>
+            {
+                Click(window, "_RB_Btn_PermanentData_Texts");
+                using (StartTests.WhenShown<StartingLocationSelector>(selector =>
+                {
+                    ListBox locations = selector.Controls.OfType<ListBox>().Single();
+                    locations.SelectedItem = locations.Items.Cast<object>().Single(l => l.ToString() == "Job");
+                    ((Button)selector.AcceptButton).PerformClick();
+                }))
+                using (StartTests.WhenShown<MainForm>(editor =>
+                {
+                    title = editor.Text;
+                    editor.TextControl.Text = "Offer for the villa";
+                    ((RibbonBar)editor.Controls.Find("rbTools", true).Single()).Items.Cast<BaseItem>().Single(i => i.Name == "_saveDocument").RaiseClick();
+                    editor.Close();
+                }))
+                {
+                    Click(window, "MI_NewPermanentData_WYSIWYG_REPORT");
+                }
+                code = Dlg_WF_Main.Manager.CurrentEditedObject.Code;
+            }, window =>
+            {
+                using (StartTests.WhenShown<MainForm>(editor =>
+                {
+                    shownAgain = editor.TextControl.Text;
+                    editor.Close();
+                }))
+                {
+                    EditAgain(window, code);
+                }
+            });
+
+            Assert.Empty(messages);
+            Assert.Equal(code, title);
+            Assert.Equal("Offer for the villa", shownAgain.TrimEnd('\n'));
+        }
+
+        [Fact]
+        public void ANewASCIITextKeepsTheTextTypedInTheTextEditor()
+        {
+            string code = null, shownAgain = null;
+            List<string> messages = StartTests.RunMainWindow(window =>
+            {
+                Click(window, "_RB_Btn_PermanentData_Texts");
+                using (StartTests.WhenShown<Dlg_WF_RtfEditor>(editor =>
+                {
+                    editor.Controls.Find("rtbText", true).Single().Text = "Terms of delivery";
+                    ((Button)editor.AcceptButton).PerformClick();
+                }))
+                {
+                    Click(window, "MI_NewPermanentData_OCM_ASCII_TEXT");
+                }
+                code = Dlg_WF_Main.Manager.CurrentEditedObject.Code;
+            }, window =>
+            {
+                using (StartTests.WhenShown<Dlg_WF_RtfEditor>(editor =>
+                {
+                    shownAgain = editor.Controls.Find("rtbText", true).Single().Text;
+                    ((Button)editor.CancelButton).PerformClick();
+                }))
+                {
+                    EditAgain(window, code);
+                }
+            });
+
+            Assert.Empty(messages);
+            Assert.Equal("Terms of delivery", shownAgain.TrimEnd('\n'));
+        }
+    }
+}
