@@ -29,7 +29,7 @@ namespace Velranex.Tests.VelranexPart
             string code = null;
             RunMainWindow(window =>
             {
-                PermanentDataCommandsTests.Command(window, "MI_NewJob").RaiseClick();
+                MainWindowCommands.Command(window, "MI_NewJob").RaiseClick();
                 job = Dlg_WF_Main.Manager.CurrentEditedObject;
                 // The job's group shows its list; the job chosen again shows the job's editor.
                 window.TreeViewGroup.SelectedNode = EntryOf(window, job).Parent;
@@ -49,7 +49,7 @@ namespace Velranex.Tests.VelranexPart
             string kept = null;
             RunMainWindow(window =>
             {
-                PermanentDataCommandsTests.Command(window, "MI_NewJob").RaiseClick();
+                MainWindowCommands.Command(window, "MI_NewJob").RaiseClick();
                 TabPage settings = Find<TabPage>(Editor, "tabItemDefaultSetting");
                 ((TabControl)settings.Parent).SelectedTab = settings;
                 TreeView variables = Find<TreeView>(Editor, "tvVariables");
@@ -81,8 +81,8 @@ namespace Velranex.Tests.VelranexPart
             {
                 RunMainWindow(window =>
                 {
-                    PermanentDataCommandsTests.Command(window, "_RB_Btn_PermanentData_Order").RaiseClick();
-                    PermanentDataCommandsTests.Command(window, "MI_New").RaiseClick();
+                    MainWindowCommands.Command(window, "_RB_Btn_PermanentData_Order").RaiseClick();
+                    MainWindowCommands.Command(window, "MI_New").RaiseClick();
                     shown = Editor;
                     articles = Find<Control>(shown, "Dlg_WU_OrderArticleList");
                     Find<Button>(shown, "BTN_SelectSupplierAddress").PerformClick();
@@ -103,7 +103,7 @@ namespace Velranex.Tests.VelranexPart
             string[] listed = null;
             RunMainWindow(window =>
             {
-                PermanentDataCommandsTests.Command(window, "MI_NewJob").RaiseClick();
+                MainWindowCommands.Command(window, "MI_NewJob").RaiseClick();
                 job = Dlg_WF_Main.Manager.CurrentEditedObject.Code;
                 window.TreeViewGroup.SelectedNode = EntryOf(window, Dlg_WF_Main.Manager.CurrentEditedObject).Parent;
                 shown = Editor;
@@ -127,13 +127,13 @@ namespace Velranex.Tests.VelranexPart
             {
                 RunMainWindow(window =>
                 {
-                    PermanentDataCommandsTests.Command(window, "MI_NewJob").RaiseClick();
-                    PermanentDataCommandsTests.Command(window, "MI_EditJob").RaiseClick();
-                    PermanentDataCommandsTests.Command(window, "MI_AppendJobItemEmpty").RaiseClick();
-                    PermanentDataCommandsTests.Command(window, "MI_AppendJobItemEmpty").RaiseClick();
+                    MainWindowCommands.Command(window, "MI_NewJob").RaiseClick();
+                    MainWindowCommands.Command(window, "MI_EditJob").RaiseClick();
+                    MainWindowCommands.Command(window, "MI_AppendJobItemEmpty").RaiseClick();
+                    MainWindowCommands.Command(window, "MI_AppendJobItemEmpty").RaiseClick();
                     HN_JobItemList list = Dlg_WF_Main.Manager.CurrentEditedJob.JobItemList;
                     items = Enumerable.Range(0, list.Count).Select(i => list[i].Code).ToArray();
-                    PermanentDataCommandsTests.Command(window, "MI_JobPartList").RaiseClick();
+                    MainWindowCommands.Command(window, "MI_JobPartList").RaiseClick();
                 });
             }
 

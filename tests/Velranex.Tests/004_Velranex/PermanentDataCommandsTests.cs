@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using Xunit;
 using static Velranex.Tests.VelranexPart.StartTests;
+using static Velranex.Tests.VelranexPart.MainWindowCommands;
 
 namespace Velranex.Tests.VelranexPart
 {
@@ -14,36 +15,6 @@ namespace Velranex.Tests.VelranexPart
     /// </summary>
     public class PermanentDataCommandsTests
     {
-        /// <summary>A ribbon item, or an item of the tree's popup menu.</summary>
-        internal static BaseItem Command(Dlg_WF_Main window, string name)
-        {
-            BaseItem item = FindItem(window, name);
-            if (item != null)
-            {
-                return item;
-            }
-            ContextMenuBar popup = (ContextMenuBar)window.Controls.Find("contextMenuBar1", true).Single();
-            Stack<BaseItem> open = new Stack<BaseItem>(popup.Items.Cast<BaseItem>());
-            while (open.Count > 0)
-            {
-                item = open.Pop();
-                if (item.Name == name)
-                {
-                    return item;
-                }
-                foreach (BaseItem sub in item.SubItems)
-                {
-                    open.Push(sub);
-                }
-            }
-            return null;
-        }
-
-        private static void Click(Dlg_WF_Main window, string name)
-        {
-            Command(window, name).RaiseClick();
-        }
-
         private static IEnumerable<HN_TreeNode> Entries(TreeNodeCollection nodes)
         {
             foreach (HN_TreeNode node in nodes)

@@ -48,14 +48,14 @@ namespace Velranex.Tests.VelranexPart
             bool deniedShownAgain = true, enabledNextTime = true;
             RunMainWindow(window =>
             {
-                PermanentDataCommandsTests.Command(window, "_RB_Btn_PermanentData_Role").RaiseClick();
-                PermanentDataCommandsTests.Command(window, "MI_New").RaiseClick();
+                MainWindowCommands.Command(window, "_RB_Btn_PermanentData_Role").RaiseClick();
+                MainWindowCommands.Command(window, "MI_New").RaiseClick();
                 shown = Dlg_WF_Main.Manager.PanelEditListContainer.Controls.Cast<Control>().Single();
                 MenuEntry("MI_CheckPermanentData").Checked = false;
                 // Another kind chosen: the editor's input is kept; the role chosen again shows it.
                 HN_EditedObject role = Dlg_WF_Main.Manager.CurrentEditedObject;
-                PermanentDataCommandsTests.Command(window, "_RB_Btn_PermanentData_Job").RaiseClick();
-                PermanentDataCommandsTests.Command(window, "_RB_Btn_PermanentData_Role").RaiseClick();
+                MainWindowCommands.Command(window, "_RB_Btn_PermanentData_Job").RaiseClick();
+                MainWindowCommands.Command(window, "_RB_Btn_PermanentData_Role").RaiseClick();
                 window.TreeViewGroup.SelectedNode = Dlg_WF_Main.Manager.CurrentList.Search(role.Code).TreeNodeList[0];
                 deniedShownAgain = MenuEntry("MI_CheckPermanentData").Checked;
             });

@@ -53,11 +53,11 @@ namespace Velranex.Tests.ReportGenerator041
             HN_Job job = null;
             Velranex.Tests.VelranexPart.StartTests.RunMainWindow(window =>
             {
-                Velranex.Tests.VelranexPart.PermanentDataCommandsTests.Command(window, "MI_NewJob").RaiseClick();
+                Velranex.Tests.VelranexPart.MainWindowCommands.Command(window, "MI_NewJob").RaiseClick();
                 job = (HN_Job)Dlg_WF_Main.Manager.CurrentEditedObject;
                 Dlg_WF_Main.Manager.PanelEditListContainer.Controls.Find("tbDescription", true).Single().Text = "Villa Rosa ";
                 // Another job made: the first one is stored.
-                Velranex.Tests.VelranexPart.PermanentDataCommandsTests.Command(window, "MI_NewJob").RaiseClick();
+                Velranex.Tests.VelranexPart.MainWindowCommands.Command(window, "MI_NewJob").RaiseClick();
             });
 
             using (MainForm form = new MainForm(template("Job.JobNumber", "Job.Int32", "Job.Description", "Job.String"), "Offer"))

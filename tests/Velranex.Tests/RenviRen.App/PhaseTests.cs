@@ -41,11 +41,6 @@ namespace Velranex.Tests.RenviRenApp
             return (T)parent.Controls.Find(name, true).Single();
         }
 
-        private static System.Collections.Generic.IEnumerable<Control> Descendants(Control parent)
-        {
-            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
-        }
-
         [Fact]
         public void APhotoWithTheBlocksFourCornersPlacedOnItMatchesTheCamera()
         {
@@ -118,7 +113,7 @@ namespace Velranex.Tests.RenviRenApp
                 Assert.True(canvas.Visible);
 
                 var before = shown.App.Drawing.ToList();
-                Descendants(panel).OfType<DrawingToolsUC>().Single().rbtnLine.Checked = true;
+                Velranex.Tests.VelranexPart.MainWindowCommands.Descendants(panel).OfType<DrawingToolsUC>().Single().rbtnLine.Checked = true;
                 foreach (var at in new[] { new Point(100, 100), new Point(300, 200) })
                 {
                     ShownRenviRen.Raise(canvas, at.X, at.Y, MouseButtons.None, "OnMouseMove", "OnMouseMove");
