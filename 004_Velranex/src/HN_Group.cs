@@ -183,9 +183,18 @@ public class HN_Group : HN_EditedObject
 		return m_Links[m_iCursor].PlaceCode;
 	}
 
-	/// <summary>Sub-groups first, then the other links, each by code.</summary>
+	/// <summary>Sub-groups first, then the other links, each by code; the group keeps the order.</summary>
 	public void SortGroupElements()
 	{
+		bool opened = Opened;
+		if (!opened)
+		{
+			if (OpenVELRANEXObjectFromDB(false) == E_DB_ACCESS.NO_ACCESS)
+			{
+				return;
+			}
+			ReadPropertyFromVELRANEXObject();
+		}
 		m_Links.Sort((a, b) =>
 		{
 			bool aGroup = a.Type == VELRANEX_pt_type.E_PT_GROUP;
@@ -197,6 +206,11 @@ public class HN_Group : HN_EditedObject
 			return string.CompareOrdinal(a.Code, b.Code);
 		});
 		m_iCursor = -1;
+		InternalSave();
+		if (!opened)
+		{
+			CloseVELRANEXObject();
+		}
 	}
 
 	#endregion

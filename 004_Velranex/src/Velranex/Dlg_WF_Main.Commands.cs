@@ -173,6 +173,12 @@ namespace Velranex
 			RefreshNodeTexts(TrwGroup.Nodes);
 		}
 
+		/// <summary>Sort: the entries of the group chosen in the tree, sorted by their ids.</summary>
+		private void BTN_SortGroup_Click(object sender, EventArgs e)
+		{
+			Manager.SortGroupById(TrwGroup.SelectedNode as HN_TreeNode);
+		}
+
 		private static void RefreshNodeTexts(TreeNodeCollection nodes)
 		{
 			foreach (HN_TreeNode node in nodes)

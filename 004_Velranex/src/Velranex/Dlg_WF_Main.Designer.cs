@@ -678,6 +678,7 @@ namespace Velranex
 			this.BT_RefreshTreeView.Click += new System.EventHandler(this.BT_RefreshTreeView_Click);
 			this.BT_ListView.Click += new System.EventHandler(this.BT_ListView_Click);
 			this.BT_JI_Description.Click += new System.EventHandler(this.BT_JI_Description_Click);
+			this.BTN_SortGroup.Click += new System.EventHandler(this.BTN_SortGroup_Click);
 			this.BT_HideTree.CheckedChanged += new System.EventHandler(this.BT_HideTree_CheckedChanged);
 			Flow(this.flowLayoutPanel2, "flowLayoutPanel2", this.velranexSearchBox, this.pb_search, this.MI_ShowGroupCode);
 			Flow(this.flowLayoutPanel3, "flowLayoutPanel3", this.BT_ListView, this.BT_JI_Description, this.MI_MenuEditRenumber_RB, this.BTN_SortGroup, this.BT_RefreshTreeView);

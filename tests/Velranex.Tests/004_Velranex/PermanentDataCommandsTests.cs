@@ -15,7 +15,7 @@ namespace Velranex.Tests.VelranexPart
     /// </summary>
     public class PermanentDataCommandsTests
     {
-        private static IEnumerable<HN_TreeNode> Entries(TreeNodeCollection nodes)
+        internal static IEnumerable<HN_TreeNode> Entries(TreeNodeCollection nodes)
         {
             foreach (HN_TreeNode node in nodes)
             {
@@ -171,6 +171,40 @@ namespace Velranex.Tests.VelranexPart
             Assert.Empty(messages);
             Assert.Contains(article.Code, inGroup);
             Assert.Equal(2, article.TreeNodeList.Count);
+        }
+
+        [Fact]
+        public void SortShowsTheEntriesOfTheGroupChosenInTheOrderOfTheirCodes()
+        {
+            // Three materials, pasted into a group last one first: whatever the number of digits
+            // of their codes, the group does not show them in the order of the codes before Sort.
+            List<string> made = new List<string>();
+            string[] before = null, after = null;
+            List<string> messages = RunMainWindow(window =>
+            {
+                Click(window, "_RB_Btn_PermanentData_Material");
+                for (int i = 0; i < 3; i++)
+                {
+                    Click(window, "MI_New");
+                    made.Insert(0, Dlg_WF_Main.Manager.CurrentEditedObject.Code);
+                }
+                Click(window, "MI_NewGroup");
+                string group = Dlg_WF_Main.Manager.CurrentEditedObject.Code;
+                foreach (string code in made)
+                {
+                    Select(window, Entries(window.TreeViewGroup.Nodes).First(n => n.ItemData.Code == code));
+                    Click(window, "MI_MenuEditCopy_RB");
+                    Select(window, Group(window, group));
+                    Click(window, "MI_MenuEditInsert");
+                }
+                before = Below(Group(window, group));
+                ((Button)window.Controls.Find("BTN_SortGroup", true).Single()).PerformClick();
+                after = Below(Group(window, group));
+            });
+
+            Assert.Empty(messages);
+            Assert.Equal(made, before);
+            Assert.Equal(made.OrderBy(code => code, System.StringComparer.Ordinal), after);
         }
 
         [Fact]
