@@ -102,9 +102,9 @@ internal static unsafe partial class Module1
 internal static unsafe partial class Module1
 {
     /// <summary>
-    /// Changes (or, duplicating, copies) the permanent data of the file's codes to their new codes;
-    /// each code that could not be changed comes back with its error. No permanent data is loaded
-    /// here, so every code of the file is reported as missing.
+    /// Changes (or, duplicating, copies) the permanent data of the file's codes to their new codes
+    /// (the old and the new code on each line), with the links the groups hold to it; each code
+    /// that could not be changed comes back with its error.
     /// </summary>
     internal static System.Collections.Generic.List<string[]> PermanentData_ChangeIdsFromFile(string fileName, bool duplicate)
     {
@@ -112,12 +112,69 @@ internal static unsafe partial class Module1
         foreach (string line in System.IO.File.ReadAllLines(fileName))
         {
             string[] codes = line.Split(new[] { ';', '\t', ',' });
-            if (codes[0].Trim().Length != 0)
+            string code = codes[0].Trim(), newCode = codes.Length > 1 ? codes[1].Trim() : "";
+            if (code.Length == 0)
             {
-                errors.Add(new[] { codes[0].Trim(), "__Input does not exist" });
+                continue;
+            }
+            lock (s_Objects)
+            {
+                System.Collections.Generic.List<string> keys = s_Stored.FindAll(key => key.Substring(key.IndexOf('/') + 1) == code);
+                if (keys.Count == 0)
+                {
+                    errors.Add(new[] { code, "__Input does not exist" });
+                }
+                else if (newCode.Length == 0)
+                {
+                    errors.Add(new[] { code, "__Invalid code" });
+                }
+                else
+                {
+                    foreach (string key in keys)
+                    {
+                        ChangeId(key.Substring(0, key.IndexOf('/')), code, newCode, duplicate);
+                    }
+                }
             }
         }
         return errors;
+    }
+
+    /// <summary>The object of the type and code under its new code (a copy, duplicating), and the groups' links to it.</summary>
+    private static void ChangeId(string type, string code, string newCode, bool duplicate)
+    {
+        IntPtr anObject = s_Objects[type + "/" + code];
+        if (duplicate)
+        {
+            IntPtr copy = (IntPtr)NativeHeap.New<HP_VelranexPtObject>();
+            NativeHeap.Copy((void*)copy, (void*)anObject, sizeof(HP_VelranexPtObject));
+            anObject = copy;
+            s_Stored.Add(type + "/" + newCode);
+        }
+        else
+        {
+            s_Objects.Remove(type + "/" + code);
+            s_Stored[s_Stored.IndexOf(type + "/" + code)] = type + "/" + newCode;
+        }
+        s_Objects[type + "/" + newCode] = anObject;
+        NativeHeap.Set((void*)anObject, "code", newCode);
+        foreach (string group in s_Stored.FindAll(key => key.StartsWith((int)VELRANEX_pt_type.E_PT_GROUP + "/")))
+        {
+            System.Collections.Generic.List<HN_Group.Link> links = NativeHeap.Get<System.Collections.Generic.List<HN_Group.Link>>((void*)s_Objects[group], "links");
+            int index = links == null ? -1 : links.FindIndex(l => l.Code == code && ((int)l.Type).ToString() == type);
+            if (index >= 0)
+            {
+                HN_Group.Link link = links[index], changed = new HN_Group.Link { Code = newCode, Type = link.Type, Place = link.Place, PlaceCode = link.PlaceCode, PlaceType = link.PlaceType };
+                if (duplicate)
+                {
+                    links.Insert(index + 1, changed);
+                }
+                else
+                {
+                    links[index] = changed;
+                }
+            }
+        }
     }
 }
 

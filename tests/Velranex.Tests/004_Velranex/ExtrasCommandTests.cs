@@ -113,6 +113,39 @@ namespace Velranex.Tests.VelranexPart
         }
 
         [Fact]
+        public void AttendPermanentDataGivesAHeldMaterialTheCodeTheFileNamesAndListsOnlyTheCodeNotHeld()
+        {
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid() + ".txt");
+            string code = null, renamed = null;
+            string[][] errors = null;
+            string[] shown = null;
+            List<string> messages = StartTests.RunMainWindow(window =>
+            {
+                Click(window, "_RB_Btn_PermanentData_Material");
+                Click(window, "MI_New");
+                code = Dlg_WF_Main.Manager.CurrentEditedObject.Code;
+                renamed = code.Replace("NEW", "ALU");
+                System.IO.File.WriteAllLines(file, new[] { code + ";" + renamed, "NOT/HELD;X" });
+                using (StartTests.WhenShown<Dlg_WF_AttentPermanentDataFromFile>(dialog =>
+                {
+                    RenviRenApp.UserDialogs.Answer(() => Find<Button>(dialog, "btn_LoadFile").PerformClick(), file);
+                    errors = Find<DataGridView>(dialog, "dataGridView_Errors").Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => new[] { (string)r.Cells[0].Value, (string)r.Cells[1].Value }).ToArray();
+                    dialog.Close();
+                }))
+                {
+                    Click(window, "MI_AttendPermanentData");
+                }
+                shown = PermanentDataCommandsTests.Entries(window.TreeViewGroup.Nodes).Select(n => n.ItemData.Code).ToArray();
+            });
+            System.IO.File.Delete(file);
+
+            Assert.Empty(messages);
+            Assert.Equal(new[] { new[] { "NOT/HELD", "__Input does not exist" } }, errors);
+            Assert.Contains(renamed, shown);
+            Assert.DoesNotContain(code, shown);
+        }
+
+        [Fact]
         public void ThePrinterSetupKeepsTheMarginAndTheFrameChosen()
         {
             decimal margin = 0;

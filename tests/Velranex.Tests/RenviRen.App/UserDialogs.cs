@@ -27,7 +27,7 @@ namespace Velranex.Tests.RenviRenApp
             {
                 timer.Tick += (s, e) =>
                 {
-                    Form shown = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible);
+                    Form shown = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
                     if (shown == null)
                         return;
                     try
