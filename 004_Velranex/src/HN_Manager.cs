@@ -384,10 +384,11 @@ public partial class HN_Manager : HN_Object
 				if (parent != null && parent.TypeObject == VELRANEX_pt_type.E_PT_GROUP)
 				{
 					HN_Group group = (HN_Group)parent.ItemData;
-					// If the group cannot be locked, both the link and the tree node stay in
-					// place.
-					if (group.LockDataInDatabase())
+					// If the group cannot be locked and opened, both the link and the tree node
+					// stay in place.
+					if (group.LockDataInDatabase() && group.OpenVELRANEXObjectFromDB(true) == E_DB_ACCESS.DB_READ_WRITE)
 					{
+						group.ReadPropertyFromVELRANEXObject();
 						if (group.DeleteLinkInGroup(aSelectedObject.Code, aSelectedObject.TypeObject))
 						{
 							group.InternalSave();

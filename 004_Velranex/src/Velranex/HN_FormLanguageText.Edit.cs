@@ -36,11 +36,21 @@ namespace Velranex
             }
         }
 
-        /// <summary>A WYSIWYG report is edited in the kernel's report generator; saved there, it is stored.</summary>
+        /// <summary>
+        /// A WYSIWYG report is edited in the kernel's report generator; saved there, it is stored. A
+        /// new report left without saving (its starting location cancelled) leaves no text behind.
+        /// </summary>
         private unsafe E_DB_ACCESS EditWYSIWYGReport()
         {
             _pFormLanguageText = (HP_FormLanguageText*)GetHPObject();
-            return Stored(global::Module1.FormLanguageText_EditReport(_pFormLanguageText));
+            bool edited = global::Module1.FormLanguageText_EditReport(_pFormLanguageText);
+            if (!edited && !global::Module1.FormLanguageText_HasReport(_pFormLanguageText))
+            {
+                Close();
+                DeleteObject();
+                return E_DB_ACCESS.NO_ACCESS;
+            }
+            return Stored(edited);
         }
 
         private E_DB_ACCESS Stored(bool edited)

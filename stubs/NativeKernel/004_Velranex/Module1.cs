@@ -634,6 +634,9 @@ internal static unsafe partial class Module1
         return ((HN_KernelDotNetVelranexInterface)Kernel.dotnet.HN_IKernelDotNetVelranexInterface.getInstance()).EditWYSIWYGReport(report, NativeHeap.Get<string>(languageText, "code"), report.GetReportData() == null);
     }
 
+    /// <summary>Whether the text holds a saved report (a new report holds none).</summary>
+    internal static bool FormLanguageText_HasReport(HP_FormLanguageText* languageText) => NativeHeap.Get<Kernel.dotnet.WYSIWYGDataPtr>(languageText, "report")?.GetReportData() != null;
+
     #endregion
 
     #region Drawings and calculation items

@@ -79,6 +79,31 @@ namespace Velranex.Tests.VelranexPart
         }
 
         [Fact]
+        public void ANewWYSIWYGReportCancelledAtItsStartingLocationLeavesNoText()
+        {
+            string[] before = null, after = null, shownAgain = null;
+            List<string> messages = StartTests.RunMainWindow(window =>
+            {
+                Click(window, "_RB_Btn_PermanentData_Texts");
+                before = PermanentDataCommandsTests.Entries(window.TreeViewGroup.Nodes).Select(n => n.ItemData.Code).ToArray();
+                using (StartTests.WhenShown<StartingLocationSelector>(selector => selector.Close()))
+                {
+                    Click(window, "MI_NewPermanentData_WYSIWYG_REPORT");
+                }
+                after = PermanentDataCommandsTests.Entries(window.TreeViewGroup.Nodes).Select(n => n.ItemData.Code).ToArray();
+            }, window =>
+            {
+                Click(window, "_RB_Btn_PermanentData_Job");
+                Click(window, "_RB_Btn_PermanentData_Texts");
+                shownAgain = PermanentDataCommandsTests.Entries(window.TreeViewGroup.Nodes).Select(n => n.ItemData.Code).ToArray();
+            });
+
+            Assert.Empty(messages);
+            Assert.Equal(before, after);
+            Assert.Equal(before, shownAgain);
+        }
+
+        [Fact]
         public void ANewASCIITextKeepsTheTextTypedInTheTextEditor()
         {
             string code = null, shownAgain = null;
