@@ -80,11 +80,11 @@ namespace Kernel.StaticConstruction.FrameworkHelper.ModelWrapper
         }
 
         /// <summary>
-        /// The validation report (RTF) and whether the construction passed.
+        /// The validation report (RTF; empty until one is written) and whether the construction passed.
         /// </summary>
         public unsafe string ValidationResults
         {
-            get { return H_StaticConstruction.Get<string>(hStaticConstruction, "ValidationResults"); }
+            get { return H_StaticConstruction.Get<string>(hStaticConstruction, "ValidationResults") ?? string.Empty; }
             set { H_StaticConstruction.Set(hStaticConstruction, "ValidationResults", value); }
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Runtime.InteropServices;
 using Kernel.StaticConstruction.FrameworkHelper.ModelWrapper;
 using Presentation.StaticConstruction.Controller;
@@ -67,6 +68,20 @@ namespace Velranex.Tests.StaticsWizard
                 Assert.Equal(StaticConstructionWizardStep.Validation, wizard._currentStep);
                 wizard.PrevStep();
                 Assert.Equal(StaticConstructionWizardStep.Parameters, wizard._currentStep);
+            }
+        }
+
+        [Fact]
+        public void AConstructionWithItsLimitsOnGoesOnToTheValidationWithNoReportYet()
+        {
+            _construction.DisplacementLimitsEnabled = true;
+            StaticConstructionMainController wizard = new StaticConstructionMainController(_construction);
+            using (wizard.MainForm)
+            {
+                Assert.True(wizard.NextStep());
+                Assert.True(wizard.NextStep());
+                Assert.True(wizard.GetActiveControl().Visible);
+                Assert.Equal(string.Empty, wizard.GetActiveControl().Controls.Find("rtbResults", true).Single().Text);
             }
         }
     }
