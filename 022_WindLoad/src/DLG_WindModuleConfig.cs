@@ -1810,10 +1810,12 @@ namespace WindLoad
             }
             tmp_lst.Sort(SortComboBoxAscendingAlphabetically);
 
-            // Clearing and re-adding the items may fire the selection-change handler, which
-            // rebuilds the provider.
+            // The country chosen before is chosen again after the items are re-added, which fires
+            // the selection-change handler: it rebuilds the provider and the country's view.
+            object tmp_selected = this.velranexComboBoxCountries.SelectedItem;
             this.velranexComboBoxCountries.Items.Clear();
             this.velranexComboBoxCountries.Items.AddRange(tmp_lst.ToArray());
+            this.velranexComboBoxCountries.SelectedItem = tmp_selected;
         }
 
         /// <summary>

@@ -71,5 +71,62 @@ namespace Velranex.Tests.VelranexPart
             Assert.True(parametersShown);
             Assert.Equal("2000", length);
         }
+
+        /// <summary>The statics wizard of a new construction, 2000 by 1500, at its parameters step.</summary>
+        private static void AtStaticsParameters(Action<Form> steps)
+        {
+            StartTests.RunMainWindow(window =>
+            {
+                StartTests.FindItem(window, "_RB_Btn_PermanentData_Construction").RaiseClick();
+                StartTests.FindItem(window, "MI_New").RaiseClick();
+                using (WhenWindowShown("__Static Construction", wizard =>
+                {
+                    Type(wizard, "tbLength", "2000");
+                    Type(wizard, "tbHeight", "1500");
+                    ((ButtonX)wizard.Controls.Find("btnNext", true).Single()).PerformClick();
+                    steps(wizard);
+                    wizard.Close();
+                }))
+                {
+                    StartTests.FindItem(window, "MI_StaticConstruction").RaiseClick();
+                }
+            });
+        }
+
+        /// <summary>Opens the wind and snow loads of the parameters step, does the action there and saves them.</summary>
+        private static void SaveWindLoads(Form wizard, Action<WindLoadForm> action)
+        {
+            using (StartTests.WhenShown<WindLoadForm>(dialog =>
+            {
+                action(dialog);
+                ((Button)dialog.Controls.Find("btnSave", true).Single()).PerformClick();
+            }))
+            {
+                Descendants(wizard).OfType<StaticCalculationParametersForm>().Single().Controls.OfType<Button>().Single().PerformClick();
+            }
+        }
+
+        [Fact]
+        public void TheWindLoadsShowTheCountryOfTheConstructionAndSaveTheDepartmentAndCantonChosen()
+        {
+            string country = null;
+            object department = null, canton = null;
+            WindLoadForm saved = null;
+            AtStaticsParameters(wizard => SaveWindLoads(wizard, dialog =>
+            {
+                country = dialog.Controls.Find("velranexComboBoxCountries", true).Single().Text;
+                ComboBox departments = (ComboBox)dialog.Controls.Find("velranexComboBoxDepartments", true).Single();
+                departments.SelectedIndex = 1;
+                ComboBox cantons = (ComboBox)dialog.Controls.Find("velranexComboBoxCanton", true).Single();
+                cantons.SelectedIndex = cantons.Items.Count - 1;
+                department = ((DevComponents.Editors.ComboItem)departments.SelectedItem).Tag;
+                canton = ((DevComponents.Editors.ComboItem)cantons.SelectedItem).Tag;
+                saved = dialog;
+            }));
+
+            Assert.Equal("__France", country);
+            Assert.Contains("$DEPARTMENTID:" + department + "$", saved.Settings);
+            Assert.Contains("$CANTONID:" + canton + "$", saved.Settings);
+        }
     }
 }
