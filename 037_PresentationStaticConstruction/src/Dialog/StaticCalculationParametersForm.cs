@@ -21,6 +21,7 @@ namespace Presentation.StaticConstruction.Dialog
         private CalculationForm _limits;
         private Button _windLoadButton;
         private Label _windLoadResult;
+        private string _windLoadSettings;
         private readonly ErrorProvider _errors = new ErrorProvider { BlinkRate = 100 };
         private bool _initialized;
 
@@ -75,17 +76,19 @@ namespace Presentation.StaticConstruction.Dialog
             }
         }
 
-        /// <summary>Opens the wind and snow load dialog for the shape's sizes.</summary>
+        /// <summary>Opens the wind and snow load dialog for the shape's sizes, with the settings saved before.</summary>
         private void EditWindLoads()
         {
             using (WindLoadForm dialog = new WindLoadForm())
             {
                 ShapeModel shape = _mainController.Model.ShapeModel;
                 dialog.SetDisplayType(shape.ShapeType);
+                dialog.SetSettings(_windLoadSettings);
                 dialog.SetWindLoadGeometryManager(new WindLoadGeometryManager(shape.ShapeType, shape));
                 if (dialog.ShowDialog(this) == DialogResult.OK && dialog.NewResults)
                 {
                     _windLoadResult.Text = dialog.Results;
+                    _windLoadSettings = dialog.Settings;
                     _mainController.ResetCalculations(StaticConstructionWizardStep.Validation, true, true);
                 }
             }

@@ -128,5 +128,18 @@ namespace Velranex.Tests.VelranexPart
             Assert.Contains("$DEPARTMENTID:" + department + "$", saved.Settings);
             Assert.Contains("$CANTONID:" + canton + "$", saved.Settings);
         }
+
+        [Fact]
+        public void TheWindLoadsOpenAgainWithTheAltitudeSaved()
+        {
+            string altitude = null;
+            AtStaticsParameters(wizard =>
+            {
+                SaveWindLoads(wizard, dialog => dialog.Controls.Find("VelranexNumericTextBoxAltitude", true).Single().Text = "250");
+                SaveWindLoads(wizard, dialog => altitude = dialog.Controls.Find("VelranexNumericTextBoxAltitude", true).Single().Text);
+            });
+
+            Assert.Equal("250", altitude);
+        }
     }
 }
