@@ -8,8 +8,8 @@ using Velranex;
 
 /// <summary>
 /// The role of the user, which decides what the permission management lets them do. Its
-/// permissions are kept in the user rights (021's permission backup), which the main window reads
-/// at its start: the user has the role whose permissions were saved last.
+/// permissions are kept in the user rights (021's permission backup), one entry per role, which the
+/// main window reads at its start: the user has the role whose permissions were saved last.
 /// </summary>
 public class HN_Role : HN_EditedObject
 {
@@ -41,20 +41,31 @@ public class HN_Role : HN_EditedObject
 		}
 	}
 
-	/// <summary>The role's permissions as the user rights hold them; none restricted for a role not saved.</summary>
+	/// <summary>
+	/// The role's permissions as its entry in the user rights holds them (the role saved last, whose
+	/// permissions are in force, in full); none restricted for a role not saved.
+	/// </summary>
 	public HPermission ReadPermission()
 	{
 		PersistenceObject rights = LoadUserRights();
-		return rights != null && rights.Roles.Any(r => r.Key == Code) ? rights.Repository.GetPermission() : new HPermission();
+		RolePersistence role = rights?.Roles.FirstOrDefault(r => r.Key == Code);
+		if (role == null)
+		{
+			return new HPermission();
+		}
+		return role == rights.Roles.Last() ? rights.Repository.GetPermission() : new HPermission { MenuItemPermissions = role.PermissionCodes.Select(c => new HMenuItemPermission(c, c)).ToList() };
 	}
 
-	/// <summary>Keeps the role's permissions as the user rights.</summary>
+	/// <summary>Keeps the role's permissions as the user rights, in force, beside the other roles' entries.</summary>
 	public void SavePermission(HPermission permission)
 	{
 		HPermissionRepository repository = new HPermissionRepository();
 		repository.Store(permission);
 		RolePersistence role = new RolePersistence(Code, Description, permission.MenuItemPermissions.Select(m => m.Key).ToList());
-		new PersistenceManager().SavePermission(new PersistenceObject { Repository = repository, Roles = new List<RolePersistence> { role } }, global::Module1.UserRights_File());
+		List<RolePersistence> roles = LoadUserRights()?.Roles ?? new List<RolePersistence>();
+		roles.RemoveAll(r => r.Key == Code);
+		roles.Add(role);
+		new PersistenceManager().SavePermission(new PersistenceObject { Repository = repository, Roles = roles }, global::Module1.UserRights_File());
 	}
 
 	/// <summary>The user rights the role editor saved; null when none were saved.</summary>

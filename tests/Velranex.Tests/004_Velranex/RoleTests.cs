@@ -65,5 +65,36 @@ namespace Velranex.Tests.VelranexPart
             Assert.False(deniedShownAgain);
             Assert.False(enabledNextTime);
         }
+
+        [Fact]
+        public void TwoRolesSavedEachShowTheirOwnDenialsAtTheNextStart()
+        {
+            string first = null, second = null;
+            bool[] firstShown = null, secondShown = null;
+            string[] keys = { "MI_CheckPermanentData", "MI_Statistics", "MI_MailJournal" };
+            RunMainWindow(window =>
+            {
+                MainWindowCommands.Click(window, "_RB_Btn_PermanentData_Role");
+                MainWindowCommands.Click(window, "MI_New");
+                first = Dlg_WF_Main.Manager.CurrentEditedObject.Code;
+                MenuEntry(keys[0]).Checked = false;
+                MenuEntry(keys[1]).Checked = false;
+                MainWindowCommands.Click(window, "MI_New");
+                second = Dlg_WF_Main.Manager.CurrentEditedObject.Code;
+                MenuEntry(keys[2]).Checked = false;
+                MainWindowCommands.Click(window, "_RB_Btn_PermanentData_Job");
+            });
+            RunMainWindow(window =>
+            {
+                MainWindowCommands.Click(window, "_RB_Btn_PermanentData_Role");
+                window.TreeViewGroup.SelectedNode = Dlg_WF_Main.Manager.CurrentList.Search(first).TreeNodeList[0];
+                firstShown = keys.Select(k => MenuEntry(k).Checked).ToArray();
+                window.TreeViewGroup.SelectedNode = Dlg_WF_Main.Manager.CurrentList.Search(second).TreeNodeList[0];
+                secondShown = keys.Select(k => MenuEntry(k).Checked).ToArray();
+            });
+
+            Assert.Equal(new[] { false, false, true }, firstShown);
+            Assert.Equal(new[] { true, true, false }, secondShown);
+        }
     }
 }
