@@ -96,6 +96,8 @@ public partial class HN_Manager
 				return new HN_PieceArticle(code, "", type, this);
 			case VELRANEX_pt_type.E_PT_ROLE:
 				return new HN_Role(code, "", this);
+			case VELRANEX_pt_type.VELRANEX_SUPPLIER_COMPANY:
+				return new HN_Address { Code = code, TypeObject = type, m_pManager = this };
 			default:
 				return new HN_EditedObject(code, "", type, this);
 		}

@@ -202,7 +202,7 @@ namespace Velranex
 			this.MI_URL15 = Item("MI_URL15", "__URL15");
 			this.MI_URL16 = Item("MI_URL16", "__URL16");
 			this.itemContainer1 = new DevComponents.DotNetBar.ItemContainer { Name = "itemContainer1" };
-			this._RB_Btn_PermanentData_Address = Item("_RB_Btn_PermanentData_Address", "__Address");
+			this._RB_Btn_PermanentData_Address = Item("_RB_Btn_PermanentData_Address", "__Address", (s, e) => this.ShowPermanentData(VELRANEX_pt_type.VELRANEX_SUPPLIER_COMPANY));
 			this._RB_Btn_PermanentData_CalculationTable = Item("_RB_Btn_PermanentData_CalculationTable", "__Calculation Table");
 			this._RB_Btn_PermanentData_Choice = Item("_RB_Btn_PermanentData_Choice", "__Choice");
 			this._RB_Btn_PermanentData_IrregularShapedGlassTable = Item("_RB_Btn_PermanentData_IrregularShapedGlassTable", "__Irregular Shaped Glass Table");

@@ -29,6 +29,7 @@ internal static unsafe partial class Module1
         (VELRANEX_pt_type.pt_Action, "Actions", "Action"),
         (VELRANEX_pt_type.E_PT_ROLE, "Roles", "Role"),
         ((VELRANEX_pt_type)31, "Texts", "Text"),
+        (VELRANEX_pt_type.VELRANEX_SUPPLIER_COMPANY, "Addresses", "Address"),
     };
 
     /// <summary>The stored objects ("type/code"), in the order they were first stored.</summary>

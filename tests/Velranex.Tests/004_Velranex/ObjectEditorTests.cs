@@ -69,30 +69,47 @@ namespace Velranex.Tests.VelranexPart
         }
 
         [Fact]
-        public void ANewOrderShowsItsEditorWithItsArticleListAndOpensTheSupplierSelection()
+        public void ANewOrderShowsItsEditorWithItsArticleListAndKeepsTheSupplierChosenAmongTheAddresses()
         {
             Control shown = null, articles = null;
-            string[] suppliers = null;
+            string[] suppliers = null, made = new string[2];
+            string kept = null;
+            System.Collections.Generic.List<string> messages = null;
             using (WhenShown<Dlg_WF_SupplierSelection>(selection =>
             {
-                suppliers = Find<ComboBox>(selection, "cbSupplier").Items.Cast<string>().ToArray();
-                selection.DialogResult = DialogResult.Cancel;
+                ComboBox choice = Find<ComboBox>(selection, "cbSupplier");
+                suppliers = choice.Items.Cast<string>().ToArray();
+                choice.SelectedItem = made[1];
+                Find<Button>(selection, "BT_Ok").PerformClick();
             }))
             {
-                RunMainWindow(window =>
+                messages = RunMainWindow(window =>
                 {
-                    MainWindowCommands.Command(window, "_RB_Btn_PermanentData_Order").RaiseClick();
-                    MainWindowCommands.Command(window, "MI_New").RaiseClick();
+                    // Two supplier companies made among the addresses.
+                    MainWindowCommands.Click(window, "_RB_Btn_PermanentData_Address");
+                    MainWindowCommands.Click(window, "MI_New");
+                    made[0] = Dlg_WF_Main.Manager.CurrentEditedObject.Code;
+                    MainWindowCommands.Click(window, "MI_New");
+                    made[1] = Dlg_WF_Main.Manager.CurrentEditedObject.Code;
+                    MainWindowCommands.Click(window, "_RB_Btn_PermanentData_Order");
+                    MainWindowCommands.Click(window, "MI_New");
+                    HN_EditedObject order = Dlg_WF_Main.Manager.CurrentEditedObject;
                     shown = Editor;
                     articles = Find<Control>(shown, "Dlg_WU_OrderArticleList");
                     Find<Button>(shown, "BTN_SelectSupplierAddress").PerformClick();
+                    // The order's group, then the order chosen again.
+                    window.TreeViewGroup.SelectedNode = EntryOf(window, order).Parent;
+                    window.TreeViewGroup.SelectedNode = EntryOf(window, order);
+                    kept = Find<TextBox>(Editor, "TXT_SupplierAddressDesc").Text;
                 });
             }
 
             Assert.IsType<Dlg_WU_Order>(shown);
             Assert.IsType<Dlg_WU_OrderArticleList>(articles);
-            // The permanent data holds no supplier company.
-            Assert.Empty(suppliers);
+            Assert.Empty(messages);
+            Assert.Contains(made[0], suppliers);
+            Assert.Contains(made[1], suppliers);
+            Assert.Equal(made[1], kept);
         }
 
         [Fact]
