@@ -14,10 +14,11 @@ using Welnevan.VisualModeler3.SceneGraph;
 using Welnevan.VisualModeler3.Shapes;
 using Circle = Welnevan.VisualModeler3.Shapes.Circle;
 using Welnevan.VisualModeler3.Tools;
+using Welnevan.VisualModeler3.Utils.PhotoMatching;
+using Welnevan.VisualModeler3.Utils.PhotoMatching.Calibrator17;
 
 namespace Welnevan.VisualModeler3.Utils.CameraMatching
 {
-    [Obsolete("Placeholder class to keep the build working")]
     public class ComplexCameraMatchingTool : DefaultCameraTool
     {
         public static readonly int MaxPointNumber = 8;
@@ -38,6 +39,8 @@ namespace Welnevan.VisualModeler3.Utils.CameraMatching
         private float _actHeight;
         private Vect3F[] _modelPoints3d;
         private Vect2F[] _modelPoints2d;
+        private readonly List<PointPair> _pointPairs = new List<PointPair>(MaxPointNumber);
+        private static readonly Welnevan.Utils.ILog Log = Welnevan.Utils.Log.ForClass<ComplexCameraMatchingTool>(false);
 
         /// <summary>
         /// Setting the state runs the transition hooks first, then stores the value, reprojects for
@@ -459,12 +462,41 @@ namespace Welnevan.VisualModeler3.Utils.CameraMatching
             _points2d[_movedIdx] = target;
         }
 
+        /// <summary>
+        /// Pairs each model point with the photo point of the same index.
+        /// </summary>
         private void FillPointLists()
         {
+            _pointPairs.Clear();
+            for (int i = 0; i < _points3d.Count && i < _points2d.Count; i++)
+            {
+                _pointPairs.Add(new PointPair(_points3d[i], _points2d[i]));
+            }
         }
 
+        /// <summary>
+        /// Fits the camera so that the model points show on their photo points. A failed or
+        /// degenerate fit leaves the camera as it was.
+        /// </summary>
         private void Calibrate()
         {
+            FillPointLists();
+            var calibrator = new Calibrator17(Control.Renderer);
+            try
+            {
+                calibrator.Calibrate(_pointPairs);
+            }
+            catch (Exception e)
+            {
+                Log.Error(e);
+                return;
+            }
+            if (calibrator.CameraParameters.FovY < 0)
+            {
+                return;
+            }
+            Control.Camera = calibrator.Camera;
+            OnCameraCalibrated?.Invoke();
         }
 
         private void StartMatchCamera()

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using RenviRen.App;
 using RenviRen.Common.Controls;
 using RenviRen.Common.Panels;
+using RenviRen.Common.Panels.PhotoMatch;
 using Velranex.Tests.ParametricBlocksTests;
 using VisualDrawing.Elements;
 using Welnevan.AppFwExt.Workflow;
@@ -41,18 +42,35 @@ namespace Velranex.Tests.RenviRenApp
             return (T)parent.Controls.Find(name, true).Single();
         }
 
-        [Fact]
-        public void APhotoWithTheBlocksFourCornersPlacedOnItMatchesTheCamera()
+        /// <summary>
+        /// A blank photo of 900 x 600 pixels.
+        /// </summary>
+        private string Photo()
         {
             string photo = Path.Combine(_dir, "site.png");
             using (var bitmap = new Bitmap(900, 600))
                 bitmap.Save(photo, ImageFormat.Png);
+            return photo;
+        }
+
+        /// <summary>
+        /// A block placed and seen from the front left, then the photo-match phase's panel.
+        /// </summary>
+        private static PhotoMatchPanel PhotoMatchOnABlock(ShownRenviRen shown)
+        {
+            shown.PlaceBlock();
+            shown.LookAt(new Vect3F(0, 0, 1100), new Vect3F(-9000, -14000, 6000));
+            ClickPhase(shown, ((RenviRenPhases)shown.App.RootPhaseGroup).PhotoMatch);
+            return shown.App.Accordion.Controls.OfType<PhotoMatchPanel>().Single();
+        }
+
+        [Fact]
+        public void APhotoWithTheBlocksFourCornersPlacedOnItMatchesTheCamera()
+        {
+            string photo = Photo();
             using (var shown = new ShownRenviRen())
             {
-                shown.PlaceBlock();
-                shown.LookAt(new Vect3F(0, 0, 1100), new Vect3F(-9000, -14000, 6000));
-                ClickPhase(shown, ((RenviRenPhases)shown.App.RootPhaseGroup).PhotoMatch);
-                var panel = shown.App.Accordion.Controls.OfType<PhotoMatchPanel>().Single();
+                var panel = PhotoMatchOnABlock(shown);
 
                 UserDialogs.Answer(() => Find<Button>(panel, "btnLoadBackground").PerformClick(), photo);
 
@@ -90,6 +108,46 @@ namespace Velranex.Tests.RenviRenApp
                     Vect2F shown2d = control.Renderer.ProjectToViewport(corners[i]);
                     Assert.InRange(Vect2F.Distance(shown2d, onPhoto[i]), 0, 2);
                 }
+            }
+        }
+
+        [Fact]
+        public void SixBlockCornersMovedOntoThePhotoInTheComplexMatchMatchTheCamera()
+        {
+            string photo = Photo();
+            using (var shown = new ShownRenviRen())
+            {
+                var panel = PhotoMatchOnABlock(shown);
+                Find<Button>(panel, "btnComplexDefinition").PerformClick();
+                var complex = Velranex.Tests.VelranexPart.MainWindowCommands.Descendants(panel).OfType<ComplexPhotoMatchPanel>().Single();
+                UserDialogs.Answer(() => Find<Button>(complex, "btnLoadBackground").PerformClick(), photo);
+                var control = shown.App.GraphicsControl;
+                control.Renderer.Render();
+
+                // Six corners of the block picked on the model, then moved where the photo shows
+                // them: as seen by a camera 1.5 m to the left and 2 m nearer.
+                var corners = shown.App.Structure.Wireframe.Verts.Select(v => (Vect3F)v.Coords).Take(6).ToArray();
+                foreach (var corner in corners)
+                    shown.Click(corner);
+                var picked = corners.Select(c => control.Renderer.ProjectToViewport(c)).ToArray();
+                var moved = Matrix4F.CreateTranslation(1500, -2000, 0);
+                var onPhoto = corners.Select(c => control.Renderer.ProjectToViewport(c, ref moved)).ToArray();
+                var eye = control.Camera.EyeLocation;
+
+                Find<Button>(complex, "btnChangePosition").PerformClick();
+                var surface = control.ImplementingControl.AsControl();
+                // Each is dragged onto the photo in ten moves.
+                for (int i = 0; i < corners.Length; i++)
+                {
+                    ShownRenviRen.Raise(surface, picked[i].x, picked[i].y, MouseButtons.Left, "OnMouseDown");
+                    for (int k = 1; k <= 10; k++)
+                        ShownRenviRen.Raise(surface, picked[i].x + (onPhoto[i].x - picked[i].x) * k / 10, picked[i].y + (onPhoto[i].y - picked[i].y) * k / 10, MouseButtons.Left, "OnMouseMove");
+                    ShownRenviRen.Raise(surface, onPhoto[i].x, onPhoto[i].y, MouseButtons.Left, "OnMouseUp");
+                }
+
+                Assert.InRange(Vect3F.Distance(eye, control.Camera.EyeLocation), 1000, double.MaxValue);
+                for (int i = 0; i < corners.Length; i++)
+                    Assert.InRange(Vect2F.Distance(control.Renderer.ProjectToViewport(corners[i]), onPhoto[i]), 0, 2);
             }
         }
 
