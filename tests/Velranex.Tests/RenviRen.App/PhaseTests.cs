@@ -152,6 +152,22 @@ namespace Velranex.Tests.RenviRenApp
         }
 
         [Fact]
+        public void FinishStaysDisabledAfterAFileThatIsNoImage()
+        {
+            string file = Path.Combine(_dir, "notes.png");
+            File.WriteAllText(file, "no image");
+            using (var shown = new ShownRenviRen())
+            {
+                var panel = PhotoMatchOnABlock(shown);
+
+                var messages = UserDialogs.Answer(() => Find<Button>(panel, "btnLoadBackground").PerformClick(), file);
+
+                Assert.Contains("cannot be opened", Assert.Single(messages));
+                Assert.False(Find<Button>(panel, "btnFinalize").Enabled);
+            }
+        }
+
+        [Fact]
         public void ALineDrawnInThe2DPhaseIsKept()
         {
             ShownRenviRen.WithLogoBesideRunner(DrawALine);

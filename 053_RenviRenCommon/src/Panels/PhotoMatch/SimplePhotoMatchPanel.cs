@@ -68,11 +68,16 @@ namespace RenviRen.Common.Panels.PhotoMatch
 
         protected override void SetPhoto(string path)
         {
-            // A null or empty path clears the photo and disables the steps that need one.
+            // A null or empty path clears the photo and disables the steps that need one; a file
+            // that gives no image leaves them as the error left them.
             if (!string.IsNullOrEmpty(path))
             {
-                TryApplyBackgroundImage(GetBackgroundBitmap(path), path);
-                EnableButtons(true);
+                Bitmap image = GetBackgroundBitmap(path);
+                TryApplyBackgroundImage(image, path);
+                if (image != null)
+                {
+                    EnableButtons(true);
+                }
             }
             else
             {
