@@ -256,11 +256,17 @@ namespace RenviRen.App
 
         /// <summary>
         /// The photo is shown behind the 3-D view, whose panel takes the photo's proportions while
-        /// the phase lasts.
+        /// the phase lasts. The work plane, which the sub-phases hide, is shown again when the phase
+        /// is left, also when it was only passed through.
         /// </summary>
         private PhotoMatchPanel CreatePhotoMatch()
         {
-            _phases.PhotoMatch.Left += c => _content.ContainerPanel.Dock = DockStyle.Fill;
+            _phases.PhotoMatch.Left += c =>
+            {
+                _content.ContainerPanel.Dock = DockStyle.Fill;
+                BlockManager.Workplane.IsVisible = true;
+                UpdateScene();
+            };
             return new PhotoMatchPanel(this);
         }
 

@@ -12,6 +12,7 @@ using VisualDrawing.Elements;
 using Welnevan.AppFwExt.Workflow;
 using Welnevan.MathF.Geometry;
 using Welnevan.MathF.LinearAlgebra;
+using Welnevan.ParametricBlocks;
 using Welnevan.VisualModeler3.Presentation;
 using Xunit;
 
@@ -90,6 +91,26 @@ namespace Velranex.Tests.RenviRenApp
                     Vect2F shown2d = control.Renderer.ProjectToViewport(corners[i]);
                     Assert.InRange(Vect2F.Distance(shown2d, onPhoto[i]), 0, 2);
                 }
+            }
+        }
+
+        [Fact]
+        public void BackFromThe2DPhaseABlockChosenInTheLibraryIsPlacedWhereTheViewIsClicked()
+        {
+            using (var shown = new ShownRenviRen())
+            {
+                var phases = (RenviRenPhases)shown.App.RootPhaseGroup;
+                // The phases between are passed through, the photo match among them.
+                ClickPhase(shown, phases.Drawing2D);
+                ClickPhase(shown, phases.Blocks);
+                shown.App.GraphicsControl.Renderer.Render();
+
+                shown.Choose("Building blocks", "PB001");
+                shown.MoveAndClick(new Vect3F(1000, 2000, 0));
+
+                var block = Assert.IsType<PB001>(shown.App.Structure.Blocks.Chains.Single().Blocks.Single());
+                Assert.InRange(block.Origo.x, 950, 1050);
+                Assert.InRange(block.Origo.y, 1950, 2050);
             }
         }
 
