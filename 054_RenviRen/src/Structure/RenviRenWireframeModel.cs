@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Welnevan.AppFwExt.ProjectFramework;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.ParametricBlocks;
+using Welnevan.Serialization.Attributes;
 using Welnevan.Wireframe;
 
 namespace RenviRen.Structure
@@ -10,10 +11,11 @@ namespace RenviRen.Structure
     /// <summary>
     /// The wireframe of a structure: building-block chains and the other groups of the model, made
     /// of RenviRen vertices, edges and faces. Groups removed since the model was last saved are
-    /// kept, so that an undo can bring them back.
+    /// kept, so that an undo can bring them back; they are not saved with the model.
     /// </summary>
     public class RenviRenWireframeModel : BuildingBlockWireframeModel
     {
+        [Skip]
         protected List<WireframeGroup> _removedGroups = new List<WireframeGroup>();
 
         public RenviRenWireframeModel()

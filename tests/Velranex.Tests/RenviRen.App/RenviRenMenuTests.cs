@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Xml;
 using ICSharpCode.SharpZipLib.Zip;
 using Velranex.Tests.ParametricBlocksTests;
+using Welnevan.MathF.LinearAlgebra;
 using Welnevan.VisualModeler3.Utils;
 using Xunit;
 
@@ -45,6 +46,29 @@ namespace Velranex.Tests.RenviRenApp
                     Assert.Contains("Framework3D.Geometry.Blocks.PB001", data.OuterXml);
                     Assert.DoesNotContain("RenviRen.Structure.RenviRenWireframeEdge", data.OuterXml);
                 }
+            }
+        }
+
+        [Fact]
+        public void AStructureWhoseOnlyBlockWasDeletedIsSavedExportedAndOpenedEmpty()
+        {
+            using (var shown = new ShownRenviRen())
+            {
+                shown.PlaceBlock();
+                var front = new Vect3F(0, -3000, 1100);
+                shown.LookAt(front, new Vect3F(0, -14000, 6000));
+                shown.Click(front);
+                shown.Find<Button>("pbtnDelete").PerformClick();
+                string file = Path.Combine(_dir, "facade" + RenviRen.App.RenviRenApplication.FileExtension);
+
+                UserDialogs.Answer(() => UserDialogs.MenuItem(shown.App.Menu, "File", "Save").PerformClick(), file);
+                var messages = UserDialogs.Answer(
+                    () => UserDialogs.MenuItem(shown.App.Menu, "File", "Export", "Export Amadeus").PerformClick(), Path.Combine(_dir, "facade.xml"));
+                shown.PlaceBlock();
+                UserDialogs.Answer(() => UserDialogs.MenuItem(shown.App.Menu, "File", "Open...").PerformClick(), file);
+
+                Assert.Equal(new[] { "The operation was successful." }, messages);
+                Assert.Empty(shown.App.Structure.Blocks.Chains);
             }
         }
 
