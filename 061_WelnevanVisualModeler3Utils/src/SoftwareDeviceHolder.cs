@@ -69,9 +69,10 @@ namespace Welnevan.VisualModeler3.Utils
 
       _nativeWindow = new NativeWindow();
       // A 1×1 window created without a visible style gives the device a handle to bind to without
-      // showing anything.
+      // showing anything. Mono's windows need a caption, if only an empty one.
       var parameters = new CreateParams
       {
+        Caption = string.Empty,
         Width = 1,
         Height = 1
       };

@@ -477,14 +477,18 @@ namespace RenviRen.App
         #region Settings
 
         /// <summary>
-        /// The settings of the structure's presentation: the graphics settings.
+        /// The settings of the structure's presentation: the graphics settings, kept in the
+        /// preferences for the next start.
         /// </summary>
         public override void StructureSettings()
         {
             using (var form = new Welnevan.VisualModeler3.Utils.GraphicsSettingsForm(FrameworkPreferences.GraphicsSettings))
             {
                 if (form.ShowDialog(MainForm) == DialogResult.OK)
+                {
                     FrameworkPreferences.GraphicsSettings = form.GraphicsSettings;
+                    FrameworkPreferences.SavePreferences();
+                }
             }
         }
 
@@ -503,6 +507,7 @@ namespace RenviRen.App
                     return;
                 localization.CurrentLanguage = localization.GetLanguageId((string)languages.SelectedItem);
                 FrameworkPreferences.Language = localization.CurrentLanguage;
+                FrameworkPreferences.SavePreferences();
                 OnCurrentLanguageChanged();
             }
         }

@@ -66,8 +66,9 @@ namespace Welnevan.VisualModeler3.Presentation.Platform
 			OffscreenRenderingEnabled = offscreenRenderingEnabled;
 			ShadowSettings = shadowSettings;
 			// Control.FromHandle returns null for a window not owned by Windows Forms;
-			// initialization then runs at once.
-			Control = Control.FromHandle(hwnd);
+			// initialization then runs at once. A plain NativeWindow's is owned by no control either
+			// (Mono's Control.FromHandle throws on it).
+			Control = System.Windows.Forms.NativeWindow.FromHandle(hwnd)?.GetType() == typeof(System.Windows.Forms.NativeWindow) ? null : Control.FromHandle(hwnd);
 			Cache = new BasicObjectCache();
 			TextureCache = new GPUTextureCache(this, texturesRootDirectory: "");
 			if(Control == null || Control.IsHandleCreated)

@@ -92,5 +92,38 @@ namespace Velranex.Tests.RenviRenApp
                 Assert.False(xnaOffered);
             }
         }
+
+        [Fact]
+        public void TheGraphicsChosenInTheSettingsAreThoseOfTheNextStart()
+        {
+            // The preferences beside the program, as the next test finds them.
+            string preferences = Path.Combine(Path.GetDirectoryName(typeof(RenviRen.App.RenviRenApplication).Assembly.Location), "FrameworkPreferences.xml");
+            byte[] before = File.ReadAllBytes(preferences);
+            try
+            {
+                using (var shown = new ShownRenviRen())
+                    UserDialogs.Answer(() => UserDialogs.MenuItem(shown.App.Menu, "Extras", "Settings...").PerformClick(), dialog: form =>
+                    {
+                        // The most stable mode, then the software render system.
+                        ((RadioButton)form.Controls.Find("rbMode3", true).Single()).Checked = true;
+                        ((RadioButton)form.Controls.Find("rbSoftware", true).Single()).Checked = true;
+                        ((Button)form.Controls.Find("btnOk", true).Single()).PerformClick();
+                    });
+
+                using (var shown = new ShownRenviRen())
+                {
+                    var chosen = new string[0];
+                    UserDialogs.Answer(() => UserDialogs.MenuItem(shown.App.Menu, "Extras", "Settings...").PerformClick(),
+                        dialog: form => chosen = new[] { "rbSoftware", "rbMode3" }.Where(n => ((RadioButton)form.Controls.Find(n, true).Single()).Checked).ToArray());
+
+                    Assert.Equal("OPENGL.LLVMPIPE", shown.App.GraphicsControl.RenderSystem.Name);
+                    Assert.Equal(new[] { "rbSoftware", "rbMode3" }, chosen);
+                }
+            }
+            finally
+            {
+                File.WriteAllBytes(preferences, before);
+            }
+        }
     }
 }
