@@ -26,10 +26,14 @@ namespace RenviRen.App
                     Text = application.FormCaption;
             };
 
-            var split = new SplitContainer { Dock = DockStyle.Fill, FixedPanel = FixedPanel.Panel1, SplitterDistance = 240 };
+            var split = new SplitContainer { Dock = DockStyle.Fill, FixedPanel = FixedPanel.Panel1 };
             split.Panel1.Controls.Add(application.Accordion);
             split.Panel2.Controls.Add(application.Content);
             Controls.Add(split);
+            // The accordion takes the width of a phase panel with its scroll bar (RenviRenPhasePanel:
+            // 265 pixels of a font 6 pixels wide), in the font it shows, once the split has the
+            // window's size (a new split is 150 pixels wide).
+            split.SplitterDistance = (int)(265 * application.Accordion.CurrentAutoScaleDimensions.Width / 6);
             if (application.HasToolBar)
             {
                 application.ToolBar.Dock = DockStyle.Top;

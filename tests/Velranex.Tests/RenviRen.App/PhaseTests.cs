@@ -75,7 +75,7 @@ namespace Velranex.Tests.RenviRenApp
                 var moved = Matrix4F.CreateTranslation(1500, -2000, 0);
                 var onPhoto = corners.Select(c => control.Renderer.ProjectToViewport(c, ref moved)).ToArray();
 
-                Assert.InRange(Vect2F.Distance(control.Renderer.ProjectToViewport(corners[1]), onPhoto[1]), 50, 1000);
+                Assert.InRange(Vect2F.Distance(control.Renderer.ProjectToViewport(corners[1]), onPhoto[1]), 30, 1000);
 
                 // Each is dragged onto the photo: the corner first, which carries the others along.
                 foreach (int i in new[] { 0, 3, 2, 1 })
@@ -111,6 +111,23 @@ namespace Velranex.Tests.RenviRenApp
                 var block = Assert.IsType<PB001>(shown.App.Structure.Blocks.Chains.Single().Blocks.Single());
                 Assert.InRange(block.Origo.x, 950, 1050);
                 Assert.InRange(block.Origo.y, 1950, 2050);
+            }
+        }
+
+        [Fact]
+        public void ThePhotoMatchPanelShowsItsButtonsWhole()
+        {
+            using (var shown = new ShownRenviRen())
+            {
+                ClickPhase(shown, ((RenviRenPhases)shown.App.RootPhaseGroup).PhotoMatch);
+                var panel = shown.App.Accordion.Controls.OfType<PhotoMatchPanel>().Single();
+
+                // What the panel scrolls, less its vertical scroll bar.
+                var scrolled = (ScrollableControl)panel.Controls["bgPanel"];
+                int width = scrolled.ClientSize.Width - (scrolled.VerticalScroll.Visible ? SystemInformation.VerticalScrollBarWidth : 0);
+                var buttons = Velranex.Tests.VelranexPart.MainWindowCommands.Descendants(panel).OfType<ButtonBase>().Where(b => b.Visible).ToList();
+                Assert.NotEmpty(buttons);
+                Assert.All(buttons, b => Assert.InRange(scrolled.RectangleToClient(b.RectangleToScreen(b.ClientRectangle)).Right, 0, width));
             }
         }
 
