@@ -256,11 +256,17 @@ namespace RenviRen.App
 
         /// <summary>
         /// The photo is shown behind the 3-D view, whose panel takes the photo's proportions while
-        /// the phase lasts.
+        /// the phase lasts. The work plane, which the sub-phases hide, is shown again when the phase
+        /// is left, also when it was only passed through.
         /// </summary>
         private PhotoMatchPanel CreatePhotoMatch()
         {
-            _phases.PhotoMatch.Left += c => _content.ContainerPanel.Dock = DockStyle.Fill;
+            _phases.PhotoMatch.Left += c =>
+            {
+                _content.ContainerPanel.Dock = DockStyle.Fill;
+                BlockManager.Workplane.IsVisible = true;
+                UpdateScene();
+            };
             return new PhotoMatchPanel(this);
         }
 
@@ -471,14 +477,18 @@ namespace RenviRen.App
         #region Settings
 
         /// <summary>
-        /// The settings of the structure's presentation: the graphics settings.
+        /// The settings of the structure's presentation: the graphics settings, kept in the
+        /// preferences for the next start.
         /// </summary>
         public override void StructureSettings()
         {
             using (var form = new Welnevan.VisualModeler3.Utils.GraphicsSettingsForm(FrameworkPreferences.GraphicsSettings))
             {
                 if (form.ShowDialog(MainForm) == DialogResult.OK)
+                {
                     FrameworkPreferences.GraphicsSettings = form.GraphicsSettings;
+                    FrameworkPreferences.SavePreferences();
+                }
             }
         }
 
@@ -497,6 +507,7 @@ namespace RenviRen.App
                     return;
                 localization.CurrentLanguage = localization.GetLanguageId((string)languages.SelectedItem);
                 FrameworkPreferences.Language = localization.CurrentLanguage;
+                FrameworkPreferences.SavePreferences();
                 OnCurrentLanguageChanged();
             }
         }

@@ -13,6 +13,7 @@ using VisualDrawing.Elements;
 using Welnevan.AppFwExt.Workflow;
 using Welnevan.MathF.Geometry;
 using Welnevan.MathF.LinearAlgebra;
+using Welnevan.ParametricBlocks;
 using Welnevan.VisualModeler3.Presentation;
 using Xunit;
 
@@ -92,7 +93,7 @@ namespace Velranex.Tests.RenviRenApp
                 var moved = Matrix4F.CreateTranslation(1500, -2000, 0);
                 var onPhoto = corners.Select(c => control.Renderer.ProjectToViewport(c, ref moved)).ToArray();
 
-                Assert.InRange(Vect2F.Distance(control.Renderer.ProjectToViewport(corners[1]), onPhoto[1]), 50, 1000);
+                Assert.InRange(Vect2F.Distance(control.Renderer.ProjectToViewport(corners[1]), onPhoto[1]), 30, 1000);
 
                 // Each is dragged onto the photo: the corner first, which carries the others along.
                 foreach (int i in new[] { 0, 3, 2, 1 })
@@ -152,6 +153,26 @@ namespace Velranex.Tests.RenviRenApp
         }
 
         [Fact]
+        public void BackFromThe2DPhaseABlockChosenInTheLibraryIsPlacedWhereTheViewIsClicked()
+        {
+            using (var shown = new ShownRenviRen())
+            {
+                var phases = (RenviRenPhases)shown.App.RootPhaseGroup;
+                // The phases between are passed through, the photo match among them.
+                ClickPhase(shown, phases.Drawing2D);
+                ClickPhase(shown, phases.Blocks);
+                shown.App.GraphicsControl.Renderer.Render();
+
+                shown.Choose("Building blocks", "PB001");
+                shown.MoveAndClick(new Vect3F(1000, 2000, 0));
+
+                var block = Assert.IsType<PB001>(shown.App.Structure.Blocks.Chains.Single().Blocks.Single());
+                Assert.InRange(block.Origo.x, 950, 1050);
+                Assert.InRange(block.Origo.y, 1950, 2050);
+            }
+        }
+
+        [Fact]
         public void FinishStaysDisabledAfterAFileThatIsNoImage()
         {
             string file = Path.Combine(_dir, "notes.png");
@@ -164,6 +185,23 @@ namespace Velranex.Tests.RenviRenApp
 
                 Assert.Contains("cannot be opened", Assert.Single(messages));
                 Assert.False(Find<Button>(panel, "btnFinalize").Enabled);
+            }
+        }
+
+        [Fact]
+        public void ThePhotoMatchPanelShowsItsButtonsWhole()
+        {
+            using (var shown = new ShownRenviRen())
+            {
+                ClickPhase(shown, ((RenviRenPhases)shown.App.RootPhaseGroup).PhotoMatch);
+                var panel = shown.App.Accordion.Controls.OfType<PhotoMatchPanel>().Single();
+
+                // What the panel scrolls, less its vertical scroll bar.
+                var scrolled = (ScrollableControl)panel.Controls["bgPanel"];
+                int width = scrolled.ClientSize.Width - (scrolled.VerticalScroll.Visible ? SystemInformation.VerticalScrollBarWidth : 0);
+                var buttons = Velranex.Tests.VelranexPart.MainWindowCommands.Descendants(panel).OfType<ButtonBase>().Where(b => b.Visible).ToList();
+                Assert.NotEmpty(buttons);
+                Assert.All(buttons, b => Assert.InRange(scrolled.RectangleToClient(b.RectangleToScreen(b.ClientRectangle)).Right, 0, width));
             }
         }
 

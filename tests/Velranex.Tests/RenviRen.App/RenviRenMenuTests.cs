@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Xml;
 using ICSharpCode.SharpZipLib.Zip;
 using Velranex.Tests.ParametricBlocksTests;
+using Welnevan.MathF.LinearAlgebra;
 using Welnevan.VisualModeler3.Utils;
 using Xunit;
 
@@ -49,6 +50,29 @@ namespace Velranex.Tests.RenviRenApp
         }
 
         [Fact]
+        public void AStructureWhoseOnlyBlockWasDeletedIsSavedExportedAndOpenedEmpty()
+        {
+            using (var shown = new ShownRenviRen())
+            {
+                shown.PlaceBlock();
+                var front = new Vect3F(0, -3000, 1100);
+                shown.LookAt(front, new Vect3F(0, -14000, 6000));
+                shown.Click(front);
+                shown.Find<Button>("pbtnDelete").PerformClick();
+                string file = Path.Combine(_dir, "facade" + RenviRen.App.RenviRenApplication.FileExtension);
+
+                UserDialogs.Answer(() => UserDialogs.MenuItem(shown.App.Menu, "File", "Save").PerformClick(), file);
+                var messages = UserDialogs.Answer(
+                    () => UserDialogs.MenuItem(shown.App.Menu, "File", "Export", "Export Amadeus").PerformClick(), Path.Combine(_dir, "facade.xml"));
+                shown.PlaceBlock();
+                UserDialogs.Answer(() => UserDialogs.MenuItem(shown.App.Menu, "File", "Open...").PerformClick(), file);
+
+                Assert.Equal(new[] { "The operation was successful." }, messages);
+                Assert.Empty(shown.App.Structure.Blocks.Chains);
+            }
+        }
+
+        [Fact]
         public void TheSettingsFormOpensWithOpenGLChosenWhereXnaIsAbsent()
         {
             using (var shown = new ShownRenviRen())
@@ -66,6 +90,39 @@ namespace Velranex.Tests.RenviRenApp
                 Assert.NotNull(settings);
                 Assert.True(openGlChosen);
                 Assert.False(xnaOffered);
+            }
+        }
+
+        [Fact]
+        public void TheGraphicsChosenInTheSettingsAreThoseOfTheNextStart()
+        {
+            // The preferences beside the program, as the next test finds them.
+            string preferences = Path.Combine(Path.GetDirectoryName(typeof(RenviRen.App.RenviRenApplication).Assembly.Location), "FrameworkPreferences.xml");
+            byte[] before = File.ReadAllBytes(preferences);
+            try
+            {
+                using (var shown = new ShownRenviRen())
+                    UserDialogs.Answer(() => UserDialogs.MenuItem(shown.App.Menu, "Extras", "Settings...").PerformClick(), dialog: form =>
+                    {
+                        // The most stable mode, then the software render system.
+                        ((RadioButton)form.Controls.Find("rbMode3", true).Single()).Checked = true;
+                        ((RadioButton)form.Controls.Find("rbSoftware", true).Single()).Checked = true;
+                        ((Button)form.Controls.Find("btnOk", true).Single()).PerformClick();
+                    });
+
+                using (var shown = new ShownRenviRen())
+                {
+                    var chosen = new string[0];
+                    UserDialogs.Answer(() => UserDialogs.MenuItem(shown.App.Menu, "Extras", "Settings...").PerformClick(),
+                        dialog: form => chosen = new[] { "rbSoftware", "rbMode3" }.Where(n => ((RadioButton)form.Controls.Find(n, true).Single()).Checked).ToArray());
+
+                    Assert.Equal("OPENGL.LLVMPIPE", shown.App.GraphicsControl.RenderSystem.Name);
+                    Assert.Equal(new[] { "rbSoftware", "rbMode3" }, chosen);
+                }
+            }
+            finally
+            {
+                File.WriteAllBytes(preferences, before);
             }
         }
     }
