@@ -63,5 +63,27 @@ namespace Velranex.Tests.ProductConfiguratorDrawingTests
             Assert.Matches("<line x1=\"0\" y1=\"[-0-9.]+\" x2=\"100\"", svg);
             Assert.Matches(">100\\s*</text>", svg);
         }
+
+        /// <summary>The drawing of the issue: two lines, a circle of radius 150 and a dimension.</summary>
+        [Fact]
+        public void TheSvgOfAProductDrawingHoldsItsCircle()
+        {
+            var drawings = new Drawings();
+            var gdi = new GdiResourceCache();
+            var script = new DrawingScriptInterface(drawings, null);
+            script.Setdrawing("front");
+            script.Setlayer("contour");
+            script.line2(0, 0, 400, 0);
+            script.line2(0, 0, 0, 400);
+            script.circle2(200, 200, 150);
+            script.dimension2(0, 0, 400, 0, 20);
+            drawings.Front.RootGroup.Render(gdi.Drawing, new ElementConverter(gdi, null));
+
+            var file = new SvgRenderer(gdi).RenderSvg();
+            var svg = File.ReadAllText(file);
+            File.Delete(file);
+            // The circle about (200, 200), its points at the right, top, left and bottom in turn.
+            Assert.Matches("<polyline points=\"350,200 .* 200[.0-9]*,50 .* 50,199[.0-9]* .* 199[.0-9]*,350 ", svg);
+        }
     }
 }

@@ -63,9 +63,9 @@ namespace Welnevan.Math.LinearAlgebra
         public double LengthSquared { get { return x * x + y * y; } }
 
         /// <summary>
-        /// Angle to the positive x-axis in (-π, π]; the zero vector gives 0.
+        /// Angle to the positive x-axis in [0, 2π); the zero vector gives 0.
         /// </summary>
-        public double Angle { get { return System.Math.Atan2(y, x); } }
+        public double Angle { get { return GetAngle(this); } }
 
         public Vect2 Normalized { get { return Normalize(this); } }
 
