@@ -14,7 +14,8 @@ namespace PrintControl
 
     /// <summary>
     /// Turns symbol shapes into drawing elements on one layer. Coordinates are scaled by the
-    /// multiplier and converted from millimetres to metres.
+    /// multiplier and converted from millimetres to metres, with y turned upward as in
+    /// ConvertVisitor (a path's by a mirror).
     /// </summary>
     internal class ConvertSymbolVisitor : IVisitor
     {
@@ -67,7 +68,7 @@ namespace PrintControl
                 else
                 {
                     //это y-координата
-                    lPoint.y = Double.Parse(lStr) * mul * toMeter;
+                    lPoint.y = -Double.Parse(lStr) * mul * toMeter;
                     // A point is added only after its y value, so an odd final x value is dropped.
                     rPoints.Add(lPoint);
                 }
@@ -96,7 +97,7 @@ namespace PrintControl
             PrintControl.DrawingElements.Path lNewPath = new PrintControl.DrawingElements.Path(MainForm.Framework.Get2DLayer(mLayerName), MainForm.Framework.Get2DLayerDrawingPriority(mLayerName), null,
                 ResourceManager.GetLineResource(MainForm.Framework.Database2D, pPath.Fill, pPath.Stroke, pPath.StrokeWidth)
                 , MainForm.GDIControl.Device, MainForm.Framework.Database2D.Factory,
-                pPath.PathData, mul * toMeter, Matrix3x3.CreateUniformScale(ref lOriginvec, symbolScale) * Matrix3x3.CreateTranslation(mTranslateVec));
+                pPath.PathData, mul * toMeter, Matrix3x3.CreateScale(1, -1) * Matrix3x3.CreateUniformScale(ref lOriginvec, symbolScale) * Matrix3x3.CreateTranslation(mTranslateVec));
             ((VisualDrawingElementList)(MainForm.Framework.Database2D)).AddElement(lNewPath);
         }
         public void VisitSvgText(SvgText pText)
@@ -126,7 +127,7 @@ namespace PrintControl
                     PrintControl.DrawingElements.Text lNewSvgText = new PrintControl.DrawingElements.Text(MainForm.Framework.Get2DLayer(mLayerName), MainForm.Framework.Get2DLayerDrawingPriority(mLayerName), null,
                         ResourceManager.GetTextResource(MainForm.Framework.Database2D, FillColor, pText.FontFamily), MainForm.GDIControl.Device, MainForm.Framework.Database2D.Factory,
                         pText.Value,
-                        new Vect2(lX * mul * toMeter, lY * mul * toMeter), lSize * mul * toMeter, lRotationAngle, Matrix3x3.CreateUniformScale(ref lOriginvec, symbolScale) * Matrix3x3.CreateTranslation(mTranslateVec));
+                        new Vect2(lX * mul * toMeter, -lY * mul * toMeter), lSize * mul * toMeter, lRotationAngle, Matrix3x3.CreateUniformScale(ref lOriginvec, symbolScale) * Matrix3x3.CreateTranslation(mTranslateVec));
                     ((VisualDrawingElementList)(MainForm.Framework.Database2D)).AddElement(lNewSvgText);
                 }
             }
@@ -148,7 +149,7 @@ namespace PrintControl
                     PrintControl.DrawingElements.Line lNewLine = new PrintControl.DrawingElements.Line(MainForm.Framework.Get2DLayer(mLayerName), MainForm.Framework.Get2DLayerDrawingPriority(mLayerName), null,
                         ResourceManager.GetLineResource(MainForm.Framework.Database2D, pLine.Fill, pLine.Stroke, pLine.StrokeWidth)
                         , MainForm.GDIControl.Device, MainForm.Framework.Database2D.Factory,
-                        new Vect2(lX1 * mul * toMeter, lY1 * mul * toMeter), new Vect2(lX2 * mul * toMeter, lY2 * mul * toMeter), Matrix3x3.CreateUniformScale(ref lOriginvec, symbolScale) * Matrix3x3.CreateTranslation(mTranslateVec));
+                        new Vect2(lX1 * mul * toMeter, -lY1 * mul * toMeter), new Vect2(lX2 * mul * toMeter, -lY2 * mul * toMeter), Matrix3x3.CreateUniformScale(ref lOriginvec, symbolScale) * Matrix3x3.CreateTranslation(mTranslateVec));
                     ((VisualDrawingElementList)(MainForm.Framework.Database2D)).AddElement(lNewLine);
                 }
             }
@@ -166,7 +167,7 @@ namespace PrintControl
                     PrintControl.DrawingElements.Circle lNewSvgCircle = new PrintControl.DrawingElements.Circle(MainForm.Framework.Get2DLayer(mLayerName), MainForm.Framework.Get2DLayerDrawingPriority(mLayerName), null,
                         ResourceManager.GetPolygonResource(MainForm.Framework.Database2D, pCircle.Fill, pCircle.Stroke, pCircle.StrokeWidth)
                         , MainForm.GDIControl.Device, MainForm.Framework.Database2D.Factory,
-                        new Vect2(lCX * mul * toMeter, lCY * mul * toMeter), pR * mul * toMeter, Matrix3x3.CreateUniformScale(ref lOriginvec, symbolScale) * Matrix3x3.CreateTranslation(mTranslateVec));
+                        new Vect2(lCX * mul * toMeter, -lCY * mul * toMeter), pR * mul * toMeter, Matrix3x3.CreateUniformScale(ref lOriginvec, symbolScale) * Matrix3x3.CreateTranslation(mTranslateVec));
                     ((VisualDrawingElementList)(MainForm.Framework.Database2D)).AddElement(lNewSvgCircle);
                 }
             }

@@ -12,8 +12,8 @@ namespace PrintControl
     /// <summary>
     /// Turns the drawing's shapes (all but the symbols, see ConvertSymbolVisitor) into drawing
     /// elements on one layer. Coordinates are scaled by the multiplier and converted from
-    /// millimetres to metres, then moved by the negated, scaled original offset and the optional
-    /// centre position.
+    /// millimetres to metres, with y turned from the SVG's downward to the drawing's upward, then
+    /// moved by the negated, scaled original offset and the optional centre position.
     /// </summary>
     internal class ConvertVisitor : IVisitor
     {
@@ -41,6 +41,11 @@ namespace PrintControl
             get { return Matrix3x3.CreateTranslation(mTranslateVec); }
         }
 
+        private Vect2 Point(double pX, double pY)
+        {
+            return new Vect2(pX * mul * toMeter, -pY * mul * toMeter);
+        }
+
         public void VisitSvgPolygon(SvgPolygon pPolygon)
         {
             List<Vect2> rPoints = new List<Vect2>();
@@ -51,7 +56,7 @@ namespace PrintControl
             {
                 if (Numbers.ParseDouble(values[i], out lX) && Numbers.ParseDouble(values[i + 1], out lY))
                 {
-                    rPoints.Add(new Vect2(lX * mul * toMeter, lY * mul * toMeter));
+                    rPoints.Add(Point(lX, lY));
                 }
             }
             PrintControl.DrawingElements.Polygon lNewPolygon = new PrintControl.DrawingElements.Polygon(MainForm.Framework.Get2DLayer(mLayerName), MainForm.Framework.Get2DLayerDrawingPriority(mLayerName), null,
@@ -60,11 +65,14 @@ namespace PrintControl
             ((VisualDrawingElementList)(MainForm.Framework.Database2D)).AddElement(lNewPolygon);
         }
 
+        /// <summary>
+        /// The path data is handed on unparsed, so its y is turned by a mirror ahead of the move.
+        /// </summary>
         public void VisitSvgPath(SvgPath pPath)
         {
             PrintControl.DrawingElements.Path lNewPath = new PrintControl.DrawingElements.Path(MainForm.Framework.Get2DLayer(mLayerName), MainForm.Framework.Get2DLayerDrawingPriority(mLayerName), null,
                 ResourceManager.GetLineResource(MainForm.Framework.Database2D, pPath.Fill, pPath.Stroke, pPath.StrokeWidth),
-                MainForm.GDIControl.Device, MainForm.Framework.Database2D.Factory, pPath.PathData, mul * toMeter, Transform);
+                MainForm.GDIControl.Device, MainForm.Framework.Database2D.Factory, pPath.PathData, mul * toMeter, Matrix3x3.CreateScale(1, -1) * Transform);
             ((VisualDrawingElementList)(MainForm.Framework.Database2D)).AddElement(lNewPath);
         }
 
@@ -75,7 +83,7 @@ namespace PrintControl
             {
                 PrintControl.DrawingElements.Text lNewSvgText = new PrintControl.DrawingElements.Text(MainForm.Framework.Get2DLayer(mLayerName), MainForm.Framework.Get2DLayerDrawingPriority(mLayerName), null,
                     ResourceManager.GetTextResource(MainForm.Framework.Database2D, Color.Black, pText.FontFamily), MainForm.GDIControl.Device, MainForm.Framework.Database2D.Factory,
-                    pText.Value, new Vect2(lX * mul * toMeter, lY * mul * toMeter), lSize * mul * toMeter,
+                    pText.Value, Point(lX, lY), lSize * mul * toMeter,
                     Numbers.ParseDouble(pText.Rotate, out lRotation) ? lRotation : 0, Transform);
                 ((VisualDrawingElementList)(MainForm.Framework.Database2D)).AddElement(lNewSvgText);
             }
@@ -89,7 +97,7 @@ namespace PrintControl
                 PrintControl.DrawingElements.Line lNewLine = new PrintControl.DrawingElements.Line(MainForm.Framework.Get2DLayer(mLayerName), MainForm.Framework.Get2DLayerDrawingPriority(mLayerName), null,
                     ResourceManager.GetLineResource(MainForm.Framework.Database2D, pLine.Fill, pLine.Stroke, pLine.StrokeWidth),
                     MainForm.GDIControl.Device, MainForm.Framework.Database2D.Factory,
-                    new Vect2(lX1 * mul * toMeter, lY1 * mul * toMeter), new Vect2(lX2 * mul * toMeter, lY2 * mul * toMeter), Transform);
+                    Point(lX1, lY1), Point(lX2, lY2), Transform);
                 ((VisualDrawingElementList)(MainForm.Framework.Database2D)).AddElement(lNewLine);
             }
         }
@@ -102,7 +110,7 @@ namespace PrintControl
                 PrintControl.DrawingElements.Circle lNewSvgCircle = new PrintControl.DrawingElements.Circle(MainForm.Framework.Get2DLayer(mLayerName), MainForm.Framework.Get2DLayerDrawingPriority(mLayerName), null,
                     ResourceManager.GetPolygonResource(MainForm.Framework.Database2D, pCircle.Fill, pCircle.Stroke, pCircle.StrokeWidth),
                     MainForm.GDIControl.Device, MainForm.Framework.Database2D.Factory,
-                    new Vect2(lCX * mul * toMeter, lCY * mul * toMeter), lR * mul * toMeter, Transform);
+                    Point(lCX, lCY), lR * mul * toMeter, Transform);
                 ((VisualDrawingElementList)(MainForm.Framework.Database2D)).AddElement(lNewSvgCircle);
             }
         }

@@ -82,8 +82,13 @@ namespace PrintControl
                 try
                 {
                     mMainform = new MainForm(p_xml, pSvgPath);
-                    // The constructor blocks until the modal dialog closes.
-                    mMainform.ShowDialog();
+                    // A file that is no SVG has had its message: no preview opens, and none is
+                    // left behind for the next one to redraw, as with a missing file.
+                    if (MainForm.mSvgManager.Svg.GetSvgRoot() == null)
+                        mMainform = null;
+                    else
+                        // The constructor blocks until the modal dialog closes.
+                        mMainform.ShowDialog();
                 }
                 catch (InvalidPrinterException p_e)
                 {

@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -37,16 +36,23 @@ namespace Velranex.Tests.PrintControl044
             polyCurve.AddEndingCurve(f.GetVisualLine(contour, 0, polyCurve, Matrix3x3.Identity, pen, new Vect2(0, 2500), new Vect2(1000, 2500)));
             polyCurve.AddEndingCurve(f.GetVisualSimpleArc(contour, 0, polyCurve, Matrix3x3.Identity, pen, new Vect2(1000, 2500), new Vect2(2000, 2500), 300));
             drawing.AddElement(polyCurve);
-            VisualShape shape = f.GetVisualShape(contour, 0, null, Matrix3x3.Identity, pen);
-            shape.SetMainContour(new List<VisualCurve>
-            {
-                f.GetVisualLine(contour, 0, shape, Matrix3x3.Identity, pen, new Vect2(3500, 0), new Vect2(4000, 0)),
-                f.GetVisualLine(contour, 0, shape, Matrix3x3.Identity, pen, new Vect2(4000, 0), new Vect2(4000, 500)),
-                f.GetVisualLine(contour, 0, shape, Matrix3x3.Identity, pen, new Vect2(4000, 500), new Vect2(3500, 0)),
-            });
-            drawing.AddElement(shape);
+            AddTriangle(drawing, pen, new Vect2(3500, 0), new Vect2(4000, 0), new Vect2(4000, 500));
             drawing.AddElement(f.GetVisualText(labels, 0, null, Matrix3x3.Identity, pen, "Facade", new Vect2(500, 1500), 1, device));
             return new SvgExport().RenderSvg(drawing, device.TransformToDevice);
+        }
+
+        /// <summary>A filled shape of three corners on the drawing's actual layer.</summary>
+        private static void AddTriangle(VisualDrawingDatabase drawing, VisualGraphicsResource pen, Vect2 a, Vect2 b, Vect2 c)
+        {
+            VisualDrawingFactory f = drawing.Factory;
+            VisualShape shape = f.GetVisualShape(drawing.ActualLayer, 0, null, Matrix3x3.Identity, pen);
+            shape.SetMainContour(new List<VisualCurve>
+            {
+                f.GetVisualLine(drawing.ActualLayer, 0, shape, Matrix3x3.Identity, pen, a, b),
+                f.GetVisualLine(drawing.ActualLayer, 0, shape, Matrix3x3.Identity, pen, b, c),
+                f.GetVisualLine(drawing.ActualLayer, 0, shape, Matrix3x3.Identity, pen, c, a),
+            });
+            drawing.AddElement(shape);
         }
 
         private static object Get(object target, string name)
@@ -57,17 +63,20 @@ namespace Velranex.Tests.PrintControl044
             return property != null ? property.GetValue(target is Type ? null : target) : type.GetField(name, flags).GetValue(target is Type ? null : target);
         }
 
-        [Fact]
-        public void ThePrintPreviewShowsTheDrawingTheProgramExported()
+        /// <summary>
+        /// Opens the print preview on the SVG file, hands back the elements it shows on its drawing
+        /// layer, and goes on with Next.
+        /// </summary>
+        private static List<VisualDrawingElement> Preview(string svgText, out PrinterSpooler spooler)
         {
             string dir = Path.Combine(Path.GetTempPath(), "printexport" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             string svg = Path.Combine(dir, "drawing.svg");
             string loc = Path.Combine(dir, "loc.xml");
-            File.WriteAllText(svg, ExportedDrawing());
+            File.WriteAllText(svg, svgText);
             File.WriteAllText(loc, "<Localization><data name=\"NextEnabled\" value=\"true\"/></Localization>");
 
-            int drawn = -1;
+            List<VisualDrawingElement> drawn = null;
             Timer timer = new Timer { Interval = 200 };
             timer.Tick += (s, e) =>
             {
@@ -79,21 +88,50 @@ namespace Velranex.Tests.PrintControl044
                 object framework = Get(form.GetType(), "Framework");
                 Type layers = typeof(PrinterSpooler).Assembly.GetType("PrintControl.Layer2D");
                 object id = framework.GetType().GetMethod("Get2DLayer", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(framework, new[] { Enum.Parse(layers, "Drawing") });
-                object database = Get(framework, "Database2D");
-                drawn = ((ICollection)database.GetType().GetMethod("GetElementsFromLayer").Invoke(database, new[] { id })).Count;
+                drawn = ((VisualDrawingDatabase)Get(framework, "Database2D")).GetElementsFromLayer((Guid)id);
                 ((Button)Get(form, "btnNext")).PerformClick();
             };
             timer.Start();
 
-            PrinterSpooler spooler = new PrinterSpooler(loc, svg);
+            spooler = new PrinterSpooler(loc, svg);
+            Directory.Delete(dir, true);
+            return drawn;
+        }
+
+        [Fact]
+        public void ThePrintPreviewShowsTheDrawingTheProgramExported()
+        {
+            List<VisualDrawingElement> drawn = Preview(ExportedDrawing(), out PrinterSpooler spooler);
 
             Assert.True(spooler.Next);
             Assert.NotNull(Get(typeof(PrinterSpooler).Assembly.GetType("PrintControl.MainForm"), "mSvgManager"));
             // Every shape of the SVG but its background: the two lines, the circle (its fill and its
             // outline), the arc, the polycurve (its line and its arc), the shape (its fill and its
             // outline) and the text.
-            Assert.Equal(10, drawn);
-            Directory.Delete(dir, true);
+            Assert.Equal(10, drawn.Count);
+        }
+
+        [Fact]
+        public void ThePrintPreviewShowsTheDrawingUpright()
+        {
+            // 008's SVG of a triangle pointing up, "TOP" above it and "BOTTOM" below.
+            var device = new BitmapDrawingDevice(200, 400, new AABB2(new Vect2(0, -1000), new Vect2(2000, 3000)));
+            var drawing = new VisualDrawingDatabase(new GdiVisualDrawingFactory());
+            VisualDrawingFactory f = drawing.Factory;
+            Guid layer = drawing.ActualLayer;
+            VisualGraphicsResource pen = f.GetCachedVisualResource(new VisualPen(Vect4.Black), new VisualBrush(Vect4.Black), new VisualFont("Arial", 10, false, false, false));
+            AddTriangle(drawing, pen, new Vect2(0, 0), new Vect2(2000, 0), new Vect2(1000, 2000));
+            drawing.AddElement(f.GetVisualText(layer, 0, null, Matrix3x3.Identity, pen, "TOP", new Vect2(1000, 2500), 1, device));
+            drawing.AddElement(f.GetVisualText(layer, 0, null, Matrix3x3.Identity, pen, "BOTTOM", new Vect2(1000, -500), 1, device));
+
+            List<VisualDrawingElement> drawn = Preview(new SvgExport().RenderSvg(drawing, device.TransformToDevice), out _);
+
+            // In the preview's world: the triangle, its base at its bottom, between BOTTOM and TOP.
+            VisualSymbol outline = drawn.OfType<VisualSymbol>().First(e => e.Collection.OfType<VisualLine>().Any());
+            AABB2 box = outline.BoundingBox, baseLine = outline.Collection.OfType<VisualLine>().Single(l => l.BoundingBox.Height < 1E-9).BoundingBox;
+            Func<string, double> y = text => drawn.OfType<VisualSymbol>().Single(e => e.Collection.OfType<VisualText>().Any(t => t.Text.Trim() == text)).BoundingBox.Center.y;
+            Assert.Equal(box.Min.y, baseLine.Min.y, 9);
+            Assert.True(y("BOTTOM") < box.Min.y && box.Max.y < y("TOP"), $"BOTTOM {y("BOTTOM")}, triangle {box}, TOP {y("TOP")}");
         }
     }
 }

@@ -1,10 +1,12 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using PrintControl;
+using Velranex.Tests.RenviRenApp;
 using Xunit;
 
 namespace Velranex.Tests.PrintControl044
@@ -73,6 +75,19 @@ namespace Velranex.Tests.PrintControl044
             Assert.True(grid >= 1);
             Assert.Equal(6, gridAfter);
             Directory.Delete(dir, true);
+        }
+
+        [Fact]
+        public void AFileThatIsNoSvgOnlyShowsItsMessage()
+        {
+            string file = Path.GetTempFileName();
+            File.WriteAllText(file, "no svg");
+
+            List<string> messages = UserDialogs.Answer(() => new PrinterSpooler(file, file),
+                dialog: form => Assert.Fail("the preview opened"));
+
+            File.Delete(file);
+            Assert.Equal(new[] { "The file is not a valid Svg!" }, messages);
         }
     }
 }
