@@ -18,7 +18,9 @@ public class HN_EditedObject : HN_Object, Kernel.dotnet.IClippable
 	private string m_sDescription;
 	private VELRANEX_pt_type m_eTypeObject;
 	private readonly HN_TreeNodeList m_TreeNodeList = new HN_TreeNodeList();
-	private unsafe HP_VelranexPtObject* m_pHPObject;
+	private unsafe HP_VelranexPtObject* m_pKernelObject;
+	// The kernel object goes through GetHPObject and SetHPObject: a derived object may keep it in a pointer of its own.
+	private unsafe HP_VelranexPtObject* m_pHPObject { get { return GetHPObject(); } set { SetHPObject(value); } }
 	private unsafe H_LockData* m_pLockData;
 	private E_DB_ACCESS m_eAccess = E_DB_ACCESS.NO_ACCESS;
 	private bool m_bDeleted;
@@ -109,12 +111,12 @@ public class HN_EditedObject : HN_Object, Kernel.dotnet.IClippable
 
 	public virtual unsafe HP_VelranexPtObject* GetHPObject()
 	{
-		return m_pHPObject;
+		return m_pKernelObject;
 	}
 
 	public virtual unsafe void SetHPObject(HP_VelranexPtObject* velranex)
 	{
-		m_pHPObject = velranex;
+		m_pKernelObject = velranex;
 	}
 
 	public unsafe H_LockData* GetLockData()

@@ -407,7 +407,13 @@ public partial class HN_Manager
 		if (form != null)
 		{
 			EmbededForm = form;
+			// An object not open for editing is read from its kernel object, opened only while it is shown.
+			bool closed = !m_rCurrentEditedObject.Opened && m_rCurrentEditedObject.OpenVELRANEXObjectFromDB(false) != E_DB_ACCESS.NO_ACCESS;
 			(form as IDlg_WU_ManagedAncestorEdit)?.InitControlsFromObject();
+			if (closed)
+			{
+				m_rCurrentEditedObject.CloseVELRANEXObject();
+			}
 		}
 		else
 		{

@@ -206,7 +206,8 @@ internal static unsafe partial class Module1
         {
             if (!s_Objects.TryGetValue(key, out IntPtr pointer))
             {
-                s_Objects[key] = pointer = (IntPtr)NativeHeap.New<HP_VelranexPtObject>();
+                // A piece article's object is the kernel's piece article (H_PieceArticle), the larger layout.
+                s_Objects[key] = pointer = (IntPtr)NativeHeap.Alloc((ulong)Math.Max(sizeof(HP_VelranexPtObject), sizeof(H_PieceArticle)));
                 NativeHeap.Set((void*)pointer, "code", code);
             }
             return (HP_VelranexPtObject*)pointer;

@@ -125,6 +125,33 @@ namespace Velranex.Tests.VelranexPart
         }
 
         [Fact]
+        public void TwoNewPieceArticlesEachKeepTheirOwnNumberAndDescription()
+        {
+            string[] first = null, second = null;
+            List<string> messages = RunMainWindow(window =>
+            {
+                Click(window, "_RB_Btn_PermanentData_PieceArticles");
+                HN_EditedObject hinge = NewPieceArticle(window);
+                Click(window, "MI_Save");
+                HN_EditedObject handle = NewPieceArticle(window);
+                Dlg_WF_Main.Manager.PanelEditListContainer.Controls.Find("TXT_Description", true).Single().Text = "Handle";
+                Click(window, "MI_Save");
+                Control editor = Dlg_WF_Main.Manager.PanelEditListContainer;
+                Select(window, Entries(window.TreeViewGroup.Nodes).Single(n => n.ItemData == hinge));
+                first = new[] { hinge.Code, editor.Controls.Find("TXT_ArticleNumber", true).Single().Text, editor.Controls.Find("TXT_Description", true).Single().Text };
+                Select(window, Entries(window.TreeViewGroup.Nodes).Single(n => n.ItemData == handle));
+                second = new[] { handle.Code, editor.Controls.Find("TXT_ArticleNumber", true).Single().Text, editor.Controls.Find("TXT_Description", true).Single().Text };
+                // A new article saved without its description is refused.
+                Click(window, "MI_New");
+                Click(window, "MI_Save");
+            });
+
+            Assert.Equal(new[] { first[0], first[0], "Hinge" }, first);
+            Assert.Equal(new[] { second[0], second[0], "Handle" }, second);
+            Assert.Equal(new[] { "__The article needs a number and a description." }, messages);
+        }
+
+        [Fact]
         public void TheJobModeShowsTheJobAloneAndTheListButtonBringsThePermanentDataBack()
         {
             int jobModeEntries = -1;

@@ -296,41 +296,35 @@ namespace Velranex.Tests.VelranexPart
         }
 
         [Fact]
-        public unsafe void ADrillingAddedInTheMachiningEditorOfAPieceArticleTemplateKeepsTheDescriptionItsPropertiesGet()
+        public void ADrillingAddedInTheMachiningEditorOfAPieceArticleKeepsTheDescriptionItsPropertiesGet()
         {
-            // The template's object of the kernel: zeroed memory, as the kernel hands a new one.
-            IntPtr kernelTemplate = Marshal.AllocHGlobal(256);
-            for (int i = 0; i < 256; i++)
-            {
-                Marshal.WriteByte(kernelTemplate, i, 0);
-            }
-            HN_PieceArticleTemplate template = null;
-            DataGridView treatments = null;
+            HN_EditedObject article = null;
             object shown = null;
+            object[] kept = null;
+            int other = -1;
+            DataGridView Treatments() => (DataGridView)Dlg_WF_Main.Manager.PanelEditListContainer.Controls.Find("dataGridViewDefinitionTreatments", true).Single();
             RunMainWindow(window =>
             {
-                // The template chosen in the tree shows its editor, whose IPA tab holds the machining editor.
-                template = new HN_PieceArticleTemplate("T1", "Template", VELRANEX_pt_type.VELRANEX_ARTICLE_PIECE, Dlg_WF_Main.Manager);
-                template.SetHPObject((HP_VelranexPtObject*)kernelTemplate);
-                var node = new HN_TreeNode(template);
-                window.TreeViewGroup.Nodes.Add(node);
-                window.TreeViewGroup.SelectedNode = node;
-                Control editor = Dlg_WF_Main.Manager.PanelEditListContainer;
-                treatments = (DataGridView)editor.Controls.Find("dataGridViewDefinitionTreatments", true).Single();
-                ((ToolStrip)editor.Controls.Find("toolStripDefinitionTreatments", true).Single()).Items["toolStripDefinitionTreatmentDrilling"].PerformClick();
+                // New among the piece articles shows the new article's editor, whose IPA tab holds the machining editor.
+                FindItem(window, "_RB_Btn_PermanentData_PieceArticles").RaiseClick();
+                FindItem(window, "MI_New").RaiseClick();
+                article = Dlg_WF_Main.Manager.CurrentEditedObject;
+                Dlg_WF_Main.Manager.PanelEditListContainer.Controls.Find("TXT_Description", true).Single().Text = "Hinge";
+                ((ToolStrip)Dlg_WF_Main.Manager.PanelEditListContainer.Controls.Find("toolStripDefinitionTreatments", true).Single()).Items["toolStripDefinitionTreatmentDrilling"].PerformClick();
             }, window =>
             {
                 shown = ((PropertyGrid)Dlg_WF_Main.Manager.PanelEditListContainer.Controls.Find("propertyGridTreatment", true).Single()).SelectedObject;
                 ((HN_IPATreatmentProperties)shown).Description = "Hole 8";
-                // Shown again, the template's treatments are read back from it.
-                Dlg_WF_Main.Manager.SelectNodeFromObject(template, true);
+                // A second new article has no treatment; the first shown again has its own.
+                FindItem(window, "MI_New").RaiseClick();
+                other = Treatments().Rows.Count;
+                Dlg_WF_Main.Manager.SelectNodeFromObject(article, true);
+                kept = Treatments().Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>().Select(c => c.Value)).ToArray();
             });
 
             Assert.IsType<HN_IPATreatmentProperties_Drilling>(shown);
-            Assert.Equal(new object[] { "Drilling", null, "Hole 8" }, treatments.Rows[0].Cells.Cast<DataGridViewCell>().Select(c => c.Value));
-            Assert.Equal(1, treatments.Rows.Count);
-            // The treatment took the next id of the template's machining elements.
-            Assert.Equal(1, template.GetIpaIdCounter());
+            Assert.Equal(0, other);
+            Assert.Equal(new object[] { "Drilling", null, "Hole 8" }, kept);
         }
     }
 }
