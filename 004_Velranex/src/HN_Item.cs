@@ -59,6 +59,27 @@ public class HN_Item : HN_EditedObject
 		ReadPropertyFromVELRANEXObject();
 	}
 
+	/// <summary>The item's numbers as the kernel's item holds them.</summary>
+	public override unsafe void ReadPropertyFromVELRANEXObject()
+	{
+		base.ReadPropertyFromVELRANEXObject();
+		if (GetHPObject() != null)
+		{
+			ItemNumber = Module1.VelranexObject_GetValue(GetHPObject(), "ItemNumber") as string ?? ItemNumber;
+			JobNumber = Module1.VelranexObject_GetValue(GetHPObject(), "JobNumber") as string ?? JobNumber;
+		}
+	}
+
+	public override unsafe void WritePropertyToVELRANEXObject()
+	{
+		base.WritePropertyToVELRANEXObject();
+		if (GetHPObject() != null)
+		{
+			Module1.VelranexObject_SetValue(GetHPObject(), "ItemNumber", ItemNumber);
+			Module1.VelranexObject_SetValue(GetHPObject(), "JobNumber", JobNumber);
+		}
+	}
+
 	public void WriteEnforcementPropertyToVELRANEXObject()
 	{
 		WritePropertyToVELRANEXObject();

@@ -1,3 +1,4 @@
+using System.Linq;
 using Velranex;
 
 /// <summary>
@@ -54,6 +55,27 @@ public class HN_Job : HN_EditedObject
 			using (Dlg_WF_SpreadCheckJobEnforcement check = new Dlg_WF_SpreadCheckJobEnforcement(m_pManager, this))
 			{
 				check.ShowDialog(m_pManager?.DlgMain);
+			}
+		}
+	}
+
+	/// <summary>The job's description, and the items its kernel job holds that the job does not list yet.</summary>
+	public override unsafe void ReadPropertyFromVELRANEXObject()
+	{
+		base.ReadPropertyFromVELRANEXObject();
+		if (GetJob() == null)
+		{
+			return;
+		}
+		foreach (string code in Module1.JobItems_Codes(Module1.H_Job_JobItems(GetJob())))
+		{
+			if (!Enumerable.Range(0, m_JobItemList.Count).Any(i => m_JobItemList[i].Code == code))
+			{
+				HN_Item item = new HN_Item(code, "", m_pManager) { JobParent = this };
+				item.OpenVELRANEXObjectFromDB(false);
+				item.ReadPropertyFromVELRANEXObject();
+				item.CloseVELRANEXObject();
+				m_JobItemList.Add(item);
 			}
 		}
 	}

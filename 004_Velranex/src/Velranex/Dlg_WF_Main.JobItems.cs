@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 
 namespace Velranex
 {
@@ -22,6 +23,9 @@ namespace Velranex
 			bool chosenItem = node.ItemData is HN_Item;
 			HN_TreeNode parent = chosenItem ? (HN_TreeNode)node.Parent : node;
 			Manager.NewJobItemValidation(item, parent.ItemData as HN_Phase, parent, node, false, !chosenItem);
+			// The kernel job keeps the item in its item list, where the tree placed it.
+			HN_JobItemList items = Manager.CurrentEditedJob.JobItemList;
+			global::Module1.JobItems_Insert(global::Module1.H_Job_JobItems(Manager.CurrentEditedJob.GetJob()), Enumerable.Range(0, items.Count).First(i => items[i] == item), item.GetHPObject());
 		}
 	}
 }

@@ -75,5 +75,21 @@ internal static unsafe partial class Module1
     /// <summary>The job's items and the results of its calculation: the same blocks each time they are asked for.</summary>
     internal static H_JobItemList* H_Job_JobItems(H_Job* job) => NativeHeap.Member<H_JobItemList>(job, "JobItems");
 
+    /// <summary>The job item joins the job's item list at the index (at its end where the list is shorter).</summary>
+    internal static void JobItems_Insert(H_JobItemList* jobItems, int index, HP_VelranexPtObject* jobItem)
+    {
+        List<IntPtr> items = NativeHeap.Items(jobItems);
+        items.Insert(Math.Min(index, items.Count), (IntPtr)jobItem);
+    }
+
+    /// <summary>The codes of the job items of the list that are still held (not deleted).</summary>
+    internal static string[] JobItems_Codes(H_JobItemList* jobItems)
+    {
+        lock (s_Objects)
+        {
+            return NativeHeap.Items(jobItems).FindAll(item => s_Objects.TryGetValue((int)VELRANEX_pt_type.E_PT_JOBITEM + "/" + NativeHeap.Get<string>((void*)item, "code"), out IntPtr held) && held == item).ConvertAll(item => NativeHeap.Get<string>((void*)item, "code")).ToArray();
+        }
+    }
+
     internal static H_JobResultHandler* H_Job_Results(H_Job* job) => NativeHeap.Member<H_JobResultHandler>(job, "Results");
 }

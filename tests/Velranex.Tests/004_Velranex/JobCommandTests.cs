@@ -17,6 +17,28 @@ namespace Velranex.Tests.VelranexPart
         }
 
         [Fact]
+        public void TheItemsAppendedToAJobShowWhenTheJobIsOpenedAgain()
+        {
+            string[] appended = null, shown = null;
+            StartTests.RunMainWindow(window =>
+            {
+                string code = NewJobInJobMode(window).Code;
+                Click(window, "MI_AppendJobItemEmpty");
+                Click(window, "MI_AppendJobItemEmpty");
+                appended = window.TreeViewGroup.Nodes[0].Nodes.Cast<HN_TreeNode>().Select(n => n.ItemData.Code + " " + n.Text).ToArray();
+                // Another kind shown, then the jobs, and the job opened again.
+                Click(window, "_RB_Btn_PermanentData_PieceArticles");
+                Click(window, "_RB_Btn_PermanentData_Job");
+                window.TreeViewGroup.SelectedNode = ((HN_TreeNode)window.TreeViewGroup.SelectedNode).Nodes.Cast<HN_TreeNode>().SelectMany(g => g.Nodes.Cast<HN_TreeNode>()).First(n => n.ItemData.Code == code);
+                Click(window, "MI_EditJob");
+                shown = window.TreeViewGroup.Nodes[0].Nodes.Cast<HN_TreeNode>().Select(n => n.ItemData.Code + " " + n.Text).ToArray();
+            });
+
+            Assert.Equal(2, appended.Length);
+            Assert.Equal(appended, shown);
+        }
+
+        [Fact]
         public void SpreadingAndEnforcementShowTheJobsTotalsAndTheJobsDocumentsAndDrawingsAreOffered()
         {
             string code = null;
