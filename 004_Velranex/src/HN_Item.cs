@@ -59,7 +59,7 @@ public class HN_Item : HN_EditedObject
 		ReadPropertyFromVELRANEXObject();
 	}
 
-	/// <summary>The item's numbers as the kernel's item holds them.</summary>
+	/// <summary>The item's numbers and quantity as the kernel's item holds them.</summary>
 	public override unsafe void ReadPropertyFromVELRANEXObject()
 	{
 		base.ReadPropertyFromVELRANEXObject();
@@ -67,6 +67,7 @@ public class HN_Item : HN_EditedObject
 		{
 			ItemNumber = Module1.VelranexObject_GetValue(GetHPObject(), "ItemNumber") as string ?? ItemNumber;
 			JobNumber = Module1.VelranexObject_GetValue(GetHPObject(), "JobNumber") as string ?? JobNumber;
+			Quantity = Module1.Pricing_Value(GetHPObject(), "Quantity");
 		}
 	}
 

@@ -72,9 +72,9 @@ public class HN_Job : HN_EditedObject
 			if (!Enumerable.Range(0, m_JobItemList.Count).Any(i => m_JobItemList[i].Code == code))
 			{
 				HN_Item item = new HN_Item(code, "", m_pManager) { JobParent = this };
+				// Open as an appended item stays, for its prices.
 				item.OpenVELRANEXObjectFromDB(false);
 				item.ReadPropertyFromVELRANEXObject();
-				item.CloseVELRANEXObject();
 				m_JobItemList.Add(item);
 			}
 		}

@@ -209,6 +209,11 @@ internal static unsafe partial class Module1
                 // A piece article's object is the kernel's piece article (H_PieceArticle), the larger layout.
                 s_Objects[key] = pointer = (IntPtr)NativeHeap.Alloc((ulong)Math.Max(sizeof(HP_VelranexPtObject), sizeof(H_PieceArticle)));
                 NativeHeap.Set((void*)pointer, "code", code);
+                if (type == (int)VELRANEX_pt_type.E_PT_JOBITEM)
+                {
+                    // A new job item is one piece.
+                    NativeHeap.Set((void*)pointer, "Pricing.Quantity", 1.0);
+                }
             }
             return (HP_VelranexPtObject*)pointer;
         }

@@ -35,9 +35,10 @@ internal static unsafe partial class WN_JobItem
         return NativeHeap.Member(a0, "GetJobNumber", 64);
     }
 
+    /// <summary>The quantity held for the job item; a new job item is one piece.</summary>
     internal static int GetQuantity(H_JobItem* a0)
     {
-        return default;
+        return NativeHeap.Get<int?>(a0, "Quantity") ?? 1;
     }
 
     internal static double GetSpreadPrice(H_JobItem* a0)

@@ -39,6 +39,39 @@ namespace Velranex.Tests.VelranexPart
         }
 
         [Fact]
+        public void AnAppendedItemIsOnePieceAndAUnitPriceEnforcedOnItGivesItsTotal()
+        {
+            string quantity = null, total = null;
+            StartTests.RunMainWindow(window =>
+            {
+                NewJobInJobMode(window);
+                Click(window, "MI_AppendJobItemEmpty");
+                // Spreading and enforcement, once its rows are made.
+                using (Timer loaded = new Timer { Interval = 100 })
+                {
+                    loaded.Tick += (s, e) =>
+                    {
+                        Form spreading = Application.OpenForms.OfType<Dlg_WF_SpreadEnforcement>().FirstOrDefault(f => f.Visible && f.Controls.Find("PNL_JobFooterReceptor", true).Single().Controls.Count > 0);
+                        if (spreading != null)
+                        {
+                            loaded.Stop();
+                            Control row = Descendants(spreading).OfType<Dlg_WU_SpreadEnforcementJobItem>().Single().Controls[0];
+                            row.Controls["TXT_UnitEnforced"].Text = "12.5";
+                            quantity = row.Controls[2].Text;
+                            total = row.Controls[6].Text;
+                            spreading.Close();
+                        }
+                    };
+                    loaded.Start();
+                    StartTests.FindItem(window, "MI_JobSpreadingEnforcement").RaiseClick();
+                }
+            });
+
+            Assert.Equal("1", quantity);
+            Assert.Equal(12.5, double.Parse(total, System.Globalization.CultureInfo.CurrentCulture));
+        }
+
+        [Fact]
         public void SpreadingAndEnforcementShowTheJobsTotalsAndTheJobsDocumentsAndDrawingsAreOffered()
         {
             string code = null;

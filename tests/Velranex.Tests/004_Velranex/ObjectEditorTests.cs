@@ -121,7 +121,7 @@ namespace Velranex.Tests.VelranexPart
             using (WhenShown<Dlg_WF_PartsList>(view =>
             {
                 Find<CheckedListBox>(view, "lbTypes").SelectedIndex = 0;
-                rows = Find<DataGridView>(view, "dgvOutput").Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["Code"].Value).ToArray();
+                rows = Find<DataGridView>(view, "dgvOutput").Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Code"].Value + " " + r.Cells["Quantity"].Value).ToArray();
                 view.DialogResult = DialogResult.OK;
             }))
             {
@@ -138,7 +138,8 @@ namespace Velranex.Tests.VelranexPart
             }
 
             Assert.Equal(2, items.Length);
-            Assert.Equal(items, rows);
+            // A new item is one piece.
+            Assert.Equal(items.Select(code => code + " 1"), rows);
         }
     }
 }
