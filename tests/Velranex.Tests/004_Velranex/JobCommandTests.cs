@@ -17,6 +17,61 @@ namespace Velranex.Tests.VelranexPart
         }
 
         [Fact]
+        public void TheItemsAppendedToAJobShowWhenTheJobIsOpenedAgain()
+        {
+            string[] appended = null, shown = null;
+            StartTests.RunMainWindow(window =>
+            {
+                string code = NewJobInJobMode(window).Code;
+                Click(window, "MI_AppendJobItemEmpty");
+                Click(window, "MI_AppendJobItemEmpty");
+                appended = window.TreeViewGroup.Nodes[0].Nodes.Cast<HN_TreeNode>().Select(n => n.ItemData.Code + " " + n.Text).ToArray();
+                // Another kind shown, then the jobs, and the job opened again.
+                Click(window, "_RB_Btn_PermanentData_PieceArticles");
+                Click(window, "_RB_Btn_PermanentData_Job");
+                window.TreeViewGroup.SelectedNode = ((HN_TreeNode)window.TreeViewGroup.SelectedNode).Nodes.Cast<HN_TreeNode>().SelectMany(g => g.Nodes.Cast<HN_TreeNode>()).First(n => n.ItemData.Code == code);
+                Click(window, "MI_EditJob");
+                shown = window.TreeViewGroup.Nodes[0].Nodes.Cast<HN_TreeNode>().Select(n => n.ItemData.Code + " " + n.Text).ToArray();
+            });
+
+            Assert.Equal(2, appended.Length);
+            Assert.Equal(appended, shown);
+        }
+
+        [Fact]
+        public void AnAppendedItemIsOnePieceAndAUnitPriceEnforcedOnItGivesItsTotal()
+        {
+            string quantity = null, total = null;
+            StartTests.RunMainWindow(window =>
+            {
+                NewJobInJobMode(window);
+                Click(window, "MI_AppendJobItemEmpty");
+                // Spreading and enforcement, once its rows are made.
+                using (Timer loaded = new Timer { Interval = 100 })
+                {
+                    loaded.Tick += (s, e) =>
+                    {
+                        Form spreading = Application.OpenForms.OfType<Dlg_WF_SpreadEnforcement>().FirstOrDefault(f => f.Visible && f.Controls.Find("PNL_JobFooterReceptor", true).Single().Controls.Count > 0);
+                        if (spreading != null)
+                        {
+                            loaded.Stop();
+                            Control row = Descendants(spreading).OfType<Dlg_WU_SpreadEnforcementJobItem>().Single().Controls[0];
+                            row.Controls["TXT_UnitEnforced"].Text = "12.5";
+                            quantity = row.Controls[2].Text;
+                            total = row.Controls[6].Text;
+                            spreading.Close();
+                        }
+                    };
+                    loaded.Start();
+                    StartTests.FindItem(window, "MI_JobSpreadingEnforcement").RaiseClick();
+                }
+            });
+
+            Assert.Equal("1", quantity);
+            Assert.Equal(12.5, double.Parse(total, System.Globalization.CultureInfo.CurrentCulture));
+        }
+
+        [Fact]
         public void SpreadingAndEnforcementShowTheJobsTotalsAndTheJobsDocumentsAndDrawingsAreOffered()
         {
             string code = null;
