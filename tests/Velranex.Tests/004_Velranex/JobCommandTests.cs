@@ -46,29 +46,27 @@ namespace Velranex.Tests.VelranexPart
             {
                 NewJobInJobMode(window);
                 Click(window, "MI_AppendJobItemEmpty");
-                // Spreading and enforcement, once its rows are made.
-                using (Timer loaded = new Timer { Interval = 100 })
+                using (StartTests.WhenShown<Dlg_WF_SpreadEnforcement>(spreading =>
                 {
-                    loaded.Tick += (s, e) =>
-                    {
-                        Form spreading = Application.OpenForms.OfType<Dlg_WF_SpreadEnforcement>().FirstOrDefault(f => f.Visible && f.Controls.Find("PNL_JobFooterReceptor", true).Single().Controls.Count > 0);
-                        if (spreading != null)
-                        {
-                            loaded.Stop();
-                            Control row = Descendants(spreading).OfType<Dlg_WU_SpreadEnforcementJobItem>().Single().Controls[0];
-                            row.Controls["TXT_UnitEnforced"].Text = "12.5";
-                            quantity = row.Controls[2].Text;
-                            total = row.Controls[6].Text;
-                            spreading.Close();
-                        }
-                    };
-                    loaded.Start();
+                    Control row = Descendants(spreading).OfType<Dlg_WU_SpreadEnforcementJobItem>().Single().Controls[0];
+                    row.Controls["TXT_UnitEnforced"].Text = "12.5";
+                    quantity = row.Controls[2].Text;
+                    total = row.Controls[6].Text;
+                    spreading.Close();
+                }, RowsMade))
+                {
                     StartTests.FindItem(window, "MI_JobSpreadingEnforcement").RaiseClick();
                 }
             });
 
             Assert.Equal("1", quantity);
             Assert.Equal(12.5, double.Parse(total, System.Globalization.CultureInfo.CurrentCulture));
+        }
+
+        /// <summary>Spreading and enforcement has made its rows (its OK before then finds no rows to save).</summary>
+        private static bool RowsMade(Dlg_WF_SpreadEnforcement spreading)
+        {
+            return spreading.Controls.Find("PNL_JobFooterReceptor", true).Single().Controls.Count > 0;
         }
 
         [Fact]
@@ -83,7 +81,7 @@ namespace Velranex.Tests.VelranexPart
                 {
                     jobRow = Descendants(spreading.Controls.Find("PNL_JobFooterReceptor", true).Single()).Any(c => c.Text == code);
                     ((Button)spreading.Controls.Find("BT_Ok", true).Single()).PerformClick();
-                }))
+                }, RowsMade))
                 {
                     StartTests.FindItem(window, "MI_JobSpreadingEnforcement").RaiseClick();
                 }

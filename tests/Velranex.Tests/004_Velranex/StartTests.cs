@@ -231,12 +231,12 @@ namespace Velranex.Tests.VelranexPart
         }
 
         /// <summary>Runs the action once on the first form of the type that shows (a modal dialog a step opens).</summary>
-        internal static Timer WhenShown<T>(Action<T> action) where T : Form
+        internal static Timer WhenShown<T>(Action<T> action, Func<T, bool> ready = null) where T : Form
         {
             Timer timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
-                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (ready == null || ready(f)));
                 if (form != null)
                 {
                     timer.Stop();
