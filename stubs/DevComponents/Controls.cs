@@ -245,6 +245,37 @@ namespace DevComponents.DotNetBar.Controls
             }
             base.OnDropDown(e);
         }
+
+        /// <summary>
+        /// Draws an owner-drawn item in the box and in its list as the plain list draws it: the
+        /// background, the item's text (a ComboItem's with its image), the focus mark; a disabled
+        /// box greys its text, in its disabled colours where they are set. The program's DrawItem
+        /// handlers then draw over it.
+        /// </summary>
+        protected override void OnDrawItem(DrawItemEventArgs e)
+        {
+            Color back = e.BackColor, fore = e.ForeColor;
+            if (!Enabled && !DisabledBackColor.IsEmpty) back = DisabledBackColor;
+            if (!Enabled) fore = DisabledForeColor.IsEmpty ? SystemColors.GrayText : DisabledForeColor;
+            using (var brush = new SolidBrush(back)) e.Graphics.FillRectangle(brush, e.Bounds);
+            if (e.Index >= 0 && e.Index < Items.Count)
+            {
+                var comboItem = Items[e.Index] as DevComponents.Editors.ComboItem;
+                Rectangle text = e.Bounds;
+                if (comboItem != null && comboItem.Image != null)
+                {
+                    int height = Math.Min(comboItem.Image.Height, text.Height);
+                    int width = comboItem.Image.Width * height / Math.Max(1, comboItem.Image.Height);
+                    e.Graphics.DrawImage(comboItem.Image, text.Left, text.Top + (text.Height - height) / 2, width, height);
+                    text.X += width + 2;
+                    text.Width -= width + 2;
+                }
+                TextRenderer.DrawText(e.Graphics, comboItem != null ? comboItem.Text : GetItemText(Items[e.Index]), e.Font, text, fore,
+                    TextFormatFlags.NoPrefix | TextFormatFlags.EndEllipsis);
+            }
+            e.DrawFocusRectangle();
+            base.OnDrawItem(e);
+        }
     }
 
     public class DataGridViewX : DataGridView

@@ -206,6 +206,34 @@ namespace Velranex.Tests.RenviRenApp
         }
 
         [Fact]
+        public void TheDocumentationPhaseSizeBoxShowsItsPaperSize()
+        {
+            ShownRenviRen.WithLogoBesideRunner(ShowThePaperSize);
+        }
+
+        private void ShowThePaperSize()
+        {
+            using (var shown = new ShownRenviRen())
+            {
+                ClickPhase(shown, ((RenviRenPhases)shown.App.RootPhaseGroup).Documentation);
+                var box = Find<ComboBox>(shown.Form, "cbPaperSize");
+                Assert.Equal("A4", box.Text);
+
+                // The box as it is drawn: the chosen size's text darkens the field left of the arrow.
+                using (var image = new Bitmap(box.Width, box.Height))
+                {
+                    box.DrawToBitmap(image, new Rectangle(Point.Empty, box.Size));
+                    int dark = 0;
+                    for (int x = 2; x < box.Width - SystemInformation.VerticalScrollBarWidth; x++)
+                        for (int y = 2; y < box.Height - 2; y++)
+                            if (image.GetPixel(x, y).GetBrightness() < 0.5f)
+                                dark++;
+                    Assert.InRange(dark, 10, int.MaxValue);
+                }
+            }
+        }
+
+        [Fact]
         public void ALineDrawnInThe2DPhaseIsKept()
         {
             ShownRenviRen.WithLogoBesideRunner(DrawALine);
