@@ -41,6 +41,12 @@ namespace RenviRen.Common
                 settings.RenderSystemName = XmlHelper.GetAttribute(graphics, "renderSystem");
             if (XmlHelper.HasAttribute(graphics, "softwareOffscreenRendering"))
                 settings.SoftwareOffscreenRendering = XmlHelper.GetBoolAttribute(graphics, "softwareOffscreenRendering");
+            if (XmlHelper.HasAttribute(graphics, "forceDisableShadows"))
+                settings.ForceDisableShadows = XmlHelper.GetBoolAttribute(graphics, "forceDisableShadows");
+            if (XmlHelper.HasAttribute(graphics, "imageSizeLimit"))
+                settings.ImageSizeLimit = XmlHelper.GetIntAttribute(graphics, "imageSizeLimit");
+            if (XmlHelper.HasAttribute(graphics, "debugLog"))
+                settings.DebugLog = XmlHelper.GetBoolAttribute(graphics, "debugLog");
             _graphicsSettings = settings;
         }
 
@@ -49,6 +55,9 @@ namespace RenviRen.Common
             XmlElement graphics = node.OwnerDocument.CreateElement("Graphics");
             XmlHelper.AddAttribute(graphics, "renderSystem", GraphicsSettings.RenderSystemName);
             XmlHelper.AddAttribute(graphics, "softwareOffscreenRendering", GraphicsSettings.SoftwareOffscreenRendering.ToString());
+            XmlHelper.AddAttribute(graphics, "forceDisableShadows", GraphicsSettings.ForceDisableShadows);
+            XmlHelper.AddAttribute(graphics, "imageSizeLimit", GraphicsSettings.ImageSizeLimit);
+            XmlHelper.AddAttribute(graphics, "debugLog", GraphicsSettings.DebugLog);
             node.AppendChild(graphics);
         }
     }

@@ -99,31 +99,55 @@ namespace Velranex.Tests.RenviRenApp
             // The preferences beside the program, as the next test finds them.
             string preferences = Path.Combine(Path.GetDirectoryName(typeof(RenviRen.App.RenviRenApplication).Assembly.Location), "FrameworkPreferences.xml");
             byte[] before = File.ReadAllBytes(preferences);
+            // The most stable mode with the software render system; then "Balanced", "Low (1 MP)" and verbose logging with OpenGL.
+            string[] software = { "rbMode3", "rbSoftware" }, logged = { "rbOpenGl", "rbMode2", "rbLowQuality", "chkDebugLog" };
             try
             {
                 using (var shown = new ShownRenviRen())
-                    UserDialogs.Answer(() => UserDialogs.MenuItem(shown.App.Menu, "Extras", "Settings...").PerformClick(), dialog: form =>
-                    {
-                        // The most stable mode, then the software render system.
-                        ((RadioButton)form.Controls.Find("rbMode3", true).Single()).Checked = true;
-                        ((RadioButton)form.Controls.Find("rbSoftware", true).Single()).Checked = true;
-                        ((Button)form.Controls.Find("btnOk", true).Single()).PerformClick();
-                    });
+                    ChooseSettings(shown, software, ok: true);
 
                 using (var shown = new ShownRenviRen())
                 {
-                    var chosen = new string[0];
-                    UserDialogs.Answer(() => UserDialogs.MenuItem(shown.App.Menu, "Extras", "Settings...").PerformClick(),
-                        dialog: form => chosen = new[] { "rbSoftware", "rbMode3" }.Where(n => ((RadioButton)form.Controls.Find(n, true).Single()).Checked).ToArray());
-
                     Assert.Equal("OPENGL.LLVMPIPE", shown.App.GraphicsControl.RenderSystem.Name);
-                    Assert.Equal(new[] { "rbSoftware", "rbMode3" }, chosen);
+                    Assert.Equal(software, ChooseSettings(shown, software, ok: false));
+                    ChooseSettings(shown, logged, ok: true);
+                }
+
+                using (var shown = new ShownRenviRen())
+                {
+                    Assert.Equal("OPENGL.DEBUGLOG", shown.App.GraphicsControl.RenderSystem.Name);
+                    Assert.Equal(logged, ChooseSettings(shown, logged, ok: false));
                 }
             }
             finally
             {
                 File.WriteAllBytes(preferences, before);
             }
+        }
+
+        /// <summary>
+        /// Opens Extras > Settings... and returns which of the named buttons are checked there; with ok, checks them in
+        /// turn and presses Ok.
+        /// </summary>
+        private static string[] ChooseSettings(ShownRenviRen shown, string[] names, bool ok)
+        {
+            var chosen = new string[0];
+            UserDialogs.Answer(() => UserDialogs.MenuItem(shown.App.Menu, "Extras", "Settings...").PerformClick(), dialog: form =>
+            {
+                var buttons = names.Select(n => form.Controls.Find(n, true).Single()).ToArray();
+                chosen = buttons.Where(b => (b as CheckBox)?.Checked ?? ((RadioButton)b).Checked).Select(b => b.Name).ToArray();
+                if (!ok)
+                    return;
+                foreach (var button in buttons)
+                {
+                    if (button is CheckBox box)
+                        box.Checked = true;
+                    else
+                        ((RadioButton)button).Checked = true;
+                }
+                ((Button)form.Controls.Find("btnOk", true).Single()).PerformClick();
+            });
+            return chosen;
         }
     }
 }
