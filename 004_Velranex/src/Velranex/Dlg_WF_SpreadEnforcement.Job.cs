@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace Velranex
@@ -17,8 +18,13 @@ namespace Velranex
 			InitializeComponent();
 		}
 
+		/// <summary>The headings of the rows' values, in the order of the values in a row.</summary>
+		internal Label[] Headings => new[] { LBL_Description, LBL_UnitPrice, LBL_Qty, LBL_TotalPrice, LBL_Spreading, LBL_UnitEnforced, LBL_TotalEnforced, LBL_FinalUnitPrice, LBL_FinalTotalPrice };
+
 		private void Dlg_WF_SpreadEnforcement_Load(object sender, EventArgs e)
 		{
+			// Scaled to the screen's font, the dialog keeps within the screen.
+			Bounds = Rectangle.Intersect(Bounds, Screen.FromControl(this).WorkingArea);
 			Translate();
 			m_Manager.CursorWait();
 			BuildJobItemStructure(m_Manager.TreeViewGroup.Nodes, false, null);

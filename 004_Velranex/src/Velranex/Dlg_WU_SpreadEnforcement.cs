@@ -28,19 +28,20 @@ namespace Velranex
             m_Object = editedObject;
             m_iNbDec = nbDec;
             ParentDialog = parent;
-            Row = new FlowLayoutPanel { Dock = DockStyle.Top, Height = 34, WrapContents = false };
-            LBL_Description = Cell(300);
-            LBL_UnitPrice = Cell(90);
-            LBL_Qty = Cell(60);
-            LBL_TotalPrice = Cell(90);
-            CB_Spreading = new CheckBox { Name = "CB_Spreading", Width = 90 };
-            TXT_UnitEnforced = new VelranexNumericTextBox { Name = "TXT_UnitEnforced", Width = 90 };
+            Row = new Panel { Dock = DockStyle.Top, Height = 34 };
+            LBL_Description = Cell();
+            LBL_UnitPrice = Cell();
+            LBL_Qty = Cell();
+            LBL_TotalPrice = Cell();
+            CB_Spreading = new CheckBox { Name = "CB_Spreading" };
+            TXT_UnitEnforced = new VelranexNumericTextBox { Name = "TXT_UnitEnforced" };
             Row.Controls.Add(CB_Spreading);
             Row.Controls.Add(TXT_UnitEnforced);
-            LBL_TotalEnforced = Cell(90);
-            LBL_FinalUnitPrice = Cell(90);
-            LBL_FinalTotalPrice = Cell(90);
+            LBL_TotalEnforced = Cell();
+            LBL_FinalUnitPrice = Cell();
+            LBL_FinalTotalPrice = Cell();
             Controls.Add(Row);
+            Row.Layout += (s, e) => FollowHeadings();
             Dock = DockStyle.Fill;
             TXT_UnitEnforced.TextChanged += (s, e) => ShowEnforcedTotal();
         }
@@ -49,17 +50,28 @@ namespace Velranex
 
         protected Dlg_WF_SpreadEnforcement ParentDialog { get; }
 
-        protected FlowLayoutPanel Row { get; }
+        protected Panel Row { get; }
 
         protected CheckBox CB_Spreading { get; }
 
         protected VelranexNumericTextBox TXT_UnitEnforced { get; }
 
-        private Label Cell(int width)
+        private Label Cell()
         {
-            Label label = new Label { Width = width, AutoEllipsis = true, TextAlign = ContentAlignment.MiddleLeft };
+            Label label = new Label { AutoEllipsis = true, TextAlign = ContentAlignment.MiddleLeft };
             Row.Controls.Add(label);
             return label;
+        }
+
+        /// <summary>Each value stands under its heading of the dialog; the row's left padding indents the description.</summary>
+        private void FollowHeadings()
+        {
+            Label[] headings = ParentDialog.Headings;
+            for (int i = 0; i < headings.Length; i++)
+            {
+                int indent = i == 0 ? Row.Padding.Left : 0;
+                Row.Controls[i].SetBounds(headings[i].Left + indent, 0, headings[i].Width - indent, 0, BoundsSpecified.X | BoundsSpecified.Width);
+            }
         }
 
         private string Amount(double value)

@@ -1,3 +1,5 @@
+using System;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -39,9 +41,9 @@ namespace Velranex.Tests.VelranexPart
         }
 
         [Fact]
-        public void AnAppendedItemIsOnePieceAndAUnitPriceEnforcedOnItGivesItsTotal()
+        public void EachValueStandsUnderItsHeadingAnAppendedItemIsOnePieceAndAUnitPriceEnforcedOnItGivesItsTotal()
         {
-            string quantity = null, total = null;
+            string quantity = null, total = null, offer = null, jobSpreading = "", jobUnitEnforced = "", jobOffer = null;
             StartTests.RunMainWindow(window =>
             {
                 NewJobInJobMode(window);
@@ -49,9 +51,14 @@ namespace Velranex.Tests.VelranexPart
                 using (StartTests.WhenShown<Dlg_WF_SpreadEnforcement>(spreading =>
                 {
                     Control row = Descendants(spreading).OfType<Dlg_WU_SpreadEnforcementJobItem>().Single().Controls[0];
+                    Control jobRow = Descendants(spreading).OfType<Dlg_WU_SpreadEnforcementJob>().Single().Controls[0];
                     row.Controls["TXT_UnitEnforced"].Text = "12.5";
-                    quantity = row.Controls[2].Text;
-                    total = row.Controls[6].Text;
+                    quantity = Under(spreading, row, "LBL_Qty");
+                    total = Under(spreading, row, "LBL_TotalEnforced");
+                    offer = Under(spreading, row, "LBL_FinalTotalPrice");
+                    jobSpreading = Under(spreading, jobRow, "LBL_Spreading");
+                    jobUnitEnforced = Under(spreading, jobRow, "LBL_UnitEnforced");
+                    jobOffer = Under(spreading, jobRow, "LBL_FinalTotalPrice");
                     spreading.Close();
                 }, RowsMade))
                 {
@@ -61,6 +68,19 @@ namespace Velranex.Tests.VelranexPart
 
             Assert.Equal("1", quantity);
             Assert.Equal(12.5, double.Parse(total, System.Globalization.CultureInfo.CurrentCulture));
+            Assert.NotEmpty(offer);
+            // The job's row has no spreading or enforcement of its own.
+            Assert.Null(jobSpreading);
+            Assert.Null(jobUnitEnforced);
+            Assert.NotEmpty(jobOffer);
+        }
+
+        /// <summary>The text of the row's value shown under the dialog's heading, null where none is.</summary>
+        private static string Under(Dlg_WF_SpreadEnforcement spreading, Control row, string heading)
+        {
+            Control label = spreading.Controls.Find(heading, true).Single();
+            int middle = label.PointToScreen(Point.Empty).X + label.Width / 2;
+            return row.Controls.Cast<Control>().SingleOrDefault(c => c.Visible && Math.Abs(c.PointToScreen(Point.Empty).X + c.Width / 2 - middle) < label.Width / 2)?.Text;
         }
 
         /// <summary>Spreading and enforcement has made its rows (its OK before then finds no rows to save).</summary>
