@@ -61,6 +61,7 @@ namespace Presentation.StaticConstruction.Dialog
             this.panel1.Controls.Add(this.btnCancel);
             this.panel1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.panel1.Name = "panel1";
+            this.panel1.Size = new System.Drawing.Size(600, 30);
             this.panel1.TabIndex = 1;
             // 
             // btnSave
