@@ -68,7 +68,6 @@ namespace Velranex
          this.tableLayoutPanel2.SuspendLayout();
          ((System.ComponentModel.ISupportInitialize)(this.CBX_DefaultSurfaceFinish)).BeginInit();
          ((System.ComponentModel.ISupportInitialize)(this.CBX_SubArticleType)).BeginInit();
-         this.SuspendLayout();
          // 
          // toolStripTechLanguage21
          // 

@@ -591,6 +591,7 @@ namespace Velranex
       // 
       // TBC_MainData
       // 
+      this.TBC_MainData.AutoScroll = true;
       this.TBC_MainData.Controls.Add(this.tableLayoutPanel12);
       this.TBC_MainData.Location = new System.Drawing.Point(4, 22);
       this.TBC_MainData.Name = "TBC_MainData";
@@ -609,7 +610,6 @@ namespace Velranex
       this.tableLayoutPanel12.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
       this.tableLayoutPanel12.Controls.Add(this.tableLayoutPanel11, 0, 0);
       this.tableLayoutPanel12.Controls.Add(this.tableLayoutPanel13, 0, 1);
-      this.tableLayoutPanel12.Dock = System.Windows.Forms.DockStyle.Fill;
       this.tableLayoutPanel12.Location = new System.Drawing.Point(3, 3);
       this.tableLayoutPanel12.Name = "tableLayoutPanel12";
       this.tableLayoutPanel12.RowCount = 2;
