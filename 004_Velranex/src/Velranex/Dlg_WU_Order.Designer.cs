@@ -298,7 +298,7 @@ namespace Velranex
             // 
             this.PNL_OverView.AutoSize = true;
             this.PNL_OverView.Controls.Add(this.tableLayoutPanel5);
-            this.PNL_OverView.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.PNL_OverView.Dock = System.Windows.Forms.DockStyle.Top;
             this.PNL_OverView.Location = new System.Drawing.Point(3, 3);
             this.PNL_OverView.Margin = new System.Windows.Forms.Padding(3, 3, 34, 3);
             this.PNL_OverView.MinimumSize = new System.Drawing.Size(60, 60);
@@ -416,7 +416,7 @@ namespace Velranex
             this.expandableAdditionalInformation.Content.Name = "Content";
             this.expandableAdditionalInformation.Content.Size = new System.Drawing.Size(829, 295);
             this.expandableAdditionalInformation.Content.TabIndex = 1;
-            this.expandableAdditionalInformation.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.expandableAdditionalInformation.Dock = System.Windows.Forms.DockStyle.Top;
             // 
             // expandableAdditionalInformation.Header
             // 
@@ -816,7 +816,7 @@ namespace Velranex
             this.tableLayoutPanel1.Controls.Add(this.cbPrefixCalcTableFromDB, 2, 0);
             this.tableLayoutPanel1.Controls.Add(this.TXT_CodeCalcTableFromDb, 3, 0);
             this.tableLayoutPanel1.Controls.Add(this.TXT_CodeCalcTableSavedInOrder, 3, 1);
-            this.tableLayoutPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tableLayoutPanel1.Dock = System.Windows.Forms.DockStyle.Top;
             this.tableLayoutPanel1.Location = new System.Drawing.Point(3, 16);
             this.tableLayoutPanel1.Name = "tableLayoutPanel1";
             this.tableLayoutPanel1.RowCount = 3;
@@ -1081,7 +1081,7 @@ namespace Velranex
             this.expandablePanel1.Content.Name = "Content";
             this.expandablePanel1.Content.Size = new System.Drawing.Size(829, 0);
             this.expandablePanel1.Content.TabIndex = 1;
-            this.expandablePanel1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.expandablePanel1.Dock = System.Windows.Forms.DockStyle.Top;
             // 
             // expandablePanel1.Header
             // 
@@ -1139,7 +1139,7 @@ namespace Velranex
             this.PNL_ExternalPainting.Content.Name = "Content";
             this.PNL_ExternalPainting.Content.Size = new System.Drawing.Size(829, 80);
             this.PNL_ExternalPainting.Content.TabIndex = 1;
-            this.PNL_ExternalPainting.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.PNL_ExternalPainting.Dock = System.Windows.Forms.DockStyle.Top;
             // 
             // PNL_ExternalPainting.Header
             // 
@@ -1251,7 +1251,7 @@ namespace Velranex
             this.expPanelDeliveryRemarks.Content.Name = "Content";
             this.expPanelDeliveryRemarks.Content.Size = new System.Drawing.Size(829, 140);
             this.expPanelDeliveryRemarks.Content.TabIndex = 1;
-            this.expPanelDeliveryRemarks.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.expPanelDeliveryRemarks.Dock = System.Windows.Forms.DockStyle.Top;
             // 
             // expPanelDeliveryRemarks.Header
             // 
@@ -1363,7 +1363,7 @@ namespace Velranex
             this.expPanelJobRelatedData.Content.Name = "Content";
             this.expPanelJobRelatedData.Content.Size = new System.Drawing.Size(829, 70);
             this.expPanelJobRelatedData.Content.TabIndex = 1;
-            this.expPanelJobRelatedData.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.expPanelJobRelatedData.Dock = System.Windows.Forms.DockStyle.Top;
             // 
             // expPanelJobRelatedData.Header
             // 
