@@ -20,11 +20,15 @@ namespace DevComponents.DotNetBar
         }
     }
 
-    /// <summary>A button; with AutoCheckOnClick it toggles Checked, with sub-items a click drops them down.</summary>
+    /// <summary>
+    /// A button; with AutoCheckOnClick it toggles Checked, with sub-items a click drops them down. It draws
+    /// its caption itself, centred beside its image and clipped to the button, so a low button shows it too.
+    /// </summary>
     public class ButtonX : Button, IItemHost
     {
         private string _tooltip = "";
         private bool _checked;
+        private bool _paintingBase;
 
         public ButtonX()
         {
@@ -42,10 +46,11 @@ namespace DevComponents.DotNetBar
         public float SymbolSize { get; set; }
         public bool AutoCheckOnClick { get; set; }
 
+        /// <summary>The side of the image; the caption takes the rest of the button.</summary>
         public eImagePosition ImagePosition
         {
-            get { return TextImageRelation == TextImageRelation.ImageAboveText ? eImagePosition.Top : TextImageRelation == TextImageRelation.TextBeforeImage ? eImagePosition.Right : eImagePosition.Left; }
-            set { TextImageRelation = value == eImagePosition.Top ? TextImageRelation.ImageAboveText : value == eImagePosition.Right ? TextImageRelation.TextBeforeImage : TextImageRelation.ImageBeforeText; }
+            get { return ImageAlign == ContentAlignment.TopCenter ? eImagePosition.Top : ImageAlign == ContentAlignment.MiddleRight ? eImagePosition.Right : eImagePosition.Left; }
+            set { ImageAlign = value == eImagePosition.Top ? ContentAlignment.TopCenter : value == eImagePosition.Right ? ContentAlignment.MiddleRight : ContentAlignment.MiddleLeft; }
         }
 
         public bool Checked
@@ -68,6 +73,37 @@ namespace DevComponents.DotNetBar
                 _tooltip = value ?? "";
                 Tooltips.Set(this, _tooltip);
             }
+        }
+
+        /// <summary>The caption; empty while the Button underneath paints, which draws no caption then.</summary>
+        public override string Text
+        {
+            get { return _paintingBase ? "" : base.Text; }
+            set { base.Text = value; }
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            _paintingBase = true;
+            try
+            {
+                base.OnPaint(e);
+            }
+            finally
+            {
+                _paintingBase = false;
+            }
+            Rectangle area = ClientRectangle;
+            int beside = Image == null ? 0 : 4 + ImageTextSpacing + (ImagePosition == eImagePosition.Top ? Image.Height : Image.Width);
+            if (ImagePosition == eImagePosition.Top)
+                area = Rectangle.FromLTRB(area.Left, area.Top + beside, area.Right, area.Bottom);
+            else if (ImagePosition == eImagePosition.Left)
+                area = Rectangle.FromLTRB(area.Left + beside, area.Top, area.Right, area.Bottom);
+            else
+                area = Rectangle.FromLTRB(area.Left, area.Top, area.Right - beside, area.Bottom);
+            using (var format = new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center, FormatFlags = StringFormatFlags.LineLimit })
+            using (var brush = new SolidBrush(Enabled ? ForeColor : SystemColors.GrayText))
+                e.Graphics.DrawString(Text, Font, brush, area, format);
         }
 
         protected override void OnClick(EventArgs e)

@@ -49,7 +49,8 @@ namespace RenviRen.Common.Controls
             arcPanel.Controls.Add(rbtnArc);
             foreach (Control c in new Control[] { rbtnSelect, rbtnLine, rbtnPolygon, arcPanel, pbtnDelete, pbtnCut, pbtnPerpendicularTool, pbtnParallelTool, rbtnGridSnap })
             {
-                c.Size = new Size(100, 18);
+                // Buttons take the height at which their captions show.
+                c.Size = new Size(100, c is Button ? 23 : 18);
                 layout.Controls.Add(c);
             }
             rbtnArc.Size = arcPanel.Size;
