@@ -194,7 +194,10 @@ namespace RenviRen.App
         private DivisionsPanel CreateDivisions()
         {
             var watcher = new DivisionResourceWatcher(ViewContext);
-            var configuration = new ExtendedGridManagerConfiguration(ViewConfiguration.Default, watcher, 0);
+            // The structure's world is in millimetres, the unit the editor shows and takes sizes in.
+            var view = ViewConfiguration.Default;
+            view.World2MeasurementUnitScale = 1;
+            var configuration = new ExtendedGridManagerConfiguration(view, watcher, 0);
             DivisionManager = new ExtendedDivisionManager(CommandStack, Scene, ViewContext, new DivisionResourceValidator(watcher.ResourcePrototypes), configuration)
             {
                 GraphicsControl = GraphicsControl,

@@ -3,8 +3,10 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using RenviRen.App;
+using RenviRen.Common.Controls;
 using RenviRen.Tools;
 using Velranex.Tests.ParametricBlocksTests;
+using VisualDrawing.Elements;
 using Welnevan.AppFwExt.Workflow;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.MathF.LinearAlgebra;
@@ -36,6 +38,33 @@ namespace Velranex.Tests.RenviRenApp
             // cursor is moved onto the point twice.
             ShownRenviRen.Raise(manager.GdiControl, middle.x, middle.y, MouseButtons.None, "OnMouseMove", "OnMouseMove");
             ShownRenviRen.Raise(manager.GdiControl, middle.x, middle.y, MouseButtons.Left, "OnMouseDown", "OnMouseUp");
+        }
+
+        [Fact]
+        public void TheDivisionEditorDimensionsASplitPlaneInMillimetres()
+        {
+            using (var shown = new ShownRenviRen())
+            {
+                shown.PlaceBlock();
+                var phases = (RenviRenPhases)shown.App.RootPhaseGroup;
+                shown.App.Accordion.Controls.OfType<RenviRenAccordionButton>().Single(b => b.Phase == phases.Divisions).PerformClick();
+                shown.LookAt(new Vect3F(0, -3000, 1100), new Vect3F(0, -12000, 1100));
+                shown.Click(new Vect3F(0, -3000, 1100));
+                shown.Find<Button>("btnComplexDefinition").PerformClick();
+                var strip = shown.App.DivisionManager.GdiControl.Parent.Controls.OfType<ToolStrip>().Single();
+                strip.Items.Cast<ToolStripItem>().Single(i => i.Text == "Vertical bar").PerformClick();
+                ClickMiddle(shown.App.DivisionManager);
+
+                // The 4000 mm front, split near its middle, is dimensioned in millimetres: two
+                // parts of about 2000 that make up its width, and its height of 2200.
+                var sizes = shown.App.DivisionManager.GdiControl.Drawing.OfType<VisualDimension>()
+                    .SelectMany(d => d.Collection.OfType<VisualText>()).Select(t => double.Parse(t.Text)).ToList();
+                Assert.Contains(2200, sizes);
+                var parts = sizes.Where(v => v != 2200).Distinct().ToArray();
+                Assert.Equal(2, parts.Length);
+                Assert.All(parts, v => Assert.InRange(v, 1980, 2020));
+                Assert.Equal(4000, parts.Sum());
+            }
         }
 
         [Fact]
