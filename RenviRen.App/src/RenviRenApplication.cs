@@ -88,7 +88,24 @@ namespace RenviRen.App
         public override string SaveExtensionFilter { get { return OpenExtensionFilter; } }
         public override string Caption { get { return "RenviRen"; } }
         public override string ApplicationAppDataName { get { return "RenviRen"; } }
-        public override Form AboutForm { get { return new Form { Text = Caption, Icon = Icon, StartPosition = FormStartPosition.CenterParent }; } }
+
+        /// <summary>
+        /// The program's name and version, and an OK button that closes the box (also on Enter and Escape).
+        /// </summary>
+        public override Form AboutForm
+        {
+            get
+            {
+                var form = new Form { Text = Caption, Icon = Icon, FormBorderStyle = FormBorderStyle.FixedDialog, MinimizeBox = false, MaximizeBox = false, StartPosition = FormStartPosition.CenterParent, ClientSize = new Size(240, 80) };
+                var about = new System.Windows.Forms.Label { Text = Caption + " " + GetType().Assembly.GetName().Version, Location = new Point(8, 12), AutoSize = true };
+                var ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Location = new Point(157, 45) };
+                form.Controls.AddRange(new Control[] { about, ok });
+                form.AcceptButton = ok;
+                form.CancelButton = ok;
+                return form;
+            }
+        }
+
         public override MenuStrip Menu { get { return _menu; } }
         public override StatusStrip StatusBar { get { return _statusBar; } }
         public override ToolStripStatusLabel StatusLabel { get { return _statusLabel; } }
