@@ -184,7 +184,7 @@ namespace RenviRen.Common.Controls.PhotoMatch
          // RetouchControl
          // 
          this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-         this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+         this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Inherit;
          this.BackColor = System.Drawing.Color.Transparent;
          this.Controls.Add(this.btnSaveImage);
          this.Controls.Add(this.pnlSeparator);
