@@ -105,7 +105,7 @@ namespace RenviRen.Common.Controls.PhotoMatch {
             // PhotoViewSelector
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Inherit;
             this.BackColor = System.Drawing.Color.Transparent;
             this.Controls.Add(this.lblViewName);
             this.Controls.Add(this.tbViewName);
