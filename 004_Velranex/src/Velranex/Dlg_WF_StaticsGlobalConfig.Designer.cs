@@ -411,10 +411,18 @@ namespace Velranex
 
 		private static GroupBox Group(string name, string text, params Control[] controls)
 		{
-			GroupBox box = new GroupBox { Name = name, Text = text, AutoSize = true, Padding = new Padding(6) };
-			FlowLayoutPanel panel = Flow(DockStyle.Fill, controls);
-			panel.AutoScroll = false;
-			panel.MaximumSize = new Size(420, 0);
+			GroupBox box = new GroupBox { Name = name, Text = text, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, Padding = new Padding(6) };
+			FlowLayoutPanel panel = Flow(DockStyle.None, controls);
+			panel.AutoSizeMode = AutoSizeMode.GrowAndShrink;
+			panel.Location = new Point(6, 20);
+			// Each caption (a label, check box or radio button; not a unit such as "mm") and each inner group starts a row, so a field stays beside its caption and unit.
+			for (int i = 1; i < controls.Length; i++)
+			{
+				if ((controls[i] is Label || controls[i] is ButtonBase && !(controls[i] is Button)) && controls[i].Text.StartsWith("__") || controls[i] is GroupBox)
+				{
+					panel.SetFlowBreak(controls[i - 1], true);
+				}
+			}
 			box.Controls.Add(panel);
 			return box;
 		}
