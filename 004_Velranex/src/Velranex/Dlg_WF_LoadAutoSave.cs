@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace Velranex
@@ -21,6 +22,11 @@ namespace Velranex
             m_sAutoSaveFolder = global::Module1.AutoSave_Folder();
             Translate();
             FillListView_Job();
+            // The size warning shows only when the saves take more than the maximum the kernel keeps (Mo).
+            long size = Directory.Exists(m_sAutoSaveFolder) ? new DirectoryInfo(m_sAutoSaveFolder).EnumerateFiles("*", SearchOption.AllDirectories).Sum(file => file.Length) : 0;
+            long maximum = global::Module1.AutoSave_MaxSize();
+            PNL_WarningSize.Visible = size > maximum * 1024 * 1024;
+            TXT_WarningSize.Text = TXT_WarningSize.Text.Replace("@(1)", (size / 1048576.0).ToString("0.#")).Replace("@(2)", maximum.ToString());
         }
 
         /// <summary>The folder of the save chosen, once it was loaded.</summary>

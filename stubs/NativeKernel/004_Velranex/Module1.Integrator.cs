@@ -183,6 +183,12 @@ internal static unsafe partial class Module1
     /// <summary>The folder of the automatic saves of jobs, in the user's application data.</summary>
     internal static string AutoSave_Folder() => System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Velranex", "AutoSave");
 
+    /// <summary>
+    /// The maximum size of the auto-save folder in Mo, a setting of the general options; the
+    /// stand-in's general options hold the order numbers only, so the kernel's default stands.
+    /// </summary>
+    internal static long AutoSave_MaxSize() => 100;
+
     /// <summary>Loading a saved job: the stand-in holds no jobs, so nothing is loaded.</summary>
     internal static void AutoSave_Load(string saveFolder)
     {
