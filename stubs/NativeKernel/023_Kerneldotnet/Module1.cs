@@ -283,14 +283,16 @@ internal unsafe partial class Module1
     {
     }
 
+    /// <summary>The description of the type the reference stands for, as the kernel holds it for the reference.</summary>
     internal static char* FrameworkTypeReference_Description(H_FrameworkTypeReference* a0)
     {
-        return null;
+        return NativeHeap.Chars(a0, "Description", NativeHeap.Get<string>(a0, "Description"));
     }
 
+    /// <summary>The code of the type the reference stands for, as the kernel holds it for the reference.</summary>
     internal static char* FrameworkTypeReference_IdCode(H_FrameworkTypeReference* a0)
     {
-        return null;
+        return NativeHeap.Chars(a0, "IdCode", NativeHeap.Get<string>(a0, "IdCode"));
     }
 
     internal static bool FrameworkTypeReference_IsEditable(H_FrameworkTypeReference* a0)

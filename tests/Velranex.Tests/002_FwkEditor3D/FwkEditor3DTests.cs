@@ -162,6 +162,8 @@ namespace Velranex.Tests.FwkEditor3DPart
             Native<SetValue<int>>(kernel, "NativeHeap", "Set", typeof(int))(framework, "ConstructionType", (int)kind);
             void* glass = Native<Allocate>(kernel, "NativeHeap", "Alloc")(8);
             Native<SetValue<string>>(kernel, "NativeHeap", "Set", typeof(string))(glass, "Name", "Glass");
+            Native<SetValue<string>>(kernel, "NativeHeap", "Set", typeof(string))(glass, "IdCode", "GL24");
+            Native<SetValue<string>>(kernel, "NativeHeap", "Set", typeof(string))(glass, "Description", "Double glazing 24 mm");
             Native<ItemsOf>(kernel, "NativeHeap", "Items")(Native<TypesOf>(kernel, "Module1", "Framework_InfillTypes")(framework)).Add((IntPtr)glass);
             Native<ClassesOf>(kernel, "Module1", "Host_TypeClasses")("INFILL", "Glass").Add((int)global::Kernel.dotnet.Framework.InfillClassEnum.eNoInfillClass);
         }
@@ -181,6 +183,33 @@ namespace Velranex.Tests.FwkEditor3DPart
             Assert.Equal(new[] { typeof(Presentation.Winforms.UserControls.TabControler) }, pages.Distinct());
             Assert.Equal(new[] { "Glass" }, infillTypes);
             Assert.Contains(messages, m => m.Contains("Couldn't load graphics"));
+        }
+
+        [Fact]
+        public void TheInfillTypesOfANewConstructionsFrameworkShowTheirCodesAndDescriptions()
+        {
+            string[] rows = null;
+            Velranex.Tests.VelranexPart.StartTests.RunMainWindow(window =>
+            {
+                Velranex.Tests.VelranexPart.MainWindowCommands.Click(window, "_RB_Btn_PermanentData_Construction");
+                Velranex.Tests.VelranexPart.MainWindowCommands.Click(window, "MI_New");
+                DefineConstruction(Dlg_WF_Main.Manager.CurrentEditedObject, BuildingTypeEnum.InfillGrid);
+                using (Velranex.Tests.VelranexPart.StartTests.WhenShown<FwkEditor3DDlg>(editor =>
+                {
+                    MainForm mainForm = editor.Controls.Find("panelMainForm", true).Single().Controls.OfType<MainForm>().Single();
+                    // The infills' page, as its button in the editor's tool bar shows it; its rows fill in when drawn.
+                    ((RadioButton)mainForm.Controls.Find("cbtnLassoSelectionFace", true).Single()).Checked = true;
+                    Application.DoEvents();
+                    Presentation.Winforms.ListBox list = (Presentation.Winforms.ListBox)mainForm.TPFormInfill.Controls.Find("lb_Infills", true).Single();
+                    rows = list.ListBoxItems.Cast<InfillTypeItem>().Select(item => item.Controls.Find("lb_name", true).Single().Text + " | " + item.Controls.Find("lb_description", true).Single().Text).ToArray();
+                    editor.DialogResult = DialogResult.Cancel;
+                }))
+                {
+                    window.PopUpMenuList.SubItems["MI_Framework"].RaiseClick();
+                }
+            });
+
+            Assert.Equal(new[] { "Double glazing 24 mm | GL24" }, rows);
         }
 
         /// <summary>The answer to the create-grid dialog: the frame's width and height and the rows and columns.</summary>
