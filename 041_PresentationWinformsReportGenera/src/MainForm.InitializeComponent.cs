@@ -396,6 +396,7 @@ namespace Presentation.Winforms.ReportGenerator
             this._fontRibbonBar.Name = "_fontRibbonBar";
             this._fontRibbonBar.Text = "Font";
             this._fontNameComboBox.Name = "_fontNameComboBox";
+            this._fontNameComboBox.FontCombo = true;
             this._fontSizeComboBox.Name = "_fontSizeComboBox";
             this._boldButton.Name = "_boldButton";
             this._boldButton.Text = "Bold";

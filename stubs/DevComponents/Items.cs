@@ -281,6 +281,7 @@ namespace DevComponents.DotNetBar
     public class ComboBoxItem : BaseItem
     {
         private readonly Controls.ComboBoxEx _combo = new Controls.ComboBoxEx();
+        private bool _fontCombo;
 
         public ComboBoxItem()
         {
@@ -318,6 +319,20 @@ namespace DevComponents.DotNetBar
         }
 
         public event EventHandler SelectedIndexChanged;
+
+        /// <summary>A font box: set, it lists the names of the installed fonts.</summary>
+        public bool FontCombo
+        {
+            get { return _fontCombo; }
+            set
+            {
+                _fontCombo = value;
+                if (value)
+                {
+                    foreach (FontFamily family in FontFamily.Families) _combo.Items.Add(family.Name);
+                }
+            }
+        }
 
         internal override Control HostedControl
         {

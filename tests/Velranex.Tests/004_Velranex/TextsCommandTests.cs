@@ -37,6 +37,14 @@ namespace Velranex.Tests.VelranexPart
             Click(window, "MI_MenuEditEdit_RB");
         }
 
+        /// <summary>The starting location of a new report: the job.</summary>
+        private static void StartAtTheJob(StartingLocationSelector selector)
+        {
+            ListBox locations = selector.Controls.OfType<ListBox>().Single();
+            locations.SelectedItem = locations.Items.Cast<object>().Single(l => l.ToString() == "Job");
+            ((Button)selector.AcceptButton).PerformClick();
+        }
+
         [Fact]
         public void ANewWYSIWYGReportOpensInTheReportEditorWhichShowsWhatWasSavedTheNextTime()
         {
@@ -44,12 +52,7 @@ namespace Velranex.Tests.VelranexPart
             List<string> messages = StartTests.RunMainWindow(window =>
             {
                 Click(window, "_RB_Btn_PermanentData_Texts");
-                using (StartTests.WhenShown<StartingLocationSelector>(selector =>
-                {
-                    ListBox locations = selector.Controls.OfType<ListBox>().Single();
-                    locations.SelectedItem = locations.Items.Cast<object>().Single(l => l.ToString() == "Job");
-                    ((Button)selector.AcceptButton).PerformClick();
-                }))
+                using (StartTests.WhenShown<StartingLocationSelector>(StartAtTheJob))
                 using (StartTests.WhenShown<MainForm>(editor =>
                 {
                     title = editor.Text;
@@ -76,6 +79,34 @@ namespace Velranex.Tests.VelranexPart
             Assert.Empty(messages);
             Assert.Equal(code, title);
             Assert.Equal("Offer for the villa", shownAgain.TrimEnd('\n'));
+        }
+
+        [Fact]
+        public void AFontChosenInTheReportEditorsFontBoxIsAppliedToTheSelection()
+        {
+            string chosen = null, applied = null;
+            StartTests.RunMainWindow(window =>
+            {
+                Click(window, "_RB_Btn_PermanentData_Texts");
+                using (StartTests.WhenShown<StartingLocationSelector>(StartAtTheJob))
+                using (StartTests.WhenShown<MainForm>(editor =>
+                {
+                    editor.TextControl.Text = "Offer for the villa";
+                    editor.TextControl.SelectAll();
+                    ComboBoxItem fonts = ((RibbonBar)editor.Controls.Find("_fontRibbonBar", true).Single()).Items.OfType<ComboBoxItem>().Single(i => i.Name == "_fontNameComboBox");
+                    chosen = fonts.Items.Cast<string>().FirstOrDefault(font => font != editor.TextControl.Selection.FontName);
+                    fonts.ComboBoxEx.SelectedItem = chosen;
+                    applied = editor.TextControl.Selection.FontName;
+                    ((RibbonBar)editor.Controls.Find("rbTools", true).Single()).Items.Cast<BaseItem>().Single(i => i.Name == "_saveDocument").RaiseClick();
+                    editor.Close();
+                }))
+                {
+                    Click(window, "MI_NewPermanentData_WYSIWYG_REPORT");
+                }
+            });
+
+            Assert.NotNull(chosen);
+            Assert.Equal(chosen, applied);
         }
 
         [Fact]
