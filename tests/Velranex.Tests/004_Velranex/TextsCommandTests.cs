@@ -37,8 +37,12 @@ namespace Velranex.Tests.VelranexPart
             Click(window, "MI_MenuEditEdit_RB");
         }
 
-        /// <summary>The starting location of a new report: the job.</summary>
-        private static void StartAtTheJob(StartingLocationSelector selector)
+        /// <summary>
+        /// The starting location of a new report: the job. It takes the selector as a Form: a test class
+        /// method naming a type of 041 would load 041 when the tests are found, and 017's serializer, which
+        /// reads the types of every loaded assembly, fails on its WPF types.
+        /// </summary>
+        private static void StartAtTheJob(Form selector)
         {
             ListBox locations = selector.Controls.OfType<ListBox>().Single();
             locations.SelectedItem = locations.Items.Cast<object>().Single(l => l.ToString() == "Job");
