@@ -105,13 +105,32 @@ internal static unsafe partial class Module1
 
     internal static bool Version_IsGreater2023Server360Local() => false;
 
-    internal static string[] Prefix_Fabricator() => new string[0];
+    internal static string[] Prefix_Fabricator() => HeldPrefixes(null);
 
-    internal static string[] Prefix_Partner() => new string[0];
+    internal static string[] Prefix_Partner() => HeldPrefixes(null);
 
-    internal static string[] Prefix_PartnerForType(int type) => new string[0];
+    internal static string[] Prefix_PartnerForType(int type) => HeldPrefixes(type);
 
-    internal static string[] Prefix_User() => new string[0];
+    internal static string[] Prefix_User() => HeldPrefixes(null);
+
+    /// <summary>The prefixes (the part before the '/') of the codes held, of the type or of all, each once.</summary>
+    private static string[] HeldPrefixes(int? type)
+    {
+        lock (s_Objects)
+        {
+            List<string> prefixes = new List<string>();
+            foreach (string key in s_Stored)
+            {
+                string code = key.Substring(key.IndexOf('/') + 1);
+                string prefix = code.IndexOf('/') > 0 ? code.Substring(0, code.IndexOf('/')) : null;
+                if ((type == null || key.StartsWith(type + "/")) && prefix != null && !prefixes.Contains(prefix))
+                {
+                    prefixes.Add(prefix);
+                }
+            }
+            return prefixes.ToArray();
+        }
+    }
 
     internal static string[] Fabricator_Descriptions(int type, bool onlyCustomerData) => new string[0];
 

@@ -146,6 +146,41 @@ namespace Velranex.Tests.VelranexPart
         }
 
         [Fact]
+        public void CheckPermanentDataListsThePrefixesOfTheCodesHeldAndRunsItsCheck()
+        {
+            string[] prefixes = null;
+            string chosen = null;
+            int problems = -1;
+            List<string> messages = StartTests.RunMainWindow(window =>
+            {
+                using (StartTests.WhenShown<Dlg_WF_CheckArticleIntegrity>(check =>
+                {
+                    ComboBox supplier = Find<ComboBox>(check, "cob_SupChoose");
+                    prefixes = supplier.Items.Cast<object>().Select(p => p.ToString()).ToArray();
+                    chosen = supplier.Text;
+                    Find<RadioButton>(check, "rb_SupOn").Checked = true;
+                    Find<CheckBox>(check, "chb_SupIfEmpty").Checked = true;
+                    Find<Button>(check, "btnStart").PerformClick();
+                    problems = Find<DataGridView>(check, "dataGridViewResult").Rows.Count;
+                    check.Close();
+                }))
+                {
+                    // The command opens the dialog once its click is handled.
+                    Click(window, "MI_CheckPermanentData");
+                    Application.DoEvents();
+                }
+            });
+
+            Assert.Empty(messages);
+            // The main groups of the permanent data are "DRAVATRO/<name>", the user's groups "K/<name>".
+            Assert.Contains("DRAVATRO", prefixes);
+            Assert.Contains("K", prefixes);
+            Assert.Equal(prefixes[0], chosen);
+            // The kernel's article container holds no articles: the check finds no problem.
+            Assert.Equal(0, problems);
+        }
+
+        [Fact]
         public void ThePrinterSetupKeepsTheMarginAndTheFrameChosen()
         {
             decimal margin = 0;
