@@ -17,6 +17,8 @@ namespace Velranex
             {
                 bindingSourceDoubleArray.Add(new HN_DoubleItem(bindingSourceDoubleArray.Count, double.Parse(value, CultureInfo.InvariantCulture)));
             }
+            // The list of values, or the expression when the user switched to it.
+            SwitchExprValue(global::Module1.VariableExpr_Value(expression, "isExpression") != "1");
             AfterInitControlsFromObject();
         }
 
@@ -31,6 +33,11 @@ namespace Velranex
                 values[i] = ((HN_DoubleItem)bindingSourceDoubleArray[i]).Value.ToString(CultureInfo.InvariantCulture);
             }
             global::Module1.VariableExpr_SetValue(expression, "values", string.Join(";", values));
+            // Hidden, the page tells no entry mode: the one last shown stays.
+            if (Visible)
+            {
+                global::Module1.VariableExpr_SetValue(expression, "isExpression", tbExpr.Visible ? "1" : "0");
+            }
         }
 
         private int CurrentLine => dataGridViewDoubleArray.CurrentRow == null ? -1 : dataGridViewDoubleArray.CurrentRow.Index;
