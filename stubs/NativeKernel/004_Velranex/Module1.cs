@@ -6,6 +6,7 @@
 // TranslateTxt.txt through 023's loader.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 internal static unsafe partial class Module1
 {
@@ -118,17 +119,8 @@ internal static unsafe partial class Module1
     {
         lock (s_Objects)
         {
-            List<string> prefixes = new List<string>();
-            foreach (string key in s_Stored)
-            {
-                string code = key.Substring(key.IndexOf('/') + 1);
-                string prefix = code.IndexOf('/') > 0 ? code.Substring(0, code.IndexOf('/')) : null;
-                if ((type == null || key.StartsWith(type + "/")) && prefix != null && !prefixes.Contains(prefix))
-                {
-                    prefixes.Add(prefix);
-                }
-            }
-            return prefixes.ToArray();
+            IEnumerable<string> codes = type == null ? s_Stored.Select(key => key.Substring(key.IndexOf('/') + 1)) : PermanentData_Codes(type.Value);
+            return codes.Where(code => code.IndexOf('/') > 0).Select(code => code.Substring(0, code.IndexOf('/'))).Distinct().ToArray();
         }
     }
 
