@@ -817,6 +817,8 @@ namespace LicenseService
         public static string ClientToString(Socket client, bool includePort = true)
         {
             IPEndPoint endPoint = (IPEndPoint)client.RemoteEndPoint;
+            // Under Mono a socket whose connection was reset no longer knows its peer.
+            if (endPoint == null) return "unknown address";
             IPAddress ip = IPAddress.Parse(endPoint.Address.ToString());
             return $"{ip}:{endPoint.Port}";
         }

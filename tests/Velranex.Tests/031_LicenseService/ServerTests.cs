@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -12,10 +14,12 @@ using Xunit;
 
 namespace Velranex.Tests.LicenseServiceTests
 {
-    /// <summary>One seat server for the class, on a free port of 127.0.0.1 and a licence folder of its own.</summary>
+    /// <summary>The seat server for the class, started as its Program starts it (its log kept here), on a free port of
+    /// 127.0.0.1 and a licence folder of its own.</summary>
     public sealed class SeatServer : IDisposable
     {
         public readonly Server Server;
+        public readonly List<string> Log = new List<string>();
         public readonly string Folder = Path.Combine(Path.GetTempPath(), "seats" + Guid.NewGuid().ToString("N"));
 
         public SeatServer()
@@ -26,7 +30,8 @@ namespace Velranex.Tests.LicenseServiceTests
             probe.Stop();
             ConfigurationTools.Instance.SetConfigurationKey("SERVER_PORT", port.ToString());
             ConfigurationTools.Instance.SetConfigurationKey("LICENSES_DIRECTORY", Folder);
-            Server = new Server();
+            Server = Server.Instance;
+            Server.OnLog = (message, important) => { lock (Log) Log.Add(message); };
             Server.Start();
             for (int i = 0; i < 100 && !Server.IsRunning(); i++) Thread.Sleep(50);
         }
@@ -71,6 +76,31 @@ namespace Velranex.Tests.LicenseServiceTests
             Assert.Equal((int)eResult.LicenseInvalidSerialKey, response.Result);
             Assert.Empty(_seats.Server.GetClients());
             Assert.False(File.Exists(Path.Combine(_seats.Folder, "license_server_12.lic")));
+        }
+
+        [Fact]
+        public void AClientWhoseConnectionIsResetLeavesTheServerAnsweringTheNext()
+        {
+            int seen;
+            lock (_seats.Log) seen = _seats.Log.Count;
+            using (var socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+            {
+                socket.Connect(IPAddress.Loopback, _seats.Server.Port);
+                socket.LingerState = new LingerOption(true, 0);
+            }
+            bool removed = false;
+            for (int i = 0; i < 100 && !removed; i++)
+            {
+                Thread.Sleep(50);
+                lock (_seats.Log) removed = _seats.Log.Skip(seen).SkipWhile(line => !line.EndsWith(" disconnected")).Contains("Removing client from list: True");
+            }
+
+            Assert.True(removed);
+
+            WSResponse response = _seats.Ask(new WSRequest { RequestID = 1, ProductReference = "12", SerialKey = "IJKL-MNOP" });
+
+            Assert.Equal((int)eResult.LicenseInvalidSerialKey, response.Result);
+            Assert.Equal("IJKL-MNOP", response.SerialKey);
         }
 
         [Fact]
