@@ -47,6 +47,11 @@ namespace PrintControl
             mTranslateVec.Add(pCenterPosVec);
         }
 
+        private Vect2 Point(double pX, double pY)
+        {
+            return new Vect2(pX * mul * toMeter, -pY * mul * toMeter);
+        }
+
         public void VisitSvgPolygon(SvgPolygon pPolygon)
         {
             bool lAddToProcess = true;
@@ -127,7 +132,7 @@ namespace PrintControl
                     PrintControl.DrawingElements.Text lNewSvgText = new PrintControl.DrawingElements.Text(MainForm.Framework.Get2DLayer(mLayerName), MainForm.Framework.Get2DLayerDrawingPriority(mLayerName), null,
                         ResourceManager.GetTextResource(MainForm.Framework.Database2D, FillColor, pText.FontFamily), MainForm.GDIControl.Device, MainForm.Framework.Database2D.Factory,
                         pText.Value,
-                        new Vect2(lX * mul * toMeter, -lY * mul * toMeter), lSize * mul * toMeter, lRotationAngle, Matrix3x3.CreateUniformScale(ref lOriginvec, symbolScale) * Matrix3x3.CreateTranslation(mTranslateVec));
+                        Point(lX, lY), lSize * mul * toMeter, lRotationAngle, Matrix3x3.CreateUniformScale(ref lOriginvec, symbolScale) * Matrix3x3.CreateTranslation(mTranslateVec));
                     ((VisualDrawingElementList)(MainForm.Framework.Database2D)).AddElement(lNewSvgText);
                 }
             }
@@ -149,7 +154,7 @@ namespace PrintControl
                     PrintControl.DrawingElements.Line lNewLine = new PrintControl.DrawingElements.Line(MainForm.Framework.Get2DLayer(mLayerName), MainForm.Framework.Get2DLayerDrawingPriority(mLayerName), null,
                         ResourceManager.GetLineResource(MainForm.Framework.Database2D, pLine.Fill, pLine.Stroke, pLine.StrokeWidth)
                         , MainForm.GDIControl.Device, MainForm.Framework.Database2D.Factory,
-                        new Vect2(lX1 * mul * toMeter, -lY1 * mul * toMeter), new Vect2(lX2 * mul * toMeter, -lY2 * mul * toMeter), Matrix3x3.CreateUniformScale(ref lOriginvec, symbolScale) * Matrix3x3.CreateTranslation(mTranslateVec));
+                        Point(lX1, lY1), Point(lX2, lY2), Matrix3x3.CreateUniformScale(ref lOriginvec, symbolScale) * Matrix3x3.CreateTranslation(mTranslateVec));
                     ((VisualDrawingElementList)(MainForm.Framework.Database2D)).AddElement(lNewLine);
                 }
             }
@@ -167,7 +172,7 @@ namespace PrintControl
                     PrintControl.DrawingElements.Circle lNewSvgCircle = new PrintControl.DrawingElements.Circle(MainForm.Framework.Get2DLayer(mLayerName), MainForm.Framework.Get2DLayerDrawingPriority(mLayerName), null,
                         ResourceManager.GetPolygonResource(MainForm.Framework.Database2D, pCircle.Fill, pCircle.Stroke, pCircle.StrokeWidth)
                         , MainForm.GDIControl.Device, MainForm.Framework.Database2D.Factory,
-                        new Vect2(lCX * mul * toMeter, -lCY * mul * toMeter), pR * mul * toMeter, Matrix3x3.CreateUniformScale(ref lOriginvec, symbolScale) * Matrix3x3.CreateTranslation(mTranslateVec));
+                        Point(lCX, lCY), pR * mul * toMeter, Matrix3x3.CreateUniformScale(ref lOriginvec, symbolScale) * Matrix3x3.CreateTranslation(mTranslateVec));
                     ((VisualDrawingElementList)(MainForm.Framework.Database2D)).AddElement(lNewSvgCircle);
                 }
             }
