@@ -99,6 +99,7 @@ namespace Velranex.Tests.RenviRenApp
             // The preferences beside the program, as the next test finds them.
             string preferences = Path.Combine(Path.GetDirectoryName(typeof(RenviRen.App.RenviRenApplication).Assembly.Location), "FrameworkPreferences.xml");
             byte[] before = File.ReadAllBytes(preferences);
+            var renderSystem = global::Welnevan.VisualModeler3.Presentation.RenderSystem.Default;
             // The most stable mode with the software render system; then "Balanced", "Low (1 MP)" and verbose logging with OpenGL.
             string[] software = { "rbMode3", "rbSoftware" }, logged = { "rbOpenGl", "rbMode2", "rbLowQuality", "chkDebugLog" };
             try
@@ -122,6 +123,8 @@ namespace Velranex.Tests.RenviRenApp
             finally
             {
                 File.WriteAllBytes(preferences, before);
+                // The next tests' controls take the render system of the start before these.
+                global::Welnevan.VisualModeler3.Presentation.RenderSystem.Default = renderSystem;
             }
         }
 
