@@ -816,8 +816,11 @@ namespace LicenseService
 
         public static string ClientToString(Socket client, bool includePort = true)
         {
-            IPEndPoint endPoint = (IPEndPoint)client.RemoteEndPoint;
-            // Under Mono a socket whose connection was reset no longer knows its peer.
+            IPEndPoint endPoint;
+            // Under Mono a socket whose connection was reset no longer knows its peer: it answers null, or
+            // throws when the reset came before the server asked.
+            try { endPoint = (IPEndPoint)client.RemoteEndPoint; }
+            catch (SocketException) { endPoint = null; }
             if (endPoint == null) return "unknown address";
             IPAddress ip = IPAddress.Parse(endPoint.Address.ToString());
             return $"{ip}:{endPoint.Port}";

@@ -82,25 +82,34 @@ namespace Velranex.Tests.LicenseServiceTests
         public void AClientWhoseConnectionIsResetLeavesTheServerAnsweringTheNext()
         {
             int seen;
-            lock (_seats.Log) seen = _seats.Log.Count;
-            using (var socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+            using (var waiting = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
             {
-                socket.Connect(IPAddress.Loopback, _seats.Server.Port);
-                socket.LingerState = new LingerOption(true, 0);
+                // While the server logs the waiting client, the next one connects and resets its connection
+                // before the server reaches it.
+                lock (_seats.Log)
+                {
+                    seen = _seats.Log.Count;
+                    waiting.Connect(IPAddress.Loopback, _seats.Server.Port);
+                    using (var socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+                    {
+                        socket.Connect(IPAddress.Loopback, _seats.Server.Port);
+                        socket.LingerState = new LingerOption(true, 0);
+                    }
+                }
+                bool removed = false;
+                for (int i = 0; i < 100 && !removed; i++)
+                {
+                    Thread.Sleep(50);
+                    lock (_seats.Log) removed = _seats.Log.Skip(seen).SkipWhile(line => !line.EndsWith(" disconnected")).Contains("Removing client from list: True");
+                }
+
+                Assert.True(removed);
+
+                WSResponse response = _seats.Ask(new WSRequest { RequestID = 1, ProductReference = "12", SerialKey = "IJKL-MNOP" });
+
+                Assert.Equal((int)eResult.LicenseInvalidSerialKey, response.Result);
+                Assert.Equal("IJKL-MNOP", response.SerialKey);
             }
-            bool removed = false;
-            for (int i = 0; i < 100 && !removed; i++)
-            {
-                Thread.Sleep(50);
-                lock (_seats.Log) removed = _seats.Log.Skip(seen).SkipWhile(line => !line.EndsWith(" disconnected")).Contains("Removing client from list: True");
-            }
-
-            Assert.True(removed);
-
-            WSResponse response = _seats.Ask(new WSRequest { RequestID = 1, ProductReference = "12", SerialKey = "IJKL-MNOP" });
-
-            Assert.Equal((int)eResult.LicenseInvalidSerialKey, response.Result);
-            Assert.Equal("IJKL-MNOP", response.SerialKey);
         }
 
         [Fact]
