@@ -13,14 +13,18 @@ namespace Framework3D
             // The double estimate seeds Newton iteration so only a few steps refine it to decimal
             // precision.
             decimal current = (decimal)Math.Sqrt((double)x), previous;
+            decimal delta = decimal.MaxValue, lastDelta;
             do
             {
                 previous = current;
                 // Guards the division below; a zero seed means the root is zero.
                 if (previous == 0.0M) return 0;
                 current = (previous + x / previous) / 2;
+                lastDelta = delta;
+                delta = Abs(previous - current);
             }
-            while (Abs(previous - current) > epsilon);
+            // Stop once the step no longer shrinks: rounding has reached its limit.
+            while (delta > epsilon && delta < lastDelta);
             return current;
         }
         public static decimal Abs(decimal x)
