@@ -65,7 +65,7 @@ namespace Framework3D.Geometry.Blocks {
 
               new PBlockDimentionCotationType(eBlockDimentionCotationType.R7Dale, 7,2, eBlockDimentionCotationTypeParameter.Width_MR),
               new PBlockDimentionCotationType(eBlockDimentionCotationType.R7Dale, 6,29, eBlockDimentionCotationTypeParameter.Width_ML),
-              new PBlockDimentionCotationType(eBlockDimentionCotationType.R7Toiture, 13, 28, eBlockDimentionCotationTypeParameter.Width_L)
+              new PBlockDimentionCotationType(eBlockDimentionCotationType.R7Toiture, 15, 28, eBlockDimentionCotationTypeParameter.Width_L)
             });
         }
 
@@ -121,8 +121,8 @@ namespace Framework3D.Geometry.Blocks {
 
                 a = Transform(new Vect2(Width / 2, 0));
                 b = a;
-                // The ridge annotation shows SymmetricRidgeHeight, while GetDimensionValue returns
-                // RidgeHeight.
+                // The ridge annotation shows SymmetricRidgeHeight, the value GetDimensionValue
+                // returns.
                 dim = TransformOrientation(new Vect3(0, +ParametricObjectDimension.Spacing, 0));
                 mDimensions.Add(ShapeReference.SymmetricRidgeHeight.CreateDimension(new Vect3(a, 0), new Vect3(b, this.RidgeHeight), dim, PBlock.ObjectParameter.RidgeHeight, this));
             }
@@ -135,7 +135,7 @@ namespace Framework3D.Geometry.Blocks {
                 case PBlock.ObjectParameter.Width:
                     return mWidthDimension.D;
                 case PBlock.ObjectParameter.RidgeHeight:
-                    return ShapeReference.RidgeHeight.D;
+                    return ShapeReference.SymmetricRidgeHeight.D;
             }
 
             return base.GetDimensionValue(paramType);
