@@ -57,7 +57,7 @@ namespace Framework3D.Geometry.Blocks {
         case ObjectParameter.PB011_W:
           return mWidthDimension.D;
         case ObjectParameter.PB011_RidgeHeight:
-          return ShapeReference.RidgeHeight.D;
+          return ShapeReference.SymmetricRidgeHeight.D;
         default:
           return base.GetDimensionValue(paramType);
       }

@@ -146,8 +146,7 @@ namespace Framework3D.Geometry.Blocks
                 v0 = Transform(new Vect2(0.0, 0.0));
                 v1 = v0;
                 // The ridge line starts at the local origin and uses the symmetric ridge height,
-                // while GetDimensionValue reads RidgeHeight, so the drawn and reported ridge
-                // values come from different members.
+                // the value GetDimensionValue reads.
                 dimension = ShapeReference.SymmetricRidgeHeight.CreateDimension(new Vect3(v0, 0.0), new Vect3(v1, this.RidgeHeight), TransformOrientation(new Vect3(0.0, ParametricObjectDimension.Spacing * 1.5, 0.0)), ObjectParameter.RidgeHeight, this); // recalculate startpoints and end points
                 mDimensions.Add(dimension);
             }
@@ -159,7 +158,7 @@ namespace Framework3D.Geometry.Blocks
             {
                 case ObjectParameter.EveHeight: return ShapeReference.EveHeight.D;
                 case ObjectParameter.Length: return mWidthDimension.D;
-                case ObjectParameter.RidgeHeight: return ShapeReference.RidgeHeight.D;
+                case ObjectParameter.RidgeHeight: return ShapeReference.SymmetricRidgeHeight.D;
                 default: return base.GetDimensionValue(paramType);
             }
         }
