@@ -125,7 +125,7 @@ namespace Framework3D.Geometry.Blocks {
         }
 
         /// <summary>
-        /// RIDGE_HEIGHT reads RidgeHeight.D, while the setter writes SymmetricRidgeHeight.D.
+        /// RIDGE_HEIGHT reads SymmetricRidgeHeight.D, the same value the setter writes.
         /// </summary>
         public override object GetDimensionValue(ObjectParameter paramType) {
             switch (paramType) {
@@ -136,7 +136,7 @@ namespace Framework3D.Geometry.Blocks {
                 case ObjectParameter.WIDTH:
                     return mWidthDimension.D;
                 case ObjectParameter.RIDGE_HEIGHT:
-                    return ShapeReference.RidgeHeight.D;
+                    return ShapeReference.SymmetricRidgeHeight.D;
                 default:
                     return base.GetDimensionValue(paramType);
             }
