@@ -18,7 +18,7 @@ namespace Framework3D.Geometry.Blocks
 
             // The block's constructor must accept (verts, edges, faces, data manager, closed) in
             // that order. Non-public constructors are allowed.
-            object o = Activator.CreateInstance(blockType, BindingFlags.Public | BindingFlags.NonPublic, null, new object[] { pNbVerts, pNbEdges, pNbFaces, pDataMgr, isClosed }, null);
+            object o = Activator.CreateInstance(blockType, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object[] { pNbVerts, pNbEdges, pNbFaces, pDataMgr, isClosed }, null);
             return (BuildingBlock)o;
         }
 
