@@ -227,7 +227,7 @@ namespace Framework3D.Geometry.Blocks
 
         /// <summary>
         /// Reads all four width offsets, with ML and MR negated, from the first entry whose edge
-        /// has an EdgeType. When nothing matches, the default EdgeOffsets is returned.
+        /// has both edge types. When nothing matches, the default EdgeOffsets is returned.
         /// </summary>
         public EdgeOffsets findOffsets(List<BlockDimentionCotationType> BlockDimentionCotationTypes)
         {
@@ -238,8 +238,8 @@ namespace Framework3D.Geometry.Blocks
                 TelterelWireframeEdge edge = findEdge(bdct.Node, bdct.Edge, out inv);
                 if (edge != null)
                 {
-                    // Only EdgeType is checked here, yet the values are read from EndEdgeType.
-                    if (edge.EdgeType != null)
+                    // Both edge types are checked here; the values are read from EndEdgeType.
+                    if (edge.EdgeType != null && edge.EndEdgeType != null)
                     {
                         if (!inv)
                         {
