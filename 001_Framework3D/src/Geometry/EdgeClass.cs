@@ -451,6 +451,8 @@ namespace Framework3D.Geometry
 					// A free-standing vertical edge with no faces is a lone post.
 					if ((e as WireframeEdge).FaceCount == 0)
 						e.EdgeClass = EdgeClassEnum.LongWhitePost;
+					else if (fac2 == null)
+						e.EdgeClass = EdgeClassEnum.PergolaCornerPost;
 					else
 					{
 						Vect3 v1 = GetVEdge(fac1, e);
@@ -492,7 +494,7 @@ namespace Framework3D.Geometry
 						)
 					)
 						e.EdgeClass = EdgeClassEnum.PergolaRidge;
-					else if (!fac1.IsVertical && !fac2.IsVertical)
+					else if (!fac1.IsVertical && ((fac2 == null) || !fac2.IsVertical))
 						e.EdgeClass = EdgeClassEnum.PergolaStandardRafter;
 					else
 					{

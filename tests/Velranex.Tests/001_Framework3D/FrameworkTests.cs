@@ -90,5 +90,17 @@ namespace Velranex.Tests.Framework3DTests
             // The locked first column stays 400 wide; the two free ones share the other 1100.
             Assert.Equal(new[] { 0.0, 400.0, 950.0, 1500.0 }, sash.Verts.Select(v => System.Math.Round(v.Coords.x, 6)).Distinct().OrderBy(x => x));
         }
+
+        [Fact]
+        public void APergolaWallHasCornerPostsAtItsFreeSides()
+        {
+            Framework framework = Frame(1200, 1000, 1);
+
+            EdgeClass.ModelAnalysis(framework.Wireframe.AllEdges, BuildingTypeEnum.Pergola);
+
+            var posts = framework.Wireframe.AllEdges.Cast<HydroWireframeEdge>().Where(e => e.IsVertical).ToList();
+            Assert.Equal(2, posts.Count);
+            Assert.All(posts, e => Assert.Equal(EdgeClassEnum.PergolaCornerPost, e.EdgeClass));
+        }
     }
 }
