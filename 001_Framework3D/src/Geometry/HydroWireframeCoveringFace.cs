@@ -332,6 +332,11 @@ namespace Framework3D.Geometry
                 // if a node whose intersect already exists in another Covering, doesn't add it
                 foreach (var covFace in linkedCovFace)
                 {
+                    if (Equals(covFace))
+                    {
+                        continue;
+                    }
+
                     var lockTree = isVertical ? covFace.VerticalLockDimTree : covFace.HorizontalLockDimTree;
 
                     // make a copy of lock dim tree to update without changing the original tree
