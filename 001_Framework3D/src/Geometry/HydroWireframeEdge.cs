@@ -1905,7 +1905,7 @@ namespace Framework3D.Geometry
 
                 // The previous object is released only after the comparison, since
                 // PointersAreEquals reads it.
-                if (oldEndEdgeType != null)
+                if (oldEndEdgeType != null && !ReferenceEquals(oldEndEdgeType, EndEdgeType))
                     oldEndEdgeType.Release();
 
                 if (hasChanged)

@@ -965,9 +965,8 @@ namespace Framework3D.Geometry
 		}
 		public bool UpdateModelObject(Framework3D.VirtualDatabase.Framework fwk, Kernel.dotnet.H_ErrorPtr error)
 		{
-			// When the model object is already valid, the result starts out false. It can only
-			// become true through the child updates below.
-			bool isValid = !isModelObjectValid;
+			// The result starts out true. Any failed update below clears it.
+			bool isValid = true;
 			bool hasChanged = false;
 			if (!isModelObjectValid)
 			{
@@ -1009,7 +1008,7 @@ namespace Framework3D.Geometry
 
 				// The previous end type is released only after the comparison above, because the
 				// comparison still reads it.
-				if (currentEndInfillType != null)
+				if (currentEndInfillType != null && !ReferenceEquals(currentEndInfillType, EndInfillType))
 				{
 					(currentEndInfillType).Release();
 				}
@@ -1095,7 +1094,7 @@ namespace Framework3D.Geometry
 
 			bool hasChanged = false;
 			List<HydroWireframeSash> rootSash = InfillGrid.Sash;
-			for (int i = 0; i < rootSash.Count; i++)
+			for (int i = 0; i < rootSash.Count && i < listPolygonSash.Count; i++)
 			{
 				HydroWireframeSash sash = rootSash[i];
 				bool sashHasChanged = sash.StretchSashGrid(listPolygonSash[i]);
@@ -1155,8 +1154,8 @@ namespace Framework3D.Geometry
 
 			// The scale factor maps the current lockable width onto the available lockable width.
 			// Locked sashes keep their width, and unlocked ones are multiplied by this factor. If
-			// the current width equals the minimum total, the divisor is zero.
-			double multiplicator = totalLockableSashOffsetWidth / currentLockableTotalWidth;
+			// the current width equals the minimum total, the widths are kept unscaled.
+			double multiplicator = currentLockableTotalWidth != 0 ? totalLockableSashOffsetWidth / currentLockableTotalWidth : 1;
 
 			List<double> sashDimensions = new List<double>();
 			switch (dimensionType)
@@ -1467,9 +1466,10 @@ namespace Framework3D.Geometry
 				HydroWireframeSash sash = (HydroWireframeSash)elt;
 				foreach (HydroWireframeVertex v in sash.Verts)
 				{
-					// This indexer is used without a null check, so every name used in the grid
-					// must exist in the list.
-					nodeTypes[v.NodeTypeName].IsUsed = true;
+					// Names not found in the list, such as the none marker, are skipped.
+					Kernel.dotnet.Framework.NodeTypeReferencePtr nodeType = nodeTypes[v.NodeTypeName];
+					if (nodeType != null)
+						nodeType.IsUsed = true;
 				}
 			}
 		}
@@ -1493,7 +1493,9 @@ namespace Framework3D.Geometry
 				HydroWireframeSash sash = (HydroWireframeSash)elt;
 				foreach (HydroWireframeFace f in sash.AllFaces)
 				{
-					infillTypes[f.InfillTypeName].IsUsed = true;
+					Kernel.dotnet.Framework.InfillTypeReferencePtr infillType = infillTypes[f.InfillTypeName];
+					if (infillType != null)
+						infillType.IsUsed = true;
 					f.CheckIsUsed();
 				}
 			}
