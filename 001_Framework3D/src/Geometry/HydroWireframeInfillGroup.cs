@@ -209,10 +209,10 @@ namespace Framework3D.Geometry
                 {
                     if (!sash.Item1.Locked && sash.Item2 != sashIndex)
                     {
-                        // The capacity uses each sash's scaled width minus its minimum, but the
-                        // share weights use its original width minus its minimum.
+                        // The capacity and the share weights both use each sash's scaled width
+                        // minus its minimum.
                         maxWidthPossible += dimensions[sash.Item2] - sash.Item1.MinWidth;
-                        possibleWidth.Add(sash, sash.Item1.Width - sash.Item1.MinWidth);
+                        possibleWidth.Add(sash, dimensions[sash.Item2] - sash.Item1.MinWidth);
                     }
                 }
                 if (maxWidthPossible < takeWidth)
@@ -220,9 +220,9 @@ namespace Framework3D.Geometry
 
                 foreach (Tuple<LockDimensionInfo.SashInfo, int> possibleSash in possibleWidth.Keys)
                 {
-                    // This adds the taken width back to each freely scaled sash, in proportion to
+                    // This takes the shortfall from each freely scaled sash, in proportion to
                     // its share of the spare width.
-                    dimensions[possibleSash.Item2] += takeWidth * (possibleWidth[possibleSash] / maxWidthPossible);
+                    dimensions[possibleSash.Item2] -= takeWidth * (possibleWidth[possibleSash] / maxWidthPossible);
                 }
 
             }
