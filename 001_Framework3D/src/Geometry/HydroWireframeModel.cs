@@ -725,11 +725,12 @@ namespace Framework3D.Geometry
 		private void RemoveVertexAndMergeColinearEdges(WireframeVertex vertex)
 		{
 			int i = 0;
+			var vertexEdges = vertex.AllEdges.ToList();
 			// Compares each edge only with the ones after it, so each pair is tested once.
-			foreach (WireframeEdge edge0 in vertex.AllEdges)
+			foreach (WireframeEdge edge0 in vertexEdges)
 			{
 				i++;
-				foreach (WireframeEdge edge1 in vertex.AllEdges.Skip(i))
+				foreach (WireframeEdge edge1 in vertexEdges.Skip(i))
 				{
 					if (edge0.IsCollinear(edge1, ref ApproximateComparer.LargeTolerance))
 					{
@@ -737,7 +738,8 @@ namespace Framework3D.Geometry
 					}
 				}
 			}
-			RemoveVertexCore(vertex);
+			if (ElementLookup.ContainsKey(vertex.CustomId.Id))
+				RemoveVertexCore(vertex);
 		}
 
 		private void RemoveVertexAndMergeColinearEdgesIntoInfillGrid(WireframeVertex vertex)
@@ -1798,7 +1800,7 @@ namespace Framework3D.Geometry
 
 			PushOperationGroup(constructionGroup);
 			BeginOperation(OperationGroup);
-			foreach (HydroWireframeEdge edge in AllEdges)
+			foreach (HydroWireframeEdge edge in newEdges)
 			{
 				// Edges that run right-to-left or downward have Mirrored flipped. Because && binds
 				// tighter than ||, each direction test pairs with its own orientation check.

@@ -5,6 +5,7 @@ using Framework3D.Geometry;
 using Framework3D.Tools;
 using Framework3D.VirtualDatabase;
 using Framework3D.VirtualDatabase.LockDimensionInfo;
+using GlmSharp;
 using Kernel.dotnet.Framework;
 using Welnevan.Math.LinearAlgebra;
 using Xunit;
@@ -101,6 +102,36 @@ namespace Velranex.Tests.Framework3DTests
             var posts = framework.Wireframe.AllEdges.Cast<HydroWireframeEdge>().Where(e => e.IsVertical).ToList();
             Assert.Equal(2, posts.Count);
             Assert.All(posts, e => Assert.Equal(EdgeClassEnum.PergolaCornerPost, e.EdgeClass));
+        }
+
+        [Fact]
+        public void RemovingAVertexPlacedOnAnEdgeJoinsTheEdgeAgain()
+        {
+            Framework framework = Frame(1200, 1000, 1);
+            HydroWireframeVertex vertex = framework.Wireframe.CreateVertexAndSplitExistingEdge(new Vect3(600, 0, 1000));
+            Assert.Equal(5, framework.Wireframe.AllEdges.Count());
+
+            framework.Wireframe.RemoveVertex(vertex);
+
+            Assert.Equal(4, framework.Wireframe.Verts.Count());
+            Assert.Equal(4, framework.Wireframe.AllEdges.Count());
+            Assert.Contains(framework.Wireframe.AllEdges.Cast<HydroWireframeEdge>(), e => e.StartVertex.Coords.z == 1000 && e.EndVertex.Coords.z == 1000 && System.Math.Abs(e.StartVertex.Coords.x - e.EndVertex.Coords.x) == 1200);
+            Assert.Single(framework.Wireframe.AllFaces);
+        }
+
+        [Fact]
+        public void ASecondDxfImportLeavesTheEdgesOfTheFirstAsTheyWere()
+        {
+            HydroWireframeModel model = new Framework().Wireframe;
+            // The line is read from its last point, so it runs right to left and comes in mirrored.
+            Assert.True(model.FillWith(new List<List<vec3>> { new List<vec3> { new vec3(0, 0, 0), new vec3(1, 0, 0) } }, 1000, new HydroWireframeConstructionGroup(model)));
+            HydroWireframeEdge first = model.AllEdges.Cast<HydroWireframeEdge>().Single();
+            Assert.True(first.Mirrored);
+
+            Assert.True(model.FillWith(new List<List<vec3>> { new List<vec3> { new vec3(0, 1, 0), new vec3(1, 1, 0) } }, 1000, new HydroWireframeConstructionGroup(model)));
+
+            Assert.Equal(2, model.AllEdges.Count());
+            Assert.True(first.Mirrored);
         }
     }
 }
