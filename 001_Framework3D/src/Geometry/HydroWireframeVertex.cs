@@ -566,8 +566,8 @@ namespace Framework3D.Geometry
         private EdgeEndNumberInNode GetMitreFriendEdge(EdgeEndNumberInNode aEdgeNum)
         {
 
-            // The loop stops at Count - 2, so the last slot is never returned as a mitre partner.
-            for (int i = 0; i < this.EndEdges.Count - 1; i++)
+            // The loop covers every slot, so the last slot can also be returned as a mitre partner.
+            for (int i = 0; i < this.EndEdges.Count; i++)
             {
               // Skip the asking end itself. Otherwise a mitred end would always pair with itself.
               if (i != (int)aEdgeNum)
@@ -843,7 +843,8 @@ namespace Framework3D.Geometry
                     // Only neighbours still Unknown are assigned. This also ends the recursion: a
                     // node that already has a class is not visited again, so cycles in the network
                     // cannot loop.
-                    if (neighbour.NodeClass == Kernel.dotnet.Framework.NodeClassEnum.Unknown)
+                    if (neighbour.NodeClass == Kernel.dotnet.Framework.NodeClassEnum.Unknown &&
+                        this.NodeClass != Kernel.dotnet.Framework.NodeClassEnum.Unknown)
                     {
                         neighbour.NodeClass = this.NodeClass;
                         neighbour.AssignSameNodeclassToHorizontalNeighbor();
@@ -1058,7 +1059,7 @@ namespace Framework3D.Geometry
                     needRedraw = !EndNodeType.PointersAreEquals(oldEndNodeType);
                 }
 
-                if (oldEndNodeType != null)
+                if (oldEndNodeType != null && !ReferenceEquals(oldEndNodeType, EndNodeType))
                 {
                     oldEndNodeType.Release();
                 }
