@@ -608,7 +608,10 @@ namespace Framework3D
             face.CoveringFace = coveringFaceIndex == -1 ? null : linker.covfaceLink[coveringFaceIndex];
             int groupRef = buffer.readInt32();
             face.Group = groupRef >= 0 ? linker.groupLink[groupRef] : null;
-            face.InfillGrid = linker.groupLink[buffer.readInt32()] as HydroWireframeInfillGroup;
+            int infillGridRef = buffer.readInt32();
+            // A face saved without a listed grid keeps the empty one its constructor made.
+            if (infillGridRef >= 0)
+                face.InfillGrid = linker.groupLink[infillGridRef] as HydroWireframeInfillGroup;
             face.SetHidden(buffer.readBool());
 
             face.IsSelectable = buffer.readBool();
