@@ -236,7 +236,7 @@ namespace Framework3D
 		public static Plane3 HomogenTransform3d(this Plane3 plane, Matrix4x4 transform)
 		{
 			Vect3 point = transform.HomogeneTransform(plane.NearestPointToOrigo);
-			Vect3 normal = transform.HomogeneTransform(plane.Normal) - point;
+			Vect3 normal = transform.HomogeneTransform(plane.Normal) - transform.HomogeneTransform(Vect3.Zero);
 
 			return new Plane3(point, normal);
 		}
@@ -354,9 +354,9 @@ namespace Framework3D
 
 					for (int i = 0; i < list.Count - 1; i++)
 					{
-						if (((list[i].y + list[i + 1].y) / 2 > yMoy - 0.000001)
+						if (((list[i].y + list[i + 1].y) / 2 > yMoy + 0.000001)
 							||
-							((list[i].y + list[i + 1].y) / 2 > yMoy + 0.000001 && (list[i].x + list[i + 1].x) / 2 < xMoy))
+							((list[i].y + list[i + 1].y) / 2 > yMoy - 0.000001 && (list[i].x + list[i + 1].x) / 2 < xMoy))
 						{
 							yMoy = (list[i].y + list[i + 1].y) / 2;
 							xMoy = (list[i].x + list[i + 1].x) / 2;
@@ -973,11 +973,11 @@ namespace Framework3D
 			Line2 bottomCentral = new Line2(new LineSegment2(tmpBottomLeft, tmpTopRight));
 
 			// When the central line misses the top edge, the method recurses on the first four
-			// points. If localPoly already has four points, it calls itself again with the same
+			// points. If localPoly already has four points, it carries on with the given
 			// data.
 			Intersection intersection = IntersectionUtil.Intersect(bottomCentral, lineTop);
 			intersection.TryGetVect2(out intersectionPoint);
-			if (intersection.IntersectionType == IntersectionType.None)
+			if (intersection.IntersectionType == IntersectionType.None && localPoly.Count > 4)
 			{
 				List<Vect3> tmpList = new List<Vect3>();
 				tmpList.Add(localPoly[0]);
