@@ -2523,7 +2523,9 @@ namespace Framework3D.VirtualDatabase
         public void FrameLockedPop()
         {
             if (mFrameLockedStack.Count() > 0)
-                mFrameLocked = mFrameLockedStack.Pop();
+                mFrameLockedStack.Pop();
+            if (mFrameLockedStack.Count() > 0)
+                mFrameLocked = mFrameLockedStack.Peek();
             else
                 mFrameLocked = false;
         }
