@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using Framework3D;
 using Framework3D.Geometry;
 using Framework3D.Tools;
 using Framework3D.VirtualDatabase;
@@ -90,6 +91,33 @@ namespace Velranex.Tests.Framework3DTests
 
             // The locked first column stays 400 wide; the two free ones share the other 1100.
             Assert.Equal(new[] { 0.0, 400.0, 950.0, 1500.0 }, sash.Verts.Select(v => System.Math.Round(v.Coords.x, 6)).Distinct().OrderBy(x => x));
+        }
+
+        private static LockDimensionNode Span(double from, double to)
+        {
+            return new LockDimensionNode(new Vect3(from, 0, 0), new Vect3(to, 0, 0), new Vect3(1, 0, 0), LockOrientation.Horizontal);
+        }
+
+        [Fact]
+        public void EditingASpanSpreadsTheLockedColumnsInsideItOverTheNewLength()
+        {
+            var framework = new Framework();
+            var sash = new HydroWireframeSash(framework.Wireframe);
+            framework.Wireframe.RootGroup.AddGroup(sash);
+            new WireframeGenerator(framework.Wireframe, null).AddGrid(1200, 1000, 0, 0, 1, 6, sash);
+            sash.ResetLockTree();
+            LockDimensionRoot root = sash.HorizontalRoot;
+            Assert.True(root.LockDimension(Span(200, 400), true));
+            Assert.True(root.LockDimension(Span(600, 800), true));
+
+            // As the dimension tool does it: the edited span goes into the tree, then takes its
+            // new length.
+            LockDimensionNode span = root.addNode(Span(0, 1000));
+            Assert.True(root.SetDimension(span, 1100, EOrientation.Right));
+
+            // The locked columns keep 200; the three free gaps in the span grow alike to 233.33.
+            Assert.Equal(new[] { 233.333, 433.333, 666.667, 866.667 },
+                         span.Children.SelectMany(c => new[] { c.Plane1.Dx(LockOrientation.Horizontal), c.Plane2.Dx(LockOrientation.Horizontal) }).Select(x => System.Math.Round(x, 3)).OrderBy(x => x));
         }
 
         [Fact]

@@ -222,6 +222,7 @@ namespace Framework3D.VirtualDatabase.LockDimensionInfo
                 // 100/70. If the children already fill the whole distance the divisor is zero.
                 double ratio = (value - lockedDistance) / (Distance - lockedDistance);
                 double x = Math.Min(Plane1.Dx(Orientation), Plane2.Dx(Orientation));
+                double oldEnd = x;
                 Vect3 translation;
 
                 foreach(var child in Children)
@@ -229,14 +230,16 @@ namespace Framework3D.VirtualDatabase.LockDimensionInfo
                     // x carries the new start of the current gap: the old gap from the previous
                     // end to this child's start is scaled by the ratio, then the child is moved so
                     // that its lower plane lands on x.
-                    x = x + (Math.Min(child.Plane1.Dx(Orientation), child.Plane2.Dx(Orientation)) - x) * ratio;
+                    x = x + (Math.Min(child.Plane1.Dx(Orientation), child.Plane2.Dx(Orientation)) - oldEnd) * ratio;
+                    oldEnd = Math.Max(child.Plane1.Dx(Orientation), child.Plane2.Dx(Orientation));
                     if (Orientation == LockOrientation.Horizontal)
                         child.Translate(new Vect3(x - Math.Min(child.Plane1.Dx(Orientation), child.Plane2.Dx(Orientation)), 0, 0));
                     else
                         child.Translate(new Vect3(0, x - Math.Min(child.Plane1.Dx(Orientation), child.Plane2.Dx(Orientation)), 0));
 
-                    // The next gap is measured from this child's far side, so children must be
-                    // ordered by their lower coordinate, as addChild keeps them.
+                    // The next gap is measured from this child's old far side, while x holds its
+                    // moved far side, so children must be ordered by their lower coordinate, as
+                    // addChild keeps them.
                     x = Math.Max(child.Plane1.Dx(Orientation), child.Plane2.Dx(Orientation));
                 }
 
