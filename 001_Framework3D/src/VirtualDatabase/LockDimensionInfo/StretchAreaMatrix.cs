@@ -428,8 +428,8 @@ namespace Framework3D.VirtualDatabase.LockDimensionInfo
             {
                 if (StretchArea[0, 1].Polygon.Count > 2)
                     StretchArea[0, 1].SubDivideY(ysub);
-                if (StretchArea[0, 2].Polygon.Count > 2)
-                    StretchArea[0, 2].SubDivideY(ysub);
+                if (StretchArea[2, 1].Polygon.Count > 2)
+                    StretchArea[2, 1].SubDivideY(ysub);
             }
         }
 
@@ -577,7 +577,7 @@ namespace Framework3D.VirtualDatabase.LockDimensionInfo
                 !AreCornerCompatible(this.StretchArea[2, 0], newArea.StretchArea[2, 0]) || !AreCornerCompatible(this.StretchArea[0, 2], newArea.StretchArea[0, 2]) || 
                 !AreCornerCompatible(this.StretchArea[2, 2], newArea.StretchArea[2, 2]) || !AreSideCompatible(this.StretchArea[1, 0], newArea.StretchArea[1, 0]) || 
                 !AreSideCompatible(this.StretchArea[0, 1], newArea.StretchArea[0, 1]) || !AreSideCompatible(this.StretchArea[2, 1], newArea.StretchArea[2, 1]) || 
-                !AreSideCompatible(this.StretchArea[1, 1], newArea.StretchArea[1, 1]))
+                !AreSideCompatible(this.StretchArea[1, 2], newArea.StretchArea[1, 2]))
                 return false;
             return true;
         }
