@@ -101,6 +101,11 @@ namespace Framework3D.VirtualDatabase
 
         public override void UpdateNumbering()
         {
+            for (int i = 0; i < 8; ++i)
+            {
+                m_numberedEdges[i] = null;
+            }
+
             // Special treatment for triangles having all angles lower than 90 degrees ( vertical prism )
             if (m_vertex.IsVertex3D() && !m_vertex.HasUpwardEdge() && m_vertex.EdgesCount == 3 && m_vertex.VerticalEdgesCount == 0 && m_vertex.HorizontalEdgesCount == 1 && !m_vertex.Is3Symetric())
             {
