@@ -46,9 +46,9 @@ namespace Framework3D.Virtual_Database.LockDimensionInfo
             {
                 return 0;
             }
-            // Hash uses only the truncated distance; equal nodes must share it, so distance must
-            // agree across both plane orders.
-            return (int)node.Distance;
+            // Equality is tolerance-based, so no bucketing of the distance is safe; all nodes share
+            // one hash and Equals decides.
+            return 0;
         }
     }
 }
