@@ -89,10 +89,10 @@ namespace FwkEditor3D.Controler
             get
             {
                 List<WireframeVertex> v = new List<WireframeVertex>();
-                if(Groups != null)
+                if(Groups != null && Groups.Length > 0)
                 {
                     // Only vertices of the first group are read and kept when their owning group
-                    // is in the selection; an empty selection throws here.
+                    // is in the selection; an empty selection yields an empty list.
                     foreach (WireframeVertex vertex in Groups[0].Verts)
                     {
                         if (Groups.Contains((vertex as WireframeVertex).Group))
@@ -108,10 +108,10 @@ namespace FwkEditor3D.Controler
             get
             {
                 List<WireframeFace> f = new List<WireframeFace>();
-                if(Groups != null)
+                if(Groups != null && Groups.Length > 0)
                 {
-                    // As with Vertices, only the first group's faces are read, and Groups[0]
-                    // throws when no group was added.
+                    // As with Vertices, only the first group's faces are read, and an empty
+                    // selection yields an empty list.
                     foreach (WireframeFace face in Groups[0].AllFaces)
                     {
                         if (Groups.Contains((face as WireframeFace).Group))
