@@ -177,7 +177,7 @@ namespace FwkEditor3D
                 IsItemValid = true;
             }
 
-            pb_error.Visible = EdgeType.Errors.Count > 0;
+            pb_error.Visible = EdgeType != null && EdgeType.Errors.Count > 0;
 
             // pb_icon and pb_error sit at the same position and size, so exactly one of them is
             // shown.
