@@ -129,8 +129,11 @@ namespace FwkEditor3D.Forms
                     
             // These fields are written on every hover, so after Cancel they still hold the last
             // previewed values.
-            DimensionWidth = System.Convert.ToInt32(textBoxWidth.Text);
-            DimensionHeight = System.Convert.ToInt32(textBoxHeight.Text);
+            int value;
+            if(int.TryParse(textBoxWidth.Text, out value))
+                DimensionWidth = value;
+            if(int.TryParse(textBoxHeight.Text, out value))
+                DimensionHeight = value;
             Column = System.Convert.ToInt32(textBoxColumn.Text) ;
             Row = System.Convert.ToInt32(textBoxRow.Text) ;
 
@@ -142,10 +145,17 @@ namespace FwkEditor3D.Forms
             // The text boxes are only read back when the dialog closes with OK.
             if(this.DialogResult == DialogResult.OK)
             {
-                DimensionWidth = System.Convert.ToInt32(textBoxWidth.Text);
-                DimensionHeight = System.Convert.ToInt32(textBoxHeight.Text);
-                Column = System.Convert.ToInt32(textBoxColumn.Text) ;
-                Row = System.Convert.ToInt32(textBoxRow.Text) ;
+                int width, height, column, row;
+                if(!int.TryParse(textBoxWidth.Text, out width) || !int.TryParse(textBoxHeight.Text, out height)
+                   || !int.TryParse(textBoxColumn.Text, out column) || !int.TryParse(textBoxRow.Text, out row))
+                {
+                    e.Cancel = true;
+                    return;
+                }
+                DimensionWidth = width;
+                DimensionHeight = height;
+                Column = column;
+                Row = row;
             }
         	
             feedbackGroup.Postrender();

@@ -277,6 +277,51 @@ namespace Velranex.Tests.FwkEditor3DPart
             Assert.Equal(2500, after, 6);
         }
 
+        [Fact]
+        public void AGridDialogWhoseWidthIsNoNumberPreviewsAndStaysOpenOnOk()
+        {
+            int edgesBefore = -1, edgesAfter = -1, answers = 0;
+            string columns = null;
+            Exception hover = null;
+            var dialogs = new Dictionary<Type, Action<Form>>
+            {
+                [typeof(FwkEditor3D.Forms.CreateInfill)] = dialog =>
+                {
+                    if (answers++ > 0)
+                    {
+                        // Cancel, or end a dialog that Cancel no longer closes.
+                        if (answers == 2)
+                            ((Button)dialog.Controls.Find("buttonCancel", true).Single()).PerformClick();
+                        else
+                            dialog.Dispose();
+                        return;
+                    }
+                    dialog.Controls.Find("textBoxWidth", true).Single().Text = "2000 mm";
+                    try
+                    {
+                        // The pointer over the grid's cell of the second column and row.
+                        Button cell = (Button)dialog.Controls.Find("btdiv7", true).Single();
+                        typeof(Control).GetMethod("OnMouseEnter", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(cell, new object[] { EventArgs.Empty });
+                    }
+                    catch (TargetInvocationException ex)
+                    {
+                        hover = ex.InnerException;
+                    }
+                    columns = dialog.Controls.Find("textBoxColumn", true).Single().Text;
+                    ((Button)dialog.Controls.Find("buttonOK", true).Single()).PerformClick();
+                },
+            };
+            RunEditor(BuildingTypeEnum.InfillGrid, dialogs,
+                mainForm => edgesBefore = mainForm.Framework3D.Wireframe.AllEdges.Count(),
+                CreateGrid,
+                mainForm => edgesAfter = mainForm.Framework3D.Wireframe.AllEdges.Count());
+
+            Assert.Null(hover);
+            Assert.Equal("2", columns);
+            Assert.Equal(2, answers);
+            Assert.Equal(edgesBefore, edgesAfter);
+        }
+
         /// <summary>The vertices, edges and infill types of the editor's framework, in a form that compares.</summary>
         private static string[] Model(MainForm mainForm)
         {
