@@ -530,9 +530,11 @@ namespace FwkEditor3D.Forms
                 {
                     if ((wElement.Group as HydroWireframeSash) != null)
                     {
-                        foreach (WireframeEdge wEdge in pElements)
+                        foreach (Welnevan.AppFwExt.ProjectFramework.ProjectElement pElement in pElements)
                         {
-                            if (((HydroWireframeSash)wEdge.Group).ContourEdges.Contains(wEdge))
+                            WireframeEdge wEdge = pElement as WireframeEdge;
+                            HydroWireframeSash wSash = wEdge != null ? wEdge.Group as HydroWireframeSash : null;
+                            if (wSash != null && wSash.ContourEdges.Contains(wEdge))
                             {
                                 bDeleteEnabled = false;
                                 break;
