@@ -159,6 +159,7 @@ namespace FwkEditor3D.Forms.Utilities
 
                 treeBlockChains.Nodes.Add(root);
                 treeBlockChains.ExpandAll();
+                groupBoxChains.Visible = true;
             }
             else
             {
