@@ -396,15 +396,30 @@ namespace FwkEditor3D
             if (ofd.ShowDialog() != DialogResult.OK)
                 return;
 
-            // The current wireframe is cleared before the file is loaded. If loading or importing
-            // throws, the model is left empty.
-            framework3D.Wireframe.Clear();
             XmlDocument doc = new XmlDocument();
             // With a null XmlResolver, external entities and DTDs referenced by the file are not
             // resolved while it loads.
             doc.XmlResolver = null;
-            doc.Load(ofd.FileName);
-            framework3D.ImportFromVeranda2(doc);
+            try
+            {
+                doc.Load(ofd.FileName);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+                return;
+            }
+            // The current wireframe is cleared once the file has loaded. If importing throws,
+            // the model is left empty.
+            framework3D.Wireframe.Clear();
+            try
+            {
+                framework3D.ImportFromVeranda2(doc);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+            }
             // The model is reset after the import so that the views and tools pick up the new
             // wireframe.
             ResetModel(framework3D.Wireframe);
@@ -587,7 +602,7 @@ namespace FwkEditor3D
             TPFormInfill.InvalidateItems();
             GridDimensionTool.UpdateViews();
 
-            ShowErrors(error);
+            ShowErrors(error2);
             // Verandas use a larger infill info size (3) than the other building types (1).
             if (Framework3D.BuildingType == BuildingTypeEnum.Veranda)
                 Scene.InfillInfoSize = 3f;
