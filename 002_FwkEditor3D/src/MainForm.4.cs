@@ -78,8 +78,8 @@ namespace FwkEditor3D
             this.buttonXFaceDivision.Enabled = false;
         }
         /// <summary>
-        /// Each entry adds the block event handlers again and leavePanelBlock never removes them,
-        /// so entering this phase twice runs every handler twice.
+        /// Each entry removes the block event handlers before adding them, so entering this phase
+        /// again never runs a handler twice.
         /// </summary>
         public void enterPanelBlock()
         {
@@ -87,6 +87,10 @@ namespace FwkEditor3D
             this.framework3D.structure.SetVisibleExclusive(activeViewFilter);
 
             // we need to subscribe to the events that are triggered by the service to update the GUI.
+            framework3D.structure.Blocks.BuildingBlockAdded -= OnBuildingBlockAdded;
+            framework3D.structure.Blocks.BuildingBlockSelected -= OnBuildingBlockSelected;
+            framework3D.structure.Blocks.BuildingBlockDeselected -= OnBuildingBlockDeselected;
+            framework3D.structure.Blocks.BuildingBlockChainRemoved -= OnBuildingBlockChainRemoved;
             framework3D.structure.Blocks.BuildingBlockAdded += OnBuildingBlockAdded;
             framework3D.structure.Blocks.BuildingBlockSelected += OnBuildingBlockSelected;
             framework3D.structure.Blocks.BuildingBlockDeselected += OnBuildingBlockDeselected;
