@@ -73,8 +73,8 @@ namespace FwkEditor3D
                 var Importer = new ModelImporter(Cstack, null);
 
                 // The importer writes into the root group, so that group is pushed for the import
-                // and popped straight after. On failure the method returns here with the model
-                // already cleared and the camera and errors not updated.
+                // and popped straight after. On failure the cleared model is redrawn, the camera
+                // and errors are updated and the user is told before the method returns.
                 Framework3D.Wireframe.PushOperationGroup(Framework3D.Wireframe.RootGroup);
 
                 var result2 = Importer.Import(importFilename, Framework3D.Structure.Wireframe);
@@ -83,6 +83,13 @@ namespace FwkEditor3D
 
                 if (result2 == false)
                 {
+                    Framework3D.UpdateWireframeModelObject(Result);
+                    Scene.Update();
+                    updateInfillSymbolDisplay();
+                    panel_3D1.Invalidate();
+                    UpdateCamera();
+                    ShowErrors(Result);
+                    MessageBox.Show("The selected file could not be imported.", "Information");
                     return;
                 }
 
