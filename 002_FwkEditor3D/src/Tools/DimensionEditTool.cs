@@ -1026,7 +1026,7 @@ namespace FwkEditor3D.Tools
                                 if (nodeResizable.IsLocatedInTheDirectionOf(startWorld, node) || node.contains(nodeResizable))
                                 {
                                     prevValue += nodeResizable.Distance;
-                                    prevValue -= Utility.GetDimensionMinSize(orient, node, dimensionsTree.Root, target_op_grp);
+                                    prevValue -= Utility.GetDimensionMinSize(orient, nodeResizable, dimensionsTree.Root, target_op_grp);
                                 }
                             }
                         }
@@ -1414,7 +1414,7 @@ namespace FwkEditor3D.Tools
             Welnevan.Math.Geometry.LineSegment2 line = new Welnevan.Math.Geometry.LineSegment2(FirstClosePoint.XY, FirstClosePoint2.XY);
             if (line.IsVertical())
             {
-                if (FirstClosePoint.y > FirstClosePoint2.y)
+                if (FirstClosePoint.y < FirstClosePoint2.y)
                 {
                     TopPoint = node.Plane2.NearestPointToOrigo;
                     BottomPoint = node.Plane1.NearestPointToOrigo;
