@@ -259,7 +259,7 @@ namespace FwkEditor3D.Tools
                         getFaceWidth(face, infillMenu, out infillHeightOffset, out infillWidthOffset, ref widthOffsetSum, ShowOverlapDimensions);
                     heightOffsetSum += infillHeightOffset;
                 }
-                average = heightOffsetSum / numberOfFaces + widthOffsetSum / numberOfFaces;
+                average = heightOffsetSum / numberOfFaces;
                 foreach (WireframeFace face in listOfFacesVerticalOrHorizontal)
                 {
                     if (heght)
