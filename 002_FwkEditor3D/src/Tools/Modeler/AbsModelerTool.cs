@@ -572,7 +572,7 @@ namespace FwkEditor3D.Tools.Modeler
             {
                 // This climbs from a sash face to the infill face that holds it, repeating through
                 // nested sashes. The exit test only runs when the parent group is not an infill
-                // group. If neither condition changes hitsash, this loop does not end.
+                // group. Any parent group that is not an infill group ends the loop.
                 while (hitsash.Group is HydroWireframeSash)
                 {
                     if (hitsash.Group.ParentGroup is HydroWireframeInfillGroup)
@@ -580,6 +580,8 @@ namespace FwkEditor3D.Tools.Modeler
                         hitsash = (hitsash.Group.ParentGroup as HydroWireframeInfillGroup).ParentFace;
                     }
                     else if (hitsash.Group.ParentGroup.Parent == null || hitsash.Group.ParentGroup.Parent is HydroWireframeModel)
+                        break;
+                    else
                         break;
                 }
             }
