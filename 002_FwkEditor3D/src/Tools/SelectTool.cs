@@ -493,6 +493,7 @@ namespace FwkEditor3D.Tools
                     else
                     {
                         LassoInUse = false;
+                        ClearRubberband();
                         
                         Ray cast = Scene.Camera.Cast(e.Location);
                         intersected = Scene.Pick(cast);

@@ -322,6 +322,22 @@ namespace Velranex.Tests.FwkEditor3DPart
             Assert.Equal(edgesBefore, edgesAfter);
         }
 
+        [Fact]
+        public void AClickInTheViewLeavesNoRubberBandInTheScene()
+        {
+            int before = -1, after = -1;
+            RunEditor(BuildingTypeEnum.InfillGrid, Grid(2000, 1000, 1, 1), CreateGrid, mainForm =>
+            {
+                before = mainForm.Scene.Root.Children.Count;
+                MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0);
+                mainForm.selectTool.OnMouseDown(mainForm.panel_3D1, click);
+                mainForm.selectTool.OnMouseUp(mainForm.panel_3D1, click);
+                after = mainForm.Scene.Root.Children.Count;
+            });
+
+            Assert.Equal(before, after);
+        }
+
         /// <summary>The vertices, edges and infill types of the editor's framework, in a form that compares.</summary>
         private static string[] Model(MainForm mainForm)
         {
