@@ -91,7 +91,7 @@ public partial class HN_Manager : HN_Object
     public void CopyReference()
     {
                            HN_TreeNode   currnode=(HN_TreeNode)TreeViewGroup.SelectedNode;
-                           HN_TreeNode   parent=(HN_TreeNode)TreeViewGroup.SelectedNode.Parent;
+                           HN_TreeNode   parent=currnode!=null ? (HN_TreeNode)currnode.Parent : null;
 
         // If the current node is an article or a phase, copy it
         if(currnode != null)
@@ -517,7 +517,7 @@ public partial class HN_Manager : HN_Object
     // =====================================================================================
     public void ReplaceJobItem(E_OBJECT_CREATION_MODE AObjectReplaceMode)
     {
-        HN_Item obj=(HN_Item)m_rCurrentEditedObject;
+        HN_Item obj=m_rCurrentEditedObject as HN_Item;
         if(obj!=null && obj.TypeObject==VELRANEX_pt_type.PT_ARTICLE)
         {
             E_TREE_VIEW_MODE eOriginalMode= m_eTreeViewMode;
@@ -936,7 +936,7 @@ public partial class HN_Manager : HN_Object
             HN_EditedObject aObject=current.ItemData;
             // Only group children are visited. Each group is disposed after its own subgroups, and
             // the nodes stay in the tree.
-            if(aObject.TypeObject==VELRANEX_pt_type.PT_GROUP)
+            if(aObject != null && aObject.TypeObject==VELRANEX_pt_type.PT_GROUP)
             {
                 Remove_Group_Object(current);
                 if(aObject != null &&
