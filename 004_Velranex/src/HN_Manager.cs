@@ -680,7 +680,7 @@ public partial class HN_Manager : HN_Object
 			return;
 		}
 		// A non-group node with no sibling of its type is appended after everything else.
-		if (SubNode.TypeObject == typeObject && firstSameTypeIndex == -2)
+		if (SubNode.TypeObject != VELRANEX_pt_type.E_PT_GROUP && firstSameTypeIndex == -2)
 		{
 			aInsertNode.Nodes.Add(SubNode);
 			return;
