@@ -160,7 +160,7 @@ public class H_ReverserClass_ListOrder_Dll : IComparer  {
 		{
 			if (SParentY == true)
 			{
-				if (NativeHelpers.ocp(IX.ParentIdCodeP().GetDbId(),IY.ParentIdCodeP().GetDbId()) == cmp_type.FIRST_GREATER_THEN_SECOND)	
+				if ((int)NativeHelpers.ocp(IX.ParentIdCodeP().GetDbId(),IY.ParentIdCodeP().GetDbId()) == 1)	
 					ii = (int)NativeHelpers.ocp(IX.IdCodeP().GetDbId(),IY.IdCodeP().GetDbId());
 				else
 					ii = (int)NativeHelpers.ocp(IX.ParentIdCodeP().GetDbId(),IY.ParentIdCodeP().GetDbId());
