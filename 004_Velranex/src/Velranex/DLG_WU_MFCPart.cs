@@ -73,6 +73,7 @@ namespace Velranex
         protected override unsafe void OnCreateControl()
         {
             global::Module1.mhu(selectionPartsOfWindowView, pConstruction);
+            ControlInitialized = true;
         }
         private void ReleaseUnmanagedResources()
         {
