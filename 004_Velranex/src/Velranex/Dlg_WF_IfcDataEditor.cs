@@ -117,6 +117,7 @@ namespace Velranex
                     {
                         components.Dispose();
                     }
+                    ReleaseNativeResources();
                 }
                 else
                 {
