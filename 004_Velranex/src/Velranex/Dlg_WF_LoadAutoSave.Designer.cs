@@ -183,7 +183,7 @@ namespace Velranex
 
         private void listView_DateTime_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
         {
-            if ((e.KeyCode == System.Windows.Forms.Keys.Return))
+            if (((e.KeyCode == System.Windows.Forms.Keys.Return) && (this.listView_DateTime.SelectedItems.Count == 1)))
             {
                 this.bStart_Click(null, null);
                 this.DialogResult = System.Windows.Forms.DialogResult.OK;
