@@ -257,7 +257,7 @@ namespace Velranex
                     else
                     {
                         // Text[0] needs a non-empty node text, or it throws.
-                        if (pNodSel.Text[0] == DCL_ConstantFactory.BLANK_CHAR)
+                        if (pNodSel.Text[0] == DCL_ConstantFactory.BLANK_CHAR && pNodSel.NextNode != null)
                         {
                             pNodSel = (HN_TreeNode)pNodSel.NextNode;
                         }
