@@ -367,6 +367,7 @@ namespace Velranex
 			this.ClickLineLoadBack();
 			this.ClickBeamsValid();
 			this.ClickBeamsNearlyValid();
+			this.ClickBeamsInvalid();
 			this.InvalidateControls();
 		}
 

@@ -556,6 +556,7 @@ namespace Velranex
             ClickLineLoadBack();
             ClickBeamsValid();
             ClickBeamsNearlyValid();
+            ClickBeamsInvalid();
             // One repaint after all the previews are updated.
             InvalidateControls();
         }

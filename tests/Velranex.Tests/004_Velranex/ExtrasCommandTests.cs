@@ -84,6 +84,40 @@ namespace Velranex.Tests.VelranexPart
         }
 
         [Fact]
+        public void TheInvalidBeamPreviewTakesTheInvalidBeamColourOnResetAndOnOpening()
+        {
+            System.Drawing.Color[] reset = new System.Drawing.Color[2], opened = new System.Drawing.Color[2];
+            StartTests.RunMainWindow(window =>
+            {
+                using (StartTests.WhenShown<Dlg_WF_StaticsGlobalConfig>(settings =>
+                {
+                    Find<TabControl>(settings, "tabContConfig").SelectedTab = Find<TabPage>(settings, "tbColorSettings");
+                    Find<Button>(settings, "btbResetColor").PerformClick();
+                    reset[0] = Find<Button>(settings, "lblBeamColorInvalid").BackColor;
+                    reset[1] = Find<EvnoroComponents.VelranexTransPictureBox>(settings, "pbBeam8").OldColor;
+                    Find<Button>(settings, "BT_Ok").PerformClick();
+                }))
+                {
+                    StartTests.FindItem(window, "_RB_Btn_PermanentData_StaticConstruction").RaiseClick();
+                }
+            }, window =>
+            {
+                using (StartTests.WhenShown<Dlg_WF_StaticsGlobalConfig>(settings =>
+                {
+                    opened[0] = Find<Button>(settings, "lblBeamColorInvalid").BackColor;
+                    opened[1] = Find<EvnoroComponents.VelranexTransPictureBox>(settings, "pbBeam8").OldColor;
+                    Find<Button>(settings, "BT_Cancel").PerformClick();
+                }))
+                {
+                    StartTests.FindItem(window, "_RB_Btn_PermanentData_StaticConstruction").RaiseClick();
+                }
+            });
+
+            Assert.Equal(reset[0].ToArgb(), reset[1].ToArgb());
+            Assert.Equal(opened[0].ToArgb(), opened[1].ToArgb());
+        }
+
+        [Fact]
         public void ExportAsciiWritesTheStoredPieceArticlesOfTheKindChosenToTheFileChosen()
         {
             string file = System.IO.Path.GetTempFileName();
