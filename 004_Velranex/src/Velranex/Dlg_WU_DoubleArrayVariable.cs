@@ -252,6 +252,7 @@ namespace Velranex
             this.Index,
             this.Value});
       this.contextMenuBar1.SetContextMenuEx(this.dataGridViewDoubleArray, this.MI_DoubleArray);
+      this.bindingSourceDoubleArray.DataSource = typeof(HN_DoubleItem);
       this.dataGridViewDoubleArray.DataSource = this.bindingSourceDoubleArray;
       DataGridViewCellStyle2.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
       DataGridViewCellStyle2.BackColor = System.Drawing.SystemColors.Window;
@@ -285,6 +286,7 @@ namespace Velranex
       this.Index.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.None;
       this.Index.Frozen = true;
       this.Index.HeaderText = "";
+      this.Index.DataPropertyName = "Index";
       this.Index.Name = "Index";
       this.Index.ReadOnly = true;
       this.Index.Width = 30;
@@ -293,6 +295,7 @@ namespace Velranex
       // 
       this.Value.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
       this.Value.HeaderText = "";
+      this.Value.DataPropertyName = "Value";
       this.Value.Name = "Value";
       // 
       // cmiAppendLine

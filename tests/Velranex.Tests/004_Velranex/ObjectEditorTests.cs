@@ -69,6 +69,39 @@ namespace Velranex.Tests.VelranexPart
         }
 
         [Fact]
+        public void AListOfRealNumbersInsertedInTheJobKeepsTheNumberTypedInALine()
+        {
+            string index = null, kept = null;
+            RunMainWindow(window =>
+            {
+                MainWindowCommands.Command(window, "MI_NewJob").RaiseClick();
+                TabPage settings = Find<TabPage>(Editor, "tabItemDefaultSetting");
+                ((TabControl)settings.Parent).SelectedTab = settings;
+                TreeView variables = Find<TreeView>(Editor, "tvVariables");
+                ToolStripMenuItem insert = (ToolStripMenuItem)variables.ContextMenuStrip.Items["ItemInsert"];
+                insert.DropDownItems["listRealNumbersToolStripMenuItem"].PerformClick();
+                Control page = Find<Panel>(Editor, "pnlVariable").Controls.Cast<Control>().Single();
+                DevComponents.DotNetBar.ContextMenuBar lineMenu = Find<DevComponents.DotNetBar.ContextMenuBar>(page, "contextMenuBar1");
+                lineMenu.Items["MI_DoubleArray"].SubItems["cmiAppendLine"].RaiseClick();
+                DataGridView lines = Find<DataGridView>(page, "dataGridViewDoubleArray");
+                lines.CurrentCell = lines.Rows[0].Cells["Value"];
+                lines.BeginEdit(true);
+                lines.EditingControl.Text = "2.5";
+                lines.EndEdit();
+                // Another variable chosen (the root), then this one again.
+                TreeNode variable = variables.SelectedNode;
+                variables.SelectedNode = variables.Nodes[0];
+                variables.SelectedNode = variable;
+                lines = Find<DataGridView>(Find<Panel>(Editor, "pnlVariable"), "dataGridViewDoubleArray");
+                index = lines.Rows[0].Cells["Index"].FormattedValue.ToString();
+                kept = lines.Rows[0].Cells["Value"].FormattedValue.ToString();
+            });
+
+            Assert.Equal("0", index);
+            Assert.Equal("2.5", kept);
+        }
+
+        [Fact]
         public void ANewOrderShowsItsEditorWithItsArticleListAndKeepsTheSupplierChosenAmongTheAddresses()
         {
             Control shown = null, articles = null;
