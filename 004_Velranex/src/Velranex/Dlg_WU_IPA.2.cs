@@ -802,6 +802,7 @@ namespace Velranex
 
         private void dataGridViewDefinitionVariables_UserDeletingRow(object sender, DataGridViewRowCancelEventArgs e)
         {
+            e.Cancel = true;
             bool flag = false;
             foreach (DataGridViewRow dataGridViewRow in dataGridViewDefinitionVariables.SelectedRows)
             {
