@@ -74,7 +74,7 @@ namespace Velranex
 
 		public virtual void EnableData([MarshalAs(UnmanagedType.U1)] bool enable)
 		{
-			Enabled = false;
+			Enabled = enable;
 		}
 
 		public virtual void EnableDefaultData([MarshalAs(UnmanagedType.U1)] bool enable)
