@@ -225,7 +225,8 @@ namespace Velranex
             // control moves to the new one.
             if (splitContainer != this.m_psplitContainer)
             {
-                this.m_psplitContainer.Controls.Clear();
+                if (this.m_psplitContainer != null)
+                    this.m_psplitContainer.Controls.Clear();
                 this.m_psplitContainer = splitContainer;
             }
             if (this.m_psplitContainer != null)
