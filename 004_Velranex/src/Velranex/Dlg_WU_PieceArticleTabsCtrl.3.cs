@@ -251,7 +251,7 @@ namespace Velranex
       // 
       this.BTN_Rotate.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
       this.BTN_Rotate.BackColor = System.Drawing.Color.Transparent;
-      this.BTN_Rotate.Location = new System.Drawing.Point(321, 78);
+      this.BTN_Rotate.Location = new System.Drawing.Point(147, 46);
       this.BTN_Rotate.MinimumSize = new System.Drawing.Size(0, 20);
       this.BTN_Rotate.Name = "BTN_Rotate";
       this.BTN_Rotate.Size = new System.Drawing.Size(20, 20);
