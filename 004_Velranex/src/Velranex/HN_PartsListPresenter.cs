@@ -323,6 +323,7 @@ namespace Velranex
             _partsListView.UpdateSelectionOnArticleTypesTree(_selectedPartsTypesContainers);
             UpdateLastSelectedPartsTypeContainer();
 
+            UpdateSelectionOnConstructionView();
             UpdateOutputPartsList();
             _blockEvent = false;
         }
