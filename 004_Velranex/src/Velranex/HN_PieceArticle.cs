@@ -264,9 +264,9 @@ namespace Velranex
 
                 if (theForm.ShowDialog() == System.Windows.Forms.DialogResult.Yes)
                 {
-                    // The save to the database happens only when bPassOverDbAccessAndSave is true.
+                    // The save to the database happens only when bPassOverDbAccessAndSave is false.
                     // Otherwise a Yes only changes the return value.
-                    if (bPassOverDbAccessAndSave)
+                    if (!bPassOverDbAccessAndSave)
                         SaveVELRANEXObjectToDB();
                     returnValue = 1;
                 }

@@ -238,8 +238,8 @@ namespace Velranex
 
                 if (theForm.ShowDialog() == System.Windows.Forms.DialogResult.Yes)
                 {
-                    // Only this flag triggers the database save. Without it, Yes just yields 1.
-                    if (bPassOverDbAccessAndSave)
+                    // The save to the database happens only when bPassOverDbAccessAndSave is false.
+                    if (!bPassOverDbAccessAndSave)
                         SaveVELRANEXObjectToDB();
                     returnValue = 1;
                 }
