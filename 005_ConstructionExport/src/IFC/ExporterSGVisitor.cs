@@ -15,7 +15,7 @@ namespace ConstructionExport.IFC
     public class ExporterSGVisitor : SG_Visitor
     {
         private List<Tuple<VisualMaterial, List<SG_Polygone>>> shapesDefinition;
-        private Stack<List<SG_Polygone>> polyStack;
+        private Stack<List<SG_Polygone>> polyStack = new Stack<List<SG_Polygone>>();
         private IExporterBuilder builder;
 
         public ExporterSGVisitor(IExporterBuilder exporter)
@@ -84,7 +84,7 @@ namespace ConstructionExport.IFC
         public override void visiting(SG_FixedGlazingComponent element)
         {
             shapesDefinition = new List<Tuple<VisualMaterial, List<SG_Polygone>>>();
-            // Relies on polyStack set by an earlier edge part; before any edge part it is null.
+            // Uses polyStack from an earlier edge part, or the initial empty stack before any edge part.
             polyStack.Push(new List<SG_Polygone>());
         }
 

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using ConstructionExport.IFC;
 using Framework3D.AfterExecution;
 using Framework3D.VirtualDatabase;
@@ -68,6 +70,51 @@ namespace Velranex.Tests.ConstructionExportTests
             }
             finally
             {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void TheIfcExportOfAFixedGlazingWithNoEdgeBeforeItWritesItsPane()
+        {
+            var framework = new Framework();
+            var glazing = new SG_FixedGlazing(null) { Data = new HN_FixedGlazingPartData { ID = "G-1", Composition = "4-16-4", Thickness = "24" } };
+            var pane = new SG_FixedGlazingComponent(null) { Data = new HN_FixedGlazingComponentPartData { ComponentType = 0, Thickness = "4" }, material = new VisualMaterial() };
+            var polygon = new SG_Polygone(null);
+            foreach (var p in new[] { new Vect3(0, 0, 0), new Vect3(600, 0, 0), new Vect3(600, 0, 800) })
+                polygon.SGPoints.Add(new SG_Point(p.x, p.y, p.z, true));
+            pane.AddChild(polygon);
+            glazing.AddChild(pane);
+            framework.Wireframe.SceneGraphRoot.AddChild(glazing);
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(folder);
+            // A failed export tells the user in a message box, which is recorded and closed.
+            var messages = new List<string>();
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                if (box != null) { messages.Add(box.Text); box.Close(); }
+            };
+            timer.Start();
+            try
+            {
+                new IFCConstructionExporter().Export(
+                    new ConstructionInfo { Label = "Glazing 1", Brand = "Brand", Type = TempBuildingTypeEnum.Window },
+                    framework.Wireframe,
+                    new ApplicationInfo { ApplicationName = "VELRANEX", ApplicationOrganization = "Org", ApplicationVersion = "1" },
+                    new UserAndOrganizationInfo { UserName = "user", OrganizationName = "Org" },
+                    folder);
+
+                Assert.Empty(messages);
+                string step = File.ReadAllText(Path.Combine(folder, "Glazing 1.ifc"));
+                Assert.Matches("IFCELEMENTASSEMBLY\\([^;]*'G-1'", step);
+                Assert.Contains("IFCPLATE(", step);
+                Assert.Contains("'Pane'", step);
+            }
+            finally
+            {
+                timer.Dispose();
                 Directory.Delete(folder, true);
             }
         }
