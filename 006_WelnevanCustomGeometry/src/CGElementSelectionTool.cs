@@ -476,6 +476,7 @@ namespace Welnevan.CustomGeometry
             if (lVertex != null)
             {
               mVertexClicked = lVertex;
+              mNeighbourEdge = null;
               mSelectedVertexEdges.Clear();
 
               foreach (WireframeEdge lEdge in mSelection.Edges)
@@ -932,7 +933,7 @@ namespace Welnevan.CustomGeometry
           Vect4 lPoint = mManager.Palette.CoordsControl.GetVect4();
           // A w of zero means the user typed a position, so the endpoint is moved. A non-zero w is
           // read as a length, and a new edge grows beyond the endpoint by that length. For
-          // example, with A=(2,0,0), B=(0,0,0) and w=3, the new edge runs from B to (5,0,0).
+          // example, with A=(2,0,0), B=(0,0,0) and w=3, the new edge runs from A to (5,0,0).
           if (ApproximateComparer.LegacyEpsilonApx.IsZero(lPoint.w)) // approxed, but should be exact, but that's ok
           {
             if (mManager.Palette.CoordsControl.CoordSys == CoordsControl.CoordSysTypes.WorkPlane)
@@ -945,10 +946,10 @@ namespace Welnevan.CustomGeometry
             mWireframe.CallActionStarted();
             Vect3 A = mVertexClicked.Coords;
             Vect3 B = mNeighbourEdge.OppositeVertex(mVertexClicked).Coords;
-            // The new edge starts at the opposite vertex B, not at A, so it lies over the existing
-            // edge and reaches past A along the direction from B to A. If A and B coincide, A-B is
+            // The new edge starts at the endpoint A and reaches past it along the direction from B
+            // to A. If A and B coincide, A-B is
             // the zero vector and the normalization has no defined direction.
-            mWireframe.AddEdge(B, A + (Vect3.Normalize(A - B) * lPoint.w));
+            mWireframe.AddEdge(A, A + (Vect3.Normalize(A - B) * lPoint.w));
           }
           mNeighbourEdge = null;
         }
