@@ -261,6 +261,7 @@ namespace Welnevan.CustomGeometry
 
                     if (hitElement != null)
                     {
+                        bool onCurrentFace = false;
                         if (mCurrentFace != null)
                         {
                             // Without the face limit any hit element rebuilds the splits; with it,
@@ -271,13 +272,14 @@ namespace Welnevan.CustomGeometry
                                  hitElement is WireframeVertex hitElementVertex && mCurrentFace.HasVertex(hitElementVertex)))
                             {
                                 CreateSplits();
+                                onCurrentFace = true;
                             }
                         }
 
                         // After this swap the neighbour becomes the current face, so each move
                         // over the other face flips the pair again and the splits are rebuilt from
                         // that face.
-                        if (mCurrentFaceNeighbour != null)
+                        if (!onCurrentFace && mCurrentFaceNeighbour != null)
                         {
                             if (!mLimitedToFace ||
                                 (hitElement is WireframeFace hitElementFace2 && hitElementFace2 == mCurrentFaceNeighbour || // is it the face?
@@ -329,8 +331,9 @@ namespace Welnevan.CustomGeometry
                 case CustomGeometryTool.States.Idle:
 
                     // The starting split is rebuilt from the typed point across the whole model,
-                    // without the face limit. The starting height is not set here.
+                    // without the face limit. The starting height is taken from the typed point.
                     Plane3 plane = new Plane3(mManager.Palette.CoordsControl.GetVect3(), Vect3.UnitZ);
+                    mStartingHeight = mManager.Palette.CoordsControl.GetVect3().z;
                     mStartingSplit = mWireframe.GetSplittingLines(plane);
 
                     SetState(CustomGeometryTool.States.DistributingMultiSegments);
