@@ -68,10 +68,6 @@ namespace Welnevan.CustomGeometry
                 int i;
                 for (i=0; i< mVertices.Count-1; i++)
                     mWireframe.AddEdge(mVertices[i], mVertices[i+1]);
-                if (mVertices.Count > 2)
-                {
-                    mWireframe.AddEdge(mVertices[i-1], mVertices[mVertices.Count-1]);
-                }
             }
             catch (Exception)
             {
