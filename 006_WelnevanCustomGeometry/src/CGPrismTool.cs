@@ -207,6 +207,7 @@ namespace Welnevan.CustomGeometry {
 	
 	
 	protected void CreatePrism() {
+	  var coords = mFaceAdded.VertexCoordinates;
 	  // The loose face is removed only when none of its vertices has degree above 2, which would
 	  // mean it is linked to other edges.
 	  if (mFaceAdded.Group == null || !(mFaceAdded.Group is WireframeObject)) {
@@ -230,7 +231,7 @@ namespace Welnevan.CustomGeometry {
 		mWireframe.RemoveGroup(mFaceAdded.Group);
 	  }
 	  
-	  WireframePrism wPrism = new WireframePrism(mHeight, mFaceAdded.VertexCoordinates,
+	  WireframePrism wPrism = new WireframePrism(mHeight, coords,
 										  mManager.Workplane.WorkPlane.Copy()); 
 	  mManager.Group.AddGroup(wPrism);
 	  wPrism.Recreate();
