@@ -175,6 +175,7 @@ namespace Welnevan.CustomGeometry
 					if (mSnappedEdge != null) { mHitPoint = mSnapPoint; }
 					if (element != null)
 					{
+						bool onCurrentFace = false;
 						if (mCurrentFace != null)
 						{
 							// Splits are recomputed only while the cursor is over the chosen face,
@@ -185,9 +186,11 @@ namespace Welnevan.CustomGeometry
 								(element is WireframeVertex && mCurrentFace.HasVertex(element as WireframeVertex)))
 							{
 								CreateSplits();
+								onCurrentFace = true;
 							}
 						}
-						if (mCurrentFaceNeighbour != null)
+						if (!onCurrentFace && mCurrentFaceNeighbour != null &&
+							!ApproximateComparer.LegacyEpsilonApx.Equals(Vect3.Cross(Vect3.UnitZ, mCurrentFaceNeighbour.Normal), Vect3.Zero))
 						{
 							if ((element is WireframeFace && element as WireframeFace == mCurrentFaceNeighbour) ||
 								(element is WireframeEdge && mCurrentFaceNeighbour.HasEdge(element as WireframeEdge)) ||
@@ -454,9 +457,9 @@ namespace Welnevan.CustomGeometry
                     }
                 }
             }
-			// Faces whose normal is unit Z are rejected, because the cross product with unit Z
+			// Faces whose normal is parallel to unit Z are rejected, because the cross product with unit Z
 			// vanishes there and gives no vertical splitting plane.
-			if (face != null && !ApproximateComparer.LegacyEpsilonApx.Equals(face.Normal, Vect3.UnitZ))
+			if (face != null && !ApproximateComparer.LegacyEpsilonApx.Equals(Vect3.Cross(Vect3.UnitZ, face.Normal), Vect3.Zero))
 			{
                 pFace = face;
                 mLastHitFace = face;
