@@ -184,9 +184,10 @@ namespace Welnevan.CustomGeometry
 				}
 			}
 			
-			// A face whose normal is approximately +Z is rejected, so a level plane is never cut
+			// A face whose normal is approximately +Z or -Z is rejected, so a level plane is never cut
 			// against a face that is itself level.
-			if(lFace != null && ApproximateComparer.LegacyEpsilonApx.Equals(lFace.Normal, Vect3.UnitZ) == false)
+			if(lFace != null && ApproximateComparer.LegacyEpsilonApx.Equals(lFace.Normal, Vect3.UnitZ) == false
+			   && ApproximateComparer.LegacyEpsilonApx.Equals(lFace.Normal, -Vect3.UnitZ) == false)
 			{
 				pFace = lFace;
 				// Remembered for the fallback pick above and for choosing the group in
