@@ -752,8 +752,7 @@ namespace Welnevan.CustomGeometry
                         ObjectExploding(pObject);
                         return;
                     }
-                    Wireframe.CallActionStarted();
-                    pObject.Explode(Group);
+                    ExplodeObjects(new List<WireframeObject> { pObject });
                 }
             }
         }
@@ -914,11 +913,17 @@ namespace Welnevan.CustomGeometry
                                 {
                                     // Teilkanten finden, mit diesen Kanten die Teilflächen neu erstellen
                                     Wireframe.BeginOperation(lFace1.Group);
-                                    foreach (LineSegment3 lResultEdge in lResultEdges)
+                                    try
                                     {
-                                        Wireframe.AddEdge(lResultEdge);
+                                        foreach (LineSegment3 lResultEdge in lResultEdges)
+                                        {
+                                            Wireframe.AddEdge(lResultEdge);
+                                        }
                                     }
-                                    Wireframe.EndOperation();
+                                    finally
+                                    {
+                                        Wireframe.EndOperation();
+                                    }
                                     // Die neue(n) Fläche(n) sammeln
                                     lNewFaces.AddRange(Wireframe.ExecutedCommands.OfType<AddFaceCommand>().Select(cmd => cmd.Face));
                                     // Stop scanning once lFace1 is no longer in the model, so
