@@ -33,8 +33,8 @@ namespace GdiDrawingControl.CadDrawing
 		internal double GetDistance(Vect2 point)
 		{
 			// The distance is signed: it is positive when the point lies to the left of the
-			// direction from End to Start.
-			var sign = Vect2.IsLeft(BaseSegment.Start - BaseSegment.End, point - BaseSegment.Start) ? 1 : -1;
+			// direction from Start to End.
+			var sign = Vect2.IsLeft(BaseSegment.End - BaseSegment.Start, point - BaseSegment.Start) ? 1 : -1;
 			return sign*BaseSegment.Line.Distance(point);
 		}
 

@@ -7,7 +7,7 @@ namespace GdiDrawingControl.CadDrawing
     /// <summary>
     /// Asks for the signed distance of a bending point from a segment. Point is the point at that
     /// distance on the perpendicular through the segment's center, on the side that
-    /// CDBendingTool.GetDistance counts as positive (left of the direction from End to Start).
+    /// CDBendingTool.GetDistance counts as positive (left of the direction from Start to End).
     /// </summary>
     public class DistanceDialog : Form
     {
@@ -29,8 +29,8 @@ namespace GdiDrawingControl.CadDrawing
         {
             get
             {
-                Vect2 back = _segment.Start - _segment.End;
-                Vect2 left = Vect2.Normalize(new Vect2(-back.y, back.x));
+                Vect2 dir = _segment.End - _segment.Start;
+                Vect2 left = Vect2.Normalize(new Vect2(-dir.y, dir.x));
                 return _segment.Center + Distance * left;
             }
         }
