@@ -39,7 +39,7 @@ namespace GdiDrawingControl.CadDrawing
     {
      Vect2 p = ActualMouseposWorld;
 
-     if (_snappedToAngle)
+     if (GdiDrawingControl.ShiftKeyPressed || _snappedToAngle)
      {
       p = CalculateConstrainedPoint(_firstPoint, p);
      }
