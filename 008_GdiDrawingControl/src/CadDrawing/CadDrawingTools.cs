@@ -78,10 +78,10 @@ namespace GdiDrawingControl.CadDrawing
           break;
         case State.GetPoint:
           Vect2 point = ActualMouseposWorld;
-          // When an angle snap is active, the stored point is projected onto the constrained
-          // direction from the last vertex. This keeps the placed point the same as the feedback
-          // drawn for it.
-          if (_snappedToAngle)
+          // When Shift is held or an angle snap is active, the stored point is projected onto the
+          // constrained direction from the last vertex. This keeps the placed point the same as
+          // the feedback drawn for it.
+          if (GdiDrawingControl.ShiftKeyPressed || _snappedToAngle)
           {
             point = CalculateConstrainedPoint(_points[_points.Count - 1], point);
           }
@@ -212,6 +212,7 @@ namespace GdiDrawingControl.CadDrawing
         return PrepareState.Error;
       }
       bool finished = false;
+      int countBefore = _points.Count;
       // A click on the last point or on the first point finishes the shape. Any other click adds a
       // vertex and drawing goes on.
       if (ApproximateComparer.Default.Equals(ref point, _points[_points.Count - 1])
@@ -241,20 +242,23 @@ namespace GdiDrawingControl.CadDrawing
         _points.Add(point);
         _prevPoint = point;
       }
-      // Builds the segment from the last two points in _points. Every accepted click has just
-      // appended at least one point, so Count is at least 2 here.
-      VisualLine line = mDrawing.Factory.GetVisualLine(
-        _layer,
-        _drawingPriority,
-        _feedbackCurve,
-        Matrix3x3.Identity,
-        PolylineRsc,
-        _points[_points.Count - 2],
-        _points[_points.Count - 1]);
-      // The hot spot sits at parameter 0.5, the midpoint of the segment. The split tools use the
-      // same placement.
-      line.AddHotSpot(new VisualHotSpot(new Vect2(0.5, 0.0)));
-      _feedbackCurve.AddEndingCurve(line);
+      // Builds the segment from the last two points in _points when this click appended a point,
+      // so Count is at least 2 here.
+      if (_points.Count > countBefore)
+      {
+        VisualLine line = mDrawing.Factory.GetVisualLine(
+          _layer,
+          _drawingPriority,
+          _feedbackCurve,
+          Matrix3x3.Identity,
+          PolylineRsc,
+          _points[_points.Count - 2],
+          _points[_points.Count - 1]);
+        // The hot spot sits at parameter 0.5, the midpoint of the segment. The split tools use the
+        // same placement.
+        line.AddHotSpot(new VisualHotSpot(new Vect2(0.5, 0.0)));
+        _feedbackCurve.AddEndingCurve(line);
+      }
 
       if (!finished)
       {
