@@ -1,11 +1,16 @@
+using System.Collections.Generic;
 using System.Drawing;
+using Rectangle = Welnevan.Math.Geometry.Rectangle;
 using System.Linq;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using GdiDrawingControl;
+using GdiDrawingControl.CadDrawing;
+using GdiDrawingControl.CadDrawing.Commands;
 using VisualDrawing;
+using VisualDrawing.Elements;
 using VisualDrawing.Graphics;
 using Welnevan.Math.Geometry;
 using Welnevan.Math.LinearAlgebra;
@@ -25,6 +30,9 @@ namespace Velranex.Tests.GdiDrawingControlTests
             drawing.AddElement(drawing.Factory.GetVisualText(layer, 0, null, Matrix3x3.Identity, rsc, "Facade", new Vect2(5, 35), 1, device));
             return drawing;
         }
+
+        private static VisualGraphicsResource BlackPen(VisualDrawingDatabase drawing) =>
+            drawing.Factory.GetCachedVisualResource(new VisualPen(Vect4.Black), new VisualBrush(Vect4.White), new VisualFont("Arial", 10, false, false, false));
 
         [Fact]
         public void SvgExportWritesTheLineTheCircleAndTheText()
@@ -64,6 +72,24 @@ namespace Velranex.Tests.GdiDrawingControlTests
                     Assert.Contains(Enumerable.Range((int)onLine.y - 1, 3), y => image.GetPixel((int)onLine.x, y).GetBrightness() < 0.5f);
                 }
             }
+        }
+
+        [Fact]
+        public void AMirrorCopyMadeHorizontalIsMirroredOnceAboutTheHorizontalAxis()
+        {
+            var drawing = new VisualDrawingDatabase(new GdiVisualDrawingFactory());
+            VisualLine line = drawing.Factory.GetVisualLine(drawing.ActualLayer, 0, null, Matrix3x3.Identity, BlackPen(drawing), new Vect2(1, 2), new Vect2(3, 5));
+            drawing.AddElement(line);
+
+            var mirror = new MirrorElementsCommand(new List<VisualDrawingElement> { line }, new Vect2(0, 0), new Vect2(1, 1), drawing, true);
+            mirror.MakeAxisHorizontal();
+            mirror.Execute();
+
+            var copy = Assert.IsAssignableFrom<VisualLine>(Assert.Single(mirror.CopiedElements));
+            Assert.Equal(1, copy.GetStartVertex().x, 6);
+            Assert.Equal(-2, copy.GetStartVertex().y, 6);
+            Assert.Equal(3, copy.GetEndVertex().x, 6);
+            Assert.Equal(-5, copy.GetEndVertex().y, 6);
         }
     }
 }

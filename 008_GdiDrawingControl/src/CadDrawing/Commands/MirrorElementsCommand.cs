@@ -24,12 +24,13 @@ namespace GdiDrawingControl.CadDrawing.Commands
             this.MirrorAxisDirection = dir;
         }
         /// <summary>
-        /// Only the stored direction changes; Transformation was built in the constructor and is
-        /// not recomputed here.
+        /// The stored direction changes and Transformation, with the copies, is rebuilt from it.
         /// </summary>
         public void MakeAxisHorizontal()
         {
             this.MirrorAxisDirection = new Vect2(MirrorAxisDirection.x, 0);
+            _copiedElements.Clear();
+            this.Transformation = Matrix3x3.CreateMirror(PointOnMirrorAxis, MirrorAxisDirection.Normalized);
         }
         /// <summary>
         /// With a zero y component this yields a zero vector, which the constructor would have
@@ -38,6 +39,8 @@ namespace GdiDrawingControl.CadDrawing.Commands
         public void MakeAxisVertical()
         {
             this.MirrorAxisDirection = new Vect2(0, MirrorAxisDirection.y);
+            _copiedElements.Clear();
+            this.Transformation = Matrix3x3.CreateMirror(PointOnMirrorAxis, MirrorAxisDirection.Normalized);
         }
     }
 }
