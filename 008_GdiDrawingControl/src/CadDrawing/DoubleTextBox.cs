@@ -19,8 +19,8 @@ namespace GdiDrawingControl.CadDrawing
             get { return _value; }
             set
             {
+                this.Text = value.ToString("0.##", CultureInfo.InvariantCulture);
                 _value = value;
-                this.Text = _value.ToString("0.##", CultureInfo.InvariantCulture);
             }
         }
 
@@ -54,7 +54,9 @@ namespace GdiDrawingControl.CadDrawing
             base.OnLeave(e);
             // On leaving, partial text such as "-" is normalised to the stored value, e.g. 0
             // becomes "0" and 1.256 shows as "1.26".
+            double kept = _value;
             this.Text = _value.ToString("0.##", CultureInfo.InvariantCulture);
+            _value = kept;
         }
 
         protected override void Dispose(bool disposing)

@@ -75,6 +75,16 @@ namespace Velranex.Tests.GdiDrawingControlTests
         }
 
         [Fact]
+        public void APositioningDialogKeepsTheGivenPointWhenNothingIsTyped()
+        {
+            using (var dlg = new SimplePositioningDialog(new Vect2(1.234, 5.678)))
+            {
+                Assert.Equal(1.234, dlg.Point.x);
+                Assert.Equal(5.678, dlg.Point.y);
+            }
+        }
+
+        [Fact]
         public void AMirrorCopyMadeHorizontalIsMirroredOnceAboutTheHorizontalAxis()
         {
             var drawing = new VisualDrawingDatabase(new GdiVisualDrawingFactory());
