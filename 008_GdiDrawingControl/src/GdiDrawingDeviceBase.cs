@@ -244,33 +244,38 @@ namespace GdiDrawingControl
             Graphics.Transform = new System.Drawing.Drawing2D.Matrix((float)pMatrix.m11, (float)pMatrix.m12, (float)pMatrix.m21, (float)pMatrix.m22, (float)pMatrix.m31, (float)pMatrix.m32);
 
             // scale pen width into inverse of local coordinate system
-            float penWidth = mActualPen.Width;
-            // Uses mActualPen directly, not ActualPen, so it throws when no pen has been selected.
+            Pen pen = mActualPen ?? (Pen)Pens.Black.Clone();
+            float penWidth = pen.Width;
+            // Without a selected pen a private copy of the black fallback is changed instead.
             if (penWidth == 1.0f)
             {
                 // set already transformed penWidth here
-                mActualPen.Width = -1.0f; // -1.0f is the equivalent to logical pixel = 1.0 (i.e. not device pixel where logical pixel = 1.0)
+                pen.Width = -1.0f; // -1.0f is the equivalent to logical pixel = 1.0 (i.e. not device pixel where logical pixel = 1.0)
             }
             else
             {
                 // set inversely transformed penWidth here
                 System.Drawing.Drawing2D.Matrix inverseMatrix = Visual2GdiConverter.Convert(pMatrix.Inverse);
-                mActualPen.Transform = inverseMatrix;
+                pen.Transform = inverseMatrix;
             }
 
             // draw arc
-            Graphics.DrawArc(ActualPen, new RectangleF((float)-pXRad, (float)-pYRad, (float)pXRad * 2.0f, (float)pYRad * 2.0f), (float)Welnevan.Math.BaseMath.Rad2Deg(pStartAngle), (float)Welnevan.Math.BaseMath.Rad2Deg(pSweepAngle));
+            Graphics.DrawArc(pen, new RectangleF((float)-pXRad, (float)-pYRad, (float)pXRad * 2.0f, (float)pYRad * 2.0f), (float)Welnevan.Math.BaseMath.Rad2Deg(pStartAngle), (float)Welnevan.Math.BaseMath.Rad2Deg(pSweepAngle));
 
             // undo scaling of pen width
             if (penWidth == 1.0f)
             {
                 // The pen belongs to the shared resource, so its width or transform must go back
                 // to the old value or later drawings would use it.
-                mActualPen.Width = penWidth;
+                pen.Width = penWidth;
             }
             else
             {
-                mActualPen.Transform = new System.Drawing.Drawing2D.Matrix();
+                pen.Transform = new System.Drawing.Drawing2D.Matrix();
+            }
+            if (mActualPen == null)
+            {
+                pen.Dispose();
             }
 
             // return to world coordinate system

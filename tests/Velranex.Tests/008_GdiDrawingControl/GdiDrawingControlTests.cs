@@ -101,5 +101,16 @@ namespace Velranex.Tests.GdiDrawingControlTests
             Assert.Equal(3, copy.GetEndVertex().x, 6);
             Assert.Equal(-5, copy.GetEndVertex().y, 6);
         }
+
+        [Fact]
+        public void AnArcDrawnBeforeAnyResourceIsSelectedUsesTheBlackPen()
+        {
+            using (var device = new BitmapDrawingDevice(100, 100, new AABB2(new Vect2(0, 0), new Vect2(50, 50))))
+            {
+                Matrix3x3 atCenter = Matrix3x3.CreateTranslation(50, 50);
+                device.DrawArc(20, 20, 0, System.Math.PI, ref atCenter);
+                Assert.Contains(Enumerable.Range(48, 5), y => device.Bitmap.GetPixel(70, y).GetBrightness() < 0.5f);
+            }
+        }
     }
 }
