@@ -1011,8 +1011,9 @@ namespace GdiDrawingControl
 
         public void SetScrollBars(AABB2 pBounds)
         {
-            // Only the vertical maximum is compared before returning early.
-            if (mVScrollBar.Maximum == Convert.ToInt32(pBounds.Height * 2))
+            // Both maximums are compared before returning early.
+            if (mVScrollBar.Maximum == Convert.ToInt32(pBounds.Height * 2)
+                && mHScrollBar.Maximum == Convert.ToInt32(pBounds.Width * 2))
                 return;
             mVScrollBar.Minimum = 0;
             mVScrollBar.Maximum = Convert.ToInt32(pBounds.Height * 2);

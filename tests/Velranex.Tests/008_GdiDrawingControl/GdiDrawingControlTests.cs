@@ -112,5 +112,23 @@ namespace Velranex.Tests.GdiDrawingControlTests
                 Assert.Contains(Enumerable.Range(48, 5), y => device.Bitmap.GetPixel(70, y).GetBrightness() < 0.5f);
             }
         }
+
+        [Fact]
+        public void TheHorizontalScrollRangeFollowsADrawingThatOnlyGrowsWider()
+        {
+            var drawing = new VisualDrawingDatabase(new GdiVisualDrawingFactory());
+            using (var form = new Form { ClientSize = new Size(200, 150) })
+            using (var canvas = new GdiUserControl(drawing) { Dock = DockStyle.Fill, ScrollBarsEnabled = true })
+            {
+                form.Controls.Add(canvas);
+                form.Show();
+                Application.DoEvents();
+                // Two lines along the x axis: the drawing grows from 40 to 100 wide and stays 0 high.
+                drawing.AddElement(drawing.Factory.GetVisualLine(drawing.ActualLayer, 0, null, Matrix3x3.Identity, BlackPen(drawing), new Vect2(0, 0), new Vect2(40, 0)));
+                drawing.AddElement(drawing.Factory.GetVisualLine(drawing.ActualLayer, 0, null, Matrix3x3.Identity, BlackPen(drawing), new Vect2(0, 0), new Vect2(100, 0)));
+
+                Assert.Equal(200, canvas.Controls.OfType<HScrollBar>().Single().Maximum);
+            }
+        }
     }
 }
