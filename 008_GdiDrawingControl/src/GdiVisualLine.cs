@@ -123,10 +123,8 @@ public class GdiVisualLine : VisualLine, IGraphicsPathCompatible, IOpenGraphicsP
         GraphicsPath path = new();
         path.StartFigure();
 
-        // The band is offset along the second row of Transform, normalized, rather than along the
-        // segment's own normal.
-        Vect2 direction = new Vect2(Transform.m21, Transform.m22);
-        direction.Normalize();
+        // The band is offset along the segment's own normal, normalized.
+        Vect2 direction = new Vect2(mStart.y - mEnd.y, mEnd.x - mStart.x);
         float startX = (float)mStart.x;
         float endX = (float)mEnd.x;
         float startY = (float)mStart.y;
@@ -138,6 +136,7 @@ public class GdiVisualLine : VisualLine, IGraphicsPathCompatible, IOpenGraphicsP
             direction = new Vect2(0.0, 1.0);
             endX = startX + offset;
         }
+        direction.Normalize();
 
         // Half of the offset goes to each side. For offset 1 and direction (0,1), the band spans
         // y-0.5 to y+0.5.

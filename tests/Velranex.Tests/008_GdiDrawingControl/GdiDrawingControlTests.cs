@@ -114,6 +114,27 @@ namespace Velranex.Tests.GdiDrawingControlTests
         }
 
         [Fact]
+        public void ALineScaledUnevenlyIsPickedByARectangleAcrossIt()
+        {
+            var drawing = new VisualDrawingDatabase(new GdiVisualDrawingFactory());
+            // (0,0)-(40,40) squeezed to a hundredth in y: the line runs from (0,0) to (40,0.4).
+            VisualLine line = drawing.Factory.GetVisualLine(drawing.ActualLayer, 0, null, Matrix3x3.CreateScale(1, 0.01), BlackPen(drawing), new Vect2(0, 0), new Vect2(40, 40));
+            drawing.AddElement(line);
+            using (var form = new Form { ClientSize = new Size(200, 150) })
+            using (var canvas = new GdiUserControl(drawing) { Dock = DockStyle.Fill })
+            {
+                form.Controls.Add(canvas);
+                form.Show();
+                canvas.FitInWindow();
+                Application.DoEvents();
+
+                Vect2 middle = canvas.Device.TransformToDevice.HomogeneTransform(new Vect2(20, 0.2));
+                var across = new Rectangle(middle.x - 3, middle.y - 3, 6, 6);
+                Assert.Contains(drawing.PickVisible(across, false, canvas.Device), hit => hit.Top == line);
+            }
+        }
+
+        [Fact]
         public void TheHorizontalScrollRangeFollowsADrawingThatOnlyGrowsWider()
         {
             var drawing = new VisualDrawingDatabase(new GdiVisualDrawingFactory());
