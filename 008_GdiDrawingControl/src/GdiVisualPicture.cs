@@ -90,7 +90,8 @@ namespace GdiDrawingControl
                 Drawing.RenderStack.Push(mTransform);
 
                 Matrix3x3 translationMatrix = mAlign == Align.LOWER_LEFT ? Matrix3x3.Identity :
-                        Matrix3x3.CreateTranslation(-new Vect2(brush.Image.Width * 0.5, brush.Image.Height * 0.5));
+                        mAlign == Align.CENTER ? Matrix3x3.CreateTranslation(-new Vect2(brush.Image.Width * 0.5, brush.Image.Height * 0.5)) :
+                        Matrix3x3.CreateTranslation(new Vect2(0, -brush.Image.Height));
 
                 // Applied in order: centering offset, y flip, the brush's own transform, then the
                 // element's world transform and device transform.
@@ -119,7 +120,8 @@ namespace GdiDrawingControl
                 System.Drawing.TextureBrush brush = (System.Drawing.TextureBrush)((GdiGraphicsResource)mResource).BasicBrush;
 
                 Matrix3x3 translationMatrix = mAlign == Align.LOWER_LEFT ? Matrix3x3.Identity :
-                        Matrix3x3.CreateTranslation(-new Vect2(brush.Image.Width * 0.5, brush.Image.Height * 0.5));
+                        mAlign == Align.CENTER ? Matrix3x3.CreateTranslation(-new Vect2(brush.Image.Width * 0.5, brush.Image.Height * 0.5)) :
+                        Matrix3x3.CreateTranslation(new Vect2(0, -brush.Image.Height));
 
                 Drawing.RenderStack.Push(mTransform);
                 Matrix3x3 m = translationMatrix *
