@@ -130,8 +130,8 @@ namespace Welnevan.GridManager.Commands
         public override void Unexecute()
         {
             base.Unexecute();
-            _removeArcSegmentsAction.Unexecute();
             ExecuteImpl(true);
+            _removeArcSegmentsAction.Unexecute();
         }
 
         private void ExecuteImpl(bool unexec)
@@ -177,7 +177,8 @@ namespace Welnevan.GridManager.Commands
             // With the outline locked the last handle keeps its place and bounds the others;
             // otherwise the bound is the last handle's own new position.
             double maxPos = 
-                _lockOutline ? collection.Last().Position : CalcDest( collection.Last() );
+                IsFixed( collection.Last(), collection ) ? collection.Last().Position : CalcDest( collection.Last() );
+            double minPos = collection.First().Position;
 
             ApproximateComparer apx = _gpGroup.Apx;
             foreach (NetComponentHandle nch in collection)
@@ -187,7 +188,7 @@ namespace Welnevan.GridManager.Commands
 
 
                 double newPos = CalcDest(nch);
-                if (apx.IsLessOrEqual(newPos, maxPos))
+                if (apx.IsLessOrEqual(newPos, maxPos) && (!_lockOutline || apx.IsLessOrEqual(minPos, newPos)))
                 {
                     SetNCHDestination(nch, newPos);
                 }

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using Welnevan.Commands;
 using Welnevan.GridManager;
@@ -32,6 +33,24 @@ namespace Velranex.Tests.GridManagerTests
             builder.GetResult();
             Assert.Equal(new[] { 2000.0 }, InfillWidths(group));
             Assert.Equal(4, group.Single().ContourSegments.Count());
+        }
+
+        [Fact]
+        public void ChangingAMiddleBayFromItsStartShiftsTheDivisionsBeforeIt()
+        {
+            var builder = new QuickGridBuilder(2000, 1000).AddVerticalLine(800).AddVerticalLine(1400);
+            GridPolygonGroup group = builder.GetResult();
+
+            // Unlocked: the divisions before the bay shift with its start, the one after it stays.
+            var stack = new CommandStack();
+            stack.Execute(new GChangeBayThicknessCommand(group, Orientation.Vertical, 800, 1400, 1000,
+                BayExtensionMode.Minus, ChainingMode.UnlockedShiftOtherDivisions));
+            builder.GetResult();
+            Assert.Equal(new[] { 600.0, 800.0, 1000.0 }, InfillWidths(group));
+
+            // With the outline locked, a start pushed past the contour is refused.
+            Assert.Throws<InvalidOperationException>(() => new GChangeBayThicknessCommand(group, Orientation.Vertical, 400, 1400, 2200,
+                BayExtensionMode.Minus, ChainingMode.LockOutlineShiftOtherDivisions).Execute());
         }
     }
 }
