@@ -135,17 +135,17 @@ namespace Welnevan.GridManager.Descriptors
                 }
             }
 
-            // The range runs from the lowest Min to the highest Max across all polygons. For
-            // example, ranges [0, 10] and [5, 20] give [0, 20]. Polygons whose own range is
-            // narrower can then reject the offset below.
-            double lMin = double.MaxValue, lMax = double.MinValue;
+            // The range runs from the highest Min to the lowest Max across all polygons. For
+            // example, ranges [0, 10] and [5, 20] give [5, 10]. Every polygon's own range then
+            // holds the clamped position below.
+            double lMin = double.MinValue, lMax = double.MaxValue;
             foreach (NcMovementDescriptor lDesc in mDescriptors)
             {
-                if (lDesc.Min < lMin)
+                if (lDesc.Min > lMin)
                 {
                     lMin = lDesc.Min;
                 }
-                if (lDesc.Max > lMax)
+                if (lDesc.Max < lMax)
                 {
                     lMax = lDesc.Max;
                 }

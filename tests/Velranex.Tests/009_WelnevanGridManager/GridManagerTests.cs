@@ -3,8 +3,10 @@ using System.Linq;
 using Welnevan.Commands;
 using Welnevan.GridManager;
 using Welnevan.GridManager.Commands;
+using Welnevan.GridManager.Descriptors;
 using Welnevan.GridManager.GridObjects;
 using Welnevan.Math.Geometry;
+using Welnevan.Math.LinearAlgebra;
 using Xunit;
 
 namespace Velranex.Tests.GridManagerTests
@@ -51,6 +53,20 @@ namespace Velranex.Tests.GridManagerTests
             // With the outline locked, a start pushed past the contour is refused.
             Assert.Throws<InvalidOperationException>(() => new GChangeBayThicknessCommand(group, Orientation.Vertical, 400, 1400, 2200,
                 BayExtensionMode.Minus, ChainingMode.LockOutlineShiftOtherDivisions).Execute());
+        }
+
+        [Fact]
+        public void ALineMovedAcrossTwoPolygonsStopsAtTheNarrowerOne()
+        {
+            var builder = new QuickGridBuilder()
+                .AddPolygon(new Vect2(0, 0), new Vect2(1000, 0), new Vect2(1000, 1000), new Vect2(0, 1000))
+                .AddPolygon(new Vect2(0, 1000), new Vect2(2000, 1000), new Vect2(2000, 2000), new Vect2(0, 2000))
+                .AddVerticalLine(500);
+            GridPolygonGroup group = builder.GetResult();
+
+            var descriptor = new GNcMovementDescriptor(group, -1, Orientation.Vertical, 500, 800, false);
+            Assert.True(descriptor.IsValid);
+            Assert.Equal(500, descriptor.Offset, 6);
         }
     }
 }
