@@ -87,8 +87,8 @@ namespace Welnevan.GridManager.Descriptors
         }
 
         /// <summary>
-        /// Targets from earlier calls are never cleared, so repeated calls on one instance add up
-        /// _ssTargets, _arcsTargets and _joiningSegments.
+        /// Each call within range replaces _ssTargets, _arcsTargets and _joiningSegments from
+        /// earlier calls on this instance.
         /// </summary>
         public bool Calculate(double pOffset)
         {
@@ -107,6 +107,9 @@ namespace Welnevan.GridManager.Descriptors
             {
                 return false;
             }
+            this._ssTargets.Clear();
+            this._arcsTargets.Clear();
+            this._joiningSegments.Clear();
 
             _ncOrientation = MovedNetComponent.Orientation;
             _normOrientation = BaseMath.OppositeOrientation(_ncOrientation);
@@ -310,7 +313,7 @@ namespace Welnevan.GridManager.Descriptors
             foreach (ArcSegment arcSeg in movingArcs.Keys)
             {
                 // This uses Add rather than a guarded add, so an arc already recorded, for example
-                // by the inner-node pass or an earlier Calculate, throws.
+                // by the inner-node pass, throws.
                 this._joiningSegments.Add(arcSeg, 0);
                 Arc arc = arcSeg.Arc;
                 Arc translatedArc = arc.Move(arc.StartVect + dv, arc.EndVect + dv);
