@@ -246,9 +246,8 @@ namespace Welnevan.GridManager.GridObjects
             o._contourPolygon = ctx.Duplicate(this._contourPolygon);
             o._edges = ctx.Duplicate(this._edges);
             o._netNodes = ctx.Duplicate(this._netNodes);
-            // This list is assigned, not duplicated, so the copy and the source refer to the same
-            // list.
-            o._netNodesLastRepeated = this._netNodesLastRepeated;
+            // This list is duplicated like the others, so the copy refers to its own nodes.
+            o._netNodesLastRepeated = ctx.Duplicate(this._netNodesLastRepeated);
         }
     }
 }
