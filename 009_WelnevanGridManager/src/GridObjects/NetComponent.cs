@@ -387,6 +387,7 @@ namespace Welnevan.GridManager.GridObjects
 			DuplicateNetNodesSorted(ctx, newDict, o);
 
 			o.mHandle = ctx.Duplicate(this.mHandle);
+			o.mParams = this.mParams;
 		}
 
 		private void DuplicateNetNodesSorted(DuplicationContext ctx, Dictionary<Vect2, NetNode> dictionary, NetComponent clone)

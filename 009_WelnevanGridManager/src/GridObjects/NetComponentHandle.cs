@@ -327,14 +327,14 @@ namespace Welnevan.GridManager.GridObjects
             var duplicate = (NetComponentHandle)other;
 
             // The attached components and the group are mapped through the duplication context, so
-            // the copy refers to the cloned objects. The drawing parameters in mParams are not
-            // copied here.
+            // the copy refers to the cloned objects. The drawing parameters in mParams are shared.
             duplicate.mAttachedNetComponents = ctx.Duplicate(mAttachedNetComponents);
             duplicate.mPosition = mPosition;
             duplicate.mGpGroup = ctx.Duplicate(mGpGroup);
             duplicate.mIsSelected = mIsSelected;
             duplicate.NCClass = NCClass;
             duplicate.mId = mId;
+            duplicate.mParams = mParams;
 
         }
         
