@@ -246,9 +246,9 @@ namespace Welnevan.GridManager.GridObjects
 
 		public bool IsOnHVContour(Orientation pOrientation)
 		{
-			// Only the first slot is guarded by the count check; the second slot is read as soon
-			// as one contour segment exists.
-			return _contourSegments.Count > 0 && _contourSegments[0].HasOrientation(pOrientation) && _contourSegments[1].HasOrientation(pOrientation);
+			// Both slots are guarded by the count check; the second slot is read only when
+			// two contour segments exist.
+			return _contourSegments.Count > 1 && _contourSegments[0].HasOrientation(pOrientation) && _contourSegments[1].HasOrientation(pOrientation);
 		}
 
 		/// <summary>
