@@ -78,8 +78,8 @@ namespace Welnevan.GridManager {
             this.ModelUpDir = modelUpDir = modelUpDir;
             var p = modelUpDir;
             // Inverse of the matrix built from the up direction; with the default up (0,1) the
-            // matrix is the identity swapped in x and y, whose inverse is itself.
-            this.UpDir2YAxis = new Matrix3x3( p.y, p.x, 0, p.x, p.y, 0, 0, 0, 1 ).Inverse;
+            // matrix is the identity, whose inverse is itself.
+            this.UpDir2YAxis = new Matrix3x3( p.y, -p.x, 0, p.x, p.y, 0, 0, 0, 1 ).Inverse;
 
             this._apx = ownerGroup.Apx;
             this.mOwnerGroup = ownerGroup;
@@ -647,8 +647,10 @@ namespace Welnevan.GridManager {
                 var region = TopologyUtils.AlignRegionOrigoToBottomLeft( regions[i] );
                 if ( importMode != InfillImportMode.DropAllExisting ) {
                     var similar = this.FindInfillByVertexReferences( region );
-                    // KeepSimilar keeps the old infill, yet a new one is still added, so both
-                    // exist.
+                    // KeepSimilar keeps the old infill and adds no new one for that region.
+                    if ( similar != null && importMode == InfillImportMode.KeepSimilar ) {
+                        continue;
+                    }
                     if ( similar != null && importMode != InfillImportMode.KeepSimilar ) {
                         this.mInfills.Remove( similar );
                         similar.Remove();
