@@ -278,6 +278,7 @@ namespace Welnevan.GridManager
             OneDimPositionObjectCollection<T> o = (OneDimPositionObjectCollection<T>)oneDimPosCollection;
 
             o.Orientation = this.Orientation;
+            o.ObjectFactory = this.ObjectFactory;
             o._coordCollection = ctx.Duplicate(this._coordCollection);
             o._objectCollection = ctx.Duplicate(this._objectCollection);
         }
