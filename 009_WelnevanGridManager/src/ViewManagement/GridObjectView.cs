@@ -268,10 +268,10 @@ namespace Welnevan.GridManager.ViewManagement
                 }
             }
 
-			// Unlike Create, this uses only the view's own visibility, not the grid object's.
+			// As in Create, elements are hidden unless both the view and the grid object are visible.
 			foreach (VisualDrawingElement e in _drawingElements)
 			{
-				e.IsVisible = IsVisible;
+				e.IsVisible = IsVisible && GridObject.IsVisible;
 			}
 		}
 
