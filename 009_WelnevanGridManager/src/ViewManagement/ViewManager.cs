@@ -101,6 +101,7 @@ namespace Welnevan.GridManager.ViewManagement
             this.Configuration = viewConfiguration;
 
             DrawingLayer = Drawing.CreateEmptyLayer();
+            this.GlobalViewMask = GMViewTypes.All;
             this.VisibleViews = GMViewTypes.All;
         }
 
@@ -110,9 +111,8 @@ namespace Welnevan.GridManager.ViewManagement
 
         public GMViewTypes VisibleViews
         {
-            // The getter masks with GlobalViewMask, which the constructor never sets, so until a
-            // caller assigns it the property reads as the zero value of GMViewTypes however the
-            // stored views are set.
+            // The getter masks with GlobalViewMask, which the constructor sets to all view types,
+            // so only the view types a caller leaves in the mask are reported.
             get { return this._visibleViews & this.GlobalViewMask; }
 
             set {
@@ -256,14 +256,14 @@ namespace Welnevan.GridManager.ViewManagement
 
         #region Public Methods
         /// <summary>
-        /// The condition parameter is not read; the pair is always registered whatever value is
-        /// passed.
+        /// The pair is registered only when condition is true.
         /// </summary>
         public void RegisterView<TGridObject, TGridObjectView>(bool condition = true)
             where TGridObject : GridObject 
             where TGridObjectView : GridObjectView
         {
-            ViewContext.ViewRegistry.Register<TGridObject, TGridObjectView>();
+            if (condition)
+                ViewContext.ViewRegistry.Register<TGridObject, TGridObjectView>();
         }
 
         public virtual void RegisterViews(GMViewTypes viewFilter = GMViewTypes.All)
