@@ -178,7 +178,7 @@ namespace Welnevan.GridManager.Tools
         protected override void StartDragging(GridPolygon gp, IEnumerable<Segment> segments, bool manual)
         {
             mCurrentDescriptor = new BendArcSegmentDescriptor(gp, segments);
-            mLastValidDescriptor = mCurrentDescriptor;
+            mLastValidDescriptor = mCurrentDescriptor.Clone();
             mInitialDrag = mLastValidDescriptor.CurrentDrag;
             if (!manual)
             {
