@@ -108,7 +108,8 @@ namespace Welnevan.GridManager.Tools
             if (GMToolUtils.PopupSegmentPlacementDialog(mLastHoveredGridPolygon, FeedbackScaleFactor, CreatePopupDialog, mOrientation, null, ref _snapPointWorld))
             {
                 CalculateLines();
-                ExecuteAddSegment();
+                if (mClippedDestinations != null && mClippedDestinations.Count > 0)
+                    ExecuteAddSegment();
             }
 
             mShowingPopupWindow = false;

@@ -104,7 +104,8 @@ namespace Welnevan.GridManager.Tools.ExtendedGridManagerTools
             if (GMToolUtils.PopupSegmentPlacementDialog(_lastHoveredGridPolygon, World2MeasurementUnitScale,CreatePopupDialog, _orientation, null, ref _snapPointWorld))
             {
                 CalculateLines();
-                ExecuteAddSegment();
+                if (_clippedDestinations != null && _clippedDestinations.Count > 0)
+                    ExecuteAddSegment();
             }
             mShowingPopupWindow = false;
         }
