@@ -342,17 +342,26 @@ namespace Welnevan.GridManager.Tools.ExtendedGridManagerTools
         }
 
         /// <summary>
-        /// Valid only with a fixed orientation, and it throws otherwise; the automatic branch above
-        /// never calls it.
+        /// Uses the fixed orientation, or during end placement the descriptor's orientation, and
+        /// throws when neither is available.
         /// </summary>
         void CollectFeedbackLinesAtPosition(double pos, List<LineSegment2> feedbackLines, bool background)
         {
-            if (!_segmentsOrientation.HasValue)
+            Orientation orientation;
+            if (_segmentsOrientation.HasValue)
+            {
+                orientation = _segmentsOrientation.Value;
+            }
+            else if (_state == State.PlaceEnd)
+            {
+                orientation = (Orientation)_descriptor.Orientation;
+            }
+            else
             {
                 throw new System.Exception("no orientation defined :(");
             }
 
-            var cutLine = new Line2(_segmentsOrientation.Value, pos);
+            var cutLine = new Line2(orientation, pos);
             IEnumerable<SimplePolygon2> cutPolygons;
             if (this.ClipGp != null)
             {
