@@ -181,9 +181,9 @@ namespace Welnevan.GridManager.Tools.ExtendedGridManagerTools
                 if (returnDescriptor != null)
                 {
                     mLastValidDescriptor = returnDescriptor;
-                    // Passes true so EndMovingNc skips EndFeedback, because a popup-driven move
-                    // never began feedback mode.
-                    EndMovingNc(true);
+                    // Passes true unless a drag is ongoing, so EndMovingNc skips EndFeedback only
+                    // when feedback mode was never begun.
+                    EndMovingNc(mState != State.Moving);
                 }
             }
         }
