@@ -76,12 +76,12 @@ namespace Welnevan.GridManager.Tools.ExtendedGridManagerTools
         }
 
         /// <summary>
-        /// -1 is passed when SnapToSameCmdGroupOnly is set, otherwise the group of the hovered
-        /// polygon.
+        /// The group of the hovered polygon is passed when SnapToSameCmdGroupOnly is set, otherwise
+        /// -1.
         /// </summary>
         protected int GetActualSnappingCmdGroup()
         {
-            return SnapToSameCmdGroupOnly ? -1 : GridPolygonGroup.CommandGroupOf(_lastHoveredGridPolygon);
+            return SnapToSameCmdGroupOnly ? GridPolygonGroup.CommandGroupOf(_lastHoveredGridPolygon) : -1;
         }
 
         public bool SnapToSameCmdGroupOnly
