@@ -251,6 +251,11 @@ public class XStraightSegmentMovementTool : XGridManagerTool
 		else if ( mLastSelected.IsVertical ) { orientation = Orientation.Vertical; }
 		else { return; }
 
+		if( mState == State.Selected )
+		{
+			StartMovingSegment( mLastSelected );
+		}
+
 		bool OK = GMToolUtils.PopupSegmentPlacementDialog(
 			mLastSelected.OwnerPolygon,
 			FeedbackScaleFactor,
@@ -379,7 +384,7 @@ public class XStraightSegmentMovementTool : XGridManagerTool
 
 	protected void TrySnap()
 	{
-		int cmdGroup = SnapToSameCmdGroupOnly ? -1 :
+		int cmdGroup = !SnapToSameCmdGroupOnly ? -1 :
 					GridPolygonGroup.CommandGroupOf( mDescriptor.GridPolygon );
 		// SnapRange is in device units and is scaled to world units by the transform's m11. For
 		// example, 5 px × 0.2 gives 1.0 world units.
