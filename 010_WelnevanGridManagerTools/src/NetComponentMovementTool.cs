@@ -126,8 +126,8 @@ namespace Welnevan.GridManager.Tools
 				if (d != null)
 				{
 					mLastValidDescriptor = d;
-					// The dialog result is committed with fromMenu set, which skips ending the
-					// feedback. The feedback was begun only if a drag started it.
+					// The dialog result is committed with fromMenu set; the feedback is ended
+					// there only if a drag began it.
 					this.EndMovingNc(true);
 				}
 			}//if
@@ -226,7 +226,7 @@ namespace Welnevan.GridManager.Tools
 		/// </summary>
 		protected virtual void EndMovingNc(bool fromMenu)
 		{
-			if (!fromMenu)
+			if (!fromMenu || mDescriptor != null)
 			{
 				mDimension.EndFeedbackMove();
 				foreach (BayHandle bh in mNearestBayHandles)
