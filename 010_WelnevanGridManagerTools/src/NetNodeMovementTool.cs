@@ -88,13 +88,15 @@ namespace Welnevan.GridManager.Tools {
         if( netNode == null ){ 
           return; 
         }
+        //cant move nodes without inner straight segments or arc segments
+        if (!(netNode.HasInnerStraightSegment || netNode.ArcSegmentCount != 0)) return;
         mDescriptor = new ComplexNetNodeMovementDescriptor( netNode );
       }
       EventHandled = true;
       Vect2 oldPosition = mDescriptor.NetNode.Position;
       // The dialog works in feedback units: world values are multiplied by FeedbackScaleFactor
       // going in and divided coming out. With a factor of 100, a node at x 2.5 shows as 250.
-      IPositionDialog dialog = CreatePopupDialog( oldPosition * FeedbackScaleFactor );
+      IPositionDialog dialog = CreatePopupDialog( oldPosition );
       if (dialog.OpenPopup()) {
         _snapPointWorld = dialog.Position / FeedbackScaleFactor;
         mDescriptor.Calculate( _snapPointWorld );
