@@ -47,7 +47,7 @@ namespace Welnevan.GridManager.Tools {
     #region Utility methods
     protected int GetActualSnappingCmdGroup() {
       // -1 means no command-group restriction is passed to the snap.
-      return cfgSnapToSameCmdGroupOnly ? -1 : GridPolygonGroup.CommandGroupOf( mLastHoveredGridPolygon );
+      return cfgSnapToSameCmdGroupOnly ? GridPolygonGroup.CommandGroupOf( mLastHoveredGridPolygon ) : -1;
     }
     #endregion
 
