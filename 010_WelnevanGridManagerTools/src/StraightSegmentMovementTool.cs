@@ -186,8 +186,6 @@ namespace Welnevan.GridManager.Tools {
     public override void OnRightButtonDown( Vect2 pMousepos ) {
       base.OnRightButtonDown( pMousepos );
 
-      // Only StandBy is excluded here, so in the Selected state mDescriptor can still be null when
-      // the dialog returns.
       if (mState == State.StandBy) return;
 
       // Only horizontal or vertical segments get a dialog; any other segment is ignored.
@@ -195,6 +193,13 @@ namespace Welnevan.GridManager.Tools {
       if (mLastSelected.IsHorizontal) orientation = Orientation.Horizontal;
       else if (mLastSelected.IsVertical) orientation = Orientation.Vertical;
       else return;
+
+      // In the Selected state the move is started first, as a drag would start it, so the
+      // dialog result has a descriptor.
+      if (mState == State.Selected) {
+        if (cfgKeepRectangleRanges && mLastSelected.ViolatesRectanglesOnMoving) return;
+        StartMovingSegment( mLastSelected );
+      }
 
       if (GMToolUtils.PopupSegmentPlacementDialog( mLastSelected.OwnerPolygon, FeedbackScaleFactor, CreatePopupDialog, orientation, mLastSelected, ref _snapPointWorld )) {
         mDescriptor.Calculate( _snapPointWorld );
@@ -255,7 +260,7 @@ namespace Welnevan.GridManager.Tools {
     }
 
     protected void TrySnap() {
-      int cmdgr = cfgSnapToSameCmdGroupOnly ? -1 : GridPolygonGroup.CommandGroupOf( mDescriptor.GridPolygon );
+      int cmdgr = cfgSnapToSameCmdGroupOnly ? GridPolygonGroup.CommandGroupOf( mDescriptor.GridPolygon ) : -1;
       double transf = mControl.Device.TransformToWorld.m11;
       double snapRange = SnapRange * transf;
       Intersection inters = GridPolygonGroup.Snap( MouseposWorld, mSnapTo, snapRange, cmdgr );
