@@ -78,7 +78,7 @@ namespace RennoTix
 
         public double DistanceEpsilon()
         {
-            return c_SquareEpsilon;
+            return c_DistEpsilon;
         }
     }
 }
