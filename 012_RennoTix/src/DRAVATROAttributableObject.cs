@@ -20,6 +20,8 @@ namespace RennoTix
 
         public void AddAttribute(DRAVATROAttribute attribute)
         {
+            if (m_Attributes == null)
+                m_Attributes = new List<DRAVATROAttribute>();
             m_Attributes.Add(attribute);
         }
 
