@@ -208,9 +208,9 @@ namespace RennoTix
                        // Nächster Punkt im anderen Polygon.
                        int inx2 = PreviousSegmentIndex(j);
                        // Walks forward from i and backward from j while the points match, which
-                       // finds a stretch traversed twice in opposite directions. This loop only
-                       // ends when a pair differs.
-                       while ( GetSegmentAt(inx1).Point.IsEqual(GetSegmentAt(inx2).Point))
+                       // finds a stretch traversed twice in opposite directions. This loop ends
+                       // when a pair differs or the two indices meet or cross.
+                       while (inx1 != inx2 && inx1 != startH && GetSegmentAt(inx1).Point.IsEqual(GetSegmentAt(inx2).Point))
                        {
                            // In Richtung vorwärts der I- Indexierung wandern
                            endB = inx1;
@@ -229,7 +229,7 @@ namespace RennoTix
                        inx2 = NextSegmentIndex(j);
 
                        // Same widening in the other direction: backward from i, forward from j.
-                       while (GetSegmentAt(inx1).Point.IsEqual(GetSegmentAt(inx2).Point))
+                       while (inx1 != inx2 && inx1 != endH && GetSegmentAt(inx1).Point.IsEqual(GetSegmentAt(inx2).Point))
                        {
                            startB = inx1;
                            endH = inx2;

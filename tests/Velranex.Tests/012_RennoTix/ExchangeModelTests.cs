@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Threading.Tasks;
 using RennoTix;
 using Xunit;
 
@@ -93,6 +94,15 @@ namespace Velranex.Tests.Exchange
             square.NormalizeLoop();
             Assert.Equal(4, square.Count());
             Assert.Same(square, square.GetBoundaryAndHoles()[0]);
+        }
+
+        [Fact]
+        public void OutlineThatRunsOutAndBackAlongItselfSplitsWithoutHanging()
+        {
+            Polyline3d slit = Outline(0, 0, 10, 0, 20, 0, 10, 0);
+            Task<List<Polyline3d>> split = Task.Run(() => slit.GetBoundaryAndHoles());
+            Assert.True(split.Wait(5000));
+            Assert.Equal(2, split.Result.Count);
         }
 
         private class Recorder : DRAVATROStructureWorker
