@@ -174,6 +174,7 @@ namespace RennoTix
 
                     if (overwriteExisting == true || !File.Exists(path))
                     {
+                        success = false;
                         if (WcfSerializationHelpers.IsWcfSerializable(profile))
                         {
                             String content = WcfSerializationHelpers.WcfSerializeToString(profile);

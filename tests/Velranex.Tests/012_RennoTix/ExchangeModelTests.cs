@@ -67,6 +67,13 @@ namespace Velranex.Tests.Exchange
             Assert.Equal("B2", WcfSerializationHelpers.ReadProfileFromFile(path).ItemNumber);
         }
 
+        [Fact]
+        public void ProfileThatCannotBeWrittenIsReportedAsNotSaved()
+        {
+            // The path names an existing folder, so the file cannot be written.
+            Assert.False(WcfSerializationHelpers.WriteProfileToFile(new DRAVATROProfileType("A1", true), TempDir(), true));
+        }
+
         private static Polyline3d Outline(params double[] xy)
         {
             Polyline3d pline = new Polyline3d();
