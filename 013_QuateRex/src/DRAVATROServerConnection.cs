@@ -12,6 +12,7 @@ namespace QuateRex
         /// private members
         /// </summary>
         private HBSAPIClient m_client;
+        private bool m_subscribed;
 
         /// <summary>
         /// Empty constructor
@@ -52,6 +53,13 @@ namespace QuateRex
                     session_connected = false;
                     m_client = null;
                 }
+                else if (!m_subscribed)
+                {
+                    // The subscription failed last time: this client is released and a new one
+                    // subscribes below.
+                    m_client.Abort();
+                    m_client = null;
+                }
             }
 
             if (null == m_client)
@@ -68,9 +76,10 @@ namespace QuateRex
                     m_client.InnerChannel.OperationTimeout = System.TimeSpan.MaxValue;
                     m_client.InnerDuplexChannel.OperationTimeout = System.TimeSpan.MaxValue;
                     // Returns true only when the subscription succeeds; a failed or throwing
-                    // subscribe still leaves m_client set, so the next call retries only if the
-                    // channel is not Opened.
-                    session_connected = m_client.Subscribe();
+                    // subscribe keeps the client for this call, and the next call releases it
+                    // and subscribes again.
+                    m_subscribed = false;
+                    session_connected = m_subscribed = m_client.Subscribe();
                 }
                 catch (System.Exception)
                 {
@@ -91,9 +100,16 @@ namespace QuateRex
             {
                 // Unsubscribes before Close so the service stops calling back before the channel
                 // goes away.
-                m_client.Unsubscribe();
+                try
+                {
+                    m_client.Unsubscribe();
 
-                m_client.Close();
+                    m_client.Close();
+                }
+                catch (System.Exception)
+                {
+                    m_client.Abort();
+                }
                 m_client = null;
             }
         }
