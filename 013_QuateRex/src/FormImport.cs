@@ -146,7 +146,7 @@ namespace QuateRex
 
             Autodesk.Revit.DB.Transaction createTransaction = new Autodesk.Revit.DB.Transaction(m_revitDoc);
             // Fetch, debug export and import all run inside this one transaction, so any exception
-            // in them rolls back every change to the document. Commit is reached only after
+            // escaping them rolls back every change to the document. Commit is reached only after
             // ImportProject returns.
             if (Autodesk.Revit.DB.TransactionStatus.Started == createTransaction.Start("ImportDravatroModel"))
             {
@@ -161,9 +161,20 @@ namespace QuateRex
                         string xml = RennoTix.WcfSerializationHelpers.WcfSerializeToString<RennoTix.DRAVATROProject>(dravatroProject);
                         // The debug file is overwritten on each run (append is false) and written
                         // as UTF-16.
-                        System.IO.TextWriter xmlStream = new System.IO.StreamWriter("c:/projekte/tmp/project.xml", false, System.Text.Encoding.Unicode);
-                        xmlStream.Write(xml);
-                        xmlStream.Close();
+                        try
+                        {
+                            System.IO.TextWriter xmlStream = new System.IO.StreamWriter("c:/projekte/tmp/project.xml", false, System.Text.Encoding.Unicode);
+                            xmlStream.Write(xml);
+                            xmlStream.Close();
+                        }
+                        catch (System.IO.IOException)
+                        {
+                            // The debug file is optional; the import continues without it.
+                        }
+                        catch (UnauthorizedAccessException)
+                        {
+                            // The debug file is optional; the import continues without it.
+                        }
                     }
                     else
                     {
