@@ -8,7 +8,7 @@ namespace QuateRex
     public partial class FormMaterial : Form
     {
         /// <summary>
-        /// -1 means no row is selected; the Load handler sets it to 0.
+        /// -1 means no row is selected; the Load handler sets it to 0 when the mapping has entries.
         /// </summary>
         int m_selectedIndex = -1;
 
@@ -91,7 +91,8 @@ namespace QuateRex
             if (updateListView)
             {
                 MaterialMappingListView.SelectedIndices.Clear();
-                MaterialMappingListView.SelectedIndices.Add(m_selectedIndex);
+                string selectedName = DRAVATROMaterialSelect.Items[m_selectedIndex].ToString();
+                MaterialMappingListView.Items.Cast<ListViewItem>().First(item => item.Text == selectedName).Selected = true;
             }
             // SelectedIndexChanged is raised only when the index actually changes, which ends the
             // back-and-forth between the combo box and the list view.
@@ -113,7 +114,7 @@ namespace QuateRex
             // ignored.
             if (MaterialMappingListView.SelectedIndices.Count == 1)
             {
-                m_selectedIndex = MaterialMappingListView.SelectedIndices[0];
+                m_selectedIndex = m_DRAVATRONameToIndex[MaterialMappingListView.SelectedItems[0].Text];
                 UpdateSelection(false);
             }
         }
@@ -185,8 +186,11 @@ namespace QuateRex
             }
 
             // Selecting row 0 requires at least one mapping entry.
-            m_selectedIndex = 0;
-            UpdateSelection(true);
+            if (m_mapping.NumEntries() > 0)
+            {
+                m_selectedIndex = 0;
+                UpdateSelection(true);
+            }
         }
         #endregion
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Autodesk.Revit.DB;
@@ -72,6 +73,17 @@ namespace Velranex.Tests.QuateRexTests
             Assert.True(wall.Placement.Origin.IsEqual(new Point3d(2438.4, 0, 0)));
             Assert.True(wall.Placement.XAxis.IsEqual(new Vector3d(-1, 0, 0)));
             Assert.True(wall.Placement.ZAxis.IsEqual(new Vector3d(0, 0, 1)));
+        }
+
+        [Fact]
+        public void MaterialDialogOpensOnAnEmptyMapping()
+        {
+            using (var form = new FormMaterial())
+            {
+                form.InitControls(new MaterialMapping(), new SortedDictionary<string, string> { { "Glass", "" } });
+                form.Show();
+                Assert.Empty(((WinForms.ListView)form.Controls.Find("MaterialMappingListView", true)[0]).Items);
+            }
         }
     }
 }
