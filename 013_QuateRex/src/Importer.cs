@@ -1316,6 +1316,10 @@ namespace QuateRex
             // are named with the "_C_" form and the beam families with "_B_".
             bool isColumn = GeomUtils.IsParallel(dir, XYZ.BasisZ);
             string fileName = GetFamilyName(extrusion.ProfileItemNumber, isColumn);
+            if (m_NotPossibleToCreateFamilyNames.ContainsKey(fileName))
+            {
+                return element;
+            }
             Family family = null;
             if (isColumn)
             {
@@ -1389,7 +1393,7 @@ namespace QuateRex
                             try
                             {
                                 // Column profile families are not generated, so a missing column
-                                // family always fails. Its item number is then recorded as
+                                // family always fails. Its family name is then recorded as
                                 // impossible.
                                 if (isColumn)
                                 {
@@ -1429,7 +1433,7 @@ namespace QuateRex
                         {
                             familyDocument.Close(false);
                             familyDocument = null;
-                            m_NotPossibleToCreateFamilyNames.Add(extrusion.ProfileItemNumber, "");
+                            m_NotPossibleToCreateFamilyNames.Add(fileName, "");
                         }
                     }
                     catch
@@ -1742,8 +1746,8 @@ namespace QuateRex
                                 else
                                 {
                                     // When the extrusion fails, every extrusion in the family is
-                                    // deleted, including the template's voids. success stays false
-                                    // unless another outline succeeds.
+                                    // deleted, including the template's voids, and the whole
+                                    // profile fails.
                                     FilteredElementCollector tempCollector = new FilteredElementCollector(familyDocument);
                                     IList<Autodesk.Revit.DB.Element> extrusions = tempCollector.WherePasses(new ElementClassFilter(typeof(Extrusion))).ToElements();
                                     FamilyElementVisibility var = new FamilyElementVisibility(FamilyElementVisibilityType.Model);
@@ -1751,6 +1755,8 @@ namespace QuateRex
                                     {
                                         familyDocument.Delete(extr);
                                     }
+                                    success = false;
+                                    break;
                                 }
                             }
                         }
@@ -2407,7 +2413,7 @@ namespace QuateRex
         {
             string key = MaterialMapping.LayerMaterialKey(material);
 
-            string revitMaterialName = m_materialMapping.GetEntry(key);
+            string revitMaterialName = m_materialMapping != null ? m_materialMapping.GetEntry(key) : "DefaultMaterial";
             // "DefaultMaterial" from the mapping means no user mapping exists. The name is then
             // derived from the source material with the c_materialPrefix prefix.
             if (revitMaterialName == "DefaultMaterial")
@@ -2439,7 +2445,7 @@ namespace QuateRex
         {
             string key = MaterialMapping.ProfileMaterialKey(material, itemNumber);
 
-            string revitMaterialName = m_materialMapping.GetEntry(key);
+            string revitMaterialName = m_materialMapping != null ? m_materialMapping.GetEntry(key) : "DefaultMaterial";
             if (revitMaterialName == "DefaultMaterial")
             {
                 string materialName = GetRevitMaterialName(material.MaterialName);
