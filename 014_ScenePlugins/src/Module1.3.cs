@@ -373,8 +373,8 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool IsCuqEqual(NativeBlock8Part16* self, NativeBlock8Part16* _Right)
     {
-        // The result is true when the two stored addresses differ.
-        return *(long*)self != *(long*)_Right;
+        // The result is true when the two stored addresses are the same.
+        return *(long*)self == *(long*)_Right;
     }
 
     internal static unsafe NativeBlock8Part58* AdvanceCurPointer(NativeBlock8Part58* self)
@@ -405,10 +405,10 @@ internal partial class Module1
     internal static unsafe void DestroyCup(CupBlock* self) => TidyCup(self);
 
     /// <summary>
-    /// The result is true when the two stored addresses are the same.
+    /// The result is true when the two stored addresses differ.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsCuqNotEqual(NativeBlock8Part16* self, NativeBlock8Part16* _Right) => *(long*)self == *(long*)_Right;
+    internal static unsafe bool IsCuqNotEqual(NativeBlock8Part16* self, NativeBlock8Part16* _Right) => *(long*)self != *(long*)_Right;
 
     internal static unsafe NativeBlock8Part16* AdvanceCuqPointer(NativeBlock8Part16* self)
     {
