@@ -88,12 +88,12 @@ namespace HDialogs.CommonControls
         }
         private void bChoose_Click(object sender, EventArgs e)
         {
-            OnOpenObjectPicker(_currentDbId);
+            OnOpenObjectPicker?.Invoke(_currentDbId);
         }
 
         private void bEdit_Click(object sender, EventArgs e)
         {
-            OnEditObject(_currentDbId);
+            OnEditObject?.Invoke(_currentDbId);
         }
 
         /// <summary>

@@ -322,7 +322,7 @@ namespace HDialogs.CommonControls
 
         private void bChoose_Click(object sender, EventArgs e)
         {
-            OnOpenObjectPicker(_dbIdExpression);
+            OnOpenObjectPicker?.Invoke(_dbIdExpression);
         }
 
         #endregion GUI events

@@ -87,5 +87,36 @@ namespace Velranex.Tests.HDialogsPart
                 Assert.Equal(26, model.Compositions.TotalThickness);
             }
         }
+
+        [Fact]
+        public void ThePalettePriceTableTakesTheCurrencyOfTheGlass()
+        {
+            var prices = new HN_PalettePriceModel(new Dictionary<string, string> { { "1", "Pallet" } }, new[] { "10" });
+            var commercial = new HN_GlassTableModel_CommercialPart(prices) { Currency = new HN_Currency(1, "EUR", 2) };
+            var model = new HN_GlassTableModel(new HN_GlassTableModel_Component("Glass", 4, new HN_MaterialModel("FLOAT", "Float glass", 10, GlassType)), false, commercial);
+            var initialData = new HN_GlassTableInitialData();
+            using (var form = new Dlg_WF_GlassPanelTable())
+            {
+                form.BindModel(model, initialData, new HN_GlassPanelTableController(model, initialData));
+                Assert.Same(commercial.Currency, prices.Currency);
+            }
+        }
+
+        [Fact]
+        public void ChoosingASupplierWithNoPickerAttachedDoesNotFail()
+        {
+            var model = NewSingleGlass();
+            var initialData = new HN_GlassTableInitialData();
+            using (var form = new Dlg_WF_GlassPanelTable())
+            {
+                form.BindModel(model, initialData, new HN_GlassPanelTableController(model, initialData));
+                form.Show();
+                var picker = Find<Control>(form, "dbSupplierPicker");
+                for (Control c = picker; c != null; c = c.Parent)
+                    if (c is TabPage page)
+                        ((TabControl)page.Parent).SelectedTab = page;
+                Find<Button>(picker, "bChoose").PerformClick();
+            }
+        }
     }
 }
