@@ -19,11 +19,11 @@ namespace HDialogs.CommonControls
             // Relays the inner picker's events, so hosts subscribe only on this control.
             dbPicker.OnEditObject += new ObjectDbId(dbId => 
             {
-                OnEditObject(dbId);
+                OnEditObject?.Invoke(dbId);
             });
             dbPicker.OnOpenObjectPicker += new ObjectDbId(dbId => 
             {
-                OnOpenObjectPicker(dbId);
+                OnOpenObjectPicker?.Invoke(dbId);
             });
             _isDbPickerActive = true;
         }
