@@ -14,6 +14,7 @@ namespace HDialogs.CommonControls
 
     public Dlg_WU_PalettePriceTable()
     {
+      UserCanCreateOrRemoveColumn = true;
       InitializeComponent();
       // If translation fails, the untranslated default texts stay in place.
       try
@@ -99,6 +100,7 @@ namespace HDialogs.CommonControls
       // Call once per control. The designer grid starts with the palette column and a placeholder
       // column "1", which RemoveAt(1) drops; a second call would drop a real unit column instead.
       _palettePriceModel = palettePriceModel;
+      _currentCurrency = currentCurrency;
 
       //Remove the default column named "1"
       DGV_PalettePricesList.Columns.RemoveAt(1);
@@ -391,7 +393,7 @@ namespace HDialogs.CommonControls
       System.Data.DataColumn column = this._palettePriceModel.PriceTableData.Tables["priceTable"].Columns[sColumn];
       if (column != null)
       {
-        if (column.ColumnName != "palette") this._palettePriceModel.PriceTableData.Tables["priceTable"].Columns.Remove(column);
+        if (IsPackageUnitColumn(column)) this._palettePriceModel.PriceTableData.Tables["priceTable"].Columns.Remove(column);
       }
     }
 
