@@ -652,6 +652,7 @@ namespace HDialogs.CommonControls
             if (cbAlpha.Items.Count > 0)
             {
                 cbAlpha.SelectedIndex = -1;
+                _model.Alpha = 0.0;
                 cbAlpha.Text = "0.00";
                 cbAlpha_Leave(null, null);
             }
