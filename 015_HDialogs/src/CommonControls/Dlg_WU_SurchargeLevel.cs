@@ -163,9 +163,11 @@ namespace HDialogs.CommonControls
             info.NumberFormat.NumberDecimalSeparator = ".";
             #endregion prepare data
 
-            // A comma is treated as the decimal point, so "12,5" and "12.5" both parse to 12.5.
+            // Without a point, a comma is treated as the decimal point, so "12,5" and "12.5" both parse to 12.5.
             // With an empty group separator, "1,000" becomes 1.0, not 1000.
-            string s = e.FormattedValue.ToString().Replace(',', '.');
+            // With a point present, as in "1,000.00", commas are group separators and are dropped.
+            string s = e.FormattedValue.ToString();
+            s = s.IndexOf('.') >= 0 ? s.Replace(",", "") : s.Replace(',', '.');
 
             if (e.ColumnIndex == 1)
             {
@@ -189,7 +191,8 @@ namespace HDialogs.CommonControls
                         }
                     }
                 }
-                dg.SelectedCells[1].Value = value;
+                if (!e.Cancel)
+                    dg.SelectedCells[1].Value = value;
             }
             else if (e.ColumnIndex == 2)
             {
@@ -202,7 +205,8 @@ namespace HDialogs.CommonControls
                     MessageBox.Show(this._translate.TranslateMessage("SURCHLEVEL", 1, "Invalid input."));  //captionId=1
                     e.Cancel = true;
                 }
-                dg.SelectedCells[2].Value = value;
+                if (!e.Cancel)
+                    dg.SelectedCells[2].Value = value;
             }
         }
 
