@@ -65,6 +65,8 @@ namespace HDialogs
             Translate();
         }
 
+        private DevComponents.DotNetBar.ButtonItem _snapLineAndPointButton;
+
         private void InitializePlugins()
         {
             // Of all the tools, only selection, snap and sketch editing start enabled (constructor
@@ -94,9 +96,9 @@ namespace HDialogs
             _drawRectanglePlugin.OnActiveStateChanged += (state, sender) => { OnPluginActiveStateChanged(state, sender, biDrawRectangle); };
             _drawLinePlugin.OnActiveStateChanged += (state, sender) => { OnPluginActiveStateChanged(state, sender, biDrawLine); };
             _lineDistancePlugin.OnActiveStateChanged += (state, sender) => { OnPluginActiveStateChanged(state, sender, biLinearDistance); };
-            // The snap line and point tool has no ribbon button, so it passes null and only the
-            // plugin switching and the scene refresh take place.
-            _snapLineAndPointPlugin.OnActiveStateChanged += (state, sender) => { OnPluginActiveStateChanged(state, sender, null); };
+            // The snap line and point tool is bound to the button of the mode last chosen, which
+            // the click handlers that set its mode record.
+            _snapLineAndPointPlugin.OnActiveStateChanged += (state, sender) => { OnPluginActiveStateChanged(state, sender, _snapLineAndPointButton); };
             _drawPolylinePlugin.OnActiveStateChanged += (state, sender) => { OnPluginActiveStateChanged(state, sender, biDrawPolyline); };
             _hatchPlugin.OnActiveStateChanged += (state, sender) => { OnPluginActiveStateChanged(state, sender, biHatchMode); };
             _filletPlugin.OnActiveStateChanged += (state, sender) => { OnPluginActiveStateChanged(state, sender, biFillet); };

@@ -913,6 +913,7 @@ namespace HDialogs
                     _pluginToDeactivate.SetActive(false);
                 }
                 _pluginToDeactivate = _snapLineAndPointPlugin;
+                _snapLineAndPointButton = biInsertPoint;
                 _snapLineAndPointPlugin.SetIsLine(false);
                 _snapLineAndPointPlugin.SetDeleteMode(false);
                 _snapLineAndPointPlugin.SetActive(true);
@@ -932,6 +933,7 @@ namespace HDialogs
                     _pluginToDeactivate.SetActive(false);
                 }
                 _pluginToDeactivate = _snapLineAndPointPlugin;
+                _snapLineAndPointButton = biInsertSnapVertical;
                 _snapLineAndPointPlugin.SetIsLine(true);
                 _snapLineAndPointPlugin.SetVertical(true);
                 _snapLineAndPointPlugin.SetDeleteMode(false);
@@ -1027,6 +1029,7 @@ namespace HDialogs
                     _pluginToDeactivate.SetActive(false);
                 }
                 _pluginToDeactivate = _snapLineAndPointPlugin;
+                _snapLineAndPointButton = biInsertSnapHorizontal;
                 _snapLineAndPointPlugin.SetIsLine(true);
                 _snapLineAndPointPlugin.SetVertical(false);
                 _snapLineAndPointPlugin.SetDeleteMode(false);

@@ -262,6 +262,7 @@ namespace HDialogs
             {
                 _pluginToDeactivate?.SetActive(false);
                 _pluginToDeactivate = _snapLineAndPointPlugin;
+                _snapLineAndPointButton = biRemoveSnap;
                 _snapLineAndPointPlugin.SetDeleteMode(true);
                 _snapLineAndPointPlugin.SetActive(true);
             }

@@ -84,6 +84,7 @@ namespace HDialogs.Drawing
         private SelectionPlugin _selectionPlugin;
         private SnapPlugin _snapPlugin;
         private SnapLineAndPointPlugin _snapLineAndPointPlugin;
+        private ButtonItem _snapLineAndPointButton;
         private FilletPlugin _filletPlugin;
         private DrawAluminiumSheetPlugin _aluminiumSheetPlugin;
         /// <summary>
@@ -231,11 +232,11 @@ namespace HDialogs.Drawing
             {
                 OnPluginActiveStateChanged(state, sender, normalToolStripMenuItem);
             };
-            // The snap line and point plugin is bound to no button here. Its buttons are driven by
-            // the click handlers that set its mode.
+            // The snap line and point plugin is bound to the button of the mode last chosen, which
+            // the click handlers that set its mode record.
             _snapLineAndPointPlugin.OnActiveStateChanged += (state, sender) =>
             {
-                OnPluginActiveStateChanged(state, sender, null);
+                OnPluginActiveStateChanged(state, sender, _snapLineAndPointButton);
             };
             _drawPolylinePlugin.OnActiveStateChanged += (state, sender) =>
             {
@@ -1025,7 +1026,9 @@ namespace HDialogs.Drawing
             }
             // The last type is selected. Setting SelectedIndex to its current value raises no
             // SelectedIndexChanged, so in that case the grid is refreshed directly.
-            if (selectedTypes.SelectedIndex == selectedTypes.Items.Count - 1) 
+            if (selectedTypes.Items.Count == 0)
+                propertyGrid.SelectedObject = null;
+            else if (selectedTypes.SelectedIndex == selectedTypes.Items.Count - 1) 
                     RefreshPropertyGrid();
             else selectedTypes.SelectedIndex = selectedTypes.Items.Count - 1;
         }
@@ -1611,6 +1614,7 @@ namespace HDialogs.Drawing
             }
             if (_pluginToDeactivate != null) _pluginToDeactivate.SetActive(false);
             _pluginToDeactivate = _snapLineAndPointPlugin;
+            _snapLineAndPointButton = biInsertSnapVertical;
             // The mode setters run before SetActive(true), so the plugin is already configured
             // when it becomes active.
             _snapLineAndPointPlugin.SetIsLine(true);
@@ -1628,6 +1632,7 @@ namespace HDialogs.Drawing
             }
             if (_pluginToDeactivate != null) _pluginToDeactivate.SetActive(false);
             _pluginToDeactivate = _snapLineAndPointPlugin;
+            _snapLineAndPointButton = biInsertSnapHorizontal;
             _snapLineAndPointPlugin.SetIsLine(true);
             _snapLineAndPointPlugin.SetVertical(false);
             _snapLineAndPointPlugin.SetDeleteMode(false);
@@ -1643,6 +1648,7 @@ namespace HDialogs.Drawing
             }
             if (_pluginToDeactivate != null) _pluginToDeactivate.SetActive(false);
             _pluginToDeactivate = _snapLineAndPointPlugin;
+            _snapLineAndPointButton = biInsertPoint;
             _snapLineAndPointPlugin.SetIsLine(false);
             _snapLineAndPointPlugin.SetDeleteMode(false);
             _snapLineAndPointPlugin.SetActive(true);
@@ -1684,6 +1690,7 @@ namespace HDialogs.Drawing
             }
             if (_pluginToDeactivate != null) _pluginToDeactivate.SetActive(false);
             _pluginToDeactivate = _snapLineAndPointPlugin;
+            _snapLineAndPointButton = biRemoveSnap;
             _snapLineAndPointPlugin.SetDeleteMode(true);
             _snapLineAndPointPlugin.SetActive(true);
         }
@@ -1889,7 +1896,7 @@ namespace HDialogs.Drawing
         {
             if (!ApplicationIsActivated())
             {
-                biLayer.ClosePopup();
+                biLayer.Invoke(new MethodInvoker(() => biLayer.ClosePopup()));
             }
             biLayer.Invoke(new MethodInvoker(() =>
             {
@@ -1937,7 +1944,7 @@ namespace HDialogs.Drawing
         {
             if (!ApplicationIsActivated())
             {
-                biHatchMode.ClosePopup();
+                biHatchMode.Invoke(new MethodInvoker(() => biHatchMode.ClosePopup()));
             }
 
             biHatchMode.Invoke(new MethodInvoker(() =>
@@ -1976,7 +1983,7 @@ namespace HDialogs.Drawing
         {
             if (!ApplicationIsActivated())
             {
-                biFillet.ClosePopup();
+                biFillet.Invoke(new MethodInvoker(() => biFillet.ClosePopup()));
             }
 
             biFillet.Invoke(new MethodInvoker(() =>
