@@ -376,6 +376,10 @@ namespace HDialogs.GlassPanelTable
         private void dgvPriceTable_CellValidated(object sender, DataGridViewCellEventArgs e)
         {
             DataGridViewCell cell = dgvPriceTable.Rows[e.RowIndex].Cells[e.ColumnIndex];
+            if (cell.Value == null)
+            {
+                return;
+            }
             cell.Value = FormatPriceByCurrencyPrecision(cell.Value.ToString(), _dataModel.CommercialPart.Currency);
         }
 
