@@ -471,9 +471,9 @@ namespace HDialogs.GlassPanelTable
 
              DisableChildrenControls(gbAdditionalPrices);
              dtbComprehensivePrice.Enabled = true;
-             // The group itself is disabled after its children, which blocks the comprehensive
-             // price field enabled just above.
-             gbAdditionalPrices.Enabled = false;
+             // The group itself stays enabled, so the comprehensive price field enabled just
+             // above stays editable.
+             gbAdditionalPrices.Enabled = true;
 
              gbSurcharges.Enabled = true;
 
