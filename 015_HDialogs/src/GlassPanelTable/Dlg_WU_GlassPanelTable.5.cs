@@ -25,7 +25,7 @@ namespace HDialogs.GlassPanelTable
             }
             else
             {
-                errorProvider.Dispose();
+                errorProvider.SetError(dtbMinSurface, string.Empty);
             }
         }
 
@@ -37,7 +37,7 @@ namespace HDialogs.GlassPanelTable
             }
             else
             {
-                errorProvider.Dispose();
+                errorProvider.SetError(dtbMaxSurface, string.Empty);
             }
         }
 
@@ -67,7 +67,7 @@ namespace HDialogs.GlassPanelTable
             }
             else
             {
-                errorProvider.Dispose();
+                errorProvider.SetError(dtbComprehensivePrice, string.Empty);
             }
         }
 
