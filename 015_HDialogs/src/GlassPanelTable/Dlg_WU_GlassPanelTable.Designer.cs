@@ -207,7 +207,7 @@ namespace HDialogs.GlassPanelTable
             }
             else
             {
-                errorProvider.Dispose();
+                errorProvider.SetError((Control)sender, string.Empty);
             }
         }
 
