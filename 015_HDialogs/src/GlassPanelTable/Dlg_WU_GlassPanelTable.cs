@@ -525,6 +525,11 @@ namespace HDialogs.GlassPanelTable
                 return;
             }
             int previousIndex = compoundNodeToRemove.Index;
+            // The first top-level compound has no compound before it to take its layers.
+            if (previousIndex <= 0)
+            {
+                return;
+            }
             // The layers of the removed compound are merged into the compound just before it at
             // top level. They are appended at its end in their current order. This relies on the
             // selected node being a top-level node.
