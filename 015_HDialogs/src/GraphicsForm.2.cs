@@ -517,10 +517,10 @@ namespace HDialogs
 
         public void SetActiveTab(int index)
         {
-            // While the first tab is selected, setting SelectedTabIndex to 0 would not change
-            // anything and so would not refresh it. UpdateTab therefore runs directly, and index
-            // is ignored in that case.
-            if (this.mainTabStrip.SelectedTabIndex == 0)  //just to make sure it refreshes properly the first time
+            // While the first tab is selected and index is 0, setting SelectedTabIndex to 0 would
+            // not change anything and so would not refresh it. UpdateTab therefore runs directly
+            // in that case.
+            if (this.mainTabStrip.SelectedTabIndex == 0 && index == 0)  //just to make sure it refreshes properly the first time
             {
                 this.UpdateTab();
                 this.atPages.SelectedIndex = 0;
