@@ -269,7 +269,7 @@ namespace HDialogs
                             hGraphicsViewerControl.MoveScene(0, 10);
                             hGraphicsViewerControl.RefreshScene();
                             break;
-                        case Keys.Control | Keys.MButton | Keys.Space | Keys.Back:
+                        case Keys.Control | Keys.Down:
                             hGraphicsViewerControl.MoveScene(0, -10);
                             hGraphicsViewerControl.RefreshScene();
                             break;
