@@ -509,9 +509,6 @@ namespace HDialogs
                         var ss = mainTabStrip.Tabs.IndexOf(src); //tab indices
                         var d = mainTabStrip.Tabs.IndexOf(dst);
 
-                        mainTabStrip.Tabs[d] = src;
-                        mainTabStrip.Tabs[ss] = dst;
-
                         // Stops before passing the tab of the previous dragged page, so pages
                         // dragged together keep their relative order.
                         SuperTabItem last = null;
@@ -524,6 +521,9 @@ namespace HDialogs
                         {
                             break;
                         }
+
+                        mainTabStrip.Tabs[d] = src;
+                        mainTabStrip.Tabs[ss] = dst;
                         mainTabStrip.SelectedTabIndex = d;
 
                         _presenter.UpdateSceneOrder(ss, d);
@@ -823,10 +823,14 @@ namespace HDialogs
                 _createCustomSnapPointPlugin.SetActive(true);
                 // The handler ignores the new state, so any state change of the custom plugin
                 // reactivates the move plugin.
-                _createCustomSnapPointPlugin.OnActiveStateChanged += (active, sender) =>
+                if (_customSnapHandlerOwner != (object)_createCustomSnapPointPlugin)
                 {
-                    _moveWithSnapPointsPlugin.SetActive(true);
-                };
+                    _createCustomSnapPointPlugin.OnActiveStateChanged += (active, sender) =>
+                    {
+                        _moveWithSnapPointsPlugin.SetActive(true);
+                    };
+                    _customSnapHandlerOwner = _createCustomSnapPointPlugin;
+                }
             };
 
             mnuRemoveSnap = new ToolStripMenuItem()
@@ -844,6 +848,8 @@ namespace HDialogs
                 }
             };
         }
+
+        private object _customSnapHandlerOwner;
 
         private void GraphicsViewer_DragEnter(object sender, DragEventArgs e)
         {
