@@ -411,7 +411,7 @@ namespace HDialogs
         private void LayerStripMenuUpdate(object sender, ElapsedEventArgs e)
         {
             if (!ApplicationIsActivated())
-                biLayer.ClosePopup();
+                biLayer.Invoke((MethodInvoker)delegate { biLayer.ClosePopup(); });
 
             biLayer.Invoke((MethodInvoker)delegate
             {
@@ -453,7 +453,7 @@ namespace HDialogs
         private void HatchStripMenuUpdate(object sender, ElapsedEventArgs e)
         {
             if (!ApplicationIsActivated())
-                biHatchMode.ClosePopup();
+                biHatchMode.Invoke((MethodInvoker)delegate { biHatchMode.ClosePopup(); });
             
             biHatchMode.Invoke((MethodInvoker)delegate
             {
@@ -492,7 +492,7 @@ namespace HDialogs
         private void FilletStripMenuUpdate(object sender, ElapsedEventArgs e)
         {
             if (!ApplicationIsActivated())
-                biFillet.ClosePopup();
+                biFillet.Invoke((MethodInvoker)delegate { biFillet.ClosePopup(); });
 
             biFillet.Invoke((MethodInvoker)delegate
             {
@@ -538,7 +538,7 @@ namespace HDialogs
         private void AluminiumSheetMenuUpdate(object sender, ElapsedEventArgs e)
         {
             if (!ApplicationIsActivated())
-                biAluminiumSheet.ClosePopup();
+                biAluminiumSheet.Invoke((MethodInvoker)delegate { biAluminiumSheet.ClosePopup(); });
 
             biAluminiumSheet.Invoke((MethodInvoker)delegate
             {
