@@ -114,10 +114,33 @@ namespace Welnevan.AppFwExt.ProjectFramework
 		}
 
 		/// <summary>
-		/// ChildTreeOnly takes the fast path, which ignores the predicate, so the filter reduces to
-		/// a plain type filter over all descendants.
+		/// Walks the child tree only and does not descend below an element of type T, so only the
+		/// shallowest T descendants are returned.
 		/// </summary>
-		public static IEnumerable<T> EnumerateShallowestDescendantsInChildTree<T>(this ICoreProjectElement root) where T : ICoreProjectElement => root.EnumerateDescendants(TraversalRules.ChildTreeOnly | TraversalRules.SkipRoot, el => el != root && el is T).OfType<T>();
+		public static IEnumerable<T> EnumerateShallowestDescendantsInChildTree<T>(this ICoreProjectElement root) where T : ICoreProjectElement => CollectShallowestOfTypeInChildTree<T>(root);
+
+		private static IEnumerable<T> CollectShallowestOfTypeInChildTree<T>(ICoreProjectElement root) where T : ICoreProjectElement
+		{
+			var result = new List<T>();
+			var unprocessedNodes = new Stack<ICoreProjectElement>(root.Children);
+
+			while (unprocessedNodes.Count > 0)
+			{
+				var nextNode = unprocessedNodes.Pop();
+				if (nextNode is T)
+				{
+					result.Add((T)nextNode);
+					continue;
+				}
+
+				foreach (var child in nextNode.Children)
+				{
+					unprocessedNodes.Push(child);
+				}
+			}
+
+			return result;
+		}
 
 		private static void CollectDescendantsFastChildTreeOnly(ICoreProjectElement root, ref ExtendableFastList<ICoreProjectElement> result)
 		{
