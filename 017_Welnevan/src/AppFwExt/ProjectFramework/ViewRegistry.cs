@@ -144,7 +144,8 @@ namespace Welnevan.AppFwExt.ProjectFramework
         }
 
         /// <summary>
-        /// Compares view factories: DefaultViewFactory instances by their view class, all others by their type.
+        /// Compares view factories: DefaultViewFactory instances by their view class, LambdaViewFactory instances
+        /// by instance, all others by their type.
         /// </summary>
         private class ViewFactoryComparer : IEqualityComparer<IViewFactory>
         {
@@ -168,6 +169,11 @@ namespace Welnevan.AppFwExt.ProjectFramework
                     (df1 == null && df2 != null))
                 {
                     return false;
+                }
+
+                if (f1 is LambdaViewFactory)
+                {
+                    return ReferenceEquals(f1, f2);
                 }
 
                 return f1.GetType() == f2.GetType();
@@ -260,11 +266,11 @@ namespace Welnevan.AppFwExt.ProjectFramework
             curTypes |= views.Aggregate(0UL, (val, view) => val | view.TypeUL);
 
             // Requires projectElementType to derive from ProjectElement; the walk writes the same
-            // combined bits to the type and each base type below ProjectElement.
+            // combined bits into the type and each base type below ProjectElement, keeping their own bits.
             while (projectElementType != typeof(ProjectElement))
             {
 
-                _usedViewTypes[projectElementType] = curTypes;
+                _usedViewTypes[projectElementType] = curTypes | GetUsedViewTypes(projectElementType);
                 projectElementType = projectElementType.BaseType;
             }
 
