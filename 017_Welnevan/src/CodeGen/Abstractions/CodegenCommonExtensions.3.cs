@@ -13,9 +13,10 @@ namespace Welnevan.CodeGen.Abstractions
             if (info.IsPublic) return TsdAccessibility.Public;
             if (info.IsPrivate) return TsdAccessibility.Private;
             // Private protected maps to Protected | Internal. Internal and protected internal
-            // members match no branch and reach the throw.
+            // members map to Internal.
             if (info.IsFamilyAndAssembly) return TsdAccessibility.Protected | TsdAccessibility.Internal;
             if (info.IsFamily) return TsdAccessibility.Protected;
+            if (info.IsAssembly || info.IsFamilyOrAssembly) return TsdAccessibility.Internal;
             throw new InvalidOperationException();
         }
 
@@ -25,6 +26,7 @@ namespace Welnevan.CodeGen.Abstractions
             if (info.IsPrivate) return TsdAccessibility.Private;
             if (info.IsFamilyAndAssembly) return TsdAccessibility.Protected | TsdAccessibility.Internal;
             if (info.IsFamily) return TsdAccessibility.Protected;
+            if (info.IsAssembly || info.IsFamilyOrAssembly) return TsdAccessibility.Internal;
             throw new InvalidOperationException();
         }
 
