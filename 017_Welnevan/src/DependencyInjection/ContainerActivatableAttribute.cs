@@ -21,7 +21,7 @@ namespace Welnevan.DependencyInjection
 		{
 			if (this.Singleton)
 			{
-				((IServiceRegistry)container).RegisterSingleton<Type>(type);
+				((IServiceRegistry)container).RegisterSingleton(type, type);
 			}
 			else
 			{
@@ -32,10 +32,10 @@ namespace Welnevan.DependencyInjection
 		public static void RegisterAll(IDependencyContainer container, ComponentRegistry components, bool checkTypeInterfaces = true)
 		{
 			// Inherited attributes and, optionally, those on interfaces are counted when choosing
-			// types, but the attribute that is read must be on the class or its base classes.
+			// types, and the attribute that is read is looked up the same way.
 			foreach (var t in components.Types.Where(t => t.IsAttributeDefined<ContainerActivatableAttribute>(true, checkTypeInterfaces)).ToArray())
 			{
-				var type = t.TryGetSingleAttribute<ContainerActivatableAttribute>(true, false);
+				var type = t.TryGetSingleAttribute<ContainerActivatableAttribute>(true, checkTypeInterfaces);
 				type.Register(t, container);
 			}
 		}
