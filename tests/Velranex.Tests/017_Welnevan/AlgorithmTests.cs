@@ -68,5 +68,17 @@ namespace Velranex.Tests.Welnevan
             Assert.False(GpcClipper.DoIntersect(union.Contour, far, ref apx));
             Assert.True(GpcClipper.DoIntersect(union.Contour, new[] { new Vect2(5, 5), new Vect2(8, 5), new Vect2(8, 8) }, ref apx));
         }
+
+        [Fact]
+        public void ArcsTouchingAcrossAngleZeroMergeIntoOneArc()
+        {
+            // A quarter arc ending at angle 2π and one starting at 0, on the same circle.
+            var merged = ArcMerger.GetMergedArcs(
+                new Arc(Vect2.Zero, 2, 1.5 * System.Math.PI, 0.5 * System.Math.PI),
+                new Arc(Vect2.Zero, 2, 0, 0.5 * System.Math.PI));
+            var arc = Assert.Single(merged);
+            Assert.Equal(1.5 * System.Math.PI, arc.StartAngle, 9);
+            Assert.Equal(System.Math.PI, arc.SweepAngle, 9);
+        }
     }
 }

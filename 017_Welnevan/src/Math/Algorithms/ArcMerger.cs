@@ -7,7 +7,7 @@ namespace Welnevan.Math.Algorithms
 {
     /// <summary>
     /// Groups arcs that touch at a single point on a common circle and replaces each group with one
-    /// arc that spans the group's smallest start angle to its largest end angle.
+    /// arc that starts where the chain of touching arcs starts and sweeps their combined sweep.
     /// </summary>
     public class ArcMerger
     {
@@ -85,12 +85,12 @@ namespace Welnevan.Math.Algorithms
 
                 foreach (var arc in group)
                 {
-                    if (arc.StartAngle < startAngle)
+                    if (!group.Any(other => !ReferenceEquals(other, arc) && SameAngle(other.EndAngle, arc.StartAngle)))
                         startAngle = arc.StartAngle;
-
-                    if (arc.EndAngle > endAngle)
-                        endAngle = arc.EndAngle;
                 }
+                if (startAngle == double.MaxValue)
+                    startAngle = group.First().StartAngle;
+                endAngle = startAngle + group.Distinct(new RefArcComparer()).Sum(a => a.SweepAngle);
                 // All arcs in a group share a circle through the CommonCircle test, so the first
                 // arc's centre and radius stand for the whole group.
                 var center = group.First().Center;
@@ -116,6 +116,13 @@ namespace Welnevan.Math.Algorithms
         public static List<Arc> GetMergedArcs(params Arc[] inputArcs)
         {
             return GetMergedArcs((IEnumerable<Arc>)inputArcs);
+        }
+
+        private static bool SameAngle(double a, double b)
+        {
+            var diff = (a - b) % BaseMath.TwoPI;
+            return ApproximateComparer.Default.IsZero(diff)
+                || ApproximateComparer.Default.Equals(System.Math.Abs(diff), BaseMath.TwoPI);
         }
 
 
