@@ -150,11 +150,11 @@ namespace Welnevan.Math.Algorithms
                 var extended = Curve.TryMerge(edgeCurve, ref apx);
                 if (extended != null)
                 {
-                    // When the merge closes the curve, TryMerge is called a second time and its
-                    // result is kept.
+                    // When the merge would close the curve, the edge is not taken, so the chain's
+                    // curve stays open.
                     if (apx.Equals(extended.Start, extended.End))
                     {
-                        extended = Curve.TryMerge(edgeCurve, ref apx);
+                        return false;
                     }
                     Curve = extended;
                     return true;
