@@ -36,12 +36,13 @@ namespace Welnevan.Math.Algorithms
 		Vect4 _meanVec;
 
 		/// <summary>
-		/// Always draws a fresh pair, so NextValue's cached second value is no longer the pair it
-		/// came from.
+		/// Always draws a fresh pair and uses both values, so the next NextValue draws a new pair
+		/// instead of returning this pair's y.
 		/// </summary>
 		public Vect2 NextVect2()
 		{
 			Move();
+			_singleValFlag = false;
 			return _z * Deviation + _meanVec.XY;
 		}
 
