@@ -80,5 +80,23 @@ namespace Velranex.Tests.Welnevan
             Assert.Equal(1.5 * System.Math.PI, arc.StartAngle, 9);
             Assert.Equal(System.Math.PI, arc.SweepAngle, 9);
         }
+
+        [Fact]
+        public void TwoSquaresMeetingAtACornerAreTwoSquareRegions()
+        {
+            var graph = new SimplePlanarGraph();
+            graph.FindOrAddEdge(0, 0, 4, 0, true);
+            graph.FindOrAddEdge(4, 0, 4, 4, true);
+            graph.FindOrAddEdge(4, 4, 0, 4, true);
+            graph.FindOrAddEdge(0, 4, 0, 0, true);
+            graph.FindOrAddEdge(4, 4, 8, 4, true);
+            graph.FindOrAddEdge(8, 4, 8, 8, true);
+            graph.FindOrAddEdge(8, 8, 4, 8, true);
+            graph.FindOrAddEdge(4, 8, 4, 4, true);
+
+            var regions = graph.FindRegions();
+            Assert.Equal(2, regions.Length);
+            Assert.All(regions, r => Assert.Equal(16, new SimplePolygon2(r.Select(v => v.Position)).Area, 9));
+        }
     }
 }

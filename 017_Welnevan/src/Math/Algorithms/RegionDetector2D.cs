@@ -243,6 +243,7 @@ namespace Welnevan.Math.Algorithms
                 _from = kv.Key;
                 foreach (var to in kv.Value)
                 {
+                    _from = kv.Key;
                     _to = to;
                     // The reverse direction is tried only when the forward one yields no loop, so
                     // a rim edge gives at most one region.
