@@ -529,9 +529,9 @@ namespace Welnevan.Math {
         }
 
         public bool IsInteger(double x) {
-            // The C# % keeps the sign of x, so -2.0000001 % 1 is about -1E-7 and passes. However,
-            // a value just below an integer, such as 2.9999999, gives about 0.9999999 and fails.
-            return System.Math.Abs(x % 1.0) < Eps;
+            // Measures the distance to the nearest integer, so values just above or just below an
+            // integer, such as -2.0000001 or 2.9999999, both pass.
+            return System.Math.Abs(x - System.Math.Round(x)) < Eps;
         }
 
         public double Round(double x) {

@@ -593,9 +593,9 @@ namespace Welnevan.MathF
         // round x for internal usage
         public bool IsInteger(float x)
         {
-            // The float % keeps the sign of x, so every negative x passes. Positive values just
-            // below an integer, such as 2.99999, give about 0.99999 and fail.
-            return x % 1f < Eps;
+            // Measures the distance to the nearest integer, so values just above or just below an
+            // integer, such as -2.00001 or 2.99999, both pass.
+            return System.Math.Abs(x - System.Math.Round(x)) < Eps;
         }
         public float Round(float x)
         {
