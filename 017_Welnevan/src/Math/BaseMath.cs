@@ -448,7 +448,7 @@ namespace Welnevan.Math
         public static Side OppositeSide( this Side side ) { return side == Side.Left ? Side.Right : Side.Left; }
 
         /// <summary>
-        /// Convex when every pair of consecutive edges turns the same way as the first pair.
+        /// Convex when every pair of consecutive edges turns the same way as the first non-collinear pair.
         /// Collinear pairs have a zero cross product and do not break convexity. Example: the
         /// square (0,0),(1,0),(1,1),(0,1) has all crosses +1, so the result is true.
         /// </summary>
@@ -462,10 +462,16 @@ namespace Welnevan.Math
             edges[vertices.Length - 1] = vertices[0] - vertices.Last();
             edges[vertices.Length] = edges[0];
             double determinantSign = Vect2.Cross( ref edges[0], ref edges[1] );
-            // The loop starts at 1 because the pair (0,1) is the reference sign.
+            // The loop starts at 1 because the pair (0,1) is the reference sign, or the first
+            // non-zero pair after it when (0,1) is collinear.
             for( int i = 1; i < edges.Length - 1; ++i )
-                if( Vect2.Cross( ref edges[i], ref edges[i + 1] ) * determinantSign < 0 )
+            {
+                double cross = Vect2.Cross( ref edges[i], ref edges[i + 1] );
+                if( cross * determinantSign < 0 )
                     return false;
+                if( determinantSign == 0 )
+                    determinantSign = cross;
+            }
             return true;
         }
 

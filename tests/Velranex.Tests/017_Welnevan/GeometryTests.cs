@@ -73,5 +73,23 @@ namespace Velranex.Tests.Welnevan
             Assert.Single(cuts);
             Assert.Equal(10, cuts[0].Length, 9);
         }
+
+        [Fact]
+        public void PlaneStaysInPlaceWhenNormalizedClonedOrTransformed()
+        {
+            // 2x - 4 = 0 is the plane x = 2.
+            var plane = new Plane3(2, 0, 0, -4);
+            Assert.True(plane.Normalized.Contains(new Vect3(2, 1, 1)));
+            Assert.True(((Plane3)plane.Clone()).Contains(new Vect3(2, 1, 1)));
+            var stretch = Matrix4x4.CreateScale(3, 1, 1);
+            Assert.True(plane.Transformed(ref stretch).Contains(new Vect3(6, 1, 1)));
+        }
+
+        [Fact]
+        public void PolygonStartingWithCollinearEdgesIsConvexOnlyWithoutADent()
+        {
+            Assert.True(new[] { new Vect2(0, 0), new Vect2(1, 0), new Vect2(2, 0), new Vect2(2, 2), new Vect2(0, 2) }.IsConvexPolygonLastNotRepeated());
+            Assert.False(new[] { new Vect2(0, 0), new Vect2(1, 0), new Vect2(2, 0), new Vect2(2, 2), new Vect2(1, 1), new Vect2(0, 2) }.IsConvexPolygonLastNotRepeated());
+        }
     }
 }
