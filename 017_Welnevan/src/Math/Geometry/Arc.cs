@@ -687,6 +687,10 @@ namespace Welnevan.Math.Geometry
 				arc2EndAng-= BaseMath.TwoPi;
 			}
 			
+            if (!arc1.IsInSweepAngle(arc2.StartAngle) && !arc2.IsInSweepAngle(arc1.StartAngle))
+            {
+                throw new Exception("No intersection between arcs!");
+            }
             if (ApproximateComparer.Default.IsLessOrEqual(arc2.StartAngle, arc1EndAng))
             {
                 start = arc1;
@@ -792,6 +796,7 @@ namespace Welnevan.Math.Geometry
 			Arc arc = other as Arc;			
 			return arc != null && 
 				apx.Equals(mCenter, arc.mCenter) && 
+				apx.Equals(mRadius, arc.mRadius) && 
 				AnglesApproximateEquals(arc);
 		}
 		
