@@ -389,13 +389,16 @@ namespace Welnevan.Math.Geometry
                 e = this.b / other.b;
             }
 
+            if ( other.a == 0.0 ) d = e;
+            else if ( other.b == 0.0 ) e = d;
+
             if ( d == e )
             {
                 double f;
                 if ( other.c == 0.0 )
                 {
                     if ( this.c != 0.0 ) return false;
-                    f = 1.0;
+                    f = e;
                 }
                 else
                 {
