@@ -100,7 +100,7 @@ namespace Welnevan.Math.Geometry
 
             // Sorts by x when the direction is nearer horizontal, otherwise by y, so that distinct
             // points on the line keep distinct keys.
-            if ( apx.IsZero( dirVect.y ) || ApproximateComparer.Default.IsGreater( dirVect.x / dirVect.y, 1 ) )
+            if ( apx.IsZero( dirVect.y ) || ApproximateComparer.Default.IsGreater( System.Math.Abs( dirVect.x / dirVect.y ), 1 ) )
                 return new Vect2.XComparer( 1 );
             else
                 return new Vect2.YComparer( 1 );
@@ -112,7 +112,7 @@ namespace Welnevan.Math.Geometry
             var dirVect = DirectionVector;
 
             // Same axis choice as the Vect2 overload, applied to vertex positions.
-            if ( apx.IsZero( dirVect.y ) || ApproximateComparer.Default.IsGreater( dirVect.x / dirVect.y, 1 ) )
+            if ( apx.IsZero( dirVect.y ) || ApproximateComparer.Default.IsGreater( System.Math.Abs( dirVect.x / dirVect.y ), 1 ) )
                 return new Vect2.XComparer<TVertex>( 1 );
             else
                 return new Vect2.YComparer<TVertex>( 1 );

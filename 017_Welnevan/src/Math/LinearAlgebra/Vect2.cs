@@ -390,7 +390,7 @@ namespace Welnevan.Math.LinearAlgebra
             where TVertex : IVertex2
         {
             // Same axis choice as LineBase2.CreatePositionComparer.
-            if (apx.IsZero(direction.y) || ApproximateComparer.Default.IsGreater(direction.x / direction.y, 1))
+            if (apx.IsZero(direction.y) || ApproximateComparer.Default.IsGreater(System.Math.Abs(direction.x / direction.y), 1))
                 return new XComparer<TVertex>(1);
             return new YComparer<TVertex>(1);
         }
