@@ -579,7 +579,10 @@ namespace Welnevan.Math.Geometry
 
         public override int GetHashCode()
         {
-            return HashCodeUtil.Hash(mStart.x, mEnd.x, mStart.y, mEnd.y);
+            bool ordered = mStart.x < mEnd.x || (mStart.x == mEnd.x && mStart.y <= mEnd.y);
+            Vect2 a = ordered ? mStart : mEnd;
+            Vect2 b = ordered ? mEnd : mStart;
+            return HashCodeUtil.Hash(a.x, b.x, a.y, b.y);
         }
 
         /// <summary>
