@@ -170,7 +170,7 @@ namespace Welnevan.Math.Geometry
 		{
 			var p2d = BasePlane.ToXY.HomogeneTransform(point).XY;
 			Vect2 snapPoint2D;
-			if (Polygon2D.Snap(p2d, eps, out snapPoint2D))
+			if (Distance(point) <= eps && Polygon2D.Snap(p2d, eps, out snapPoint2D))
 			{
 				snapPoint = BasePlane.FromXY.HomogeneTransform(snapPoint2D.ToVect3());
 				return true;
