@@ -94,8 +94,8 @@ namespace Welnevan.Math.Geometry
         }
 
         /// <summary>
-        /// Stores the coefficients as given, without normalizing; the other constructors normalize
-        /// the normal but keep D unscaled.
+        /// Stores the coefficients as given, without normalizing; the constructors taking a normal
+        /// vector normalize it but keep D unscaled, and the copy constructor copies as given.
         /// </summary>
         public Plane3(double nx, double ny, double nz, double d)
         {
@@ -111,7 +111,7 @@ namespace Welnevan.Math.Geometry
             D = d;
         }
 
-        public Plane3(Plane3 other) : this(other.Normal, other.D)
+        public Plane3(Plane3 other) : this(other.Normal.x, other.Normal.y, other.Normal.z, other.D)
         {
         }
 
@@ -195,7 +195,7 @@ namespace Welnevan.Math.Geometry
             }
             Vect3 nor = (r1.Normal + r2.Normal + r3.Normal) * (1.0 / 3.0);
             double d = (r1.D + r2.D + r3.D) * (1.0 / 3.0);
-            result = new Plane3(nor, d);
+            result = new Plane3(nor.x, nor.y, nor.z, d);
             result.NormalizeInplace();
             return true;
         }
@@ -456,7 +456,7 @@ namespace Welnevan.Math.Geometry
             Vect4 v1 = ((Vect4)this);
             Matrix4x4 t = (matrix.Transposed).Inverse;
             Vect4 v2 = v1 * t;
-            return new Plane3(new Vect3(v2.x, v2.y, v2.z), v2.w);
+            return new Plane3(v2.x, v2.y, v2.z, v2.w);
         }
 
         /// <summary>
@@ -562,7 +562,7 @@ namespace Welnevan.Math.Geometry
 
         public override GeometricObject3 Clone()
         {
-            return new Plane3(this.Normal, this.D);
+            return new Plane3(this);
         }
 
         #endregion
