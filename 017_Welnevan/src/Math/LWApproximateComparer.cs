@@ -857,9 +857,9 @@ namespace Welnevan.Math
         /// </summary>
         public bool IsInteger(double x)
         {
-            // Only the remainder after the integer part is tested, and x % 1 takes the sign of x.
-            // With eps 1e-9, 3.0000000001 is accepted.
-            return (x % 1) < _eps;
+            // The distance to the nearest whole number is tested.
+            // With eps 1e-9, 3.0000000001 and 2.9999999999 are accepted.
+            return IsZero(x - System.Math.Round(x));
         }
 
         /// <summary>

@@ -385,7 +385,7 @@ namespace Welnevan.MathF
 
         public bool IsInteger(float x)
         {
-            return (x % 1) < _eps;
+            return IsZero((float)(x - System.Math.Round(x)));
         }
 
         public bool IsMultipleOfPI(float angle)
