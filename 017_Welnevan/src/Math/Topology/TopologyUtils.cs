@@ -730,6 +730,8 @@ namespace Welnevan.Math.Topology
 		{
 			var chains = edges.Select(edge => new List<TEdge> { edge }).ToList();
 			var chainsFinal = new List<List<TEdge>>();
+			if (chains.Count == 0)
+				return chainsFinal;
 
 			do
 			{
@@ -864,6 +866,8 @@ namespace Welnevan.Math.Topology
 		{
 			var chains = edges.Select(edge => new List<Vect3> { edge.StartPosition(), edge.EndPosition() }).ToList();
 			var chainsFinal = new List<List<Vect3>>();
+			if (chains.Count == 0)
+				return chainsFinal;
 			do
 			{
 				var leftPath = chains[0];
