@@ -163,11 +163,11 @@ namespace Welnevan.Math
         protected WorkPlane() { }
 
         /// <summary>
-        /// Cross(-X, Y) is the negation of Cross(X, Y). Example: X=UnitX, Y=UnitY gives a normal of
-        /// -UnitZ.
+        /// The normal is Cross(X, Y). Example: X=UnitX, Y=UnitY gives a normal of
+        /// UnitZ.
         /// </summary>
         public WorkPlane( Vect3 pAxisX, Vect3 pAxisY, Vect3 pOrigin, AABB2 pBounds )
-            : this( pAxisX, pAxisY, Vect3.Cross( -pAxisX, pAxisY ), pOrigin, pBounds )
+            : this( pAxisX, pAxisY, Vect3.Cross( pAxisX, pAxisY ), pOrigin, pBounds )
         { }
 
         public WorkPlane( Plane3 plane, AABB2 pBounds )

@@ -91,5 +91,14 @@ namespace Velranex.Tests.Welnevan
             Assert.True(new[] { new Vect2(0, 0), new Vect2(1, 0), new Vect2(2, 0), new Vect2(2, 2), new Vect2(0, 2) }.IsConvexPolygonLastNotRepeated());
             Assert.False(new[] { new Vect2(0, 0), new Vect2(1, 0), new Vect2(2, 0), new Vect2(2, 2), new Vect2(1, 1), new Vect2(0, 2) }.IsConvexPolygonLastNotRepeated());
         }
+
+        [Fact]
+        public void WorkPlaneFromTwoAxesPutsPointsAboveItAtPositiveHeight()
+        {
+            var bounds = new AABB2(new Vect2(-10, -10), new Vect2(10, 10));
+            var above = new Vect3(1, 2, 3);
+            Assert.Equal(3, new WorkPlane(Plane3.XY, bounds).InverseTransform.HomogeneTransform(above).z, 9);
+            Assert.Equal(3, new WorkPlane(Vect3.UnitX, Vect3.UnitY, Vect3.Zero, bounds).InverseTransform.HomogeneTransform(above).z, 9);
+        }
     }
 }
