@@ -1,3 +1,7 @@
+using System;
+using System.IO;
+using Welnevan.DebugUtils;
+using Welnevan.ModelMapping.Data;
 using Welnevan.ProductModeling;
 using Welnevan.ProductModeling.DefinitionDOM;
 using Welnevan.ProductModeling.DefinitionDOM.MetaObjects;
@@ -7,6 +11,51 @@ namespace Velranex.Tests.Welnevan
 {
     public class ProductModelingTests
     {
+        // An entity stored as one text file per id.
+        public class Note : ICanBeEntity
+        {
+            public global::Welnevan.ProductModeling.Data.EntityId Id { get; set; }
+
+            public string Text;
+        }
+
+        public class NoteRepository : FileCollectionRepositoryBase<Note>
+        {
+            public NoteRepository() : base(new Library(), new FileStreamResolver(), new DebugWriter())
+            {
+                IsReadonly = true;
+            }
+
+            public override string[] SupportedFileExtensions => new[] { ".txt" };
+
+            protected override Note TryReadEntity(Stream stream, string pathFYI) => new Note { Text = new StreamReader(stream).ReadToEnd() };
+
+            protected override void WriteEntity(Note entity, Stream stream)
+            {
+                var writer = new StreamWriter(stream);
+                writer.Write(entity.Text);
+                writer.Flush();
+            }
+        }
+
+        [Fact]
+        public void FileRepositoryReadsAnEntityWhoseFileCameAfterAFailedRead()
+        {
+            var root = Path.Combine(Path.GetTempPath(), "notes-" + Guid.NewGuid().ToString("N"));
+            var repository = new NoteRepository();
+            repository.Init(root, preloadAllContent: false);
+            try
+            {
+                Assert.Null(repository.TryGetSingle("door.txt"));
+                File.WriteAllText(Path.Combine(root, "door.txt"), "open");
+                Assert.Equal("open", repository.TryGetSingle("door.txt").Text);
+            }
+            finally
+            {
+                Directory.Delete(root, true);
+            }
+        }
+
         // A product component as the generated code declares one: definition, product proxy,
         // parameters, a property meta and the class meta that ties them together.
         public class WidgetDefinition : ProductComponentDefinition

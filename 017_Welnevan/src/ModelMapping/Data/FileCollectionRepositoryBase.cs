@@ -190,7 +190,7 @@ namespace Welnevan.ModelMapping.Data {
                 // The cached instance is shared. Writable repositories hand out a duplicate so
                 // callers cannot change the cached copy; read-only ones return the shared instance
                 // itself.
-                var frozen = _entityCache.GetOrAdd(key, TryReadEntity);
+                var frozen = _entityCache.TryGetValue(key, out TEntity cached) ? cached : TryReadEntity(key);
                 return IsReadonly ? frozen : DuplicateImpl(frozen);
             } lock (_syncLock)
                 return TryReadEntity(key);
