@@ -3,6 +3,7 @@ using System.IO;
 using Welnevan.DebugUtils;
 using Welnevan.ModelMapping.Data;
 using Welnevan.ProductModeling;
+using Welnevan.ProductModeling.Data;
 using Welnevan.ProductModeling.DefinitionDOM;
 using Welnevan.ProductModeling.DefinitionDOM.MetaObjects;
 using Xunit;
@@ -135,6 +136,16 @@ namespace Velranex.Tests.Welnevan
 
             var bare = (Widget)definition.CreateProduct(level: CreationLevel.Uninitialized);
             Assert.Equal(0, bare.Constructed);
+        }
+
+        [Fact]
+        public void NullIdMatchesItsNameAndCombinedIdsSplitIntoTheirParts()
+        {
+            Assert.True(EntityId.NullId.Equals("Nothing"));
+            Assert.False(new EntityId("door").Equals("#Nothing"));
+
+            var combined = new EntityId(EntityId.Combine(new EntityId("frame"), new EntityId("sash")));
+            Assert.Equal(new[] { "frame", "sash" }, EntityId.Decombine(combined));
         }
     }
 }

@@ -67,6 +67,8 @@ namespace Welnevan.ProductModeling.Data
         public bool Equals(string other)
         {
             Expect.ArgShouldNotBeNull(other, "other");
+            if (other.Trim().TrimStart('#') == NullIdConstant)
+                return IsNullId;
             return Equals(new EntityId(other));
         }
 
@@ -136,7 +138,7 @@ namespace Welnevan.ProductModeling.Data
 
         public static string[] Decombine(EntityId entityId)
         {
-            return entityId.ToString().Split(':');
+            return (entityId.Value ?? NullIdConstant).Split(':');
         }
 
         public static bool operator ==(EntityId left, EntityId right)
