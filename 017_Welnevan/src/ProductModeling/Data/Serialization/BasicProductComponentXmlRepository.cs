@@ -189,7 +189,7 @@ namespace Welnevan.ProductModeling.Data.Serialization
 			// An entity without an Id is rejected here. For renames, originalId names the element
 			// to replace and must already exist.
 			if (entity.Id == null) throw new MissingIdException(entity);
-			else
+			else lock (_syncLock)
 			{
 				EnsureLoaded();
 				var newId = originalId ?? entity.Id;
