@@ -70,7 +70,7 @@ namespace Welnevan.ProductModeling.DefinitionDOM.AggregateRootGraph
 				return;
 			using (new Measure("Building " + Repository.ActualRepository))
 			{
-				foreach (var node in _nodes.Values)
+				foreach (var node in new List<ARGNode>(_nodes.Values))
 					node.RebuildEdges();
 			}
 		}
