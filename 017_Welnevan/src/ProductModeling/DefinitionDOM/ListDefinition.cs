@@ -132,9 +132,14 @@ namespace Welnevan.ProductModeling.DefinitionDOM
 
 		public bool Remove(ListDefinitionItem item)
 		{
+			int index = _items.IndexOf(item);
 			bool removed = _items.Remove(item);
 			if (removed)
 			{
+				for (int i = index; i < _items.Count; i++)
+				{
+					_items[i].OnAdded(i);
+				}
 				if (ItemRemoved != null)
 				{
 					ItemRemoved(this, new ListModificationEventArgs(item, ColleciontModificationType.Removal));
@@ -153,8 +158,12 @@ namespace Welnevan.ProductModeling.DefinitionDOM
 		{
 			Check(item, mustNotBeAdded: true);
 			_items.Insert(index, item);
-			// Items after the insert point keep their old Index values; only the inserted item is
+			// Items after the insert point get their shifted Index values, then the inserted item is
 			// updated.
+			for (int i = index + 1; i < _items.Count; i++)
+			{
+				_items[i].OnAdded(i);
+			}
 			item.OnAdded(index);
 			if (ItemAdded != null)
 			{
@@ -168,6 +177,10 @@ namespace Welnevan.ProductModeling.DefinitionDOM
 				{ throw new ArgumentOutOfRangeException("index"); }
 			var item = _items[index];
 			_items.RemoveAt(index);
+			for (int i = index; i < _items.Count; i++)
+			{
+				_items[i].OnAdded(i);
+			}
 			if (ItemRemoved != null)
 			{
 				ItemRemoved(this, new ListModificationEventArgs(item, ColleciontModificationType.Removal));
