@@ -16,13 +16,13 @@ namespace Welnevan.ProductModeling.DefinitionDOM.MetaObjects
         private readonly MetaObjectRegistry _registry;
 
         /// <summary>
-        /// Registers the meta with the registry only when it was already in the found set; a newly
-        /// found meta is not registered here.
+        /// Registers the meta with the registry only when it was not already in the found set; a
+        /// meta already found is not registered again.
         /// </summary>
         public bool Add(ClassMeta meta)
         {
             bool added = _found.Add(meta);
-            if (!added)
+            if (added)
                 _registry.Register(meta);
             return added;
         }
