@@ -117,6 +117,34 @@ namespace Velranex.Tests.Welnevan
             }
         }
 
+        public class DoorDefinition : WidgetDefinition
+        {
+        }
+
+        public class Door : Widget
+        {
+            public Door(ComponentHandle handle) : base(handle) { }
+        }
+
+        public class DoorMeta : ProductComponentClassMeta<DoorDefinition, Door, WidgetParameters>
+        {
+            public DoorMeta() : base(ClassTraits.ComplexValue) { }
+        }
+
+        public class GlassDoorDefinition : DoorDefinition
+        {
+        }
+
+        public class GlassDoor : Door
+        {
+            public GlassDoor(ComponentHandle handle) : base(handle) { }
+        }
+
+        public class GlassDoorMeta : ProductComponentClassMeta<GlassDoorDefinition, GlassDoor, WidgetParameters>
+        {
+            public GlassDoorMeta() : base(ClassTraits.ComplexValue) { }
+        }
+
         [Fact]
         public void DefinitionFromTheFactoryMakesItsProduct()
         {
@@ -136,6 +164,21 @@ namespace Velranex.Tests.Welnevan
 
             var bare = (Widget)definition.CreateProduct(level: CreationLevel.Uninitialized);
             Assert.Equal(0, bare.Constructed);
+        }
+
+        [Fact]
+        public void CommonBaseClassIsTheNearestSharedOne()
+        {
+            var library = new Library();
+            library.MetaObjectRegistry.RegisterBuiltinTypes();
+            library.Register<WidgetMeta>();
+            library.Register<DoorMeta>();
+            library.Register<GlassDoorMeta>();
+            library.CloseRegistrations();
+
+            var registry = library.MetaObjectRegistry;
+            var common = ClassMeta.FindCommonBaseClass(registry.GetClassMeta<GlassDoorDefinition>(), registry.GetClassMeta<DoorDefinition>());
+            Assert.IsType<DoorMeta>(common);
         }
 
         [Fact]

@@ -305,7 +305,7 @@ namespace Welnevan.ProductModeling.DefinitionDOM.MetaObjects
             return aPath.SelectMany(aa => bPath, (aa, bb) => new { aa, bb })
                 .Where(c => c.aa.Equals(c.bb))
                 .Select(e => e.aa)
-                .LastOrDefault();
+                .FirstOrDefault();
         }
 
         /// <summary>
