@@ -428,7 +428,7 @@ public abstract class ProductComponentClassMeta<TDefinition, TProduct, TParamete
     public override sealed int GetProductInstanceHashCode(object product)
     {
         Expect.ShouldNotBeNull(product, "");
-        int result  = product.GetType().GetHashCode();
+        int result  = ProxyTools.Unproxy(product.GetType()).GetHashCode();
         var id = ProxyTools.TryGetId(product);
         if (id != null) { result = result * 31 + id.GetHashCode(); }
 
