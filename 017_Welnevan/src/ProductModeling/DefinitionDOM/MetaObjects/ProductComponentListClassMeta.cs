@@ -8,7 +8,7 @@ namespace Welnevan.ProductModeling.DefinitionDOM.MetaObjects
     public sealed class ProductComponentListClassMeta<TItemDefinition, TItemProduct, TItemParameters> : ListClassMeta
     where TItemDefinition : ProductComponentDefinition
 {
-   public new ProductComponentClassMeta<TItemDefinition, TItemDefinition, TItemParameters> ItemMeta => (ProductComponentClassMeta<TItemDefinition, TItemDefinition, TItemParameters>)base.ItemMeta;
+   public new ProductComponentClassMeta<TItemDefinition, TItemProduct, TItemParameters> ItemMeta => (ProductComponentClassMeta<TItemDefinition, TItemProduct, TItemParameters>)base.ItemMeta;
 
    public ProductComponentListClassMeta(ClassMeta itemMeta) : base(itemMeta)
    {
