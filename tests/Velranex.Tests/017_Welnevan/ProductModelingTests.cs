@@ -182,6 +182,18 @@ namespace Velranex.Tests.Welnevan
         }
 
         [Fact]
+        public void DefinitionWithoutAggregateRootAboveHasNoParentAggregateRoot()
+        {
+            var library = new Library();
+            library.MetaObjectRegistry.RegisterBuiltinTypes();
+            library.Register<WidgetMeta>();
+            library.CloseRegistrations();
+
+            var definition = library.MetaObjectRegistry.DefinitionFactory.Create<WidgetDefinition>();
+            Assert.Null(definition.GetParentAggregateRoot());
+        }
+
+        [Fact]
         public void NullIdMatchesItsNameAndCombinedIdsSplitIntoTheirParts()
         {
             Assert.True(EntityId.NullId.Equals("Nothing"));

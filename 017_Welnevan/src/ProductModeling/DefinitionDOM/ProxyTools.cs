@@ -158,14 +158,13 @@ namespace Welnevan.ProductModeling.DefinitionDOM {
             do
             {
                 // The null check runs before each step up the chain. A definition without an
-                // aggregate-root ancestor gives null, but only if OwnerProperty.Owner eventually
-                // yields null.
+                // aggregate-root ancestor gives null.
                 if (c == null)
                     return null;
                 // The starting definition itself is never tested; the search begins at its owner.
-                c = c.OwnerProperty.Owner;
+                c = c.OwnerProperty?.Owner;
             }
-            while (!c.Meta.IsAggregateRootOrSubtype);
+            while (c != null && !c.Meta.IsAggregateRootOrSubtype);
 
             return (ProductComponentDefinition)c;
         }
