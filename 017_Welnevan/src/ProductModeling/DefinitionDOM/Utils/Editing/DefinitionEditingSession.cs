@@ -96,9 +96,9 @@ namespace Welnevan.ProductModeling.DefinitionDOM.Utils.Editing
                 _originalEntry.Set(duplicateEditDefinition);
 
                 // Saving can add new subentries, so aggregate root qualified paths are
-                // recalculated on the root session's original definition. The session tree finds
+                // recalculated on the owner session's edited root definition. The session tree finds
                 // subentries by these paths.
-                RootSession.OriginalDefinition.CalculateARQPForEachSubentry(); //because maybe we've new subentries
+                OwnerSession?.EditedRootDefinition.CalculateARQPForEachSubentry(); //because maybe we've new subentries
                 OwnerSession?.TrySetChanged();
 
                 NotifyParentProxyRepository();
