@@ -257,7 +257,7 @@ namespace Welnevan.ProductModeling.DefinitionDOM.Utils.Editing
 			}
 
 			public override object /*?*/ TryGetSingle(EntityId /*!*/ key, IProductContext customContext = null) {
-				return FindDefinition(key).DuplicateWithARQPValues();
+				return FindDefinition(key)?.DuplicateWithARQPValues();
 			}
 			public override EntityStub /*?*/ TryGetEntityStub(EntityId /*!*/ key) {
 				return FindDefinition(key)?.ToStub();
@@ -510,6 +510,7 @@ namespace Welnevan.ProductModeling.DefinitionDOM.Utils.Editing
 				RepositoryChangedMessage msg;
 
 				if (index < 0) {
+					index = DestinationList.Count;
 					DestinationList.AddItemFrom(value);
 					msg = RepositoryChangedMessage.Created(index, Type);
 				} else if (index < DestinationList.Count) {
