@@ -142,7 +142,10 @@ namespace Welnevan.ProductModeling.LegacyCMF.Implementation
             var newManagedObject = invocation.GetArgumentValue(0);
             var id = newManagedObject == null ? null : PropertyManager.GetObjectId(newManagedObject);
             interceptor.SetId(PropertyData, id);
-            NotifyPropertyChangedIfRequired(invocation, interceptor);
+            if (!(invocation.Proxy is IStaticProxy))
+            {
+                NotifyPropertyChangedIfRequired(invocation, interceptor);
+            }
         }
     }
 }
