@@ -41,14 +41,16 @@ namespace Welnevan.ProductModeling.LegacyCMF.Implementation
 
         internal void AddInvocators(Dictionary<MethodInfo, IInvocationProcessor> data)
         {
-            // Both accessors must exist, because a null SetMethod or GetMethod key makes the
+            // A missing setter is skipped, because a null SetMethod or GetMethod key makes the
             // Dictionary indexer throw.
             data[GetMethod] = GetInvocationProcessor;
-            data[SetMethod] = SetInvocationProcessor;
+            if (SetMethod != null)
+                data[SetMethod] = SetInvocationProcessor;
             // Each processor is also keyed by the declaring-type MethodInfo, so a lookup by
             // invocation.Method finds it whichever accessor instance the proxy reports.
             data[GetMethod.GetDeclaringTypeMethodInfo()] = GetInvocationProcessor;
-            data[SetMethod.GetDeclaringTypeMethodInfo()] = SetInvocationProcessor;
+            if (SetMethod != null)
+                data[SetMethod.GetDeclaringTypeMethodInfo()] = SetInvocationProcessor;
         }
 
         internal virtual void Init(TypeStalker declaringStalker, PropertyInfo propertyInfo, Type enumerableType)
