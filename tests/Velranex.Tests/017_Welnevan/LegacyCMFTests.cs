@@ -43,6 +43,13 @@ namespace Velranex.Tests.Welnevan
             public object Duplicate(DuplicationContext ctx) => new Paint { Name = Name, Rgb = Rgb };
         }
 
+        public class PaintXmlService : IXmlSerializerService<Paint, XElement>
+        {
+            public void SerializeInto(ManagedSerializationContext ctx, Paint obj, XElement xml) => xml.SetAttributeValue("rgb", obj.Rgb);
+
+            public void DeserializeFrom(ManagedDeserializationContext ctx, XElement xml, Paint obj) => obj.Rgb = (string)xml.Attribute("rgb");
+        }
+
         [Managed]
         public class SwatchBook : ManagedCollection<Swatch>
         {
@@ -92,6 +99,17 @@ namespace Velranex.Tests.Welnevan
             Assert.Equal("0,0,255", again.Rgb);
             Assert.Equal(1, Swatch.ProductsMade);
             Assert.Null(library.GetObject<Paint>("green"));
+        }
+
+        [Fact]
+        public void SerializationServiceFillsAnElementOfTheGivenName()
+        {
+            ObjectServices.RegisterSerializationService(typeof(PaintXmlService));
+            var ctx = new ManagedSerializationContext(new XmlLibrary(_root));
+
+            var xml = ctx.SerializeAs<Paint, XElement>(new Paint { Rgb = "255,0,0" }, "paint");
+            Assert.Equal("paint", xml.Name.LocalName);
+            Assert.Equal("255,0,0", (string)xml.Attribute("rgb"));
         }
     }
 }

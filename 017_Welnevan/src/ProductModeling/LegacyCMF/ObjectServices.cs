@@ -94,7 +94,7 @@ namespace Welnevan.ProductModeling.LegacyCMF
         {
             // TXml must have a public constructor that takes the name as its single argument. The
             // element is created before the service fills it, so the service only adds content.
-            TXml xml = (TXml)Activator.CreateInstance(typeof(TXml), name);
+            TXml xml = (TXml)Activator.CreateInstance(typeof(TXml), typeof(TXml) == typeof(XElement) ? (object)(XName)name : name);
             serializer.SerializeInto(ctx, obj, xml);
             return xml;
         }
