@@ -65,6 +65,8 @@ namespace HDialogs
             Translate();
         }
 
+        private DevComponents.DotNetBar.ButtonItem _snapLineAndPointButton;
+
         private void InitializePlugins()
         {
             // Of all the tools, only selection, snap and sketch editing start enabled (constructor
@@ -94,9 +96,9 @@ namespace HDialogs
             _drawRectanglePlugin.OnActiveStateChanged += (state, sender) => { OnPluginActiveStateChanged(state, sender, biDrawRectangle); };
             _drawLinePlugin.OnActiveStateChanged += (state, sender) => { OnPluginActiveStateChanged(state, sender, biDrawLine); };
             _lineDistancePlugin.OnActiveStateChanged += (state, sender) => { OnPluginActiveStateChanged(state, sender, biLinearDistance); };
-            // The snap line and point tool has no ribbon button, so it passes null and only the
-            // plugin switching and the scene refresh take place.
-            _snapLineAndPointPlugin.OnActiveStateChanged += (state, sender) => { OnPluginActiveStateChanged(state, sender, null); };
+            // The snap line and point tool is bound to the button of the mode last chosen, which
+            // the click handlers that set its mode record.
+            _snapLineAndPointPlugin.OnActiveStateChanged += (state, sender) => { OnPluginActiveStateChanged(state, sender, _snapLineAndPointButton); };
             _drawPolylinePlugin.OnActiveStateChanged += (state, sender) => { OnPluginActiveStateChanged(state, sender, biDrawPolyline); };
             _hatchPlugin.OnActiveStateChanged += (state, sender) => { OnPluginActiveStateChanged(state, sender, biHatchMode); };
             _filletPlugin.OnActiveStateChanged += (state, sender) => { OnPluginActiveStateChanged(state, sender, biFillet); };
@@ -515,10 +517,10 @@ namespace HDialogs
 
         public void SetActiveTab(int index)
         {
-            // While the first tab is selected, setting SelectedTabIndex to 0 would not change
-            // anything and so would not refresh it. UpdateTab therefore runs directly, and index
-            // is ignored in that case.
-            if (this.mainTabStrip.SelectedTabIndex == 0)  //just to make sure it refreshes properly the first time
+            // While the first tab is selected and index is 0, setting SelectedTabIndex to 0 would
+            // not change anything and so would not refresh it. UpdateTab therefore runs directly
+            // in that case.
+            if (this.mainTabStrip.SelectedTabIndex == 0 && index == 0)  //just to make sure it refreshes properly the first time
             {
                 this.UpdateTab();
                 this.atPages.SelectedIndex = 0;

@@ -1,11 +1,16 @@
+using System.Collections.Generic;
 using System.Drawing;
+using Rectangle = Welnevan.Math.Geometry.Rectangle;
 using System.Linq;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using GdiDrawingControl;
+using GdiDrawingControl.CadDrawing;
+using GdiDrawingControl.CadDrawing.Commands;
 using VisualDrawing;
+using VisualDrawing.Elements;
 using VisualDrawing.Graphics;
 using Welnevan.Math.Geometry;
 using Welnevan.Math.LinearAlgebra;
@@ -25,6 +30,9 @@ namespace Velranex.Tests.GdiDrawingControlTests
             drawing.AddElement(drawing.Factory.GetVisualText(layer, 0, null, Matrix3x3.Identity, rsc, "Facade", new Vect2(5, 35), 1, device));
             return drawing;
         }
+
+        private static VisualGraphicsResource BlackPen(VisualDrawingDatabase drawing) =>
+            drawing.Factory.GetCachedVisualResource(new VisualPen(Vect4.Black), new VisualBrush(Vect4.White), new VisualFont("Arial", 10, false, false, false));
 
         [Fact]
         public void SvgExportWritesTheLineTheCircleAndTheText()
@@ -63,6 +71,84 @@ namespace Velranex.Tests.GdiDrawingControlTests
                     Vect2 onLine = canvas.Device.TransformToDevice.HomogeneTransform(new Vect2(20, 0));
                     Assert.Contains(Enumerable.Range((int)onLine.y - 1, 3), y => image.GetPixel((int)onLine.x, y).GetBrightness() < 0.5f);
                 }
+            }
+        }
+
+        [Fact]
+        public void APositioningDialogKeepsTheGivenPointWhenNothingIsTyped()
+        {
+            using (var dlg = new SimplePositioningDialog(new Vect2(1.234, 5.678)))
+            {
+                Assert.Equal(1.234, dlg.Point.x);
+                Assert.Equal(5.678, dlg.Point.y);
+            }
+        }
+
+        [Fact]
+        public void AMirrorCopyMadeHorizontalIsMirroredOnceAboutTheHorizontalAxis()
+        {
+            var drawing = new VisualDrawingDatabase(new GdiVisualDrawingFactory());
+            VisualLine line = drawing.Factory.GetVisualLine(drawing.ActualLayer, 0, null, Matrix3x3.Identity, BlackPen(drawing), new Vect2(1, 2), new Vect2(3, 5));
+            drawing.AddElement(line);
+
+            var mirror = new MirrorElementsCommand(new List<VisualDrawingElement> { line }, new Vect2(0, 0), new Vect2(1, 1), drawing, true);
+            mirror.MakeAxisHorizontal();
+            mirror.Execute();
+
+            var copy = Assert.IsAssignableFrom<VisualLine>(Assert.Single(mirror.CopiedElements));
+            Assert.Equal(1, copy.GetStartVertex().x, 6);
+            Assert.Equal(-2, copy.GetStartVertex().y, 6);
+            Assert.Equal(3, copy.GetEndVertex().x, 6);
+            Assert.Equal(-5, copy.GetEndVertex().y, 6);
+        }
+
+        [Fact]
+        public void AnArcDrawnBeforeAnyResourceIsSelectedUsesTheBlackPen()
+        {
+            using (var device = new BitmapDrawingDevice(100, 100, new AABB2(new Vect2(0, 0), new Vect2(50, 50))))
+            {
+                Matrix3x3 atCenter = Matrix3x3.CreateTranslation(50, 50);
+                device.DrawArc(20, 20, 0, System.Math.PI, ref atCenter);
+                Assert.Contains(Enumerable.Range(48, 5), y => device.Bitmap.GetPixel(70, y).GetBrightness() < 0.5f);
+            }
+        }
+
+        [Fact]
+        public void ALineScaledUnevenlyIsPickedByARectangleAcrossIt()
+        {
+            var drawing = new VisualDrawingDatabase(new GdiVisualDrawingFactory());
+            // (0,0)-(40,40) squeezed to a hundredth in y: the line runs from (0,0) to (40,0.4).
+            VisualLine line = drawing.Factory.GetVisualLine(drawing.ActualLayer, 0, null, Matrix3x3.CreateScale(1, 0.01), BlackPen(drawing), new Vect2(0, 0), new Vect2(40, 40));
+            drawing.AddElement(line);
+            using (var form = new Form { ClientSize = new Size(200, 150) })
+            using (var canvas = new GdiUserControl(drawing) { Dock = DockStyle.Fill })
+            {
+                form.Controls.Add(canvas);
+                form.Show();
+                canvas.FitInWindow();
+                Application.DoEvents();
+
+                Vect2 middle = canvas.Device.TransformToDevice.HomogeneTransform(new Vect2(20, 0.2));
+                var across = new Rectangle(middle.x - 3, middle.y - 3, 6, 6);
+                Assert.Contains(drawing.PickVisible(across, false, canvas.Device), hit => hit.Top == line);
+            }
+        }
+
+        [Fact]
+        public void TheHorizontalScrollRangeFollowsADrawingThatOnlyGrowsWider()
+        {
+            var drawing = new VisualDrawingDatabase(new GdiVisualDrawingFactory());
+            using (var form = new Form { ClientSize = new Size(200, 150) })
+            using (var canvas = new GdiUserControl(drawing) { Dock = DockStyle.Fill, ScrollBarsEnabled = true })
+            {
+                form.Controls.Add(canvas);
+                form.Show();
+                Application.DoEvents();
+                // Two lines along the x axis: the drawing grows from 40 to 100 wide and stays 0 high.
+                drawing.AddElement(drawing.Factory.GetVisualLine(drawing.ActualLayer, 0, null, Matrix3x3.Identity, BlackPen(drawing), new Vect2(0, 0), new Vect2(40, 0)));
+                drawing.AddElement(drawing.Factory.GetVisualLine(drawing.ActualLayer, 0, null, Matrix3x3.Identity, BlackPen(drawing), new Vect2(0, 0), new Vect2(100, 0)));
+
+                Assert.Equal(200, canvas.Controls.OfType<HScrollBar>().Single().Maximum);
             }
         }
     }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Threading.Tasks;
 using RennoTix;
 using Xunit;
 
@@ -66,6 +67,13 @@ namespace Velranex.Tests.Exchange
             Assert.Equal("B2", WcfSerializationHelpers.ReadProfileFromFile(path).ItemNumber);
         }
 
+        [Fact]
+        public void ProfileThatCannotBeWrittenIsReportedAsNotSaved()
+        {
+            // The path names an existing folder, so the file cannot be written.
+            Assert.False(WcfSerializationHelpers.WriteProfileToFile(new DRAVATROProfileType("A1", true), TempDir(), true));
+        }
+
         private static Polyline3d Outline(params double[] xy)
         {
             Polyline3d pline = new Polyline3d();
@@ -93,6 +101,15 @@ namespace Velranex.Tests.Exchange
             square.NormalizeLoop();
             Assert.Equal(4, square.Count());
             Assert.Same(square, square.GetBoundaryAndHoles()[0]);
+        }
+
+        [Fact]
+        public void OutlineThatRunsOutAndBackAlongItselfSplitsWithoutHanging()
+        {
+            Polyline3d slit = Outline(0, 0, 10, 0, 20, 0, 10, 0);
+            Task<List<Polyline3d>> split = Task.Run(() => slit.GetBoundaryAndHoles());
+            Assert.True(split.Wait(5000));
+            Assert.Equal(2, split.Result.Count);
         }
 
         private class Recorder : DRAVATROStructureWorker
