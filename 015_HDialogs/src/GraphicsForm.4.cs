@@ -823,13 +823,13 @@ namespace HDialogs
                 _createCustomSnapPointPlugin.SetActive(true);
                 // The handler ignores the new state, so any state change of the custom plugin
                 // reactivates the move plugin.
-                if (_customSnapHandlerOwner != (object)_createCustomSnapPointPlugin)
+                if (!_customSnapHandlerAdded)
                 {
                     _createCustomSnapPointPlugin.OnActiveStateChanged += (active, sender) =>
                     {
                         _moveWithSnapPointsPlugin.SetActive(true);
                     };
-                    _customSnapHandlerOwner = _createCustomSnapPointPlugin;
+                    _customSnapHandlerAdded = true;
                 }
             };
 
@@ -849,7 +849,7 @@ namespace HDialogs
             };
         }
 
-        private object _customSnapHandlerOwner;
+        private bool _customSnapHandlerAdded;
 
         private void GraphicsViewer_DragEnter(object sender, DragEventArgs e)
         {

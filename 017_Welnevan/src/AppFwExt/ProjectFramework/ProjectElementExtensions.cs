@@ -117,9 +117,7 @@ namespace Welnevan.AppFwExt.ProjectFramework
 		/// Walks the child tree only and does not descend below an element of type T, so only the
 		/// shallowest T descendants are returned.
 		/// </summary>
-		public static IEnumerable<T> EnumerateShallowestDescendantsInChildTree<T>(this ICoreProjectElement root) where T : ICoreProjectElement => CollectShallowestOfTypeInChildTree<T>(root);
-
-		private static IEnumerable<T> CollectShallowestOfTypeInChildTree<T>(ICoreProjectElement root) where T : ICoreProjectElement
+		public static IEnumerable<T> EnumerateShallowestDescendantsInChildTree<T>(this ICoreProjectElement root) where T : ICoreProjectElement
 		{
 			var result = new List<T>();
 			var unprocessedNodes = new Stack<ICoreProjectElement>(root.Children);
