@@ -102,6 +102,24 @@ namespace Velranex.Tests.Welnevan
         }
 
         [Fact]
+        public void AParameterKeepsItsPublicFlagThroughWritingAndReading()
+        {
+            var library = new XmlLibrary(_root);
+            library.Register<GenericParameter>();
+            library.CloseRegistrations();
+
+            var ctx = new ManagedSerializationContext(library);
+            var xml = ctx.Serialize(new GenericParameter("width", "1200", true));
+            var read = new ManagedDeserializationContext(library).Deserialize<GenericParameter>(xml);
+
+            Assert.Equal("width", read.Name);
+            Assert.Equal("1200", read.Value);
+            Assert.True(read.IsPublic);
+            // A parameter with no value yet is written by its name alone.
+            Assert.Null(((XElement)ctx.Serialize(new GenericParameter("depth", null))).Attribute("value"));
+        }
+
+        [Fact]
         public void SerializationServiceFillsAnElementOfTheGivenName()
         {
             ObjectServices.RegisterSerializationService(typeof(PaintXmlService));

@@ -55,10 +55,11 @@ namespace Welnevan.ProductModeling.LegacyCMF {
         }
 
         protected override XElement Serialize(ManagedSerializationContext ctx, string name, params object[] args) {
-            // Name and Value are always written; public is not, so it comes back false on reading.
+            // Name and Value are written when set; public is written only when true.
             return new XElement(name ?? "Parameter",
-                new XAttribute("name", Name),
-                new XAttribute("value", Value));
+                Name == null ? null : new XAttribute("name", Name),
+                Value == null ? null : new XAttribute("value", Value),
+                IsPublic ? new XAttribute("public", IsPublic) : null);
         }
 
         protected override void Deserialize(XElement node, ManagedDeserializationContext ctx, params object[] args) {
