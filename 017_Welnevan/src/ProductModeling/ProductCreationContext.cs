@@ -256,10 +256,11 @@ namespace Welnevan.ProductModeling
 					var scriptTarget = Product as IScriptableProduct;
 					var container = scriptTarget?.GetScriptContainer();
 					
-					if (container == null) 
-						return;
-					Services.GetInstance<IScriptEnginePoolManager>().Execute(this, container);
-					scriptTarget.RunAfterScriptExecution();
+					if (container != null)
+					{
+						Services.GetInstance<IScriptEnginePoolManager>().Execute(this, container);
+						scriptTarget.RunAfterScriptExecution();
+					}
 			}
 			catch (Exception e)
 			{
