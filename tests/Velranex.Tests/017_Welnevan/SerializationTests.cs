@@ -107,6 +107,85 @@ namespace Velranex.Tests.Welnevan
             Assert.ThrowsAny<Exception>(() => new DeserializationContext(stream, "wrong").Deserialize<Assembly>());
         }
 
+        public class Shelf
+        {
+            public List<string> Labels;
+            public List<string> Shown;
+            public LineSegment3 Edge;
+            public LineSegment3 Border;
+            public Part Board;
+            [Ref(IgnoreMissing = true)] public Part Fixed { get; set; }
+        }
+
+        private static T ReadBack<T>(object graph)
+        {
+            var stream = new MemoryStream();
+            var ctx = new SerializationContext();
+            ctx.Serialize(graph);
+            ctx.Save(stream, null);
+            stream.Position = 0;
+            return new DeserializationContext(stream, null).Deserialize<T>();
+        }
+
+        [Fact]
+        public void AListHeldByTwoFieldsReadsBackAsOneList()
+        {
+            var labels = new List<string> { "left", "right" };
+
+            var loaded = ReadBack<Shelf>(new Shelf { Labels = labels, Shown = labels });
+
+            Assert.Equal(new[] { "left", "right" }, loaded.Labels);
+            Assert.Same(loaded.Labels, loaded.Shown);
+        }
+
+        [Fact]
+        public void ASegmentHeldByTwoFieldsReadsBackAsOneSegment()
+        {
+            var edge = new LineSegment3(new Vect3(0, 0, 0), new Vect3(1200, 0, 0));
+
+            var loaded = ReadBack<Shelf>(new Shelf { Edge = edge, Border = edge });
+
+            Assert.Equal(new Vect3(1200, 0, 0), loaded.Edge.End);
+            Assert.Same(loaded.Edge, loaded.Border);
+        }
+
+        [Fact]
+        public void AMissingReferenceThatAPropertyMayMissReadsAsNull()
+        {
+            var board = new Part { Name = "board" };
+            var ctx = new SerializationContext();
+            ctx.Serialize(new Shelf { Board = board, Fixed = board });
+            // The referenced part loses its id, as when its owner was saved without it.
+            var written = (System.Xml.XmlElement)ctx.Document.DocumentElement.SelectSingleNode("RootObject/Board");
+            written.Attributes.Remove(SpecialNames.GetIdAttribute(written));
+
+            var loaded = new DeserializationContext(ctx.Document).Deserialize<Shelf>();
+
+            Assert.Equal("board", loaded.Board.Name);
+            Assert.Null(loaded.Fixed);
+        }
+
+        [Fact]
+        public void AFileReadFromItsPathIsReleasedOnceRead()
+        {
+            string file = Path.GetTempFileName();
+            try
+            {
+                var ctx = new SerializationContext();
+                ctx.Serialize(CreateAssembly());
+                ctx.Save(file, null);
+
+                Assert.Equal("frame", new DeserializationContext(file, null).Deserialize<Assembly>().Root.Name);
+
+                // Saving again over the file needs no other handle on it.
+                using (new FileStream(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None)) { }
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
         [Fact]
         public void ReferenceToAnObjectThatIsNotWrittenIsRefused()
         {

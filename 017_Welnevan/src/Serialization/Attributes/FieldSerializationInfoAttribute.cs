@@ -133,21 +133,24 @@ namespace Welnevan.Serialization.Attributes
 		}
 
 		/// <summary>
-		/// A plain Dictionary, unlike the concurrent caches above, so concurrent first lookups are
-		/// not synchronised.
+		/// A plain Dictionary, unlike the concurrent caches above, so every access is made under a
+		/// lock on the dictionary itself.
 		/// </summary>
 		private static Dictionary<FieldInfo, bool> _ignoreMissingCache = new Dictionary<FieldInfo, bool>();
 
 		internal static bool IgnoreMissingObject(System.Reflection.FieldInfo field)
 		{
 			bool ignore;
-			if (!_ignoreMissingCache.TryGetValue(field, out ignore))
+			lock (_ignoreMissingCache)
 			{
-				// Reads only the field's own attributes, without the auto-property redirect that
-				// GetAttributes applies.
-				var attribute = field.GetCustomAttributes(typeof(FieldSerializationInfoAttribute), true).OfType<FieldSerializationInfoAttribute>().FirstOrDefault();
-				ignore = attribute != null && attribute._ignoreMissing;
-				_ignoreMissingCache[field] = ignore;
+				if (!_ignoreMissingCache.TryGetValue(field, out ignore))
+				{
+					// Reads the attributes through GetAttributes, so auto-property backing fields
+					// use the marker on their property.
+					var attribute = GetAttributes(field, typeof(FieldSerializationInfoAttribute)).OfType<FieldSerializationInfoAttribute>().FirstOrDefault();
+					ignore = attribute != null && attribute._ignoreMissing;
+					_ignoreMissingCache[field] = ignore;
+				}
 			}
 			return ignore;
 		}
