@@ -38,8 +38,7 @@ namespace Welnevan.Serialization.Attributes
     {
         /// <summary>
         /// One cache per process, filled lazily and never cleared, so a type's priority is looked
-        /// up by reflection only once. It is a plain Dictionary with no lock, so concurrent first
-        /// lookups from several threads are not guarded.
+        /// up by reflection only once. It is a plain Dictionary, so every access is locked.
         /// </summary>
         private static Dictionary<Type, int> _priorities = new Dictionary<Type, int>();
 
@@ -77,6 +76,7 @@ namespace Welnevan.Serialization.Attributes
         public static int GetPriority( Type type)
         {
             int priority;
+            lock ( _priorities )
             if ( ! _priorities.TryGetValue(type, out priority) ) 
             {
                 // Passing true also searches base classes. GetCustomAttributes does not promise an

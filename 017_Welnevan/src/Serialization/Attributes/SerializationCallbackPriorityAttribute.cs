@@ -39,8 +39,8 @@ namespace Welnevan.Serialization.Attributes
     {
         /// <summary>
         /// This cache is separate from the deserialization one, so a type may have different
-        /// priorities for the two directions. It is filled once per type, never cleared, and not
-        /// locked.
+        /// priorities for the two directions. It is filled once per type, never cleared, and
+        /// locked on every access.
         /// </summary>
         private static Dictionary<Type, int> _priorities = new Dictionary<Type, int>();
 
@@ -77,6 +77,8 @@ namespace Welnevan.Serialization.Attributes
         public static int GetPriority( Type type)
         {
             int priority;
+            lock ( _priorities )
+            {
             if ( ! _priorities.TryGetValue(type, out priority) ) 
             {
                 // Base classes are searched too. When several types in the hierarchy carry the
@@ -92,6 +94,7 @@ namespace Welnevan.Serialization.Attributes
                 // serialized earlier, the opposite of the deserialization attribute.
                 priority = attr == null ? 0 : attr.Value;
                 _priorities[type] = priority;
+            }
             }
             return priority;
         } 
