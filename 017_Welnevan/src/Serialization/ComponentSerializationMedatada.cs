@@ -48,7 +48,7 @@ namespace Welnevan.Serialization
 			LazyInitAll();
 
 			string componentName = GetComponentName(assembly);
-			if (!mAllMetadata.ContainsKey(componentName))
+			if (!mAllMetadata.ContainsKey(componentName) && !string.IsNullOrEmpty(assembly.Location))
 			{
 				ComponentSerializationMedatada metadata = new ComponentSerializationMedatada(assembly, assembly.GetName().Version);
 				mAllMetadata[metadata.ComponentName] = metadata;
