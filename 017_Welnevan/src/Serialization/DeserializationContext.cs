@@ -67,8 +67,17 @@ namespace Welnevan.Serialization
         public DeserializationContext(Stream pInputStream, string pPassword, Action<SerializationProfile> initProfile = null)
         {
             Document = new XmlDocument();
-            LoadDocumentAndAttachments(pInputStream, pPassword);
-            Prepare(false, initProfile);
+            try
+            {
+                LoadDocumentAndAttachments(pInputStream, pPassword);
+                Prepare(false, initProfile);
+            }
+            catch
+            {
+                if (_zip != null)
+                    _zip.Close();
+                throw;
+            }
         }
 
         public DeserializationContext(XmlDocument pDocument, Action<SerializationProfile> initProfile = null )
@@ -225,18 +234,27 @@ namespace Welnevan.Serialization
             Type type = Profile.FindType(typeAttribute.Value);
             XmlSerializer serializer = Profile.GetSerializer(type);
 
-            // Orphans must be stored under their ids before the root is read, so that references
-            // to them can resolve.
-            CollectOprhanObjects();
+            try
+            {
+                // Orphans must be stored under their ids before the root is read, so that references
+                // to them can resolve.
+                CollectOprhanObjects();
 
-            object result = serializer.Deserialize(rootObject, this, type);
-            // References are resolved only after the whole graph is read, since a target may
-            // appear later in the document than the field pointing to it.
-            RestoreReferences();
-            // Callbacks run last, when every reference and weak collection is already set.
-            MakeAfterDeserializationCalls();
-            
-            return (T) result;
+                object result = serializer.Deserialize(rootObject, this, type);
+                // References are resolved only after the whole graph is read, since a target may
+                // appear later in the document than the field pointing to it.
+                RestoreReferences();
+                // Callbacks run last, when every reference and weak collection is already set.
+                MakeAfterDeserializationCalls();
+
+                return (T) result;
+            }
+            finally
+            {
+                // The attachments are all read by now, so the archive and its stream are closed.
+                if (_zip != null)
+                    _zip.Close();
+            }
         }
 
         private void CollectOprhanObjects()
@@ -295,8 +313,7 @@ namespace Welnevan.Serialization
         }
 
         private void LoadDocumentAndAttachments( Stream pInputStream, string pPassword ) {
-			// The zip stays open for the lifetime of the context, because attachments are read
-			// from it on demand later.
+			// The zip stays open until Deserialize has read the attachments from it.
 			_zip = new ZipFile( pInputStream );
 			
 			if ( !string.IsNullOrEmpty( pPassword ) )
@@ -304,10 +321,11 @@ namespace Welnevan.Serialization
 
 			// Megnyitjuk az xml dokumentumot.
 			ZipEntry xmlEntry = _zip.GetEntry( "data.xml" );
-			Stream xmlStream = _zip.GetInputStream( xmlEntry );
-			// Leaving the resolver null stops the loaded XML from pulling in external resources.
-			Document.XmlResolver = null;
-			Document.Load( xmlStream );
+			using ( Stream xmlStream = _zip.GetInputStream( xmlEntry ) ) {
+				// Leaving the resolver null stops the loaded XML from pulling in external resources.
+				Document.XmlResolver = null;
+				Document.Load( xmlStream );
+			}
 		}
 
         protected internal Stream GetAttachmentStream(Guid pAttachmentId)
