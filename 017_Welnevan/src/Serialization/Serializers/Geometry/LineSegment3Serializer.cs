@@ -18,8 +18,8 @@ namespace Welnevan.Serialization.Serializers.Geometry
     {
         protected override IXmlNodeHolder SerializeImpl(object pObject, SerializationContext pContext, string pNodeName, params object[] pParameters)
         {
-            // A reference holder is used for writing, yet reading builds a fresh LineSegment3 and
-            // does not call StoreResultOnNeed.
+            // A reference holder is used for writing, and reading registers the rebuilt LineSegment3
+            // through StoreResultOnNeed.
             var nodeHolder = FindOrCreateRefHolder(pObject, pContext, pNodeName);
             var n = nodeHolder.Node;
             LineSegment3 ls3 = (LineSegment3)pObject;
@@ -39,7 +39,9 @@ namespace Welnevan.Serialization.Serializers.Geometry
         {
             Vect3 lineStart = Vect3Serializer.Deserialize(pNode.Attributes["start"]);
             Vect3 lineEnd = Vect3Serializer.Deserialize(pNode.Attributes["end"]);
-            return new LineSegment3(lineStart, lineEnd);
+            var result = new LineSegment3(lineStart, lineEnd);
+            StoreResultOnNeed(pNode, pContext, result);
+            return result;
         }
 
         public override bool SerializesToAttribute
