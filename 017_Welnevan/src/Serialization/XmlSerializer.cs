@@ -471,6 +471,7 @@ namespace Welnevan.Serialization.Serializers
             {
                 elem = pContext.Document.CreateElement(pNodeName);
                 holder = new RefXmlElementHolder(elem, pObject);
+                pContext[pObject] = holder;
             }
             else
             {
@@ -587,8 +588,11 @@ namespace Welnevan.Serialization.Serializers
 
             if (weakness != NodeType.Child)
                 return DeserializeWeak(items, pConcreteType, weakness, pContext);
-            else
-                return DeserializeConcrete(items, pConcreteType, pContext);
+
+            // Registered like the holder on writing, so references to the collection resolve.
+            var result = DeserializeConcrete(items, pConcreteType, pContext);
+            StoreResultOnNeed(pNode, pContext, result);
+            return result;
         }
 
         protected virtual object DeserializeConcrete(XmlNodeList elements, System.Type pConcreteType, DeserializationContext pContext)
