@@ -226,7 +226,7 @@ namespace Welnevan.Utils.Obsolete
                 if (pFullPath.EndsWith("\\")) pFullPath = pFullPath.Substring(0, pFullPath.Length - 1);
                 // Paths under the base become "."-prefixed, e.g. base "c:\app", full "c:\app\data"
                 // gives ".\data".
-                if (pFullPath.IndexOf(pBasePath) > -1) return pFullPath.Replace(pBasePath, ".");
+                if (pFullPath == pBasePath || pFullPath.StartsWith(pBasePath + "\\", StringComparison.Ordinal)) return "." + pFullPath.Substring(pBasePath.Length);
 
                 string relPath = "";
                 string  curentBasePath = pBasePath;
