@@ -51,9 +51,9 @@ namespace Welnevan.Wireframe
                 if (rscs.Length > 0)
                 {
                     var union = WireframeResourceCollection.Union(rscs);
-                    // This assigns the property directly, so a resourceSetter supplied by the
-                    // caller is never invoked.
-                    backKey.WireframeResourceCollection = union;
+                    // This assigns through resourceSetter, so a setter supplied by the caller
+                    // is always invoked.
+                    resourceSetter(backKey, union);
                 }
             }
         }
