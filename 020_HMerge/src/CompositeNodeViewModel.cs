@@ -464,7 +464,7 @@ namespace HMerge
 
             foreach (var child in Children.ToList())
             {
-                if (!child.RightBaseNode.ValueCanBeNull)
+                if (child.RightBaseNode != null && !child.RightBaseNode.ValueCanBeNull)
                     child.CloneRightToLeft(false);
             }
         }
@@ -475,7 +475,7 @@ namespace HMerge
 
             foreach (var child in Children.ToList())
             {
-                if (!child.LeftBaseNode.ValueCanBeNull)
+                if (child.LeftBaseNode != null && !child.LeftBaseNode.ValueCanBeNull)
                     child.CloneLeftToRight(false);
             }
         }
