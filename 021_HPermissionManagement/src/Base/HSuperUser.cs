@@ -23,7 +23,7 @@ namespace HPermissionManagement.Base
 
         public static bool IsSuperUser(string userName)
         {
-            return superUserName == userName;
+            return superUserName != string.Empty && superUserName == userName;
         }
 
         /// <summary>
@@ -31,7 +31,7 @@ namespace HPermissionManagement.Base
         /// </summary>
         public static bool IsSuperUser()
         {
-            return superUserName == currentUser;
+            return superUserName != string.Empty && superUserName == currentUser;
         }
 
 

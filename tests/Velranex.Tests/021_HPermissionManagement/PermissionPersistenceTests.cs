@@ -46,6 +46,17 @@ namespace Velranex.Tests.PermissionManagement
         }
 
         [Fact]
+        public void ATypeBlockedForTheRoleIsNeitherShownNorEditedWhileNoSuperUserIsNamed()
+        {
+            var repository = new HPermissionRepository();
+            repository.Store(new HPermission { DataTypePermissions = new List<HDataTypePermission> { new HDataTypePermission(12, true, true, "Orders") } });
+
+            Assert.False(repository.CanTypeBeShown("12"));
+            Assert.False(repository.CanTypeBeEdit("12"));
+            Assert.True(repository.CanTypeBeShown("13"));
+        }
+
+        [Fact]
         public void ALoadThatFindsNoPermissionBackupFailsWithAFileLoadError()
         {
             string file = Path.GetTempFileName();
