@@ -496,7 +496,7 @@ namespace HPermissionManagement.EditDialogPermissions
         }
 
         // --- System.Windows.Forms.Panel
-        if (control is System.Windows.Forms.Panel)
+        if (control is System.Windows.Forms.Panel && !(control is System.Windows.Forms.TabPage))
         {
           var viewModel = addPermissionViewModel(control, permissions);
           var panel = (System.Windows.Forms.Panel)control;
@@ -763,11 +763,14 @@ namespace HPermissionManagement.EditDialogPermissions
           var checkBox = (System.Windows.Forms.CheckBox)control;
 
           // The plain CheckBox has no cancellable event, so the change is undone inside the
-          // handler. The reset raises CheckedChanged once more, which flips the value again, so
-          // net behaviour depends on the re-entrant sequence.
+          // handler. The reset raises CheckedChanged once more, which the reverting flag ignores.
+          bool reverting = false;
           checkBox.CheckedChanged += (s, e) =>
           {
+            if (reverting) return;
+            reverting = true;
             checkBox.Checked = !checkBox.Checked;
+            reverting = false;
           };
 
           checkBox.Click += (s, e) =>
@@ -844,9 +847,13 @@ namespace HPermissionManagement.EditDialogPermissions
           var viewModel = addPermissionViewModel(control, permissions);
           var radioButton = (System.Windows.Forms.RadioButton)control;
 
+          bool reverting = false;
           radioButton.CheckedChanged += (s, e) =>
           {
+            if (reverting) return;
+            reverting = true;
             radioButton.Checked = !radioButton.Checked;
+            reverting = false;
           };
 
           radioButton.Click += (s, e) =>

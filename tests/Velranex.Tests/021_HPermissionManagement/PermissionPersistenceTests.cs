@@ -57,6 +57,35 @@ namespace Velranex.Tests.PermissionManagement
         }
 
         [Fact]
+        public void ATabPageIsListedOnceWhenTheControllerWalksAForm()
+        {
+            using (var form = new Form())
+            {
+                var tabs = new TabControl();
+                tabs.TabPages.Add(new TabPage { Name = "tpPrices" });
+                form.Controls.Add(tabs);
+                var controller = new HDialogPermissionController(form, null, new List<HControlPermission> { new HControlPermission("tpPrices", true, false) });
+
+                Assert.Equal(new[] { "tpPrices" }, controller.HiddenControls.Select(c => c.Key));
+            }
+        }
+
+        [Fact]
+        public void ACheckBoxSetWhileItsPermissionIsEditedKeepsItsState()
+        {
+            using (var form = new Form())
+            {
+                var box = new CheckBox { Name = "cbActive" };
+                form.Controls.Add(box);
+                new HDialogPermissionController(form, null, null);
+
+                box.Checked = true;
+
+                Assert.False(box.Checked);
+            }
+        }
+
+        [Fact]
         public void ALoadThatFindsNoPermissionBackupFailsWithAFileLoadError()
         {
             string file = Path.GetTempFileName();
