@@ -828,29 +828,9 @@ namespace HPermissionManagement.EditPermission
             // Rows with an empty name are not written to the model.
             if (variablesGridView.Rows[e.RowIndex].Cells[0].Value.ToString() != String.Empty)
             {
-                // The model list is indexed by grid row. An existing entry at that row is
-                // replaced; otherwise one is appended.
-                if (ViewModel.SystemVariablePermissions.Count > e.RowIndex)
-                {
-                    ViewModel.SystemVariablePermissions[e.RowIndex] =
-                        new HVariablePermissionViewModel(
-                            null,
-                            new HVariablePermission(
-                                Convert.ToString(variablesGridView.Rows[e.RowIndex].Cells[0].Value),
-                                -1,
-                                Convert.ToBoolean(variablesGridView.Rows[e.RowIndex].Cells[1].Value),
-                                Convert.ToBoolean(variablesGridView.Rows[e.RowIndex].Cells[2].Value)));
-                }
-                else
-                {
-                    ViewModel.SystemVariablePermissions.Add(new HVariablePermissionViewModel(
-                        null,
-                        new HVariablePermission(
-                            Convert.ToString(variablesGridView.Rows[e.RowIndex].Cells[0].Value),
-                            -1,
-                            Convert.ToBoolean(variablesGridView.Rows[e.RowIndex].Cells[1].Value),
-                            Convert.ToBoolean(variablesGridView.Rows[e.RowIndex].Cells[2].Value))));
-                }
+                // The model list follows the named grid rows in order, so it is rebuilt from the
+                // grid.
+                RebuildSystemVariablePermissions();
             }
         }
 
@@ -870,14 +850,23 @@ namespace HPermissionManagement.EditPermission
         }
 
         /// <summary>
-        /// Removes the model entry at the same position as the deleted row. A row beyond the
-        /// model's length has no entry to remove.
+        /// Rebuilds the model from the remaining grid rows, so the deleted row's entry is gone.
         /// </summary>
         private void OnDeleteVariable(object sender, DataGridViewRowsRemovedEventArgs e)
         {
-            int rownr = e.RowIndex;
-            if (ViewModel.SystemVariablePermissions.Count > rownr)
-                ViewModel.SystemVariablePermissions.RemoveAt(rownr);
+            RebuildSystemVariablePermissions();
+        }
+
+        private void RebuildSystemVariablePermissions()
+        {
+            ViewModel.SystemVariablePermissions.Clear();
+            foreach (DataGridViewRow row in variablesGridView.Rows)
+            {
+                string name = Convert.ToString(row.Cells[0].Value);
+                if (!String.IsNullOrEmpty(name))
+                    ViewModel.SystemVariablePermissions.Add(new HVariablePermissionViewModel(null,
+                        new HVariablePermission(name, -1, Convert.ToBoolean(row.Cells[1].Value), Convert.ToBoolean(row.Cells[2].Value))));
+            }
         }
 
         private void contextMenuItemPermission_PropertyChanged(object sender, PropertyChangedEventArgs e)
