@@ -37,7 +37,7 @@ namespace HPermissionManagement.EditPermission
             MenuItemPermissions = HMenuItemPermissionRepository.Default.GetAll().Select(mip => new HMenuItemPermissionViewModel(_permission, mip)).ToList();
             // Data type rows come only from the role's own record, so unlike the other lists they
             // show just the types it already holds.
-            DataTypePermissions = role.permission.DataTypePermissions.Select(perm => new HDataTypePermissionViewModel(perm, false)).ToList();
+            DataTypePermissions = _permission != null ? _permission.DataTypePermissions.Select(perm => new HDataTypePermissionViewModel(perm, false)).ToList() : new List<HDataTypePermissionViewModel>();
             DialogPermissions = HApplicationDialogRepository.Default.GetAll().Select(ad => new HDialogPermissionViewModel(_permission, ad)).ToList();
             ContextMenuPermissions = HContextMenuPermissionRepository.Default.GetAll().Select(cm => new HContextMenuItemPermissionViewModel(_permission, cm)).ToList();
             ToolbarPermissions = HToolbarPermissionRepository.Default.GetAll().Select(cm => new HToolbarPermissionViewModel(_permission, cm)).ToList();
