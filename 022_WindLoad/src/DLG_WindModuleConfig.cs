@@ -1529,6 +1529,11 @@ namespace WindLoad
 
         unsafe private void velranexComboBoxCountries_SelectedIndexChanged(object sender, EventArgs e)
         {
+            if (this.velranexComboBoxCountries.SelectedItem == null)
+            {
+                return;
+            }
+
             this.SuspendLayout();
 
             // The provider of the previously selected country is freed before a new one is
@@ -1536,6 +1541,7 @@ namespace WindLoad
             if (this.m_pModuleProvider != null)
             {
                 Module1.delete(this.m_pModuleProvider, 8UL);
+                this.m_pModuleProvider = null;
             }
 
             this.errorProviderD.SetError(this.velranexLabelMDepth, "");
