@@ -122,7 +122,7 @@ namespace Kernel.dotnet.BackWorker
         [HandleProcessCorruptedStateExceptions]
         protected override void Dispose(bool disposing)
         {
-            // Native resources are released here only on the finalizer path.
+            // Native resources are released here on both the dispose and finalizer paths.
             if (!disposing)
             {
                 try
@@ -138,6 +138,7 @@ namespace Kernel.dotnet.BackWorker
             try
             {
                 this.disposeManaged();
+                this.releaseNative();
             }
             finally
             {
