@@ -54,7 +54,7 @@ namespace Kernel.dotnet.Framework
 			{
 				result = (Module1.gkb(pointer, (H_GenFramework*)framework.ToPointer(), error.ToPointer()) == 1);
 				UpdateData();
-				isModelObjectValid = true;
+				isModelObjectValid = result;
 			}
 			return result;
 		}

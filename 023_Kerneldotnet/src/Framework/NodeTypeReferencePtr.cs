@@ -45,10 +45,9 @@ namespace Kernel.dotnet.Framework
             if (!isModelObjectValid)
             {
                 success = (Module1.gkb(pointer, (H_GenFramework*) framework.ToPointer(), error.ToPointer()) == 1);
-                // Data is reread and the cache is marked valid even when the native call fails, so
-                // a failed update is not retried until the next invalidation.
+                // Data is reread; the cache is marked valid only when the native call succeeds.
                 UpdateData();
-                isModelObjectValid = true;
+                isModelObjectValid = success;
             }
             return success;
         }

@@ -37,5 +37,29 @@ namespace Velranex.Tests.Kerneldotnet
                 Marshal.FreeHGlobal((System.IntPtr)native);
             }
         }
+
+        [Fact]
+        public void AnEdgeOrNodeTypeWhoseModelFailsIsNotReportedBuiltOnTheNextPass()
+        {
+            H_3DFramework* native = (H_3DFramework*)Marshal.AllocHGlobal(sizeof(H_3DFramework));
+            try
+            {
+                FrameworkPtr framework = new FrameworkPtr(native);
+                // The kernel builds no model object for these new types.
+                EdgeTypeReferencePtr edge = new EdgeTypeReferencePtr();
+                Assert.False(edge.UpdateModelObject(framework, edge.Errors));
+                Assert.False(edge.IsModelObjectValid);
+                Assert.False(edge.UpdateModelObject(framework, edge.Errors));
+
+                NodeTypeReferencePtr node = new NodeTypeReferencePtr();
+                Assert.False(node.UpdateModelObject(framework, node.Errors));
+                Assert.False(node.IsModelObjectValid);
+                Assert.False(node.UpdateModelObject(framework, node.Errors));
+            }
+            finally
+            {
+                Marshal.FreeHGlobal((System.IntPtr)native);
+            }
+        }
     }
 }
