@@ -74,7 +74,7 @@ namespace Kernel.dotnet.Framework
 			{
 				bool flag = Module1.gkb(pointer, (H_GenFramework*)framework.ToPointer(), error.ToPointer()) == 1;
 				UpdateData();
-				isModelObjectValid = true;
+				isModelObjectValid = flag;
 				if (!flag)
 				{
 					return false;

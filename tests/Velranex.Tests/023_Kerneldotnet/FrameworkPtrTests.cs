@@ -61,5 +61,24 @@ namespace Velranex.Tests.Kerneldotnet
                 Marshal.FreeHGlobal((System.IntPtr)native);
             }
         }
+
+        [Fact]
+        public void AnInfillTypeWhoseModelFailsIsNotReportedBuiltOnTheNextPass()
+        {
+            H_3DFramework* native = (H_3DFramework*)Marshal.AllocHGlobal(sizeof(H_3DFramework));
+            try
+            {
+                FrameworkPtr framework = new FrameworkPtr(native);
+                // The kernel builds no model object for this new type; it holds no child types.
+                InfillTypeReferencePtr infill = new InfillTypeReferencePtr();
+                Assert.False(infill.UpdateModelObject(framework, infill.Errors));
+                Assert.False(infill.IsModelObjectValid);
+                Assert.False(infill.UpdateModelObject(framework, infill.Errors));
+            }
+            finally
+            {
+                Marshal.FreeHGlobal((System.IntPtr)native);
+            }
+        }
     }
 }
