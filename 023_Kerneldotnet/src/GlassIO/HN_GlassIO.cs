@@ -14,6 +14,7 @@ namespace Kernel.dotnet.GlassIO
                 // Native teardown runs before the block is freed.
                 NativeKernel.ExcelIO_Destroy(ptr);
                 NativeKernel.Delete((void*)ptr, (ulong)360);
+                this.m_hexcelio = null;
             }
         }
 
