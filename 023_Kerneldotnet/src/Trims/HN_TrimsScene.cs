@@ -44,6 +44,7 @@ namespace Kernel.dotnet.Trims
 				// memory.
 				NativeModule.DestroyNativeBlock(nativeScene);
 				NativeModule.delete((void*)nativeScene, (ulong)16);
+				this._nativeScene = null;
 			}
 		}
 		public HN_Scene GetScene(){
