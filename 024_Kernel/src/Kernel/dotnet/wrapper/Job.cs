@@ -548,9 +548,8 @@ namespace Kernel.dotnet.wrapper
         /// </summary>
         private double getCostValue(int supplierIndex, string name)
         {
-            // With two suppliers, only index 0 is searched, because the index must be below Count
-            // - 1. With a single supplier nothing is searched and the result is 0.
-            if (CostSuppliers.Count > 0 && supplierIndex < CostSuppliers.Count - 1)
+            // Only a supplier index below Count is searched; with no suppliers the result is 0.
+            if (CostSuppliers.Count > 0 && supplierIndex < CostSuppliers.Count)
             {
                 foreach (Cost cost in CostSuppliers[supplierIndex].Costs)
                 {
