@@ -47,10 +47,9 @@ namespace Kernel.dotnet.wrapper
             {
                 unsafe
                 {
-                    // A single native signed byte is read. ToString formats it as a decimal
-                    // number, so a value of 65 prints as "65".
+                    // The native name is a single character, such as the zone letter.
                     sbyte value = Module1.uaa(pointer);
-                    return value.ToString();
+                    return ((char)value).ToString();
                 }
             }
         }
