@@ -112,6 +112,7 @@ namespace Kernel.dotnet.MemoryBuffer
         private void ReleaseNative()
         {
             Module1.delete((void*)nativeSizer, (ulong)0x10);
+            nativeSizer = null;
         }
         public unsafe uint getSize()
         {
@@ -129,6 +130,7 @@ namespace Kernel.dotnet.MemoryBuffer
             if (disposing)
             {
                 Module1.delete((void*)this.nativeSizer, (ulong)0x10);
+                this.nativeSizer = null;
             }
             else
             {
