@@ -14,7 +14,7 @@ namespace HN_Mappers
         unsafe public void GetObject(H_VariablePoint3DDefinition* expr, ICompositeNode node)
         {
             HN_Point3DDefinition_Mapper p3I = new HN_Point3DDefinition_Mapper();
-            System.IntPtr pi3 = node.Children[0].ObjectPointer;
+            System.IntPtr pi3 = ((ICompositeNode)node.Children[0]).Children[0].ObjectPointer;
             // The holder receives a new point created from the merged child's object before that
             // point's tree is written.
             HNative.H_Point3DDefinitionHolder_set(HNative.H_VariablePoint3DDefinition_get_e0Holder(expr), HNative.CreatePoint3dDefinition((H_Point3DDefinition*)pi3.ToPointer()));
