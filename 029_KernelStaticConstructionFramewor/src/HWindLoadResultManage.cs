@@ -180,8 +180,7 @@ namespace Kernel.StaticConstruction.FrameworkHelper
             list.Add(null);
             list.Add(null);
             // Zone results are used only when the serializer is not manual and holds no entries. A
-            // non-manual serializer with entries leaves the array empty, so an empty array is
-            // returned and wind and cpe_cpi keep their earlier values.
+            // non-manual serializer with entries yields a single sentinel entry with load -1.
             if (!(bool)*_HWindLoadResultSerializer && _HWindLoadResultSerializer->Size == 0)
             {
                 List<LoadAndCpeCpiValues> hZoneLoadResults = GetHZoneLoadResults(WindLoad.E_ELEVATION_NAME.E_FRONT_ELEVATION);
@@ -226,7 +225,7 @@ namespace Kernel.StaticConstruction.FrameworkHelper
             }
             else if (_HWindLoadResultSerializer->Size != 0)
             {
-                new LoadAndCpeCpiValues(-1.0, 0.0, 0.0);
+                array = new LoadAndCpeCpiValues[1] { new LoadAndCpeCpiValues(-1.0, 0.0, 0.0) };
             }
 
             // The first entry drives the stored result. Without direction orientation this is the
