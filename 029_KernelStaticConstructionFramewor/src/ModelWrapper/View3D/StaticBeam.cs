@@ -128,7 +128,7 @@ namespace Kernel.StaticConstruction.FrameworkHelper.ModelWrapper.View3D
             // to the far end of the connected beam.
             this._begin = outerNode;
             this._end = farNode;
-            StaticEdge staticEdge = new StaticEdge(this, outerNode, farNode);
+            StaticEdge staticEdge = new StaticEdge(this, this.GetNodeNextToShared(originBeam._edges, sharedNode, outerNode), this.GetNodeNextToShared(connectedBeam._edges, sharedNode, farNode));
             // An ID of 0 marks that no ID has been taken yet; the loops below assign the ID of an
             // edge that touches the shared node.
             staticEdge.ID = 0;
@@ -146,8 +146,9 @@ namespace Kernel.StaticConstruction.FrameworkHelper.ModelWrapper.View3D
             this._edges.Capacity = connectedEdges.Count + originEdges.Count;
             foreach (StaticEdge current in originBeam._edges)
             {
-                // Edges that touch the shared node are not copied. The single new edge from outer
-                // to far node stands in for them and takes the ID of the last such origin edge.
+                // Edges that touch the shared node are not copied. The single new edge between the
+                // nodes next to the shared node stands in for them and takes the ID of the last such
+                // origin edge.
                 if (current.BeginNode.ID != sharedNode.ID && current.EndNode.ID != sharedNode.ID)
                 {
                     StaticEdge copiedEdge = new StaticEdge(this, current.BeginNode, current.EndNode);
@@ -337,7 +338,7 @@ namespace Kernel.StaticConstruction.FrameworkHelper.ModelWrapper.View3D
             while (l < originBeam._supports.Count)
             {
                 StaticSupport staticSupport = originBeam._supports[l];
-                Vect3 supportPosition = new Vect3(staticSupport.Node.x + offset.x, staticSupport.Node.y + offset.y, staticSupport.Node.z + offset.z);
+                Vect3 supportPosition = list.Contains(staticSupport.Node) ? staticSupport.Node.GetPosition() : new Vect3(staticSupport.Node.x + offset.x, staticSupport.Node.y + offset.y, staticSupport.Node.z + offset.z);
                 Vect3 beamEnd = this._end.GetPosition();
                 Vect3 beamBegin = this._begin.GetPosition();
                 // Supports whose shifted position lies on the new beam move from the origin beam
@@ -689,6 +690,26 @@ namespace Kernel.StaticConstruction.FrameworkHelper.ModelWrapper.View3D
         private double GetDistance(StaticNode n1, StaticNode n2)
         {
             return this.GetDistance(n1.GetPosition(), n2.GetPosition());
+        }
+
+        private StaticNode GetNodeNextToShared(List<StaticEdge> edges, StaticNode sharedNode, StaticNode fallback)
+        {
+            if (sharedNode == null)
+            {
+                return fallback;
+            }
+            foreach (StaticEdge edge in edges)
+            {
+                if (edge.BeginNode.ID == sharedNode.ID)
+                {
+                    return edge.EndNode;
+                }
+                if (edge.EndNode.ID == sharedNode.ID)
+                {
+                    return edge.BeginNode;
+                }
+            }
+            return fallback;
         }
 
         /// <summary>
