@@ -16,6 +16,7 @@ namespace Kernel.StaticConstruction.FrameworkHelper
 				// is the 16-byte block deleted.
 				Module1.obz((NativeSceneBase*)nativeScene);
 				Module1.delete((void*)nativeScene, 16UL);
+				this._nativeScene = null;
 			}
 		}
 
