@@ -67,8 +67,8 @@ namespace Kernel.StaticConstruction.FrameworkHelper
             {
                 int _relLimit = H_LimitChannelDisplacement.GetRelLimit(h_limit);
                 double _absLimit = H_LimitChannelDisplacement.GetAbsLimit(h_limit);
-                // A new entry uses the raw id, with the offset still on it if it had one.
-                int _limitType = H_LimitChannelDisplacement.GetLimitId(h_limit);
+                // A new entry uses the id with any offset already removed.
+                int _limitType = type;
                 AddMultiple((LimitChannelDisplacementType)_limitType, _absLimit, _relLimit);
             }
         }
