@@ -41,6 +41,7 @@ namespace Kernel.StaticConstruction.FrameworkHelper {
             {
                 _windAndSnowResults->Deconstruct();
                 _windAndSnowResults->Delete();
+                _windAndSnowResults = null;
             }
         }
 
