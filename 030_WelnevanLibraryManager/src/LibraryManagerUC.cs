@@ -158,9 +158,11 @@ namespace Welnevan.LibraryManager
                 if (mTreeView.SelectedNode == null)
                     return null;
 
-                // Matches the node's visible text against DisplayName. The first library with that
-                // name wins.
-                var lib = mLibrariesWithElementIDs.Keys.Cast<Library>().FirstOrDefault(e => e.DisplayName == mTreeView.SelectedNode.Text);
+                // Matches the node's key against the library ID first, then the node's visible
+                // text against DisplayName. The first match wins.
+                var node = mTreeView.SelectedNode;
+                var lib = mLibrariesWithElementIDs.Keys.Cast<Library>().FirstOrDefault(e => e.ID == node.Name)
+                    ?? mLibrariesWithElementIDs.Keys.Cast<Library>().FirstOrDefault(e => e.DisplayName == node.Text);
                 return lib;
             }
         }
@@ -244,6 +246,8 @@ namespace Welnevan.LibraryManager
         public LibraryManagerUC(Type pIdentifierEnumType)
         {
             InitializeComponent();
+            // Removes the designer's placeholder nodes.
+            mTreeView.Nodes.Clear();
             // True for any enum type. Enum itself is rejected.
             if (!pIdentifierEnumType.IsSubclassOf(typeof(Enum)))
             {
@@ -262,6 +266,7 @@ namespace Welnevan.LibraryManager
             InitializeComponent();
             this.mResourceFileName = pResourceFileName;
             this.mResourcesPath = Path.GetDirectoryName(pResourceFileName);
+            CreateLibraryReader();
             if (!pIdentifierEnumType.IsSubclassOf(typeof(Enum)))
             {
                 throw new ArgumentException("pIdentifierEnumType must be an enum type!");
@@ -278,7 +283,7 @@ namespace Welnevan.LibraryManager
 
 
         public LibraryManagerUC(string pResourceFileName, bool pIsPlaceButtonVisible)
-            : this(pResourceFileName)
+            : this(pResourceFileName, "")
         {
             ShowHidePlaceButton(pIsPlaceButtonVisible);
         }
@@ -824,7 +829,7 @@ namespace Welnevan.LibraryManager
             {
                 foreach (string name in pLibraries.Keys)
                 {
-                    LibraryStyle style = GetDefaultLibraryStyle();
+                    LibraryStyle style = GetDefaultLibraryStyle() ?? DefaultStyle;
                     var items = new List<ListViewItem>() as IEnumerable<ListViewItem>;
                     var library = GetLibraryByDisplayName(name);
 
@@ -911,7 +916,7 @@ namespace Welnevan.LibraryManager
         /// take. An element skipped by the continue below adds neither an item nor an image, which
         /// keeps indices aligned. Icon lookup order: the file at the combined path, then the
         /// managed image when an XmlLibrary was given, otherwise a recursive search for the icon
-        /// name below that path, and finally the not-found image.
+        /// name below the folder of that path, and finally the not-found image.
         /// </summary>
         private IEnumerable<ListViewItem> CreateListViewItems(Library library, IEnumerable<ILibraryElement> elements,
                                                               LibraryStyle style, Graphics g)
@@ -940,7 +945,7 @@ namespace Welnevan.LibraryManager
                 {
                     // The DirectoryInfo constructor throws on characters that are not allowed in a
                     // path. Such an element is reported once and left out.
-                    dir = new DirectoryInfo(path);
+                    dir = new DirectoryInfo(Path.GetDirectoryName(path));
                 }
                 catch
                 {
@@ -1118,13 +1123,14 @@ namespace Welnevan.LibraryManager
 
         /// <summary>
         /// Applies the selected library's style to the view that is currently chosen. A library
-        /// that is not found by display name uses the style under key "1". If the style has no
+        /// that is not found for the selected node uses the style under key "1", or the default
+        /// style when there is none. If the style has no
         /// entry for the current view, nothing changes.
         /// </summary>
         private void SetListViewDisplayByLibraryStyle()
         {
-            Library library = GetLibraryByDisplayName(mTreeView.SelectedNode.Text);
-            LibraryStyle style = (library != null) ? GetLibraryStyle(library) : GetDefaultLibraryStyle();
+            Library library = SelectedLibrary;
+            LibraryStyle style = (library != null) ? GetLibraryStyle(library) : (GetDefaultLibraryStyle() ?? DefaultStyle);
             var libraryStyleView = style.Views[mCustomListView.View] as LibraryStyle.LibraryStyleView;
             if (libraryStyleView == null)
                 return;
@@ -1250,12 +1256,12 @@ namespace Welnevan.LibraryManager
 
             if (items != null)
             {
-                Library library = GetLibraryByDisplayName(e.Node.Text);
+                Library library = SelectedLibrary;
                 if (library != null || items != null)
                 {
                     if (library != null)
                     {
-                        // Only changed when a library matches the node text, so it keeps its
+                        // Only changed when a library matches the node, so it keeps its
                         // previous state for dynamically added libraries.
                         tsbDelete.Visible = library.IsCustom;
                     }
@@ -1265,7 +1271,7 @@ namespace Welnevan.LibraryManager
                     {
                         SetListViewDisplayByLibraryStyle();
                         mCustomListView.AddItems(items);
-                        FillViewCombo(GetLibraryStyle((GetLibraryByDisplayName(e.Node.Text))));
+                        FillViewCombo(GetLibraryStyle(library));
                         btnPlace.Enabled = false;
                     }
                     else
@@ -1601,6 +1607,11 @@ namespace Welnevan.LibraryManager
             var libraryDictionary = new Dictionary<string, List<ILibraryElement>>();
             libraryDictionary.Add(libraryName, new List<ILibraryElement> { element });
 
+            if (!mDynamicallyAddedLibraries.ContainsKey(libraryName))
+                mDynamicallyAddedLibraries.Add(libraryName, new List<ILibraryElement> { element });
+            else
+                mDynamicallyAddedLibraries[libraryName].Add(element);
+
             AddNodeToTreeView(libraryName);
             CreateListViewItemsFromLibraryElements(libraryDictionary, false);
             MapTreeNodeToContent(true);
@@ -1899,10 +1910,10 @@ namespace Welnevan.LibraryManager
                 if (DialogResult.Yes == ShowMessage(CultureData.LM_Warning, CultureData.LM_DeleteLibrary +
                     "\n" + CultureData.LM_DoYouWantToContinue))
                 {
-                    // A library found by display name and marked custom is deleted through its XML
+                    // The selected library, when marked custom, is deleted through its XML
                     // entry. Anything else is deleted by the node's name from the dynamically
                     // added content.
-                    if (!DeleteLibrary(GetLibraryByDisplayName(mTreeView.SelectedNode.Text)))
+                    if (!DeleteLibrary(SelectedLibrary))
                         DeleteLibrary(SelectedLibraryName);
                 }
             }
@@ -2015,7 +2026,7 @@ namespace Welnevan.LibraryManager
             if (pLibraryElement == null)
                 return;
 
-            Library selectedLibrary = GetLibraryByDisplayName(mTreeView.SelectedNode.Text);
+            Library selectedLibrary = SelectedLibrary;
             if (selectedLibrary != null && selectedLibrary.IsCustom)
             {
                 mCustom2DTemplateDoc.Load(Path.Combine(mCustom2DTemplatePath, selectedLibrary.Resources));

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -71,6 +72,53 @@ namespace Velranex.Tests.LibraryManagerTests
                 Assert.Equal(new[] { "Casement windows", "Sliding windows" }, Find<TreeView>(manager).Nodes.Cast<TreeNode>().Select(n => n.Text));
                 Assert.Equal("Casements", manager.SelectedLibrary.ID);
                 Assert.Equal(new[] { "W1", "W2" }, Find<CustomListViewUC>(manager).Items.Cast<ListViewItem>().Select(i => ((ILibraryElement)i.Tag).ID));
+            }
+        }
+
+        [Fact]
+        public void TheManagerWithThePlaceButtonReadsTheLibraries()
+        {
+            using (var manager = new LibraryManagerUC(Path.Combine(_dir, "Libraries.xml"), true))
+            {
+                manager.Init();
+                manager.SetActiveLibraryGroup("Doors");
+
+                Assert.Null(manager.ErrorMessage);
+                Assert.Equal("Entrance", manager.SelectedLibrary.ID);
+                Assert.Equal(new[] { "D1" }, Find<CustomListViewUC>(manager).Items.Cast<ListViewItem>().Select(i => ((ILibraryElement)i.Tag).ID));
+            }
+        }
+
+        [Fact]
+        public void ALibraryShownUnderItsTranslatedNameIsTheSelectedOne()
+        {
+            using (var manager = new LibraryManagerUC(Path.Combine(_dir, "Libraries.xml")))
+            {
+                var localization = new Dictionary<string, Dictionary<string, string>>
+                {
+                    { "fr", new Dictionary<string, string> { { "Casements", "Fenêtres à battants" } } }
+                };
+                manager.Init(localization, "fr");
+                manager.SetActiveLibraryGroup("Windows");
+
+                Assert.Equal("Fenêtres à battants", Find<TreeView>(manager).SelectedNode.Text);
+                Assert.Equal("Casements", manager.SelectedLibrary.ID);
+            }
+        }
+
+        [Fact]
+        public void AnIconKeptInASubfolderOfTheIconsIsFound()
+        {
+            Directory.CreateDirectory(Path.Combine(_dir, "Icons", "Sliding"));
+            File.Move(Path.Combine(_dir, "Icons", "w3.png"), Path.Combine(_dir, "Icons", "Sliding", "w3.png"));
+            using (var manager = new LibraryManagerUC(Path.Combine(_dir, "Libraries.xml")))
+            {
+                manager.Init();
+                manager.SetActiveLibraryGroup("Windows", "Sliding");
+
+                Assert.Null(manager.ErrorMessage);
+                Assert.Equal("Sliding", manager.SelectedLibrary.ID);
+                Assert.Equal(new[] { "W3" }, Find<CustomListViewUC>(manager).Items.Cast<ListViewItem>().Select(i => ((ILibraryElement)i.Tag).ID));
             }
         }
     }
