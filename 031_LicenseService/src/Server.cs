@@ -147,6 +147,9 @@ namespace LicenseService
             }
 
             // Set events
+            SocketManager.Instance.OnDataReceived -= evReceivedDataFromClient;
+            SocketManager.Instance.OnClientConnected -= evClientConnected;
+            SocketManager.Instance.OnClientDisconnected -= evClientDisconnected;
             SocketManager.Instance.OnDataReceived += evReceivedDataFromClient;
             SocketManager.Instance.OnClientConnected += evClientConnected;
             SocketManager.Instance.OnClientDisconnected += evClientDisconnected;
@@ -638,6 +641,7 @@ namespace LicenseService
             }
             OnLog?.Invoke($"Client ({ClientToString(client)}) disconnected", true);
 
+            lock (_lockNbSeatsUsed)
             lock (_clients)
             {
                 var client2 = _clients.Find(c => c.Socket == client);

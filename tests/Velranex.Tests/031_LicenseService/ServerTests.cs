@@ -113,6 +113,22 @@ namespace Velranex.Tests.LicenseServiceTests
         }
 
         [Fact]
+        public void AfterARestartEachClientIsTakenInOnce()
+        {
+            _seats.Server.Stop();
+            for (int i = 0; i < 100 && _seats.Server.IsRunning(); i++) Thread.Sleep(50);
+            _seats.Server.Start();
+            for (int i = 0; i < 100 && !_seats.Server.IsRunning(); i++) Thread.Sleep(50);
+            int seen;
+            lock (_seats.Log) seen = _seats.Log.Count;
+
+            WSResponse response = _seats.Ask(new WSRequest { RequestID = 1, ProductReference = "12", SerialKey = "QRST-UVWX" });
+
+            Assert.Equal((int)eResult.LicenseInvalidSerialKey, response.Result);
+            lock (_seats.Log) Assert.Single(_seats.Log.Skip(seen), line => line.StartsWith("New client"));
+        }
+
+        [Fact]
         public void UnreadableLicenceFileIsDeletedAndTheSeatRefused()
         {
             string file = Path.Combine(_seats.Folder, "license_server_7.lic");
