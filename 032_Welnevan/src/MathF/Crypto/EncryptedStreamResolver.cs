@@ -23,6 +23,10 @@ namespace Welnevan.MathF.Crypto
             if ( value == null )
                return;
             _password = value;
+            _encryptorTransform?.Dispose();
+            _encryptorTransform = null;
+            _decryptorTransform?.Dispose();
+            _decryptorTransform = null;
             _cryptoProvider?.Dispose();
             GenerateCryptoProvider();
          }
