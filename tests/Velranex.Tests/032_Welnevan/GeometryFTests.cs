@@ -5,6 +5,7 @@ using System.Runtime.InteropServices;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.MathF.Crypto;
 using Welnevan.MathF.Geometry;
+using Welnevan.MathF.LinearAlgebra;
 using Welnevan.ModelMapping.Data;
 using Welnevan.NativeUtils;
 using Xunit;
@@ -56,6 +57,29 @@ namespace Velranex.Tests.WelnevanMathF
                 Assert.Equal(expectedSizes[k], sizes[k], 9);
             }
             Assert.True(box.Corners.All(c => c.x >= min.x - 1e-9 && c.x <= max.x + 1e-9 && c.z >= min.z - 1e-9 && c.z <= max.z + 1e-9));
+        }
+
+        [Fact]
+        public void ParallelPlanesFAreApproximatelyEqualOnlyAtTheSameOffset()
+        {
+            // z = 1 and z = 2; (0,0,2 | -2) is z = 1 again.
+            var lower = new PlaneF(0, 0, 1, -1);
+            var upper = new PlaneF(0, 0, 1, -2);
+            Assert.False(lower.ApproximateEquals(upper));
+            Assert.False(lower.ApproximateEquals(ref upper));
+            Assert.True(lower.ApproximateEquals(new PlaneF(0, 0, 2, -2)));
+        }
+
+        [Fact]
+        public void BoxTurnedAndShiftedHasItsCentreTurnedAndShifted()
+        {
+            // A quarter turn about z takes (1,0,0) to (0,1,0), and the shift then adds (0,0,5).
+            var m = Matrix4x4.CreateRotationZ(System.Math.PI / 2) * Matrix4x4.CreateTranslation(0, 0, 5);
+            var box = new OBB3(new Vect3(1, 0, 0), Matrix3x3.Identity, 2, 4, 6);
+            Assert.Equal(0, Vect3.Distance(new Vect3(0, 1, 5), box.Transform(ref m).Center), 9);
+            var mF = (Matrix4F)m;
+            var boxF = new OBB3F(new Vect3F(1, 0, 0), Matrix3F.Identity, 2, 4, 6);
+            Assert.Equal(0, Vect3F.Distance(new Vect3F(0, 1, 5), boxF.Transform(ref mF).Center), 5);
         }
 
         [Fact]
