@@ -86,6 +86,18 @@ namespace Velranex.Tests.Welnevan
         }
 
         [Fact]
+        public void ParallelPlanesMeetOnlyWhenTheyAreTheSamePlane()
+        {
+            // z = 1 and z = 2.
+            var lower = new Plane3(0, 0, 1, -1);
+            var upper = new Plane3(0, 0, 1, -2);
+            Assert.False(lower.ApproximateEquals(upper));
+            Assert.False(lower.ApproximateEquals(ref upper));
+            Assert.Equal(IntersectionType.None, IntersectionUtil.Intersect(lower, upper).IntersectionType);
+            Assert.Equal(IntersectionType.Plane, IntersectionUtil.Intersect(lower, new Plane3(0, 0, 1, -1)).IntersectionType);
+        }
+
+        [Fact]
         public void PolygonStartingWithCollinearEdgesIsConvexOnlyWithoutADent()
         {
             Assert.True(new[] { new Vect2(0, 0), new Vect2(1, 0), new Vect2(2, 0), new Vect2(2, 2), new Vect2(0, 2) }.IsConvexPolygonLastNotRepeated());

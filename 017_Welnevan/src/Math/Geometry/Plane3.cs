@@ -224,10 +224,6 @@ namespace Welnevan.Math.Geometry
             return D == other.D && Normal.EqualsExactly(ref other.Normal);
         }
 
-        /// <summary>
-        /// With the default comparer only whether D is zero is compared, not the value of D, so
-        /// parallel planes at different nonzero offsets compare equal.
-        /// </summary>
         public bool ApproximateEquals(Plane3 other)
         {
             if (ApproximateComparer.Default.IsZero(this.D))
@@ -237,7 +233,7 @@ namespace Welnevan.Math.Geometry
             else
             {
                 return !ApproximateComparer.Default.IsZero(other.D) &&
-                    Normal.Normalized.ApproximateEquals(other.Normal.Normalized);
+                    (Normal / D).ApproximateEquals(other.Normal / other.D);
             }
         }
 
@@ -263,7 +259,7 @@ namespace Welnevan.Math.Geometry
             else
             {
                 return !ApproximateComparer.Default.IsZero(other.D) &&
-                    Normal.Normalized.ApproximateEquals(other.Normal.Normalized);
+                    (Normal / D).ApproximateEquals(other.Normal / other.D);
             }
         }
 

@@ -150,7 +150,7 @@ namespace Welnevan.MathF.Geometry
 			} else {
 				if(ApproximateComparerF.Default.IsZero(other.D))
 					return false;
-				return Normal.Normalized.ApproximateEquals(other.Normal.Normalized);
+				return (this.Normal / this.D).ApproximateEquals(other.Normal / other.D);
 			}
 		}
 
@@ -174,7 +174,7 @@ namespace Welnevan.MathF.Geometry
 			} else {
 				if(ApproximateComparerF.Default.IsZero(other.D))
 					return false;
-				return Normal.Normalized.ApproximateEquals(other.Normal.Normalized);
+				return (this.Normal / this.D).ApproximateEquals(other.Normal / other.D);
 			}
 		}
 
