@@ -6,6 +6,7 @@ using Welnevan.Math.LinearAlgebra;
 using Welnevan.MathF.Crypto;
 using Welnevan.MathF.Geometry;
 using Welnevan.MathF.LinearAlgebra;
+using Welnevan.MathF.Transformations;
 using Welnevan.ModelMapping.Data;
 using Welnevan.NativeUtils;
 using Xunit;
@@ -80,6 +81,15 @@ namespace Velranex.Tests.WelnevanMathF
             var mF = (Matrix4F)m;
             var boxF = new OBB3F(new Vect3F(1, 0, 0), Matrix3F.Identity, 2, 4, 6);
             Assert.Equal(0, Vect3F.Distance(new Vect3F(0, 1, 5), boxF.Transform(ref mF).Center), 5);
+        }
+
+        [Fact]
+        public void AffineTransformScalesBeforeItTurns()
+        {
+            // (1,0,0) scaled by (2,1,1) is (2,0,0), which a quarter turn about z takes to (0,2,0).
+            var affine = new AffineTransform3D(new Vect3(2, 1, 1), Vect3.Zero, Vect3.UnitZ, System.Math.PI / 2);
+            Assert.Equal(0, Vect3.Distance(new Vect3(0, 2, 0), affine.Apply(new Vect3(1, 0, 0))), 9);
+            Assert.Equal(0, Vect3.Distance(new Vect3(1, 0, 0), affine.Inverse3D.Apply(new Vect3(0, 2, 0))), 9);
         }
 
         [Fact]

@@ -128,10 +128,16 @@ namespace Welnevan.MathF.Transformations
     public override Matrix4x4 GetValue()
     {
       Matrix4x4 m = Matrix4x4.CreateRotation(_axis, _angle);
-      // Scaling only the diagonal after the rotation is built matches a separate scale step only
-      // when the rotation is zero or the scale is uniform.
+      // Scaling each row of the rotation matches a separate scale step applied before the
+      // rotation.
       m.m11 *= _scale.x;
+      m.m12 *= _scale.x;
+      m.m13 *= _scale.x;
+      m.m21 *= _scale.y;
       m.m22 *= _scale.y;
+      m.m23 *= _scale.y;
+      m.m31 *= _scale.z;
+      m.m32 *= _scale.z;
       m.m33 *= _scale.z;
       // Translation goes in the fourth row, the row-vector convention in which points are
       // multiplied on the left.
