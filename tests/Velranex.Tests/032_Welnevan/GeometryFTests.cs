@@ -93,6 +93,14 @@ namespace Velranex.Tests.WelnevanMathF
         }
 
         [Fact]
+        public void CompositeTransformScalesTheWholeTurn()
+        {
+            // A quarter turn about z with scale 2 takes (1,0,0) to (0,2,0).
+            var composite = new CompositeTransform3D(2, Vect3.Zero, Vect3.UnitZ, System.Math.PI / 2);
+            Assert.Equal(0, Vect3.Distance(new Vect3(0, 2, 0), composite.Apply(new Vect3(1, 0, 0))), 9);
+        }
+
+        [Fact]
         public void EncryptedStreamReadsBackWithItsPasswordOnly()
         {
             var dir = Path.Combine(Path.GetTempPath(), "Velranex.Tests.Crypto." + Guid.NewGuid().ToString("N"));

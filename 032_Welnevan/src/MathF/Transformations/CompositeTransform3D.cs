@@ -138,7 +138,7 @@ namespace Welnevan.MathF.Transformations
         }
 
         /// <summary>
-        /// Result is translation * rotation * scale in row-vector form. Only the diagonal is
+        /// Result is translation * rotation * scale in row-vector form. The whole rotation block is
         /// multiplied by the scale.
         /// </summary>
         public override Matrix4x4 GetValue()
@@ -146,9 +146,9 @@ namespace Welnevan.MathF.Transformations
             //orig order transl * rot * scale
             Matrix4x4 mat = Matrix4x4.CreateRotation( _axis, this._angle );
             // do matrix multiplication manually:
-            mat.m11 *= this._scale;
-            mat.m22 *= this._scale;
-            mat.m33 *= this._scale;
+            mat.m11 *= this._scale; mat.m12 *= this._scale; mat.m13 *= this._scale;
+            mat.m21 *= this._scale; mat.m22 *= this._scale; mat.m23 *= this._scale;
+            mat.m31 *= this._scale; mat.m32 *= this._scale; mat.m33 *= this._scale;
 
             // The translation goes in the fourth row, so points are treated as row vectors and w =
             // 1.
