@@ -9,6 +9,7 @@ using Welnevan.MathF.LinearAlgebra;
 using Welnevan.MathF.Transformations;
 using Welnevan.ModelMapping.Data;
 using Welnevan.NativeUtils;
+using Welnevan.ProductModeling;
 using Xunit;
 
 namespace Velranex.Tests.WelnevanMathF
@@ -98,6 +99,16 @@ namespace Velranex.Tests.WelnevanMathF
             // A quarter turn about z with scale 2 takes (1,0,0) to (0,2,0).
             var composite = new CompositeTransform3D(2, Vect3.Zero, Vect3.UnitZ, System.Math.PI / 2);
             Assert.Equal(0, Vect3.Distance(new Vect3(0, 2, 0), composite.Apply(new Vect3(1, 0, 0))), 9);
+        }
+
+        [Fact]
+        public void DuplicatedTransformStackAppliesItsStepsInTheSameOrder()
+        {
+            // The turn, pushed last, acts first: (1,0) turns to (0,1) and is then shifted to (5,1).
+            var stack = new Transform2DStack().PushTranslation(5, 0).PushRotation(System.Math.PI / 2);
+            var copy = DuplicationContext.DuplicateSingle(stack);
+            Assert.Equal(0, Vect2.Distance(new Vect2(5, 1), stack.Apply(new Vect2(1, 0))), 9);
+            Assert.Equal(0, Vect2.Distance(new Vect2(5, 1), copy.Apply(new Vect2(1, 0))), 9);
         }
 
         [Fact]

@@ -87,9 +87,9 @@ namespace Welnevan.MathF.Transformations {
         #region IDuplicatable implementation
 
         public object Duplicate(DuplicationContext context) {
-            // The duplicated sequence is enumerated top-first, and the constructor pushes it
-            // again, so the copy's order depends on how context.Duplicate returns the items.
-            return new Transform2DStack(context.Duplicate(_transforms));
+            // The duplicated sequence is enumerated top-first, so it is reversed before the
+            // constructor pushes it again, keeping the copy's order equal to the original.
+            return new Transform2DStack(Enumerable.Reverse<Transform2D>(context.Duplicate(_transforms)));
         }
 
         #endregion
