@@ -112,6 +112,19 @@ namespace Velranex.Tests.WelnevanMathF
         }
 
         [Fact]
+        public void TransformChainReportsAChangedStepAndADroppedOne()
+        {
+            var shift = new Translation2D(1, 0);
+            var chain = new TransformChain2D(new Transform2D[] { shift, new Rotation2D(0.5) });
+            int changes = 0;
+            chain.Changed += t => changes++;
+            shift.Translation = new Vect2(2, 0);
+            Assert.Equal(1, changes);
+            chain.DropLast();
+            Assert.Equal(2, changes);
+        }
+
+        [Fact]
         public void EncryptedStreamReadsBackWithItsPasswordOnly()
         {
             var dir = Path.Combine(Path.GetTempPath(), "Velranex.Tests.Crypto." + Guid.NewGuid().ToString("N"));

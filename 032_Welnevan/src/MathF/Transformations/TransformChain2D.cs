@@ -52,6 +52,7 @@ namespace Welnevan.MathF.Transformations
             // The sequence is copied, so later changes to the caller's collection do not alter the
             // chain.
             _transforms = new List<Transform2D>(initialTransforms);
+            foreach (var transform in _transforms) transform.Changed += OnChildTransformChanged;
         }
 
         public override Transform2D Inverse2D
@@ -135,6 +136,7 @@ namespace Welnevan.MathF.Transformations
             var lastOne = _transforms.Last();
             _transforms.RemoveAt(_transforms.Count - 1);
             lastOne.Changed -= OnChildTransformChanged;
+            NotifyChanged();
             return this;
         }
         public TransformChain2D AppendTranslation(double x, double y)
