@@ -7,6 +7,7 @@ using Welnevan.MathF.Crypto;
 using Welnevan.MathF.Geometry;
 using Welnevan.MathF.LinearAlgebra;
 using Welnevan.MathF.Transformations;
+using Welnevan.MathF.Utils.Debug;
 using Welnevan.ModelMapping.Data;
 using Welnevan.NativeUtils;
 using Welnevan.ProductModeling;
@@ -122,6 +123,15 @@ namespace Velranex.Tests.WelnevanMathF
             Assert.Equal(1, changes);
             chain.DropLast();
             Assert.Equal(2, changes);
+        }
+
+        [Fact]
+        public void ValueOutOfRangeFailsTheAssertionNamingTheRange()
+        {
+            var e = Assert.Throws<AssertationFailedException>(() => DbgAssert.AllInRange(new[] { 0, 3 }, 0, 3));
+            Assert.Contains("[0,3[", e.Message);
+            e = Assert.Throws<AssertationFailedException>(() => DbgAssert.AllInRange(Enumerable.Range(2, 2), 0, 3));
+            Assert.Contains("[0,3[", e.Message);
         }
 
         [Fact]

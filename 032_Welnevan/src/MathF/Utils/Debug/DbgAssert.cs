@@ -125,7 +125,7 @@ namespace Welnevan.MathF.Utils.Debug
       // 0, 1 and 2 pass.
       foreach(int value in values)
         if(value < min || max <= value)
-          throw new AssertationFailedException(message ?? "value not in range [{0},{1}[");
+          throw new AssertationFailedException(message ?? string.Format("value not in range [{0},{1}[", min, max));
     }
 
     [System.Diagnostics.Conditional("DEBUG")]
@@ -134,7 +134,7 @@ namespace Welnevan.MathF.Utils.Debug
       for(int i = 0; i < values.Length; i++) {
         int value = values[i];
         if(value < min || max <= value)
-          throw new AssertationFailedException(message ?? "value not in range [{0},{1}[");
+          throw new AssertationFailedException(message ?? string.Format("value not in range [{0},{1}[", min, max));
       }
     }
 
