@@ -3,11 +3,13 @@ using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
 using Welnevan.Math.LinearAlgebra;
+using Welnevan.MathF;
 using Welnevan.MathF.Crypto;
 using Welnevan.MathF.Geometry;
 using Welnevan.MathF.LinearAlgebra;
 using Welnevan.MathF.Transformations;
 using Welnevan.MathF.Utils.Debug;
+using Welnevan.MathF.Utils.Intersection;
 using Welnevan.ModelMapping.Data;
 using Welnevan.NativeUtils;
 using Welnevan.ProductModeling;
@@ -132,6 +134,20 @@ namespace Velranex.Tests.WelnevanMathF
             Assert.Contains("[0,3[", e.Message);
             e = Assert.Throws<AssertationFailedException>(() => DbgAssert.AllInRange(Enumerable.Range(2, 2), 0, 3));
             Assert.Contains("[0,3[", e.Message);
+        }
+
+        [Fact]
+        public void LineWithOneEndOnThePlaneHasTheOtherEndOnItsOwnSide()
+        {
+            var plane = new PlaneF(0, 0, 1, 0);
+            var apx = ApproximateComparerF.Default;
+            Vect3F ip;
+            // From a point on z = 0 up to z = 3: the end on the plane is the one behind.
+            Assert.Equal(Line2PlaneIntersectionType.PointApex0Behind,
+                Intersection.Line2Plane(new Vect3F(1, 2, 0), new Vect3F(1, 2, 3), ref plane, out ip, ref apx));
+            Assert.Equal(new Vect3F(1, 2, 0), ip);
+            Assert.Equal(Line2PlaneIntersectionType.PointApex1Behind,
+                Intersection.Line2Plane(new Vect3F(1, 2, 3), new Vect3F(1, 2, 0), ref plane, out ip, ref apx));
         }
 
         [Fact]

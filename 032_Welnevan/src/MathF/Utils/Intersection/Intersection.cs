@@ -49,9 +49,9 @@ namespace Welnevan.MathF.Utils.Intersection
             // Here the signs differ, so at least one end is off the plane. If one end has sign
             // zero, the crossing point lies at or near that end.
             ip = GetLine2PlaneIntersectionPoint(ref v0, ref v1, d0, d1);
-            // A zero s0 also yields PointApex1Behind, so an end on the plane is counted as in
-            // front.
-            return s0 >= 0 ? Line2PlaneIntersectionType.PointApex1Behind : Line2PlaneIntersectionType.PointApex0Behind;
+            // The end with the smaller sign is reported as behind, so an end on the plane counts
+            // as behind only when the other end is in front.
+            return s0 > s1 ? Line2PlaneIntersectionType.PointApex1Behind : Line2PlaneIntersectionType.PointApex0Behind;
         }
 
         private static Vect3F GetLine2PlaneIntersectionPoint(ref Vect3F v0, ref Vect3F v1, float d0, float d1)
