@@ -48,16 +48,14 @@ namespace Welnevan.MathF.Utils
 		/// <summary>
 		/// The baseline is read after the start message has been logged.
 		/// </summary>
-		public MeasureMemory(string operationName) : this(operationName, Console.WriteLine)
-		{
-			// Force garbage collection to ensure consistent memory state
-			_totalStartBytes = GC.GetTotalMemory(true);
-		}
+		public MeasureMemory(string operationName) : this(operationName, Console.WriteLine) { }
 		protected MeasureMemory(string operationName, MessageHandler messageHandler)
 		{
 			_operationName = operationName;
 			Msg = messageHandler;
 			Msg("{0} ...", operationName);
+			// Force garbage collection to ensure consistent memory state
+			_totalStartBytes = GC.GetTotalMemory(true);
 		}
 		public void Dispose()
 		{
