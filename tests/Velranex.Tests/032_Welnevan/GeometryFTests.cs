@@ -3,11 +3,13 @@ using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
 using Welnevan.Math.LinearAlgebra;
+using Welnevan.Math.Topology;
 using Welnevan.MathF;
 using Welnevan.MathF.Crypto;
 using Welnevan.MathF.Geometry;
 using Welnevan.MathF.LinearAlgebra;
 using Welnevan.MathF.Transformations;
+using Welnevan.MathF.Utils;
 using Welnevan.MathF.Utils.Debug;
 using Welnevan.MathF.Utils.Intersection;
 using Welnevan.ModelMapping.Data;
@@ -148,6 +150,18 @@ namespace Velranex.Tests.WelnevanMathF
             Assert.Equal(new Vect3F(1, 2, 0), ip);
             Assert.Equal(Line2PlaneIntersectionType.PointApex1Behind,
                 Intersection.Line2Plane(new Vect3F(1, 2, 3), new Vect3F(1, 2, 0), ref plane, out ip, ref apx));
+        }
+
+        [Fact]
+        public void HoleThatCollapsesToAPointIsLeftOutOfTheTriangulation()
+        {
+            var outer = new[] { new Vect2(0, 0), new Vect2(4, 0), new Vect2(4, 4), new Vect2(0, 4) }.Select(p => new SimpleVertex2(p)).ToArray();
+            var hole = Enumerable.Repeat(new SimpleVertex2(new Vect2(2, 2)), 3).ToArray();
+
+            var triangles = Triangulator.Triangulate(Triangulator.Create(), outer, new[] { hole }, new SimpleVertex2[0]);
+
+            Assert.Equal(6, triangles.Length);
+            Assert.All(triangles, v => Assert.Contains(v, outer));
         }
 
         [Fact]

@@ -231,7 +231,13 @@ namespace Welnevan.MathF.Utils
 			// matches the index order in which the native side numbers the points.
 			Vect2[][] hPositions = holes != null ? new Vect2[holes.Length][] : new Vect2[0][];
 			for (int i = 0; i < hPositions.Length; i++)
+			{
+				int mapStart = remappingIdxs.Count;
 				hPositions[i] = CreatePositionsData(holes[i], remappingIdxs, ref baseIdx);
+				if (hPositions[i].Length < 3)
+					remappingIdxs.RemoveRange(mapStart, remappingIdxs.Count - mapStart);
+			}
+			hPositions = hPositions.Where(h => h.Length > 2).ToArray();
 			var steinerPositions = CreatePositionsDataSteiner(steinerVertices, remappingIdxs, baseIdx);
 
 			var result = triangulator.Triangulate(vPositions, hPositions, steinerPositions, out vertexCount);
