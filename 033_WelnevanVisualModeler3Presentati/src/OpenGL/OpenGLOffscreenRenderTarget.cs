@@ -16,6 +16,7 @@ namespace Welnevan.VisualModeler3.Presentation.OpenGL
 
         private readonly RenderbufferFBO _renderBuffer;
         private readonly TextureFBO _textureBuffer;
+        private readonly int _bufferHeight;
 
         public OpenGLOffscreenRenderTarget(RendererDevice rendererDevice)
             : base(rendererDevice)
@@ -24,6 +25,7 @@ namespace Welnevan.VisualModeler3.Presentation.OpenGL
             // Without a size, both buffers are _maxTex by _maxTex.
             _renderBuffer = new RenderbufferFBO(_maxTex, _maxTex, multisampCount);
             _textureBuffer = new TextureFBO(_maxTex, _maxTex, multisampCount);
+            _bufferHeight = _maxTex;
         }
 
         public OpenGLOffscreenRenderTarget(RendererDevice rendererDevice, int width, int height)
@@ -38,6 +40,7 @@ namespace Welnevan.VisualModeler3.Presentation.OpenGL
 
             _renderBuffer = new RenderbufferFBO(ready_w, ready_h, multisampCount);
             _textureBuffer = new TextureFBO(ready_w, ready_h, multisampCount);
+            _bufferHeight = ready_h;
         }
         
         public override void Activate(RenderingContext rc)
@@ -45,10 +48,9 @@ namespace Welnevan.VisualModeler3.Presentation.OpenGL
             Device.__SetRenderTargets(true, null);
             _renderBuffer.Apply(FramebufferTarget.Framebuffer);
             Device.Viewport = new Viewport(0, 0, rc.ViewportWidth, rc.ViewportHeight);
-            // GL counts y from the bottom, so this puts the top of the drawn area at row _maxTex.
-            // CopyFromRenderbuffer reads down from Height, so the two only line up when the
-            // buffers are _maxTex high.
-            GL.Viewport(0, _maxTex - rc.ViewportHeight, rc.ViewportWidth, rc.ViewportHeight);
+            // GL counts y from the bottom, so this puts the top of the drawn area at the top row
+            // of the buffers, where CopyFromRenderbuffer reads down from Height.
+            GL.Viewport(0, _bufferHeight - rc.ViewportHeight, rc.ViewportWidth, rc.ViewportHeight);
         }
 
         protected override void DisposeManaged()
