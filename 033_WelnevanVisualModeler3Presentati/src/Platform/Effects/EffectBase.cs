@@ -118,8 +118,8 @@ namespace Welnevan.VisualModeler3.Presentation.Platform.Effects
                     // leaves the texture colors unchanged.
                     SetDiffuseColor(material.TextureData.MixColor ? CC.ToXna(material.DiffuseColor) : new Vector3(1,1,1));
                     var texture = (GPUTexture) _textureCache[material.TextureData.TextureUrl];
-                    // If the texture is not in the cache, the texture-enabled flag and the
-                    // previous texture stay as they were.
+                    // If the texture is not in the cache, texturing is turned off and the
+                    // diffuse color is used instead.
                     if(texture != null)
                     {
                         SetTextureEnabled(true);
@@ -128,6 +128,11 @@ namespace Welnevan.VisualModeler3.Presentation.Platform.Effects
                         // Six floats in row order m11, m12, m21, m22, m31, m32: a 2x2
                         // scale/rotation followed by a translation row.
                         SetTexCoordTransform(new[]{transform.m11, transform.m12, transform.m21, transform.m22, transform.m31, transform.m32});
+                    }
+                    else
+                    {
+                        SetDiffuseColor(CC.ToXna(material.DiffuseColor));
+                        SetTextureEnabled(false);
                     }
                 }
                 // Wireframe and transparency come from the material, so the rasterizer, blend and
