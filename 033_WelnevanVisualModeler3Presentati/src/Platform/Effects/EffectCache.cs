@@ -27,7 +27,7 @@ namespace Welnevan.VisualModeler3.Presentation.Platform.Effects
             {
                 var key = new EffectKey() { Name = name, Device = device };
                 Effect effect;
-                if(!_effectCache.TryGetValue(key, out effect))
+                if(!_effectCache.TryGetValue(key, out effect) || effect.IsDisposed)
                 {
                     // Bytecode is looked up by name only, so two profiles share the same bytes.
                     effect = new Effect(device, GetEffectBytecode(name, device.GraphicsProfile));
