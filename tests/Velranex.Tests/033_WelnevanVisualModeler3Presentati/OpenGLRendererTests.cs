@@ -42,5 +42,46 @@ namespace Velranex.Tests.VisualModeler3OpenGL
                 Assert.InRange(miss.Length, 0, 1e-2);
             }
         }
+
+        /// <summary>
+        /// With composite rendering on, a frame drawn before anything was committed clears the
+        /// control and draws no sprites, rather than failing.
+        /// </summary>
+        [Fact]
+        public void ACompositeFrameBeforeTheFirstCommitRenders()
+        {
+            using (var form = new Form { ClientSize = new Size(400, 300) })
+            using (var control = new GraphicsControl { Dock = DockStyle.Fill })
+            {
+                form.Controls.Add(control);
+                form.Show();
+                control.Renderer.RenderingSettings.UseCompositeRendering = true;
+
+                Assert.Null(Record.Exception(() => control.Renderer.Render()));
+            }
+        }
+
+        /// <summary>
+        /// The composite effect takes the renderer's background image in the offscreen mode too,
+        /// where it draws the full-screen quad.
+        /// </summary>
+        [Fact]
+        public void TheCompositeEffectTakesABackgroundInTheOffscreenMode()
+        {
+            using (var form = new Form { ClientSize = new Size(400, 300) })
+            using (var control = new GraphicsControl { Dock = DockStyle.Fill })
+            using (var background = new Bitmap(200, 100))
+            {
+                form.Controls.Add(control);
+                form.Show();
+                control.Renderer.BackgroundImage = background;
+                var composite = control.Renderer.CompositeEffect;
+
+                composite.SetRenderMode(false);
+                Assert.Null(Record.Exception(() => composite.Background = null));
+                composite.SetRenderMode(true);
+                Assert.Null(Record.Exception(() => composite.Background = null));
+            }
+        }
     }
 }

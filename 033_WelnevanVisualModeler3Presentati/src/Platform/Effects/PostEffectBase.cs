@@ -126,10 +126,10 @@ namespace Welnevan.VisualModeler3.Presentation.Platform.Effects
             set
             {
                 _backgroundTexture = value;
-                // Assumes ScreenQuad is the fixed-aspect quad, which holds only after
-                // SetRenderMode(true). Setting a null texture throws here.
+                // Updates the fixed-aspect quad whichever render mode is active. Setting a null
+                // texture throws here.
                 _effect.Parameters["backgroundTex"].SetValue(_backgroundTexture);
-                ((FixedAspectRatioQuad)ScreenQuad).AspectRatio = ((float)_backgroundTexture.Width) / _backgroundTexture.Height;
+                _fixedARQuad.AspectRatio = ((float)_backgroundTexture.Width) / _backgroundTexture.Height;
             }
         }
 
