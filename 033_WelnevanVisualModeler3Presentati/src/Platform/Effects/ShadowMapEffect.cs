@@ -40,8 +40,8 @@ namespace Welnevan.VisualModeler3.Presentation.Platform.Effects
 		/// </summary>
 		private bool _needClear = false;
 		/// <summary>
-		/// Counts targets cleared during the pass; EndRenderingItems clears whichever maps were
-		/// never drawn into.
+		/// Records which targets were cleared during the pass (1 opaque, 2 transparent);
+		/// EndRenderingItems clears whichever maps were never drawn into.
 		/// </summary>
 		private int _clearCounter = 0;
 
@@ -147,6 +147,7 @@ namespace Welnevan.VisualModeler3.Presentation.Platform.Effects
 			_needApplyChanges = true;
 			_effect.CurrentTechnique = _effect.Techniques["ShadowMap"];
 			_currentRenderTarget = null;
+			_clearCounter = 0;
 		}
 
 		private void Clear()
@@ -164,7 +165,8 @@ namespace Welnevan.VisualModeler3.Presentation.Platform.Effects
 				{
 					Device.SetRenderTarget(_currentRenderTarget);
 					Clear();
-					_clearCounter++;
+					_clearCounter |= _currentRenderTarget == OpaqueShadowMap ? 1 : 2;
+					_needClear = false;
 				}
 
 				_effect.CurrentTechnique.Passes[0].Apply();
@@ -178,15 +180,14 @@ namespace Welnevan.VisualModeler3.Presentation.Platform.Effects
 
 		public void EndRenderingItems()
 		{
-			// Only counts clears, not which map. A counter of 1 is assumed to mean the opaque map
-			// was done, so only the transparent map is cleared here.
-			if (_clearCounter < 2)
+			// Clears each map that was not cleared for drawing during the pass.
+			if ((_clearCounter & 2) == 0)
 			{
 				Device.SetRenderTarget(TransparentShadowMap);
 				Clear();
 			}
 
-			if (_clearCounter < 1)
+			if ((_clearCounter & 1) == 0)
 			{
 				Device.SetRenderTarget(OpaqueShadowMap);
 				Clear();
