@@ -808,7 +808,8 @@ namespace Welnevan.VisualModeler3.Presentation.Platform
 			Clear(rc.RenderingSettings.BackgroundColor);
 			_combineWithTextureEffect.SetViewProj((PerspectiveCamera)Camera);
 			_combineWithTextureEffect.Process();
-			RenderSprites(rc);
+			if (_visibleSprites != null)
+				RenderSprites(rc);
 
 			rc.RenderTarget.Deactivate();
 			InvalidateShadows();
