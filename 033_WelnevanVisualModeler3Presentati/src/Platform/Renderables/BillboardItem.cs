@@ -57,8 +57,8 @@ namespace Welnevan.VisualModeler3.Presentation.Platform.Renderables
 
         worldTransform.M41 += positionToSet.x;
         worldTransform.M42 += positionToSet.y;
-        // Depth is subtracted here, while RenderableLabel adds it.
-        worldTransform.M43 -= z;
+        // Depth is added here, as RenderableLabel adds it.
+        worldTransform.M43 += z;
 
         if (XDirOverload.HasValue)
         {
