@@ -38,8 +38,12 @@ namespace Welnevan.VisualModeler3.Presentation.Platform.Renderables
     
     internal override void Render(IEffect effect, IRenderData renderData)
     {
-      Vect2F startInViewportCoords2D = PresentationUtils.ProjectToViewport(renderData, Start);
-      Vect2F endInViewportCoords2D = PresentationUtils.ProjectToViewport(renderData, End);
+      Vector3 worldStart, start = new Vector3(Start.x, Start.y, Start.z), end = new Vector3(End.x, End.y, End.z);
+      Vector3.Transform(ref start, ref _worldTransform, out worldStart);
+      Vector3 worldEnd;
+      Vector3.Transform(ref end, ref _worldTransform, out worldEnd);
+      Vect2F startInViewportCoords2D = PresentationUtils.ProjectToViewport(renderData, new Vect3F(worldStart.X, worldStart.Y, worldStart.Z));
+      Vect2F endInViewportCoords2D = PresentationUtils.ProjectToViewport(renderData, new Vect3F(worldEnd.X, worldEnd.Y, worldEnd.Z));
       
       Vector3 startInViewportCoords = new Vector3(startInViewportCoords2D.x, startInViewportCoords2D.y, 0);
       Vector3 endInViewportCoords = new Vector3(endInViewportCoords2D.x, endInViewportCoords2D.y, 0);
@@ -49,9 +53,9 @@ namespace Welnevan.VisualModeler3.Presentation.Platform.Renderables
       if (Vector3.Distance(endInViewportCoords, startInViewportCoords) <= 5)
         return;
       
-      // Vertices are already in viewport coordinates, so only the node's world transform is
-      // applied.
-      effect.SetWorldTransform(ref _worldTransform, ref _identityMatrix);
+      // Vertices are already in viewport coordinates, with the node's world transform applied
+      // before projection.
+      effect.SetWorldTransform(ref _identityMatrix, ref _identityMatrix);
       VertexPositionColor[] vertices = CreateVertexBuffer(startInViewportCoords, endInViewportCoords);
       effect.RenderLines(vertices);
     }
