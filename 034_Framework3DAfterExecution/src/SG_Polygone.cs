@@ -156,8 +156,8 @@ namespace Framework3D.AfterExecution
 
             computedNormal += angle * axis;
 
-            // Stops at Count - 2, so the vertex at Count - 2 is never added.
-            for (int i = 1; i < mSGPoints.Count - 2; ++i)
+            // Covers every vertex from 1 up to Count - 2.
+            for (int i = 1; i < mSGPoints.Count - 1; ++i)
             {
                 vec1 = Point(i) - Point(i - 1);
                 vec2 = Point(i) - Point(i + 1);
