@@ -78,8 +78,8 @@ namespace Welnevan.ParametricBlocks.Balustrading
 		}
 
 		/// <summary>
-		/// Every listed parameter, rotation angles included, is written into Width. The value must
-		/// be a boxed double, or the cast throws. Other parameters are ignored.
+		/// Width and depth parameters are written into Width. The value must be a boxed double,
+		/// or the cast throws. Rotation angles and other parameters are ignored.
 		/// </summary>
 		public override void UpdateParameters(ObjectParameter paramName, object paramValue)
 		{
@@ -87,6 +87,7 @@ namespace Welnevan.ParametricBlocks.Balustrading
 			{
 				case ObjectParameter.AngleOfRotation:
 				case ObjectParameter.AngleOfRotation2:
+					break;
 				case ObjectParameter.Width:
 				case ObjectParameter.Depth:
 				case ObjectParameter.Depth2:
