@@ -50,10 +50,11 @@ namespace Welnevan.ParametricBlocks.Balustrading
         public override bool Equals(WireframeResource other)
         {
             var nodeEquals = other as BalustradingVertexResource;
-            // Equality compares node status and post distance, with the post distance compared
+            // Equality compares node status, post distance and break flag, with the post distance compared
             // approximately.
             return nodeEquals != null
                 && NodeStatus == nodeEquals.NodeStatus
+                && BreakBalustrading == nodeEquals.BreakBalustrading
                 && ApproximateComparer.Default.Equals(PostDistance, nodeEquals.PostDistance);
         }
     }
