@@ -72,8 +72,8 @@ namespace Welnevan.ParametricBlocks.Balustrading
         }
 
         /// <summary>
-        /// Slab body groups get their views fully disabled; for segment groups only the non-contour
-        /// leaves are disabled.
+        /// Slab body groups get their views fully disabled; for segment groups all leaves, the slab
+        /// contour leaf included, are disabled.
         /// </summary>
         private static void DisableViewsRecursively(WireframeGroup grp)
         {
@@ -87,6 +87,7 @@ namespace Welnevan.ParametricBlocks.Balustrading
             if (grp is BalustradingWireframeGroup)
             {
                 DisableViewsExceptSlabContour(grp as BalustradingWireframeGroup);
+                grp.Wireframe.DisableViewsFor((grp as BalustradingWireframeGroup).SlabContourGroup);
             }
             else
             {
