@@ -441,8 +441,8 @@ namespace Welnevan.ParametricBlocks.Balustrading
 
                 // This picks which calculated vertex is the low end. It also takes the reversal
                 // done for RailOnLeft in GenerateVerticesImpl into account.
-                Vect3 bottomLeftVertex = mCalculatedVertices[isUp && !RailOnLeft ? 1 : 0];
-                Vect3 bottomRightVertex = mCalculatedVertices[isUp && !RailOnLeft ? 0 : 1];
+                Vect3 bottomLeftVertex = mCalculatedVertices[isUp != RailOnLeft ? 1 : 0];
+                Vect3 bottomRightVertex = mCalculatedVertices[isUp != RailOnLeft ? 0 : 1];
                 double minusZoom = isUp ? -1 : 1;
 
                 var vertices = new List<WireframeVertex>();

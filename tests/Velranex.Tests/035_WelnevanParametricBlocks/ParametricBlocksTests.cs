@@ -2,6 +2,7 @@ using System.Linq;
 using Welnevan.Math.Geometry;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.ParametricBlocks;
+using Welnevan.ParametricBlocks.Balustrading;
 using Welnevan.Wireframe;
 using Xunit;
 
@@ -57,6 +58,112 @@ namespace Velranex.Tests.ParametricBlocksTests
             WireframeFace roof = wfObject.AllFaces.Single(f => f.VertexPositions.All(p => p.z > 0));
             var roofBox = new AABB3(roof.VertexPositions);
             Assert.Equal(8000.0, roofBox.Max.x - roofBox.Min.x, 6);
+        }
+
+        /// <summary>
+        /// A chain of a PB001 on the left and the given block on the right, joined at the
+        /// PB001's right face and the block's face 0.
+        /// </summary>
+        private static BuildingBlock ConnectToAPB001(BuildingBlock right, out PB001 left)
+        {
+            var factory = new BuildingBlockChainFactory();
+            var model = new BuildingBlockWireframeModel(null);
+            BuildingBlockWireframeObject wfObject = factory.CreateWireframeObject();
+            model.RootGroup.AddGroup(wfObject);
+            BuildingBlockChain chain = factory.CreateChain(wfObject, null);
+
+            left = new PB001();
+            chain.AddBlock(left);
+            right.ActiveConnectionFace = right.ConnectionFaces[0];
+            left.ActiveConnectionFace = left.ConnectionFaces[1];
+            right.ConnectTo(left);
+            chain.AddBlock(right);
+            return right;
+        }
+
+        [Fact]
+        public void TwoLinesInThePlaneMeetWhereverTheyStart()
+        {
+            // A line along the x axis and a diagonal that crosses it.
+            var hit = BuildingBlockChain.Intersection(new Vect3(0, 0, 0), new Vect3(10, 0, 0), new Vect3(0, -5, 0), new Vect3(10, 5, 0));
+            Assert.Equal(BuildingBlockChain.IntersectionOn.InternalPoint, hit.FirstLine);
+            Assert.Equal(BuildingBlockChain.IntersectionOn.InternalPoint, hit.SecondLine);
+            Assert.Equal(5.0, hit.InterserctionPoint.x, 6);
+            Assert.Equal(0.0, hit.InterserctionPoint.y, 6);
+
+            // Two crossing lines in the upright XZ plane, the first starting at the origin.
+            hit = BuildingBlockChain.Intersection(new Vect3(0, 0, 0), new Vect3(10, 0, 10), new Vect3(0, 0, 5), new Vect3(10, 0, 5));
+            Assert.Equal(BuildingBlockChain.IntersectionOn.InternalPoint, hit.FirstLine);
+            Assert.Equal(5.0, hit.InterserctionPoint.x, 6);
+            Assert.Equal(5.0, hit.InterserctionPoint.z, 6);
+        }
+
+        [Fact]
+        public void TheRotationTransformationTurnsTheSourceOntoTheDestination()
+        {
+            var source = new Vect3(0, 1, 1) / System.Math.Sqrt(2);
+            var destination = new Vect3(1, 1, 0) / System.Math.Sqrt(2);
+            Matrix4x4 rotation = BuildingBlockChain.GetRotationTransformation(source, destination);
+            Vect3 turned = rotation.HomogeneTransform(source);
+            Assert.Equal(destination.x, turned.x, 4);
+            Assert.Equal(destination.y, turned.y, 4);
+            Assert.Equal(destination.z, turned.z, 4);
+        }
+
+        [Fact]
+        public void AnEaveAndRidgeRaisedTogetherReachTheNeighbourUnclamped()
+        {
+            BuildingBlock block = ConnectToAPB001(new PB002(), out PB001 left);
+            left.SetParameter(ObjectParameter.RidgeHeight, 5000.0);
+            left.SetParameter(ObjectParameter.EveHeight, 4000.0);
+
+            Assert.Null(block.SynchronizeChanges(left));
+            Assert.Equal(4000.0, block.EveHeight, 6);
+            Assert.Equal(5000.0, block.RidgeHeight, 6);
+        }
+
+        [Fact]
+        public void APB006TakesItsDepthFromTheInsetOfTheSideItIsJoinedAt()
+        {
+            var block = new PB006();
+            block.SetParameter(ObjectParameter.Delta_Right, 800.0);
+            ConnectToAPB001(block, out PB001 left);
+
+            // The left face, 3000 long, leans in by DeltaLeft (300).
+            Assert.Equal(System.Math.Sqrt(3000.0 * 3000.0 - 300.0 * 300.0), block.Depth, 6);
+        }
+
+        [Fact]
+        public void ResizingASideKeepsTheOutlineClosedWhenItsParallelPartnerRunsTheSameWay()
+        {
+            // An L-shaped outline: sides 1 and 3 both run along +y, sides 2 and 4 along -x.
+            var calculator = new ParametricBlock2DContourCalculator();
+            calculator.AddSide(ObjectParameter.Width, 2000, 0, false);
+            calculator.AddSide(ObjectParameter.D1, 1000, System.Math.PI / 2, false);
+            calculator.AddSide(ObjectParameter.D2, 1000, System.Math.PI / 2, false);
+            calculator.AddSide(ObjectParameter.D3, 1000, -System.Math.PI / 2, false);
+            calculator.AddSide(ObjectParameter.D4, 1000, System.Math.PI / 2, false);
+            calculator.AddSide(ObjectParameter.Depth, 2000, System.Math.PI / 2, false);
+            calculator.CalculateBeginPoints();
+
+            Assert.True(calculator.RebuildContour(ObjectParameter.D1, 1200, false));
+
+            // The last side, 2000 long and running along -y, must still end at the start.
+            Vect2 lastBegin = calculator.SideBegining(5);
+            Assert.Equal(0.0, lastBegin.x, 6);
+            Assert.Equal(calculator.GetSideLength(ObjectParameter.Depth), lastBegin.y, 6);
+        }
+
+        [Fact]
+        public void ABlockDownWithItsRailOnTheLeftKeepsItsStairsBetweenItsEnds()
+        {
+            var block = new BlockDown();
+            block.SetParameter(ObjectParameter.RailPosition, BalustradingBlock.RailPositionType.Left);
+            var model = new BuildingBlockWireframeModel(null);
+            block.CreateWireframe(model, model.RootGroup);
+
+            Assert.NotEmpty(model.Verts);
+            Assert.All(model.Verts, v => Assert.InRange(v.Coords.x, -1e-6, block.Width + 1e-6));
         }
     }
 }
