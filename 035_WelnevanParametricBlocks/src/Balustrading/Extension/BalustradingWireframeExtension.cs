@@ -344,7 +344,10 @@ namespace Welnevan.ParametricBlocks.Balustrading.Extension
             // needs no split.
             wf.MoveVertex(start, endOffset);
             if (end.EdgeCount == 1)
+            {
+                wf.MoveVertex(end, offset);
                 return;
+            }
 
             // A new vertex stays at the old lower position and takes over every other edge, so the
             // neighbouring geometry stays where it was while the sloping edge moves.
