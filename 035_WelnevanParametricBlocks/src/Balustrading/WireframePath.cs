@@ -150,9 +150,9 @@ namespace Welnevan.ParametricBlocks.Balustrading
             var previousVertex = vx.PreviousVertex();
             var nextVertex = vx.NextVertex();
 
-            // Acos gives the turn between the incoming and outgoing directions in XY; the side
+            // Acos gives the angle between the two arms at vx in XY; the side
             // test maps it onto 0 to 2π.
-            var angle = System.Math.Acos(Vect2.Dot(Vect2.Normalize(nextVertex.Coords.XY - vx.Coords.XY), Vect2.Normalize(vx.Coords.XY - previousVertex.Coords.XY)));
+            var angle = System.Math.Acos(Vect2.Dot(Vect2.Normalize(nextVertex.Coords.XY - vx.Coords.XY), Vect2.Normalize(previousVertex.Coords.XY - vx.Coords.XY)));
             return Vect2.IsLeft((nextVertex.Coords - vx.Coords).XY, (vx.Coords - previousVertex.Coords).XY) ? angle : 2 * System.Math.PI - angle;
         }
 
