@@ -486,38 +486,38 @@ namespace Welnevan.ParametricBlocks
             Vect3 lVektor2 = lB1 - lB2;
 
             double a, b;
-            if (lVektor1.x != 0 && lA1.y != 0 && lVektor2.y != 0 && lVektor1.x - lVektor2.y != 0)
+            if (lVektor1.x != 0 && lVektor2.x * lVektor1.y / lVektor1.x - lVektor2.y != 0)
             {
                 a = (lB2.y - lA2.y - lB2.x * lVektor1.y / lVektor1.x + lA2.x * lVektor1.y / lVektor1.x) / (lVektor2.x * lVektor1.y / lVektor1.x - lVektor2.y);
                 b = (lB2.x + a * lVektor2.x - lA2.x) / lVektor1.x;
             }
 
             else
-                if (lVektor1.x != 0 && lA1.z != 0 && lVektor2.z != 0 && lVektor1.x - lVektor2.z != 0)
+                if (lVektor1.x != 0 && lVektor2.x * lVektor1.z / lVektor1.x - lVektor2.z != 0)
                 {
                     a = (lB2.z - lA2.z - lB2.x * lVektor1.z / lVektor1.x + lA2.x * lVektor1.z / lVektor1.x) / (lVektor2.x * lVektor1.z / lVektor1.x - lVektor2.z);
                     b = (lB2.x + a * lVektor2.x - lA2.x) / lVektor1.x;
                 }
                 else
-                    if (lVektor1.y != 0 && lA1.z != 0 && lVektor2.z != 0 && lVektor1.y - lVektor2.z != 0)
+                    if (lVektor1.y != 0 && lVektor2.y * lVektor1.z / lVektor1.y - lVektor2.z != 0)
                     {
                         a = (lB2.z - lA2.z - lB2.y * lVektor1.z / lVektor1.y + lA2.y * lVektor1.z / lVektor1.y) / (lVektor2.y * lVektor1.z / lVektor1.y - lVektor2.z);
                         b = (lB2.y + a * lVektor2.y - lA2.y) / lVektor1.y;
                     }
                     else
-                        if (lVektor1.y != 0 && lA1.x != 0 && lVektor2.x != 0 && lVektor1.y - lVektor2.x != 0)
+                        if (lVektor1.y != 0 && lVektor2.y * lVektor1.x / lVektor1.y - lVektor2.x != 0)
                         {
                             a = (lB2.x - lA2.x - lB2.y * lVektor1.x / lVektor1.y + lA2.y * lVektor1.x / lVektor1.y) / (lVektor2.y * lVektor1.x / lVektor1.y - lVektor2.x);
                             b = (lB2.y + a * lVektor2.y - lA2.y) / lVektor1.y;
                         }
                         else
-                            if (lVektor1.z != 0 && lA1.x != 0 && lVektor2.x != 0 && lVektor1.z - lVektor2.x != 0)
+                            if (lVektor1.z != 0 && lVektor2.z * lVektor1.x / lVektor1.z - lVektor2.x != 0)
                             {
                                 a = (lB2.x - lA2.x - lB2.z * lVektor1.x / lVektor1.z + lA2.z * lVektor1.x / lVektor1.z) / (lVektor2.z * lVektor1.x / lVektor1.z - lVektor2.x);
                                 b = (lB2.z + a * lVektor2.z - lA2.z) / lVektor1.z;
                             }
                             else
-                                if (lVektor1.z != 0 && lA1.y != 0 && lVektor2.y != 0 && lVektor1.z - lVektor2.y != 0)
+                                if (lVektor1.z != 0 && lVektor2.z * lVektor1.y / lVektor1.z - lVektor2.y != 0)
                                 {
                                     a = (lB2.y - lA2.y - lB2.z * lVektor1.y / lVektor1.z + lA2.z * lVektor1.y / lVektor1.z) / (lVektor2.z * lVektor1.y / lVektor1.z - lVektor2.y);
                                     b = (lB2.z + a * lVektor2.z - lA2.z) / lVektor1.z;
@@ -536,7 +536,7 @@ namespace Welnevan.ParametricBlocks
                                         {
                                             a = (lA2.y - lB2.y) / lVektor2.y;
 
-                                            if (lVektor1.y != 0)
+                                            if (lVektor1.z != 0)
                                             { b = (lB2.z + ((lA2.y - lB2.y) / lVektor2.y) * lVektor2.z - lA2.z) / lVektor1.z; }
                                             else b = (lB2.x + ((lA2.y - lB2.y) / lVektor2.y) * lVektor2.x - lA2.x) / lVektor1.x;
 
@@ -751,6 +751,8 @@ namespace Welnevan.ParametricBlocks
             double lfAngle = IncludedAngle(pSourceVector, pDestinationVector);
             // Kivajuk a hajlas tengelyet
             Vect3 lNormal = Normal(pSourceVector, pDestinationVector);
+            if (lNormal.Length > 0)
+                lNormal /= lNormal.Length;//normalizalas
             Vect3 lSourceVector = pSourceVector;
             Vect3 lDestinationVector = pDestinationVector;
             // Osszeállítjuk a transzformációt
@@ -773,7 +775,7 @@ namespace Welnevan.ParametricBlocks
             double[,] lRot = new double[4, 4];
             lRot[0, 0] = Math.Cos(pTheta) + pAxis.x * pAxis.x * (1 - Math.Cos(pTheta));
             lRot[1, 0] = pAxis.z * Math.Sin(pTheta) + pAxis.x * pAxis.y * (1 - Math.Cos(pTheta));
-            lRot[2, 0] = -pAxis.y * Math.Sin(pTheta) - pAxis.x * pAxis.z * (1 - Math.Cos(pTheta));
+            lRot[2, 0] = -pAxis.y * Math.Sin(pTheta) + pAxis.x * pAxis.z * (1 - Math.Cos(pTheta));
             lRot[3, 0] = 0;
             lRot[0, 1] = pAxis.x * pAxis.y * (1 - Math.Cos(pTheta)) - pAxis.z * Math.Sin(pTheta);
             lRot[1, 1] = Math.Cos(pTheta) + pAxis.y * pAxis.y * (1 - Math.Cos(pTheta));
