@@ -197,8 +197,9 @@ namespace Welnevan.ParametricBlocks
                     Depth = face.Width;
                 
                 
-                // The eave maximum is computed from the ridge height as it stands before the ridge
-                // below is updated.
+                // The eave maximum is computed from the ridge height, first raised towards the
+                // incoming ridge (within its maximum) so a ridge raised alongside the eave counts.
+                RidgeHeight = System.Math.Max(RidgeHeight, System.Math.Min(face.RidgeHeight, (Double)GetMaxValue(ObjectParameter.RidgeHeight)));
                 if (face.EveHeight > (Double)GetMaxValue(ObjectParameter.EveHeight))
                 {
                     EveHeight = (Double)GetMaxValue(ObjectParameter.EveHeight);

@@ -253,8 +253,9 @@ namespace Welnevan.ParametricBlocks
                     else
                         Depth = Math.Sqrt(f1.Width * f1.Width - DeltaRight * DeltaRight);
                 }
-                // The eave limits depend on RidgeHeight, so eave height is checked against the
-                // ridge height that is still in place.
+                // The eave limits depend on RidgeHeight, so the ridge is first raised towards the
+                // incoming ridge (within its maximum) so a ridge raised alongside the eave counts.
+                RidgeHeight = System.Math.Max(RidgeHeight, System.Math.Min(f1.RidgeHeight, (double)GetMaxValue(ObjectParameter.RidgeHeight)));
                 if (f1.EveHeight > (double)GetMaxValue(ObjectParameter.EveHeight))
                 {
                     EveHeight = (double)GetMaxValue(ObjectParameter.EveHeight);

@@ -229,8 +229,9 @@ namespace Welnevan.ParametricBlocks {
                     }
                 }
                 // The eave limits depend on the current RidgeHeight, and the ridge limits depend
-                // on the current EveHeight. Because eave is checked first, it is compared against
-                // the old ridge.
+                // on the current EveHeight. Eave is checked first, against the ridge first raised
+                // towards the incoming ridge (within its maximum).
+                RidgeHeight = System.Math.Max(RidgeHeight, System.Math.Min(f.RidgeHeight, (double)GetMaxValue(ObjectParameter.RidgeHeight)));
                 if (f.EveHeight > (double)GetMaxValue(ObjectParameter.EveHeight)) {
                     EveHeight = (double)GetMaxValue(ObjectParameter.EveHeight);
                     resultElement = this;

@@ -241,9 +241,9 @@ namespace Welnevan.ParametricBlocks
                     }
                     else TWidth = f.Width;
 
-                    // The EveHeight limits read the current RidgeHeight, which is set in the next
-                    // step. The two heights are therefore checked against each other in this
-                    // order, not together.
+                    // The EveHeight limits read the current RidgeHeight, which is first raised
+                    // towards the incoming ridge (within its maximum) and then set in the next step.
+                    RidgeHeight = System.Math.Max(RidgeHeight, System.Math.Min(f.RidgeHeight, (double)GetMaxValue(ObjectParameter.RidgeHeight)));
                     if (f.EveHeight > (double)GetMaxValue(ObjectParameter.EveHeight))
                     {
                         EveHeight = (double)GetMaxValue(ObjectParameter.EveHeight);
@@ -299,6 +299,7 @@ namespace Welnevan.ParametricBlocks
                     }
                     else Depth = f.Width;
 
+                    RidgeHeight = System.Math.Max(RidgeHeight, System.Math.Min(f.RidgeHeight, (double)GetMaxValue(ObjectParameter.RidgeHeight)));
                     if (f.EveHeight > (double)GetMaxValue(ObjectParameter.EveHeight))
                     {
                         EveHeight = (double)GetMaxValue(ObjectParameter.EveHeight);

@@ -179,6 +179,7 @@ namespace Welnevan.ParametricBlocks {
                     }
                 }
                 
+                RidgeHeight = System.Math.Max(RidgeHeight, System.Math.Min(connectionFace.RidgeHeight, (double)GetMaxValue(ObjectParameter.RidgeHeight)));
                 if (connectionFace.EveHeight > (double)GetMaxValue(ObjectParameter.EveHeight)) {
                     EveHeight = (double)GetMaxValue(ObjectParameter.EveHeight);
                     changedInstance = this;

@@ -110,10 +110,16 @@ namespace Velranex.Tests.ParametricBlocksTests
             Assert.Equal(destination.z, turned.z, 4);
         }
 
-        [Fact]
-        public void AnEaveAndRidgeRaisedTogetherReachTheNeighbourUnclamped()
+        [Theory]
+        [InlineData("PB001")]
+        [InlineData("PB002")]
+        [InlineData("PB012")]
+        [InlineData("PB019")]
+        [InlineData("PB020")]
+        public void AnEaveAndRidgeRaisedTogetherReachTheNeighbourUnclamped(string blockName)
         {
-            BuildingBlock block = ConnectToAPB001(new PB002(), out PB001 left);
+            var right = (BuildingBlock)ParametricBlocksFactory.Instance.CreateClassInstance(blockName);
+            BuildingBlock block = ConnectToAPB001(right, out PB001 left);
             left.SetParameter(ObjectParameter.RidgeHeight, 5000.0);
             left.SetParameter(ObjectParameter.EveHeight, 4000.0);
 
