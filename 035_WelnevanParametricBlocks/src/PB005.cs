@@ -658,7 +658,11 @@ namespace Welnevan.ParametricBlocks
                 case ObjectParameter.EveHeight:
                     EveHeight = (double)value;
                     foreach (ConnectionFace face in ConnectionFaces)
+                    {
                         face.UpdateParameters(param, (double)value);
+                        if (face.ConnectionSide == ConnectionSide.Right)
+                            face.UpdateParameters(ObjectParameter.RidgeHeight, (Depth + CutDepth1 + CutDepth2) * ((RidgeHeight - EveHeight) / Depth) + EveHeight);
+                    }
                     break;
                 case ObjectParameter.CutWidth:
                     CutWidth = (double)value;
@@ -671,7 +675,10 @@ namespace Welnevan.ParametricBlocks
                     CutDepth1 = (double)value * System.Math.Sign(CutDepth1);
                     foreach (ConnectionFace face in ConnectionFaces)
                         if (face.ConnectionSide == ConnectionSide.Right)
+                        {
                             face.UpdateParameters(ObjectParameter.Depth, Depth + CutDepth1 + CutDepth2);
+                            face.UpdateParameters(ObjectParameter.RidgeHeight, (Depth + CutDepth1 + CutDepth2) * ((RidgeHeight - EveHeight) / Depth) + EveHeight);
+                        }
 
                     break;
                 case ObjectParameter.CutDepth2:
