@@ -181,9 +181,9 @@ namespace Welnevan.ParametricBlocks
             if (f1 != null)
             {
                 if (f1.ConnectionSide == ConnectionSide.Left)
-                    Depth = Math.Sqrt(f1.Width * f1.Width - DeltaRight * DeltaRight);
-                else
                     Depth = Math.Sqrt(f1.Width * f1.Width - DeltaLeft * DeltaLeft);
+                else
+                    Depth = Math.Sqrt(f1.Width * f1.Width - DeltaRight * DeltaRight);
                 EveHeight = f1.EveHeight;
                 RidgeHeight = f1.RidgeHeight;
                 // TotalHeight always follows the ridge height plus the global height offset.
@@ -304,9 +304,9 @@ namespace Welnevan.ParametricBlocks
                     // instead of f1's, so the neighbours can be adjusted back to match.
                     foreach (ConnectionFace hitConnectionFace in mConnectionFaces)
                     {
-                        hitConnectionFace.UpdateParameters(ObjectParameter.Depth, f1.Width);
+                        hitConnectionFace.UpdateParameters(ObjectParameter.Depth, Math.Sqrt(Depth * Depth + (hitConnectionFace.ConnectionSide == ConnectionSide.Left ? DeltaLeft * DeltaLeft : DeltaRight * DeltaRight)));
                         hitConnectionFace.UpdateParameters(ObjectParameter.EveHeight, EveHeight);
-                        hitConnectionFace.UpdateParameters(ObjectParameter.Right_Width, RidgeHeight);
+                        hitConnectionFace.UpdateParameters(ObjectParameter.RidgeHeight, RidgeHeight);
                         double phiR = Math.Atan(DeltaRight / Depth);
                         double phiL = Math.Atan(DeltaLeft / Depth);
 
