@@ -142,6 +142,7 @@ namespace Welnevan.ParametricBlocks {
             mRightWidth = other.mRightWidth;
             mLeftWidth = other.mLeftWidth;
             mAlpha = other.mAlpha;
+            mSpecRotAngle = (mAlpha - 90) * BaseMath.Deg2RadFact;
         }
 
         /// <summary>
