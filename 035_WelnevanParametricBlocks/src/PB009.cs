@@ -389,7 +389,9 @@ namespace Welnevan.ParametricBlocks
 					else
 						RidgeHeight = lFace.RidgeHeight;
 					
-					// Unlike the wing branch, TotalHeight is not recomputed here.
+					// As in the wing branch, TotalHeight follows the ridge.
+					TotalHeight = RidgeHeight + GlobalOffsetHeightSerie;
+					
 					if(lParamErrorWithReceiver == null)
 					{
 						foreach(ConnectionFace lOtherFace in ConnectionFaces)
@@ -735,7 +737,7 @@ namespace Welnevan.ParametricBlocks
 				AddEdge(lWireframeVertices[2], lWireframeVertices[4], ConnectionFaceEdgeType.GroundEdge, lShape02Connection, wireframe);
 				AddEdge(lWireframeVertices[4], lWireframeVertices[5], ConnectionFaceEdgeType.NotConnectionFaceEdge, null, wireframe);
 				AddEdge(lWireframeVertices[5], lWireframeVertices[6], ConnectionFaceEdgeType.GroundEdge, lRightConnection, wireframe);
-				AddEdge(lWireframeVertices[6], lWireframeVertices[0], ConnectionFaceEdgeType.GroundEdge, lRightConnection, wireframe);
+				AddEdge(lWireframeVertices[6], lWireframeVertices[0], ConnectionFaceEdgeType.NotConnectionFaceEdge, null, wireframe);
 				
 				AddEdge(lWireframeVertices[8], lWireframeVertices[9], ConnectionFaceEdgeType.RoofEdge, lLeftConnection, wireframe);
 				AddEdge(lWireframeVertices[9], lWireframeVertices[10], ConnectionFaceEdgeType.NotConnectionFaceEdge, null, wireframe);
