@@ -162,6 +162,7 @@ namespace Welnevan.ParametricBlocks
                 else
                     this.Width = face.Width;
 
+                this.RidgeHeight = System.Math.Min(face.RidgeHeight, (double)this.GetMaxValue(ObjectParameter.RidgeHeight));
                 if (face.EveHeight > (double)this.GetMaxValue(ObjectParameter.EveHeight))
                 {
                     this.EveHeight = (double)this.GetMaxValue(ObjectParameter.EveHeight);
