@@ -362,11 +362,12 @@ namespace Welnevan.ParametricBlocks
           {
             Width = (double)value;
             _rightTrapezoidFace.UpdateParameters(param, (double)value);
-            // Width is also pushed to every face, the left one included. This comes after the
-            // right face has already been updated.
+            // Width is also pushed to every face except the left one, whose width follows Depth.
+            // This comes after the right face has already been updated.
             foreach (ConnectionFace face in ConnectionFaces)
             {
-              face.UpdateParameters(param, (double)value);
+              if (face != _leftTrapezoidFace)
+                face.UpdateParameters(param, (double)value);
             }
             break;
           }
