@@ -324,7 +324,8 @@ namespace Welnevan.ParametricBlocks
                     }
                     else RidgeHeight = f.RidgeHeight;
 
-                    // The left-face path leaves TotalHeight as it was.
+                    // The left-face path also keeps TotalHeight at ridge plus the global offset.
+                    TotalHeight = RidgeHeight + BuildingBlock.GlobalOffsetHeightSerie;
                     foreach (ConnectionFace item in mConnectionFaces)
                     {
                         if (item.ConnectionSide == ConnectionSide.Neutral)
