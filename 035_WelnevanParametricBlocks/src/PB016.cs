@@ -352,6 +352,8 @@ namespace Welnevan.ParametricBlocks
 						RidgeHeight = face.RidgeHeight;
 					}
 					
+					TotalHeight = RidgeHeight + GlobalOffsetHeightSerie;
+					
 					foreach (ConnectionFace aFace in mConnectionFaces)
 					{
 						if (aFace.ConnectionSide == ConnectionSide.Neutral)
@@ -608,7 +610,7 @@ namespace Welnevan.ParametricBlocks
 				AddEdge(vertices[1], vertices[3], ConnectionFaceEdgeType.GroundEdge, leftConnection, wireframe);
 				AddEdge(vertices[3], vertices[4], ConnectionFaceEdgeType.NotConnectionFaceEdge, null, wireframe);
 				AddEdge(vertices[4], vertices[5], ConnectionFaceEdgeType.GroundEdge, rightConnection, wireframe);
-				AddEdge(vertices[5], vertices[0], ConnectionFaceEdgeType.GroundEdge, rightConnection, wireframe);
+				AddEdge(vertices[5], vertices[0], ConnectionFaceEdgeType.NotConnectionFaceEdge, null, wireframe);
 				
 				AddEdge(vertices[7], vertices[8], ConnectionFaceEdgeType.NotConnectionFaceEdge, null, wireframe);
 				AddEdge(vertices[8], vertices[9], ConnectionFaceEdgeType.RoofEdge, leftConnection, wireframe);
