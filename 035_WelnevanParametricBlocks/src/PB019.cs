@@ -132,9 +132,6 @@ namespace Welnevan.ParametricBlocks
         else
           this.EveHeight = selectedConnectionFace.EveHeight;
 
-        // This runs before the ridge is clamped, so it uses the previous RidgeHeight.
-        TotalHeight = RidgeHeight + GlobalOffsetHeightSerie;
-
         //Ridge
         if (selectedConnectionFace.RidgeHeight > (double)GetMaxValue(ObjectParameter.RidgeHeight))
         {
@@ -148,6 +145,9 @@ namespace Welnevan.ParametricBlocks
         }
         else
           this.RidgeHeight = selectedConnectionFace.RidgeHeight;
+
+        // This runs after the ridge is clamped, so it uses the new RidgeHeight.
+        TotalHeight = RidgeHeight + GlobalOffsetHeightSerie;
 
         // With no clamping, the faces copy the source face. With clamping, they get the clamped
         // values so neighbours see the limits.
@@ -250,7 +250,8 @@ namespace Welnevan.ParametricBlocks
       AddEdge(mainWalls[mActVertices.Count - 1], mainWalls[2 * mActVertices.Count - 1], ConnectionFaceEdgeType.BackEdge, connection,
               wireframe);
 
-      // One wall quad per side except the last one, which is the connection side.
+      // One wall quad per side except the connection side, which follows, and the Width side
+      // along y = 0, which stands against the house and gets no wall.
       for (int i = 0; i < mActVertices.Count - 2; ++i)
         CreateFace(wireframe, mainWalls, new[]
         {
