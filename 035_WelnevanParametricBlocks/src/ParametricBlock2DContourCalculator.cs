@@ -317,9 +317,11 @@ namespace Welnevan.ParametricBlocks
             pStretc.error = true;
             if( pStretc.paralell )
             {
-                // A parallel side takes the same change. For example, resizing 1000 to 1200 grows
-                // a 2000 side to 2200.
-                pStretc.left_length = mSides[pStretc.left].length + pNewLength - mSides[pStretc.resized].length;
+                // A parallel side pointing the opposite way takes the same change. For example,
+                // resizing 1000 to 1200 grows a 2000 side to 2200. One pointing the same way
+                // takes the opposite change.
+                pStretc.left_length = mSides[pStretc.left].length - ( pNewLength - mSides[pStretc.resized].length ) *
+                                      System.Math.Cos( mSides[pStretc.left].angle - mSides[pStretc.resized].angle );
                 if( pStretc.left_length < mMin || pStretc.left_length > mMax )
                 {
                     return pStretc;
