@@ -75,8 +75,7 @@ namespace Welnevan.ParametricBlocks
         }
 
         /// <summary>
-        /// This sends the new width to the right face. The left face carries Width as well, but
-        /// this override does not update it.
+        /// This sends the new width to the left face, which carries Width.
         /// </summary>
         protected override void SetParameterImpl(ObjectParameter param, object value)
         {
@@ -85,7 +84,7 @@ namespace Welnevan.ParametricBlocks
             {
                 case ObjectParameter.Width:
                     Width = (double)value;
-                    foreach (ConnectionFace item in ConnectionFaces.Where(e => IsRightConnectionFace(e)))
+                    foreach (ConnectionFace item in ConnectionFaces.Where(e => IsLeftConnectionFace(e)))
                         item.UpdateParameters(ObjectParameter.Depth, (double)value);
                     break;
             }
