@@ -57,7 +57,7 @@ namespace Welnevan.ParametricBlocks
 
 
         /// <summary>
-        /// The base call already sets Width. This override also sends the new width to the left
+        /// The base call already sets Width. This override also sends the new width to the right
         /// face.
         /// </summary>
         protected override void SetParameterImpl(ObjectParameter param, object value)
@@ -67,7 +67,7 @@ namespace Welnevan.ParametricBlocks
             {
                 case ObjectParameter.Width:
                     Width = (double)value;
-                    foreach (ConnectionFace item in ConnectionFaces.Where(e => IsLeftConnectionFace(e)))
+                    foreach (ConnectionFace item in ConnectionFaces.Where(e => !IsLeftConnectionFace(e)))
                         item.UpdateParameters(ObjectParameter.Depth, (double)value);
                     break;
             }
