@@ -459,6 +459,7 @@ namespace RenviRen.Tools
                 ClearSelection();
                 _structure.Blocks.SetSelection(block, true);
                 SelectedBlocks.Add(block);
+                _clickedBlock = block;
                 // Unlike a click, this sets SelectedChain even when the chain has several blocks,
                 // so Delete would then remove the whole chain.
                 SelectedChain = block.Chain;
