@@ -163,14 +163,16 @@ namespace Presentation.StaticConstruction.Dialog.Calculation
 		}
 		private void cbVertical_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			// The 5 mm cap is offered only with 1/300. Disabling the box leaves its checked state
-			// unchanged.
+			// The 5 mm cap is offered only with 1/300. Disabling the box also clears its checked
+			// state.
 			cbxVert5.Enabled = ((int) cbVertical.SelectedValue == 300);
+			if (!cbxVert5.Enabled) cbxVert5.Checked = false;
 			ValueChanged(sender, e);
 		}
 		private void cbHorizontal_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			cbxHor5.Enabled = ((int) cbHorizontal.SelectedValue == 300);
+			if (!cbxHor5.Enabled) cbxHor5.Checked = false;
 			ValueChanged(sender, e);
 		}
 		#endregion Dialog
