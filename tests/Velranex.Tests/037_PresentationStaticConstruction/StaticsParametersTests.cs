@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Windows.Forms;
+using Kernel.StaticConstruction.FrameworkHelper;
 using Kernel.StaticConstruction.FrameworkHelper.ModelWrapper;
 using Presentation.StaticConstruction.Dialog;
 using Xunit;

@@ -115,33 +115,38 @@ namespace Presentation.StaticConstruction.Dialog.Calculation
                 cbFacadeTransomIY.SelectedValue = mullionRelLimit;
             }
             // The method stops here only when both combined limits are present. Otherwise the
-            // per-member types below are read and overwrite both groups, including a group just
-            // filled from a combined limit.
+            // per-member types below are read only for a group whose combined limit is absent.
             if (rafterRelLimit != -1 && mullionRelLimit != -1)
             {
                 return;
             }
 
-            cbRafter.SelectedValue = limits.GetRelLimit
-                (Kernel.StaticConstruction.FrameworkHelper.LimitChannelDisplacementType.RaftVertical);
-            cbRoofTransomIX.SelectedValue = limits.GetRelLimit
-                (Kernel.StaticConstruction.FrameworkHelper.LimitChannelDisplacementType.RoofTranHorizontal);
-            cbRoofTransomIY.SelectedValue = limits.GetRelLimit
-                (Kernel.StaticConstruction.FrameworkHelper.LimitChannelDisplacementType.RoofTranVertical);
-            // The box is ticked only when the stored absolute limit is 0.3, the value
-            // UpdateToModel writes for a ticked box. The 0.00001 tolerance absorbs floating-point
-            // error, so 0.30000001 still ticks it and 0.0 clears it.
-            cbxRoofTransomIY.Checked = (Math.Abs(limits.GetAbsLimit
-                (Kernel.StaticConstruction.FrameworkHelper.LimitChannelDisplacementType.RoofTranVertical) - 0.3) < 0.00001);
+            if (rafterRelLimit == -1)
+            {
+                cbRafter.SelectedValue = limits.GetRelLimit
+                    (Kernel.StaticConstruction.FrameworkHelper.LimitChannelDisplacementType.RaftVertical);
+                cbRoofTransomIX.SelectedValue = limits.GetRelLimit
+                    (Kernel.StaticConstruction.FrameworkHelper.LimitChannelDisplacementType.RoofTranHorizontal);
+                cbRoofTransomIY.SelectedValue = limits.GetRelLimit
+                    (Kernel.StaticConstruction.FrameworkHelper.LimitChannelDisplacementType.RoofTranVertical);
+                // The box is ticked only when the stored absolute limit is 0.3, the value
+                // UpdateToModel writes for a ticked box. The 0.00001 tolerance absorbs floating-point
+                // error, so 0.30000001 still ticks it and 0.0 clears it.
+                cbxRoofTransomIY.Checked = (Math.Abs(limits.GetAbsLimit
+                    (Kernel.StaticConstruction.FrameworkHelper.LimitChannelDisplacementType.RoofTranVertical) - 0.3) < 0.00001);
+            }
 
-            cbMullion.SelectedValue = limits.GetRelLimit
-                (Kernel.StaticConstruction.FrameworkHelper.LimitChannelDisplacementType.MullionVertical);
-            cbFacadeTransomIX.SelectedValue = limits.GetRelLimit
-                (Kernel.StaticConstruction.FrameworkHelper.LimitChannelDisplacementType.FacadeTranHorizontal);
-            cbFacadeTransomIY.SelectedValue = limits.GetRelLimit
-                (Kernel.StaticConstruction.FrameworkHelper.LimitChannelDisplacementType.FacadeTranVertical);
-            cbxFacadeTransomIY.Checked = (Math.Abs(limits.GetAbsLimit
-                (Kernel.StaticConstruction.FrameworkHelper.LimitChannelDisplacementType.FacadeTranVertical) - 0.3) < 0.00001);
+            if (mullionRelLimit == -1)
+            {
+                cbMullion.SelectedValue = limits.GetRelLimit
+                    (Kernel.StaticConstruction.FrameworkHelper.LimitChannelDisplacementType.MullionVertical);
+                cbFacadeTransomIX.SelectedValue = limits.GetRelLimit
+                    (Kernel.StaticConstruction.FrameworkHelper.LimitChannelDisplacementType.FacadeTranHorizontal);
+                cbFacadeTransomIY.SelectedValue = limits.GetRelLimit
+                    (Kernel.StaticConstruction.FrameworkHelper.LimitChannelDisplacementType.FacadeTranVertical);
+                cbxFacadeTransomIY.Checked = (Math.Abs(limits.GetAbsLimit
+                    (Kernel.StaticConstruction.FrameworkHelper.LimitChannelDisplacementType.FacadeTranVertical) - 0.3) < 0.00001);
+            }
         }
 
         /// <summary>
