@@ -37,14 +37,14 @@ namespace Presentation.StaticConstruction.Dialog.Control
 
 		public void ShowObject(object obj)
 		{
-			if(!this.Visible)
+			if(!this.propertyGrid.InvokeRequired && !this.Visible)
 				this.Show();
 
 			if (this.propertyGrid.InvokeRequired)
 			{
 				// When called from another thread, setting SelectedObject is marshalled onto the
 				// grid's UI thread.
-				this.propertyGrid.Invoke((MethodInvoker)delegate { this.propertyGrid.SelectedObject = obj; });
+				this.propertyGrid.Invoke((MethodInvoker)delegate { if (!this.Visible) this.Show(); this.propertyGrid.SelectedObject = obj; });
 			}
 			else
 			{
