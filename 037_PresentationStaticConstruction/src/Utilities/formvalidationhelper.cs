@@ -157,11 +157,13 @@ namespace Presentation.StaticConstruction.Utilities
                                                  "__Angle can not be") + " 180°");
                                 return valid;
                             }
-                            // An integer that passes the multiple checks returns here, so the
-                            // allowMoreThan90 check below is skipped for it: with allow90 false
-                            // and allowMoreThan90 false, "100" is still accepted.
-                            valid = true;
-                            return valid;
+                            // An integer that passes the multiple checks returns here only when
+                            // the allowMoreThan90 check below would also accept it.
+                            if (allowMoreThan90 || d <= 90)
+                            {
+                                valid = true;
+                                return valid;
+                            }
                         }
                     }
                    
