@@ -129,6 +129,7 @@ namespace Presentation.StaticConstruction.Utilities
                 if (parts.Count() != 2)
                 {
                     work.Append(section);
+                    work.Append(SECTION_SEP);
                 }
                 else
                 {
@@ -278,6 +279,7 @@ namespace Presentation.StaticConstruction.Utilities
                 if (parts.Count() != 2)
                 {
                     work.Append(section);
+                    work.Append(SECTION_SEP);
                 }
                 else
                 {

@@ -4,6 +4,7 @@ using System.Runtime.InteropServices;
 using Kernel.StaticConstruction.FrameworkHelper.ModelWrapper;
 using Presentation.StaticConstruction.Controller;
 using Presentation.StaticConstruction.Dialog;
+using Presentation.StaticConstruction.Utilities;
 using Xunit;
 using Construction = Kernel.StaticConstruction.FrameworkHelper.ModelWrapper.StaticConstruction;
 
@@ -83,6 +84,15 @@ namespace Velranex.Tests.StaticsWizard
                 Assert.True(wizard.GetActiveControl().Visible);
                 Assert.Equal(string.Empty, wizard.GetActiveControl().Controls.Find("rtbResults", true).Single().Text);
             }
+        }
+
+        [Fact]
+        public void TheSizesOfTheCanopyGoIntoTheWindLoadSettingsAndTheOtherSectionsStay()
+        {
+            // An empty section between two others stays where it is.
+            WindLoadGeometryManager manager = new WindLoadGeometryManager(ShapeType.OnePane, _construction.ShapeModel);
+            Assert.Equal("COUNTRY:0$$MODE:AUTO$HEIGHT:1.$WIDTH:3.$DEPTH:1.$ALTITUDE:0.$TERRAINCATEGORY:0",
+                manager.UpdateWindLoadSettings("COUNTRY:0$$MODE:AUTO$HEIGHT:20.$WIDTH:10.$DEPTH:10.$ALTITUDE:0.$TERRAINCATEGORY:0"));
         }
     }
 }
