@@ -57,7 +57,8 @@ namespace Presentation.StaticConstruction.View3d
             AutoDelete(false);
             // AutoDelete(false) must run before this, while the tool reference is still set, so
             // its OnEdgeSelected handler is removed too.
-            _edgeSelectTool.OnEdgeKeyUp -= _edgeSelectTool_OnEdgeKeyUp;
+            if (_edgeSelectTool != null)
+                _edgeSelectTool.OnEdgeKeyUp -= _edgeSelectTool_OnEdgeKeyUp;
             _edgeSelectTool = null;
             _disposed = true;
         }
