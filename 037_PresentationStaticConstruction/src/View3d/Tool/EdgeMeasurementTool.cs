@@ -98,6 +98,11 @@ namespace Presentation.StaticConstruction.View3d.Tool
 		{
 			if (_currentElement != null)
 			{
+				foreach (var edge in _currentElement.MovableEdges)
+				{
+					edge.Edge.RenviRenWireframeEdge.SetVisibility(true);
+				}
+
 				_currentElement.Postrender();
 				Scene.Root.Children.Remove(_currentElement);
 				_currentElement = null;
@@ -226,9 +231,9 @@ namespace Presentation.StaticConstruction.View3d.Tool
 			var view = ((scrLbF - scrLeF).Length);
 			var viewScr = ((scrLbF - screenPos).Length);
 			var fsView = ((scrLeF - screenPos).Length);
-			// When the projected point lies between the two screen ends, the two distances add up
-			// to the full length; any surplus means the cursor is beyond the allowed range.
-			if (viewScr + fsView - view > 0.00001)
+			// When the projected point lies between the two screen ends, the directions to the two
+			// ends point away from each other; otherwise the cursor is beyond the allowed range.
+			if ((scrLbF.x - screenPos.x) * (scrLeF.x - screenPos.x) + (scrLbF.y - screenPos.y) * (scrLeF.y - screenPos.y) > 0)
 				return false;
 
 			var rayScreen = Scene.Camera.Cast(new System.Drawing.Point((int)screenPos.x, (int)screenPos.y));

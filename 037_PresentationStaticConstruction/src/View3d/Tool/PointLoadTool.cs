@@ -367,11 +367,10 @@ namespace Presentation.StaticConstruction.View3d.Tool
             var d1 = (startOnScreenF - nearest).Length;
             var d0 = (endOnScreenF - nearest).Length;
 
-            // The nearest screen point lies on the segment only when its distances to both ends
-            // sum to the segment length. Any excess means the mouse projects outside the beam, so
-            // the move is refused. For example, with ends 100 px apart and the projection 30 px
-            // past the end, d1 + d0 = 130 + 30 = 160, which exceeds 100.
-            if (d1 + d0 - total > 0.00001)
+            // The nearest screen point lies on the segment only when the directions from it to
+            // the two ends point away from each other. Otherwise the mouse projects outside the
+            // beam, so the move is refused.
+            if ((startOnScreenF.x - nearest.x) * (endOnScreenF.x - nearest.x) + (startOnScreenF.y - nearest.y) * (endOnScreenF.y - nearest.y) > 0)
             {
                 return false;
             }
