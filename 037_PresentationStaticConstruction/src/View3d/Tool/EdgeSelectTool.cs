@@ -334,10 +334,11 @@ namespace Presentation.StaticConstruction.View3d.Tool
         {
             // Handlers are attached before IsSelected is set so the new edge's OnEdgeSelected
             // reaches this tool's listeners.
+            if (SelectedEdges.Any(s => s.FrameworkEdge == selected.FrameworkEdge))
+                return;
             selected.OnEdgeSelected += OnItemSelected;
             selected.OnEdgeDeselected += OnItemDeselected;
-            // Every call creates a new wrapper and adds it; selecting the same edge twice puts two
-            // wrappers for it in the bag.
+            // A wrapper is added only for an edge that is not already in the bag.
             SelectedEdges.Add(selected);
             selected.IsSelected = true;
         }
@@ -478,7 +479,7 @@ namespace Presentation.StaticConstruction.View3d.Tool
 
         public override void OnKeyDown(KeyEventArgs e)
         {
-            if (e.KeyData == Keys.ControlKey)
+            if (e.KeyCode == Keys.ControlKey)
                 _ctrlPressed = true;
         }
 
@@ -487,8 +488,9 @@ namespace Presentation.StaticConstruction.View3d.Tool
             if (e.KeyData == Keys.ControlKey)
                 _ctrlPressed = false;
             
-            // Throws a NullReferenceException if nothing subscribes to OnEdgeKeyUp.
-            OnEdgeKeyUp.Invoke(e);
+            // Only raised when something subscribes to OnEdgeKeyUp.
+            if (OnEdgeKeyUp != null)
+                OnEdgeKeyUp(e);
         }
     }
 
