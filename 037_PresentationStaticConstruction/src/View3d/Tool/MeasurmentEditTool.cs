@@ -208,6 +208,7 @@ namespace Presentation.StaticConstruction.View3d.Tool
                 return;
 
             _resetTextBoxText = true;
+            _measurmentEdited = false;
             _selectedMeasurment = measurment;
 
             _selectedMeasurmentOrginalSize = _selectedMeasurment.GetSize();
@@ -351,8 +352,7 @@ namespace Presentation.StaticConstruction.View3d.Tool
             ApplyChanges();
             Deselect();
             CommitChanges();
-            // The flag is cleared only when the textbox loses focus; Enter, Escape and the buttons
-            // leave it set.
+            // The flag is cleared when the textbox loses focus and when a measurement is selected.
             _measurmentEdited = false;
         }
         private void _selectedMeasurment_MeasurmentButtonClick(bool btnOK)
