@@ -134,7 +134,7 @@ namespace Presentation.StaticConstruction.View3d.Tool
         {
             // If the load being removed is the one shown in the measurement boxes, the boxes are
             // hidden and disabled first so they never point at a removed load.
-            if (_measurement.Enabled && _measurement.SelectedPointLoad != null && _measurement.SelectedPointLoad.ID == id)
+            if (_measurement != null && _measurement.Enabled && _measurement.SelectedPointLoad != null && _measurement.SelectedPointLoad.ID == id)
             {
                 _measurement.SelectedPointLoad.Selected = false;
                 _measurement.SelectedPointLoad.Measurement.Visible = false;
