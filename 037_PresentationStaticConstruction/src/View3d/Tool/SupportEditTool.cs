@@ -127,9 +127,9 @@ namespace Presentation.StaticConstruction.View3d.Tool
                 return;
             if (_rowHighlighted)
             {
-                // Clears the row highlight by passing a row id that no row other than the top row
-                // uses.
-                _supportsGroup.HighlightSupportsById(-100);
+                // Clears the row highlight by passing -1, the id that means no row.
+                _supportsGroup.HighlightSupportsById(-1);
+                _rowHighlighted = false;
                 CommitChanges();
             }
         }
