@@ -319,7 +319,7 @@ namespace Presentation.Winforms
         /// <param name="e"></param>
         private void gv_errors_CellClick(object sender, DataGridViewCellEventArgs e)
         {
-            if (OnErrorSelected != null)
+            if (OnErrorSelected != null && e.RowIndex >= 0)
             {
                 // DataBoundItem is the Error from filteredErrors at that row.
                 Error err = gv_errors.Rows[e.RowIndex].DataBoundItem as Error;
