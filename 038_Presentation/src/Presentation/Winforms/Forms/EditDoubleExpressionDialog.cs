@@ -32,10 +32,11 @@ namespace Presentation.Winforms.Forms
             // the entry preselected by LoadCombobox.
             _actionVariable.Type = 0;
             _variableUserControl = new DoubleVariableDistance(_actionVariable.DoubleExpression);
+            _variableUserControl.Dock = DockStyle.Top;
             LoadCombobox();
             Controls.Add(_variableUserControl);
             this.Translate();
-            Controls.SetChildIndex(_variableUserControl, 0);
+            Controls.SetChildIndex(_variableUserControl, 1);
         }
 
         public EditDoubleExpressionDialog(H_VariableActionPtr actionVariable)
