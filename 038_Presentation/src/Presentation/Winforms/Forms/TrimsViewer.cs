@@ -211,9 +211,9 @@ namespace Presentation.Winforms.Forms {
             var finalCode = "";
 
             if (code.IsVariable()) {
-                // With more than one edge selected, a variable code resolves to an empty string,
-                // even when launchWorkerGenerate asks for each edge's own side.
-                if (_nbItemsSelected == 1) {
+                // A variable code resolves for the side asked for, so launchWorkerGenerate gets
+                // each edge's own side.
+                if (_nbItemsSelected >= 1) {
                     // The key is the type name followed by the side name, as the enums print them,
                     // and it is looked up in the TRIMS section.
                     var trimsConfig = HN_ConfigurationFile.GetINIString("TRIMS", String.Format("{0}{1}", type, side), "");
@@ -675,8 +675,8 @@ namespace Presentation.Winforms.Forms {
             this.tSettings.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 25F));
             this.tSettings.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 25F));
             this.tSettings.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 25F));
-            this.tSettings.Controls.Add(this.lbWalls, 0, 5);
-            this.tSettings.Controls.Add(this.pWall, 0, 4);
+            this.tSettings.Controls.Add(this.lbWalls, 2, 5);
+            this.tSettings.Controls.Add(this.pWall, 2, 4);
             this.tSettings.Controls.Add(this.pCover, 3, 1);
             this.tSettings.Controls.Add(this.pMiddleTrims, 2, 1);
             this.tSettings.Controls.Add(this.pFlashing, 1, 1);
