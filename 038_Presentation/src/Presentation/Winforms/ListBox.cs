@@ -106,6 +106,7 @@ namespace Presentation.Winforms
                     flp_main.Controls.Clear();
                     int i = 0;
                     // Builds one row per object at the same index.
+                    if (this.objects != null)
                     foreach (Object o in this.Objects)
                     {
                         ListBoxItem item = Factory.NewInstance();
@@ -222,7 +223,7 @@ namespace Presentation.Winforms
 
         private void OnItemListRemoved(object sender, ArrayRemovedEventArgs e)
         {
-            ListBoxItem deletedItem = objects[e.Index] as ListBoxItem;
+            ListBoxItem deletedItem = flp_main.Controls[e.Index] as ListBoxItem;
             if (deletedItem != null && selectedItems.Contains(deletedItem))
             {
                 selectedItems.Remove(deletedItem);
