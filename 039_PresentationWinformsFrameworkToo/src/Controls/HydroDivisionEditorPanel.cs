@@ -217,9 +217,9 @@ namespace Presentation.Winforms.Framework.Tools.Controls
       }
       else if(rbSender == rbVerMulti || rbSender == rbHorMulti)
       {
-        // Both multi tools reuse the placement type last chosen, whichever of the two was active
-        // then.
-        SetMultiselectionMode(_lastMultisegmentPlacementType);
+        // Both multi tools reuse the placement type chosen on the mode buttons, whichever of the
+        // two was active then; the radial tool's forced count does not replace a checked distance.
+        SetMultiselectionMode(rbMulDist.Checked ? XMultiSegmentToolBase.MultisegmentPlacementType.Distance : _lastMultisegmentPlacementType);
       }
       else
       {

@@ -6,6 +6,7 @@ using RenviRen.App;
 using RenviRen.Structure.GridManager;
 using Velranex.Tests.ParametricBlocksTests;
 using Velranex.Tests.RenviRenApp;
+using Welnevan.GridManager.Tools.ExtendedGridManagerTools;
 using Welnevan.GridManager.ViewManagement;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.Wireframe;
@@ -84,6 +85,83 @@ namespace Velranex.Tests.PresentationWinformsFrameworkTools
                 // One step on the application's stack: undone, the front is whole again.
                 shown.App.CommandStack.Undo();
                 Assert.Single(Front(shown).Faces);
+            }
+        }
+
+        /// <summary>
+        /// The division editor as the 3-D editor runs it: one manager and one dialog for the
+        /// front, the dialog shown modally on each Revoked; each definition is driven by its action
+        /// once the dialog has begun it, and the dialog is then closed, which cancels it.
+        /// </summary>
+        private static void Define(ShownRenviRen shown, System.Action<HydroExtendedDivisionManager, HydroExtendedDivisionEditorDialog>[] definitions)
+        {
+            var watcher = new DivisionResourceWatcher(shown.App.ViewContext);
+            var configuration = new ExtendedGridManagerConfiguration(ViewConfiguration.Default, watcher, 0);
+            var manager = new HydroExtendedDivisionManager(shown.App.CommandStack, shown.App.ViewContext,
+                new DivisionResourceValidator(watcher.ResourcePrototypes), configuration) { ShowToolTips = false };
+            var dialog = new HydroExtendedDivisionEditorDialog { Manager = manager };
+            manager.StateChanging += (m, t) => { if (t == Transition.Revoked) shown.Form.BeginInvoke(new System.Action(() => dialog.ShowDialog())); };
+            manager.Enter(shown.App.Structure);
+            manager.SelectedCoveringPlanes = new List<CoveringPlane> { Front(shown) };
+            try
+            {
+                foreach (var definition in definitions)
+                {
+                    var timer = new Timer { Interval = 50 };
+                    int ticks = 0;
+                    System.Exception failure = null;
+                    timer.Tick += (s, e) =>
+                    {
+                        if (manager.CurrentState != HydroExtendedDivisionManager.State.ComplexDivisionDefinition && ++ticks < 100) return;
+                        timer.Stop();
+                        try
+                        {
+                            Assert.Equal(HydroExtendedDivisionManager.State.ComplexDivisionDefinition, manager.CurrentState);
+                            definition(manager, dialog);
+                        }
+                        catch (System.Exception exception)
+                        {
+                            failure = exception;
+                        }
+                        dialog.Close();
+                    };
+                    timer.Start();
+                    manager.BeginComplexDivisionDefinition();
+                    Application.DoEvents();
+                    timer.Dispose();
+                    if (failure != null)
+                        System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(failure).Throw();
+                    Assert.Equal(HydroExtendedDivisionManager.State.SelectingCP, manager.CurrentState);
+                }
+            }
+            finally
+            {
+                dialog.Dispose();
+            }
+        }
+
+        [Fact]
+        public void TheMultiToolKeepsTheDistanceChosenBeforeTheRadialTool()
+        {
+            using (var shown = new ShownRenviRen())
+            {
+                shown.PlaceBlock();
+                Define(shown, new System.Action<HydroExtendedDivisionManager, HydroExtendedDivisionEditorDialog>[]
+                {
+                    (manager, dialog) =>
+                    {
+                        System.Func<string, RadioButton> button = name => (RadioButton)dialog.Controls.Find(name, true).Single();
+                        button("rbVerMulti").Checked = true;
+                        button("rbMulDist").Checked = true;
+                        // The radial tool places by count only; back on the multi tool, the distance holds again.
+                        button("rbRadial").Checked = true;
+                        button("rbVerMulti").Checked = true;
+                        Assert.True(button("rbMulDist").Checked);
+                        var panel = (XMultiSegmentToolBase.IMultisegmentDataProvider)dialog.Controls.Find("divisionEditorPanel", true).Single();
+                        Assert.Equal(XMultiSegmentToolBase.MultisegmentPlacementType.Distance, panel.MultisegmentPlacementType);
+                        Assert.True(dialog.Controls.Find("tbDistance", true).Single().Visible);
+                    },
+                });
             }
         }
     }
