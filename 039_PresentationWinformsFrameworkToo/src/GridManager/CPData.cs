@@ -336,9 +336,9 @@ namespace Presentation.Winforms.Framework.Tools.GridManager
 
             foreach (var v2 in GridPolygon.NetNodes)
             {
-                // Unlike the later methods, v3 is not checked for null here, so every net node is
-                // expected to have a matching wireframe vertex.
+                // Net nodes without a matching wireframe vertex are skipped, as in the later methods.
                 var v3 = FindVertex(v2);
+                if (v3 == null) continue;
 
                 var v3Temp = v3.Coords;
                 // Called only for its side effect of snapping v3Temp; the result is not used.
