@@ -135,7 +135,7 @@ namespace Presentation.Winforms.Framework.Tools.GridManager.CPMultiselection {
 		public SkeletonFace FirstFace { get; }
 		public SkeletonFace SecondFace { get; }
 		public int Weight { get; private set; }
-		public LineSegment3 Segment { get { return new LineSegment3(StartVertex, EndVertex); } } 
+		public LineSegment3 Segment { get { return new LineSegment3(StartVertex.Coords, EndVertex.Coords); } } 
 
 		public SkeletonEdge(SkeletonFace firstFace, SkeletonFace secondFace) {
 			FirstFace = firstFace;
