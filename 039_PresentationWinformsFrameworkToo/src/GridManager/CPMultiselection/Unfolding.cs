@@ -189,7 +189,7 @@ namespace Presentation.Winforms.Framework.Tools.GridManager.CPMultiselection
                     Vect2 edgePredecessors = secondVertex - firstVertex;
                     // Perpendicular to the edge, scaled to GridPolygonDistance; with a distance of
                     // 0 both candidates coincide and the faces touch.
-                    Vect2 edgeNormalFace = new Vect2(edgeFace.y, -edgeFace.x).Normalized * GridPolygonDistance;
+                    Vect2 edgeNormalFace = new Vect2(edgePredecessors.y, -edgePredecessors.x).Normalized * GridPolygonDistance;
                     double angle = Vect2.EnclosingAngleCounterClockwise(edgeFace, edgePredecessors);
 
                     // Rotates the face so its copy of the edge runs along the predecessor's edge,
@@ -231,7 +231,7 @@ namespace Presentation.Winforms.Framework.Tools.GridManager.CPMultiselection
             // Now move this set of faces such that the unfolding moves to the left bottom
             Matrix3x3 move = Matrix3x3.CreateTranslation(-new AABB2(_transformedContours.Values.SelectMany(c => c)).Min);
 
-            foreach (SkeletonFace f in _faces)
+            foreach (SkeletonFace f in _transforms.Keys.ToList())
             {
                 var transform = _transforms[f];
                 // Only the transforms are shifted; the stored contours keep their unshifted

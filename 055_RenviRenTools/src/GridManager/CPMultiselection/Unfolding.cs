@@ -189,10 +189,10 @@ namespace RenviRen.Tools.GridManager.CPMultiselection
 					s2 = current.CoveringPlane.InverseTransform.HomogeneTransform(e.EndVertex.Coords).XY;
 					Vect2 v1 = s2 - s1;
 					Vect2 v2 = t2 - t1;
-					// Unit normal of the shared edge in the child's plane, scaled by the gap, so
-					// the child is moved that far off the edge. With a gap of 0 both candidate
-					// placements are the same.
-					Vect2 diff = (new Vect2(v1.y, -v1.x)).Normalized * GridPolygonDistance; //vector signifying grid polygon distance!!
+					// Unit normal of the shared edge in the parent's laid-out coordinates, scaled by
+					// the gap, so the rotated child is moved that far off the edge. With a gap of 0
+					// both candidate placements are the same.
+					Vect2 diff = (new Vect2(v2.y, -v2.x)).Normalized * GridPolygonDistance; //vector signifying grid polygon distance!!
 
 					// Rotates the child's edge direction onto the parent's edge, then moves its
 					// start point onto the parent's start point plus or minus the gap.
@@ -233,10 +233,8 @@ namespace RenviRen.Tools.GridManager.CPMultiselection
 			// stored contours themselves are not moved.
 			AABB2 despl = new AABB2(_transformedContours.Values.SelectMany(c => c));
 			Matrix3x3 translation = Matrix3x3.CreateTranslation(-despl.Min);
-			foreach (SkeletonFace f in _faces)
+			foreach (SkeletonFace f in _transforms.Keys.ToList())
 			{
-				// Every face needs a transform by now, so a face the tree did not reach makes this
-				// lookup throw.
 				Matrix3x3 final = _transforms[f];
 				final *= translation;
 				_transforms[f] = final;
