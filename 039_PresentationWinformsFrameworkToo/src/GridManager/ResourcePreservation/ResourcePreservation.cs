@@ -136,11 +136,11 @@ namespace Presentation.Winforms.Framework.Tools.GridManager.ResourcePreservation
 		internal Many2ManyMapping<EdgeMemento, WireframeEdge> ContourEdgeMementos2FinalObjects { get; private set; }
 
 		/// <summary>
-		/// In Logical mode a plane is keyed by the object itself, otherwise by its initial face id,
+		/// In ByReference mode a plane is keyed by the object itself, otherwise by its initial face id,
 		/// so a rebuilt plane with the same id still finds its snapshot.
 		/// </summary>
 		private object GetCpIndex(CoveringPlane cp) {
-			return _mode == CoveringPlaneIdentificationMode.Logical ? (object)cp : cp.InitialFaceId;
+			return _mode == CoveringPlaneIdentificationMode.ByReference ? (object)cp : cp.InitialFaceId;
 		}
 
 		internal VertexMemento GetVertexMemento(WireframeVertex vertex) {
