@@ -123,9 +123,8 @@ namespace Presentation.Winforms.Framework.Tools.GridManager
             var cp_Z = Vect3.Cross(Vect3.UnitZ, cp.Normal);
             var invertedTransfToCP = Matrix4x4.Invert(Matrix4x4.CreateTransform(cp_Z, Vect3.UnitZ, cp.Normal, cp.Faces.First().Verts.First().Coords));
             var cpBB = new AABB2(cp.Faces.SelectMany(f => f.Verts).Select(vx => Vect3.Transform(vx.Coords, invertedTransfToCP).XY));
-            // True as soon as any single vertex lies outside the plane's horizontal extent, not
-            // only when all do.
-            var areAllSlabVerticesOutsideOfAABB = curSlabFace.Verts.Any(vx =>
+            // True only when every vertex lies outside the plane's horizontal extent.
+            var areAllSlabVerticesOutsideOfAABB = curSlabFace.Verts.All(vx =>
             {
                var transformed = Vect3.Transform(vx.Coords, invertedTransfToCP).XY;
                return transformed.x < cpBB.Min.x || transformed.x > cpBB.Max.x;
