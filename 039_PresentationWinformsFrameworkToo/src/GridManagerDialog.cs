@@ -97,8 +97,6 @@ namespace Presentation.Winforms.Framework.Tools
 			lblDistance.Text = FrameworkLocalization.Instance["GridManagerDistance"];
 			lblNumOfSegments.Text = FrameworkLocalization.Instance["GridManagerCopies"];
 			Text = FrameworkLocalization.Instance["GridManagerTitle"];
-
-			Settings = new RenviRenGridManagerSettings();
 		}
 
 		#endregion
