@@ -215,6 +215,7 @@ namespace Presentation.Winforms.Framework.Tools {
             GdiControl.BackgroundColor = Configuration.ViewConfiguration.BackgroundColor;
             GdiControl.DoubleClickFitEnabled = false;
 
+            GdiControl.KeyDown -= GdiControl_KeyDown;
             GdiControl.KeyDown += GdiControl_KeyDown;
 
             GdiControl.Drawing = _currentDrawing;

@@ -332,6 +332,7 @@ namespace RenviRen.Tools
 			GdiControl.ShowGrid = false;
 			GdiControl.BackgroundColor = Configuration.ViewConfiguration.BackgroundColor;
 			GdiControl.DoubleClickFitEnabled = false;
+			GdiControl.KeyDown -= GdiControl_KeyDown;
 			GdiControl.KeyDown += GdiControl_KeyDown;
 			GdiControl.Drawing = _currentDrawing;
 

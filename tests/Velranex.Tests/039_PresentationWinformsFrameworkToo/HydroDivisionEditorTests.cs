@@ -140,6 +140,48 @@ namespace Velranex.Tests.PresentationWinformsFrameworkTools
             }
         }
 
+        /// <summary>
+        /// A left click of the division editor at a fraction of the unfolded front's width, half
+        /// way up.
+        /// </summary>
+        private static void ClickAt(HydroExtendedDivisionManager manager, double fraction)
+        {
+            var box = global::Welnevan.Math.Geometry.AABB2.Union(manager.GridPolygonGroup.Polygons.Select(p => p.ContourPolygon.BoundingBox));
+            Vect2 point = manager.GdiControl.Device.TransformToDevice.HomogeneTransform(new Vect2(box.Min.x + fraction * (box.Max.x - box.Min.x), (box.Min.y + box.Max.y) / 2));
+            ShownRenviRen.Raise(manager.GdiControl, point.x, point.y, MouseButtons.None, "OnMouseMove", "OnMouseMove");
+            ShownRenviRen.Raise(manager.GdiControl, point.x, point.y, MouseButtons.Left, "OnMouseDown", "OnMouseUp");
+        }
+
+        [Fact]
+        public void OneCtrlZInASecondDefinitionInTheSameEditorUndoesOneStep()
+        {
+            using (var shown = new ShownRenviRen())
+            {
+                shown.PlaceBlock();
+                int undone = 0;
+                Define(shown, new System.Action<HydroExtendedDivisionManager, HydroExtendedDivisionEditorDialog>[]
+                {
+                    // A first definition, closed unchanged.
+                    (manager, dialog) => { },
+                    // The second: two partial mullions, then Ctrl+Z once.
+                    (manager, dialog) =>
+                    {
+                        manager.DivisionsCommandStackChanged += (stack, trigger, commands) =>
+                        {
+                            if (trigger == global::Welnevan.Commands.CommandStack.StateChangeTrigger.UndoSameAsNoEffect) undone++;
+                        };
+                        ((RadioButton)dialog.Controls.Find("rbVerSegment", true).Single()).Checked = true;
+                        ClickAt(manager, 1.0 / 3);
+                        ClickAt(manager, 2.0 / 3);
+                        Assert.True(manager.DivisionsCommandStack.CanUndo);
+                        typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                            .Invoke(manager.GdiControl, new object[] { new KeyEventArgs(Keys.Control | Keys.Z) });
+                    },
+                });
+                Assert.Equal(1, undone);
+            }
+        }
+
         [Fact]
         public void TheMultiToolKeepsTheDistanceChosenBeforeTheRadialTool()
         {
