@@ -386,8 +386,13 @@ namespace Presentation.Winforms.ReportGenerator.ContextTree
       foreach (object i in itemCollection)
       {
         TreeViewItem currentContainer = (TreeViewItem)parentItemContainerGenerator.ContainerFromItem(i);
-        // This assumes every container at this level has already been generated. A collapsed or
-        // virtualized branch can return null, and the next line would then throw.
+        // A container at this level may not have been generated yet. A collapsed or virtualized
+        // branch can return null, and that branch is then skipped.
+        if (currentContainer == null)
+        {
+          continue;
+        }
+
         TreeViewItem retTreeViewItem = (TreeViewItem)currentContainer.ItemContainerGenerator.ContainerFromItem(item);
         if (retTreeViewItem != null)
         {
@@ -933,6 +938,15 @@ namespace Presentation.Winforms.ReportGenerator.ContextTree
       // describe the new position, not the old one. The flag is true only when the element had no
       // protection of its own and was covered by an ancestor.
       bool needsToBeProtected = !this.CutElement.IsProtected && this.CutElement.IsProtectedByParent() != null;
+
+      // An element cannot be placed inside its own subtree.
+      for (IParameterElement ancestor = parameterElement.Parent; ancestor != null; ancestor = ancestor.Parent)
+      {
+        if (ancestor == this.CutElement)
+        {
+          return;
+        }
+      }
 
       // Remove on source
       if (this.CutElement.Parent == null)
