@@ -12,6 +12,8 @@ namespace Presentation.Winforms.ReportGenerator
     public class FieldManager
     {
         private MyTextControl _textControl;
+        private Table _reportedTable;
+        private TextFrame _reportedTextFrame;
 
         public TextField TextFieldSelected { get; private set; }
         public Image ImageFieldSelected { get; private set; }
@@ -51,9 +53,10 @@ namespace Presentation.Winforms.ReportGenerator
             TranslationFieldSelected = null;
             
             Table table = _textControl.Tables.GetItem();
-            // Must be computed before TableSelected is overwritten. It is true only on the update
+            // Must be computed before _reportedTable is overwritten. It is true only on the update
             // where a table becomes selected after none was.
-            EnterInLoopables = TableSelected == null && table !=null;
+            EnterInLoopables = _reportedTable == null && table !=null;
+            _reportedTable = table;
             TableSelected = table;
             if(TableSelected != null)
             {
@@ -73,7 +76,8 @@ namespace Presentation.Winforms.ReportGenerator
             // A newly entered table already sets the flag; the text frame is checked only
             // otherwise.
             if(!EnterInLoopables)
-                EnterInLoopables = TextFrameSelected == null && textFrame !=null;
+                EnterInLoopables = _reportedTextFrame == null && textFrame !=null;
+            _reportedTextFrame = textFrame;
             TextFrameSelected = textFrame;
             TextPartSelected = _textControl.TextParts.GetItem() as IFormattedText;
 
@@ -124,14 +128,20 @@ namespace Presentation.Winforms.ReportGenerator
                 if (tableIsInTextFrame())
                     TextFrameSelected = null;
                 else
+                {
                     TableSelected = null;
+                    CellSelected = null;
+                    RowSelected = null;
+                    ColumnSelected = null;
+                    TableFieldSelected = null;
+                }
             }
         }
 
         private bool tableIsInTextFrame()
         {
             foreach (Table table in TextFrameSelected.Tables)
-                if (table.ID == TextFrameSelected.ID)
+                if (table.ID == TableSelected.ID)
                     return true;
 
             return false;
