@@ -95,6 +95,7 @@ namespace Presentation.Winforms.ReportGenerator
 				case 1:
 					m_bSection = true;
 					_whatLabel.Text = MainWindow.Loc.Translate(163, "__Section:");
+					OnNumberTextBoxTextChanged(this, EventArgs.Empty);
 					break;
 			}
 		}
@@ -125,7 +126,7 @@ namespace Presentation.Winforms.ReportGenerator
 			{
 				// Values above max are clamped to max, so "250" with 120 pages becomes "120". Text
 				// that does not parse, or overflows an int, leaves the default 1.
-				iNumber = Math.Min(max, Convert.ToInt32(text));
+				iNumber = Math.Max(1, Math.Min(max, Convert.ToInt32(text)));
 			}
 			catch
 			{

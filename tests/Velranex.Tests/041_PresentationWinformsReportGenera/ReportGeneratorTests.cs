@@ -74,6 +74,44 @@ namespace Velranex.Tests.ReportGenerator041
             }
         }
 
+        private static T Control<T>(System.Windows.Forms.Form form, string name)
+        {
+            return (T)typeof(GoToForm).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
+        }
+
+        [Fact]
+        public void APageNumberTypedBeforeChoosingSectionGoesNoFurtherThanTheLastSection()
+        {
+            using (MainForm form = new MainForm(template(), "Offer"))
+            using (GoToForm goTo = new GoToForm(form) { MaxPages = 120, MaxSections = 3 })
+            {
+                System.Windows.Forms.TextBox number = Control<System.Windows.Forms.TextBox>(goTo, "_numberTextBox");
+                number.Text = "50";
+                Assert.Equal(50, goTo.Number);
+
+                Control<System.Windows.Forms.ListBox>(goTo, "_pageListBox").SelectedIndex = 1;
+
+                Assert.True(goTo.IsSection);
+                Assert.Equal(3, goTo.Number);
+                Assert.Equal("3", number.Text);
+            }
+        }
+
+        [Fact]
+        public void ANumberOfZeroGoesToTheFirstPage()
+        {
+            using (MainForm form = new MainForm(template(), "Offer"))
+            using (GoToForm goTo = new GoToForm(form) { MaxPages = 120, MaxSections = 3 })
+            {
+                System.Windows.Forms.TextBox number = Control<System.Windows.Forms.TextBox>(goTo, "_numberTextBox");
+                number.Text = "0";
+
+                Assert.Equal(1, goTo.Number);
+                Assert.Equal("1", number.Text);
+                Assert.True(Control<System.Windows.Forms.Button>(goTo, "_goButton").Enabled);
+            }
+        }
+
         [Fact]
         public void AFieldReadingAPropertyTheJobDoesNotHaveIsAnErrorAndGivesNoReport()
         {
