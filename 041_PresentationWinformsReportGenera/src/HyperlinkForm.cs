@@ -181,8 +181,9 @@ namespace Presentation.Winforms.ReportGenerator
 				return;
 			}
 			string strFilePath = uri.OriginalString;
-			if (uri.IsFile)
-				strFilePath = strFilePath.Replace(Environment.CurrentDirectory, "");
+			bool bLocalFile = uri.IsFile && strFilePath.StartsWith(Environment.CurrentDirectory, StringComparison.OrdinalIgnoreCase);
+			if (bLocalFile)
+				strFilePath = strFilePath.Substring(Environment.CurrentDirectory.Length);
 
 			if (link == null)
 			{
@@ -194,9 +195,9 @@ namespace Presentation.Winforms.ReportGenerator
 				link.Text = _linkedTextTextBox.Text;
 				link.Target = strFilePath;
 			}
-			// The suffix after '%' records whether the target is a file, and the load handler
-			// reads it back to rebuild the full path.
-			if (uri.IsFile)
+			// The suffix after '%' records whether the target is a file stored relative to the
+			// working folder, and the load handler reads it back to rebuild the full path.
+			if (bLocalFile)
 				link.Name = string.Format("{0}{1}0", "Hyperlink", "%");
 			else
 				link.Name = string.Format("{0}{1}1", "Hyperlink", "%");
@@ -208,7 +209,8 @@ namespace Presentation.Winforms.ReportGenerator
 		{
 			var openFileDialog = new OpenFileDialog
 			{
-				CheckPathExists = true
+				CheckPathExists = true,
+				RestoreDirectory = true
 			};
 			if (openFileDialog.ShowDialog() == DialogResult.OK)
 			{
