@@ -59,10 +59,10 @@ namespace Presentation.Winforms.ReportGenerator
 
         private void InsertContextBarcodeFromTreeInTable(Table tableSelected, ContextTree.ContextElement ce)
         {
-            // The lookup asks for the TextFrame field type but then casts the result to
+            // The lookup asks for the Table field type and casts the result to
             // TableField. If the lookup does not return a TableField, field is null and the next
             // line throws.
-            var field = Structure.GetFieldByID(tableSelected.ID, ReportField.eFieldType.TextFrame) as TableField;
+            var field = Structure.GetFieldByID(tableSelected.ID, ReportField.eFieldType.Table) as TableField;
             // Checked before InsertBarcode, so the panel opens only when the table had no code
             // list before this insert.
             var wasLoopable = field.CodeListLoop == null;
