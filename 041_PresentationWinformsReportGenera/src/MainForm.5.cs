@@ -455,6 +455,7 @@ namespace Presentation.Winforms.ReportGenerator
 
     private void setTextAndAddErrors(object sender, RunWorkerCompletedEventArgs e)
     {
+      if (e.Error != null) return;
       BackgroundExecuteWorkerResult result = e.Result as BackgroundExecuteWorkerResult;
       setErrors(result.errors);
       // The errors are released right after they are copied into the panel, so result.errors must
