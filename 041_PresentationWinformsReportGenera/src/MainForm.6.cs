@@ -490,7 +490,7 @@ namespace Presentation.Winforms.ReportGenerator
                         }
                         // The line is rebuilt from its groups with a single space after each
                         // comma, so other spacing inside the attribute is normalised.
-                        lines[i] = match.Result($"$1[$2(TranslateID = {knownTranslations[match.Groups[4].Value]}, DefaultLabel = \"$4\")]");
+                        lines[i] = match.Result($"$1[$2(TranslateID = {knownTranslations[match.Groups[4].Value]}, DefaultLabel = \"$4\")]") + lines[i].Substring(match.Index + match.Length);
                         changed = true;
                     }
                 }
