@@ -457,7 +457,7 @@ namespace Presentation.Winforms.ReportGenerator
             {
                 if (_mainForm._fieldManager.ParameterFieldSelected != null && _mainForm._fieldManager.ParameterFieldSelected.Parameter.Type == Kernel.dotnet.ReportGenerator.Parameter.eParameterType.IMAGE)
                     _mainForm.DeleteImageField(_mainForm._fieldManager.ParameterFieldSelected.Field as TXTextControl.Image);
-                else
+                else if (_mainForm._fieldManager.ParameterFieldSelected != null)
                     _mainForm.DeleteTextField(_mainForm._fieldManager.ParameterFieldSelected.Field as TXTextControl.TextField);
             }
 
