@@ -417,9 +417,12 @@ namespace Presentation.Winforms.ReportGenerator
                 if (!String.IsNullOrEmpty(comboBoxItem.Text))
                 {
                     // The combo shows whole points, while the control stores twips (twentieths of
-                    // a point). For example, 12 becomes 240. The text must be a plain integer for
-                    // int.Parse.
-                    int iFontSize = int.Parse(comboBoxItem.Text.ToString()) * 20;
+                    // a point). For example, 12 becomes 240. Text that is not a plain integer is
+                    // ignored.
+                    int iFontSize;
+                    if (!int.TryParse(comboBoxItem.Text.ToString(), out iFontSize))
+                        return;
+                    iFontSize *= 20;
 
                     // Writing only on a real change keeps the modified flag untouched when the
                     // combo merely echoes the current selection.
@@ -850,7 +853,7 @@ namespace Presentation.Winforms.ReportGenerator
             public void OnInsideBordersButtonClick(DevComponents.DotNetBar.ButtonItem buttonItem)
             {
                 _mainForm._textControl.InputFormat.InnerHorizontalFrameLines = !buttonItem.Checked;
-                _mainForm._textControl.InputFormat.InnerHorizontalFrameLines = !buttonItem.Checked;
+                _mainForm._textControl.InputFormat.InnerVerticalFrameLines = !buttonItem.Checked;
             }
 
             public void OnInsideHorizontalBorderButtonClick(DevComponents.DotNetBar.ButtonItem buttonItem)
@@ -970,7 +973,7 @@ namespace Presentation.Winforms.ReportGenerator
                             break;
                         case BorderButton.Inside:
                             _mainForm._textControl.InputFormat.InnerHorizontalFrameLines = toggled;
-                            _mainForm._textControl.InputFormat.InnerHorizontalFrameLines = toggled;
+                            _mainForm._textControl.InputFormat.InnerVerticalFrameLines = toggled;
                             borderBitmap = Presentation.Winforms.ReportGenerator.Properties.Resources.BorderInner;
                             break;
                         case BorderButton.None:
