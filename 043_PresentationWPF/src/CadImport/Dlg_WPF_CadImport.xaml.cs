@@ -40,6 +40,7 @@ namespace Presentation.WPF.CadImport
                 // Clearing drops any plugins from an earlier assignment, so a second assignment
                 // does not add to old ones.
                 gv_Viewer.PluginManager.Clear();
+                gv_Viewer.PluginManager.Add(_slpn);
 
                 _slpn.OnSelected += _slpn_OnSelected;
 
