@@ -171,11 +171,12 @@ namespace Presentation.WPF.Contact
             TextRange textRange = new TextRange(RemRichTextBox.Document.ContentStart, RemRichTextBox.Document.ContentEnd); 
             // Line breaks and the '#' and '>' characters are removed so that empty remarks do not
             // count as extra data.
+            string remText = textRange.Text;
             string[] array = { "#", ">", "\n", "\r" };
 
             foreach (var item in array)
             {
-                textRange.Text = textRange.Text.Replace(item, string.Empty);
+                remText = remText.Replace(item, string.Empty);
             }
 
             /// check if exist data in group contact extra information 
@@ -198,7 +199,7 @@ namespace Presentation.WPF.Contact
                || !Info5TextBox.Text.Equals("")
                || !SupplierTextBox.Text.Equals("")
                || !DiscountTextBox.Text.Equals("0")
-               || !textRange.Text.Equals(""))
+               || !remText.Equals(""))
             {
                 return true;
             }
@@ -341,12 +342,12 @@ namespace Presentation.WPF.Contact
         {
             if (hAddressPtr != null)
             {
-                // The phone country code and area code are cleared on the source itself before
-                // duplicating. The copy is given an empty ID so that pasting creates a new
+                // The phone country code and area code are cleared on the duplicate. The copy is
+                // given an empty ID so that pasting creates a new
                 // contact.
-                hAddressPtr.CountrySelection    = "";
-                hAddressPtr.AreaCode            = "";
                 hAddressPtrCopy                 = hAddressPtr.Duplicate(hAddressPtr);
+                hAddressPtrCopy.CountrySelection = "";
+                hAddressPtrCopy.AreaCode        = "";
                 H_DbIdPtr hDbIdPtr              = H_DbIdPtr.Create("");
                 hAddressPtrCopy.DbId            = hDbIdPtr;
 
@@ -663,6 +664,10 @@ namespace Presentation.WPF.Contact
                 {
                     DiscountTextBox.Text = h_AddressPtr.Discount.ToString();
                 }
+                else
+                {
+                    DiscountTextBox.Text = "0";
+                }
 
                 /// edit contact contact 
                 foreach (ComboBoxItem item in Salutation2ComboBox.Items)
@@ -711,10 +716,11 @@ namespace Presentation.WPF.Contact
                 Info5TextBox.Text = h_AddressPtr.Info5;
 
                 /// edit remarks text
+                RemRichTextBox.Document.Blocks.Clear();
                 if(!h_AddressPtr.Rem.Equals(""))
                 {
                     MemoryStream memoryStream = new MemoryStream(System.Text.Encoding.Default.GetBytes(h_AddressPtr.Rem));
-                    RemRichTextBox.Selection.Load(memoryStream, DataFormats.Rtf);
+                    new TextRange(RemRichTextBox.Document.ContentStart, RemRichTextBox.Document.ContentEnd).Load(memoryStream, DataFormats.Rtf);
                 }
      
                 /// and remove => and #
