@@ -85,8 +85,9 @@ namespace Presentation.WPF
             btnStockSearch.IsEnabled = !isStockDirectoryValid;
 
             // Runs before DataContext is set and before any caller can assign DefaultFolder, so
-            // the new paths start from whatever DefaultFolder holds at this point.
+            // it is applied again on Loaded, once the caller has had the chance to set DefaultFolder.
             applyOverrideDefaultValues();
+            Loaded += (s, args) => applyOverrideDefaultValues();
 
             DataContext = this;
         }
