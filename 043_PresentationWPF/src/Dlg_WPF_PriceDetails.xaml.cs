@@ -1134,6 +1134,8 @@ namespace Presentation.WPF
             // The previous document is released before a new one is built.
             if (m_doc != null)
             {
+                dataGrid.Columns.Clear();
+                dataGrid.Items.Clear();
                 m_doc.Release();
                 m_doc = null;
             }
