@@ -219,13 +219,15 @@ namespace Presentation.WPF.ExcelIO
                     var selectedLanguage = (LanguageOption)cmbLanguages.SelectedItem;
                     try
                     {
-                         // A failure while collecting data is shown to the user, but export still
-                         // runs afterwards with whatever data was collected.
+                         // A failure while collecting data is shown to the user and no file is
+                         // exported.
                          _GlassIO.CollectGlassDataForExport(glassEntryIds.ToList<string>(), selectedLanguage.id);
                     }
                     catch (System.Exception error)
                     {
                          System.Windows.MessageBox.Show(error.Message, "Error", MessageBoxButton.OK, MessageBoxImage.Error);
+                         Close();
+                         return;
                     }
                     timer.Stop();
                     // Integer division gives whole seconds, e.g. 2500 ms gives 2.
