@@ -163,9 +163,9 @@ namespace Presentation.WPF.JobOptimization
             List<Kernel.dotnet.HN_LengthPartPtr> Profiles = this._profilesCtrl.SelectedProfiles;
             if (Profiles.Count > 0)
             {
-                // Assumes the profile's OptiProperties is non-null, unlike the check in the
+                // A profile without settings of its own falls back to the global ones, as in the
                 // constructor.
-                this.m_pCurrPrGrEigIdeal = Profiles[0].OptiProperties;
+                this.m_pCurrPrGrEigIdeal = Profiles[0].OptiProperties ?? this.m_pPrGrEigIdeal;
                 this.m_CurrPrGrEigIdealCopy.SetFrom(this.m_pCurrPrGrEigIdeal);
             }
 
