@@ -1187,7 +1187,7 @@ namespace Presentation.WPF.Machine
                 _rbJobNumberID.Visibility = Visibility.Visible;
                 _rbJobNumberOptiNumber.Visibility = Visibility.Visible;
 
-                int fileFormatId = (int)_cmbMachineFileType.SelectedValue;
+                int fileFormatId = (_cmbMachineFileType.SelectedValue as int?) ?? 0;
 
                 if (machineRankingItem.IsMachinePmc())
                 {
@@ -1903,7 +1903,7 @@ namespace Presentation.WPF.Machine
         /// </summary>
         private void btnFilePath_Click(object sender, RoutedEventArgs e)
         {
-            int fileFormatId = (int)_cmbMachineFileType.SelectedValue;
+            int fileFormatId = (_cmbMachineFileType.SelectedValue as int?) ?? 0;
 
             OpenFileDialog dlg = new OpenFileDialog();
             dlg.Multiselect = false;
@@ -1956,7 +1956,7 @@ namespace Presentation.WPF.Machine
         private void btnDxfPath_Click(object sender, RoutedEventArgs e)
         {
             FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
-            int fileFormatId = (int)_cmbMachineFileType.SelectedValue;
+            int fileFormatId = (_cmbMachineFileType.SelectedValue as int?) ?? 0;
 
             /***** AluCam *****/
             if (fileFormatId == PmcAlucamFileType)
