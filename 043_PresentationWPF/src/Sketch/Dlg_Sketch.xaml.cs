@@ -262,9 +262,9 @@ namespace Presentation.WPF.Sketch
             HN_SketchLengthPart selectedItem = (HN_SketchLengthPart)SketchListView.SelectedItem;
             if (selectedItem != null)
             {
-                LazyLoadDrawing(selectedItem);
-                // LazyLoadDrawing is not wrapped here, so a generation error propagates out of the
-                // selection handler.
+                SafeLazyLoadingDrawing(selectedItem);
+                // A generation error is reported by SafeLazyLoadingDrawing and leaves drawingLoaded
+                // false, so the preview is skipped.
                 if ((bool)selectedItem.drawingLoaded)
                 {
                     Manager.DrawProfilePreviewFrom(selectedItem);
@@ -276,9 +276,8 @@ namespace Presentation.WPF.Sketch
 
         private bool LoadDrawing(HN_SketchLengthPart lengthPart)
         {
-            // The head template path is relative to the current working directory, not the
-            // executable's folder.
-            Manager.LoadHeadDxf(lengthPart, ".\\Sketch\\Templates\\WIC_D.dxf");
+            // The head template path is resolved against the application's base folder.
+            Manager.LoadHeadDxf(lengthPart, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Sketch", "Templates", "WIC_D.dxf"));
             // The order matters: the head DXF and the base profile must exist before the combined
             // drawing is built.
             Manager.MakeDrawingForSave(lengthPart); // Necessary for loading the base profile
@@ -560,9 +559,13 @@ namespace Presentation.WPF.Sketch
         private void GridViewColumnHeaderClickedHandler(object sender, RoutedEventArgs e)
         {
             var headerClicked = e.OriginalSource as GridViewColumnHeader;
-            // The headers are translated in TranslateControls, so under another language no case
-            // matches and the default branch sorts by Id.
-            switch ((string)headerClicked.Column.Header)
+            if (headerClicked == null || headerClicked.Column == null)
+            {
+                return;
+            }
+            // The headers are translated in TranslateControls, so the clicked column is mapped
+            // back to its untranslated key.
+            switch (GetColumnKey(headerClicked.Column))
             {
                 case "Id":
                     {
@@ -595,6 +598,15 @@ namespace Presentation.WPF.Sketch
                         break;
                     }
             }
+        }
+        private string GetColumnKey(GridViewColumn column)
+        {
+            if (column == m_Id) return "Id";
+            if (column == m_JobName) return "Job Name";
+            if (column == m_Length) return "Length";
+            if (column == m_Angle) return "Angle";
+            if (column == m_Works) return "Work Count";
+            return column.Header as string;
         }
         private double GetTextWithoutM(string s)
         {
