@@ -24,9 +24,9 @@ namespace Presentation.WPF.SumList.Converters
             if (!(cell.DataContext is DataRowView rowView))
                 return null;
 
-            // A DBNull value makes this cast throw, and a table without an Availability column
-            // throws as well.
-            string availabilityValue = (string)rowView.Row["Availability"];
+            // A DBNull value gives null, but a table without an Availability column
+            // throws.
+            string availabilityValue = rowView.Row["Availability"] as string;
 
             return availabilityValue;
         }
