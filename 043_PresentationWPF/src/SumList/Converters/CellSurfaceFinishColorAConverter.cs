@@ -25,7 +25,7 @@ namespace Presentation.WPF.SumList.Converters
             if (!(cell.DataContext is DataRowView rowView))
                 return null;
 
-            var surfaceFinishColorAValue = (string)rowView.Row["SurfaceFinishColorA"];
+            var surfaceFinishColorAValue = rowView.Row["SurfaceFinishColorA"] as string;
 
             Brush brush = Brushes.Transparent;
             // Both null and an empty string keep the brush transparent instead of reaching
