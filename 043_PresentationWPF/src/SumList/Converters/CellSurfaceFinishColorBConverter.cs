@@ -26,7 +26,7 @@ namespace Presentation.WPF.SumList.Converters
             if (!(cell.DataContext is DataRowView rowView))
                 return null;
 
-            var surfaceFinishColorBValue = (string)rowView.Row["SurfaceFinishColorB"];
+            var surfaceFinishColorBValue = rowView.Row["SurfaceFinishColorB"] as string;
 
             Brush brush = Brushes.Transparent;
             // Both null and an empty string keep the brush transparent instead of reaching
