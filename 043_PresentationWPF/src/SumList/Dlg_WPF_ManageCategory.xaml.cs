@@ -85,7 +85,8 @@ namespace Presentation.WPF.SumList
                 {
                     if (attribute.IsChecked)
                     {
-                        NbAttributesChecked++;
+                        if (!attribute.IsInternal)
+                            NbAttributesChecked++;
                         hasFilters = hasFilters || attribute.HasFilters;
                     }
                     if (attribute.IsInternal)
