@@ -1170,6 +1170,17 @@ namespace Presentation.WPF.SumList
             return output.ToString();
         }
 
+        private DataGridColumn findColumnByName(string name)
+        {
+            foreach (DataGridColumn c in dgItems.Columns)
+            {
+                HN_SumListAttribute att = c.GetValue(TagAttributeProperty) as HN_SumListAttribute;
+                if (att != null && att.Name == name)
+                    return c;
+            }
+            return null;
+        }
+
         private void searchBasedOnCriteria()
         {
             if (dgItems.ItemsSource == null)
@@ -1198,7 +1209,7 @@ namespace Presentation.WPF.SumList
                     }
                     begin++;
 
-                    filter = filter + "[" + a.Name + "] like '%" + EscapeSpecialCharacters(SearchText) + "%'";
+                    filter = filter + "Convert([" + a.Name + "], 'System.String') like '%" + EscapeSpecialCharacters(SearchText) + "%'";
                 }
             }
             var totalRowFiltered = mytable.Select(filter);
@@ -1218,8 +1229,7 @@ namespace Presentation.WPF.SumList
 
                 int cellCount = 0;
                 // Cell positions follow the table's column order, including hidden columns. A
-                // match is only located correctly when grid column indexes line up with that
-                // order.
+                // match is located in the grid by the name of the column's attribute.
                 foreach (object o in r.ItemArray)
                 {
                     string testString = o as string;
@@ -1233,14 +1243,18 @@ namespace Presentation.WPF.SumList
                     // cells that match in the SQL-like filter are not highlighted.
                     if (testString.ToLowerInvariant().Contains(SearchText.ToLowerInvariant()))
                     {
-                        DataGridCellInfo cell = new DataGridCellInfo(dgItems.Items[index], dgItems.Columns[cellCount]);
-                        matchedCells.Add(cell);
+                        DataGridColumn column = findColumnByName(mytable.Columns[cellCount].ColumnName);
+                        if (column != null)
+                        {
+                            DataGridCellInfo cell = new DataGridCellInfo(dgItems.Items[index], column);
+                            matchedCells.Add(cell);
+                        }
                     }
 
                     cellCount++;
                 }
             }
-            _currentSearchIdx = 0;
+            _currentSearchIdx = matchedCells.Count > 0 ? 0 : -1;
         }
 
         private void showCurrentMatchedCell()
@@ -1368,7 +1382,8 @@ namespace Presentation.WPF.SumList
             _isProcessingAvailabilities = true;
             _stopProcessAvailabilities = false;
             // The total is taken from the grid rows, while the batches are drawn from the pointer
-            // map. The run finishes only once the service reports at least this many results.
+            // map. The run finishes once the service reports at least this many results, or
+            // once no keys remain to be sent.
             _nbItemsToCheck = dgItems.Items.Count;
             _nbItemsDone = 0;
 
@@ -1421,8 +1436,17 @@ namespace Presentation.WPF.SumList
                     // The next batch starts only when EndProcessAvailabilities reports that more
                     // work remains and batching is enabled. Each batch is therefore chained after
                     // the previous one finishes, and two batches never overlap.
-                    if (EndProcessAvailabilities(result) && _intervalAvailabilies != -1)
-                        StartProcessAvailabilities(newStartIndexProcessing);
+                    if (EndProcessAvailabilities(result))
+                    {
+                        if (_intervalAvailabilies != -1 && newStartIndexProcessing < _categoryOrderRow.Count)
+                            StartProcessAvailabilities(newStartIndexProcessing);
+                        else
+                        {
+                            pbAvailabilities.Visibility = Visibility.Collapsed;
+                            btnAvailabilities.IsEnabled = true;
+                            _isProcessingAvailabilities = false;
+                        }
+                    }
                 }));
                 
             }).Start();    
