@@ -123,7 +123,8 @@ namespace Presentation.WPF.UserControls
             SaveLeftSideOfDialogToUserConfig();
             // The font name is stored as the selected family's ToString text, which GetFontByName
             // compares against when loading.
-            _model.FontName = cbx_FontName.SelectedItem.ToString();
+            if (cbx_FontName.SelectedItem != null)
+                _model.FontName = cbx_FontName.SelectedItem.ToString();
             _dimensionConfigControl.SaveFrameworkToUserConfiguration();
             _infill1ConfigControl.SaveInfill1ToUserConfiguration();
             _infill2ConfigControl.SaveInfill2ToUserConfiguration();
