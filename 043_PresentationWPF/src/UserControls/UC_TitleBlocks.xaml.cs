@@ -371,7 +371,7 @@ namespace Presentation.WPF.UserControls
 
         private void cb_titleBlocks_OnPreviewKeyDown(object sender, System.Windows.Input.KeyEventArgs e)
         {
-            if (e.Key == System.Windows.Input.Key.Delete)
+            if (e.Key == System.Windows.Input.Key.Delete && cb_titleBlocks.IsDropDownOpen)
             {
                 // Passing null sender and args works because the remove handler ignores both, and
                 // it acts on the hovered item.
@@ -381,7 +381,7 @@ namespace Presentation.WPF.UserControls
 
         private void cb_titleBlocksFrames_OnPreviewKeyDown(object sender, System.Windows.Input.KeyEventArgs e)
         {
-            if (e.Key == System.Windows.Input.Key.Delete)
+            if (e.Key == System.Windows.Input.Key.Delete && cb_titleBlocksFrames.IsDropDownOpen)
             {
                 cb_titleBlocksFrames_RemoveFrameItem(null,null);
 			}
