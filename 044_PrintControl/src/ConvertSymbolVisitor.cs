@@ -57,10 +57,10 @@ namespace PrintControl
             bool lAddToProcess = true;
             List<Vect2> rPoints = new List<Vect2>();
             Vect2 lPoint = new Vect2();
-            // The points are split on commas only, with spaces around them allowed. Points
-            // separated only by spaces are not split up.
-            string separators = @"\s*,\s*";
-            foreach (string lStr in Regex.Split(pPolygon.Points, separators))
+            // The points are split on commas, with spaces around them allowed, or on spaces
+            // alone.
+            string separators = @"\s*,\s*|\s+";
+            foreach (string lStr in Regex.Split(pPolygon.Points.Trim(), separators))
             {
                 if (lAddToProcess)
                 {

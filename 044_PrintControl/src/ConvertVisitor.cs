@@ -49,7 +49,7 @@ namespace PrintControl
         public void VisitSvgPolygon(SvgPolygon pPolygon)
         {
             List<Vect2> rPoints = new List<Vect2>();
-            string[] values = Regex.Split(pPolygon.Points.Trim(), @"\s*,\s*");
+            string[] values = Regex.Split(pPolygon.Points.Trim(), @"\s*,\s*|\s+");
             // Values come in x, y pairs; an odd last value is dropped.
             double lX; double lY;
             for (int i = 0; i + 1 < values.Length; i += 2)
