@@ -161,9 +161,9 @@ namespace PrintControl
         {
             get
             {
-                // With no zero digit, a value of 0 formats as an empty string.
+                // The zero digit makes a value of 0 format as "0".
                 if (m_fOnlyInteger)
-                    return "########";
+                    return "#######0";
                 else
                     return "#######0.###";
             }

@@ -28,7 +28,7 @@ namespace RenviRen.Common.Controls
         {
             get 
             { 
-                if(m_fOnlyInteger) return "########";
+                if(m_fOnlyInteger) return "#######0";
                 return "#######0.###";
             }
         }
@@ -269,8 +269,7 @@ namespace RenviRen.Common.Controls
         private void UpdateText()
         {
             // Text is always rebuilt from m_doubleValue with invariant formatting, so a rejected
-            // entry reverts to the last accepted value. With OnlyInteger set, "########" renders
-            // zero as an empty string.
+            // entry reverts to the last accepted value.
             this.Text = m_doubleValue.ToString(FormatString, CultureInfo.InvariantCulture);
         }
 
