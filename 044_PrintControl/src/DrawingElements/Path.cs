@@ -280,9 +280,10 @@ namespace PrintControl.DrawingElements
 
                         case 'Z':
                         case 'z':
-                            // Closing draws back to the subpath start and leaves actPoint
-                            // unchanged.
+                            // Closing draws back to the subpath start and moves actPoint
+                            // there.
                             AddLine(actPoint, firstPoint);
+                            actPoint = firstPoint;
                             break;
 
                         default:
