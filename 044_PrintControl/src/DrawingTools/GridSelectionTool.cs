@@ -178,6 +178,7 @@ namespace PrintControl.DrawingTools
                 else
                 {
                     overlapPageCenter = tempOverlapPageCenter;
+                    mDrawing.RemoveAllElements(MainForm.Framework.Get2DLayer(Layer2D.OverlapPage));
                 }
 
                 hoverPageID = visualShape.Id;
