@@ -468,7 +468,7 @@ namespace PrintControl
       printControl.VisibleLayers = Framework.VisibleLayers();
       printControl.HorizontalGridShift = mCanvasManager.HorizontalGridShift;
       printControl.VerticalGridShift = mCanvasManager.VerticalGridShift;
-      printControl.SymbolAndScalePercent = Convert.ToInt32(dltbSymbolScalePercent.Text);
+      printControl.SymbolAndScalePercent = Convert.ToInt32(dltbSymbolScalePercent.DoubleValue);
 
       printControl.Print();
     }
@@ -1085,8 +1085,8 @@ namespace PrintControl
       Settings.Default.PrinterName = Convert.ToString(cbPrinter.SelectedItem);
       Settings.Default.Maximized = (WindowState == FormWindowState.Maximized);
       Settings.Default.Landscape = rbLandscape.Checked;
-      Settings.Default.DrawingScale = Convert.ToInt32(dltbDrawingScale.Text);
-      Settings.Default.TextScale = Convert.ToInt32(dltbSymbolScalePercent.Text);
+      Settings.Default.DrawingScale = Convert.ToInt32(dltbDrawingScale.DoubleValue);
+      Settings.Default.TextScale = Convert.ToInt32(dltbSymbolScalePercent.DoubleValue);
       Settings.Default.PrinterSetting = new PrinterSettings();
       Settings.Default.PrinterSetting = PageManager.PrinterSetting;
       Settings.Default.WindowSize = this.Size;

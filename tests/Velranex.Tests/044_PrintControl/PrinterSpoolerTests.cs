@@ -78,6 +78,24 @@ namespace Velranex.Tests.PrintControl044
         }
 
         [Fact]
+        public void ADrawingScaleWithDecimalsIsSavedWhenThePreviewCloses()
+        {
+            PrinterSpooler spooler = Preview("<svg xmlns=\"http://www.w3.org/2000/svg\">" +
+                "<line x1=\"0\" y1=\"0\" x2=\"3000\" y2=\"2000\" stroke=\"black\" stroke-width=\"1\"/></svg>",
+                (form, framework) =>
+                {
+                    // What the box holds once the user has typed 41.6 and left it.
+                    object scale = Get(form, "dltbDrawingScale");
+                    scale.GetType().GetProperty("DoubleValue").SetValue(scale, 41.6);
+                }, out int dialogs);
+
+            Assert.Equal(0, dialogs);
+            Assert.True(spooler.Next);
+            object settings = Get(typeof(PrinterSpooler).Assembly.GetType("PrintControl.Properties.Settings"), "Default");
+            Assert.Equal(42, Get(settings, "DrawingScale"));
+        }
+
+        [Fact]
         public void AFileThatIsNoSvgOnlyShowsItsMessage()
         {
             string file = Path.GetTempFileName();
