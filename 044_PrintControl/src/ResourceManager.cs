@@ -19,14 +19,24 @@ namespace PrintControl
 
         /// <summary>
         /// Each field caches one style for the whole process. Because the fields are static, a
-        /// style is registered only with the drawing passed on the first call. Later drawings get
-        /// the same object without an AddResource call on them.
+        /// style is registered only with the drawing passed on the call that built it. Later
+        /// drawings get the same object without an AddResource call on them.
         /// </summary>
         private static VisualGraphicsResource mDefaultPolygonResource;
         private static VisualGraphicsResource mSpecificResource;
+        private static Vect4 mSpecificFillColor;
+        private static Vect4 mSpecificStrokeColor;
+        private static int mSpecificStrokeWidth;
+
+        private static bool SameColor(Vect4 pA, Vect4 pB)
+        {
+            return pA.x == pB.x && pA.y == pB.y && pA.z == pB.z && pA.w == pB.w;
+        }
         private static VisualGraphicsResource mPolygonResource;
         private static VisualGraphicsResource mLineResource;
         private static VisualGraphicsResource mTextResource;
+        private static Color mPolygonFillColor, mPolygonStrokeColor, mLineFillColor, mLineStrokeColor, mTextStrokeColor;
+        private static string mTextFontFamily;
         private static VisualGraphicsResource mOverlapLineResource;
 
         private static VisualGraphicsResource mGridlineResource;
@@ -75,15 +85,17 @@ namespace PrintControl
         }
 
         /// <summary>
-        /// Only the first call builds the style. Later calls return that same resource whatever
-        /// fill, stroke colour and width they pass, so every caller shares the first caller's
-        /// colours.
+        /// A style is built when the fill, stroke colour or width differ from the previous call.
+        /// Otherwise the cached resource comes back.
         /// </summary>
         public static VisualGraphicsResource GetSpecificResource(VisualDrawingDatabase pDrawing, Vect4 pFillColor, Vect4 pStrokeColor, int pStrokeWidth)
         {
-            if (mSpecificResource == null)
+            if (mSpecificResource == null || !SameColor(mSpecificFillColor, pFillColor) || !SameColor(mSpecificStrokeColor, pStrokeColor) || mSpecificStrokeWidth != pStrokeWidth)
             {
                 mSpecificResource = pDrawing.Factory.GetGraphicsResource();
+                mSpecificFillColor = new Vect4(pFillColor.x, pFillColor.y, pFillColor.z, pFillColor.w);
+                mSpecificStrokeColor = new Vect4(pStrokeColor.x, pStrokeColor.y, pStrokeColor.z, pStrokeColor.w);
+                mSpecificStrokeWidth = pStrokeWidth;
 
                 VisualPen lStandardPen = new VisualPen(new Vect4(pStrokeColor.x, pStrokeColor.y, pStrokeColor.z, pStrokeColor.w), pStrokeWidth, VisualPen.LineStyles.Solid);
 
@@ -110,30 +122,31 @@ namespace PrintControl
         }
 
         /// <summary>
-        /// The colours, and the pStrokeWidth text, are read only on the first call. After that the
-        /// cached resource comes back unchanged. The stroke width is always 1 here, whatever
-        /// pStrokeWidth holds.
+        /// A style is built when the colours differ from the previous call. Otherwise the cached
+        /// resource comes back. The stroke width is always 1 here, whatever pStrokeWidth holds.
         /// </summary>
         public static VisualGraphicsResource GetPolygonResource(VisualDrawingDatabase pDrawing, Color pFillColor, Color pStrokeColor, string pStrokeWidth)
         {
-            if (mPolygonResource == null)
+            if (mPolygonResource == null || mPolygonFillColor != pFillColor || mPolygonStrokeColor != pStrokeColor)
             {
                 mPolygonResource = pDrawing.Factory.GetGraphicsResource();
+                mPolygonFillColor = pFillColor;
+                mPolygonStrokeColor = pStrokeColor;
 
                 // An empty Color (Color.Empty or default(Color)) falls back to black, while a
-                // named colour with zero alpha still counts as set. Channels are copied as the
-                // byte values 0 to 255, unlike the 0 to 1 literals used for the select and hover
+                // named colour with zero alpha still counts as set. Channels are scaled from the
+                // byte values 0 to 255 to the 0 to 1 range used for the select and hover
                 // pens.
                 Vect4 lStrokeColor = Vect4.Black;
                 if (!pStrokeColor.IsEmpty) 
                 { 
-                    lStrokeColor = new Vect4(pStrokeColor.R, pStrokeColor.G, pStrokeColor.B, pStrokeColor.A); 
+                    lStrokeColor = new Vect4(pStrokeColor.R / 255.0, pStrokeColor.G / 255.0, pStrokeColor.B / 255.0, pStrokeColor.A / 255.0); 
                 }
 
                 Vect4 lFillColor = Vect4.Black;
                 if (!pFillColor.IsEmpty)
                 {
-                    lFillColor = new Vect4(pFillColor.R, pFillColor.G, pFillColor.B, pFillColor.A);
+                    lFillColor = new Vect4(pFillColor.R / 255.0, pFillColor.G / 255.0, pFillColor.B / 255.0, pFillColor.A / 255.0);
                 }
 
                 int lStrikeWidth = 1;
@@ -162,25 +175,27 @@ namespace PrintControl
 
         /// <summary>
         /// This follows the polygon style, but the fourth pen is a separate 1 pixel black
-        /// construction pen rather than the standard pen again. Arguments are used only on the
-        /// first call, and the stroke width is always 1.
+        /// construction pen rather than the standard pen again. A style is built when the colours
+        /// differ from the previous call, and the stroke width is always 1.
         /// </summary>
         public static VisualGraphicsResource GetLineResource(VisualDrawingDatabase pDrawing, Color pFillColor, Color pStrokeColor, string pStrokeWidth)
         {
-            if (mLineResource == null)
+            if (mLineResource == null || mLineFillColor != pFillColor || mLineStrokeColor != pStrokeColor)
             {
                 mLineResource = pDrawing.Factory.GetGraphicsResource();
+                mLineFillColor = pFillColor;
+                mLineStrokeColor = pStrokeColor;
 
                 Vect4 lStrokeColor = Vect4.Black;
                 if (!pStrokeColor.IsEmpty) 
                 { 
-                    lStrokeColor = new Vect4(pStrokeColor.R, pStrokeColor.G, pStrokeColor.B, pStrokeColor.A); 
+                    lStrokeColor = new Vect4(pStrokeColor.R / 255.0, pStrokeColor.G / 255.0, pStrokeColor.B / 255.0, pStrokeColor.A / 255.0); 
                 }
 
                 Vect4 lFillColor = Vect4.Black;
                 if (!pFillColor.IsEmpty)
                 {
-                    lFillColor = new Vect4(pFillColor.R, pFillColor.G, pFillColor.B, pFillColor.A);
+                    lFillColor = new Vect4(pFillColor.R / 255.0, pFillColor.G / 255.0, pFillColor.B / 255.0, pFillColor.A / 255.0);
                 }
 
                 int lStrikeWidth = 1;
@@ -215,14 +230,16 @@ namespace PrintControl
         /// </summary>
         public static VisualGraphicsResource GetTextResource(VisualDrawingDatabase pDrawing, Color pStrokeColor, string pFontFamily)
         {
-            if (mTextResource == null)
+            if (mTextResource == null || mTextStrokeColor != pStrokeColor || mTextFontFamily != pFontFamily)
             {
                 mTextResource = pDrawing.Factory.GetGraphicsResource();
+                mTextStrokeColor = pStrokeColor;
+                mTextFontFamily = pFontFamily;
 
                 Vect4 lStrokeColor = Vect4.Black;
                 if (!pStrokeColor.IsEmpty)
                 {
-                    lStrokeColor = new Vect4(pStrokeColor.R, pStrokeColor.G, pStrokeColor.B, pStrokeColor.A);
+                    lStrokeColor = new Vect4(pStrokeColor.R / 255.0, pStrokeColor.G / 255.0, pStrokeColor.B / 255.0, pStrokeColor.A / 255.0);
                 }
 
                 string lFontFamily = "Arial";

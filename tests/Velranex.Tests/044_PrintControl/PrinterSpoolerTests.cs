@@ -7,6 +7,8 @@ using System.Reflection;
 using System.Windows.Forms;
 using PrintControl;
 using Velranex.Tests.RenviRenApp;
+using VisualDrawing;
+using Welnevan.Math.LinearAlgebra;
 using Xunit;
 
 namespace Velranex.Tests.PrintControl044
@@ -93,6 +95,27 @@ namespace Velranex.Tests.PrintControl044
             Assert.True(spooler.Next);
             object settings = Get(typeof(PrinterSpooler).Assembly.GetType("PrintControl.Properties.Settings"), "Default");
             Assert.Equal(42, Get(settings, "DrawingScale"));
+        }
+
+        [Fact]
+        public void ThePreviewDrawsEachLineInTheColourOfTheSvg()
+        {
+            List<Vect4> colours = null;
+            Preview("<svg xmlns=\"http://www.w3.org/2000/svg\">" +
+                "<line x1=\"0\" y1=\"0\" x2=\"3000\" y2=\"2000\" stroke=\"black\" stroke-width=\"1\"/>" +
+                "<line x1=\"0\" y1=\"2000\" x2=\"3000\" y2=\"0\" stroke=\"rgb(0,0,255)\" stroke-width=\"1\"/></svg>",
+                (form, framework) =>
+                {
+                    object database = Get(framework, "Database2D");
+                    Type layers = typeof(PrinterSpooler).Assembly.GetType("PrintControl.Layer2D");
+                    object id = framework.GetType().GetMethod("Get2DLayer", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(framework, new[] { Enum.Parse(layers, "Drawing") });
+                    colours = ((VisualDrawingDatabase)database).GetElementsFromLayer((Guid)id).Select(e => e.GraphicsResource.VBasicPen.Color).ToList();
+                }, out _);
+
+            // Black and blue, each channel from 0 to 1.
+            Assert.Equal(2, colours.Count);
+            Assert.Contains(colours, c => c.x == 0 && c.y == 0 && c.z == 0 && c.w == 1);
+            Assert.Contains(colours, c => c.x == 0 && c.y == 0 && c.z == 1 && c.w == 1);
         }
 
         [Fact]
