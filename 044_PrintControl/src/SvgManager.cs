@@ -259,7 +259,7 @@ namespace PrintControl
                 SvgElement root = mSvg.GetSvgElement(symbol);
                 // This takes the anchor from the first child, then lets the first text child with
                 // a non-empty anchor override it.
-                string anchorpoint = root.getChild().GetAttributeStringValue(SvgAttribute._SvgAttribute.attrSpecific_TextAnchor);
+                string anchorpoint = root.getChild() != null ? root.getChild().GetAttributeStringValue(SvgAttribute._SvgAttribute.attrSpecific_TextAnchor) : null;
                 for (SvgElement child = root.getChild(); child != null; child = child.getNext())
                 {
                     SvgText childtext = child as SvgText;

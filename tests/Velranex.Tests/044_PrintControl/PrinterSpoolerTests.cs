@@ -79,6 +79,64 @@ namespace Velranex.Tests.PrintControl044
             Directory.Delete(dir, true);
         }
 
+        /// <summary>
+        /// Opens the print preview on the SVG, hands the shown form and its framework to the
+        /// action, then goes on with Next; a message box or an exception dialog is closed and counted.
+        /// </summary>
+        private static PrinterSpooler Preview(string svgText, Action<Form, object> shown, out int dialogs)
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "printspooler" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string svg = Path.Combine(dir, "drawing.svg");
+            string loc = Path.Combine(dir, "loc.xml");
+            File.WriteAllText(svg, svgText);
+            File.WriteAllText(loc, "<Localization><data name=\"NextEnabled\" value=\"true\"/></Localization>");
+
+            int closed = 0;
+            bool done = false;
+            Timer timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" || f.GetType().Name == "ThreadExceptionDialog");
+                if (box != null) { closed++; box.Close(); return; }
+                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MainForm" && f.Visible);
+                if (form == null || done) return;
+                done = true;
+                shown(form, Get(form.GetType(), "Framework"));
+                ((Button)Get(form, "btnNext")).PerformClick();
+            };
+            timer.Start();
+
+            PrinterSpooler spooler;
+            try { spooler = new PrinterSpooler(loc, svg); }
+            finally { timer.Stop(); }
+            dialogs = closed;
+            Directory.Delete(dir, true);
+            return spooler;
+        }
+
+        [Fact]
+        public void ASymbolGroupWithoutShapesStillOpensItsFile()
+        {
+            int drawing = -1;
+            object symbol = null;
+            PrinterSpooler spooler = Preview("<svg xmlns=\"http://www.w3.org/2000/svg\">" +
+                "<line x1=\"0\" y1=\"0\" x2=\"3000\" y2=\"2000\" stroke=\"black\" stroke-width=\"1\"/>" +
+                "<g id=\"SYMBOL_EMPTY\"></g></svg>",
+                (form, framework) =>
+                {
+                    drawing = CountOnLayer(framework, "Drawing");
+                    object svg = Get(Get(form.GetType(), "mSvgManager"), "Svg");
+                    symbol = svg.GetType().GetMethod("GetSvgElement").Invoke(svg, new object[] { "SYMBOL_EMPTY" });
+                }, out int dialogs);
+
+            Assert.Equal(0, dialogs);
+            Assert.True(spooler.Next);
+            // This file and its one line, not what an earlier preview showed.
+            Assert.NotNull(symbol);
+            Assert.Equal(1, drawing);
+        }
+
         [Fact]
         public void ADrawingScaleWithDecimalsIsSavedWhenThePreviewCloses()
         {
