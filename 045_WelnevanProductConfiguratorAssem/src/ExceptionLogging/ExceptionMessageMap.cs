@@ -40,9 +40,9 @@ namespace Welnevan.ProductConfigurator.Assembling.ExceptionLogging
             _messages[typeof(ResourceProfileException)] = new ExceptionMessageFormatter();
             _messages[typeof(ScriptProfileInstatiationException)] = new ExceptionMessageFormatter();
             _messages[typeof(ConversionFailedException)] = new ConversionFailedExceptionFormatter();
-            _messages[typeof(ProductUpdateException)] = new ExceptionMessageFormatter();
+            _messages[typeof(ProductUpdateException)] = new ProductUpdateExceptionFormatter();
             _messages[typeof(ProductCreationException)] = new ProductCreationExceptionFormatter();
-            _messages[typeof(ReportException)] = new ProductUpdateExceptionFormatter();
+            _messages[typeof(ReportException)] = new ExceptionMessageFormatter();
 
             _messages[typeof(MaterialCBException)] = new ExceptionMessageFormatter();
             _messages[typeof(H3DSerializationException)] = new ExceptionMessageFormatter();
