@@ -22,7 +22,7 @@ namespace Welnevan.ProductConfigurator.Assembling.ExceptionLogging
                 return "Missing method: " + memberName + Environment.NewLine;
             }
             else
-                return string.Empty;
+                return original + Environment.NewLine;
         }
     }
 }

@@ -13,5 +13,13 @@ namespace Velranex.Tests.ProductConfiguratorAssemblingTests
 
             Assert.Equal("Error generating report: no rows in table Sum !" + System.Environment.NewLine, message);
         }
+
+        [Fact]
+        public void AMissingMethodOutsideAScriptIsLoggedWithItsMessage()
+        {
+            var message = ExceptionMessageMap.Instance.GetMessage(new System.MissingMethodException("Widget", "Resize"));
+
+            Assert.Contains("Widget.Resize", message);
+        }
     }
 }
