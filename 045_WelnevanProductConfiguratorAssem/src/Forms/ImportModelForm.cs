@@ -136,6 +136,7 @@ namespace Welnevan.ProductConfigurator.Assembling.Forms {
         bgPanel.Enabled = false; //dont let user save the model, if no model is set
         return;
       }
+      bgPanel.Enabled = true;
       if (!_isInitialized) {
         _isInitialized = true;
         InitBoundingBox();
@@ -270,7 +271,7 @@ namespace Welnevan.ProductConfigurator.Assembling.Forms {
         try {
           Directory.CreateDirectory(_path);
         } catch(Exception) {
-          return true;
+          return false;
         }
       }
 
