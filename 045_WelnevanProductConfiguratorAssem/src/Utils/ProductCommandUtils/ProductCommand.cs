@@ -11,7 +11,7 @@ namespace Welnevan.ProductConfigurator.Assembling.Utils.ProductCommandUtils
 	{
 		private readonly object _defaultProductOwner;
 		private readonly ProductUpdateSettings _updateSettings;
-		private UpdateOptions _updateOptions; // NOT readonly!
+		private UpdateOptions _updateOptions;
 		private readonly IProductAgent _agent;
 
 		public ParameterChangeCollection ParameterChanges { get; private set; }
@@ -94,10 +94,9 @@ namespace Welnevan.ProductConfigurator.Assembling.Utils.ProductCommandUtils
 							var form = new ProductUpdateErrorForm(product, ExceptionMessageMap.Instance.GetMessage(e), null);
 							form.ShowDialog();
 						}
-						else if ((_updateOptions & UpdateOptions.ThrowOnUpdateErrors) == 0)
+						else
 						{
-							_updateOptions |= UpdateOptions.ThrowOnUpdateErrors;
-							UpdateProduct(originalState);
+							throw;
 						}
 						// A failed product gets no NotifyProductUpdated, and the loop moves on to
 						// the rest.
