@@ -171,8 +171,12 @@ namespace Welnevan.ProductConfigurator.Assembling.Utils
 
             if (res)
             {
-                // Fills the imported dictionaries that Merge reads; its result is not checked.
-                Instance.ReadXml(Path.Combine(di.FullName, "Materials.xml"), false);
+                // Fills the imported dictionaries that Merge reads.
+                if (!Instance.ReadXml(Path.Combine(di.FullName, "Materials.xml"), false))
+                {
+                    DeleteDir(di.FullName);
+                    return false;
+                }
 
                 var existing = GetFiles(new DirectoryInfo(destinationPath), "*.png;*.jpg", ';');
                 var imported = GetFiles(di, "*.png;*.jpg", ';');
@@ -411,7 +415,7 @@ namespace Welnevan.ProductConfigurator.Assembling.Utils
             if (existing)
                 _existingCategories = filtered.Select(el => el.Attribute("ID").Value).ToList();
             else
-                _importedCategories = categories.ToDictionary(e => e.Attribute("ID").Value, e => e);
+                _importedCategories = filtered.ToDictionary(e => e.Attribute("ID").Value, e => e);
         }
 
         private void ReadMaterials(XDocument doc, bool existing)
@@ -423,7 +427,7 @@ namespace Welnevan.ProductConfigurator.Assembling.Utils
             if (existing)
                 _existingMaterials = filtered.Select(el => el.Attribute("Name").Value).ToList();
             else
-                _importedMaterials = materials.ToDictionary(e => e.Attribute("Name").Value, e => e);
+                _importedMaterials = filtered.ToDictionary(e => e.Attribute("Name").Value, e => e);
         }
 
         private void ReadMaterialGroups(XDocument doc, bool existing)
@@ -600,7 +604,7 @@ namespace Welnevan.ProductConfigurator.Assembling.Utils
                         }
 
                         var missingRefs = entry.Value.Descendants("MaterialRef").Except(
-                            xelem.Descendants("MaterialRef")).ToArray();
+                            xelem.Descendants("MaterialRef"), XNode.EqualityComparer).ToArray();
 
                         xelem.Add(missingRefs.ToArray());
                     }
@@ -617,10 +621,19 @@ namespace Welnevan.ProductConfigurator.Assembling.Utils
             foreach (var entry in importedElements)
             {
                 var xelem = xParent.Descendants(name).Where(e =>
-                    e.Attribute(attrName).Value == entry.Key).FirstOrDefault();
+                    (string)e.Attribute(attrName) == entry.Key).FirstOrDefault();
 
                 if (xelem == null)
+                {
+                    if (newFileNames != null)
+                    {
+                        var texAttr = entry.Value.Attribute("TexImage");
+                        if (texAttr != null && newFileNames.ContainsKey(texAttr.Value))
+                            entry.Value.SetAttributeValue("TexImage", newFileNames[texAttr.Value]);
+                    }
+
                     xParent.Add(entry.Value);
+                }
                 else
                 {
                     // ReplaceWith keeps the element at the same position in the document.

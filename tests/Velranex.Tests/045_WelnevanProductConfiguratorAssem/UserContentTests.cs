@@ -48,5 +48,40 @@ namespace Velranex.Tests.ProductConfiguratorAssemblingTests
             Assert.Equal("Oak", (string)merged.Descendants("MaterialGroup").Single().Element("MaterialRef").Attribute("Name"));
             Assert.Equal(texture, File.ReadAllBytes(Path.Combine(destination, "Textures", "oak.png")));
         }
+
+        /// <summary>
+        /// A category or material that has a category of its own is keyed by "Name", one without by
+        /// "ID" (MaterialDefinition.Serialize), so a catalogue can hold both kinds.
+        /// </summary>
+        [Fact]
+        public void MaterialsKeyedTheOtherWayDoNotStopTheImport()
+        {
+            var source = Folder("export", @"<Materials>
+  <MaterialCategories>
+    <MaterialCategory ID=""Metal"" RGB=""200, 200, 200"" />
+    <MaterialCategory Name=""Brushed"" Category=""Metal"" />
+  </MaterialCategories>
+  <Material Name=""Steel"" Category=""Metal"" />
+  <Material ID=""Glass"" RGB=""220, 230, 240"" />
+  <MaterialGroups />
+</Materials>");
+            Directory.CreateDirectory(Path.Combine(source, "Textures"));
+            var destination = Folder("import", @"<Materials>
+  <MaterialCategories>
+    <MaterialCategory ID=""Wood"" RGB=""120, 80, 40"" />
+    <MaterialCategory Name=""Oiled"" Category=""Wood"" />
+  </MaterialCategories>
+  <Material Name=""Pine"" Category=""Wood"" />
+  <MaterialGroups />
+</Materials>");
+            var zip = Path.Combine(_root, "materials.zip");
+
+            UserContent.ExportMaterials(zip, source);
+            Assert.True(UserContent.ImportMaterials(zip, destination));
+
+            var merged = XDocument.Load(Path.Combine(destination, "Materials.xml"));
+            Assert.Contains("Metal", merged.Descendants("MaterialCategory").Select(e => (string)e.Attribute("ID")));
+            Assert.Contains("Steel", merged.Root.Elements("Material").Select(e => (string)e.Attribute("Name")));
+        }
     }
 }
