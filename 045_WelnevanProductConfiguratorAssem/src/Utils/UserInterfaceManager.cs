@@ -143,7 +143,7 @@ namespace Welnevan.ProductConfigurator.Assembling.Utils
 			// A new form is built on every call, but only the first one becomes the dialog. Later
 			// calls move its controls into the existing window, so the window keeps its position.
 			var form = (Form) _factory.CreateGuiComponent(dlg, this);
-			if (_guiStartupDlg == null)
+			if (_guiStartupDlg == null || _guiStartupDlg.IsDisposed)
 			{
 				_guiStartupDlg = form;
 				// The form's own location is taken relative to the panel and converted to screen
