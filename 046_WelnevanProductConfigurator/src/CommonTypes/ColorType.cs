@@ -209,19 +209,19 @@ namespace Welnevan.ProductConfigurator.CommonTypes
 			int r = C(_value.x);
 			int g = C(_value.y);
 			int b = C(_value.z);
-			// Uses a 256 scale, unlike ColorType's 255, so 1.0 shows as 256.
+			// Uses the same 255 scale as ColorType, so 1.0 shows as 255.
 			return string.Format("(r:{0} g:{1} b:{2}", r, g, b);
 		}
 		//----------------------------------------------------------------
 		private static int C(float f)
 		{
-			return (int) (f*256f);
+			return (int) (f*255f);
 		}
 		//----------------------------------------------------------------
 		private static float F(int c)
 		{
 			// Inverse of C, so values set here read back unchanged.
-			return c/256f;
+			return c/255f;
 		}
 		//----------------------------------------------------------------
 		public int this[int idx]
