@@ -44,9 +44,9 @@ namespace Welnevan.ProductConfigurator.Configuration
     {
       foreach (KeyValuePair<string, string> current in this._parameters)
       {
-        // With a base, only entries whose value differs from the base's are saved; entries equal
-        // to the base or unknown to it are dropped.
-        bool flag = this.Base == null || (this.Base != null && this.GetParameter(current.Key) != null);
+        // With a base, only entries whose value differs from the base's or that the base lacks are
+        // saved; entries equal to the base are dropped.
+        bool flag = this.Base == null || !this.Base._parameters.ContainsKey(current.Key) || this.GetParameter(current.Key) != null;
         if (flag)
         {
           elementXml.Add(new XElement("ModelParameter",
