@@ -175,6 +175,11 @@ namespace Welnevan.ProductConfigurator
             product.ParentGroup = this;
         }
 
+        internal void RemoveChildProduct(ProductInstance product)
+        {
+            _childProducts.Remove(product);
+        }
+
         internal void NotifyAddingChildProduct(string instanceName)
         {
             foreach (FunctionalityInstance fi in _functionalities)

@@ -103,12 +103,13 @@ namespace Welnevan.ProductConfigurator
         }
 
         /// <summary>
-        /// The sorted cache is not reset here, so FunctionalityDefinitions can still list the
+        /// The sorted cache is reset here, so FunctionalityDefinitions no longer lists the
         /// removed group's definitions.
         /// </summary>
         public void RemoveFunctionalityGroupDefinition(FunctionalityDefinitionGroup definitionGroup)
         {
             _funcDefinitionGroups.Remove(definitionGroup);
+            _functionalityDefinitionsSorted = null;
         }
 
         public ProductInstance CreateProductInstance(UpdateOptions updateMask)
@@ -155,9 +156,13 @@ namespace Welnevan.ProductConfigurator
                 {
                     updateContext.DebugMode = true;
 
-                    // The retry returns a new instance, but that result is discarded. The method
-                    // returns the first product.
-                    CreateProductInstance(parentGroup, parameters, updateContext, instanceName); //retry in debug mode
+                    // The retry builds a new instance, which replaces the first product in the
+                    // parent group and is returned in its place.
+                    if (parentGroup != null)
+                    {
+                        parentGroup.RemoveChildProduct(product);
+                    }
+                    return CreateProductInstance(parentGroup, parameters, updateContext, instanceName); //retry in debug mode
                 }
                 else
                 {                    
