@@ -28,8 +28,8 @@ namespace Welnevan.ProductConfigurator
             _scriptInterfaces = scriptInterfaces;          
             
             // A script that never mentions "callobject" (in any letter case) is treated as
-            // defining no child products. The check is run once, on the code given to the
-            // constructor, and is not repeated when ScriptCode changes.
+            // defining no child products. The check is run on the code given to the
+            // constructor and repeated whenever ScriptCode changes.
             DefinesNoChildProducts = !_scriptCode.ToLower().Contains("callobject");
         }
         
@@ -92,6 +92,7 @@ namespace Welnevan.ProductConfigurator
             set 
             {                 
                 _scriptCode = value;
+                DefinesNoChildProducts = !_scriptCode.ToLower().Contains("callobject");
                 if ( _ScriptCodeChanged != null)
                     _ScriptCodeChanged();
             }
