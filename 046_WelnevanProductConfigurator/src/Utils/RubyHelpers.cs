@@ -350,16 +350,22 @@ namespace Welnevan.ProductConfigurator.Utils
     public static string ProfileToRubyString(ProfileShape profile)
     {
       var sb = new StringBuilder();
-      // The contour and the first hole are appended with no comma between them; only the holes are
-      // separated from each other.
+      // With holes, the contour and the holes are written as comma separated elements of one
+      // outer array; without holes the contour is written alone.
+      bool withHoles = profile.Holes.Length > 0;
+      if (withHoles)
+      {
+        sb.Append('[');
+      }
       sb.Append(PolygonToRubyString(profile.Contour));
       for (int i = 0; i < profile.Holes.Length; i++)
       {
+        sb.Append(',');
         sb.Append(PolygonToRubyString(profile.Holes[i]));
-        if (i < profile.Holes.Length - 1)
-        {
-          sb.Append(',');
-        }
+      }
+      if (withHoles)
+      {
+        sb.Append(']');
       }
       return sb.ToString();
     }
@@ -374,7 +380,7 @@ namespace Welnevan.ProductConfigurator.Utils
 
         var arr = new RubyArray(new object[] { v.x, v.y, 0.0, s ? 1 : 0 });
 
-        rubyArray[i] = arr;
+        rubyArray.Add(arr);
 
       }
       return rubyArray;
@@ -426,7 +432,7 @@ namespace Welnevan.ProductConfigurator.Utils
 
 				for (int i = 0; i < input.Count - 1; i++)
 				{
-					holes[i] = input[i + 1];
+					holes.Add(input[i + 1]);
 				}
         return true;
       }
