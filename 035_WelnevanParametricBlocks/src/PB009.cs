@@ -282,6 +282,7 @@ namespace Welnevan.ParametricBlocks
 					// Eave is checked before ridge. GetMaxValue(EveHeight) uses the current
 					// RidgeHeight, and GetMinValue(RidgeHeight) uses the EveHeight just set, so
 					// changing this order changes which values get clamped.
+					RidgeHeight = System.Math.Max(RidgeHeight, System.Math.Min(lFace.RidgeHeight, (double)GetMaxValue(ObjectParameter.RidgeHeight)));
 					if(lFace.EveHeight > (double)GetMaxValue(ObjectParameter.EveHeight))
 					{
 						EveHeight = (double)GetMaxValue(ObjectParameter.EveHeight);
@@ -361,6 +362,7 @@ namespace Welnevan.ParametricBlocks
 					else
 						Depth = lFace.Width;
 					
+					RidgeHeight = System.Math.Max(RidgeHeight, System.Math.Min(lFace.RidgeHeight, (double)GetMaxValue(ObjectParameter.RidgeHeight)));
 					if(lFace.EveHeight > (double)GetMaxValue(ObjectParameter.EveHeight))
 					{
 						EveHeight = (double)GetMaxValue(ObjectParameter.EveHeight);
@@ -387,7 +389,9 @@ namespace Welnevan.ParametricBlocks
 					else
 						RidgeHeight = lFace.RidgeHeight;
 					
-					// Unlike the wing branch, TotalHeight is not recomputed here.
+					// As in the wing branch, TotalHeight follows the ridge.
+					TotalHeight = RidgeHeight + GlobalOffsetHeightSerie;
+					
 					if(lParamErrorWithReceiver == null)
 					{
 						foreach(ConnectionFace lOtherFace in ConnectionFaces)
@@ -733,7 +737,7 @@ namespace Welnevan.ParametricBlocks
 				AddEdge(lWireframeVertices[2], lWireframeVertices[4], ConnectionFaceEdgeType.GroundEdge, lShape02Connection, wireframe);
 				AddEdge(lWireframeVertices[4], lWireframeVertices[5], ConnectionFaceEdgeType.NotConnectionFaceEdge, null, wireframe);
 				AddEdge(lWireframeVertices[5], lWireframeVertices[6], ConnectionFaceEdgeType.GroundEdge, lRightConnection, wireframe);
-				AddEdge(lWireframeVertices[6], lWireframeVertices[0], ConnectionFaceEdgeType.GroundEdge, lRightConnection, wireframe);
+				AddEdge(lWireframeVertices[6], lWireframeVertices[0], ConnectionFaceEdgeType.NotConnectionFaceEdge, null, wireframe);
 				
 				AddEdge(lWireframeVertices[8], lWireframeVertices[9], ConnectionFaceEdgeType.RoofEdge, lLeftConnection, wireframe);
 				AddEdge(lWireframeVertices[9], lWireframeVertices[10], ConnectionFaceEdgeType.NotConnectionFaceEdge, null, wireframe);

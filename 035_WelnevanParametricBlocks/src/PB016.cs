@@ -254,6 +254,7 @@ namespace Welnevan.ParametricBlocks
 						TWidth = face.Width;
 					}
 					
+					RidgeHeight = System.Math.Max(RidgeHeight, System.Math.Min(face.RidgeHeight, (double)GetMaxValue(ObjectParameter.RidgeHeight)));
 					if (face.EveHeight > (double)GetMaxValue(ObjectParameter.EveHeight))
 					{
 						EveHeight = (double)GetMaxValue(ObjectParameter.EveHeight);
@@ -320,6 +321,7 @@ namespace Welnevan.ParametricBlocks
 						Depth = face.Width;
 					}
 					
+					RidgeHeight = System.Math.Max(RidgeHeight, System.Math.Min(face.RidgeHeight, (double)GetMaxValue(ObjectParameter.RidgeHeight)));
 					if (face.EveHeight > (double)GetMaxValue(ObjectParameter.EveHeight))
 					{
 						EveHeight = (double)GetMaxValue(ObjectParameter.EveHeight);
@@ -349,6 +351,8 @@ namespace Welnevan.ParametricBlocks
 					{
 						RidgeHeight = face.RidgeHeight;
 					}
+					
+					TotalHeight = RidgeHeight + GlobalOffsetHeightSerie;
 					
 					foreach (ConnectionFace aFace in mConnectionFaces)
 					{
@@ -606,7 +610,7 @@ namespace Welnevan.ParametricBlocks
 				AddEdge(vertices[1], vertices[3], ConnectionFaceEdgeType.GroundEdge, leftConnection, wireframe);
 				AddEdge(vertices[3], vertices[4], ConnectionFaceEdgeType.NotConnectionFaceEdge, null, wireframe);
 				AddEdge(vertices[4], vertices[5], ConnectionFaceEdgeType.GroundEdge, rightConnection, wireframe);
-				AddEdge(vertices[5], vertices[0], ConnectionFaceEdgeType.GroundEdge, rightConnection, wireframe);
+				AddEdge(vertices[5], vertices[0], ConnectionFaceEdgeType.NotConnectionFaceEdge, null, wireframe);
 				
 				AddEdge(vertices[7], vertices[8], ConnectionFaceEdgeType.NotConnectionFaceEdge, null, wireframe);
 				AddEdge(vertices[8], vertices[9], ConnectionFaceEdgeType.RoofEdge, leftConnection, wireframe);

@@ -37,5 +37,48 @@ namespace Velranex.Tests.Kerneldotnet
                 Marshal.FreeHGlobal((System.IntPtr)native);
             }
         }
+
+        [Fact]
+        public void AnEdgeOrNodeTypeWhoseModelFailsIsNotReportedBuiltOnTheNextPass()
+        {
+            H_3DFramework* native = (H_3DFramework*)Marshal.AllocHGlobal(sizeof(H_3DFramework));
+            try
+            {
+                FrameworkPtr framework = new FrameworkPtr(native);
+                // The kernel builds no model object for these new types.
+                EdgeTypeReferencePtr edge = new EdgeTypeReferencePtr();
+                Assert.False(edge.UpdateModelObject(framework, edge.Errors));
+                Assert.False(edge.IsModelObjectValid);
+                Assert.False(edge.UpdateModelObject(framework, edge.Errors));
+
+                NodeTypeReferencePtr node = new NodeTypeReferencePtr();
+                Assert.False(node.UpdateModelObject(framework, node.Errors));
+                Assert.False(node.IsModelObjectValid);
+                Assert.False(node.UpdateModelObject(framework, node.Errors));
+            }
+            finally
+            {
+                Marshal.FreeHGlobal((System.IntPtr)native);
+            }
+        }
+
+        [Fact]
+        public void AnInfillTypeWhoseModelFailsIsNotReportedBuiltOnTheNextPass()
+        {
+            H_3DFramework* native = (H_3DFramework*)Marshal.AllocHGlobal(sizeof(H_3DFramework));
+            try
+            {
+                FrameworkPtr framework = new FrameworkPtr(native);
+                // The kernel builds no model object for this new type; it holds no child types.
+                InfillTypeReferencePtr infill = new InfillTypeReferencePtr();
+                Assert.False(infill.UpdateModelObject(framework, infill.Errors));
+                Assert.False(infill.IsModelObjectValid);
+                Assert.False(infill.UpdateModelObject(framework, infill.Errors));
+            }
+            finally
+            {
+                Marshal.FreeHGlobal((System.IntPtr)native);
+            }
+        }
     }
 }

@@ -3,10 +3,18 @@ using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
 using Welnevan.Math.LinearAlgebra;
+using Welnevan.Math.Topology;
+using Welnevan.MathF;
 using Welnevan.MathF.Crypto;
 using Welnevan.MathF.Geometry;
+using Welnevan.MathF.LinearAlgebra;
+using Welnevan.MathF.Transformations;
+using Welnevan.MathF.Utils;
+using Welnevan.MathF.Utils.Debug;
+using Welnevan.MathF.Utils.Intersection;
 using Welnevan.ModelMapping.Data;
 using Welnevan.NativeUtils;
+using Welnevan.ProductModeling;
 using Xunit;
 
 namespace Velranex.Tests.WelnevanMathF
@@ -56,6 +64,104 @@ namespace Velranex.Tests.WelnevanMathF
                 Assert.Equal(expectedSizes[k], sizes[k], 9);
             }
             Assert.True(box.Corners.All(c => c.x >= min.x - 1e-9 && c.x <= max.x + 1e-9 && c.z >= min.z - 1e-9 && c.z <= max.z + 1e-9));
+        }
+
+        [Fact]
+        public void ParallelPlanesFAreApproximatelyEqualOnlyAtTheSameOffset()
+        {
+            // z = 1 and z = 2; (0,0,2 | -2) is z = 1 again.
+            var lower = new PlaneF(0, 0, 1, -1);
+            var upper = new PlaneF(0, 0, 1, -2);
+            Assert.False(lower.ApproximateEquals(upper));
+            Assert.False(lower.ApproximateEquals(ref upper));
+            Assert.True(lower.ApproximateEquals(new PlaneF(0, 0, 2, -2)));
+        }
+
+        [Fact]
+        public void BoxTurnedAndShiftedHasItsCentreTurnedAndShifted()
+        {
+            // A quarter turn about z takes (1,0,0) to (0,1,0), and the shift then adds (0,0,5).
+            var m = Matrix4x4.CreateRotationZ(System.Math.PI / 2) * Matrix4x4.CreateTranslation(0, 0, 5);
+            var box = new OBB3(new Vect3(1, 0, 0), Matrix3x3.Identity, 2, 4, 6);
+            Assert.Equal(0, Vect3.Distance(new Vect3(0, 1, 5), box.Transform(ref m).Center), 9);
+            var mF = (Matrix4F)m;
+            var boxF = new OBB3F(new Vect3F(1, 0, 0), Matrix3F.Identity, 2, 4, 6);
+            Assert.Equal(0, Vect3F.Distance(new Vect3F(0, 1, 5), boxF.Transform(ref mF).Center), 5);
+        }
+
+        [Fact]
+        public void AffineTransformScalesBeforeItTurns()
+        {
+            // (1,0,0) scaled by (2,1,1) is (2,0,0), which a quarter turn about z takes to (0,2,0).
+            var affine = new AffineTransform3D(new Vect3(2, 1, 1), Vect3.Zero, Vect3.UnitZ, System.Math.PI / 2);
+            Assert.Equal(0, Vect3.Distance(new Vect3(0, 2, 0), affine.Apply(new Vect3(1, 0, 0))), 9);
+            Assert.Equal(0, Vect3.Distance(new Vect3(1, 0, 0), affine.Inverse3D.Apply(new Vect3(0, 2, 0))), 9);
+        }
+
+        [Fact]
+        public void CompositeTransformScalesTheWholeTurn()
+        {
+            // A quarter turn about z with scale 2 takes (1,0,0) to (0,2,0).
+            var composite = new CompositeTransform3D(2, Vect3.Zero, Vect3.UnitZ, System.Math.PI / 2);
+            Assert.Equal(0, Vect3.Distance(new Vect3(0, 2, 0), composite.Apply(new Vect3(1, 0, 0))), 9);
+        }
+
+        [Fact]
+        public void DuplicatedTransformStackAppliesItsStepsInTheSameOrder()
+        {
+            // The turn, pushed last, acts first: (1,0) turns to (0,1) and is then shifted to (5,1).
+            var stack = new Transform2DStack().PushTranslation(5, 0).PushRotation(System.Math.PI / 2);
+            var copy = DuplicationContext.DuplicateSingle(stack);
+            Assert.Equal(0, Vect2.Distance(new Vect2(5, 1), stack.Apply(new Vect2(1, 0))), 9);
+            Assert.Equal(0, Vect2.Distance(new Vect2(5, 1), copy.Apply(new Vect2(1, 0))), 9);
+        }
+
+        [Fact]
+        public void TransformChainReportsAChangedStepAndADroppedOne()
+        {
+            var shift = new Translation2D(1, 0);
+            var chain = new TransformChain2D(new Transform2D[] { shift, new Rotation2D(0.5) });
+            int changes = 0;
+            chain.Changed += t => changes++;
+            shift.Translation = new Vect2(2, 0);
+            Assert.Equal(1, changes);
+            chain.DropLast();
+            Assert.Equal(2, changes);
+        }
+
+        [Fact]
+        public void ValueOutOfRangeFailsTheAssertionNamingTheRange()
+        {
+            var e = Assert.Throws<AssertationFailedException>(() => DbgAssert.AllInRange(new[] { 0, 3 }, 0, 3));
+            Assert.Contains("[0,3[", e.Message);
+            e = Assert.Throws<AssertationFailedException>(() => DbgAssert.AllInRange(Enumerable.Range(2, 2), 0, 3));
+            Assert.Contains("[0,3[", e.Message);
+        }
+
+        [Fact]
+        public void LineWithOneEndOnThePlaneHasTheOtherEndOnItsOwnSide()
+        {
+            var plane = new PlaneF(0, 0, 1, 0);
+            var apx = ApproximateComparerF.Default;
+            Vect3F ip;
+            // From a point on z = 0 up to z = 3: the end on the plane is the one behind.
+            Assert.Equal(Line2PlaneIntersectionType.PointApex0Behind,
+                Intersection.Line2Plane(new Vect3F(1, 2, 0), new Vect3F(1, 2, 3), ref plane, out ip, ref apx));
+            Assert.Equal(new Vect3F(1, 2, 0), ip);
+            Assert.Equal(Line2PlaneIntersectionType.PointApex1Behind,
+                Intersection.Line2Plane(new Vect3F(1, 2, 3), new Vect3F(1, 2, 0), ref plane, out ip, ref apx));
+        }
+
+        [Fact]
+        public void HoleThatCollapsesToAPointIsLeftOutOfTheTriangulation()
+        {
+            var outer = new[] { new Vect2(0, 0), new Vect2(4, 0), new Vect2(4, 4), new Vect2(0, 4) }.Select(p => new SimpleVertex2(p)).ToArray();
+            var hole = Enumerable.Repeat(new SimpleVertex2(new Vect2(2, 2)), 3).ToArray();
+
+            var triangles = Triangulator.Triangulate(Triangulator.Create(), outer, new[] { hole }, new SimpleVertex2[0]);
+
+            Assert.Equal(6, triangles.Length);
+            Assert.All(triangles, v => Assert.Contains(v, outer));
         }
 
         [Fact]
