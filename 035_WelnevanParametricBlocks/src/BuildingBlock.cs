@@ -85,6 +85,16 @@ namespace Welnevan.ParametricBlocks
             set { mRidgeHeight = value; }
         }
 
+        /// <summary>
+        /// Raises the ridge towards the ridge height a neighbour hands over, within this block's
+        /// maximum, so that an eave raised together with the ridge is not clamped against the old
+        /// ridge.
+        /// </summary>
+        protected void RaiseRidgeTowards(double incomingRidgeHeight)
+        {
+            RidgeHeight = System.Math.Max(RidgeHeight, System.Math.Min(incomingRidgeHeight, (double)GetMaxValue(ObjectParameter.RidgeHeight)));
+        }
+
         public double TotalHeight
         {
             get { return mTotalHeight; }

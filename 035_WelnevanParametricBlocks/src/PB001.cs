@@ -121,7 +121,7 @@ namespace Welnevan.ParametricBlocks
 
             // The eave maximum depends on the current ridge height, and the ridge minimum on the
             // eave height just set, so the order eave then ridge affects the result.
-            RidgeHeight = System.Math.Max(RidgeHeight, System.Math.Min(lFace.RidgeHeight, (double)GetMaxValue(ObjectParameter.RidgeHeight)));
+            RaiseRidgeTowards(lFace.RidgeHeight);
             if (lFace.EveHeight > (double)GetMaxValue(ObjectParameter.EveHeight))
             {
                 EveHeight = (double)GetMaxValue(ObjectParameter.EveHeight);

@@ -174,7 +174,7 @@ namespace Welnevan.ParametricBlocks
 
                 // The eave maximum is computed from the ridge height, first raised towards the
                 // incoming ridge (within its maximum) so a ridge raised alongside the eave counts.
-                RidgeHeight = System.Math.Max(RidgeHeight, System.Math.Min(face.RidgeHeight, (Double)GetMaxValue(ObjectParameter.RidgeHeight)));
+                RaiseRidgeTowards(face.RidgeHeight);
                 if (face.EveHeight > (Double)GetMaxValue(ObjectParameter.EveHeight))
                 {
                     EveHeight = (Double)GetMaxValue(ObjectParameter.EveHeight);

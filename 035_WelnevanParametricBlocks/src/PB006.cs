@@ -255,7 +255,7 @@ namespace Welnevan.ParametricBlocks
                 }
                 // The eave limits depend on RidgeHeight, so the ridge is first raised towards the
                 // incoming ridge (within its maximum) so a ridge raised alongside the eave counts.
-                RidgeHeight = System.Math.Max(RidgeHeight, System.Math.Min(f1.RidgeHeight, (double)GetMaxValue(ObjectParameter.RidgeHeight)));
+                RaiseRidgeTowards(f1.RidgeHeight);
                 if (f1.EveHeight > (double)GetMaxValue(ObjectParameter.EveHeight))
                 {
                     EveHeight = (double)GetMaxValue(ObjectParameter.EveHeight);

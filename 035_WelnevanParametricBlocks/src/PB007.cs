@@ -232,7 +232,7 @@ namespace Welnevan.ParametricBlocks {
                 // The eave limits depend on the current RidgeHeight, and the ridge limits depend
                 // on the current EveHeight. Eave is checked first, against the ridge first raised
                 // towards the incoming ridge (within its maximum).
-                RidgeHeight = System.Math.Max(RidgeHeight, System.Math.Min(f.RidgeHeight, (double)GetMaxValue(ObjectParameter.RidgeHeight)));
+                RaiseRidgeTowards(f.RidgeHeight);
                 if (f.EveHeight > (double)GetMaxValue(ObjectParameter.EveHeight)) {
                     EveHeight = (double)GetMaxValue(ObjectParameter.EveHeight);
                     resultElement = this;

@@ -274,7 +274,7 @@ namespace Welnevan.ParametricBlocks
           }
           else RightWidth = face.Width;
         }
-        RidgeHeight = System.Math.Max(RidgeHeight, System.Math.Min(face.RidgeHeight, (double)GetMaxValue(ObjectParameter.RidgeHeight)));
+        RaiseRidgeTowards(face.RidgeHeight);
         if (face.EveHeight > (double)GetMaxValue(ObjectParameter.EveHeight))
         {
           EveHeight = (double)GetMaxValue(ObjectParameter.EveHeight);

@@ -282,7 +282,7 @@ namespace Welnevan.ParametricBlocks
 					// Eave is checked before ridge. GetMaxValue(EveHeight) uses the current
 					// RidgeHeight, and GetMinValue(RidgeHeight) uses the EveHeight just set, so
 					// changing this order changes which values get clamped.
-					RidgeHeight = System.Math.Max(RidgeHeight, System.Math.Min(lFace.RidgeHeight, (double)GetMaxValue(ObjectParameter.RidgeHeight)));
+					RaiseRidgeTowards(lFace.RidgeHeight);
 					if(lFace.EveHeight > (double)GetMaxValue(ObjectParameter.EveHeight))
 					{
 						EveHeight = (double)GetMaxValue(ObjectParameter.EveHeight);
@@ -362,7 +362,7 @@ namespace Welnevan.ParametricBlocks
 					else
 						Depth = lFace.Width;
 					
-					RidgeHeight = System.Math.Max(RidgeHeight, System.Math.Min(lFace.RidgeHeight, (double)GetMaxValue(ObjectParameter.RidgeHeight)));
+					RaiseRidgeTowards(lFace.RidgeHeight);
 					if(lFace.EveHeight > (double)GetMaxValue(ObjectParameter.EveHeight))
 					{
 						EveHeight = (double)GetMaxValue(ObjectParameter.EveHeight);

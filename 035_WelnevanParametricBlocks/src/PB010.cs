@@ -161,7 +161,7 @@ namespace Welnevan.ParametricBlocks
                     else
                         this.Width = face.Width;
 
-                    this.RidgeHeight = System.Math.Max(this.RidgeHeight, System.Math.Min(face.RidgeHeight, (double)this.GetMaxValue(ObjectParameter.RidgeHeight)));
+                    this.RaiseRidgeTowards(face.RidgeHeight);
                     if (face.EveHeight > (double)this.GetMaxValue(ObjectParameter.EveHeight))
                     {
                         this.EveHeight = (double)this.GetMaxValue(ObjectParameter.EveHeight);

@@ -235,7 +235,7 @@ namespace Welnevan.ParametricBlocks
 
         // The eave is clamped before the ridge. Its upper limit reads the current RidgeHeight, and
         // the ridge's lower limit then reads the new EveHeight.
-        RidgeHeight = System.Math.Max(RidgeHeight, System.Math.Min(face.RidgeHeight, (double)GetMaxValue(ObjectParameter.RidgeHeight)));
+        RaiseRidgeTowards(face.RidgeHeight);
         if (face.EveHeight > (double)GetMaxValue(ObjectParameter.EveHeight))
         {
           EveHeight = (double)GetMaxValue(ObjectParameter.EveHeight);

@@ -167,7 +167,7 @@ namespace Welnevan.ParametricBlocks
 
         // The eave is clamped before the ridge, because each limit depends on the other's current
         // value.
-        RidgeHeight = System.Math.Max(RidgeHeight, System.Math.Min(face.RidgeHeight, (double)GetMaxValue(ObjectParameter.RidgeHeight)));
+        RaiseRidgeTowards(face.RidgeHeight);
         if (face.EveHeight > (double)GetMaxValue(ObjectParameter.EveHeight))
         {
           EveHeight = (double)GetMaxValue(ObjectParameter.EveHeight);

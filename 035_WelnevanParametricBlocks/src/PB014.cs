@@ -177,7 +177,7 @@ namespace Welnevan.ParametricBlocks
                 // Eave height is clamped before ridge height. The eave maximum depends on the
                 // current RidgeHeight, and the ridge minimum depends on the EveHeight set here, so
                 // changing the order changes the result.
-                RidgeHeight = System.Math.Max(RidgeHeight, System.Math.Min(face.RidgeHeight, (double)GetMaxValue(ObjectParameter.RidgeHeight)));
+                RaiseRidgeTowards(face.RidgeHeight);
                 if (face.EveHeight > (double)GetMaxValue(ObjectParameter.EveHeight))
                 {
                     EveHeight = (double)GetMaxValue(ObjectParameter.EveHeight);

@@ -243,7 +243,7 @@ namespace Welnevan.ParametricBlocks
 
                     // The EveHeight limits read the current RidgeHeight, which is first raised
                     // towards the incoming ridge (within its maximum) and then set in the next step.
-                    RidgeHeight = System.Math.Max(RidgeHeight, System.Math.Min(f.RidgeHeight, (double)GetMaxValue(ObjectParameter.RidgeHeight)));
+                    RaiseRidgeTowards(f.RidgeHeight);
                     if (f.EveHeight > (double)GetMaxValue(ObjectParameter.EveHeight))
                     {
                         EveHeight = (double)GetMaxValue(ObjectParameter.EveHeight);
@@ -299,7 +299,7 @@ namespace Welnevan.ParametricBlocks
                     }
                     else Depth = f.Width;
 
-                    RidgeHeight = System.Math.Max(RidgeHeight, System.Math.Min(f.RidgeHeight, (double)GetMaxValue(ObjectParameter.RidgeHeight)));
+                    RaiseRidgeTowards(f.RidgeHeight);
                     if (f.EveHeight > (double)GetMaxValue(ObjectParameter.EveHeight))
                     {
                         EveHeight = (double)GetMaxValue(ObjectParameter.EveHeight);

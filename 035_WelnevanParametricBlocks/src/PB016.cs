@@ -254,7 +254,7 @@ namespace Welnevan.ParametricBlocks
 						TWidth = face.Width;
 					}
 					
-					RidgeHeight = System.Math.Max(RidgeHeight, System.Math.Min(face.RidgeHeight, (double)GetMaxValue(ObjectParameter.RidgeHeight)));
+					RaiseRidgeTowards(face.RidgeHeight);
 					if (face.EveHeight > (double)GetMaxValue(ObjectParameter.EveHeight))
 					{
 						EveHeight = (double)GetMaxValue(ObjectParameter.EveHeight);
@@ -321,7 +321,7 @@ namespace Welnevan.ParametricBlocks
 						Depth = face.Width;
 					}
 					
-					RidgeHeight = System.Math.Max(RidgeHeight, System.Math.Min(face.RidgeHeight, (double)GetMaxValue(ObjectParameter.RidgeHeight)));
+					RaiseRidgeTowards(face.RidgeHeight);
 					if (face.EveHeight > (double)GetMaxValue(ObjectParameter.EveHeight))
 					{
 						EveHeight = (double)GetMaxValue(ObjectParameter.EveHeight);

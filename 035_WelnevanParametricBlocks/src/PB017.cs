@@ -141,7 +141,7 @@ namespace Welnevan.ParametricBlocks {
                     calculator.RebuildContour(ObjectParameter.Width, connectionFace.Width, false);
                 }
 
-                RidgeHeight = System.Math.Max(RidgeHeight, System.Math.Min(connectionFace.RidgeHeight, (double)GetMaxValue(ObjectParameter.RidgeHeight)));
+                RaiseRidgeTowards(connectionFace.RidgeHeight);
                 if (connectionFace.EveHeight > (double)GetMaxValue(ObjectParameter.EveHeight)) {
                     EveHeight = (double)GetMaxValue(ObjectParameter.EveHeight);
                     changedInstance = this;

@@ -179,7 +179,7 @@ namespace Welnevan.ParametricBlocks {
                     }
                 }
                 
-                RidgeHeight = System.Math.Max(RidgeHeight, System.Math.Min(connectionFace.RidgeHeight, (double)GetMaxValue(ObjectParameter.RidgeHeight)));
+                RaiseRidgeTowards(connectionFace.RidgeHeight);
                 if (connectionFace.EveHeight > (double)GetMaxValue(ObjectParameter.EveHeight)) {
                     EveHeight = (double)GetMaxValue(ObjectParameter.EveHeight);
                     changedInstance = this;

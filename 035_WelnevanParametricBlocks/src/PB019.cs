@@ -118,7 +118,7 @@ namespace Welnevan.ParametricBlocks
         }
 
         //Eves
-        RidgeHeight = System.Math.Max(RidgeHeight, System.Math.Min(selectedConnectionFace.RidgeHeight, (double)GetMaxValue(ObjectParameter.RidgeHeight)));
+        RaiseRidgeTowards(selectedConnectionFace.RidgeHeight);
         if (selectedConnectionFace.EveHeight > (double)GetMaxValue(ObjectParameter.EveHeight))
         {
           this.EveHeight = (double)GetMaxValue(ObjectParameter.EveHeight);

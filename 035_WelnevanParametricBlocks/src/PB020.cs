@@ -176,7 +176,7 @@ namespace Welnevan.ParametricBlocks
           Depth = selectedConnectionFace.Width;
 
         //Eves
-        this.RidgeHeight = System.Math.Max(RidgeHeight, System.Math.Min(selectedConnectionFace.RidgeHeight, (double)GetMaxValue(ObjectParameter.RidgeHeight)));
+        this.RaiseRidgeTowards(selectedConnectionFace.RidgeHeight);
         if (selectedConnectionFace.EveHeight > (double)GetMaxValue(ObjectParameter.EveHeight))
         {
           this.EveHeight = (double)GetMaxValue(ObjectParameter.EveHeight);

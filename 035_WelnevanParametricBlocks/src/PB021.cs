@@ -113,7 +113,7 @@ namespace Welnevan.ParametricBlocks
 				// The EveHeight limits depend on the current RidgeHeight, and the RidgeHeight
 				// limits depend on EveHeight, so the order of these checks affects the bounds
 				// used.
-				RidgeHeight = System.Math.Max(RidgeHeight, System.Math.Min(face.RidgeHeight, (double)GetMaxValue(ObjectParameter.RidgeHeight)));
+				RaiseRidgeTowards(face.RidgeHeight);
 				if (face.EveHeight > (double)GetMaxValue(ObjectParameter.EveHeight))
 				{
 					EveHeight = (double)GetMaxValue(ObjectParameter.EveHeight);

@@ -166,7 +166,7 @@ namespace Welnevan.ParametricBlocks {
         }
 
         // check EveHeight
-        RidgeHeight = System.Math.Max(RidgeHeight, System.Math.Min(tmpFaceControl.RidgeHeight, (double)GetMaxValue(ObjectParameter.RidgeHeight)));
+        RaiseRidgeTowards(tmpFaceControl.RidgeHeight);
         if (tmpFaceControl.EveHeight > (double)GetMaxValue(ObjectParameter.EveHeight)) {
           EveHeight = (double)GetMaxValue(ObjectParameter.EveHeight);
           tmpBlock = this;

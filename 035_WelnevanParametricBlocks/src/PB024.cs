@@ -210,7 +210,7 @@ namespace Welnevan.ParametricBlocks
 				{
 					D1 = Depth;
 				}
-				RidgeHeight = System.Math.Max(RidgeHeight, System.Math.Min(lFace.RidgeHeight, (double)GetMaxValue(ObjectParameter.RidgeHeight)));
+				RaiseRidgeTowards(lFace.RidgeHeight);
 				if (lFace.EveHeight > (double)GetMaxValue(ObjectParameter.EveHeight))
 				{
 					EveHeight = (double)GetMaxValue(ObjectParameter.EveHeight);

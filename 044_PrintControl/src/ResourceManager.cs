@@ -28,10 +28,6 @@ namespace PrintControl
         private static Vect4 mSpecificStrokeColor;
         private static int mSpecificStrokeWidth;
 
-        private static bool SameColor(Vect4 pA, Vect4 pB)
-        {
-            return pA.x == pB.x && pA.y == pB.y && pA.z == pB.z && pA.w == pB.w;
-        }
         private static VisualGraphicsResource mPolygonResource;
         private static VisualGraphicsResource mLineResource;
         private static VisualGraphicsResource mTextResource;
@@ -90,11 +86,11 @@ namespace PrintControl
         /// </summary>
         public static VisualGraphicsResource GetSpecificResource(VisualDrawingDatabase pDrawing, Vect4 pFillColor, Vect4 pStrokeColor, int pStrokeWidth)
         {
-            if (mSpecificResource == null || !SameColor(mSpecificFillColor, pFillColor) || !SameColor(mSpecificStrokeColor, pStrokeColor) || mSpecificStrokeWidth != pStrokeWidth)
+            if (mSpecificResource == null || mSpecificFillColor != pFillColor || mSpecificStrokeColor != pStrokeColor || mSpecificStrokeWidth != pStrokeWidth)
             {
                 mSpecificResource = pDrawing.Factory.GetGraphicsResource();
-                mSpecificFillColor = new Vect4(pFillColor.x, pFillColor.y, pFillColor.z, pFillColor.w);
-                mSpecificStrokeColor = new Vect4(pStrokeColor.x, pStrokeColor.y, pStrokeColor.z, pStrokeColor.w);
+                mSpecificFillColor = pFillColor;
+                mSpecificStrokeColor = pStrokeColor;
                 mSpecificStrokeWidth = pStrokeWidth;
 
                 VisualPen lStandardPen = new VisualPen(new Vect4(pStrokeColor.x, pStrokeColor.y, pStrokeColor.z, pStrokeColor.w), pStrokeWidth, VisualPen.LineStyles.Solid);
