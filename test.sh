@@ -10,8 +10,14 @@ OUT=$(mktemp)
 mkdir -p "$HOME/Desktop"
 # -noreset: GDI+ opens and closes a display connection at its start; a reset then can refuse the next one.
 if [ -z "$DISPLAY" ]; then RUN="xvfb-run -a -s '-noreset -screen 0 1280x1024x24'"; else RUN=""; fi
-# A test that hangs (a modal window nobody closes) ends the run after 50 minutes instead of the CI.
-eval $RUN timeout 3000 mono "$RUNNER" "$DLL" -noappdomain -parallel none "$@" 2>&1 | tee "$OUT"
+# A test that hangs (a modal window nobody closes) ends the run after 10 minutes instead of the CI;
+# -k kills a runner that outlives that, as Mono's crash report can hang after a native crash.
+# A runner that dies without its summary (a native crash in Mono or libgdiplus) runs again, up to three times.
+for TRY in 1 2 3; do
+  eval $RUN timeout -k 30 600 mono "$RUNNER" "$DLL" -noappdomain -parallel none "$@" 2>&1 | tee "$OUT"
+  grep -q 'TEST EXECUTION SUMMARY' "$OUT" && break
+  echo "the test runner ended without its summary (run $TRY)"
+done
 RC=$?
 TOTAL=$(grep -o 'Total: [0-9]*' "$OUT" | tail -1 | grep -o '[0-9]*')
 FAILED=$(grep -o 'Failed: [0-9]*' "$OUT" | tail -1 | grep -o '[0-9]*')
