@@ -186,8 +186,7 @@ namespace Welnevan.CustomGeometry
 			
 			// A face whose normal is approximately +Z or -Z is rejected, so a level plane is never cut
 			// against a face that is itself level.
-			if(lFace != null && ApproximateComparer.LegacyEpsilonApx.Equals(lFace.Normal, Vect3.UnitZ) == false
-			   && ApproximateComparer.LegacyEpsilonApx.Equals(lFace.Normal, -Vect3.UnitZ) == false)
+			if(lFace != null && lFace.IsHorizontal == false)
 			{
 				pFace = lFace;
 				// Remembered for the fallback pick above and for choosing the group in

@@ -211,8 +211,7 @@ namespace Welnevan.CustomGeometry
             // A face whose normal equals +Z or -Z is rejected, because its cross product with Z would be
             // zero and give no cutting plane.
             if ((pFace != null) &&
-                 (!ApproximateComparer.LegacyEpsilonApx.Equals(pFace.Normal, Vect3.UnitZ)) &&
-                 (!ApproximateComparer.LegacyEpsilonApx.Equals(pFace.Normal, -Vect3.UnitZ)))
+                 (!pFace.IsHorizontal))
             {
                 mLastHitFace = pFace;
                 // The plane normal Z x n is horizontal and perpendicular to both Z and the face

@@ -180,25 +180,18 @@ public class GdiGraphicsResource : VisualGraphicsResource
     }
 
     /// <summary>
-    /// Creates new GDI handles from the copied abstract pens and brushes, so this instance and
-    /// pRsc each own their own native handles. The System.Drawing pens and brushes are cloned,
-    /// so each instance owns its own copies.
+    /// base.Set makes new GDI handles (OnPenChanged/OnBrushChanged) from the copied abstract pens
+    /// and brushes, so this instance and pRsc each own their own native handles. The
+    /// System.Drawing pens and brushes are cloned, so each instance owns its own copies.
     /// </summary>
     public void Set(GdiGraphicsResource pRsc)
     {
         base.Set(pRsc);
 
-
         // Tested after base.Set, so mVBasicPen is already the source's value here. If it is set,
         // pRsc must already hold converted pens, or Clone throws on null.
         if (mVBasicPen != null)
         {
-            mHBasicPen = Visual2GdiConverter.CreateGdiPen(mVBasicPen);
-            mHSelectedPen = Visual2GdiConverter.CreateGdiPen(mVSelectedPen);
-            mHHoveringPen = Visual2GdiConverter.CreateGdiPen(mVHoveringPen);
-            mHGroupedPen = Visual2GdiConverter.CreateGdiPen(mVGroupedPen);
-            mHNotSelectablePen = Visual2GdiConverter.CreateGdiPen(mVNotSelectablePen);
-
             BasicPen = (System.Drawing.Pen)pRsc.BasicPen.Clone();
             SelectedPen = (System.Drawing.Pen)pRsc.SelectedPen.Clone();
             HoveringPen = (System.Drawing.Pen)pRsc.HoveringPen.Clone();
@@ -208,12 +201,6 @@ public class GdiGraphicsResource : VisualGraphicsResource
 
         if (mVBasicBrush != null)
         {
-            mHBasicBrush = Visual2GdiConverter.CreateGdiBrush(mVBasicBrush);
-            mHSelectedBrush = Visual2GdiConverter.CreateGdiBrush(mVSelectedBrush);
-            mHHoveringBrush = Visual2GdiConverter.CreateGdiBrush(mVHoveringBrush);
-            mHGroupedBrush = Visual2GdiConverter.CreateGdiBrush(mVGroupedBrush);
-            mHNotSelectableBrush = Visual2GdiConverter.CreateGdiBrush(mVNotSelectableBrush);
-
             BasicBrush = (System.Drawing.Brush)pRsc.BasicBrush.Clone();
             SelectedBrush = (System.Drawing.Brush)pRsc.SelectedBrush.Clone();
             HoveringBrush = (System.Drawing.Brush)pRsc.HoveringBrush.Clone();

@@ -639,8 +639,8 @@ namespace Welnevan.LibraryManager
         }
 
         /// <summary>
-        /// Returns the style stored under key "1". It is null when none is registered or no styles
-        /// exist.
+        /// Returns the style stored under key "1". It is DefaultStyle when none is registered or no
+        /// styles exist.
         /// </summary>
         private LibraryStyle GetDefaultLibraryStyle()
         {
@@ -648,14 +648,14 @@ namespace Welnevan.LibraryManager
             {
                 if (mLibraryStyles.ContainsKey("1"))
                 {
-                    return mLibraryStyles["1"] as LibraryStyle;
+                    return mLibraryStyles["1"] as LibraryStyle ?? DefaultStyle;
                 }
                 else
                 {
-                    return null;
+                    return DefaultStyle;
                 }
             }
-            return null;
+            return DefaultStyle;
         }
 
         private void FillViewCombo()
@@ -829,7 +829,7 @@ namespace Welnevan.LibraryManager
             {
                 foreach (string name in pLibraries.Keys)
                 {
-                    LibraryStyle style = GetDefaultLibraryStyle() ?? DefaultStyle;
+                    LibraryStyle style = GetDefaultLibraryStyle();
                     var items = new List<ListViewItem>() as IEnumerable<ListViewItem>;
                     var library = GetLibraryByDisplayName(name);
 
@@ -1130,7 +1130,7 @@ namespace Welnevan.LibraryManager
         private void SetListViewDisplayByLibraryStyle()
         {
             Library library = SelectedLibrary;
-            LibraryStyle style = (library != null) ? GetLibraryStyle(library) : (GetDefaultLibraryStyle() ?? DefaultStyle);
+            LibraryStyle style = (library != null) ? GetLibraryStyle(library) : GetDefaultLibraryStyle();
             var libraryStyleView = style.Views[mCustomListView.View] as LibraryStyle.LibraryStyleView;
             if (libraryStyleView == null)
                 return;

@@ -649,13 +649,10 @@ namespace LicenseService
                 {
                     if (client2.SeatTaken)
                     {
-                        lock (_lockNbSeatsUsed)
-                        {
-                            // Entries are only ever added to _nbSeatsUsed in this class, so the
-                            // product a client took a seat on is still present.
-                            _nbSeatsUsed[client2.ProductIdUsing].SeatsUsed--;
-                            OnLog?.Invoke($"Seat released : {_nbSeatsUsed[client2.ProductIdUsing].SeatsUsed} on {_nbSeatsUsed[client2.ProductIdUsing].MaxSeats} used for product {client2.ProductIdUsing}", true);
-                        }
+                        // Entries are only ever added to _nbSeatsUsed in this class, so the
+                        // product a client took a seat on is still present.
+                        _nbSeatsUsed[client2.ProductIdUsing].SeatsUsed--;
+                        OnLog?.Invoke($"Seat released : {_nbSeatsUsed[client2.ProductIdUsing].SeatsUsed} on {_nbSeatsUsed[client2.ProductIdUsing].MaxSeats} used for product {client2.ProductIdUsing}", true);
                     }
                     else
                     {

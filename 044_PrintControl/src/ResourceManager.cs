@@ -136,13 +136,13 @@ namespace PrintControl
                 Vect4 lStrokeColor = Vect4.Black;
                 if (!pStrokeColor.IsEmpty) 
                 { 
-                    lStrokeColor = new Vect4(pStrokeColor.R / 255.0, pStrokeColor.G / 255.0, pStrokeColor.B / 255.0, pStrokeColor.A / 255.0); 
+                    lStrokeColor = Vect4.Color(pStrokeColor.R, pStrokeColor.G, pStrokeColor.B, pStrokeColor.A); 
                 }
 
                 Vect4 lFillColor = Vect4.Black;
                 if (!pFillColor.IsEmpty)
                 {
-                    lFillColor = new Vect4(pFillColor.R / 255.0, pFillColor.G / 255.0, pFillColor.B / 255.0, pFillColor.A / 255.0);
+                    lFillColor = Vect4.Color(pFillColor.R, pFillColor.G, pFillColor.B, pFillColor.A);
                 }
 
                 int lStrikeWidth = 1;
@@ -185,13 +185,13 @@ namespace PrintControl
                 Vect4 lStrokeColor = Vect4.Black;
                 if (!pStrokeColor.IsEmpty) 
                 { 
-                    lStrokeColor = new Vect4(pStrokeColor.R / 255.0, pStrokeColor.G / 255.0, pStrokeColor.B / 255.0, pStrokeColor.A / 255.0); 
+                    lStrokeColor = Vect4.Color(pStrokeColor.R, pStrokeColor.G, pStrokeColor.B, pStrokeColor.A); 
                 }
 
                 Vect4 lFillColor = Vect4.Black;
                 if (!pFillColor.IsEmpty)
                 {
-                    lFillColor = new Vect4(pFillColor.R / 255.0, pFillColor.G / 255.0, pFillColor.B / 255.0, pFillColor.A / 255.0);
+                    lFillColor = Vect4.Color(pFillColor.R, pFillColor.G, pFillColor.B, pFillColor.A);
                 }
 
                 int lStrikeWidth = 1;
@@ -235,7 +235,7 @@ namespace PrintControl
                 Vect4 lStrokeColor = Vect4.Black;
                 if (!pStrokeColor.IsEmpty)
                 {
-                    lStrokeColor = new Vect4(pStrokeColor.R / 255.0, pStrokeColor.G / 255.0, pStrokeColor.B / 255.0, pStrokeColor.A / 255.0);
+                    lStrokeColor = Vect4.Color(pStrokeColor.R, pStrokeColor.G, pStrokeColor.B, pStrokeColor.A);
                 }
 
                 string lFontFamily = "Arial";

@@ -54,9 +54,7 @@ namespace GdiDrawingControl.CadDrawing
             base.OnLeave(e);
             // On leaving, partial text such as "-" is normalised to the stored value, e.g. 0
             // becomes "0" and 1.256 shows as "1.26".
-            double kept = _value;
-            this.Text = _value.ToString("0.##", CultureInfo.InvariantCulture);
-            _value = kept;
+            this.DoubleValue = _value;
         }
 
         protected override void Dispose(bool disposing)

@@ -465,27 +465,8 @@ namespace Welnevan.Serialization.Serializers
         {
             Expect.ShouldNotBeNull(pObject != null);
 
-            XmlElement elem;
-            RefXmlElementHolder holder = pContext[pObject];
-            if (holder == null)
-            {
-                elem = pContext.Document.CreateElement(pNodeName);
-                holder = new RefXmlElementHolder(elem, pObject);
-                pContext[pObject] = holder;
-            }
-            else
-            {
-
-                if (holder.IsStub)
-                {
-                    elem = pContext.Document.CreateElement(pNodeName);
-                    holder.Unstub(elem);
-                } else
-                {
-                    elem = holder.Node;
-                }
-                holder.NotifyReferencedTwice();
-            }
+            RefXmlElementHolder holder = PrepareRefResultHolder(pObject, pContext, pNodeName);
+            XmlElement elem = holder.Node;
             
             var nodeType = pAdditionalInfos.Length > 0 ? (NodeType) pAdditionalInfos[0] : NodeType.Child;
 

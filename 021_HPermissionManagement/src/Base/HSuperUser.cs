@@ -31,7 +31,7 @@ namespace HPermissionManagement.Base
         /// </summary>
         public static bool IsSuperUser()
         {
-            return superUserName != string.Empty && superUserName == currentUser;
+            return IsSuperUser(currentUser);
         }
 
 

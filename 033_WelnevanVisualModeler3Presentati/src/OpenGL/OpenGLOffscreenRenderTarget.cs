@@ -16,7 +16,6 @@ namespace Welnevan.VisualModeler3.Presentation.OpenGL
 
         private readonly RenderbufferFBO _renderBuffer;
         private readonly TextureFBO _textureBuffer;
-        private readonly int _bufferHeight;
 
         public OpenGLOffscreenRenderTarget(RendererDevice rendererDevice)
             : base(rendererDevice)
@@ -25,7 +24,6 @@ namespace Welnevan.VisualModeler3.Presentation.OpenGL
             // Without a size, both buffers are _maxTex by _maxTex.
             _renderBuffer = new RenderbufferFBO(_maxTex, _maxTex, multisampCount);
             _textureBuffer = new TextureFBO(_maxTex, _maxTex, multisampCount);
-            _bufferHeight = _maxTex;
         }
 
         public OpenGLOffscreenRenderTarget(RendererDevice rendererDevice, int width, int height)
@@ -40,7 +38,6 @@ namespace Welnevan.VisualModeler3.Presentation.OpenGL
 
             _renderBuffer = new RenderbufferFBO(ready_w, ready_h, multisampCount);
             _textureBuffer = new TextureFBO(ready_w, ready_h, multisampCount);
-            _bufferHeight = ready_h;
         }
         
         public override void Activate(RenderingContext rc)
@@ -50,7 +47,7 @@ namespace Welnevan.VisualModeler3.Presentation.OpenGL
             Device.Viewport = new Viewport(0, 0, rc.ViewportWidth, rc.ViewportHeight);
             // GL counts y from the bottom, so this puts the top of the drawn area at the top row
             // of the buffers, where CopyFromRenderbuffer reads down from Height.
-            GL.Viewport(0, _bufferHeight - rc.ViewportHeight, rc.ViewportWidth, rc.ViewportHeight);
+            GL.Viewport(0, _renderBuffer.Height - rc.ViewportHeight, rc.ViewportWidth, rc.ViewportHeight);
         }
 
         protected override void DisposeManaged()

@@ -157,13 +157,6 @@ namespace Presentation.StaticConstruction.Utilities
                                                  "__Angle can not be") + " 180°");
                                 return valid;
                             }
-                            // An integer that passes the multiple checks returns here only when
-                            // the allowMoreThan90 check below would also accept it.
-                            if (allowMoreThan90 || d <= 90)
-                            {
-                                valid = true;
-                                return valid;
-                            }
                         }
                     }
                    

@@ -1434,25 +1434,17 @@ namespace Presentation.WPF.SumList
                 Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Background, (Action)(() => 
                 {
                     // The next batch starts only when EndProcessAvailabilities reports that more
-                    // work remains and batching is enabled. Each batch is therefore chained after
-                    // the previous one finishes, and two batches never overlap.
-                    if (EndProcessAvailabilities(result))
-                    {
-                        if (_intervalAvailabilies != -1 && newStartIndexProcessing < _categoryOrderRow.Count)
-                            StartProcessAvailabilities(newStartIndexProcessing);
-                        else
-                        {
-                            pbAvailabilities.Visibility = Visibility.Collapsed;
-                            btnAvailabilities.IsEnabled = true;
-                            _isProcessingAvailabilities = false;
-                        }
-                    }
+                    // work remains; it ends the run when batching is off or no keys remain. Each
+                    // batch is therefore chained after the previous one finishes, and two batches
+                    // never overlap.
+                    if (EndProcessAvailabilities(result, _intervalAvailabilies != -1 && newStartIndexProcessing < _categoryOrderRow.Count))
+                        StartProcessAvailabilities(newStartIndexProcessing);
                 }));
                 
             }).Start();    
         }
 
-        private bool EndProcessAvailabilities(Dictionary<string, List<string>> result)
+        private bool EndProcessAvailabilities(Dictionary<string, List<string>> result, bool keysRemain)
         {
             // Closing the window sets this flag while a run is active. The pending callback then
             // resets the UI state and returns false, which ends the chain of batches.
@@ -1509,9 +1501,9 @@ namespace Presentation.WPF.SumList
                 pbAvailabilities.Value = (_nbItemsDone * 100) / _nbItemsToCheck;
 
             // Completion is measured against the grid's row count when the run started. If the
-            // service returns fewer results than requested, this test never passes, and the chain
-            // continues only while batches remain.
-            if (_nbItemsDone >= _nbItemsToCheck)
+            // service returns fewer results than requested, that test never passes, and the run
+            // ends once no keys remain to be sent.
+            if (_nbItemsDone >= _nbItemsToCheck || !keysRemain)
             {
                 pbAvailabilities.Visibility = Visibility.Collapsed;
                 btnAvailabilities.IsEnabled = true;

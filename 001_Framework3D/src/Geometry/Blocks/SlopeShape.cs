@@ -36,13 +36,8 @@ namespace Framework3D.Geometry.Blocks
         }
 
         public SlopeShape(ITelterelBlock b, ObjectParameter dp,  BlockDimension d, BlockDimension e, BlockDimension r)
+            : this(b, dp, d)
         {
-            mEveHeightData.D = 2200.0;
-            mRidgeHeightData.D = 3000.0;
-            mSymmetricRidgeHeightData.W = mRidgeHeightData.W;
-            mDepthParameter = dp;
-            mDepth = d;
-            Block = b;
         }
 
         /// <summary>

@@ -42,10 +42,6 @@ namespace Framework3D.Virtual_Database.LockDimensionInfo
 
         public int GetHashCode(LockDimensionNode node)
         {
-            if (node == null)
-            {
-                return 0;
-            }
             // Equality is tolerance-based, so no bucketing of the distance is safe; all nodes share
             // one hash and Equals decides.
             return 0;

@@ -29,7 +29,6 @@ namespace GdiDrawingControl.CadDrawing.Commands
         public void MakeAxisHorizontal()
         {
             this.MirrorAxisDirection = new Vect2(MirrorAxisDirection.x, 0);
-            _copiedElements.Clear();
             this.Transformation = Matrix3x3.CreateMirror(PointOnMirrorAxis, MirrorAxisDirection.Normalized);
         }
         /// <summary>
@@ -39,7 +38,6 @@ namespace GdiDrawingControl.CadDrawing.Commands
         public void MakeAxisVertical()
         {
             this.MirrorAxisDirection = new Vect2(0, MirrorAxisDirection.y);
-            _copiedElements.Clear();
             this.Transformation = Matrix3x3.CreateMirror(PointOnMirrorAxis, MirrorAxisDirection.Normalized);
         }
     }

@@ -26,9 +26,10 @@ namespace GdiDrawingControl.CadDrawing.Commands
                 _inverseTransformation = _transformation.Inverse;
 
                 // In copy mode the clones are built once, transformed once, and reused on every
-                // redo; setting Transformation again would append a second set.
+                // redo; setting Transformation again replaces them.
                 if (_copyElements)
                 {
+                    _copiedElements.Clear();
                     for (int i = 0; i < _elements.Count; i++)
                     {
                         VisualDrawingElement orig = _elements[i];

@@ -240,7 +240,6 @@ namespace Welnevan.Math.Algorithms
             _onlyContoursLeft = true;
             foreach (var kv in _contourHalfEdges)
             {
-                _from = kv.Key;
                 foreach (var to in kv.Value)
                 {
                     _from = kv.Key;

@@ -133,20 +133,10 @@ namespace Welnevan.ProductModeling.DefinitionDOM
 		public bool Remove(ListDefinitionItem item)
 		{
 			int index = _items.IndexOf(item);
-			bool removed = _items.Remove(item);
-			if (removed)
-			{
-				for (int i = index; i < _items.Count; i++)
-				{
-					_items[i].OnAdded(i);
-				}
-				if (ItemRemoved != null)
-				{
-					ItemRemoved(this, new ListModificationEventArgs(item, ColleciontModificationType.Removal));
-				}
-				item.OnRemoved();
-			}
-			return removed;
+			if (index < 0)
+				return false;
+			RemoveAt(index);
+			return true;
 		}
 		public int IndexOf(ListDefinitionItem item)
 		{

@@ -132,27 +132,12 @@ namespace Welnevan.Serialization.Attributes
 			return (nodeType & NodeType.Childless) != 0;
 		}
 
-		/// <summary>
-		/// A plain Dictionary, unlike the concurrent caches above, so every access is made under a
-		/// lock on the dictionary itself.
-		/// </summary>
-		private static Dictionary<FieldInfo, bool> _ignoreMissingCache = new Dictionary<FieldInfo, bool>();
-
 		internal static bool IgnoreMissingObject(System.Reflection.FieldInfo field)
 		{
-			bool ignore;
-			lock (_ignoreMissingCache)
-			{
-				if (!_ignoreMissingCache.TryGetValue(field, out ignore))
-				{
-					// Reads the attributes through GetAttributes, so auto-property backing fields
-					// use the marker on their property.
-					var attribute = GetAttributes(field, typeof(FieldSerializationInfoAttribute)).OfType<FieldSerializationInfoAttribute>().FirstOrDefault();
-					ignore = attribute != null && attribute._ignoreMissing;
-					_ignoreMissingCache[field] = ignore;
-				}
-			}
-			return ignore;
+			// Reads the attributes through GetAttributes, which caches them, so auto-property
+			// backing fields use the marker on their property.
+			var attribute = GetAttributes(field, typeof(FieldSerializationInfoAttribute)).OfType<FieldSerializationInfoAttribute>().FirstOrDefault();
+			return attribute != null && attribute._ignoreMissing;
 		}
 
 		private class DefaultFieldSerializationInfoAttribute : FieldSerializationInfoAttribute { }

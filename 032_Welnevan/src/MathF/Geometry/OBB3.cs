@@ -457,12 +457,8 @@ namespace Welnevan.MathF.Geometry
             // rotated and then translated.
             var rotation = _orientation * new Matrix3x3(t.m11, t.m12, t.m13, t.m21, t.m22, t.m23, t.m31, t.m32, t.m33);
 
-            var center = new Vect3(_center.x * t.m11 + _center.y * t.m21 + _center.z * t.m31,
-                                   _center.x * t.m12 + _center.y * t.m22 + _center.z * t.m32,
-                                   _center.x * t.m13 + _center.y * t.m23 + _center.z * t.m33);
-
             return
-                new OBB3(center + new Vect3(t.m41, t.m42, t.m43), rotation, _size1, _size2, _size3);
+                new OBB3(t.AffineTransform(_center), rotation, _size1, _size2, _size3);
         }
         #endregion
     }

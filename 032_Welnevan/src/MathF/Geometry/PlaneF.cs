@@ -672,10 +672,7 @@ namespace Welnevan.MathF.Geometry
 				new Matrix3F(t.m11, t.m12, t.m13, t.m21, t.m22,
 				t.m23, t.m31, t.m32, t.m33);
 			// The center is rotated and then translated, and the sizes are kept unchanged.
-			var center = new Vect3F(_center.x * t.m11 + _center.y * t.m21 + _center.z * t.m31,
-				_center.x * t.m12 + _center.y * t.m22 + _center.z * t.m32,
-				_center.x * t.m13 + _center.y * t.m23 + _center.z * t.m33);
-			return new OBB3F(center + new Vect3F(t.m41, t.m42, t.m43),
+			return new OBB3F(t.AffineTransform(_center),
 				newOrientation, _size1, _size2, _size3);
 		}
 

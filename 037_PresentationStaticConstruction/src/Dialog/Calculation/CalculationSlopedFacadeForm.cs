@@ -114,13 +114,7 @@ namespace Presentation.StaticConstruction.Dialog.Calculation
                 cbFacadeTransomIX.SelectedValue = mullionRelLimit;
                 cbFacadeTransomIY.SelectedValue = mullionRelLimit;
             }
-            // The method stops here only when both combined limits are present. Otherwise the
-            // per-member types below are read only for a group whose combined limit is absent.
-            if (rafterRelLimit != -1 && mullionRelLimit != -1)
-            {
-                return;
-            }
-
+            // The per-member types below are read only for a group whose combined limit is absent.
             if (rafterRelLimit == -1)
             {
                 cbRafter.SelectedValue = limits.GetRelLimit

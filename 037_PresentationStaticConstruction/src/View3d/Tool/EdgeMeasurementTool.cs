@@ -228,12 +228,9 @@ namespace Presentation.StaticConstruction.View3d.Tool
 			if ((lineBegin - cursorInWire).Length < 30 || (lineEnd - cursorInWire).Length < 30)
 				return false;
 
-			var view = ((scrLbF - scrLeF).Length);
-			var viewScr = ((scrLbF - screenPos).Length);
-			var fsView = ((scrLeF - screenPos).Length);
 			// When the projected point lies between the two screen ends, the directions to the two
 			// ends point away from each other; otherwise the cursor is beyond the allowed range.
-			if ((scrLbF.x - screenPos.x) * (scrLeF.x - screenPos.x) + (scrLbF.y - screenPos.y) * (scrLeF.y - screenPos.y) > 0)
+			if (Vect2F.Dot(scrLbF - screenPos, scrLeF - screenPos) > 0)
 				return false;
 
 			var rayScreen = Scene.Camera.Cast(new System.Drawing.Point((int)screenPos.x, (int)screenPos.y));

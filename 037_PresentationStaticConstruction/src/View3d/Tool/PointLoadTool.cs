@@ -363,14 +363,11 @@ namespace Presentation.StaticConstruction.View3d.Tool
 
 
             var nearest = GetIntersectionPointOfLineAndPoint(startOnScreenF, dirF, mousepos);
-            var total = (startOnScreenF - endOnScreenF).Length;
-            var d1 = (startOnScreenF - nearest).Length;
-            var d0 = (endOnScreenF - nearest).Length;
 
             // The nearest screen point lies on the segment only when the directions from it to
             // the two ends point away from each other. Otherwise the mouse projects outside the
             // beam, so the move is refused.
-            if ((startOnScreenF.x - nearest.x) * (endOnScreenF.x - nearest.x) + (startOnScreenF.y - nearest.y) * (endOnScreenF.y - nearest.y) > 0)
+            if (Vect2F.Dot(startOnScreenF - nearest, endOnScreenF - nearest) > 0)
             {
                 return false;
             }

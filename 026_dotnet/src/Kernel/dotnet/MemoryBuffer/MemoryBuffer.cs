@@ -129,8 +129,7 @@ namespace Kernel.dotnet.MemoryBuffer
         {
             if (disposing)
             {
-                Module1.delete((void*)this.nativeSizer, (ulong)0x10);
-                this.nativeSizer = null;
+                ReleaseNative();
             }
             else
             {
