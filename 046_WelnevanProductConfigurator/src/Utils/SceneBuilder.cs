@@ -280,9 +280,9 @@ namespace Welnevan.ProductConfigurator.Utils
       RubyArray arr;
       ArrayType.TryConvertToRubyArray(args[0], out arr);
 
-      // If the first argument's first element is itself an array, the call is dimension([p1, p2,
-      // ...], param, desc); otherwise it is dimension(p1, p2, param, desc).
-      if (arr[0] is RubyArray)
+      // If the first argument is not an array or its first element is itself an array, the call is
+      // dimension([p1, p2, ...] or path, param, desc); otherwise it is dimension(p1, p2, param, desc).
+      if (arr == null || arr[0] is RubyArray)
       {
         var verts = RubyHelpers.ExtractVertexArrayFromRubyArrayOrPath(args[0], _objectProvider);
         start = verts[0];
