@@ -128,11 +128,12 @@ namespace Welnevan.ProductConfigurator.GUI.WinForm.Controls
                         // FileShare.ReadWrite lets the texture be read while another process has
                         // the file open for writing.
                         using (var stream = File.Open(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+                        using (var loaded = Image.FromStream(stream))
                         {
-                            // The image is only used inside this method, so the stream being
-                            // closed right after FromStream is followed by copying it into a new
-                            // Bitmap before disposal.
-                            image = Image.FromStream(stream);
+                            // The image is only used inside this method, and it is copied into a
+                            // new Bitmap while the stream is still open so it does not depend on
+                            // the stream after disposal.
+                            image = new Bitmap(loaded);
                         }
                     }
                     else
@@ -279,9 +280,10 @@ namespace Welnevan.ProductConfigurator.GUI.WinForm.Controls
                 SelectedElement = materialComboBox.ParameterValue;
             }
 
-            // The button receives the localized label of the material whose name matches the
-            // parameter value, or null if there is no match.
-            var selText = dict.FirstOrDefault(e => e.Key.Name == materialComboBox.ParameterValue).Value;
+            // The button receives the name of the material whose name matches the parameter
+            // value, or null if there is no match; ShowSelectionOnButton localizes it.
+            var selKey = dict.Keys.FirstOrDefault(k => k.Name == materialComboBox.ParameterValue);
+            var selText = selKey != null ? selKey.Name : null;
 
             ShowSelectionOnButton(selText);
         }
