@@ -216,7 +216,8 @@ namespace Welnevan.ProductConfigurator.GUI.WinForm.Controls
                 // read.
                 using (var fs = System.IO.File.Open(finalPath, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
                 {
-                    _imageCache[textureUrl] = Image.FromStream(fs);
+                    using (var img = Image.FromStream(fs))
+                        _imageCache[textureUrl] = new Bitmap(img);
                 }
                 return true;
             }
