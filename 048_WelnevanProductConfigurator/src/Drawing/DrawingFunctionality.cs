@@ -78,9 +78,9 @@ namespace Welnevan.ProductConfigurator.Drawing
                     }
                     else
                     {
-                        // Name only in the child: the parent takes the child's builder object
-                        // itself, so both products then share it.
-                        _builders.Add(drawingName, drawingFunc.GetDrawingBuilder(drawingName));
+                        // Name only in the child: the parent creates its own builder and adds
+                        // the child's root group into it.
+                        GetDrawingBuilder(drawingName).AddDrawingElementGroup(drawingFunc.GetDrawingBuilder(drawingName).RootGroup, false);
                     }
                 }
             }
