@@ -183,8 +183,8 @@ namespace Welnevan.ProductConfigurator.Drawing
         {
             float radius = 0f;
             Vect2F center = Vect2F.Zero;
-            // circle2(x, y, r) uses the scalars directly, while circle2(point, r) takes the first
-            // point that ParseParameters returns.
+            // circle2(x, y, r) uses the scalars directly, while circle2(point, r) takes a single
+            // [x, y] point directly, or else the first point that ParseParameters returns.
             if (args.Length > 1)
 	        {
                 center = new Vect2F(NumericType.ToSingle(obj), NumericType.ToSingle(args[0]));
@@ -194,8 +194,15 @@ namespace Welnevan.ProductConfigurator.Drawing
                 throw new Exception("Invalid number of arguments!");
             }
             else {
-                // ParseParameters returns two vertices, and only the first is used as the centre.
-                center = ParseParameters(obj, args)[0];
+                RubyArray arr;
+                RubyArray first;
+                if (ArrayType.TryConvertToRubyArray(obj, out arr) && arr.Count == 2 && !ArrayType.TryConvertToRubyArray(arr[0], out first)) {
+                    center = ToVect2F(arr[0], arr[1]);
+                }
+                else {
+                    // ParseParameters returns two vertices, and only the first is used as the centre.
+                    center = ParseParameters(obj, args)[0];
+                }
                 radius = NumericType.ToSingle(args[args.Length - 1]);
             }
 

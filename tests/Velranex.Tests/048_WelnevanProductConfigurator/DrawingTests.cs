@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using IronRuby.Builtins;
 using VisualDrawing.Elements;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.ProductConfigurator;
@@ -84,6 +85,28 @@ namespace Velranex.Tests.ProductConfiguratorDrawingTests
             File.Delete(file);
             // The circle about (200, 200), its points at the right, top, left and bottom in turn.
             Assert.Matches("<polyline points=\"350,200 .* 200[.0-9]*,50 .* 50,199[.0-9]* .* 199[.0-9]*,350 ", svg);
+        }
+
+        /// <summary>The script's drawing on the contour layer, rendered into a new drawing database.</summary>
+        private static GdiResourceCache Render(Drawings drawings, System.Action<DrawingScriptInterface> draw)
+        {
+            var gdi = new GdiResourceCache();
+            var script = new DrawingScriptInterface(drawings, null);
+            script.Setdrawing("front");
+            script.Setlayer("contour");
+            draw(script);
+            drawings.Front.RootGroup.Render(gdi.Drawing, new ElementConverter(gdi, null));
+            return gdi;
+        }
+
+        [Fact]
+        public void ACircleAboutAPointArrayIsDrawnAboutThatPoint()
+        {
+            var gdi = Render(new Drawings(), script => script.circle2(new RubyArray { 50, 50 }, 25));
+
+            var circle = gdi.Drawing.Elements.OfType<VisualEllipticalArc>().Single();
+            Assert.Equal(new Vect2(50, 50), circle.Center);
+            Assert.Equal(25, circle.XRadius);
         }
     }
 }
