@@ -81,9 +81,9 @@ namespace Welnevan.ProductConfigurator.Drawing
 				return shape;
 			}
 			else {
-				// The open curve gets a fixed priority of 1. For n points it draws n-1 segments
+				// The open curve takes the next drawing priority. For n points it draws n-1 segments
 				// with no closing edge.
-				VisualPolyCurve pCurve = Database.Factory.GetVisualPolyCurve(element.Layer.Id, 1, null, Matrix3x3.Identity, GetResource(Database, element.Style));
+				VisualPolyCurve pCurve = Database.Factory.GetVisualPolyCurve(element.Layer.Id, DrawingPriority++, null, Matrix3x3.Identity, GetResource(Database, element.Style));
 				int count = element.Vertices[0].Length; // only main contour is used
 
 				for (int i = 0; i < count; i++) {

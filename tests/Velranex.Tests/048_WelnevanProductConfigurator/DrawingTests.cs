@@ -3,6 +3,7 @@ using System.Linq;
 using IronRuby.Builtins;
 using VisualDrawing.Elements;
 using Welnevan.Math.LinearAlgebra;
+using Welnevan.MathF.LinearAlgebra;
 using Welnevan.ProductConfigurator;
 using Welnevan.ProductConfigurator.Drawing;
 using Welnevan.ProductConfigurator.Reporting;
@@ -107,6 +108,22 @@ namespace Velranex.Tests.ProductConfiguratorDrawingTests
             var circle = gdi.Drawing.Elements.OfType<VisualEllipticalArc>().Single();
             Assert.Equal(new Vect2(50, 50), circle.Center);
             Assert.Equal(25, circle.XRadius);
+        }
+
+        [Fact]
+        public void AnOpenPolylineIsDrawnOverTheElementsDrawnBeforeIt()
+        {
+            var drawings = new Drawings();
+            var gdi = Render(drawings, script =>
+            {
+                script.line2(0, 0, 100, 0);
+                // An open polyline, as pline2 hands an open path on.
+                drawings.Front.Pline(new[] { new[] { new Vect2F(0, 0), new Vect2F(100, 0), new Vect2F(100, 100) } }, false);
+            });
+
+            var line = gdi.Drawing.Elements.OfType<VisualLine>().First();
+            var polyline = gdi.Drawing.Elements.OfType<VisualPolyCurve>().Single();
+            Assert.True(polyline.DrawingPriority > line.DrawingPriority);
         }
     }
 }
