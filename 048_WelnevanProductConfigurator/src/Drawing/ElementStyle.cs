@@ -90,6 +90,7 @@ namespace Welnevan.ProductConfigurator.Drawing
                    ApproximateComparerF.Default.Equals(FillOpacity, other.FillOpacity) &&
                    ApproximateComparerF.Default.Equals(TextSize, other.TextSize) &&
                    Color == other.Color &&
+                   (Vect3F.IsNaN(FillColor) || FillColor == other.FillColor) &&
                    ContourColor == other.ContourColor &&
                    ShowFill == other.ShowFill &&
                    ShowContour == other.ShowContour;
