@@ -9,13 +9,13 @@ using Welnevan.MathF.LinearAlgebra;
 namespace Welnevan.ProductConfigurator.Drawing
 {
     /// <summary>
-    /// Styles are cached in a static map shared by every instance and database. A resource is
-    /// created and added to the database only for the first database that asks for a given style.
+    /// Styles are cached per database in a static map shared by every instance. A resource is
+    /// created and added to each database the first time that database asks for a given style.
     /// </summary>
     public class GdiResourceCache : IDisposable
     {
-		private static Dictionary<ElementStyle, VisualGraphicsResource> _resources = new Dictionary<ElementStyle, VisualGraphicsResource>();
 		private static VisualGraphicsResource _resource;
+		private static Dictionary<VisualDrawingDatabase, Dictionary<ElementStyle, VisualGraphicsResource>> _databaseResources = new Dictionary<VisualDrawingDatabase, Dictionary<ElementStyle, VisualGraphicsResource>>();
 
 		public GdiUserControl GdiControl { get; }
         public VisualDrawingDatabase Drawing { get; }
@@ -23,7 +23,13 @@ namespace Welnevan.ProductConfigurator.Drawing
 		public static VisualGraphicsResource GetResource(VisualDrawingDatabase database, ElementStyle style)
 		{
 			// The result goes into a static field, so concurrent calls can race.
-			if (!_resources.TryGetValue(style, out _resource)) {
+			Dictionary<ElementStyle, VisualGraphicsResource> resources;
+			if (!_databaseResources.TryGetValue(database, out resources)) {
+				resources = new Dictionary<ElementStyle, VisualGraphicsResource>();
+				_databaseResources.Add(database, resources);
+			}
+
+			if (!resources.TryGetValue(style, out _resource)) {
 				_resource = database.Factory.GetGraphicsResource();
 
 				float contourOpacity = style.ShowContour ? 1.0f : 0.0f;
@@ -59,7 +65,7 @@ namespace Welnevan.ProductConfigurator.Drawing
 				_resource.SetFont(font);
 
 				database.AddResource(_resource);
-				_resources.Add(style, _resource);
+				resources.Add(style, _resource);
 			}
 
 			return _resource;
@@ -78,13 +84,17 @@ namespace Welnevan.ProductConfigurator.Drawing
         }
 
         /// <summary>
-        /// Disposes resources in the shared static map but does not clear it, so later lookups can
-        /// still return disposed resources.
+        /// Disposes the resources of this instance's database and drops them from the shared static
+        /// map, so later lookups for that database create new resources.
         /// </summary>
         public void Dispose()
         {
- 			foreach (VisualGraphicsResource resource in _resources.Values) {
-				resource.Dispose();
+			Dictionary<ElementStyle, VisualGraphicsResource> resources;
+ 			if (_databaseResources.TryGetValue(Drawing, out resources)) {
+				foreach (VisualGraphicsResource resource in resources.Values) {
+					resource.Dispose();
+				}
+				_databaseResources.Remove(Drawing);
 			}
        }
     }

@@ -125,5 +125,22 @@ namespace Velranex.Tests.ProductConfiguratorDrawingTests
             var polyline = gdi.Drawing.Elements.OfType<VisualPolyCurve>().Single();
             Assert.True(polyline.DrawingPriority > line.DrawingPriority);
         }
+
+        /// <summary>
+        /// Two drawings in the same style: each draws with resources held by its own database.
+        /// </summary>
+        [Fact]
+        public void EachDrawingDrawsWithTheResourcesOfItsOwnDatabase()
+        {
+            for (int i = 0; i < 2; i++)
+            {
+                var drawings = new Drawings();
+                drawings.Front.SetContourColor(new Vect3(0, 0, 0));
+                var gdi = Render(drawings, script => script.line2(0, 0, 100, 0));
+
+                var line = gdi.Drawing.Elements.OfType<VisualLine>().Single();
+                Assert.True(gdi.Drawing.ContainsResource(line.GraphicsResource.Id));
+            }
+        }
     }
 }
