@@ -20,8 +20,8 @@ namespace Welnevan.ProductConfigurator.Reporting
         public XElement GetXml()
         {
             var elem = new XElement("Cell");
-            // A null value throws here.
-            elem.SetAttributeValue("Value", Value.ToString());
+            // A null value is written as an empty string.
+            elem.SetAttributeValue("Value", Value == null ? string.Empty : Value.ToString());
 
             return elem;
         }
