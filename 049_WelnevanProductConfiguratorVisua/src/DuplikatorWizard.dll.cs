@@ -327,7 +327,7 @@ namespace Welnevan.ProductConfigurator.VisualModel
         [ScriptMethod]
         public void anyad()
         {
-            System.Diagnostics.Debugger.Break();
+            if (System.Diagnostics.Debugger.IsAttached) System.Diagnostics.Debugger.Break();
             var profiles = LibraryExtensions.WtfList.Select(p => (IProfileShape)p).ToArray();
             for (int i = 0; i < profiles.Length; i++)
             {
@@ -339,7 +339,7 @@ namespace Welnevan.ProductConfigurator.VisualModel
                     }
                 }
             }
-            System.Diagnostics.Debugger.Break();
+            if (System.Diagnostics.Debugger.IsAttached) System.Diagnostics.Debugger.Break();
             LibraryExtensions.WtfList.Clear();
         }
 
