@@ -105,7 +105,7 @@ namespace Welnevan.ProductConfigurator.VisualModel.Types
 
         private VisualMaterial _material;
 
-        private readonly TextureData _textureData;
+        private TextureData _textureData;
         
         private readonly VisualMaterial _originalMaterial;
 
@@ -260,6 +260,12 @@ namespace Welnevan.ProductConfigurator.VisualModel.Types
         public void reset()
         {
             _material = _originalMaterial.Clone();
+            _textureData = _material.TextureData ?? new TextureData();
+        }
+
+        internal void ApplyTextureRandoms(VisualMaterial material, ValueRandomizer randomizer)
+        {
+            _textureRandoms.Apply(material.TextureData, randomizer);
         }
 
         public ScriptMaterial clone()
@@ -343,8 +349,16 @@ namespace Welnevan.ProductConfigurator.VisualModel.Types
 
         public static IVisualMaterial[] ConvertAllToMaterial(IEnumerable<object> stuff, ScriptInterpreter scriptInterpreter, ValueRandomizer randomizer)
         {
-            var result = stuff.Select(obj => (VisualMaterial)Instance.ConvertToFrameworkObject(obj, scriptInterpreter))
-                              .Select(material => material.Clone()).ToArray();
+            var result = stuff.Select(obj =>
+                              {
+                                  var material = ((VisualMaterial)Instance.ConvertToFrameworkObject(obj, scriptInterpreter)).Clone();
+                                  var scriptMaterial = obj as ScriptMaterial;
+                                  if ((object)scriptMaterial != null)
+                                  {
+                                      scriptMaterial.ApplyTextureRandoms(material, randomizer);
+                                  }
+                                  return material;
+                              }).ToArray();
 
             return result;
         }
