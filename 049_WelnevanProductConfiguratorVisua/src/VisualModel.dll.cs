@@ -44,6 +44,7 @@ namespace Welnevan.ProductConfigurator.VisualModel
         public BasicScriptedModelingManager(string appDataRscPath = null)
         {
             DimensionFactory = new PCVisualDimensionFactory();
+            AppDataRscPath = appDataRscPath;
             // The materials file is written only when the app-data folder or its Materials.xml is
             // missing, so an existing user file is never overwritten.
             if (!string.IsNullOrEmpty(appDataRscPath))
