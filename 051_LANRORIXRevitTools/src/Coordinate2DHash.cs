@@ -73,13 +73,13 @@ namespace LANRORIX.RevitTools
             string strKey = "";
             // Checks the point nudged by -1, 0 and +1 increments on each axis, so points close to
             // a rounding boundary still find a neighbour that rounded the other way. The rounding
-            // is fixed at 4 digits whatever precision was passed in.
+            // uses the precision passed to the constructor.
             for (int hashX = -1; hashX < 2; hashX++)
             {
-                double roundedx = System.Math.Round(coord2d.X + (m_roundingIncrement * hashX), 4);
+                double roundedx = System.Math.Round(coord2d.X + (m_roundingIncrement * hashX), m_roundingPrecision);
                 for (int hashY = -1; hashY < 2; hashY++)
                 {
-                    double roundedy = System.Math.Round(coord2d.Y + (m_roundingIncrement * hashY), 4);
+                    double roundedy = System.Math.Round(coord2d.Y + (m_roundingIncrement * hashY), m_roundingPrecision);
                     Coordinate2D coord = new Coordinate2D(roundedx, roundedy);
                     // Keys are built with culture-dependent ToString, so lookups only match within
                     // the same culture.
@@ -98,10 +98,10 @@ namespace LANRORIX.RevitTools
 
             for (int hashX = -1; hashX < 2; hashX++)
             {
-                double roundedx = System.Math.Round(coord2d.X + (m_roundingIncrement * hashX), 4);
+                double roundedx = System.Math.Round(coord2d.X + (m_roundingIncrement * hashX), m_roundingPrecision);
                 for (int hashY = -1; hashY < 2; hashY++)
                 {
-                    double roundedy = System.Math.Round(coord2d.Y + (m_roundingIncrement * hashY), 4);
+                    double roundedy = System.Math.Round(coord2d.Y + (m_roundingIncrement * hashY), m_roundingPrecision);
                     strKey = roundedx.ToString() + "#" + roundedy.ToString();
                     // All nine nudged keys point at the new index. A key already owned by an
                     // earlier point is overwritten, since only points with no matching key reach
