@@ -60,13 +60,16 @@ namespace LANRORIX.RevitTools
 
             // ptA × ptB is measured from the world origin, so the result is normal to the plane
             // through the origin and both points. When the points are collinear with the origin
-            // the cross product is zero, so BasisZ is used instead.
+            // the cross product is zero, so BasisZ is used when both points share the same Z, else a
+            // horizontal normal perpendicular to the line (BasisX for a vertical line).
             Autodesk.Revit.DB.XYZ norm = ptA.CrossProduct(ptB);
             if (norm.GetLength() == 0)
-                norm = XYZ.BasisZ;
+                norm = ptA.Z == ptB.Z ? XYZ.BasisZ : (ptB - ptA).CrossProduct(XYZ.BasisZ);
+            if (norm.GetLength() == 0)
+                norm = XYZ.BasisX;
             // create temporary plane
             Autodesk.Revit.DB.Plane plane = familyDocument.Application.Create.NewPlane(norm, ptB);
-            // In that BasisZ case the plane holds the line only if both points share the same Z.
+            // The normal is perpendicular to the line, so the plane through ptB holds the line.
             Autodesk.Revit.DB.SketchPlane sketchPlane = familyDocument.FamilyCreate.NewSketchPlane(plane);
 
             //create model line
