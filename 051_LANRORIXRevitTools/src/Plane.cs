@@ -328,10 +328,10 @@ namespace LANRORIX.RevitTools
       }
       else
       {
-        // Project treats the vector as a point, so the projection is taken relative to the plane's
-        // origin; this matches the vector's in-plane part only when the plane passes through the
-        // world origin.
-        XYZ projectedVec = Project(vector);
+        // The projection removes the vector's component along the normal, independent of the
+        // plane's origin.
+        XYZ projectedVec = vector - Normal.DotProduct(vector) / Normal.GetLength() *
+          GeomUtils.GetNormalizedVector(Normal);
         angle = projectedVec.AngleTo(vector) * sign;
       }
       return angle;
