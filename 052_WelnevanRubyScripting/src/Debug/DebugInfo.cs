@@ -150,10 +150,10 @@ namespace Welnevan.RubyScripting.Debug
 
         private bool LookForOpeningChar(string token, string sign, ref int openingCharCount)
         {
-            Match m = Regex.Match(token, sign);
-            if (m != null && m.Success) //found
+            MatchCollection m = Regex.Matches(token, sign);
+            if (m.Count > 0) //found
             {
-                openingCharCount++;
+                openingCharCount += m.Count;
                 return true;
             }
             return false;
@@ -161,10 +161,10 @@ namespace Welnevan.RubyScripting.Debug
 
         private void LookForClosingChar(string token, string sign, ref int openingCharCount)
         {
-            Match m = Regex.Match(token, sign);
-            if (m != null && m.Success) //found
+            MatchCollection m = Regex.Matches(token, sign);
+            if (m.Count > 0) //found
             {
-                openingCharCount--;
+                openingCharCount -= m.Count;
             }
         }
 
