@@ -23,12 +23,10 @@ namespace Welnevan.RubyScripting
 			// Strips whitespace before "(" only where an even number of quotes follows, i.e.
 			// outside string literals, e.g. FOO ( 1) becomes FOO( 1).
 			StringBuilder sb = new StringBuilder(Regex.Replace(originalCode, @"\s*\((?=([^""]*""[^""]*"")*[^""]*$)", "(" /*removes input space bevor bracket*/));
-			foreach (var cmd in commands) {
-				// Longest names first so a short name does not rewrite part of a longer one before
-				// it is matched.
-				foreach (var meth in cmd.Methods.OrderByDescending(m => m.RubyName.Length)) {
-					sb.Replace(meth.RubyName.ToUpperInvariant(), meth.RubyName);
-				}
+			// Longest names first so a short name does not rewrite part of a longer one before
+			// it is matched.
+			foreach (var meth in commands.SelectMany(cmd => cmd.Methods).OrderByDescending(m => m.RubyName.Length)) {
+				sb.Replace(meth.RubyName.ToUpperInvariant(), meth.RubyName);
 			}
 			return sb.ToString();
 		}
