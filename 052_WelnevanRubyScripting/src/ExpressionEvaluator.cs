@@ -6,7 +6,7 @@ using Welnevan.RubyScripting.Typing;
 namespace Welnevan.RubyScripting
 {
 	/// <summary>
-	/// Caches one compiled script per code string; the lock guards only the cache, execution runs
+	/// Caches one compiled script per code string and parameter signature; the lock guards only the cache, execution runs
 	/// outside it.
 	/// </summary>
 	public class ExpressionEvaluator {
@@ -29,15 +29,20 @@ namespace Welnevan.RubyScripting
 			}));
 		}
 		
+		private string CacheKey(string code, Dictionary<string, object> parameters) {
+			return string.Join("\u0001", parameters.Select(kv => kv.Key + "\u0002" + (kv.Value == null ? "" : BuiltinTypes.PrimitiveTypeOf(kv.Value).DisplayName)).ToArray()) + "\u0003" + code;
+		}
+		
 		public object Evaluate(string code, Dictionary<string, object> parameterValues) {
 			ParametricScript expr;
+			string key = CacheKey(code, parameterValues);
 			lock (monitor) {
-				// Key is the code alone, so a later call with differently typed or named values
-				// reuses the definitions built on first use.
-				if (!_cache.TryGetValue(code, out expr)) {
+				// Key is the code plus the parameter names and the types their definitions take, so
+				// differently typed or named values get their own definitions.
+				if (!_cache.TryGetValue(key, out expr)) {
 					StaticCodeProvider codeProvider = new StaticCodeProvider(code, CreateParameterDefinitions(parameterValues));
 					expr = new ParametricScript(string.Empty, _scriptInterpreter, codeProvider);
-					_cache[code] = expr;
+					_cache[key] = expr;
 				}
 			}
 			return expr.Execute(parameterValues, new object[][]{});
