@@ -62,9 +62,9 @@ namespace Welnevan.RubyScripting.Metadata
 
         public IEnumerable<string> GetAllRubyMethodNames(MethodCategory methodFlags)
         {
-            // Passes no interfaces, so only script object methods can be returned, and only when
-            // the flags include ScriptObjectMethod.
-            return GetAllMethods(methodFlags).Select(m => m.RubyName).Distinct();
+            // Covers every registered interface, plus script object methods when the flags
+            // include ScriptObjectMethod.
+            return GetAllMetods(methodFlags).Select(m => m.RubyName).Distinct();
         }
 
         public IEnumerable<MethodMetadataBase> GetAllMetods(MethodCategory methodFlags)
@@ -127,7 +127,7 @@ namespace Welnevan.RubyScripting.Metadata
         /// </summary>
         static IEnumerable<ScriptObjectMethodMetadata> GetMethodMetadata(Type scriptObjectType)
         {
-            return scriptObjectType.GetMethods(~BindingFlags.SetField)
+            return scriptObjectType.GetMethods(~BindingFlags.SetField & ~BindingFlags.DeclaredOnly)
                 .Where(mi => mi.IsPublic
                     && !typeof(Object).GetMethods(BindingFlags.Instance | BindingFlags.Public).Any(objm => objm.Name == mi.Name)
                     && !mi.Name.StartsWith("get_") && !mi.Name.StartsWith("set_") && !mi.Name.StartsWith("__"))
