@@ -160,6 +160,11 @@ namespace Welnevan.RubyScripting.Metadata
                     // Invariant culture and lowercase turn, for example, true into "true" and 1.5
                     // into "1.5" as Ruby literals. A null default becomes nil.
                     var val = string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}", pi.DefaultValue).ToLower();
+                    // Strings become quoted Ruby literals and enums their integer value.
+                    if (pi.DefaultValue is string)
+                        val = "'" + ((string)pi.DefaultValue).Replace("\\", "\\\\").Replace("'", "\\'") + "'";
+                    else if (pi.DefaultValue is Enum)
+                        val = string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:D}", pi.DefaultValue);
                     bld.Append(val);
                 }
                 else
