@@ -210,8 +210,8 @@ namespace Welnevan.RubyScripting.ParameterManagement
 
         public void Restore(TypeDescriptor typeDescriptor)
         {
-            this._elementType = typeDescriptor;
             var elementType = (typeDescriptor as GenericArrayType).ElementType;
+            this._elementType = elementType;
             foreach (var elementData in _elementsData)
             {
                 elementData.Restore(elementType);
