@@ -42,7 +42,7 @@ namespace Welnevan.RubyScripting.ParameterManagement
 		public override bool Equals( Object obj )
 		{
 			ParameterIndex pidx = obj as ParameterIndex;
-			if( pidx == null )			
+			if( ReferenceEquals( pidx, null ) )
                 return false;
         		else
             	return Equals( pidx );
