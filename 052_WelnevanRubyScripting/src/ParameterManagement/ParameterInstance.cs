@@ -47,7 +47,7 @@ namespace Welnevan.RubyScripting.ParameterManagement
 		/// </summary>
 		private static bool CheckFuckingCloning( Object obj1, Object obj2 )
 		{
-			if( !(obj1 is String) && !obj1.GetType().IsValueType && obj1 == obj2 ) return false;
+			if( obj1 != null && !(obj1 is String) && !obj1.GetType().IsValueType && obj1 == obj2 ) return false;
 			Array arr1 = obj1 as Array, arr2 = obj2 as Array;
 			if( arr1 != null )
 			{
@@ -184,6 +184,8 @@ namespace Welnevan.RubyScripting.ParameterManagement
 			_value = value;
 			
 			_data.EnsureCapacity( _value );
+			using( new ConditionalLock( _monitor, _hashCalculated ) )
+				_hashCalculated = false;
 		}
 		
 		public bool TrySetValue( ParameterIndex index, object value,
@@ -320,6 +322,8 @@ namespace Welnevan.RubyScripting.ParameterManagement
 		internal void ReplaceValuesOfLessOrEqualPriority( ParameterInstance other )
 		{
 			_data.ReplaceValuesOfLessOrEqualPriority( other.Data, other._value, ref _value );
+			using( new ConditionalLock( _monitor, _hashCalculated ) )
+				_hashCalculated = false;
 		}
 	}
 	
