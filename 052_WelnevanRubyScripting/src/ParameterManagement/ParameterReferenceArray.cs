@@ -150,7 +150,7 @@ namespace Welnevan.RubyScripting.ParameterManagement
             }
             set
             {
-                ExecuteOnIndex(idx, () => { Data[idx].SetScriptObjectValue(value); }, () => { _addedElements[idx - Data.Length] = value; });
+                ExecuteOnIndex(idx, () => { Data[idx].SetValue(value, ValueChangeType.UserProgrammatic); }, () => { _addedElements[idx - Data.Length] = value; });
             }
         }
 
