@@ -179,11 +179,11 @@ namespace Welnevan.RubyScripting.ParameterManagement
                 RubyArray result = new RubyArray(Data.Length + _addedElements.Count);
                 for (int i = 0; i < Data.Length; i++)
                 {
-                    result[i] = Data[i].ScriptParamRef.__ScriptObject;
+                    result.Add(Data[i].ScriptParamRef.__ScriptObject);
                 }
                 for (int i = 0; i < _addedElements.Count; i++)
                 {
-                    result[Data.Length + i] = _addedElements[i];
+                    result.Add(_addedElements[i]);
                 }
                 return result;
             }

@@ -44,7 +44,7 @@ namespace Welnevan.RubyScripting.Typing
             RubyArray rubyArray = new RubyArray(arr.Length);
 
             for (int i = 0; i < arr.Length; i++)
-                rubyArray[i] = ElementType.ConvertToScriptObject(arr[i], scriptInterpreter);
+                rubyArray.Add(ElementType.ConvertToScriptObject(arr[i], scriptInterpreter));
 
             return rubyArray;
         }
@@ -124,17 +124,22 @@ namespace Welnevan.RubyScripting.Typing
             int hash = arr.Length;
 
             if (arr.Length > 0)
-                hash = hash * 31 + arr[0].GetHashCode();
+                hash = hash * 31 + ElementHash(arr[0]);
             if (arr.Length > 1)
-                hash = hash * 31 + arr[1].GetHashCode();
+                hash = hash * 31 + ElementHash(arr[1]);
             if (arr.Length > 4)
-                hash = hash * 31 + arr[4].GetHashCode();
+                hash = hash * 31 + ElementHash(arr[4]);
             if (arr.Length > 16)
-                hash = hash * 31 + arr[16].GetHashCode();
+                hash = hash * 31 + ElementHash(arr[16]);
             if (arr.Length > 32)
-                hash = hash * 31 + arr[32].GetHashCode();
+                hash = hash * 31 + ElementHash(arr[32]);
 
             return hash;
+        }
+
+        private int ElementHash(object element)
+        {
+            return element == null ? 0 : ElementType.GetHashCodeOfFrameworkObject(element);
         }
 
         internal override IParameterDataInternal CreateParameterData()
