@@ -138,7 +138,7 @@ namespace RenviRen.Common.Content
             }
             else
             {
-                String[] ids = xml.Value.Split(',').Select(e => e.Trim()).ToArray();
+                String[] ids = xml.Value.Split(',').Select(e => e.Trim()).Where(e => e.Length > 0).ToArray();
                 // Each id is resolved through the context, so resolution happens when Ids is
                 // enumerated and uses the id of the returned object.
                 Elements.Ids = ids.Select(e => ctx.GetObject<T>(e)).Select(b => b.Id);
