@@ -39,9 +39,9 @@ namespace RenviRen.Common.Content
             }
             else
             {
-                // Entries are trimmed, so "A, B" and "A,B" give the same ids; an empty entry is
-                // still looked up as an id.
-                var ids = value.Split(',').Select(e => e.Trim()).ToArray();
+                // Entries are trimmed, so "A, B" and "A,B" give the same ids; empty entries are
+                // skipped.
+                var ids = value.Split(',').Select(e => e.Trim()).Where(e => e.Length > 0).ToArray();
 
                 Series.Ids = ids.Select(e => ctx.GetObject<T>(e)).Select(lvl => lvl.Id);
             }
@@ -57,8 +57,9 @@ namespace RenviRen.Common.Content
             }
 
             // Drops the trailing comma left by the loop, e.g. "S1,S2," becomes "S1,S2"; with no
-            // ids the builder is empty and this call fails.
-            brands.Remove(brands.Length - 1, 1);
+            // ids the builder is empty and is left as it is.
+            if (brands.Length > 0)
+                brands.Remove(brands.Length - 1, 1);
             return new XAttribute(name, brands.ToString());
         }
 
