@@ -58,7 +58,7 @@ namespace RenviRen.Common.Content
             }
             else
             {
-                var ids = value.Split(',').Select(e => e.Trim()).ToArray();
+                var ids = value.Split(',').Select(e => e.Trim()).Where(e => e.Length > 0).ToArray();
 
                 // Each trimmed entry is resolved through the context before its id is taken.
                 GeomType.Ids = ids.Select(e => ctx.GetObject<GeomType>(e)).Select(lvl => lvl.Id);
@@ -74,9 +74,9 @@ namespace RenviRen.Common.Content
                 types.AppendFormat("{0},", brand);
             }
 
-            // Removes the trailing comma; an empty id list makes this call fail because the length
-            // is zero.
-            types.Remove(types.Length - 1, 1);
+            // Removes the trailing comma; an empty id list has none to remove.
+            if (types.Length > 0)
+                types.Remove(types.Length - 1, 1);
             return new XAttribute(name, types.ToString());
         }
 
