@@ -48,15 +48,15 @@ namespace RenviRen.Common.Content
 
        
         /// <summary>
-        /// Profile group files for the "Zalderex" brand only; any resource with a null Brand makes
-        /// this query fail.
+        /// Profile group files for the "Zalderex" brand only; resources with a null Brand are
+        /// skipped.
         /// </summary>
         public IEnumerable<string> GetProfileGroups(IObjectContext context)
         {
             var brandid = "Zalderex";
             var brand = context.GetObject<ContentBrand>(brandid);
             // Matches by brand membership and the exact type string "ProfileGroup".
-            return this.Where(e => e.Brand.Elements.Contains(brand) && e.ResourceType == "ProfileGroup").Select(rsc => rsc.File);
+            return this.Where(e => e.Brand != null && e.Brand.Elements.Contains(brand) && e.ResourceType == "ProfileGroup").Select(rsc => rsc.File);
         }
 
     }
@@ -140,11 +140,14 @@ namespace RenviRen.Common.Content
 
         protected override void CopyDataIntoClone(object clone, DuplicationContext ctx)
         {
+            base.CopyDataIntoClone(clone, ctx);
             ProductLibraryResource rsc = (ProductLibraryResource)clone;
 
-            // Only the type and file are copied into the clone.
+            // The type, file, directory and brand are copied into the clone.
             rsc.ResourceType = ResourceType;
             rsc.File = File;
+            rsc.Directory = Directory;
+            rsc.Brand = Brand;
                
         }
 
@@ -157,7 +160,7 @@ namespace RenviRen.Common.Content
     class ProductLibraryResourcesFromContent
     {
 
-        IEnumerable<ProductLibraryResourceFromContent> _resources;
+        IEnumerable<ProductLibraryResourceFromContent> _resources = Enumerable.Empty<ProductLibraryResourceFromContent>();
 
         internal bool HasProfiles
         {
@@ -195,7 +198,7 @@ namespace RenviRen.Common.Content
         {
             var xDoc = XDocument.Load(path);
             // Only the first ProductLibraryResources element is used. If none exists, _resources
-            // stays null and every member then fails.
+            // stays empty.
             var res = xDoc.Descendants("ProductLibraryResources").FirstOrDefault();
             if (res == null)
             {
