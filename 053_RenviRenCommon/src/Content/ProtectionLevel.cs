@@ -41,7 +41,7 @@ namespace RenviRen.Common.Content
             }
             else
             {
-                var ids = value.Split(',').Select(e => e.Trim()).ToArray();
+                var ids = value.Split(',').Select(e => e.Trim()).Where(e => e.Length > 0).ToArray();
 
                 // Entries are trimmed and resolved through the context before their id is taken;
                 // an unknown id gives a null object here.
@@ -56,9 +56,10 @@ namespace RenviRen.Common.Content
             {
                 protectionLevels.AppendFormat("{0},", protectionLevel);
             }
-            // Strips the trailing comma, e.g. "L1,L2," becomes "L1,L2"; with an empty list this
-            // call fails.
-            protectionLevels.Remove(protectionLevels.Length-1, 1);
+            // Strips the trailing comma, e.g. "L1,L2," becomes "L1,L2"; an empty list is left
+            // as is.
+            if (protectionLevels.Length > 0)
+                protectionLevels.Remove(protectionLevels.Length-1, 1);
 
             return new XAttribute(name, protectionLevels.ToString());
         }
