@@ -32,7 +32,7 @@ namespace RenviRen.Common.Content
             else
             {
                 // Ids are trimmed, so "a, b" resolves as "a" and "b".
-                string[] salesRegionIds = regions.Split(',').Select(e => e.Trim()).ToArray();
+                string[] salesRegionIds = regions.Split(',').Select(e => e.Trim()).Where(e => e.Length > 0).ToArray();
                 SalesRegion.Ids = (from e in salesRegionIds
                                      select ctx.GetObject<SalesRegion>(e)).Select(lvl => lvl.Id);
             }
