@@ -105,6 +105,10 @@ namespace RenviRen.Common.Content {
         protected override void CopyDataIntoClone(object clone, DuplicationContext ctx) {
             base.CopyDataIntoClone(clone, ctx);
 
+            if (FrameSerie != null) {
+                ((WireframeTemplate<T>)clone).FrameSerie = ctx.Duplicate(FrameSerie);
+            }
+
             // A null or empty ProductName leaves the clone's value as base cloning produced it.
             if (String.IsNullOrEmpty(ProductName)) {
                 return;
