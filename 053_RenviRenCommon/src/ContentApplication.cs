@@ -417,6 +417,7 @@ namespace RenviRen.Common
             // to overrides.
             ChangeSaveFileNameAndFormCaption(filename);
             ResetNumberOfCommands();
+            ChangeSaveNeeded();
             return true;
         }
 
