@@ -228,6 +228,8 @@ namespace RenviRen.Common.Controls.PhotoMatch
     {
       // Position under the cursor in bitmap pixels, taken before the zoom changes so that point
       // can stay under the cursor afterwards.
+      if (mResultBitmap == null)
+        return;
       float curX = (e.X - mPictureBox.Location.X) / mZoom;
       float curY = (e.Y - mPictureBox.Location.Y) / mZoom;
 
@@ -310,6 +312,7 @@ namespace RenviRen.Common.Controls.PhotoMatch
         return;
       }
 
+      mEditorBitmap = new Bitmap(mResultBitmap);
       var picBack = new LockBitmap(mBackgroundBitmap);
       picBack.LockBits();
       var picRet  = new LockBitmap(mResultBitmap);
