@@ -184,7 +184,10 @@ namespace RenviRen.Common.Documentation
                 {
                     // Any failure during generation is rethrown as a generic exception, and the
                     // original exception is lost.
-                    foDoc.generate(stream, new FileStream(pPath, FileMode.Create));
+                    using (var output = new FileStream(pPath, FileMode.Create))
+                    {
+                        foDoc.generate(stream, output);
+                    }
                 }
                 catch
                 {
