@@ -1,6 +1,7 @@
 using Welnevan.Math.LinearAlgebra;
 using VisualDrawing;
 using VisualDrawing.Graphics;
+using System.Runtime.CompilerServices;
 
 namespace RenviRen.Common.Documentation
 {
@@ -15,16 +16,21 @@ namespace RenviRen.Common.Documentation
         private static VisualGraphicsResource _documentationLineResource;
 
         /// <summary>
+        /// The documentation line resources, one per drawing database.
+        /// </summary>
+        private static readonly ConditionalWeakTable<VisualDrawingDatabase, VisualGraphicsResource> _documentationLineResources =
+            new ConditionalWeakTable<VisualDrawingDatabase, VisualGraphicsResource>();
+
+        /// <summary>
         /// Creates a library resource for the documentation lines.
         /// </summary>
         /// <param name="drawing">The drawing database.</param>
         /// <returns>The resource.</returns>
         public static VisualGraphicsResource DocumentationLineResource(VisualDrawingDatabase drawing)
         {
-            // Lazily created once per process and cached in a static field. It is registered only
-            // with the first drawing passed in; later drawings get the same instance without
-            // AddResource being called for them.
-            if (_documentationLineResource == null)
+            // Lazily created once per drawing and cached. Each resource is registered with the
+            // drawing it was created for.
+            if (!_documentationLineResources.TryGetValue(drawing, out _documentationLineResource))
             {
                 _documentationLineResource = drawing.Factory.GetGraphicsResource();
                 // The pen and the brush are both black with a width of 1, so lines and any fills
@@ -34,6 +40,7 @@ namespace RenviRen.Common.Documentation
                 VisualBrush brush = new VisualBrush(Black);
                 _documentationLineResource.SetBrush(brush);
                 drawing.AddResource(_documentationLineResource);
+                _documentationLineResources.Add(drawing, _documentationLineResource);
             }
 
             return _documentationLineResource;
