@@ -60,7 +60,7 @@ namespace RenviRen.Common.Documentation
         #region Properties
         /// <summary>
         /// Layers that make up this page's content; unlike ExportableLayers it also includes the
-        /// wireframe layer _layerId.
+        /// background layer _backgroundLayer.
         /// </summary>
         protected override IEnumerable<Guid> ContentLayers
         {
@@ -77,7 +77,7 @@ namespace RenviRen.Common.Documentation
         }
 
         /// <summary>
-        /// _layerId is left out here; the profiled pictures on _backgroundLayer are also handed to
+        /// _backgroundLayer is left out here; the profiled pictures on it are also handed to
         /// AddPdfImage, so the export gets them as images.
         /// </summary>
         public override IEnumerable<Guid> ExportableLayers
@@ -87,9 +87,9 @@ namespace RenviRen.Common.Documentation
                 return new[]
                 {
                     // Background is added as image!
+                    _layerId,
                     _userElementsLayerId,
-                    _headerLayerId,
-                    _backgroundLayer
+                    _headerLayerId
                 };
             }
         }
