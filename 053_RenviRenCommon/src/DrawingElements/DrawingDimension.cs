@@ -212,14 +212,14 @@ namespace RenviRen.Common.DrawingElements
 			// start symbol not at top point, if mEnd is lower than mStart under an
 			// angle near zero or slightly smaller than 90deg (1.571 rad)
 
+			bool firstSwitch = mNeedSwitch;
 			mNeedSwitch = false;
 
 			// 4.712... is 3π/2, so anglediff is the direction angle measured from straight down.
 			double anglediff = (mEnd - mStart).Angle - 4.71238898038469;
 
 			// Points almost straight down (up to 0.157 rad, that is π/20 or 9 degrees, past
-			// vertical) are swapped a second time. Because mNeedSwitch was reset above, Start and
-			// End reflect only this second swap.
+			// vertical) are swapped a second time. Start and End account for both swaps.
 			if (anglediff > -0.00001 && anglediff < 0.15707963267948966 && mStart.y > mEnd.y)
 				mNeedSwitch = true;
 
@@ -231,6 +231,7 @@ namespace RenviRen.Common.DrawingElements
 				mStart = mEnd;
 				mEnd = tempVect2;
 			}
+			mNeedSwitch = mNeedSwitch != firstSwitch;
 
 			// The line is built in the unshifted coordinates and then moved by the leader vector.
 			VisualLine workLine = pFactory.GetVisualLine(mLayerId, mDrawingPriority, this,
@@ -281,7 +282,7 @@ namespace RenviRen.Common.DrawingElements
 					// reverse symbol before transforming, if small distance
 					if (Vect2.GetLength(pEnd - pStart) <= 2 * mArrowSize + 0.001)
 					{
-						workVisualShape.ExecuteTransform(Matrix3x3.CreateTranslation(pEnd - pStart));
+						workVisualShape.ExecuteTransform(Matrix3x3.CreateTranslation(mEnd - mStart));
 
 						// reverse approachment line
 						workLine = pFactory.GetVisualLine(mLayerId, mDrawingPriority, this, Matrix3x3.CreateTranslation(mTransOffset),
@@ -314,7 +315,7 @@ namespace RenviRen.Common.DrawingElements
 					// reverse symbol before transforming, if small distance
 					if (Vect2.GetLength(pEnd - pStart) <= 2 * mArrowSize + 0.001)
 					{
-						workVisualShape.ExecuteTransform(Matrix3x3.CreateTranslation(pStart - pEnd));
+						workVisualShape.ExecuteTransform(Matrix3x3.CreateTranslation(mStart - mEnd));
 
 						// reverse approachment line
 						workLine = pFactory.GetVisualLine(mLayerId, mDrawingPriority, this,
