@@ -87,7 +87,8 @@ namespace RenviRen.Common.DrawingTools
 			TextSize = dlg.TextSize;
 			// On OK the size goes to every selected text and dimension, and the entered text goes
 			// to texts only.
-			UpdateTextAndSizeForSelectedElements(dlg.TextSize, dlg.EnteredText);
+			UpdateTextAndSizeForSelectedElements(dlg.TextSize,
+				firstSelectedText != null && !firstSelectedText.IsClonedElement ? dlg.EnteredText : null);
 		}
 
 		private void NotifyTextSizeChanged(double textSize)
