@@ -178,7 +178,7 @@ namespace RenviRen.Common.Extensions
         /// </summary>
         private static bool IsBottomSpanVerticalEdge(this CoveringPlane cp, WireframeEdge edge, bool isVertical = true)
         {
-            WireframeVertex bottomVertex = edge.StartVertex.Coords.z > edge.EndVertex.Coords.z ? edge.EndVertex : edge.StartVertex;
+            WireframeVertex bottomVertex = edge.StartVertex.Coords.z >= edge.EndVertex.Coords.z ? edge.EndVertex : edge.StartVertex;
             foreach (WireframeEdge tmpWfEdge in bottomVertex.EdgesVisible)
             {
                 if (tmpWfEdge != edge)
@@ -207,8 +207,8 @@ namespace RenviRen.Common.Extensions
 
         /// <summary>
         /// Walks upward through vertical internal or contour edges. An edge's 2D length is counted
-        /// only when its top vertex lies on a contour segment, whether the walk continues past it
-        /// or stops there.
+        /// when the walk continues past it, or when the walk stops there with its top vertex on a
+        /// contour segment.
         /// </summary>
         private static bool GetTopSpanEdgeLength(this CoveringPlane cp, WireframeEdge edge, List<WireframeEdge> processedEdges, ref double length)
         {
@@ -231,6 +231,12 @@ namespace RenviRen.Common.Extensions
                                     processedEdges.Add(edge);
                                     length += edge.GetEdge2D(cp.InverseTransform).Length;
                                 }
+                            }
+
+                            if (!processedEdges.Contains(edge))
+                            {
+                                processedEdges.Add(edge);
+                                length += edge.GetEdge2D(cp.InverseTransform).Length;
                             }
 
                             // The walk continues along the first vertical neighbour only. Any
@@ -260,7 +266,7 @@ namespace RenviRen.Common.Extensions
         /// </summary>
         private static bool GetBottomSpanEdgeLength(this CoveringPlane cp, WireframeEdge edge, List<WireframeEdge> processedEdges, ref double length)
         {
-            WireframeVertex bottomVertex = edge.StartVertex.Coords.z > edge.EndVertex.Coords.z ? edge.EndVertex : edge.StartVertex;
+            WireframeVertex bottomVertex = edge.StartVertex.Coords.z >= edge.EndVertex.Coords.z ? edge.EndVertex : edge.StartVertex;
             foreach (WireframeEdge tmpWfEdge in bottomVertex.EdgesVisible)
             {
                 if (tmpWfEdge != edge)
@@ -276,6 +282,12 @@ namespace RenviRen.Common.Extensions
                                     processedEdges.Add(edge);
                                     length += edge.GetEdge2D(cp.InverseTransform).Length;
                                 }
+                            }
+
+                            if (!processedEdges.Contains(edge))
+                            {
+                                processedEdges.Add(edge);
+                                length += edge.GetEdge2D(cp.InverseTransform).Length;
                             }
 
                             return GetBottomSpanEdgeLength(cp, tmpWfEdge, processedEdges, ref length);
