@@ -226,7 +226,10 @@ namespace RenviRen.Common.Forms
 
 		private void btnViews_Click(object sender, EventArgs e)
 		{
-			CreateProjectViewMenuItemsOnNeed();
+			if (_application.ProjectViews != null)
+			{
+				CreateProjectViewMenuItemsOnNeed();
+			}
 			_projectViewMenu.Show(btnViews, new System.Drawing.Point(btnViews.Width, 0));
 		}
 
@@ -273,7 +276,7 @@ namespace RenviRen.Common.Forms
 			// The view is looked up by the menu text. StoreView keeps names unique, so the text
 			// identifies one view.
 			ProjectView pv              = _application.ProjectViews[item.Text];
-			_xnaControl.Camera          = pv.Camera;
+			_xnaControl.Camera          = ((PerspectiveCamera)pv.Camera).Clone();
 			_xnaControl.Invalidate();
 		}
 
