@@ -159,7 +159,7 @@ namespace RenviRen.Common.GraphicsControlTools.PhotoMatch
         {
             SetBackgroundImage(image);
             RenderBitmap(true);
-            _pictureEraser.SetPicturesAndMask(BackgroundBitmap, RenderedBitmap);
+            PictureEraser.SetPicturesAndMask(BackgroundBitmap, RenderedBitmap);
         }
 
         public void SetImages(Bitmap background, Bitmap rendered, BitmapMask mask)
@@ -175,8 +175,8 @@ namespace RenviRen.Common.GraphicsControlTools.PhotoMatch
             }
             NeedToRender = false;
             // Background and render are copied so the eraser does not share the caller's bitmaps.
-            _pictureEraser.SetPicturesAndMask(new Bitmap(background),new Bitmap(rendered),mask);
-            RetouchedBitmap = _pictureEraser.Retouched;
+            PictureEraser.SetPicturesAndMask(new Bitmap(background),new Bitmap(rendered),mask);
+            RetouchedBitmap = PictureEraser.Retouched;
 
         }
 
