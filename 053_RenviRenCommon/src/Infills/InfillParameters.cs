@@ -65,8 +65,8 @@ namespace RenviRen.Common.Infills
 
         protected override void Deserialize(XAttribute xml, ManagedDeserializationContext ctx, params object[] args)
         {
-            // An empty attribute splits into one empty id, which is still looked up.
-            var ids = xml.Value.Split(',');
+            // An empty attribute reads as an empty list.
+            var ids = xml.Value.Trim().Length == 0 ? new string[0] : xml.Value.Split(',');
             Types = ids.Select(e => ctx.GetObject<InfillType>(e.Trim())).ToList();
         }
 
