@@ -149,9 +149,9 @@ namespace RenviRen.Common.Infills
 				xml.Add(ctx.Serialize(SashDivisions, "SashDivisions", "SashDivision"));
 			}
 
-			// Infills are written under an "Infills" element, while Deserialize reads "Infill"
-			// elements directly under the serie.
-			xml.Add(ctx.Serialize(Infills, "Infills"));
+			// Infills are written as "Infill" elements directly under the serie, as Deserialize
+			// reads them.
+			xml.Add(ctx.SerializeAll(Infills, "Infill"));
 			return xml;
 		}
 
@@ -218,7 +218,7 @@ namespace RenviRen.Common.Infills
 
             // Keeps only the index entries whose type is also in subsetInfillTypes; the cloned
             // Infills collection itself keeps every infill.
-            cloned._infillMap = this._infillMap.Where(map => ((IEnumerable<InfillType>)_infillMap.Keys).Intersect(subsetInfillTypes).Contains(map.Key)).ToDictionary(x => x.Key, x => x.Value);
+            cloned._infillMap = this._infillMap.Where(map => ((IEnumerable<InfillType>)_infillMap.Keys).Intersect(subsetInfillTypes).Contains(map.Key)).ToDictionary(x => x.Key, x => new List<InfillProductDefinition>(x.Value));
 
 			// Enabled types become exactly the requested subset, even types this series has no
 			// infills for.
