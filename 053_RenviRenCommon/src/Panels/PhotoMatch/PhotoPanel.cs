@@ -382,7 +382,7 @@ namespace RenviRen.Common.Panels.PhotoMatch
             }
             else
             {
-                var currentViewName = photoViewSelector.SelectedViewName;
+                var currentViewName = name;
                 // The replaced entry's IncludeInDocumentation flag is ANDed into the new one. The
                 // flag stays set only if both the old and the new view had it.
                 var includeInDocu = ProjectViewCollection[currentViewName].IncludeInDocumentation;
@@ -396,6 +396,10 @@ namespace RenviRen.Common.Panels.PhotoMatch
             // The pen settings are copied onto the view so they come back with
             // RestoreRetouchToolFromView.
             var photoview = _subPanels[phase.ToString()].GetCurrentPhotoView(name) as Common.PhotoMatch.PhotoView;
+            if (photoview == null)
+            {
+                return null;
+            }
             photoview.RetouchPenSize = retouchControl.PenSize;
             photoview.RetouchPenAlpha = retouchControl.PenAlpha;
             return photoview;
