@@ -112,6 +112,7 @@ namespace RenviRen.Common.Panels
             this.drawingTools.rbtnArc.Enabled = _contentApp.GdiControl.Drawing.SelectedCount > 0;
 
             this.drawingTools.rbtnGridSnap.Checked = true;
+            _mainTool.SnapToGrid = this.drawingTools.rbtnGridSnap.Checked;
 
 			HandleTranButtons();
 			_contentApp.GdiControl.Drawing.ElementSelected += HandleElementSelected;
