@@ -299,7 +299,7 @@ namespace RenviRen.Common.Panels
         }
 
         /// <summary>
-        /// Pages with index 1 through Count-2 are dropped; the first and last pages stay. Views
+        /// Pages with index 1 through Count-1 are dropped; only the first page stays. Views
         /// that already have a page are then skipped by Id, and missing ones are appended at the
         /// end.
         /// </summary>
@@ -307,7 +307,7 @@ namespace RenviRen.Common.Panels
         {
             if (_subPages.Count > 1)
             {
-                _subPages.RemoveRange(1, _subPages.Count - 2);
+                _subPages.RemoveRange(1, _subPages.Count - 1);
             }
             foreach (ProjectView projectView in ProjectViewCollection.Views.Where(e => e.IncludeInDocumentation))
             {
