@@ -93,13 +93,13 @@ namespace RenviRen.Common.PhotoMatch
                                                                   System.Drawing.Imaging.PixelFormat.Format32bppArgb);
 
             using (System.Drawing.Graphics gr = System.Drawing.Graphics.FromImage(bg32))
-                gr.DrawImage(bg, 0, 0);
+                gr.DrawImage(bg, 0, 0, bg.Width, bg.Height);
 
             System.Drawing.Bitmap fg32 = new System.Drawing.Bitmap(fg.Width, fg.Height,
                                                                   System.Drawing.Imaging.PixelFormat.Format32bppArgb);
 
             using (System.Drawing.Graphics gr = System.Drawing.Graphics.FromImage(fg32))
-                gr.DrawImage(fg, 0, 0);
+                gr.DrawImage(fg, 0, 0, fg.Width, fg.Height);
 
             System.Drawing.Imaging.BitmapData bgData = bg32.LockBits(
                                          new System.Drawing.Rectangle(0, 0, bg32.Width, bg32.Height),
