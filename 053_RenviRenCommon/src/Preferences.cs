@@ -45,6 +45,7 @@ namespace RenviRen.Common
         {
             if (node == null)
                 throw new ArgumentException("Syntax error in preferences: \"Data\" tag missing.");
+            _data.Clear();
             foreach (XmlNode child in node.SelectNodes("Item"))
             {
                 string key = XmlHelper.GetAttribute(child, "name");
