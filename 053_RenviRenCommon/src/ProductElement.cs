@@ -72,6 +72,7 @@ namespace RenviRen.Common
                     _parameters = new ParameterInstanceCollection(ParameterDefinitions);
 
                     var dParams = GetDefaultParameterValues();
+                    KeepPreviousParameters(dParams);
 
                     // ToArray takes a snapshot so the dictionary can be modified while iterating.
                     foreach (var pDef in dParams.Keys.Where(n => !ParameterDefinitions.Any(ps => ps.ParameterName == n)).ToArray())
