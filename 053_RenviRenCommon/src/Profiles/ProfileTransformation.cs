@@ -36,13 +36,12 @@ namespace RenviRen.Common.Profiles
         public static readonly ProfileTransformation Default = new ProfileTransformation();
         
         /// <summary>
-        /// XOR of the exact field hashes; Equals compares the angle approximately, so two nearly
-        /// equal angles can be equal yet hash differently.
+        /// XOR of the offset and mirror flag hashes; the angle is left out because Equals
+        /// compares it approximately.
         /// </summary>
         public override int GetHashCode()
         {
-            return RotationAngle.GetHashCode()
-                ^ Translation.GetHashCode()
+            return Translation.GetHashCode()
                 ^ MirrorX.GetHashCode()
                 ^ MirrorY.GetHashCode()
                 ;
