@@ -157,11 +157,10 @@ namespace RenviRen.Structure.Templates.Curved
 
       // Keeps only handles whose first component is complete and whose angle differs from PI; a
       // handle at PI is straight and does not split the panel.
-      var inbetweenNCHsPositions = nchs.Select(nch => nch.AttachedNetComponents.First()).Where(nc => nc.IsComplete).Select(nc => (RenviRenCurvedNetComponentHandle) nc.Handle)
+      var inbetweenNCHsPositions = nchs.Skip(1).Take(nchs.Count() - 2).Select(nch => nch.AttachedNetComponents.First()).Where(nc => nc.IsComplete).Select(nc => (RenviRenCurvedNetComponentHandle) nc.Handle)
         .Where(nch => !ApproximateComparer.Default.IsZero(System.Math.PI - nch.Angle)).ToArray();
 
-      // The first and last handles are always added as outer bounds, even at PI. If one of them is
-      // also kinked and complete, it appears twice, giving a zero-length interval.
+      // The first and last handles are always added as outer bounds, even at PI.
       inbetweenNCHsPositions = Enumerable.Repeat((RenviRenCurvedNetComponentHandle) nchs.First(),1)
         .Concat(inbetweenNCHsPositions)
         .Concat(Enumerable.Repeat((RenviRenCurvedNetComponentHandle)nchs.Last(),1))
@@ -448,9 +447,8 @@ namespace RenviRen.Structure.Templates.Curved
     public Arc GetArcInCoveringPlaneCoordsys(Arc arc)
     {
         var retArc = new Arc(arc);
-        // LinearPosition is (Position, 0), so only the x coordinate is shifted, whatever the
-        // orientation.
-        retArc.Center -= Start.LinearPosition;
+        // Shifts along the bend coordinate: x for vertical net components, y otherwise.
+        retArc.Center -= CurvingData.NetComponentsOrientation == Orientation.Vertical ? Start.LinearPosition : Vect2.UnitY * Start.Position;
         return retArc;
     }
 
@@ -462,7 +460,7 @@ namespace RenviRen.Structure.Templates.Curved
     public Arc GetArcInGridManagerCoordsys(Arc arc)
     {
         var retArc = new Arc(arc);
-        retArc.Center += Start.LinearPosition;
+        retArc.Center += CurvingData.NetComponentsOrientation == Orientation.Vertical ? Start.LinearPosition : Vect2.UnitY * Start.Position;
         return retArc;
     }
     #endregion
