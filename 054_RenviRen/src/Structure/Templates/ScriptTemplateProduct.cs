@@ -82,10 +82,10 @@ namespace RenviRen.Structure.Templates
         }
 
         private IEnumerable<WireframeDimension> GetTransformedWireframeDimensions(WireframeFunctionality wff) {
-            var dims = GetWireframeDimensions(wff);
+            var dims = GetWireframeDimensions(wff).ToList();
 
-            // The query is lazy, so this loop and every later enumeration visit the builder's
-            // current dimensions again, setting the transform each time.
+            // The query is materialised here, so later enumerations see these dimensions with
+            // the transform set once.
             foreach (var dim in dims) {
               dim.Transform = (Matrix4F)Transform;
 			}
