@@ -18,6 +18,7 @@ namespace Presentation.Winforms.Framework.Tools
             Dock = DockStyle.Fill;
             this._divisionsManager = mgr;
             _divisionsManager.CoveringPlaneSelectionTool.SelectionChanged += HandleCoveringPlaneSelectionChanged;
+            Disposed += (sender, e) => _divisionsManager.CoveringPlaneSelectionTool.SelectionChanged -= HandleCoveringPlaneSelectionChanged;
         }
 
 

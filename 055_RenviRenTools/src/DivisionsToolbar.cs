@@ -14,6 +14,7 @@ namespace RenviRen.Tools
 
       _divisionsManager = mgr;
       _divisionsManager.CoveringPlaneSelectionTool.SelectionChanged += HandleCoveringPlaneSelectionChanged;
+      Disposed += (sender, e) => _divisionsManager.CoveringPlaneSelectionTool.SelectionChanged -= HandleCoveringPlaneSelectionChanged;
     }
 
     #region Event Handlers
