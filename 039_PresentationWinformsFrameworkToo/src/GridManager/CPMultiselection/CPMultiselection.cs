@@ -116,7 +116,7 @@ namespace Presentation.Winforms.Framework.Tools.GridManager.CPMultiselection {
 		internal EdgeData[] FollowingEdgesFrom(EdgeData ed, WireframeVertex vertex) {
 			return (from e in vertex.EdgesVisible where e != ed.Edge
 				 where _edgesToData.ContainsKey(e)
-				let pot = _edgesToData[e] let v1 = ed.Edge.OppositeVertex(vertex) let v2 = pot.Edge.OppositeVertex(vertex) let v = vertex.Coords - v1.Coords
+				let pot = _edgesToData[e] where (pot.Cp1 == ed.Cp1 && pot.Cp2 == ed.Cp2) || (pot.Cp1 == ed.Cp2 && pot.Cp2 == ed.Cp1) let v1 = ed.Edge.OppositeVertex(vertex) let v2 = pot.Edge.OppositeVertex(vertex) let v = vertex.Coords - v1.Coords
 				let w = v2.Coords - vertex.Coords where ApproximateComparer.Default.IsZero(Vect3.Cross(v, w)) select pot).ToArray();
 		}
 

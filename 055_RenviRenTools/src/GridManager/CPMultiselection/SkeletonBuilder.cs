@@ -146,7 +146,9 @@ namespace RenviRen.Tools.GridManager.CPMultiselection
         {
             // Only edges not yet absorbed are candidates, so a chain cannot pick up an edge twice.
             var preresult = vertex.EdgesVisible.Where(e => e != ed.Edge && _edgesToData.ContainsKey(e))
-                                                .Select(e => _edgesToData[e]);
+                                                .Select(e => _edgesToData[e])
+                                                .Where(pot => (pot.Cp1 == ed.Cp1 && pot.Cp2 == ed.Cp2) ||
+                                                              (pot.Cp1 == ed.Cp2 && pot.Cp2 == ed.Cp1));
             return preresult.Where(pot =>
                                        {
                                            var bakV = ed.Edge.OppositeVertex(vertex);
