@@ -223,6 +223,7 @@ namespace Welnevan.UIControls
         /// <param name="pContents">Accordion content pane related to headers.</param>
         public Accordion(IEnumerable<RadioButton> pHeaders, IEnumerable<Control> pContents, bool pFitHeader, bool pFitContent)
         {
+            InitializeComponent();
             this.mFitHeader = pFitHeader;
             this.mFitContent = pFitContent;
             this.mItems = new AccordionItemCollection(pHeaders, pContents);
