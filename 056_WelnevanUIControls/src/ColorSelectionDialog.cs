@@ -813,11 +813,10 @@ namespace Welnevan.UIControls
             dgv = tbcColorGroup.SelectedTab.Controls[0] as DataGridView;
             // dgv is null when the first control on the page is not a DataGridView; the colour
             // then keeps its previous value.
-            if (dgv != null)
+            if (dgv != null && dgv.SelectedRows.Count > 0)
             {
-                // Needs a selected row: SelectedRows[0] throws ArgumentOutOfRangeException when
-                // none is selected. With FullRowSelect, the row index equals the colour index in
-                // the group.
+                // Without a selected row the colour also keeps its previous value. With
+                // FullRowSelect, the row index equals the colour index in the group.
                 mSelectedColor = mSelectedColorGroup.Colors[dgv.SelectedRows[0].Index];
             }
             // Pages, grids and the tab control are disposed here, so the tabs cannot be rebuilt

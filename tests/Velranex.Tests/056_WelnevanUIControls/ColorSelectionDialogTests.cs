@@ -34,5 +34,22 @@ namespace Velranex.Tests.UIControlsTests
                 Assert.Equal("Red", dialog.SelectedColorGroupName);
             }
         }
+
+        [Fact]
+        public void SetWithNoColourRowSelectedClosesTheDialog()
+        {
+            using (var dialog = new ColorSelectionDialog(Path.Combine(Path.GetDirectoryName(typeof(ColorSelectionDialog).Assembly.Location), "ColorUI.xml"), "Colour", "RAL system:", "Set", "Cancel"))
+            {
+                dialog.Show();
+                var groups = dialog.Controls.OfType<TabControl>().Single();
+                groups.SelectedIndex = 1;
+                ((DataGridView)groups.SelectedTab.Controls[0]).ClearSelection();
+
+                dialog.Controls.OfType<Button>().Single(b => b.Text == "Set").PerformClick();
+
+                Assert.Equal(DialogResult.OK, dialog.DialogResult);
+                Assert.Equal("Red", dialog.SelectedColorGroupName);
+            }
+        }
     }
 }
