@@ -748,6 +748,8 @@ namespace Welnevan.UIControls
                         imageListLargeThumbs.Images.Add(imageRef.Image); // loads from the loaded library container only
                         imageListSmallThumbs.Images.Add(imageRef.Image);
                     }
+                    else
+                        return;
                 }
                 else
                 {
@@ -1046,8 +1048,11 @@ namespace Welnevan.UIControls
         public void ClearItems()
         {
             mListView.Items.Clear();
-            // Also removes the placeholder image at index 0.
             ClearImageLists();
+            // The placeholder goes back at index 0, where AddItem falls back for an icon that
+            // could not be added.
+            imageListLargeThumbs.Images.Add(new Bitmap(Resources.ImageNotFound));
+            imageListSmallThumbs.Images.Add(new Bitmap(Resources.ImageNotFound));
         }
 
         private void ClearImageLists()
@@ -1266,6 +1271,7 @@ namespace Welnevan.UIControls
                 imageListLargeThumbs.Images.Clear();
                 GC.Collect();
                 imageListLargeThumbs.ImageSize = new Size(mImageSize.Width/2 + mSpacing, mImageSize.Height/2 + mSpacing);
+                imageListLargeThumbs.Images.Add(new Bitmap(Resources.ImageNotFound));
                 RecreateListView();
                 mListView.Columns[0].Width = mListView.Columns[0].Width;
                 double maxLength = mListView.Columns[0].Width;
@@ -1281,7 +1287,9 @@ namespace Welnevan.UIControls
             else if (imageListLargeThumbs.ImageSize !=
                      new Size(mImageSize.Width + mSpacing, mImageSize.Height + mSpacing))
             {
+                imageListLargeThumbs.Images.Clear();
                 imageListLargeThumbs.ImageSize = new Size(mImageSize.Width + mSpacing, mImageSize.Height + mSpacing);
+                imageListLargeThumbs.Images.Add(new Bitmap(Resources.ImageNotFound));
                 // Here View may still be List, where CheckAllowedTextLength keeps full text. That
                 // is why every caption is shortened again below, using the icon limit of image
                 // width plus six spacings.
@@ -1523,6 +1531,8 @@ namespace Welnevan.UIControls
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+                Application.RemoveMessageFilter(this);
             if (disposing && components != null)
             {
                 components.Dispose();
