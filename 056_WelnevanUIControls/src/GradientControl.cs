@@ -64,6 +64,8 @@ namespace Welnevan.UIControls
 
             mFadeIn.Interval = 30;
             mFadeOut.Interval = 30;
+            mFadeIn.Tick += mFadeIn_Tick;
+            mFadeOut.Tick += mFadeOut_Tick;
         }
 
         #region Design Time Properties
@@ -345,7 +347,7 @@ namespace Welnevan.UIControls
                         mControl.Invalidate();
                          
                         if (CheckedChanged != null)
-                            CheckedChanged(this, null);
+                            CheckedChanged(mControl, null);
                     }
                 }
             }
@@ -544,10 +546,10 @@ namespace Welnevan.UIControls
             if (mButtonState == State.Checked)
                 return;
 
-            SetClip(g);
-
             if (mButtonState != State.Hover)
                 return;
+
+            SetClip(g);
 
             var rect = new Rectangle(0, 0, mControl.Width, mControl.Height);
 
@@ -626,7 +628,11 @@ namespace Welnevan.UIControls
             }
 
             // When disabled, a fresh greyscale copy of the image is made on every paint.
-            g.DrawImage(mControl.Enabled == true ? Image : MakeGrayscale(Image), rect);
+            if (mControl.Enabled == true)
+                g.DrawImage(Image, rect);
+            else
+                using (Bitmap gray = MakeGrayscale(Image))
+                    g.DrawImage(gray, rect);
         }
 
         /// <summary>
