@@ -25,6 +25,11 @@ namespace Welnevan.UIControls
         private System.ComponentModel.Container components = null;
 
         /// <summary>
+        /// True while Return is held, so auto-repeat does not raise Click again.
+        /// </summary>
+        private bool _returnDown;
+
+        /// <summary>
         /// The constructor
         /// </summary>
         public GradientPushButton()
@@ -85,6 +90,8 @@ namespace Welnevan.UIControls
             this.GotFocus += _gradientControl.GradientControl_MouseEnter;
             this.LostFocus += _gradientControl.GradientControl_MouseLeave;
             this.KeyDown += GradientPushButton_KeyDown;
+            this.KeyUp += GradientPushButton_KeyUp;
+            this.LostFocus += (s, e) => _returnDown = false;
             this.Paint += _gradientControl.GradientControl_Paint;
             this.Resize += _gradientControl.GradientControl_Resize;
 
@@ -264,13 +271,25 @@ namespace Welnevan.UIControls
         }
 
         /// <summary>
-        /// Space and Return raise Click here, so keyboard activation works alongside the custom
-        /// painting; no pressed gradient is shown for keys.
+        /// Return raises Click here once per press (the base button already handles Space), so
+        /// keyboard activation works alongside the custom painting; no pressed gradient is shown for keys.
         /// </summary>
         private void GradientPushButton_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyCode == Keys.Space || e.KeyCode == Keys.Return)
+            if (e.KeyCode == Keys.Return && !_returnDown)
+            {
+                _returnDown = true;
                 PerformClick();
+            }
+        }
+
+        /// <summary>
+        /// Releasing Return allows the next press to raise Click.
+        /// </summary>
+        private void GradientPushButton_KeyUp(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Return)
+                _returnDown = false;
         }
 
     }
