@@ -71,8 +71,8 @@ namespace Welnevan.UIControls
             {
                 if (Items.Count == 0)
                     return false;
-                // Only the top edge of the last tile is compared with the control's height.
-                return (Items[Items.Count - 1].Location.Y >= this.Height);
+                // The bottom edge of the last tile is compared with the control's height.
+                return (Items[Items.Count - 1].Bottom > this.Height);
             }
         }
 
@@ -83,9 +83,9 @@ namespace Welnevan.UIControls
                 if (!_itemsInARowCalculated)
                 {
                     // Integer division: a width of 174 with tiles 50 wide gives 3 per row. ItemGap
-                    // is not counted here. ItemSize.Width must be non-zero, and if the control is
-                    // narrower than one tile this is 0 and AddControl divides by zero.
-                    _itemsInARow = this.Width / ItemSize.Width;
+                    // is counted between tiles. At least one tile per row is assumed, so AddControl
+                    // never divides by zero.
+                    _itemsInARow = System.Math.Max(1, (this.Width + ItemGap) / System.Math.Max(1, ItemSize.Width + ItemGap));
                     _itemsInARowCalculated = true;
                 }
                 return _itemsInARow;
@@ -175,8 +175,13 @@ namespace Welnevan.UIControls
 
         public void Clear()
         {
+            foreach (var item in _items)
+                item.OnMouseClicked -= ImageListItem_OnMouseClicked;
+            var controls = Items.Cast<Control>().ToArray();
             _items.Clear();
             Items.Clear();
+            foreach (var control in controls)
+                control.Dispose();
         }
 
         private void CheckAndShowVerticalScroll()
@@ -209,6 +214,12 @@ namespace Welnevan.UIControls
 
         private void itemContainer_ControlAdded(object sender, ControlEventArgs e)
         {
+            var contentHeight = e.Control.Bottom + SystemInformation.VerticalScrollBarArrowHeight;
+            if (contentHeight > vScrollBar.Maximum)
+            {
+                vScrollBar.Maximum = contentHeight;
+                itemContainer.VerticalScroll.Maximum = contentHeight;
+            }
             if (AutoVerticalScroll)
                 CheckAndShowVerticalScroll();
         }
