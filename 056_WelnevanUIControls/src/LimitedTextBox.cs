@@ -38,7 +38,7 @@ namespace Welnevan.UIControls
 				if (m_fOnlyInteger)
 					return "" + 
 						new string('#', 8) + ";" +
-						new string('#', 8) + ";" +
+						"-" + new string('#', 8) + ";" +
 						"0";
 
 				else
