@@ -54,6 +54,7 @@ namespace Welnevan.UIControls {
             }
             set {
                 Boolean lFirstTime = (this._phaseGroup == null);
+                RemoveHandlers();
                 this._phaseGroup = value;
                 if (lFirstTime && value != null) {
                     CreateAccordionContent();

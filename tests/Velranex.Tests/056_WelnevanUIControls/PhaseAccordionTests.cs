@@ -51,5 +51,35 @@ namespace Velranex.Tests.UIControlsTests
                 Assert.True(buttons[0].Selected);
             }
         }
+
+        [Fact]
+        public void ASecondGroupTakesOverAndTheFirstGroupsTransitsNoLongerMoveTheSelection()
+        {
+            var first = new Facade();
+            var firstRender = new Render();
+            first.AddPhase(new Design());
+            first.AddPhase(firstRender);
+            first.Start();
+            var second = new Facade();
+            second.AddPhase(new Design());
+            second.AddPhase(new Render());
+            second.Start();
+
+            using (var form = new Form())
+            using (var accordion = new PhaseAccordion { Dock = DockStyle.Fill, CommandStack = new CommandStack() })
+            {
+                form.Controls.Add(accordion);
+                form.Show();
+                accordion.Panels = new List<PhasePanel> { new PhasePanel(), new PhasePanel() };
+                accordion.PhaseGroup = first;
+                accordion.PhaseGroup = second;
+
+                new CommandStack().Execute(new SequentialTransitCommand(firstRender));
+
+                var buttons = accordion.Controls.OfType<PhaseAccordionButton>().ToList();
+                Assert.True(buttons[0].Selected);
+                Assert.False(buttons[1].Selected);
+            }
+        }
     }
 }
