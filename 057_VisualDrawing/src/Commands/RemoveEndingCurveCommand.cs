@@ -23,9 +23,9 @@ namespace VisualDrawing.Commands
         {
             Validator.Check(pPolyCurve, "pPolyCurve");
             this.mPolyCurve = pPolyCurve;
-            // The curve is taken from index 0 when the command is built, and Unexecute puts back
+            // The ending curve is taken when the command is built, and Unexecute puts back
             // exactly this stored curve.
-            this.mCurve = this.mPolyCurve[0];
+            this.mCurve = this.mPolyCurve[this.mPolyCurve.CurveCount - 1];
         }
 
         #endregion
