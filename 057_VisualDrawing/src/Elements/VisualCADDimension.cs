@@ -184,7 +184,7 @@ namespace VisualDrawing.Elements
                 // 4/3 arrow size is drawn beyond the start.
                 if (Vect2.GetLength(pEnd - pStart) <= 2.0 * mArrowSize + 0.001)
                 {
-                    arrow1.ExecuteTransform(Matrix3x3.CreateTranslation(pEnd - pStart));
+                    arrow1.ExecuteTransform(Matrix3x3.CreateTranslation(localEnd - localStart));
 
                     line = pFactory.GetVisualLine(mLayerId, mDrawingPriority, this, Matrix3x3.CreateTranslation(mTransOffset), pRsc, localStart, localStart - mArrowSize * 4.0 / 3.0 * u);
                     mCollection.AddElement(line);
@@ -216,7 +216,7 @@ namespace VisualDrawing.Elements
                 {
                     // Mirrors the start arrow: moved by the whole segment in the opposite
                     // direction, with its own leader past the end.
-                    arrow2.ExecuteTransform(Matrix3x3.CreateTranslation(pStart - pEnd));
+                    arrow2.ExecuteTransform(Matrix3x3.CreateTranslation(localStart - localEnd));
 
                     line = pFactory.GetVisualLine(mLayerId, mDrawingPriority, this, Matrix3x3.CreateTranslation(mTransOffset), pRsc, localEnd, localEnd + mArrowSize * 4.0 / 3.0 * u);
                     mCollection.AddElement(line);
@@ -229,7 +229,8 @@ namespace VisualDrawing.Elements
             else if (pEndingType == VisualDimension.EndingTypes.Din)
             {
 
-                CreateEndingSymbolDin(pFactory, pRsc, arrowW, u, v);
+                double side = ((pEnd - pStart).x * u.x + (pEnd - pStart).y * u.y) < 0.0 ? -1.0 : 1.0;
+                CreateEndingSymbolDin(pFactory, pRsc, arrowW, side * u, side * v);
 
             }
             else if (pEndingType == VisualDimension.EndingTypes.None)
@@ -354,8 +355,8 @@ namespace VisualDrawing.Elements
         /// <summary>
         /// DIN-style endings: a cross stroke at each end normal to the line, a slanted stroke one
         /// third of the arrow size long, and a short stub pointing outward. Built from mStart and
-        /// mEnd, so unlike the arrows they follow neither the swapped local points nor the text
-        /// offset translation.
+        /// mEnd with directions oriented from mStart towards mEnd, then shifted by the text
+        /// offset translation like the arrows.
         /// </summary>
         protected void CreateEndingSymbolDin(VisualDrawingFactory pFactory, VisualGraphicsResource pRsc, double tanAngle, Vect2 uWorld, Vect2 vWorld)
         {
@@ -381,6 +382,7 @@ namespace VisualDrawing.Elements
             lines = pFactory.GetVisualLine(mLayerId, mDrawingPriority, symbol, Matrix3x3.Identity, pRsc, va, vf);
             symbol.Collection.AddElement(lines);
 
+            symbol.ExecuteTransform(Matrix3x3.CreateTranslation(this.mTransOffset));
             mCollection.AddElement(symbol);
             
             //line 2 -
@@ -404,6 +406,7 @@ namespace VisualDrawing.Elements
             lines = pFactory.GetVisualLine(mLayerId, mDrawingPriority, symbol, Matrix3x3.Identity, pRsc, va, vf);
             symbol.Collection.AddElement(lines);
 
+            symbol.ExecuteTransform(Matrix3x3.CreateTranslation(this.mTransOffset));
             mCollection.AddElement(symbol);
             
         }
