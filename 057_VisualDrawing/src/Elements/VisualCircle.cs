@@ -139,6 +139,8 @@ namespace VisualDrawing.Elements
             double denomitator = 2.0 * (a * d - c * b);
             double tx = ((a * a + b * b) * d - (c * c + d * d) * b) / denomitator;
             double ty = (-(a * a + b * b) * c + (c * c + d * d) * a) / denomitator;
+            if (double.IsNaN(tx) || double.IsInfinity(tx) || double.IsNaN(ty) || double.IsInfinity(ty))
+                throw new ArgumentException("Start, middle and end vertex must not be collinear.");
             mCenter = new Vect2(tx, ty) + pStartVertex;
 
             // Assigned through the property, so a degenerate result that is not positive throws.
@@ -310,10 +312,14 @@ namespace VisualDrawing.Elements
             Matrix3x3 t = Matrix3x3.CreateTranslation(mCenter);
             Drawing.RenderStack.Push(ref t);
 
-            // Corners of the transformed square around the circle; under rotation these two
-            // corners need not be the extreme values.
-            Vect2 pMin = Drawing.RenderStack.Value.HomogeneTransform(new Vect2(-mRadius, -mRadius));
-            Vect2 pMax = Drawing.RenderStack.Value.HomogeneTransform(new Vect2(+mRadius, +mRadius));
+            // Corners of the transformed square around the circle; all four are mapped and the
+            // extreme values taken, so rotation is covered.
+            Vect2 c0 = Drawing.RenderStack.Value.HomogeneTransform(new Vect2(-mRadius, -mRadius));
+            Vect2 c1 = Drawing.RenderStack.Value.HomogeneTransform(new Vect2(+mRadius, +mRadius));
+            Vect2 c2 = Drawing.RenderStack.Value.HomogeneTransform(new Vect2(-mRadius, +mRadius));
+            Vect2 c3 = Drawing.RenderStack.Value.HomogeneTransform(new Vect2(+mRadius, -mRadius));
+            Vect2 pMin = new Vect2(Math.Min(Math.Min(c0.x, c1.x), Math.Min(c2.x, c3.x)), Math.Min(Math.Min(c0.y, c1.y), Math.Min(c2.y, c3.y)));
+            Vect2 pMax = new Vect2(Math.Max(Math.Max(c0.x, c1.x), Math.Max(c2.x, c3.x)), Math.Max(Math.Max(c0.y, c1.y), Math.Max(c2.y, c3.y)));
 
             Drawing.RenderStack.Pop();
             Drawing.RenderStack.Pop();

@@ -348,14 +348,16 @@ namespace VisualDrawing.Elements
             Matrix3x3 lCenterTransform = Matrix3x3.CreateTranslation(mCenter);
             Drawing.RenderStack.Push(ref lCenterTransform);
 
-            // Only the mapped corners (-rx,-ry) and (rx,ry) are used. Under rotation or mirroring,
-            // AABB2 receives just these two points.
+            // All four mapped corners of the box around the ellipse are used, so rotation is
+            // covered.
             Vect2 lMinPos = Drawing.RenderStack.Value.HomogeneTransform(new Vect2(-mXRadius, -mYRadius));
             Vect2 lMaxPos = Drawing.RenderStack.Value.HomogeneTransform(new Vect2(mXRadius, mYRadius));
+            Vect2 lMinMaxPos = Drawing.RenderStack.Value.HomogeneTransform(new Vect2(-mXRadius, mYRadius));
+            Vect2 lMaxMinPos = Drawing.RenderStack.Value.HomogeneTransform(new Vect2(mXRadius, -mYRadius));
             Drawing.RenderStack.Pop();
             Drawing.RenderStack.Pop();
 
-            mBoundingBox = new AABB2(lMinPos, lMaxPos);
+            mBoundingBox = new AABB2(new[] { lMinPos, lMaxPos, lMinMaxPos, lMaxMinPos });
         }
 
         public override string ToString()

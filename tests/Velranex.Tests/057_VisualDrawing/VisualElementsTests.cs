@@ -1,0 +1,39 @@
+using System.Linq;
+using GdiDrawingControl;
+using VisualDrawing;
+using VisualDrawing.Elements;
+using VisualDrawing.Graphics;
+using Welnevan.Math.Geometry;
+using Welnevan.Math.LinearAlgebra;
+using Xunit;
+
+namespace Velranex.Tests.VisualDrawingTests
+{
+    public class VisualElementsTests
+    {
+        private readonly VisualDrawingDatabase _drawing = new VisualDrawingDatabase(new GdiVisualDrawingFactory());
+        private readonly VisualGraphicsResource _rsc;
+
+        public VisualElementsTests()
+        {
+            _rsc = _drawing.Factory.GetCachedVisualResource(new VisualPen(Vect4.Black));
+        }
+
+        [Fact]
+        public void ARotatedCircleOrEllipseKeepsABoxAroundItsWholeOutline()
+        {
+            Matrix3x3 eighthTurn = Matrix3x3.CreateRotation(System.Math.PI / 4);
+            VisualCircle circle = _drawing.Factory.GetVisualCircle(_drawing.ActualLayer, 0, null, eighthTurn, _rsc, new Vect2(0, 0), 10);
+            VisualEllipse ellipse = _drawing.Factory.GetVisualEllipse(_drawing.ActualLayer, 0, null, eighthTurn, _rsc, new Vect2(0, 0), 10, 5);
+            _drawing.AddElement(circle);
+            _drawing.AddElement(ellipse);
+
+            // The circle reaches 10 on each side, the ellipse turned by 45 degrees about 7.9.
+            foreach (var (element, reach) in new (VisualDrawingElement, double)[] { (circle, 10.0), (ellipse, 7.9) })
+            {
+                AABB2 box = element.BoundingBox;
+                Assert.True(box.Min.x <= -reach && box.Max.x >= reach && box.Min.y <= -reach && box.Max.y >= reach, element + ": " + box);
+            }
+        }
+    }
+}
