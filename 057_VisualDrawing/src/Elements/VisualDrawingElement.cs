@@ -341,14 +341,15 @@ namespace VisualDrawing.Elements
 		internal Hit Pick(Rectangle pRect, Boolean pStrict, VisualDrawingDevice pDevice)
 		{
 			// The rectangle is given in device coordinates and is mapped to a world-space box
-			// here. The comparisons below use the cached mBoundingBox field, not the BoundingBox
-			// property, so a stale box is never recalculated on this path.
+			// here. The comparisons below use the BoundingBox property, so a stale box is
+			// recalculated before use.
 			AABB2 deviceViewBox = pDevice.TransformToWorld.HomogeneTransform(new AABB2(pRect.TopLeftCorner,
 																					   pRect.TopLeftCorner + pRect.Size));
+			AABB2 boundingBox = BoundingBox;
 
 			// In strict mode the element is a hit only when its box lies wholly inside the
 			// rectangle. No finer test is run.
-			if (pStrict && !deviceViewBox.Contains(mBoundingBox))
+			if (pStrict && !deviceViewBox.Contains(boundingBox))
 			{
 				return null;
 			}
@@ -359,11 +360,11 @@ namespace VisualDrawing.Elements
 			// In non-strict mode, full containment is an immediate hit. If the boxes do not
 			// overlap, there is no hit. Only a partial overlap falls through to the exact,
 			// element-specific PickImpl test.
-			if (deviceViewBox.Contains(mBoundingBox))
+			if (deviceViewBox.Contains(boundingBox))
 			{
 				return new Hit(this, Hit.Types.Rectangle);
 			}
-			if (!deviceViewBox.Intersect(ref mBoundingBox))
+			if (!deviceViewBox.Intersect(ref boundingBox))
 			{
 				return null;
 			}

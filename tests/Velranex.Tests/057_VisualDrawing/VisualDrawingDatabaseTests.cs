@@ -84,5 +84,17 @@ namespace Velranex.Tests.VisualDrawingTests
             _drawing.SelectElement(_line, false);
             Assert.Equal(new[] { _arc.Id }, _drawing.SelectedElementsById);
         }
+
+        [Fact]
+        public void AWindowAroundAMovedLineSelectsItWhereItNowLies()
+        {
+            _line.ExecuteTransform(Matrix3x3.CreateTranslation(0, 15));
+
+            // A window from (-1,14) to (11,16) holds the whole moved line.
+            Vect2 a = OnScreen(-1, 14), b = OnScreen(11, 16);
+            var window = new Rectangle(System.Math.Min(a.x, b.x), System.Math.Min(a.y, b.y), System.Math.Abs(b.x - a.x), System.Math.Abs(b.y - a.y));
+            Hit hit = Assert.Single(_drawing.Pick(window, true, _layer, _device));
+            Assert.Same(_line, hit.Top);
+        }
     }
 }
