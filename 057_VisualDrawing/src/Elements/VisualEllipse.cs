@@ -192,6 +192,7 @@ namespace VisualDrawing.Elements
 
             // The radii go through the setters so the circumference is recomputed. X is set before
             // Y because the X check compares against the current Y.
+            mYRadius = 0;
             XRadius = lEllipse.mXRadius;
             YRadius = lEllipse.mYRadius;
         }
@@ -234,19 +235,18 @@ namespace VisualDrawing.Elements
             Drawing.RenderStack.Push(ref mTransform);
             Matrix3x3 lCenterTransform = Matrix3x3.CreateTranslation(mCenter);
             Drawing.RenderStack.Push(ref lCenterTransform);
-            // rt is applied innermost, after the element and centre transforms.
-            Drawing.RenderStack.Push(ref rt);
 
             double lAngle = 2 * Math.PI / mSegmentCount;
             double lIter = 0;
 
             for (int i = 0; i <= mSegmentCount; i++)
             {
-                vertices.Add(Drawing.RenderStack.Value.HomogeneTransform(new Vect2(Math.Cos(lIter) * mXRadius, Math.Sin(lIter) * mYRadius)));
+                // rt is applied outermost, after the centre, element and parent transforms.
+                Vect2 v = Drawing.RenderStack.Value.HomogeneTransform(new Vect2(Math.Cos(lIter) * mXRadius, Math.Sin(lIter) * mYRadius));
+                vertices.Add(rt.HomogeneTransform(v));
                 lIter += lAngle;
             }
 
-            Drawing.RenderStack.Pop();
             Drawing.RenderStack.Pop();
             Drawing.RenderStack.Pop();
         }

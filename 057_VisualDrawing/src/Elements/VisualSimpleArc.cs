@@ -225,25 +225,22 @@ namespace VisualDrawing.Elements {
 		}
 		
 		/// <summary>
-		/// Same as the other overload, with rt applied last, inside the center translation, so it
-		/// acts on the center-relative circle points.
+		/// Same as the other overload, with rt applied last, after the center translation and the
+		/// element and parent transforms, so it maps the points into device space.
 		/// </summary>
 		protected internal override void CollectSegmentation(List<Vect2> vertices, double pDeviceZoom, ref Matrix3x3 rt) {
 			SegmentCount = (int)(Radius * Math.Abs(SweepAngle) * pDeviceZoom / 10);
 			Drawing.RenderStack.Push(ref mTransform);
 			Matrix3x3 t = Matrix3x3.CreateTranslation(mCenter);
 			Drawing.RenderStack.Push(ref t);
-			Drawing.RenderStack.Push(ref rt);
 			double arcPart = SweepAngle / (double)SegmentCount;
 			double arcAngleSum = StartAngle;
 			double r = Radius;
 			for(int i = 0; i <= SegmentCount; i++) {
-				vertices.Add(Drawing.RenderStack.Value.HomogeneTransform(new Vect2(Math.Cos(arcAngleSum) * r, Math.Sin(arcAngleSum) * r)));
+				vertices.Add(rt.HomogeneTransform(Drawing.RenderStack.Value.HomogeneTransform(new Vect2(Math.Cos(arcAngleSum) * r, Math.Sin(arcAngleSum) * r))));
 				arcAngleSum += arcPart;
 			}
 			Drawing.RenderStack.Pop();
-			Drawing.RenderStack.Pop();
-			// Three pops, to match the three pushes above.
 			Drawing.RenderStack.Pop();
 		}
 

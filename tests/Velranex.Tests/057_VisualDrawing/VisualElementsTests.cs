@@ -20,6 +20,26 @@ namespace Velranex.Tests.VisualDrawingTests
         }
 
         [Fact]
+        public void AnEllipseOutlineIsDrawnWhereTheEllipseLies()
+        {
+            VisualEllipse ellipse = _drawing.Factory.GetVisualEllipse(_drawing.ActualLayer, 0, null, Matrix3x3.Identity, _rsc, new Vect2(15, -5), 10, 5);
+            ellipse.Filled = false;
+            _drawing.AddElement(ellipse);
+            using (var device = new BitmapDrawingDevice(100, 100, new AABB2(new Vect2(-10, -30), new Vect2(40, 20))))
+            {
+                _drawing.DrawVisibleLayers(device);
+
+                // The right and the top end of the outline.
+                foreach (Vect2 world in new[] { new Vect2(25, -5), new Vect2(15, 0) })
+                {
+                    Vect2 p = device.TransformToDevice.HomogeneTransform(world);
+                    Assert.Contains(Enumerable.Range(-1, 3).SelectMany(dx => Enumerable.Range(-1, 3), (dx, dy) => device.Bitmap.GetPixel((int)p.x + dx, (int)p.y + dy)),
+                        pixel => pixel.GetBrightness() < 0.5f);
+                }
+            }
+        }
+
+        [Fact]
         public void ARotatedCircleOrEllipseKeepsABoxAroundItsWholeOutline()
         {
             Matrix3x3 eighthTurn = Matrix3x3.CreateRotation(System.Math.PI / 4);
