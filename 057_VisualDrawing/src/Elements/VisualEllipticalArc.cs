@@ -97,6 +97,7 @@ namespace VisualDrawing.Elements
                     throw new Exception("XRadius must be greater than zero.");
                 }
                 mXRadius = value;
+                RecalcCircleAngles();
                 InvalidateBoundingBox();
             }
         }
@@ -111,6 +112,7 @@ namespace VisualDrawing.Elements
                     throw new Exception("YRadius must be greater than zero.");
                 }
                 mYRadius = value;
+                RecalcCircleAngles();
                 InvalidateBoundingBox();
             }
         }
@@ -279,8 +281,8 @@ namespace VisualDrawing.Elements
 
             UpdateGeometry(GeometryChange.Semantic);
 
-            AddHotSpot(new VisualHotSpot(new Vect2(Math.Cos(mStartAngle) * mXRadius, Math.Sin(mStartAngle) * mXRadius)));
-            AddHotSpot(new VisualHotSpot(new Vect2(Math.Cos(mStartAngle + mSweepAngle) * mXRadius, Math.Sin(mStartAngle + mSweepAngle) * mXRadius)));
+            AddHotSpot(new VisualHotSpot(new Vect2(Math.Cos(mStartAngle) * mXRadius, Math.Sin(mStartAngle) * mYRadius)));
+            AddHotSpot(new VisualHotSpot(new Vect2(Math.Cos(mStartAngle + mSweepAngle) * mXRadius, Math.Sin(mStartAngle + mSweepAngle) * mYRadius)));
         }
 
         /// <summary>
@@ -339,6 +341,7 @@ namespace VisualDrawing.Elements
             mSweepAngle = arc.mSweepAngle;
             mStartAngleEllipse = arc.mStartAngleEllipse;
             mSweepAngleEllipse = arc.mSweepAngleEllipse;
+            mSwapped = arc.mSwapped;
         }
 
         protected internal override void CollectSegmentation(List<Vect2> vertices, double pDeviceZoom)
@@ -418,9 +421,16 @@ namespace VisualDrawing.Elements
                         // kept, so only the start end moves.
                         Vect2 diffGImo = StartVertexModel + InverseTransform.AffineTransformWithoutTranslation(pdv);
                         double newStartAngle = diffGImo.Angle;
-                        double oldEndAngle = mStartAngleEllipse + mSweepAngleEllipse;
-                        mSweepAngleEllipse = oldEndAngle - newStartAngle;
-                        mStartAngleEllipse = newStartAngle;
+                        if (mSwapped)
+                        {
+                            mSweepAngleEllipse = newStartAngle - mStartAngleEllipse;
+                        }
+                        else
+                        {
+                            double oldEndAngle = mStartAngleEllipse + mSweepAngleEllipse;
+                            mSweepAngleEllipse = oldEndAngle - newStartAngle;
+                            mStartAngleEllipse = newStartAngle;
+                        }
 
                         // Loops normalise both angles into [0, 2π] before the parametric angles
                         // are rebuilt.
@@ -437,8 +447,17 @@ namespace VisualDrawing.Elements
                     {
                         Vect2 diffGismo = EndVertexModel + InverseTransform.AffineTransformWithoutTranslation(pdv);
                         double newEndAngle = diffGismo.Angle;
-                        // Only the sweep changes here, so the start end stays in place.
-                        mSweepAngleEllipse = newEndAngle - mStartAngleEllipse;
+                        // Only the dragged end moves; with a negative sweep that is the stored start.
+                        if (mSwapped)
+                        {
+                            double oldEndAngle = mStartAngleEllipse + mSweepAngleEllipse;
+                            mSweepAngleEllipse = oldEndAngle - newEndAngle;
+                            mStartAngleEllipse = newEndAngle;
+                        }
+                        else
+                        {
+                            mSweepAngleEllipse = newEndAngle - mStartAngleEllipse;
+                        }
 
                         while (mSweepAngleEllipse < 0) { mSweepAngleEllipse += PI2; }
                         while (mSweepAngleEllipse > PI2) { mSweepAngleEllipse -= PI2; }

@@ -55,5 +55,27 @@ namespace Velranex.Tests.VisualDrawingTests
                 Assert.True(box.Min.x <= -reach && box.Max.x >= reach && box.Min.y <= -reach && box.Max.y >= reach, element + ": " + box);
             }
         }
+
+        [Fact]
+        public void DraggingAnEndOfAClockwiseArcMovesThatEndOnly()
+        {
+            // A quarter arc drawn clockwise from the top (0,10) to the right (10,0).
+            VisualEllipticalArc arc = _drawing.Factory.GetVisualEllipticalArc(_drawing.ActualLayer, 0, null, Matrix3x3.Identity, _rsc, new Vect2(0, 0), 10, 10, 90, -90);
+            _drawing.AddElement(arc);
+
+            arc.Move(new Vect2(-10, 0), new Hit(arc, Hit.Types.StartGismo));
+            AssertNear(new Vect2(-7.0711, 7.0711), arc.GetStartVertex());
+            AssertNear(new Vect2(10, 0), arc.GetEndVertex());
+
+            arc.Move(new Vect2(0, -10), new Hit(arc, Hit.Types.EndGismo));
+            AssertNear(new Vect2(-7.0711, 7.0711), arc.GetStartVertex());
+            AssertNear(new Vect2(7.0711, -7.0711), arc.GetEndVertex());
+        }
+
+        private static void AssertNear(Vect2 expected, Vect2 actual)
+        {
+            Assert.Equal(expected.x, actual.x, 3);
+            Assert.Equal(expected.y, actual.y, 3);
+        }
     }
 }
