@@ -156,10 +156,15 @@ namespace VisualDrawing.Elements
 
             VisualSymbol symbol = (VisualSymbol)pElement;
             this.mCollection = (VisualDrawingElementCollection)symbol.mCollection.DeepCopy();
+            this.mCollection.ElementAdded += this.ElementAdded;
             foreach (VisualDrawingElement element in this.mCollection)
             {
                 element.Parent = this;
             }
+
+            this.Tag = symbol.Tag;
+            this.BlockName = symbol.BlockName;
+            this.TagResource = symbol.TagResource;
         }
 
         public VisualSymbol Copy()
