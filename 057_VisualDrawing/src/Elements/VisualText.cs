@@ -123,13 +123,15 @@ namespace VisualDrawing.Elements
             set
             {
                 // Zero is refused because the size multiplier scales the font used for measuring.
-                // The stored width and height are not measured again here.
+                // The width and height are measured again and the transform is rebuilt.
                 if (ApproximateComparer.Default.IsZero(value))
                 {
                     throw new ArgumentException("SizeMultiplier can't be set to 0.");
                 }
 
                 this.mSizeMultiplier = value;
+                this.UpdateSize();
+                this.BuildTransform();
 
                 this.InvalidateBoundingBox();
             }
@@ -397,7 +399,7 @@ namespace VisualDrawing.Elements
                 lastHit = new Hit(this, Hit.Types.LeftEdge);
             }
 
-            if (Math.Abs(pt.x - 1) < minDist && pt.y > 0 && pt.y < this.mHeight)
+            if (Math.Abs(pt.x - this.mWidth) < minDist && pt.y > 0 && pt.y < this.mHeight)
             {
                 lastHit = new Hit(this, Hit.Types.RightEdge);
             }
@@ -407,7 +409,7 @@ namespace VisualDrawing.Elements
                 lastHit = new Hit(this, Hit.Types.BottomEdge);
             }
 
-            if (Math.Abs(pt.y - 1) < minDist && pt.x > 0 && pt.x < this.mWidth)
+            if (Math.Abs(pt.y - this.mHeight) < minDist && pt.x > 0 && pt.x < this.mWidth)
             {
                 lastHit = new Hit(this, Hit.Types.TopEdge);
             }
