@@ -535,9 +535,13 @@ namespace VisualDrawing.Graphics
 				mVSelectedPen = pRsc.mVSelectedPen.Copy();
 				mVHoveringPen = pRsc.mVHoveringPen.Copy();
 				mVGroupedPen = pRsc.mVGroupedPen.Copy();
-				// The copies keep the owner of the source, because Copy carries mResource and
-				// nothing here resets it.
+				// Copy carries the owner of the source, so the copies are given this resource as owner.
 				mVNotSelectablePen = pRsc.mVNotSelectablePen.Copy();
+				mVBasicPen.Resource = this;
+				mVSelectedPen.Resource = this;
+				mVHoveringPen.Resource = this;
+				mVGroupedPen.Resource = this;
+				mVNotSelectablePen.Resource = this;
 			}
 			else
 			{
@@ -555,6 +559,11 @@ namespace VisualDrawing.Graphics
 				mVHoveringBrush = pRsc.mVHoveringBrush.Copy();
 				mVGroupedBrush = pRsc.mVGroupedBrush.Copy();
 				mVNotSelectableBrush = pRsc.mVNotSelectableBrush.Copy();
+				mVBasicBrush.Resource = this;
+				mVSelectedBrush.Resource = this;
+				mVHoveringBrush.Resource = this;
+				mVGroupedBrush.Resource = this;
+				mVNotSelectableBrush.Resource = this;
 			}
 			else
 			{
@@ -565,8 +574,10 @@ namespace VisualDrawing.Graphics
 				mVNotSelectableBrush = null;
 			}
 
-			// The font copy also keeps the owner of the source.
+			// The font copy is also given this resource as owner.
 			mVFont = pRsc.mVFont != null ? pRsc.mVFont.Copy() : null;
+			if (mVFont != null)
+				mVFont.Resource = this;
 
 			// Notifications are sent only after everything is replaced, so handlers see a
 			// consistent resource.
