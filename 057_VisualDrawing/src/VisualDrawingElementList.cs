@@ -200,7 +200,7 @@ namespace VisualDrawing
         {
             Validator.Check(pElement, "pElement");
             // Sorted lists locate the element by priority instead of a linear search; that path
-            // throws rather than returning false when the element is absent.
+            // returns false when the element is absent.
             bool removed = mIsSorted ? FastRemove(pElement, mElements) : mElements.Remove(pElement);
             if (removed)
             {
@@ -527,7 +527,8 @@ namespace VisualDrawing
 
             // BinarySearch returns some element of equal priority, not necessarily this one, so a
             // miss here is resolved by scanning neighbours with the same priority. If no element
-            // of that priority exists, the result is negative and indexing with it throws.
+            // of that priority exists, the result is negative and the element is not in the list.
+            if (middleIndex < 0) return false;
             if (mElements[middleIndex] == pElement)
             {
                 mElements.RemoveAt(middleIndex);
@@ -566,7 +567,7 @@ namespace VisualDrawing
             }
             // Reached only when the element has a priority present in the list but is not itself
             // in it.
-            throw new Exception("Element is not contained by the list.");
+            return false;
         }
 
         [System.Diagnostics.Conditional("DEBUG")]
