@@ -57,10 +57,11 @@ namespace VisualDrawing
             // With b and f left null, the hash covers the pen alone plus whatever the comparer
             // uses for null.
             var hash = mResourceComparer.GetHashCode(p, b, f);
-            // A match is decided by equal hash values alone, and only the basic pen, basic brush
-            // and font of each cached entry are hashed, so an entry built by another overload with
-            // the same three values can be returned here. The scan is linear over the whole cache.
-            var rsc = mVisualResourceCache.FirstOrDefault(resource => mResourceComparer.GetHashCode(resource.VBasicPen, resource.VBasicBrush, resource.VFont) == hash);
+            // Only the basic pen, basic brush and font of each cached entry are hashed, so a match
+            // must also equal the requested resource, whose state pens and brushes are copies of p
+            // and b. The scan is linear over the whole cache.
+            var rsc = mVisualResourceCache.FirstOrDefault(resource => mResourceComparer.GetHashCode(resource.VBasicPen, resource.VBasicBrush, resource.VFont) == hash
+                && mResourceComparer.Equals(resource, p, p, p, p, b, b, b, b, f));
             if (rsc != null)
                 return rsc;
             rsc = GetGraphicsResource();
@@ -79,9 +80,10 @@ namespace VisualDrawing
         public VisualGraphicsResource GetCachedVisualResource(VisualPen pBasic, VisualPen pSelected, VisualPen pHover, VisualPen pGrouped, VisualFont font)
         {
             var hash = mResourceComparer.GetHashCode(pBasic, pSelected, pHover, pGrouped, font);
-            // Only the four pens and the font are hashed, not the brushes. A cached entry that
-            // also carries brushes can therefore be returned for a pen-and-font request.
-            var rsc = mVisualResourceCache.FirstOrDefault(resource => mResourceComparer.GetHashCode(resource.VBasicPen, resource.VSelectedPen, resource.VHoveringPen, resource.VGroupedPen, resource.VFont) == hash);
+            // Only the four pens and the font are hashed, not the brushes, so a match must also
+            // equal the requested resource, which has no brushes.
+            var rsc = mVisualResourceCache.FirstOrDefault(resource => mResourceComparer.GetHashCode(resource.VBasicPen, resource.VSelectedPen, resource.VHoveringPen, resource.VGroupedPen, resource.VFont) == hash
+                && mResourceComparer.Equals(resource, pBasic, pSelected, pHover, pGrouped, null, null, null, null, font));
             if (rsc != null)
                 return rsc;
             rsc = GetGraphicsResource();
@@ -96,8 +98,9 @@ namespace VisualDrawing
         {
             var hash = mResourceComparer.GetHashCode(pBasic, pSelected, pHover, pGrouped, b, bSel, bHov, bGro, font);
             // This overload hashes the whole resource through the comparer's single-resource
-            // overload. Matching by hash value alone still applies.
-            var rsc = mVisualResourceCache.FirstOrDefault(resource => mResourceComparer.GetHashCode(resource) == hash);
+            // overload; a match must also equal the requested parts.
+            var rsc = mVisualResourceCache.FirstOrDefault(resource => mResourceComparer.GetHashCode(resource) == hash
+                && mResourceComparer.Equals(resource, pBasic, pSelected, pHover, pGrouped, b, bSel, bHov, bGro, font));
             if (rsc != null)
                 return rsc;
             rsc = GetGraphicsResource();

@@ -339,6 +339,17 @@ namespace VisualDrawing
                 return 0;
             }
             #endregion
+            /// <summary>
+            /// Compares a resource with the parts of a requested one, so no resource has to be built
+            /// for the comparison.
+            /// </summary>
+            public bool Equals(VisualGraphicsResource x, VisualPen p, VisualPen pSel, VisualPen pHov, VisualPen pGro,
+                               VisualBrush b, VisualBrush bSel, VisualBrush bHov, VisualBrush bGro, VisualFont f)
+            {
+                return _penComparer.Equals(x.VBasicPen, p) && _penComparer.Equals(x.VSelectedPen, pSel) && _penComparer.Equals(x.VHoveringPen, pHov)
+                       && _penComparer.Equals(x.VGroupedPen, pGro) && _brushComparer.Equals(x.VBasicBrush, b) && _brushComparer.Equals(x.VSelectedBrush, bSel)
+                       && _brushComparer.Equals(x.VHoveringBrush, bHov) && _brushComparer.Equals(x.VGroupedBrush, bGro) && _fontComparer.Equals(x.VFont, f);
+            }
             public int GetHashCode(VisualPen p, VisualPen pSel, VisualPen pHov, VisualPen pGro, VisualFont f)
             {
                 return GetHashCode(p, pSel, pHov, pGro, null, null, null, null, f);

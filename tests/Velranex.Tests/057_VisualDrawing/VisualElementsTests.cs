@@ -57,6 +57,21 @@ namespace Velranex.Tests.VisualDrawingTests
         }
 
         [Fact]
+        public void APlainPenResourceIsNotTheCachedOneWithOtherSelectionPens()
+        {
+            // As the line tool of the CAD import caches it: a gray pen, green when selected.
+            Vect4 gray = new Vect4(0.5, 0.5, 0.5, 1);
+            VisualGraphicsResource lineTool = _drawing.Factory.GetCachedVisualResource(new VisualPen(gray), new VisualPen(new Vect4(0, 1, 0, 1)),
+                new VisualPen(new Vect4(0, 0, 1, 1)), new VisualPen(new Vect4(1, 0, 0, 1)), null, null, null, null, null);
+
+            VisualGraphicsResource plain = _drawing.Factory.GetCachedVisualResource(new VisualPen(gray));
+
+            Assert.NotSame(lineTool, plain);
+            Assert.Equal(gray, plain.VSelectedPen.Color);
+            Assert.Same(plain, _drawing.Factory.GetCachedVisualResource(new VisualPen(gray)));
+        }
+
+        [Fact]
         public void DraggingAnEndOfAClockwiseArcMovesThatEndOnly()
         {
             // A quarter arc drawn clockwise from the top (0,10) to the right (10,0).
