@@ -35,6 +35,12 @@ namespace VisualDrawing {
       var h = _handles2Guids.ContainsKey(handle);
       var i = _guids2Handles.ContainsKey(id);
       if (h ^ i) { throw new InvalidOperationException(string.Format("Inconsistent mapping of a key pair ({0}; {1})", handle, id)); }
+      if (h && i) {
+        var oldId = _handles2Guids[handle];
+        var oldHandle = _guids2Handles[id];
+        _guids2Handles.Remove(oldId);
+        _handles2Guids.Remove(oldHandle);
+      }
       _handles2Guids[handle] = id;
       _guids2Handles[id] = handle;
       return i;
