@@ -194,9 +194,10 @@ namespace VisualDrawing.CADInterop {
                 // Clean is called first so it always runs. With ChangedAnything on the left, a
                 // true value would short-circuit the call and leave the edges uncleaned.
                 ChangedAnything = pec.Clean(bPath.Edges) || ChangedAnything;
-                // A path needs at least three edges left after cleaning. Otherwise it is removed,
-                // and i-- re-visits the slot that shifted down.
-                if (bPath.Edges.Count < 3) {
+                // A path of straight edges needs at least three edges left after cleaning, while
+                // a single full arc or two edges with an arc can close a boundary. Otherwise it is
+                // removed, and i-- re-visits the slot that shifted down.
+                if (bPath.Edges.Count < 3 && bPath.Edges.All(e => e is DxfHatch.BoundaryPath.LineEdge)) {
                     hatch.BoundaryPaths.RemoveAt(i);
                     i--;
                     ChangedAnything = true;
