@@ -58,7 +58,7 @@ namespace VisualDrawing.CADInterop
                 return dxfLayer;
 
             // create new DxfLayer, add it to the collection and then return it
-            dxfLayer = new DxfLayer("Layer " + (_dxfLayers.Count + 1))
+            dxfLayer = new DxfLayer(NextLayerName())
             {
                 Color = ColorProvider.GetColor(element),
                 LineType = Configuration.DefaultLineType,
@@ -75,7 +75,7 @@ namespace VisualDrawing.CADInterop
                 return dxfLayer;
 
             // create new DxfLayer, add it to the collection and then return it
-            dxfLayer = new DxfLayer("Layer " + (_dxfLayers.Count + 1))
+            dxfLayer = new DxfLayer(NextLayerName())
             {
                 Color = Color.CreateFromRgb(0, 0, 0),
                 LineType = Configuration.DefaultLineType,
@@ -83,6 +83,14 @@ namespace VisualDrawing.CADInterop
             };
             AddLayer(layerID, dxfLayer);
             return dxfLayer;
+        }
+
+        private string NextLayerName()
+        {
+            var number = _dxfLayers.Count + 1;
+            while (_vdLayers.ContainsKey("Layer " + number))
+                number++;
+            return "Layer " + number;
         }
 
         public bool ContainsLayer(string layerName)
