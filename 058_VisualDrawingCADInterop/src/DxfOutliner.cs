@@ -60,8 +60,8 @@ namespace VisualDrawing.CADInterop
                 }
                 else if (boundaryPath.BoundaryObjects.Count > 0)
                 {
-                    // Associative boundary entities are reused as they are rather than rebuilt.
-                    stackE.ToAdd.AddRange(boundaryPath.BoundaryObjects);
+                    // Associative boundary entities already sit in the drawing and stay there as
+                    // the outline, so nothing is queued for them.
                 }
                 else
                 {
