@@ -47,7 +47,7 @@ namespace VisualDrawing.CADInterop
             set
             {
                 // The previous value is kept so a caller can switch direction briefly and then
-                // restore it with LastEventDirection, as AbandonModel does.
+                // restore it with LastEventDirection.
                 LastEventDirection = _currentEventDirection;
                 _currentEventDirection = value;
             }
@@ -191,6 +191,7 @@ namespace VisualDrawing.CADInterop
             // The direction is forced to DXF-to-visual so that clearing entities and layers
             // removes the matching visual elements and layers through the DXF handlers. The
             // earlier direction is restored at the end.
+            var previousDirection = CurrentEventDirection;
             CurrentEventDirection = CADEventDirection.Dxf2VisualDrawing;
 
             Entities.Clear();
@@ -207,7 +208,7 @@ namespace VisualDrawing.CADInterop
 
             Mapping.Clear();
 
-            CurrentEventDirection = LastEventDirection;
+            CurrentEventDirection = previousDirection;
         }
 
         void AdoptEntities(DxfModel model, bool autoCleanModel, System.Collections.Generic.IEnumerable<DxfEntity> entitiesToAdopt)
