@@ -113,6 +113,7 @@ namespace VisualDrawing.CADInterop
             CheckIslandDetectionStyle(hatch);
 
             bool foundYet = false;
+            bool mainAdded = false;
             var mainLoop = new List<Vect2>();
             var holes = new List<List<Vect2>>();
 
@@ -151,9 +152,9 @@ namespace VisualDrawing.CADInterop
                     throw new ArgumentException("The specified hatch is not a valid hatch based on the hatch style.", "hatch");
                 }
 
-                // A polyline path that is not closed falls through to the boundary objects or
-                // edges, so its own vertices are never read.
-                if (boundaryPath.IsPolyline && boundaryPath.PolylineData.Closed)
+                // A polyline path is read from its own vertices and closed by the wrap-around,
+                // whether or not its closed flag is set.
+                if (boundaryPath.IsPolyline)
                 {
                     for (int i = 0; i < boundaryPath.PolylineData.Vertices.Count; i++)
                     {
@@ -210,9 +211,14 @@ namespace VisualDrawing.CADInterop
                 {
                     // The outline is kept at index 0 so the triangulator sees it first, whatever
                     // order the boundary paths came in.
+                    if (mainAdded)
+                    {
+                        segmentedBoundaryPaths.RemoveAt(0);
+                    }
                     segmentedBoundaryPaths.Insert(0, currentLoop
                                                    .Select(v => new Point2D(v.x, v.y))
                                                    .ToList());
+                    mainAdded = true;
                 }
             }
 
@@ -386,8 +392,8 @@ namespace VisualDrawing.CADInterop
                                  polylineVertices.GetIVertex2D(0).Position.X,
                                  polylineVertices.GetIVertex2D(0).Position.Y));
             }
-            // The last vertex never has its bulge applied, so a closing arc from the last vertex
-            // back to the first is dropped and closed with a straight edge.
+            // The last vertex's bulge is applied after this loop, as a closing arc from the last
+            // vertex back to the first.
             for (int i = 1; i < polylineVertices.Count - 1; i++)
             {
                 if (!Apx.IsZero(polylineVertices.GetIVertex2D(i).Bulge))
@@ -405,12 +411,23 @@ namespace VisualDrawing.CADInterop
                                      polylineVertices.GetIVertex2D(i).Position.Y));
                 }
             }
-            // Added unconditionally, which also ends every arc that runs into it. A single-vertex
-            // collection adds that vertex twice; MakeSureFirstVertexIsNotRepeated then removes
-            // one.
-            vertices.Add(new Vect2(
-                             polylineVertices.GetIVertex2D(polylineVertices.Count - 1).Position.X,
-                             polylineVertices.GetIVertex2D(polylineVertices.Count - 1).Position.Y));
+            // Always added, which also ends every arc that runs into it; a bulge on it adds the
+            // closing arc back to the first vertex. A single-vertex collection adds that vertex
+            // twice; MakeSureFirstVertexIsNotRepeated then removes one.
+            var lastVertex = polylineVertices.GetIVertex2D(polylineVertices.Count - 1);
+            if (!Apx.IsZero(lastVertex.Bulge))
+            {
+                var firstVertex = polylineVertices.GetIVertex2D(0);
+                bool isPositiveSweep = Apx.IsPositive(lastVertex.Bulge);
+                Point2D center = DxfVertex2D.GetArcCenterFromEndPointsAndBulge(lastVertex.Position, firstVertex.Position, lastVertex.Bulge);
+                AggregateSegmentation(vertices, new Vect2(lastVertex.Position.X, lastVertex.Position.Y), new Vect2(firstVertex.Position.X, firstVertex.Position.Y), new Vect2(center.X, center.Y), isPositiveSweep);
+            }
+            else
+            {
+                vertices.Add(new Vect2(
+                                 polylineVertices.GetIVertex2D(polylineVertices.Count - 1).Position.X,
+                                 polylineVertices.GetIVertex2D(polylineVertices.Count - 1).Position.Y));
+            }
         }
 
         private void AddSegmentFromVertexInfo(
