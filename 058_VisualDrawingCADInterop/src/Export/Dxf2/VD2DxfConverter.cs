@@ -84,18 +84,17 @@ namespace VisualDrawing.CADInterop.Export.Dxf2
 
         public DxfEllipse Convert(VisualEllipse ellipse)
         {
-            // The major axis vector holds both radii, and the ratio is YRadius / XRadius; an
-            // XRadius of 0 gives an infinite or NaN ratio.
+            // The major axis vector runs along X with length XRadius, and the ratio is
+            // YRadius / XRadius; an XRadius of 0 gives an infinite or NaN ratio.
             var dxfEllipse = new DxfEllipse(Math2DxfConverter.Convert3D(ellipse.Center_MCS), 
-                new Vector3D(ellipse.XRadius, ellipse.YRadius, 0), ellipse.YRadius / ellipse.XRadius);
+                new Vector3D(ellipse.XRadius, 0, 0), ellipse.YRadius / ellipse.XRadius);
             dxfEllipse.Color = LayerProvider.ColorProvider.GetEntityColor(ellipse);
             dxfEllipse.Layer = LayerProvider.GetLayer(ellipse);
             dxfEllipse.LineType = LineTypeProvider.GetLineType(ellipse.GraphicsResource.VBasicPen);
             dxfEllipse.Transparency = Transparency.Create(LayerProvider.ColorProvider.GetTransparency(ellipse.GraphicsResource));
 
-            // No transform is applied here, unlike arcs and circles, so the ellipse stays in the
-            // element's own coordinates.
-            return dxfEllipse;
+            // The element transform is applied here, as for arcs and circles.
+            return ApplyTransform(dxfEllipse, ellipse);
         }
 
         public DxfPolyline2D Convert2Polyline2D(VisualPolyCurve polycurve)
