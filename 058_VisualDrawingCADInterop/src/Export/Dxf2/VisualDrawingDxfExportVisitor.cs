@@ -74,22 +74,28 @@ namespace VisualDrawing.CADInterop.Export.Dxf2
         }
 
         /// <summary>
-        /// Converts one element without adding it to the model. The storing flag is restored only
-        /// on success, so a thrown exception leaves the visitor in non-storing mode.
+        /// Converts one element without adding it to the model. The storing flag is restored on
+        /// return and also when an exception is thrown.
         /// </summary>
         public DxfEntity ConvertSingleElement(VisualDrawingElement element)
         {
             var store = _storeEntityInModel;
             _storeEntityInModel = false;
-            element.Accept(this);
+            try
+            {
+                element.Accept(this);
 
-            // A result left over from an earlier call is not cleared first, so a visit that stores
-            // nothing can still return the previous entity.
-            if (_currentConversionResult == null)
-                throw new InvalidOperationException("Could not convert a Visual Drawing Element to a DXF Entity: " + element);
+                // A result left over from an earlier call is not cleared first, so a visit that
+                // stores nothing can still return the previous entity.
+                if (_currentConversionResult == null)
+                    throw new InvalidOperationException("Could not convert a Visual Drawing Element to a DXF Entity: " + element);
 
-            _storeEntityInModel = store;
-            return _currentConversionResult;
+                return _currentConversionResult;
+            }
+            finally
+            {
+                _storeEntityInModel = store;
+            }
         }
 
         /// <summary>
