@@ -48,9 +48,8 @@ namespace VisualDrawing.CADInterop
                     }
                     
                     DxfHatch.BoundaryPath hatchBoundary = hatch.BoundaryPaths[i];
-                    // Only closed polylines are transformed here; an open polyline path goes
-                    // through the boundary objects or edge branches.
-                    if (hatchBoundary.IsPolyline && hatchBoundary.PolylineData.Closed)
+                    // Polyline paths are transformed here whether or not they are flagged closed.
+                    if (hatchBoundary.IsPolyline)
                     {
                         TransformPolylineData(hatchBoundary.PolylineData.Vertices);
                     }
@@ -60,6 +59,9 @@ namespace VisualDrawing.CADInterop
                         // each call advances the shared enumerator.
                         foreach (DxfEntity boundaryObject in hatchBoundary.BoundaryObjects)
                         {
+                            _iter.Reset();
+                            _iter.MoveNext();
+                            MoveSkinningIteratorUntil(i);
                             var polyline = boundaryObject as DxfPolyline2D;
                             if (polyline != null)
                             {
@@ -241,7 +243,7 @@ namespace VisualDrawing.CADInterop
         }
 
         /// <summary>
-        /// Counts every edge seen from the group start; edges before Start are counted but not
+        /// Counts every edge of the loop; edges before Start are counted but not
         /// transformed.
         /// </summary>
         private bool ShouldProcessEdge()
@@ -270,7 +272,6 @@ namespace VisualDrawing.CADInterop
             {
                 return;
             }
-            _edgeIdx = _currentVGroup.Start;
             _currentTrafo = _currentVGroup.AggregatedTransform.Get2DValue().Convert();
         }
     }
