@@ -157,8 +157,13 @@ namespace VisualDrawing.CADInterop.Import.Dxf
         {
             // The file is scanned several times: tables, then groups and blocks, then sections.
             // Each scan rewinds the stream, so the order of these calls matters.
-            this.CreateReader(mFileName);
             mErrorMessage = string.Empty;
+            this.CreateReader(mFileName);
+
+            if (mFileReader == null)
+            {
+                return;
+            }
 
             if (ReadVersion())
             {
@@ -1062,9 +1067,9 @@ namespace VisualDrawing.CADInterop.Import.Dxf
         /// </summary>
         private void GetLineCouple(StreamReader pReader, out string pGroupCode, out string pValue)
         {
-            // Outputs start as empty strings, so a null reader gives "" (not null) and callers'
-            // null checks do not trigger; only end of file yields null.
-            pGroupCode = pValue = "";
+            // Outputs start as null, so a null reader ends the callers' loops just like end of
+            // file.
+            pGroupCode = pValue = null;
 
             if (pReader == null)
             {
@@ -1371,14 +1376,38 @@ namespace VisualDrawing.CADInterop.Import.Dxf
                                 VisualDrawingGroup newGroup = new VisualDrawingGroup(Guid.NewGuid(), elementsToGroup2.Elements);
                                 AddElement(newGroup);
                             }
+                        }
+                    }
 
-                            if (mElementsByGroupName.ContainsKey(pGroupName))
+                    if (mReadingSectionEntities && mElementsByGroupName.ContainsKey(pGroupName))
+                    {
+                        var ownElements = new VisualDrawingElementList(false);
+
+                        foreach (VisualDrawingElement e in mElementsByGroupName[pGroupName])
+                        {
+                            if (e != null)
                             {
-                                foreach (VisualDrawingElement e in mElementsByGroupName[pGroupName])
-                                {
-                                    AddElement(e);
-                                }
+                                ownElements.AddElement(e);
                             }
+                        }
+
+                        ownElements = (VisualDrawingElementList)ownElements.DeepCopy();
+
+                        if (pRotation > 0)
+                        {
+                            RotateGroup(ownElements, pRotation);
+                        }
+
+                        ScaleGroup(ownElements, mScale, pExtrusionDirZ);
+
+                        if (pX != 0 || pY != 0)
+                        {
+                            TranslateGroup(ownElements, pX * pExtrusionDirZ, pY);
+                        }
+
+                        foreach (VisualDrawingElement e in ownElements.Elements)
+                        {
+                            AddElement(e);
                         }
                     }
                     return;
@@ -1576,8 +1605,8 @@ namespace VisualDrawing.CADInterop.Import.Dxf
 
         private void DeleteHatchPolylines()
         {
-            // This flag is set once, outside both loops, so after one mismatch no further polyline
-            // is removed for any hatch.
+            // This flag is reset for each polyline from the point counts; a point mismatch ends
+            // the search for the current hatch.
             var allPointsEqual = true;
             List<Guid> handledPolylines = new List<Guid>();
 
@@ -1603,6 +1632,8 @@ namespace VisualDrawing.CADInterop.Import.Dxf
                             polyPoints.RemoveAt(polyPoints.Count - 1);
                         }
                     }
+
+                    allPointsEqual = hatchPoints.Count == polyPoints.Count;
 
                     if (hatchPoints.Count == polyPoints.Count)
                     {
@@ -1638,6 +1669,10 @@ namespace VisualDrawing.CADInterop.Import.Dxf
                         {
                             this.mDrawing.RemoveElement(this.mPolylineHatches[polyline.Id]);
                         }
+
+                        // Without the database both were collected in mElements instead.
+                        this.mElements.RemoveElements(this.mElements.Elements.Where(e => e == polyline ||
+                            this.mPolylineHatches.ContainsKey(polyline.Id) && e.Id == this.mPolylineHatches[polyline.Id]).ToList());
 
                         if (!handledPolylines.Contains(polyline.Id))
                         {
@@ -2490,12 +2525,12 @@ namespace VisualDrawing.CADInterop.Import.Dxf
                     if (pIsClosed != 1)
                     {
                         // Open polylines are added as curves, closed ones only as filled shapes,
-                        // and both bypass AddToDatabase.
-                        mDrawing.AddElement(pPoly);
+                        // and both go through AddElement, which honours AddToDatabase.
+                        this.AddElement(pPoly);
                     }
                     else
                     {
-                        mDrawing.AddElement(pShape);
+                        this.AddElement(pShape);
                     }
                 }
                 else
@@ -2572,12 +2607,13 @@ namespace VisualDrawing.CADInterop.Import.Dxf
             {
                 r = Math.Abs(r * mUnit);
 
-                // For a mirrored arc (Z < 0) whose end angle is below its start, the angles are
-                // reflected. Example: start 300 and end 60 become 120 and 240.
-                if (extrusionDirZ < 0 && sweepAngle - startAngle < 0)
+                // For a mirrored arc (Z < 0) the angles are reflected and swapped. Example: start
+                // 300 and end 60 become 120 and 240.
+                if (extrusionDirZ < 0)
                 {
-                    startAngle = 180 - (360 - startAngle);
-                    sweepAngle = 180 + sweepAngle;
+                    var mirroredStart = 180 - sweepAngle;
+                    sweepAngle = 180 - startAngle;
+                    startAngle = mirroredStart;
                 }
 
                 var startAngleDegree = startAngle;
@@ -3048,7 +3084,11 @@ namespace VisualDrawing.CADInterop.Import.Dxf
                             if (edgeType == 2)
                             {
                                 pArc = new Arc();
-                                bulges.Add(new Vect2(x, y), pArc);
+
+                                if (!bulges.ContainsKey(new Vect2(x, y)))
+                                {
+                                    bulges.Add(new Vect2(x, y), pArc);
+                                }
                             }
                         }
                         else
