@@ -162,9 +162,8 @@ namespace VisualDrawing.CADInterop.Import.Dxf2
 					VisualDrawingElement visualDrawingElement;
 					// If the boundary circle was already imported, that existing element is reused
 					// and filled. Otherwise it is imported now. Single throws if the mapped id is
-					// not in the current Elements list, for example when it was stored at another
-					// nesting level.
-					if(EntityMapping.TryGetGuid(element.Handle, out result))
+					// not in the current Elements list.
+					if(_currentVisualDrawingMappingNode.TryGetGuid(element.Handle, out result))
 					{
 						visualDrawingElement = Elements.Single(e => e.Id == result);
 					}
@@ -187,7 +186,7 @@ namespace VisualDrawing.CADInterop.Import.Dxf2
 				{
 					Guid result;
 					VisualDrawingElement visualDrawingElement;
-					if (EntityMapping.TryGetGuid(element2.Handle, out result))
+					if (_currentVisualDrawingMappingNode.TryGetGuid(element2.Handle, out result))
 					{
 						visualDrawingElement = Elements.Single(e => e.Id == result);
 					}
