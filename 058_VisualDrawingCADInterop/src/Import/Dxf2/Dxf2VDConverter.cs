@@ -191,11 +191,14 @@ namespace VisualDrawing.CADInterop.Import.Dxf2
 
             var endAngleVector = dxfEllipse.GetPoint(dxfEllipse.EndParameter).ToVect2() - vdEllipse;
             sweepAngle = BaseMath.Rad2Deg(endAngleVector.Angle) - startAngle;
+            if (ApproximateComparer.Default.IsNegative(sweepAngle))
+            {
+                sweepAngle += 360.0;
+            }
 
-            // sweepAngle is in degrees but is compared with 2π, so a full ellipse only counts as
-            // full when the sweep is close to 6.283 degrees. An ellipse whose start and end points
-            // coincide has a sweep of 0 and is built as an elliptical arc.
-            bool full = ApproximateComparer.Default.Equals(Math.Abs(sweepAngle), 2.0 * Math.PI);
+            // An ellipse counts as full when its start and end parameters span a full turn of 2π.
+            // An ellipse whose start and end points coincide has a sweep of 0 in degrees.
+            bool full = ApproximateComparer.Default.Equals(Math.Abs(dxfEllipse.EndParameter - dxfEllipse.StartParameter), 2.0 * Math.PI);
 
             Vect2 majorAxis;
 
