@@ -162,9 +162,10 @@ namespace VisualDrawing.CADInterop.Import.Dxf2
       var text = entity as DxfText;
       if (text != null)
       {
-        // The em height comes from the style's font family, not the text height of the entity.
+        // The size is one unit: the converter passes the text height of the entity on as the
+        // text's scale.
         return new VisualFont(text.Style.FontFamily.Name,
-          text.Style.FontFamily.GetEmHeight(text.Style.FontStyle),
+          1.0,
           text.Style.FontStyle.HasFlag(System.Drawing.FontStyle.Bold),
           text.Style.FontStyle.HasFlag(System.Drawing.FontStyle.Italic),
           text.Style.FontStyle.HasFlag(System.Drawing.FontStyle.Underline));
