@@ -17,6 +17,7 @@ namespace VisualDrawing.CADInterop
         private readonly IDiagnosticOutputWriter _output;
         private Point2D _currentStartPos;
         private Point2D _currentEndPos;
+        private bool _currentIsFullArc;
         private bool _changedAnything;
 
         /// <summary>
@@ -57,31 +58,38 @@ namespace VisualDrawing.CADInterop
                 Point2D lastStartPos = _currentStartPos;
                 Point2D lastEndPos = _currentEndPos;
                 current.Accept(this);
-                if (Point2D.AreApproxEqual(_currentStartPos, _currentEndPos, _epsilon))
+                if (Point2D.AreApproxEqual(_currentStartPos, _currentEndPos, _epsilon) && !_currentIsFullArc)
                 {
                     _output.WriteLine(string.Format("\tRemoving zero length edge at [{0}]", _currentStartPos));
                     edges.RemoveAt(i);
+                    _currentStartPos = lastStartPos;
+                    _currentEndPos = lastEndPos;
                     // Step back so the next pass reads the edge that moved into this slot, with
                     // the previous edge still the same.
                     --i;
                     _changedAnything = true;
                 }
-                else if (Point2D.AreApproxEqual(lastStartPos, _currentEndPos, _epsilon))
+                // Two edges that are the whole path are its boundary, not a loop.
+                else if (edges.Count > 2 && Point2D.AreApproxEqual(lastStartPos, _currentEndPos, _epsilon))
                 {
                     edges.RemoveAt(i - 1);
                     edges.RemoveAt(i - 1);
                     // Back by two so the loop resumes after the edge now in front of the removed
-                    // pair; at i = 1 this makes i = -1 and the loop restarts at 0.
-                    i -= 2;
+                    // pair; at i = 1 the loop resumes after the new first edge.
+                    i = Math.Max(i - 2, 0);
                     _changedAnything = true;
                     _output.WriteLine(string.Format("\tRemoving 2 edges between [{0}] and [{1}] because they formed a loop", lastStartPos, _currentStartPos));
+                    if (i < edges.Count)
+                    {
+                        edges[i].Accept(this);
+                    }
                 }
                 else
                 {
                     LineEdge prevLine = edges[i - 1] as LineEdge;
                     // Merging is only done when the previous edge is a line, so its End can be
                     // moved.
-                    if (prevLine != null && edges[i - 1] as LineEdge != null)
+                    if (prevLine != null && current as LineEdge != null)
                     {
                         var line = new Line2D(lastStartPos, lastEndPos);
                         // If the current end lies on the previous line within the tolerance, the
@@ -105,6 +113,7 @@ namespace VisualDrawing.CADInterop
         {
             _currentStartPos = edge.Start;
             _currentEndPos = edge.End;
+            _currentIsFullArc = false;
         }
 
         /// <summary>
@@ -121,6 +130,8 @@ namespace VisualDrawing.CADInterop
             _currentEndPos = new Point2D(
                                  edge.Center.X + Math.Cos(endAngle) * edge.Radius,
                                  edge.Center.Y + Math.Sin(endAngle) * edge.Radius);
+            // Ends that meet belong to an empty arc or to a full circle, which has length.
+            _currentIsFullArc = Math.Abs(edge.EndAngle - edge.StartAngle) > Math.PI;
         }
 
         public void Visit(EllipseEdge edge)
@@ -139,7 +150,7 @@ namespace VisualDrawing.CADInterop
         /// </summary>
         private bool FirstSegmentIsOfZeroLength(IList<Edge> edges)
         {
-            if (!Point2D.AreApproxEqual(_currentStartPos, _currentEndPos, _epsilon))
+            if (!Point2D.AreApproxEqual(_currentStartPos, _currentEndPos, _epsilon) || _currentIsFullArc)
             {
                 return false;
             }

@@ -95,6 +95,18 @@ namespace VisualDrawing.CADInterop.Import.Dxf2
             Double startAngle = edge.CounterClockWise ? edge.StartAngle : -edge.StartAngle;
             Double endAngle = edge.CounterClockWise ? edge.EndAngle : -edge.EndAngle;
 
+            // A full circle is added as two halves, since the ends of one arc must differ.
+            if (ApproximateComparer.Default.Equals(Math.Abs(edge.EndAngle - edge.StartAngle), 2 * Math.PI))
+            {
+                AddArc(edge, startAngle, (startAngle + endAngle) / 2);
+                AddArc(edge, (startAngle + endAngle) / 2, endAngle);
+                return;
+            }
+            AddArc(edge, startAngle, endAngle);
+        }
+
+        private void AddArc(ArcEdge edge, Double startAngle, Double endAngle)
+        {
             Curves.Add(Factory.GetVisualSimpleArc(ActualLayerID, ActualDrawingPriority, CurrentOwner,
             Matrix3x3.Identity,
             CurrentResource,
