@@ -90,10 +90,9 @@ namespace VisualDrawing.CADInterop
                     }
                 }
 
-                // The edge analyzer adds to the same TooShortSegments list. It keeps its own
-                // TreatArcsAsLineSegments, which defaults to true and is not copied from this
-                // class's setting.
-                PolylineEdgeLengthAnalyzer edgeLengthAnalyzer = new PolylineEdgeLengthAnalyzer(TooShortSegments, ref _shortCurveApx);
+                // The edge analyzer adds to the same TooShortSegments list. Its
+                // TreatArcsAsLineSegments is copied from this class's setting.
+                PolylineEdgeLengthAnalyzer edgeLengthAnalyzer = new PolylineEdgeLengthAnalyzer(TooShortSegments, ref _shortCurveApx) { TreatArcsAsLineSegments = TreatArcsAsLineSegments };
 
                 for (int k = 0; k < boundaryPath.Edges.Count; ++k)
                 {
