@@ -52,6 +52,7 @@ namespace Welnevan.VisualModeler3.Appearance
 				_parents.Where(modifier.ConfictsWith).ToList())
 			{
 				_parents.Remove(oldParent);
+				(oldParent as AppearanceModifier)?._children.Remove(this);
 			}
 			var appearanceModifier = modifier as AppearanceModifier;
 			_parents.Add(modifier);
@@ -77,6 +78,8 @@ namespace Welnevan.VisualModeler3.Appearance
 		/// </summary>
 		public void ClearParents()
 		{
+			foreach (var parent in _parents)
+				(parent as AppearanceModifier)?._children.Remove(this);
 			_parents.Clear();
 			NotifyChanged();
 		}
