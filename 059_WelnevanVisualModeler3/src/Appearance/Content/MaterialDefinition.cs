@@ -128,6 +128,9 @@ namespace Welnevan.VisualModeler3.Appearance.Content
 			var result = new System.Xml.Linq.XElement(name, new System.Xml.Linq.XAttribute(this.Category != null ? "Name" : "ID", this.Name));
 			if (this.Category == null)
 			{
+				if (!String.IsNullOrEmpty(this.DisplayName) && this.DisplayName != this.Name)
+					result.Add(new XAttribute("DisplayName", this.DisplayName));
+				result.Add(new XAttribute("Wireframe", this.Wireframe));
 				result.Add(ctx.Serialize(this.DiffuseColor, "RGB"));
 				result.Add(ctx.Serialize(this.SpecularColor, "SpecularColorRGB"));
 				result.Add(ctx.Serialize(this.EmissiveColor, "EmissiveColorRGB"));
@@ -163,6 +166,8 @@ namespace Welnevan.VisualModeler3.Appearance.Content
 					result.Add(new XAttribute("SpecularPower", this.SpecularPower));
 				if (this.Category.Alpha != this.Alpha)
 					result.Add(new XAttribute("Opacity", this.Alpha));
+				if (this.Category.Wireframe != this.Wireframe)
+					result.Add(new XAttribute("Wireframe", this.Wireframe));
 
 				if (this.Category.TextureEnabled != this.TextureEnabled)
 					result.Add(new XAttribute("TextureEnabled", this.TextureEnabled));
