@@ -207,7 +207,7 @@ namespace Welnevan.VisualModeler3.Appearance
 
             result._materialParameters = context.Duplicate(_materialParameters);
 
-            foreach (var parameter in _materialParameters.Values)
+            foreach (var parameter in result._materialParameters.Values)
             {
                 result.RegisterModifier(parameter);
             }
