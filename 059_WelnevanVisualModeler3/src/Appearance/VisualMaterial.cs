@@ -48,8 +48,8 @@ namespace Welnevan.VisualModeler3.Appearance
 		public void Brighten(float value)
 		{
 			// Multiplies the diffuse colour by the factor, then combines it with Vect3F.One using
-			// MaxCoords, taking the larger value per coordinate.
-			DiffuseColor = Vect3F.MaxCoords(Vect3F.One, DiffuseColor*value);
+			// MinCoords, taking the smaller value per coordinate.
+			DiffuseColor = Vect3F.MinCoords(Vect3F.One, DiffuseColor*value);
 		}
 
 		public override string ToString()
@@ -162,8 +162,8 @@ namespace Welnevan.VisualModeler3.Appearance
 		}
 
 		/// <summary>
-		/// Only diffuse, alpha, texture and name feed the hash. Equal materials with different
-		/// names can therefore hash differently.
+		/// Only diffuse, alpha and texture feed the hash, so equal materials with different
+		/// names hash the same.
 		/// </summary>
 		public override int GetHashCode()
 		{
@@ -171,10 +171,6 @@ namespace Welnevan.VisualModeler3.Appearance
 			if (TextureData != null)
 			{
 				hash = hash*31 + TextureData.GetHashCode();
-			}
-			if (!string.IsNullOrEmpty(Name))
-			{
-				hash = hash*31 + Name.GetHashCode();
 			}
 			return hash;
 		}
