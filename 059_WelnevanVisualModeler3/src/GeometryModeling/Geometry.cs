@@ -455,11 +455,13 @@ namespace Welnevan.VisualModeler3.GeometryModeling
 
 			var meshTris = new int[triangles.Length * 3];
 			for (var i = 0; i < triangles.Length; i++) {
-				var t = triangles[i];
+				var t = triangles[i] * 3;
 
-				h2vTris[i * 3 + 0] = Polyhedron.Halfedge2Vertex[t];
-				h2vTris[i * 3 + 1] = Polyhedron.Halfedge2Vertex[t + 1];
-				h2vTris[i * 3 + 2] = Polyhedron.Halfedge2Vertex[t + 2];
+				if (Polyhedron != null) {
+					h2vTris[i * 3 + 0] = Polyhedron.Halfedge2Vertex[t];
+					h2vTris[i * 3 + 1] = Polyhedron.Halfedge2Vertex[t + 1];
+					h2vTris[i * 3 + 2] = Polyhedron.Halfedge2Vertex[t + 2];
+				}
 
 				meshTris[i * 3 + 0] = Mesh.Indices[t];
 				meshTris[i * 3 + 1] = Mesh.Indices[t + 1];
