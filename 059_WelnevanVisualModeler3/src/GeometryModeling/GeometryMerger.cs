@@ -110,8 +110,9 @@ namespace Welnevan.VisualModeler3.GeometryModeling {
 
 					phVertices.AddRange(Matrix4x4.AffineTransformAll(ph.Vertices, ref tr));
 					phHalfedgesToVertex.AddRange(Arrays.Increment(ph.Halfedge2Vertex, cnt.PhVertices));
-					// Opposite entries of -1 (no opposite) are also shifted by this increment.
-					phOpposite.AddRange(Arrays.Increment(ph.OppositeHalfedges, cnt.PhHalfedges));
+					// Opposite entries of -1 (no opposite) are kept; the others are shifted by this increment.
+					int oppositeOffset = cnt.PhHalfedges;
+					phOpposite.AddRange(ph.OppositeHalfedges.Select(o => o < 0 ? o : o + oppositeOffset).ToArray());
 					phVertexToHalfedge.AddRange(Arrays.Increment(ph.Vertex2Halfedge, cnt.PhHalfedges));
 
 					if (!GeometryModelingUtils.EvaluateMeshes(toMerge)) {
