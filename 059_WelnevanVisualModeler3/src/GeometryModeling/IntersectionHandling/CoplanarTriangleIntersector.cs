@@ -858,7 +858,7 @@ namespace Welnevan.VisualModeler3.GeometryModeling.IntersectionHandling
                         AddIntersectionLineB(cpIdx, -1, B[cpIdx], A[wps2]);
                         return;
                     }
-                    else if (!aHasLineIntersection)
+                    else if (!bHasLineIntersection)
                     {
                         AddPointIntersectionB(B[cpIdx], cpIdx);
                         return;
