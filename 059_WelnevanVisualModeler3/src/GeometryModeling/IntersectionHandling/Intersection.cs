@@ -626,7 +626,7 @@ namespace Welnevan.VisualModeler3.GeometryModeling.IntersectionHandling
                 MathX.Swap(ref d1, ref d2);
             }
 
-            if (s1 == s2)
+            if (s1 == s2 || (s1 == 0 && s0 * s2 < 0))
             {
                 MathX.Swap(ref v0, ref v1);
                 MathX.Swap(ref d0, ref d1);
@@ -639,7 +639,7 @@ namespace Welnevan.VisualModeler3.GeometryModeling.IntersectionHandling
                 MathX.Swap(ref _d1, ref _d2);
             }
 
-            if (_s1 == _s2)
+            if (_s1 == _s2 || (_s1 == 0 && _s0 * _s2 < 0))
             {
                 MathX.Swap(ref u0, ref u1);
                 MathX.Swap(ref _d0, ref _d1);
