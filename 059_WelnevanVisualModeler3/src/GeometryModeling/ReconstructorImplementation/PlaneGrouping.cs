@@ -110,7 +110,7 @@ namespace Welnevan.VisualModeler3.GeometryModeling.ReconstructorImplementation {
             // The triangle is appended at CounterPosition, so its halfedges become offset,
             // offset+1 and offset+2.
             var offset = permutation.CounterPosition;
-            permutation.AppendTriangles(new[] { tri });
+            if (!permutation.AppendTriangles(new[] { tri })) return null;
             var polyface = new PolygonalFace();
             polyface.Contour = new[] { offset, offset + 1, offset + 2 };
             polyface.Holes = new int[][] { };
@@ -162,6 +162,7 @@ namespace Welnevan.VisualModeler3.GeometryModeling.ReconstructorImplementation {
                 return null;
             }
 
+            var firstTriangleStartHalfedge = permutation.CounterPosition;
             if (!permutation.AppendTriangles(tris)) return null;
             // The triangles must be appended before their halfedges can be reordered to follow the
             // contour.
@@ -169,7 +170,7 @@ namespace Welnevan.VisualModeler3.GeometryModeling.ReconstructorImplementation {
             var polyface0 = new PolygonalFace {
                 Contour = contour,
                 Holes = new int[0][],
-                FirstTriangleStartHalfedge = GeometryModelingUtils.TriangleStartHalfedge(contour.Min()),
+                FirstTriangleStartHalfedge = firstTriangleStartHalfedge,
                 TriangleCount = 2
             }; 
             return new[] {polyface0};
