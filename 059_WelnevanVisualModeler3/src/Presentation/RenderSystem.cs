@@ -124,7 +124,7 @@ namespace Welnevan.VisualModeler3.Presentation
         {
           // A public static Instance property is preferred; if it yields no RenderSystem, a new
           // instance is made with the parameterless constructor.
-          var inst = type.GetProperty("Instance", BindingFlags.Public | BindingFlags.Static).GetValue(null, new object[0]) as RenderSystem ?? 
+          var inst = type.GetProperty("Instance", BindingFlags.Public | BindingFlags.Static)?.GetValue(null, new object[0]) as RenderSystem ?? 
                      (RenderSystem) Activator.CreateInstance(type);
           // The assembly key and the backend's own Name must agree after upper-casing, so renaming
           // either one breaks loading.
