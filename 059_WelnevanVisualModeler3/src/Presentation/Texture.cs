@@ -144,9 +144,9 @@ namespace Welnevan.VisualModeler3.Presentation
 
         protected internal virtual Texture Clone()
         {
-            // Copies the pixels into a new, unowned bitmap. Reads the field directly, so the
-            // bitmap is not recreated here.
-            return new Texture(new Bitmap(_bitmap));
+            // Copies the pixels into a new, unowned bitmap. Reads the property, so the
+            // bitmap is decoded first if needed.
+            return new Texture(new Bitmap(Bitmap));
         }
 
         protected virtual void SerializePixelData()
@@ -177,12 +177,12 @@ namespace Welnevan.VisualModeler3.Presentation
             BitmapData bmpData = _bitmap.LockBits
             (
               new System.Drawing.Rectangle(0, 0, _bitmap.Width, _bitmap.Height),
-              ImageLockMode.WriteOnly,
+              ImageLockMode.ReadOnly,
               _bitmap.PixelFormat
             );
 
-            // The loops below step through pixelCount * bytesPerPixel bytes and ignore stride
-            // padding, so each row is assumed to be tightly packed.
+            // The little-endian loop below locates each pixel by row stride, skipping row padding;
+            // the 4-byte loop has no row padding.
             int pixelCount = bmpData.Width * bmpData.Height;
 
             // Sized by stride, so any row padding is copied as well.
@@ -198,7 +198,7 @@ namespace Welnevan.VisualModeler3.Presentation
                 // needs at least 3 bytes per pixel.
                 for (int i = 0; i < pixelCount; i++)
                 {
-                    int index = i*bytesPerPixel;
+                    int index = (i / bmpData.Width) * bmpData.Stride + (i % bmpData.Width) * bytesPerPixel;
                     byte tmp = _rawPixelData[index];
                     _rawPixelData[index] = _rawPixelData[index + 2];
                     _rawPixelData[index + 2] = tmp;
