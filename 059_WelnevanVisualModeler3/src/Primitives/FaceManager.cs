@@ -34,6 +34,9 @@ namespace Welnevan.VisualModeler3.Primitives {
                     // The back face copies the triangles in reverse order; this flips the winding
                     // so the back faces toward -Z.
                     triList.ReverseCopyInto(triangulation, triList.Length, triList.Length);
+                    for (int i = triList.Length; i < triangulation.Length; ++i) {
+                        triangulation[i] += profile.TotalVertexCount;
+                    }
                 }
 
                 mesh = new Mesh(vpnt, 

@@ -1,0 +1,42 @@
+using System.Linq;
+using Welnevan.Math.LinearAlgebra;
+using Welnevan.MathF.Extrusion;
+using Welnevan.MathF.LinearAlgebra;
+using Welnevan.ProductModeling;
+using Welnevan.VisualModeler3;
+using Welnevan.VisualModeler3.GeometryModeling;
+using Welnevan.VisualModeler3.Primitives;
+using Welnevan.VisualModeler3.SceneGraph;
+using Xunit;
+
+namespace Velranex.Tests.WelnevanVisualModeler3
+{
+    public class PrimitiveMeshTests
+    {
+        private static readonly Vect2[] Square = { new Vect2(0, 0), new Vect2(10, 0), new Vect2(10, 10), new Vect2(0, 10) };
+        private static readonly Vect2[] Hole = { new Vect2(4, 4), new Vect2(4, 6), new Vect2(6, 6), new Vect2(6, 4) };
+
+        private static global::Welnevan.VisualModeler3.GeometryModeling.Mesh Evaluate(IParametricPrimitive primitive)
+        {
+            var library = new Library();
+            library.RegisterVisualModelerManagers();
+            primitive.EvaluateGeometry(new PrimitiveEvaluationContext(library, ModelElements.All));
+            return ((VisualPrimitive)primitive).Geometry.Mesh;
+        }
+
+        private static Vect3F[] Corners(global::Welnevan.VisualModeler3.GeometryModeling.Mesh mesh, TriangleList part)
+        {
+            return Enumerable.Range(part.FirstTriangleIndex, 3 * part.TriangleCount).Select(i => mesh.Vertices[mesh.Indices[i]].Position).ToArray();
+        }
+
+        [Fact]
+        public void DoubleSidedFaceShadesItsBackTrianglesWithTheDownwardVertices()
+        {
+            var mesh = Evaluate(new Face(new ProfileShape(new Loop(Square)), true));
+
+            int half = mesh.Indices.Length / 2;
+            Assert.All(mesh.Indices.Take(half), i => Assert.Equal(Vect3F.UnitZ, mesh.Vertices[i].Normal));
+            Assert.All(mesh.Indices.Skip(half), i => Assert.Equal(-Vect3F.UnitZ, mesh.Vertices[i].Normal));
+        }
+    }
+}
