@@ -27,7 +27,7 @@ namespace Welnevan.VisualModeler3.Primitives
 
 			// FileMode.Open throws when the file does not exist; the stream is closed once Import
 			// returns or throws.
-			using (var stream = new FileStream(fileName, FileMode.Open))
+			using (var stream = new FileStream(fileName, FileMode.Open, FileAccess.Read))
 				importer.Import(stream, context.ModelingLevel, out polyhedron, ref mesh);
 		}
 
