@@ -170,7 +170,8 @@ namespace Welnevan.VisualModeler3.Primitives
 				vSurfaceGroups[2] = new TriangleList(0, vTriCount/3);
 
 				if(vHeight < 0)
-					Array.Reverse(meshIndices); 
+					for(int i=0; i<meshIndices.Length; i+=3)
+						Array.Reverse(meshIndices, i, 3);
 
 				Mesh vMesh = new Mesh(
 					meshVertices,

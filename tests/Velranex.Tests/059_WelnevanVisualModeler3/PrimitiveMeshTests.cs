@@ -30,6 +30,17 @@ namespace Velranex.Tests.WelnevanVisualModeler3
         }
 
         [Fact]
+        public void NegativeHeightKeepsEachSurfaceGroupOnItsOwnFaces()
+        {
+            var profile = new ProfileShape(new Loop(Square));
+
+            // Prism groups: sides, top (z = height), bottom (z = 0).
+            var prism = Evaluate(new Prism(profile, -5));
+            Assert.All(Corners(prism, prism.MeshParts[1]), p => Assert.Equal(-5f, p.z));
+            Assert.All(Corners(prism, prism.MeshParts[2]), p => Assert.Equal(0f, p.z));
+        }
+
+        [Fact]
         public void DoubleSidedFaceShadesItsBackTrianglesWithTheDownwardVertices()
         {
             var mesh = Evaluate(new Face(new ProfileShape(new Loop(Square)), true));
