@@ -72,6 +72,7 @@ namespace Welnevan.VisualModeler3.Primitives
 				}
 			}
 
+			int vertexOffset = vertices.Length;
 			for( int j = 0; j < holes.Length; j++ )
 			{
 				vertices = holes[ j ].Vertices;
@@ -84,10 +85,11 @@ namespace Welnevan.VisualModeler3.Primitives
 
 					if( modelingLevel.EvaluateMeshes() )
 					{
-						vertexBuffer[ i ] = new VertexPNT( V0, nBottom, ( Vect2F )v0 );
-						vertexBuffer[ i + baseVertexCount ] = new VertexPNT( ( Vect3F )apex3, Vect3F.Cross( V0 - apex, V1 - apex ).Normalized, default( Vect2F ) );
+						vertexBuffer[ vertexOffset + i ] = new VertexPNT( V0, nBottom, ( Vect2F )v0 );
+						vertexBuffer[ vertexOffset + i + baseVertexCount ] = new VertexPNT( ( Vect3F )apex3, Vect3F.Cross( V0 - apex, V1 - apex ).Normalized, default( Vect2F ) );
 					}
 				}
+				vertexOffset += vertices.Length;
 			}
 
 			if( modelingLevel.EvaluateMeshes() )
@@ -121,7 +123,8 @@ namespace Welnevan.VisualModeler3.Primitives
 				// winding.
 				if( height < 0 )
 				{
-					Array.Reverse( indexBuffer );
+					Array.Reverse( indexBuffer, 0, baseTriCount );
+					Array.Reverse( indexBuffer, baseTriCount, indexBuffer.Length - baseTriCount );
 				}
 
 				mesh = new Mesh( vertexBuffer, indexBuffer, surfaceGroups, new AABB3F( vertexBuffer ) );

@@ -38,6 +38,24 @@ namespace Velranex.Tests.WelnevanVisualModeler3
             var prism = Evaluate(new Prism(profile, -5));
             Assert.All(Corners(prism, prism.MeshParts[1]), p => Assert.Equal(-5f, p.z));
             Assert.All(Corners(prism, prism.MeshParts[2]), p => Assert.Equal(0f, p.z));
+
+            // Pyramid groups: sides, each with the apex, then the bottom (z = 0).
+            var pyramid = Evaluate(new Pyramid(profile, -5, new Vect2(5, 5)));
+            var sides = Corners(pyramid, pyramid.MeshParts[0]);
+            for (int t = 0; t < sides.Length; t += 3)
+                Assert.Contains(sides.Skip(t).Take(3), p => p.z == -5f);
+            Assert.All(Corners(pyramid, pyramid.MeshParts[1]), p => Assert.Equal(0f, p.z));
+        }
+
+        [Fact]
+        public void PyramidWithAHoleKeepsTheOuterAndTheHoleCornersInItsBottom()
+        {
+            var profile = new ProfileShape(new Loop(Square), new[] { new Loop(Hole) });
+
+            var mesh = Evaluate(new Pyramid(profile, 5, new Vect2(5, 5)));
+
+            var bottom = Corners(mesh, mesh.MeshParts[1]).Select(p => new Vect2(p.x, p.y)).Distinct().OrderBy(p => p.x).ThenBy(p => p.y);
+            Assert.Equal(Square.Concat(Hole).OrderBy(p => p.x).ThenBy(p => p.y), bottom);
         }
 
         [Fact]
