@@ -31,8 +31,8 @@ namespace Welnevan.VisualModeler3.Primitives
 			if( other != null )
 			{
 				var comparer = ApproximateComparer.Default;
-				// Height and Apex are compared within a tolerance, but GetHashCode hashes their
-				// exact values.
+				// Height and Apex are compared within a tolerance, so GetHashCode leaves them
+				// out.
 				return comparer.Equals( Height, other.Height ) && comparer.Equals( Apex, other.Apex ) && BaseShape.Equals( other.BaseShape );
 			}
 			else
@@ -43,7 +43,7 @@ namespace Welnevan.VisualModeler3.Primitives
 
 		public override int GetHashCode()
 		{
-			return HashCodeUtil.Hash( BaseShape, Height, Apex );
+			return BaseShape.GetHashCode();
 		}
 
 		protected internal override PrimitiveParameters DuplicateCore()
