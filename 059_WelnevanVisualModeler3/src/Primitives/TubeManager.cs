@@ -715,13 +715,13 @@ namespace Welnevan.VisualModeler3.Primitives
 				}
 				else
 				{
-					// A non-planar quad needs 6 separate vertices, two more than reserved, so both
-					// arrays grow by 6.
+					// A non-planar quad needs 6 separate vertices, two more than reserved, so the
+					// vertex array grows by 6; its 6 indices fit the reserved slots.
 					VertexPNT[] normalVertices = new VertexPNT[meshVertices.Length + 6];
 					Array.Copy(meshVertices, normalVertices, meshVertices.Length);
 					meshVertices = normalVertices;
 
-					int[] normalIndices = new int[meshIndices.Length + 6];
+					int[] normalIndices = new int[meshIndices.Length];
 					Array.Copy(meshIndices, normalIndices, meshIndices.Length);
 					meshIndices = normalIndices;
 
@@ -739,7 +739,7 @@ namespace Welnevan.VisualModeler3.Primitives
 					//--Triangle2
 					meshVertices[vertexIndex] = vertices[insideout ? 1 : 0];
 					meshVertices[vertexIndex + 1] = vertices[insideout ? 2 : 1];
-					meshVertices[vertexIndex + 2] = vertices[insideout ? 3 : 0];
+					meshVertices[vertexIndex + 2] = vertices[insideout ? 3 : 2];
 
 					meshIndices[meshIndex] = vertexIndex + 2;
 					meshIndices[meshIndex + 1] = vertexIndex + 1;
@@ -787,7 +787,7 @@ namespace Welnevan.VisualModeler3.Primitives
 				}
 				else if (angle < 0.0)
 				{
-					angle = MathX.TWO_PI - angle;
+					angle += MathX.TWO_PI;
 				}
 
 				// For azimuth 0 or pi the twist is mirrored (2pi - angle) so profiles keep the

@@ -67,5 +67,23 @@ namespace Velranex.Tests.WelnevanVisualModeler3
             Assert.All(mesh.Indices.Take(half), i => Assert.Equal(Vect3F.UnitZ, mesh.Vertices[i].Normal));
             Assert.All(mesh.Indices.Skip(half), i => Assert.Equal(-Vect3F.UnitZ, mesh.Vertices[i].Normal));
         }
+
+        [Fact]
+        public void TwistedTubeKeepsWholeWallsAndItsEndCap()
+        {
+            var profile = new ProfileShape(new Loop(new[] { new Vect2(-1, -1), new Vect2(1, -1), new Vect2(1, 1), new Vect2(-1, 1) }));
+            var path = new Path(new[] { new Vect3(0, 0, 0), new Vect3(10, 5, 3) }, null);
+
+            var mesh = Evaluate(new Tube(profile, path, new[] { 0.0, 0.6 }, false, false));
+
+            for (int t = 0; t < mesh.Indices.Length; t += 3)
+            {
+                var corners = mesh.Indices.Skip(t).Take(3).Select(i => mesh.Vertices[i].Position).ToArray();
+                Assert.True(corners.Distinct().Count() == 3, $"triangle at {t} collapses: {string.Join(" ", corners)}");
+            }
+            // Groups: start cap, walls, end cap; both caps are the profile's two triangles.
+            Assert.Equal(2, mesh.MeshParts[0].TriangleCount);
+            Assert.Equal(2, mesh.MeshParts[2].TriangleCount);
+        }
     }
 }
