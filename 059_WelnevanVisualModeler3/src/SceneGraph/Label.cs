@@ -126,9 +126,10 @@ namespace Welnevan.VisualModeler3.SceneGraph
             // Appearance and transform go through the duplication context, so the clone gets its
             // own instances. Text and font values are shared.
             cloneLabel.Appearance = context.Duplicate(Appearance);
-            // The duplicated transform is not passed to BindTransform here, so its Changed event
-            // does not invalidate the clone.
+            // The duplicated transform is passed to BindTransform, so its Changed event
+            // invalidates the clone.
             cloneLabel.Transform = context.Duplicate(Transform);
+            ((IHasTransform2D) cloneLabel).BindTransform();
             cloneLabel.IsScalable = IsScalable;
         }
 

@@ -91,6 +91,7 @@ namespace Welnevan.VisualModeler3.SceneGraph
             subclone.Appearance = context.Duplicate(Appearance);
             subclone.Geometry = context.Duplicate(Geometry);
             subclone.Transform = context.Duplicate(Transform);
+            NodeUtilsInternal.BindTransform(subclone);
         }
     }
 }

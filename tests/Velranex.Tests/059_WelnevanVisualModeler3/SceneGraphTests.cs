@@ -58,5 +58,27 @@ namespace Velranex.Tests.WelnevanVisualModeler3
             Assert.Equal(new VisualNode[] { scene, group, block, sphere }.OrderBy(n => n.Id), visitor.Visits.Keys.OrderBy(n => n.Id));
             Assert.All(visitor.Visits.Values, n => Assert.Equal(1, n));
         }
+
+        [Fact]
+        public void AClonedLabelOrShapeIsInvalidatedWhenItsTransformMoves()
+        {
+            var scene = CreateScene();
+            var label = new Label("A");
+            var rectangle = new global::Welnevan.VisualModeler3.Shapes.Rectangle(2, 3);
+            scene.Add(label, rectangle);
+            scene.CommitChanges();
+
+            var labelClone = (Label)label.DuplicateMeWithSettings(new SceneDuplicationSettings());
+            var rectangleClone = (global::Welnevan.VisualModeler3.Shapes.Rectangle)rectangle.DuplicateMeWithSettings(new SceneDuplicationSettings());
+            scene.Add(labelClone, rectangleClone);
+            scene.CommitChanges();
+            Assert.False(labelClone.LocallyDirtyAny(SceneFlags.Transformations) || rectangleClone.LocallyDirtyAny(SceneFlags.Transformations));
+
+            labelClone.Transform.Translation = new Vect2(5, 5);
+            rectangleClone.Transform.Translation = new Vect2(5, 5);
+
+            Assert.True(labelClone.LocallyDirtyAny(SceneFlags.Transformations));
+            Assert.True(rectangleClone.LocallyDirtyAny(SceneFlags.Transformations));
+        }
     }
 }
