@@ -106,7 +106,7 @@ namespace Welnevan.VisualModeler3.SceneGraph.Utils
             var that = obj as CutplaneCollection;
             // Comparing counts and hash codes first rejects most unequal collections without
             // walking the lists.
-            if (that == null || that._planes.Count != _planes.Count || that._hashCode != _hashCode) return false;
+            if (that == null || that._planes.Count != _planes.Count || that.GetHashCode() != GetHashCode()) return false;
             var thatPlanes = that._planes;
             var thatEpsilons = that._relativeEpsilons;
             for (int i = 0; i < _planes.Count; i++)
