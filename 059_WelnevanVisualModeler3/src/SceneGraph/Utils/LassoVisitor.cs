@@ -109,9 +109,8 @@ namespace Welnevan.VisualModeler3.SceneGraph.Utils
                     }
                     break;
                 case Inclusion.Within:
-                    // With Within, a single contained segment is enough to add a hit; not every
-                    // segment has to be inside.
-                    if (lines.Any(line => _rect.ContainsSegment(line, ref ApproximateComparerF.Default)))
+                    // With Within, every segment has to be inside the rectangle to add a hit.
+                    if (lines.Any() && lines.All(line => _rect.ContainsSegment(line, ref ApproximateComparerF.Default)))
                     {
                         _hitz.Add(new Hit(overlayPolyLine, 0.0f));
                         return true;
