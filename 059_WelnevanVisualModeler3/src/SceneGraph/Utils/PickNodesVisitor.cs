@@ -226,7 +226,7 @@ namespace Welnevan.VisualModeler3.SceneGraph.Utils
                             billboardTransform.m32 += 2*dyy;
                         }
                         billboardTransform = Matrix3x3.CreateRotation(enclosingAngle) * billboardTransform;
-                        var textBox = new SimplePolygon2(new Vect2(0, 0), new Vect2(0, textViewport.x),
+                        var textBox = new SimplePolygon2(new Vect2(0, 0), new Vect2(textViewport.x, 0),
                                                              new Vect2(textViewport.x, textViewport.y), new Vect2(0, textViewport.y));
                         textBox.Transform(ref billboardTransform);
                         // The screen-aligned bounding box of the rotated polygon is the area that
