@@ -68,9 +68,9 @@ namespace Welnevan.VisualModeler3.SceneGraph.Utils
 			// Select starts every listener's task before any is awaited, so listeners run
 			// concurrently rather than one after another.
 			var tasks = _presentationListeners.Select(asyncAction).ToArray();
-			// The continuation runs when all tasks finish, faulted or not, and ignores their
-			// exceptions, so a failing listener does not fault the returned task.
-			return Task.Factory.ContinueWhenAll(tasks, _ => { });
+			// The returned task completes when all tasks finish, and faults if any listener's task
+			// faulted.
+			return Task.WhenAll(tasks);
 		}
 
 		public void BeginCommit()
