@@ -135,8 +135,8 @@ namespace Welnevan.VisualModeler3.SceneGraph
         
         public IPresentationAdapter GetPresentationAdapter(int idx)
         {
-            // The index is ignored, so this always returns the adapter of the first listener.
-            return _updateManager.GetPresentationAdapter(0);
+            // Returns the adapter of the listener at the given index.
+            return _updateManager.GetPresentationAdapter(idx);
         }
        
         public void SetPresentationAdapter(int idx, PresentationListener listener)
@@ -159,14 +159,22 @@ namespace Welnevan.VisualModeler3.SceneGraph
             // scheduled.
             if (!this.SubtreeDirtyAny(SceneFlags.All)) return TaskUtils.CompletedTask;
             // Evaluation runs on a pool thread, and the visitor pass runs only after it has
-            // finished. This path does not take the lock that CommitChanges uses, so the two can
+            // finished. This path takes the same lock that CommitChanges uses, so the two cannot
             // overlap.
-            return Task.Factory.StartNew(CommitImpl0).ContinueWith(_ => { CommitImpl1();});
+            return Task.Factory.StartNew(() =>
+            {
+                lock (_syncObject)
+                {
+                    if (!this.SubtreeDirtyAny(SceneFlags.All)) return;
+                    CommitImpl0();
+                    CommitImpl1();
+                }
+            });
         }
         
         public void CommitChanges(string callerName4Debug = null)
         {
-            // The lock serialises synchronous commits against each other. It does not cover
+            // The lock serialises synchronous commits against each other. It also covers
             // CommitChangesAsync.
             lock (_syncObject)
             {
