@@ -57,12 +57,15 @@ namespace Welnevan.VisualModeler3.Shapes {
 
         public override IObjectManager Manager => QuadrilateralGridManager.Instance;
         public override object Duplicate(DuplicationContext context) {
-            // Z is passed as 0 rather than copied.
-            return new QuadrilateralGridParameters(Corners, 0.0);
+            // Z is copied along with the corners.
+            return new QuadrilateralGridParameters(Corners, Z);
         }
 
         public override bool Equals(object obj) {
             if (!(obj is QuadrilateralGridParameters result)) {
+                return false;
+            }
+            if (Z != result.Z) {
                 return false;
             }
             var cornerEnumerator = Corners.GetEnumerator();
@@ -77,13 +80,10 @@ namespace Welnevan.VisualModeler3.Shapes {
             return true;
         }
         /// <summary>
-        /// Order-dependent hash built over the sorted corners, e.g. seed 0 then 31*h0+h1 for two
-        /// corners. Corners that are only approximately equal may still hash differently.
+        /// Corners are compared within a tolerance, so only Z feeds the hash.
         /// </summary>
         public override int GetHashCode() {
-            return Corners.Aggregate(
-                seed: 0,
-                (current, corner) => unchecked(31 * current + corner.GetHashCode()));
+            return Z.GetHashCode();
         }
     }
     class QuadrilateralGridManager : ShapeManager<QuadrilateralGridParameters> {
