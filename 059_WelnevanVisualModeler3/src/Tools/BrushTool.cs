@@ -141,8 +141,9 @@ namespace Welnevan.VisualModeler3.Tools
 
         protected override bool OnMouseEnter()
         {
-            // Throws if TextureProvider has not been set.
-            BrushTexture = TextureProvider.Texture;
+            // Keeps the current BrushTexture if TextureProvider has not been set.
+            if (TextureProvider != null)
+                BrushTexture = TextureProvider.Texture;
             // The system cursor is hidden while inside, because the brush quad is drawn as the
             // cursor feedback.
             Cursor.Hide();
