@@ -25,7 +25,7 @@ namespace Welnevan.VisualModeler3.Utils
         private static int ReadLength(Stream stream, int objSize)
         {
             byte[] lengthBytes = new byte[4];
-            stream.Read(lengthBytes, 0, 4);
+            ReadFull(stream, lengthBytes, 4);
             int length = BitConverter.ToInt32(lengthBytes, 0);
             // Rejects a negative length, and on seekable streams a length whose bytes exceed what
             // is left; the long cast stops length*objSize overflowing int.
@@ -34,6 +34,20 @@ namespace Welnevan.VisualModeler3.Utils
                 throw new SerializationException("Invalid array length: " + length);
             }
             return length;
+        }
+
+        private static void ReadFull(Stream stream, byte[] buffer, int count)
+        {
+            int offset = 0;
+            while (offset < count)
+            {
+                int read = stream.Read(buffer, offset, count - offset);
+                if (read <= 0)
+                {
+                    throw new SerializationException("Unexpected end of stream");
+                }
+                offset += read;
+            }
         }
 
         /// <summary>
@@ -95,7 +109,7 @@ namespace Welnevan.VisualModeler3.Utils
                     int* pTarget = pResult + i*chunkedObjCount;
 
                     // read next chunk into buffer
-                    stream.Read(Buffer, 0, Buffer.Length);
+                    ReadFull(stream, Buffer, Buffer.Length);
 
                     // copy chunk into target buffer 
                     Marshal.Copy(Buffer, 0, (IntPtr) pTarget, chunkedObjCount*objSize);
@@ -107,7 +121,7 @@ namespace Welnevan.VisualModeler3.Utils
                 {
                     int* pTarget = pResult + numChunks*chunkedObjCount;
 
-                    stream.Read(Buffer, 0, remainingObjCount*objSize);
+                    ReadFull(stream, Buffer, remainingObjCount*objSize);
                     Marshal.Copy(Buffer, 0, (IntPtr) pTarget, remainingObjCount*objSize);
                 }
             }
@@ -135,7 +149,7 @@ namespace Welnevan.VisualModeler3.Utils
                 for (var i = 0; i < numChunks; i++)
                 {
                     // copy chunk into buffer
-                    Marshal.Copy((IntPtr) (pData + i*chunkedObjCount), Buffer, 0, Buffer.Length);
+                    Marshal.Copy((IntPtr) (pData + i*chunkedObjCount), Buffer, 0, chunkedObjCount*objSize);
 
                     // save buffer
                     destStream.Write(Buffer, 0, Buffer.Length);
@@ -172,7 +186,7 @@ namespace Welnevan.VisualModeler3.Utils
                     Vect3F* pTarget = pResult + i*chunkedObjCount;
 
                     // read next chunk into buffer
-                    stream.Read(Buffer, 0, Buffer.Length);
+                    ReadFull(stream, Buffer, Buffer.Length);
 
                     // copy chunk into target buffer 
                     Marshal.Copy(Buffer, 0, (IntPtr) pTarget, chunkedObjCount*objSize);
@@ -184,7 +198,7 @@ namespace Welnevan.VisualModeler3.Utils
                 {
                     Vect3F* pTarget = pResult + numChunks*chunkedObjCount;
 
-                    stream.Read(Buffer, 0, remainingObjCount*objSize);
+                    ReadFull(stream, Buffer, remainingObjCount*objSize);
                     Marshal.Copy(Buffer, 0, (IntPtr) pTarget, remainingObjCount*objSize);
                 }
             }
@@ -248,7 +262,7 @@ namespace Welnevan.VisualModeler3.Utils
                     VertexPNT* pTarget = pResult + i*chunkedObjCount;
 
                     // read next chunk into buffer
-                    stream.Read(Buffer, 0, Buffer.Length);
+                    ReadFull(stream, Buffer, Buffer.Length);
 
                     // copy chunk into target buffer 
                     Marshal.Copy(Buffer, 0, (IntPtr) pTarget, chunkedObjCount*objSize);
@@ -260,7 +274,7 @@ namespace Welnevan.VisualModeler3.Utils
                 {
                     VertexPNT* pTarget = pResult + numChunks*chunkedObjCount;
 
-                    stream.Read(Buffer, 0, remainingObjCount*objSize);
+                    ReadFull(stream, Buffer, remainingObjCount*objSize);
                     Marshal.Copy(Buffer, 0, (IntPtr) pTarget, remainingObjCount*objSize);
                 }
             }
