@@ -124,9 +124,9 @@ namespace Welnevan.ImportExport
 
     protected override uint CalculateLength()
     {
-      // Adds one byte per character plus the terminating zero, for example "Box" gives 4 bytes.
-      // This matches what is written only when every character is encoded in a single byte.
-      mLength += (uint)(mObjectName.Length + 1);
+      // Adds the UTF-8 byte count plus the terminating zero, for example "Box" gives 4 bytes.
+      // This matches the bytes that Write produces.
+      mLength += (uint)(System.Text.Encoding.UTF8.GetByteCount(mObjectName) + 1);
 
       base.CalculateLength();
 
@@ -149,8 +149,8 @@ namespace Welnevan.ImportExport
 
       temp[mObjectName.Length] = '\0';
 
-      // BinaryWriter encodes these characters with its own encoding, UTF-8 by default.
-      pWriter.Write(temp);
+      // These characters are encoded as UTF-8, whatever the writer's own encoding is.
+      pWriter.Write(System.Text.Encoding.UTF8.GetBytes(temp));
 
       if (mChild != null)
       {
@@ -388,7 +388,7 @@ namespace Welnevan.ImportExport
     protected override uint CalculateLength()
     {
       // Adds the name with its terminator, a 2-byte count and 2 bytes per face index.
-      mLength += (uint)(mMaterialName.Length + 1 + 2) + mNumberofFaces * 2u;
+      mLength += (uint)(System.Text.Encoding.UTF8.GetByteCount(mMaterialName) + 1 + 2) + mNumberofFaces * 2u;
       base.CalculateLength();
 
       return mLength;
@@ -417,7 +417,7 @@ namespace Welnevan.ImportExport
 
         temp[mMaterialName.Length] = '\0';
 
-        pWriter.Write(temp);
+        pWriter.Write(System.Text.Encoding.UTF8.GetBytes(temp));
 
         pWriter.Write(mNumberofFaces);
 
