@@ -826,8 +826,7 @@ namespace Welnevan.ImportExport
 
         /// <summary>
         /// The steps run in order: move files into models, write the kml, zip, then delete the
-        /// texture directory. If a move fails, the exception is swallowed, so the archive may be
-        /// missing files.
+        /// texture directory. If a move fails, the exception is passed on to the caller.
         /// </summary>
         private void CreateKmz()
         {
@@ -866,6 +865,7 @@ namespace Welnevan.ImportExport
             }
             catch (Exception)
             {
+                throw;
             }
 
             string pathToKml = CreateKml();
@@ -884,8 +884,8 @@ namespace Welnevan.ImportExport
         }
 
         /// <summary>
-        /// Any existing archive at the target path is deleted first. Errors are only written to the
-        /// console and are not rethrown, so the caller gets no signal that zipping failed.
+        /// Any existing archive at the target path is deleted first. Errors are written to the
+        /// console and then rethrown to the caller.
         /// </summary>
         private void CreateZippedColladaOnStream(string pKmlNameWithPath, string pModelDirPath)
         {
@@ -908,6 +908,7 @@ namespace Welnevan.ImportExport
             catch (Exception ex)
             {
                 Console.Out.WriteLine(ex.Message);
+                throw;
             }
         }
 
@@ -933,21 +934,24 @@ namespace Welnevan.ImportExport
                 {
                     // Unlike the check in CreateKmz, this comparison is case-sensitive, so a
                     // ".DAE" file would land in the images folder.
-                    if (string.Compare(System.IO.Path.GetExtension(file), ".dae") == 0)
-                        File.Move(file, System.IO.Path.Combine(tmpPath, System.IO.Path.GetFileName(file)));
-                    else
-                        File.Move(file, System.IO.Path.Combine(pathImages,System.IO.Path.GetFileName( file )));
+                    string target = string.Compare(System.IO.Path.GetExtension(file), ".dae") == 0
+                        ? System.IO.Path.Combine(tmpPath, System.IO.Path.GetFileName(file))
+                        : System.IO.Path.Combine(pathImages, System.IO.Path.GetFileName(file));
+                    // An existing file of the same name in the target is replaced.
+                    if (File.Exists(target))
+                        File.Delete(target);
+                    File.Move(file, target);
                 }
             }
             catch (Exception)
             {
+                throw;
             }
 
             //cleanup
             try
             {
-                // The texture directory is deleted even if some of the moves failed, which
-                // discards the files that were not moved.
+                // The texture directory is deleted only after all of the moves have succeeded.
                 Directory.Delete(mTextureDirectory, true);
             }
             catch (Exception)
