@@ -646,19 +646,25 @@ namespace Welnevan.ImportExport
             {
                 foreach (string file in files)
                 {
-                    // File.Move fails if the target already exists; the first failure stops the
-                    // remaining moves, and the error is swallowed.
-                    File.Move(file, Path.Combine(targetPath, Path.GetFileName(file)));
+                    // An existing file of the same name in the target is replaced; any other
+                    // failure stops the remaining moves and is passed on to the caller.
+                    string target = Path.Combine(targetPath, Path.GetFileName(file));
+                    if (File.Exists(target))
+                    {
+                        File.Delete(target);
+                    }
+                    File.Move(file, target);
                 }
             }
             catch (Exception)
             {
+                throw;
             }
 
             // löschen des Texturverzeichnisses
             try
             {
-                // The texture directory and anything not moved are removed; failures are ignored.
+                // The texture directory is removed once every file is moved; failures are ignored.
                 Directory.Delete(mTextureDirectory, true);
             }
             catch (Exception)
@@ -706,13 +712,20 @@ namespace Welnevan.ImportExport
                 ZipFilesToStream (archivePath , filenames);
                 if (Directory.Exists(mTextureDirectory))
                 {
-                    // Textures are removed once they are in the archive; any exception here is
-                    // swallowed, leaving the previous output stream.
-                    Directory.Delete(mTextureDirectory, true);
+                    // Textures are removed once they are in the archive; a failure to remove them
+                    // is ignored.
+                    try
+                    {
+                        Directory.Delete(mTextureDirectory, true);
+                    }
+                    catch (System.Exception)
+                    {
+                    }
                 }
             }
             catch (System.Exception)
             {
+                throw;
             }
         }
     }
