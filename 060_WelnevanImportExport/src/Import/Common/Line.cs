@@ -16,12 +16,12 @@ namespace Welnevan.ImportExport.Import.Common
 		}
 
 		/// <summary>
-		/// XOR of the end points makes the hash independent of direction, though Equals is
-		/// direction-sensitive.
+		/// The hash is constant because Equals compares end points within a tolerance, so
+		/// approximately equal lines must share a hash.
 		/// </summary>
 		public override int GetHashCode()
 		{
-			return Start.GetHashCode() ^ End.GetHashCode();
+			return 0;
 		}
 
 		public override bool Equals(object obj)
