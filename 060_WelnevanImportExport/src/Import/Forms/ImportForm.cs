@@ -472,7 +472,7 @@ namespace Welnevan.ImportExport.Import.Forms
         private void AddImportedModelToScene()
         {
             
-            Scene.Add(_importModel.Parent);
+            Scene.Add(_importModel);
         }
     }
 }
