@@ -32,12 +32,12 @@ namespace Welnevan.ImportExport.Import
         }
 
         /// <summary>
-        /// Exact per-vertex hashes and an order-dependent fold do not fit Equals for reversed or
-        /// near-equal lists. This is only sound where lookups scan linearly, as List.Contains does.
+        /// Hashes only the vertex count, since Equals matches within tolerance and in either
+        /// order, so per-vertex hashes could differ for lists that Equals treats as equal.
         /// </summary>
         public int GetHashCode(List<Vect2> obj)
         {
-            return obj.Aggregate(19, (current, item) => current * 31 + item.GetHashCode());
+            return obj.Count;
         }
     }
 }
