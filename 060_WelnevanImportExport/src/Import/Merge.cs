@@ -248,6 +248,10 @@ namespace Welnevan.ImportExport.Import
                                         // entry, which GetPolygon2DWhileFilteringDuplicates relies
                                         // on.
                                         _planes[newPlane].AddRange(_planes[plane2]);
+                                        List<VertexPNT> absorbedPNT;
+                                        if (_planePNT.TryGetValue(plane2, out absorbedPNT))
+                                            foreach (var v in absorbedPNT)
+                                                AddPlaneVertexPNT(newPlane, v);
                                         planesToRemove.Add(plane2);
                                     }
                                 }
@@ -260,8 +264,8 @@ namespace Welnevan.ImportExport.Import
                             _planeAxis.Remove(planeToRemove);
                         }
 
-                        // Vertex attributes go only under the surviving plane. Those kept under
-                        // removed planes stay in _planePNT and are never read.
+                        // Vertex attributes go only under the surviving plane. Those of removed
+                        // planes were carried over to it above.
                         AddPlaneVertexPNT(newPlane, mesh.Vertices[ind1]);
                         AddPlaneVertexPNT(newPlane, mesh.Vertices[ind2]);
                         AddPlaneVertexPNT(newPlane, mesh.Vertices[ind3]);
@@ -307,7 +311,7 @@ namespace Welnevan.ImportExport.Import
 
         /// <summary>
         /// Projects each plane's triangles to 2D. A triangle whose projected points match one
-        /// already kept, in the same or reverse order, is dropped when its plane has the same D and
+        /// already kept, in the same or reverse order, is dropped when its plane has the negated D and
         /// the opposite normal (dot about -1), so a back face does not come out as a second face.
         /// </summary>
         private Dictionary<PlaneWithId, List<SimplePolygon2>> GetPolygon2DWhileFilteringDuplicates(Mesh mesh)
@@ -337,7 +341,7 @@ namespace Welnevan.ImportExport.Import
                     {
                         if (plane.Value.Contains(vertices, comparer))
                         {
-                            if (ApproximateComparerF.Default.Equals(plane.Key.Plane.D, p.Plane.D))
+                            if (ApproximateComparerF.Default.Equals(plane.Key.Plane.D, -p.Plane.D))
                             {
                                 var dot = Vect3F.Dot(plane.Key.Plane.Normal, p.Plane.Normal);
 
