@@ -197,8 +197,8 @@ namespace Welnevan.ImportExport.Sketchup
       // divisor 2.
       var nTC = System.Math.Min(tc.Length, 4);  // max. 4 texture corresponding points for a face
       var divisor = tc.Length / nTC;
-      // Takes nTC - 1 samples, e.g. a triangle gives corners 0 and 1.
-      tc = Enumerable.Range(0, nTC - 1).Select(i => tc[i * divisor]).ToArray();
+      // Takes nTC samples, e.g. a triangle gives corners 0, 1 and 2.
+      tc = Enumerable.Range(0, nTC).Select(i => tc[i * divisor]).ToArray();
 
       var indices1 = tc.Select(he => _halfedges[he]).ToArray();
       var textures = tc.Select(he => vertices[indices[he]].Texture).ToArray();
