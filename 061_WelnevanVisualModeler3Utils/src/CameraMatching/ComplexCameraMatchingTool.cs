@@ -619,11 +619,16 @@ namespace Welnevan.VisualModeler3.Utils.CameraMatching
             }
             if (points2d != null)
             {
-                Points2dDownscaled = new List<Vect2>(points2d);
+                points2d = new List<Vect2>(points2d);
+                Points2dDownscaled = points2d;
             }
             // Points must be loaded before the state is set, because the setter reprojects and
-            // redraws them.
+            // redraws them; the restored photo points are applied again afterwards.
             ActualState = state;
+            if (points2d != null)
+            {
+                Points2dDownscaled = points2d;
+            }
             if (state == State.MatchCamera)
             {
                 Calibrate();
