@@ -107,7 +107,7 @@ namespace Welnevan.VisualModeler3.Utils.CameraMatching
                         // Edges within 45 degrees of horizontal on screen are cut with a vertical
                         // plane, and steeper ones with a horizontal plane, to keep the
                         // intersection well conditioned.
-                        if ((angle > 0 && angle < System.Math.PI/4) || (angle > System.Math.PI/2 + System.Math.PI/4 && angle < System.Math.PI + System.Math.PI/4)
+                        if ((angle >= 0 && angle < System.Math.PI/4) || (angle > System.Math.PI/2 + System.Math.PI/4 && angle < System.Math.PI + System.Math.PI/4)
                             || (angle > System.Math.PI*2 - System.Math.PI/4 && angle < System.Math.PI * 2))
                         {
                             horizontalPlane = true;
