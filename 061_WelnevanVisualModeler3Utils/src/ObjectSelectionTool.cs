@@ -373,6 +373,7 @@ namespace Welnevan.VisualModeler3.Utils {
                                     }
 
                                     cycleSelectionNode = nextSelectionNode;
+                                    nextSelectionNode = null;
                                 }
                             }
                             if (nextSelectionNode != null)

@@ -43,5 +43,40 @@ namespace Velranex.Tests.WelnevanVisualModeler3Utils
                 Assert.Empty(tool.SelectedNodes);
             }
         }
+
+        /// <summary>
+        /// Selects blocks only, where the plain handler takes the topmost node of the hit.
+        /// </summary>
+        private sealed class BlockSelectionHandler : ObjectSelectionTool.SelectionHandler
+        {
+            protected override bool CanSelect(VisualNode node, bool multiselection, bool isLasso) => node is Block;
+        }
+
+        [Fact]
+        public void WithCyclingASecondClickOnTheSameSpotGoesOnToTheNextHandler()
+        {
+            using (var shown = new ShownScene(new Library()))
+            {
+                var block = new Block(2, 2, 2, Materials.Red);
+                var group = new VisualGroup();
+                group.Add(block);
+                shown.Scene.Add(group);
+                shown.Scene.CommitChanges();
+                shown.LookAt(new Vect3F(1, 1, 1), new Vect3F(1, -20, 10));
+
+                var blocks = new BlockSelectionHandler();
+                var tool = new ObjectSelectionTool(shown.Scene, shown.Scene) { SelectionCycling = true };
+                tool.SetHandlers(new ObjectSelectionTool.SelectionHandler(), blocks);
+                shown.Control.UserTool = tool;
+
+                shown.Click(new Vect3F(1, 1, 1));
+                Assert.Equal(new VisualNode[] { group }, tool.SelectedNodes.ToArray());
+
+                // The first handler would only select the group again, so the block handler takes over.
+                shown.Click(new Vect3F(1, 1, 1));
+                Assert.Equal(new VisualNode[] { block }, tool.SelectedNodes.ToArray());
+                Assert.Same(blocks, tool.CurrentSelectionHandler);
+            }
+        }
     }
 }
