@@ -451,7 +451,8 @@ namespace Welnevan.VisualModeler3.Utils.PhotoMatching.Calibrator17
             {
                 var controller = GetController(photoPlacement);
                 controller.Resize(originalSize, rendererOverride, photoPlacement);
-                photoPlacement.Camera = controller.Camera.DuplicateMe();
+                if (controller.Camera != null)
+                    photoPlacement.Camera = controller.Camera.DuplicateMe();
             }
         }
     }

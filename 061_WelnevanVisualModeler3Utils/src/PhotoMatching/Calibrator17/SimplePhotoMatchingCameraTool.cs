@@ -81,8 +81,10 @@ namespace Welnevan.VisualModeler3.Utils.PhotoMatching.Calibrator17
         {
             if (Controller.OnMouseMove(mousepos))
             {
-                // A copy of the calibrated camera becomes the view camera.
-                Renderer.Camera = Controller.Camera.DuplicateMe();
+                // A copy of the calibrated camera becomes the view camera; until a calibration
+                // succeeds the controller has none and the view keeps its camera.
+                if (Controller.Camera != null)
+                    Renderer.Camera = Controller.Camera.DuplicateMe();
                 DrawFeedback();
 
                 return true;
