@@ -187,7 +187,7 @@ namespace Welnevan.VisualModeler3.Utils
          base.UpdateSelection(_selectedProjectElements.Select(
              element =>
              (element.Views.OfType<IView3D>().FirstOrDefault(v => SelectedVisuals.Contains(v.VisualObject)) ??
-             element.Views.OfType<IView3D>().First(v => v.TypeUL == (v.TypeUL & _viewFilter))).VisualObject),
+             element.Views.OfType<IView3D>().First(v => v.TypeUL == (v.TypeUL & ViewFilter))).VisualObject),
              InvokeSelectionChanged.InvokeThisHandler,
              true); // this should not executed if event listener of SelectionChanged are to be invoked 
       }
