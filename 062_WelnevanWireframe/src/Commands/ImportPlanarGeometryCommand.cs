@@ -13,6 +13,10 @@ namespace Welnevan.Wireframe.Commands
     {
         private readonly IPlanarGeometricGraphExt<TVertex> _sourceGraph;
         private readonly IPlanarGeometryConverter _converter;
+        private bool _ownsObject;
+        private readonly List<WireframeVertex> _importedVerts = new List<WireframeVertex>();
+        private readonly List<WireframeEdge> _importedEdges = new List<WireframeEdge>();
+        private readonly List<WireframeFace> _importedFaces = new List<WireframeFace>();
 
         public WireframeObject ImportedObject { get; private set; }
 
@@ -33,6 +37,7 @@ namespace Welnevan.Wireframe.Commands
             if (ImportedObject == null)
             {
                 ImportedObject = new WireframeObject();
+                _ownsObject = true;
                 mModel.RootGroup.AddGroupImpl(ImportedObject);
             }
 
@@ -51,6 +56,7 @@ namespace Welnevan.Wireframe.Commands
                 // if an edge or region refers to one not listed.
                 verts.Add(v, _v);
                 mModel.AddVertexImpl(_v);
+                _importedVerts.Add(_v);
                 _v.SetGroupImpl(ImportedObject);
                 ImportedObject.AddElementImpl(_v);
                 _v.Group = ImportedObject;
@@ -61,6 +67,7 @@ namespace Welnevan.Wireframe.Commands
                 var _e = _converter.CreateEdge(verts[edge.StartVertex], verts[edge.EndVertex], edge);
                 edges.Add(edge, _e);
                 mModel.AddEdgeImpl(_e, false);
+                _importedEdges.Add(_e);
                 _e.SetGroupImpl(ImportedObject);
                 ImportedObject.AddElementImpl(_e);
             }
@@ -71,6 +78,7 @@ namespace Welnevan.Wireframe.Commands
                 var edges2 = reg.Edges.Select(edge2 => edges[edge2]).ToArray();
                 var _f = _converter.CreateFace(verts2, edges2, reg);
                 mModel.AddFaceImpl(_f);
+                _importedFaces.Add(_f);
                 _f.SetGroupImpl(ImportedObject);
                 ImportedObject.AddElementImpl(_f);
             }
@@ -85,18 +93,21 @@ namespace Welnevan.Wireframe.Commands
         /// </summary>
         protected override bool ExecuteCore()
         {
-            mModel.RootGroup.AddGroupImpl(ImportedObject);
-            foreach (var v in ImportedObject.Verts)
+            if (_ownsObject)
+            {
+                mModel.RootGroup.AddGroupImpl(ImportedObject);
+            }
+            foreach (var v in _importedVerts)
             {
                 mModel.AddVertexImpl(v);
             }
 
-            foreach (var e in ImportedObject.AllEdges)
+            foreach (var e in _importedEdges)
             {
                 mModel.AddEdgeImpl(e, false);
             }
 
-            foreach (var f in ImportedObject.AllFaces)
+            foreach (var f in _importedFaces)
             {
                 mModel.AddFaceImpl(f);
             }
@@ -109,22 +120,25 @@ namespace Welnevan.Wireframe.Commands
         /// </summary>
         protected override void UnexecuteCore()
         {
-            foreach (var f in new List<WireframeFace>(ImportedObject.AllFaces))
+            foreach (var f in new List<WireframeFace>(_importedFaces))
             {
                 mModel.RemoveFaceImpl(f);
             }
 
-            foreach (var e in new List<WireframeEdge>(ImportedObject.AllEdges))
+            foreach (var e in new List<WireframeEdge>(_importedEdges))
             {
                 mModel.RemoveEdgeImpl(e, false);
             }
 
-            foreach (var v in new List<WireframeVertex>(ImportedObject.Verts))
+            foreach (var v in new List<WireframeVertex>(_importedVerts))
             {
                 mModel.RemoveVertexImpl(v);
             }
-            // The root group is detached even when the object was supplied by the caller.
-            mModel.RootGroup.RemoveGroupImpl(ImportedObject);
+            // The root group is detached only when the command created the object.
+            if (_ownsObject)
+            {
+                mModel.RootGroup.RemoveGroupImpl(ImportedObject);
+            }
         }
     }
 }
