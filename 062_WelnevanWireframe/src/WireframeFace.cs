@@ -1129,12 +1129,15 @@ namespace Welnevan.Wireframe
 
             // The walk goes forward if segment 1 touches the start point of segment 0; otherwise
             // it goes backwards through the list. Each segment may face either way. The loop stops
-            // only when a segment closes back on the first vertex, so segments that never close it
-            // loop forever.
+            // when a segment closes back on the first vertex; segments that never close it return
+            // false once every pairing of segment and last vertex could have been visited.
             bool forward = ((pSegments[1].Start.ApproximateEquals(start)) || pSegments[1].End.ApproximateEquals(start));
             int next = forward ? 1 : pSegments.Count - 1;
+            int steps = 0;
             while (true)
             {
+                if (++steps > 2 * pSegments.Count * pSegments.Count)
+                    return false;
                 var curr = pSegments[next];
                 if (curr.Start.ApproximateEquals(verticies[verticies.Count - 1]))
                 {
