@@ -123,7 +123,7 @@ namespace Welnevan.ProductConfigurator.CommonTypes
 
 					_holesArray = new RubyArray(firstArray.Count - 1);
 					for (int i = 0; i < firstArray.Count - 1; i++)
-						_holesArray[i] = firstArray[i + 1];
+						_holesArray.Add(firstArray[i + 1]);
 				}
 				else
 				{
@@ -324,7 +324,7 @@ end
 		{
 			RubyArray newArray = new RubyArray(array.Count);
 			for (int i = 0; i < array.Count; i++)
-				newArray[i] = new RubyArray((RubyArray)array[i]);
+				newArray.Add(new RubyArray((RubyArray)array[i]));
 			return newArray;
 		}
 

@@ -84,17 +84,17 @@ namespace Welnevan.RubyScripting.Utils
         }
 
         /// <summary>
-        /// How deeply arrays are nested, following the first element: 0 for a value that is not
-        /// an array, 1 for [1, 2], 2 for [[1, 2], [3, 4]].
+        /// How deeply arrays are nested inside the array, following the first element: 0 for a
+        /// value that is not an array and for [1, 2], 1 for [[1, 2], [3, 4]], 2 for [[[1, 2]]].
         /// </summary>
         public static int GetArrayDepth(this object value)
         {
             int depth = 0;
             var array = value as RubyArray;
-            while (array != null)
+            while (array != null && array.Count > 0 && array[0] is RubyArray)
             {
                 depth++;
-                array = array.Count > 0 ? array[0] as RubyArray : null;
+                array = (RubyArray)array[0];
             }
             return depth;
         }

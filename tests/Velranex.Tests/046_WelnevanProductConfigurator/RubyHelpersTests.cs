@@ -32,5 +32,16 @@ namespace Velranex.Tests.ProductConfiguratorTests
             Assert.Equal(4, vertices.Count);
             Assert.Equal(new object[] { 10.0, 10.0, 0.0, 0 }, ((RubyArray)vertices[2]).ToArray());
         }
+
+        [Fact]
+        public void AContourAndItsHoleGivenAsOneArrayMakeAProfileThatClonesWithTheHole()
+        {
+            var loops = new RubyArray { RubyHelpers.PolygonToRubyArray(Square(0, 10)), RubyHelpers.PolygonToRubyArray(Square(2, 8)) };
+
+            var profile = new global::Welnevan.ProductConfigurator.CommonTypes.ScriptProfile(loops).clone();
+
+            Assert.Equal(4, profile.size);
+            Assert.Single((RubyArray)profile.holes);
+        }
     }
 }

@@ -17,5 +17,16 @@ namespace Velranex.Tests.ProductConfiguratorDrawingTests
 
             Assert.Equal(new[] { "frame", "" }, xml.Elements("Cell").Select(c => (string)c.Attribute("Value")));
         }
+
+        [Fact]
+        public void ARowAddedByTheScriptIsInTheExtractedTable()
+        {
+            var scriptTable = new ScriptReportTable("parts", new[] { "name", "count" });
+            scriptTable.add("frame", 2);
+
+            var table = (Table)scriptTable.__ExtractFrameworkObject();
+
+            Assert.Equal(new[] { "frame", "2" }, table.Rows.Single().GetXml().Elements("Cell").Select(c => (string)c.Attribute("Value")));
+        }
     }
 }
