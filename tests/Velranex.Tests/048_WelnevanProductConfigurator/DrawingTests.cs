@@ -1,7 +1,9 @@
 using System.IO;
 using System.Linq;
+using IronRuby.Builtins;
 using VisualDrawing.Elements;
 using Welnevan.Math.LinearAlgebra;
+using Welnevan.MathF.LinearAlgebra;
 using Welnevan.ProductConfigurator;
 using Welnevan.ProductConfigurator.Drawing;
 using Welnevan.ProductConfigurator.Reporting;
@@ -84,6 +86,61 @@ namespace Velranex.Tests.ProductConfiguratorDrawingTests
             File.Delete(file);
             // The circle about (200, 200), its points at the right, top, left and bottom in turn.
             Assert.Matches("<polyline points=\"350,200 .* 200[.0-9]*,50 .* 50,199[.0-9]* .* 199[.0-9]*,350 ", svg);
+        }
+
+        /// <summary>The script's drawing on the contour layer, rendered into a new drawing database.</summary>
+        private static GdiResourceCache Render(Drawings drawings, System.Action<DrawingScriptInterface> draw)
+        {
+            var gdi = new GdiResourceCache();
+            var script = new DrawingScriptInterface(drawings, null);
+            script.Setdrawing("front");
+            script.Setlayer("contour");
+            draw(script);
+            drawings.Front.RootGroup.Render(gdi.Drawing, new ElementConverter(gdi, null));
+            return gdi;
+        }
+
+        [Fact]
+        public void ACircleAboutAPointArrayIsDrawnAboutThatPoint()
+        {
+            var gdi = Render(new Drawings(), script => script.circle2(new RubyArray { 50, 50 }, 25));
+
+            var circle = gdi.Drawing.Elements.OfType<VisualEllipticalArc>().Single();
+            Assert.Equal(new Vect2(50, 50), circle.Center);
+            Assert.Equal(25, circle.XRadius);
+        }
+
+        [Fact]
+        public void AnOpenPolylineIsDrawnOverTheElementsDrawnBeforeIt()
+        {
+            var drawings = new Drawings();
+            var gdi = Render(drawings, script =>
+            {
+                script.line2(0, 0, 100, 0);
+                // An open polyline, as pline2 hands an open path on.
+                drawings.Front.Pline(new[] { new[] { new Vect2F(0, 0), new Vect2F(100, 0), new Vect2F(100, 100) } }, false);
+            });
+
+            var line = gdi.Drawing.Elements.OfType<VisualLine>().First();
+            var polyline = gdi.Drawing.Elements.OfType<VisualPolyCurve>().Single();
+            Assert.True(polyline.DrawingPriority > line.DrawingPriority);
+        }
+
+        /// <summary>
+        /// Two drawings in the same style: each draws with resources held by its own database.
+        /// </summary>
+        [Fact]
+        public void EachDrawingDrawsWithTheResourcesOfItsOwnDatabase()
+        {
+            for (int i = 0; i < 2; i++)
+            {
+                var drawings = new Drawings();
+                drawings.Front.SetContourColor(new Vect3(0, 0, 0));
+                var gdi = Render(drawings, script => script.line2(0, 0, 100, 0));
+
+                var line = gdi.Drawing.Elements.OfType<VisualLine>().Single();
+                Assert.True(gdi.Drawing.ContainsResource(line.GraphicsResource.Id));
+            }
         }
     }
 }

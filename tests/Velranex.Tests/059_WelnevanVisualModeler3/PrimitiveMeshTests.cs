@@ -1,0 +1,89 @@
+using System.Linq;
+using Welnevan.Math.LinearAlgebra;
+using Welnevan.MathF.Extrusion;
+using Welnevan.MathF.LinearAlgebra;
+using Welnevan.ProductModeling;
+using Welnevan.VisualModeler3;
+using Welnevan.VisualModeler3.GeometryModeling;
+using Welnevan.VisualModeler3.Primitives;
+using Welnevan.VisualModeler3.SceneGraph;
+using Xunit;
+
+namespace Velranex.Tests.WelnevanVisualModeler3
+{
+    public class PrimitiveMeshTests
+    {
+        private static readonly Vect2[] Square = { new Vect2(0, 0), new Vect2(10, 0), new Vect2(10, 10), new Vect2(0, 10) };
+        private static readonly Vect2[] Hole = { new Vect2(4, 4), new Vect2(4, 6), new Vect2(6, 6), new Vect2(6, 4) };
+
+        private static global::Welnevan.VisualModeler3.GeometryModeling.Mesh Evaluate(IParametricPrimitive primitive)
+        {
+            var library = new Library();
+            library.RegisterVisualModelerManagers();
+            primitive.EvaluateGeometry(new PrimitiveEvaluationContext(library, ModelElements.All));
+            return ((VisualPrimitive)primitive).Geometry.Mesh;
+        }
+
+        private static Vect3F[] Corners(global::Welnevan.VisualModeler3.GeometryModeling.Mesh mesh, TriangleList part)
+        {
+            return Enumerable.Range(part.FirstTriangleIndex, 3 * part.TriangleCount).Select(i => mesh.Vertices[mesh.Indices[i]].Position).ToArray();
+        }
+
+        [Fact]
+        public void NegativeHeightKeepsEachSurfaceGroupOnItsOwnFaces()
+        {
+            var profile = new ProfileShape(new Loop(Square));
+
+            // Prism groups: sides, top (z = height), bottom (z = 0).
+            var prism = Evaluate(new Prism(profile, -5));
+            Assert.All(Corners(prism, prism.MeshParts[1]), p => Assert.Equal(-5f, p.z));
+            Assert.All(Corners(prism, prism.MeshParts[2]), p => Assert.Equal(0f, p.z));
+
+            // Pyramid groups: sides, each with the apex, then the bottom (z = 0).
+            var pyramid = Evaluate(new Pyramid(profile, -5, new Vect2(5, 5)));
+            var sides = Corners(pyramid, pyramid.MeshParts[0]);
+            for (int t = 0; t < sides.Length; t += 3)
+                Assert.Contains(sides.Skip(t).Take(3), p => p.z == -5f);
+            Assert.All(Corners(pyramid, pyramid.MeshParts[1]), p => Assert.Equal(0f, p.z));
+        }
+
+        [Fact]
+        public void PyramidWithAHoleKeepsTheOuterAndTheHoleCornersInItsBottom()
+        {
+            var profile = new ProfileShape(new Loop(Square), new[] { new Loop(Hole) });
+
+            var mesh = Evaluate(new Pyramid(profile, 5, new Vect2(5, 5)));
+
+            var bottom = Corners(mesh, mesh.MeshParts[1]).Select(p => new Vect2(p.x, p.y)).Distinct().OrderBy(p => p.x).ThenBy(p => p.y);
+            Assert.Equal(Square.Concat(Hole).OrderBy(p => p.x).ThenBy(p => p.y), bottom);
+        }
+
+        [Fact]
+        public void DoubleSidedFaceShadesItsBackTrianglesWithTheDownwardVertices()
+        {
+            var mesh = Evaluate(new Face(new ProfileShape(new Loop(Square)), true));
+
+            int half = mesh.Indices.Length / 2;
+            Assert.All(mesh.Indices.Take(half), i => Assert.Equal(Vect3F.UnitZ, mesh.Vertices[i].Normal));
+            Assert.All(mesh.Indices.Skip(half), i => Assert.Equal(-Vect3F.UnitZ, mesh.Vertices[i].Normal));
+        }
+
+        [Fact]
+        public void TwistedTubeKeepsWholeWallsAndItsEndCap()
+        {
+            var profile = new ProfileShape(new Loop(new[] { new Vect2(-1, -1), new Vect2(1, -1), new Vect2(1, 1), new Vect2(-1, 1) }));
+            var path = new Path(new[] { new Vect3(0, 0, 0), new Vect3(10, 5, 3) }, null);
+
+            var mesh = Evaluate(new Tube(profile, path, new[] { 0.0, 0.6 }, false, false));
+
+            for (int t = 0; t < mesh.Indices.Length; t += 3)
+            {
+                var corners = mesh.Indices.Skip(t).Take(3).Select(i => mesh.Vertices[i].Position).ToArray();
+                Assert.True(corners.Distinct().Count() == 3, $"triangle at {t} collapses: {string.Join(" ", corners)}");
+            }
+            // Groups: start cap, walls, end cap; both caps are the profile's two triangles.
+            Assert.Equal(2, mesh.MeshParts[0].TriangleCount);
+            Assert.Equal(2, mesh.MeshParts[2].TriangleCount);
+        }
+    }
+}
