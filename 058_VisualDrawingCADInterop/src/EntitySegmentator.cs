@@ -424,9 +424,7 @@ namespace VisualDrawing.CADInterop
             }
             else
             {
-                vertices.Add(new Vect2(
-                                 polylineVertices.GetIVertex2D(polylineVertices.Count - 1).Position.X,
-                                 polylineVertices.GetIVertex2D(polylineVertices.Count - 1).Position.Y));
+                vertices.Add(new Vect2(lastVertex.Position.X, lastVertex.Position.Y));
             }
         }
 

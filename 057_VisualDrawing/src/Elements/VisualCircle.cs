@@ -312,19 +312,17 @@ namespace VisualDrawing.Elements
             Matrix3x3 t = Matrix3x3.CreateTranslation(mCenter);
             Drawing.RenderStack.Push(ref t);
 
-            // Corners of the transformed square around the circle; all four are mapped and the
-            // extreme values taken, so rotation is covered.
+            // Corners of the transformed square around the circle; all four are mapped, so
+            // rotation is covered.
             Vect2 c0 = Drawing.RenderStack.Value.HomogeneTransform(new Vect2(-mRadius, -mRadius));
             Vect2 c1 = Drawing.RenderStack.Value.HomogeneTransform(new Vect2(+mRadius, +mRadius));
             Vect2 c2 = Drawing.RenderStack.Value.HomogeneTransform(new Vect2(-mRadius, +mRadius));
             Vect2 c3 = Drawing.RenderStack.Value.HomogeneTransform(new Vect2(+mRadius, -mRadius));
-            Vect2 pMin = new Vect2(Math.Min(Math.Min(c0.x, c1.x), Math.Min(c2.x, c3.x)), Math.Min(Math.Min(c0.y, c1.y), Math.Min(c2.y, c3.y)));
-            Vect2 pMax = new Vect2(Math.Max(Math.Max(c0.x, c1.x), Math.Max(c2.x, c3.x)), Math.Max(Math.Max(c0.y, c1.y), Math.Max(c2.y, c3.y)));
 
             Drawing.RenderStack.Pop();
             Drawing.RenderStack.Pop();
 
-            mBoundingBox = new AABB2(pMin, pMax);
+            mBoundingBox = new AABB2(new[] { c0, c1, c2, c3 });
         }
 
         public override string ToString()

@@ -158,24 +158,14 @@ namespace Welnevan.VisualModeler3.SceneGraph
             // A scene with no dirty flags returns an already completed task, and no work is
             // scheduled.
             if (!this.SubtreeDirtyAny(SceneFlags.All)) return TaskUtils.CompletedTask;
-            // Evaluation runs on a pool thread, and the visitor pass runs only after it has
-            // finished. This path takes the same lock that CommitChanges uses, so the two cannot
-            // overlap.
-            return Task.Factory.StartNew(() =>
-            {
-                lock (_syncObject)
-                {
-                    if (!this.SubtreeDirtyAny(SceneFlags.All)) return;
-                    CommitImpl0();
-                    CommitImpl1();
-                }
-            });
+            // The commit runs on a pool thread through CommitChanges, under its lock, so an
+            // asynchronous and a synchronous commit cannot overlap.
+            return Task.Factory.StartNew(() => CommitChanges());
         }
         
         public void CommitChanges(string callerName4Debug = null)
         {
-            // The lock serialises synchronous commits against each other. It also covers
-            // CommitChangesAsync.
+            // The lock serialises commits against each other, CommitChangesAsync's included.
             lock (_syncObject)
             {
                 PrintSceneCommitCalled(nameof(CommitChanges), callerName4Debug);

@@ -16,11 +16,6 @@ namespace Velranex.Tests.UIControlsTests
             public string Icon { get; set; }
         }
 
-        private static T Find<T>(Control control) where T : Control
-        {
-            return control.Controls.OfType<T>().Concat(control.Controls.Cast<Control>().Select(Find<T>)).FirstOrDefault(c => c != null);
-        }
-
         [Fact]
         public void AnItemWithoutALoadableIconKeepsThePlaceholderAcrossViewsAndReloads()
         {
@@ -38,7 +33,7 @@ namespace Velranex.Tests.UIControlsTests
                 form.Controls.Add(list);
                 form.Show();
                 list.AddItems(elements.ToList());
-                var views = Find<ComboBox>(list);
+                var views = global::Velranex.Tests.VelranexPart.MainWindowCommands.Descendants(list).OfType<ComboBox>().First();
                 // The window's icon cannot be loaded, so it shows the placeholder, the image without a key.
                 string WindowImage() => list.ThumbnailImageList.Images.Keys[list.Items[0].ImageIndex];
                 Assert.Equal("", WindowImage());
