@@ -66,7 +66,7 @@ namespace Velranex.Tests.ProductConfiguratorDrawingTests
             Assert.Matches(">100\\s*</text>", svg);
         }
 
-        /// <summary>The drawing of the issue: two lines, a circle of radius 150 and a dimension.</summary>
+        /// <summary>The drawing: two lines, a circle of radius 150 and a dimension.</summary>
         [Fact]
         public void TheSvgOfAProductDrawingHoldsItsCircle()
         {

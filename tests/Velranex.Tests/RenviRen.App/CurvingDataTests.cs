@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Velranex.Tests.RenviRenApp
 {
-    public class Part054MendTests
+    public class CurvingDataTests
     {
         [Fact]
         public void AKinkedFirstHandleBoundsTheCurvingDataOnce()

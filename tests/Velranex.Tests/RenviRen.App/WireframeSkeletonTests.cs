@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Velranex.Tests.RenviRenApp
 {
-    public class Part055MendTests
+    public class WireframeSkeletonTests
     {
         [Fact]
         public void AStraightContourLineBetweenDifferentPlanePairsGivesOneSkeletonEdgePerPair()

@@ -17,11 +17,11 @@ using Xunit;
 
 namespace Velranex.Tests.RenviRenApp
 {
-    public class Part053MendTests : BlockModelTests, IDisposable
+    public class DocumentationDrawingTests : BlockModelTests, IDisposable
     {
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "renviren-" + Guid.NewGuid().ToString("N"));
 
-        public Part053MendTests() => Directory.CreateDirectory(_dir);
+        public DocumentationDrawingTests() => Directory.CreateDirectory(_dir);
 
         public new void Dispose()
         {
