@@ -600,7 +600,7 @@ internal unsafe partial class Module1
     {
     }
 
-    // The same native functions under the names that Module1.3.cs and Module1.7.cs call them by.
+    // The same native functions under the names that Module1.LinePolylineRectangle.cs and Module1.HotPointRecordInits.cs call them by.
     internal static void* AllocateBytes(ulong a0, ulong a1, bool a2) => adbl(a0, a1, a2);
     internal static void DeallocateBytes(void* a0, ulong a1, ulong a2) => adbm(a0, a1, a2);
     internal static void InitDuc(NativeLayouts.Group04.NativeRecord029* a0, Layouts.PackedVectorSet* a1, Layouts.PackedVectorSet* a2) => ainf(a0, a1, a2);
