@@ -12,7 +12,7 @@ namespace Kernel.dotnet.wrapper
     /// pointer on each access, except F and X, which are cached.
     /// </summary>
     [ContextClass(TranslateID = 24, DefaultLabel = "Beam Load")]
-    public class BeamLoad : cdf
+    public class BeamLoad : BeamLoadHandle
     {
         public unsafe BeamLoad(H_BeamLoad* t) : base(t)
         {

@@ -5,11 +5,11 @@ namespace Kernel.dotnet
     /// <summary>
     /// Wraps the native beam load without owning it.
     /// </summary>
-    public class cdf
+    public class BeamLoadHandle
     {
         protected unsafe H_BeamLoad* pointer;
 
-        public unsafe cdf(H_BeamLoad* t)
+        public unsafe BeamLoadHandle(H_BeamLoad* t)
         {
             pointer = t;
         }
@@ -20,7 +20,7 @@ namespace Kernel.dotnet
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
-        public virtual unsafe bool PointersAreEquals(cdf another)
+        public virtual unsafe bool PointersAreEquals(BeamLoadHandle another)
         {
             return pointer == another.ToPointer();
         }
