@@ -151,7 +151,7 @@ namespace Kernel.dotnet.wrapper
     /// engine on every read, so values reflect the current native state.
     /// </summary>
     [ContextClass(TranslateID = 876, DefaultLabel = "Glass Config")]
-    public class GlassConfiguration : cgq
+    public class GlassConfiguration : GlassConfigurationHandle
     {
         public unsafe GlassConfiguration(H_GlassConfiguration* t) : base(t)
         {

@@ -5,11 +5,11 @@ namespace Kernel.dotnet
     /// <summary>
     /// Wraps the native glass configuration without owning it.
     /// </summary>
-    public class cgq
+    public class GlassConfigurationHandle
     {
         protected unsafe H_GlassConfiguration* pointer;
 
-        public unsafe cgq(H_GlassConfiguration* t)
+        public unsafe GlassConfigurationHandle(H_GlassConfiguration* t)
         {
             pointer = t;
         }
@@ -20,7 +20,7 @@ namespace Kernel.dotnet
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
-        public virtual unsafe bool PointersAreEquals(cgq another)
+        public virtual unsafe bool PointersAreEquals(GlassConfigurationHandle another)
         {
             return pointer == another.ToPointer();
         }
