@@ -341,7 +341,7 @@ namespace Kernel.dotnet.wrapper
     /// Read-only report view of a material held by the native engine.
     /// </summary>
     [ContextClass(TranslateID = 479, DefaultLabel = "Material")]
-    public class Material : crz
+    public class Material : MaterialItemHandle
     {
         public unsafe Material(H_MaterialItem* t) : base(t)
         {

@@ -5,11 +5,11 @@ namespace Kernel.dotnet
     /// <summary>
     /// Wraps the native EPD material without owning it.
     /// </summary>
-    public class crz
+    public class MaterialItemHandle
     {
         protected unsafe H_MaterialItem* pointer;
 
-        public unsafe crz(H_MaterialItem* t)
+        public unsafe MaterialItemHandle(H_MaterialItem* t)
         {
             pointer = t;
         }
@@ -20,7 +20,7 @@ namespace Kernel.dotnet
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
-        public virtual unsafe bool PointersAreEquals(crz another)
+        public virtual unsafe bool PointersAreEquals(MaterialItemHandle another)
         {
             return pointer == another.ToPointer();
         }
