@@ -2,7 +2,7 @@ namespace Kernel.StaticConstruction.FrameworkHelper.ModelWrapper
 {
     public partial class StaticBeamLoad
     {
-        private unsafe void oox()
+        private unsafe void FreeNativeLoad()
         {
             if (_nativeLoad != null)
             {

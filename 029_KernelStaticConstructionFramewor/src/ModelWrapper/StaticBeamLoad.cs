@@ -114,10 +114,10 @@ namespace Kernel.StaticConstruction.FrameworkHelper.ModelWrapper
 
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
         {
-            // oox runs only on the disposing path; a false argument does nothing.
+            // FreeNativeLoad runs only on the disposing path; a false argument does nothing.
             if (A_0)
             {
-                this.oox();
+                this.FreeNativeLoad();
             }
         }
 
