@@ -83,17 +83,17 @@ public class HN_Translation : HN_Object
 
 	public void SafeSetTabPageText(Control tabPage, int code) => SetText(tabPage, code);
 
-	public void qak(Control label, int code) => SetText(label, code);
+	public void TranslateLabel(Control label, int code) => SetText(label, code);
 
-	public void qal(Control groupBox, int code) => SetText(groupBox, code);
+	public void TranslateGroupBox(Control groupBox, int code) => SetText(groupBox, code);
 
-	public void qam(Control radioButton, int code) => SetText(radioButton, code);
+	public void TranslateRadioButton(Control radioButton, int code) => SetText(radioButton, code);
 
 	public void qau(Form form, int code) => SetText(form, code);
 
 	public void qbz(Form form, int code) => SetText(form, code);
 
-	public void qan(System.Windows.Forms.ColumnHeader column, int code)
+	public void TranslateColumnHeader(System.Windows.Forms.ColumnHeader column, int code)
 	{
 		column.Text = TransStatic(code, column.Text);
 	}

@@ -94,8 +94,8 @@ namespace Velranex
 				butt_trans.Dispose();	
 			}
 			m_bValidationAccepted = false;
-			trans.qak(this.lblAlphaCode, 7);
-			trans.qak(this.lblDescription, 8);
+			trans.TranslateLabel(this.lblAlphaCode, 7);
+			trans.TranslateLabel(this.lblDescription, 8);
 			
 			// In edit mode the boxes are filled from AlphaDiscount and Description, so the caller
 			// must set both before showing the dialog.

@@ -103,8 +103,8 @@ namespace Velranex
 			}
 
 			// set labels translation
-			oTrans.qak( lblAlphaCode, 7 );
-			oTrans.qak( lblDescription, 8 );
+			oTrans.TranslateLabel( lblAlphaCode, 7 );
+			oTrans.TranslateLabel( lblDescription, 8 );
 
 			if ( m_bCreateMode == true )
 			{

@@ -72,12 +72,12 @@ public partial class Dlg_WF_ExcelHeaders : Form
 				bMoveUp.Text = hN_Translation2.TransMess(96, "__Move Up");
 				bMoveDown.Text = hN_Translation2.TransMess(97, "__Move Down");
 			}
-			hN_Translation.qak(lDescription, 0);
+			hN_Translation.TranslateLabel(lDescription, 0);
 			// Columns 0 and 1 are added in InitializeComponent, so Translate must run after it.
-			hN_Translation.qan(lvHeaders.Columns[0], 1);
-			hN_Translation.qan(lvHeaders.Columns[1], 2);
-			hN_Translation.qak(lTitle, 3);
-			hN_Translation.qak(lComment, 4);
+			hN_Translation.TranslateColumnHeader(lvHeaders.Columns[0], 1);
+			hN_Translation.TranslateColumnHeader(lvHeaders.Columns[1], 2);
+			hN_Translation.TranslateLabel(lTitle, 3);
+			hN_Translation.TranslateLabel(lComment, 4);
 			hN_Translation.qau(this, 5);
 		}
 		using (hN_Translation)

@@ -117,8 +117,8 @@ namespace Velranex
                 // 
                 this.bClose.Text = ddialogmain.TransMess(9,"__Close");
             }
-            dwfdoubleclicking.qak(this.lJobs, 2);
-            dwfdoubleclicking.qak(this.lDates, 3);
+            dwfdoubleclicking.TranslateLabel(this.lJobs, 2);
+            dwfdoubleclicking.TranslateLabel(this.lDates, 3);
             dwfdoubleclicking.qbz(this, 8);
             this.toolTip1.SetToolTip(this.BTN_CheckAll, dwfdoubleclicking.TransStatic(1002, "Check 'To use' for all"));
             this.toolTip1.SetToolTip(this.BTN_UnCheckAll, dwfdoubleclicking.TransStatic(1003, "Uncheck 'To use' for all"));
