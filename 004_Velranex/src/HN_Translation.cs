@@ -89,9 +89,9 @@ public class HN_Translation : HN_Object
 
 	public void TranslateRadioButton(Control radioButton, int code) => SetText(radioButton, code);
 
-	public void qau(Form form, int code) => SetText(form, code);
+	public void TranslateForm(Form form, int code) => SetText(form, code);
 
-	public void qbz(Form form, int code) => SetText(form, code);
+	public void TranslateFormTitle(Form form, int code) => SetText(form, code);
 
 	public void TranslateColumnHeader(System.Windows.Forms.ColumnHeader column, int code)
 	{
@@ -122,7 +122,7 @@ public class HN_Translation : HN_Object
 
 	public string qap(Control tabPage, int code, string defaultText) => TransStatic(code, defaultText);
 
-	public string qay(Form form, int code, string defaultText) => TransStatic(code, defaultText);
+	public string TransForm(Form form, int code, string defaultText) => TransStatic(code, defaultText);
 
 	public string qbj(Control textBox, int code, string defaultText) => TransStatic(code, defaultText);
 

@@ -78,7 +78,7 @@ public partial class Dlg_WF_ExcelHeaders : Form
 			hN_Translation.TranslateColumnHeader(lvHeaders.Columns[1], 2);
 			hN_Translation.TranslateLabel(lTitle, 3);
 			hN_Translation.TranslateLabel(lComment, 4);
-			hN_Translation.qau(this, 5);
+			hN_Translation.TranslateForm(this, 5);
 		}
 		using (hN_Translation)
 		{

@@ -95,7 +95,7 @@ public class Dlg_WF_InfillOpeningWidth : global::System.Windows.Forms.Form
         global::HN_Translation translation = new global::HN_Translation("WF_OPENDIM");
         this.infillDataGridViewTextBoxColumn.HeaderText = translation.qaf(this.infillDataGridViewTextBoxColumn, 0, this.infillDataGridViewTextBoxColumn.HeaderText);
         this.m_btnClose.Text = translation.InitTranslateTransStatic(this.m_btnClose, 3, this.m_btnClose.Text);
-        this.Text = translation.qay(this, 4, this.Text);
+        this.Text = translation.TransForm(this, 4, this.Text);
         this.totalOpeningWidthDataGridViewTextBoxColumn.HeaderText = translation.qaf(this.totalOpeningWidthDataGridViewTextBoxColumn, 1, this.totalOpeningWidthDataGridViewTextBoxColumn.HeaderText);
         this.mainSashOpeningWidthDataGridViewTextBoxColumn.HeaderText = translation.qaf(this.mainSashOpeningWidthDataGridViewTextBoxColumn, 2, this.mainSashOpeningWidthDataGridViewTextBoxColumn.HeaderText);
         this.HandleHeightDataGridViewTextBoxColumn.HeaderText = translation.qaf(this.HandleHeightDataGridViewTextBoxColumn, 5, this.HandleHeightDataGridViewTextBoxColumn.HeaderText);

@@ -119,7 +119,7 @@ namespace Velranex
             }
             dwfdoubleclicking.TranslateLabel(this.lJobs, 2);
             dwfdoubleclicking.TranslateLabel(this.lDates, 3);
-            dwfdoubleclicking.qbz(this, 8);
+            dwfdoubleclicking.TranslateFormTitle(this, 8);
             this.toolTip1.SetToolTip(this.BTN_CheckAll, dwfdoubleclicking.TransStatic(1002, "Check 'To use' for all"));
             this.toolTip1.SetToolTip(this.BTN_UnCheckAll, dwfdoubleclicking.TransStatic(1003, "Uncheck 'To use' for all"));
             if ((dwfdoubleclicking != null))
