@@ -114,23 +114,23 @@ public class HN_Translation : HN_Object
 
 	public string TransColumnHeader(DataGridViewColumn column, int code, string defaultText) => TransStatic(code, defaultText);
 
-	public string qaf(DataGridViewColumn column, int code, string defaultText) => TransStatic(code, defaultText);
+	public string TransGridColumn(DataGridViewColumn column, int code, string defaultText) => TransStatic(code, defaultText);
 
-	public string qbi(DataGridViewColumn column, int code, string defaultText) => TransStatic(code, defaultText);
+	public string TransImageColumn(DataGridViewColumn column, int code, string defaultText) => TransStatic(code, defaultText);
 
-	public string qah(Control radioButton, int code, string defaultText) => TransStatic(code, defaultText);
+	public string TransRadioButton(Control radioButton, int code, string defaultText) => TransStatic(code, defaultText);
 
-	public string qap(Control tabPage, int code, string defaultText) => TransStatic(code, defaultText);
+	public string TransTabPage(Control tabPage, int code, string defaultText) => TransStatic(code, defaultText);
 
 	public string TransForm(Form form, int code, string defaultText) => TransStatic(code, defaultText);
 
-	public string qbj(Control textBox, int code, string defaultText) => TransStatic(code, defaultText);
+	public string TransTextBoxText(Control textBox, int code, string defaultText) => TransStatic(code, defaultText);
 
-	public string qbw(Control groupBox, int code, string defaultText) => TransStatic(code, defaultText);
+	public string TransGroupBox(Control groupBox, int code, string defaultText) => TransStatic(code, defaultText);
 
-	public string qcb(Control panel, int code, string defaultText) => TransStatic(code, defaultText);
+	public string TransPanel(Control panel, int code, string defaultText) => TransStatic(code, defaultText);
 
-	public string qbg(ToolStripItem item, int code, string defaultText) => TransStatic(code, defaultText);
+	public string TransToolStripItem(ToolStripItem item, int code, string defaultText) => TransStatic(code, defaultText);
 
 	#endregion
 

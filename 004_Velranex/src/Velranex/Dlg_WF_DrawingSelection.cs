@@ -120,10 +120,10 @@ namespace Velranex {
             this.Text = itf.TransStatic(1, this.Text);
             this.gbDrawings.Text = itf.InitTranslateTransStatic(this.gbDrawings, 15, "__Selection");
             this.gbOutput.Text = itf.InitTranslateTransStatic(this.gbOutput, 3, this.gbOutput.Text);
-            this.CheckGroup_Print.Text = itf.qbw(CheckGroup_Print, 4, this.CheckGroup_Print.Text);
-            this.CheckGroup_DWG.Text = itf.qbw(this.CheckGroup_DWG, 5, this.CheckGroup_DWG.Text);
-            this.CheckGroup_DXF.Text = itf.qbw(this.CheckGroup_DXF, 6, this.CheckGroup_DXF.Text);
-            this.CheckGroup_PDF.Text = itf.qbw(this.CheckGroup_PDF, 7, this.CheckGroup_PDF.Text);
+            this.CheckGroup_Print.Text = itf.TransGroupBox(CheckGroup_Print, 4, this.CheckGroup_Print.Text);
+            this.CheckGroup_DWG.Text = itf.TransGroupBox(this.CheckGroup_DWG, 5, this.CheckGroup_DWG.Text);
+            this.CheckGroup_DXF.Text = itf.TransGroupBox(this.CheckGroup_DXF, 6, this.CheckGroup_DXF.Text);
+            this.CheckGroup_PDF.Text = itf.TransGroupBox(this.CheckGroup_PDF, 7, this.CheckGroup_PDF.Text);
             this.BT_PrintAll.Text = itf.TransDefButton(24, this.BT_PrintAll.Text);
             this.BT_Close.Text = itf.TransDefButton(9, this.BT_Close.Text);
             this.LabelFilter.Text = itf.TransStatic(8, this.LabelFilter.Text);

@@ -93,13 +93,13 @@ public class Dlg_WF_InfillOpeningWidth : global::System.Windows.Forms.Form
     /// </summary>
     public void makeTranslations() {
         global::HN_Translation translation = new global::HN_Translation("WF_OPENDIM");
-        this.infillDataGridViewTextBoxColumn.HeaderText = translation.qaf(this.infillDataGridViewTextBoxColumn, 0, this.infillDataGridViewTextBoxColumn.HeaderText);
+        this.infillDataGridViewTextBoxColumn.HeaderText = translation.TransGridColumn(this.infillDataGridViewTextBoxColumn, 0, this.infillDataGridViewTextBoxColumn.HeaderText);
         this.m_btnClose.Text = translation.InitTranslateTransStatic(this.m_btnClose, 3, this.m_btnClose.Text);
         this.Text = translation.TransForm(this, 4, this.Text);
-        this.totalOpeningWidthDataGridViewTextBoxColumn.HeaderText = translation.qaf(this.totalOpeningWidthDataGridViewTextBoxColumn, 1, this.totalOpeningWidthDataGridViewTextBoxColumn.HeaderText);
-        this.mainSashOpeningWidthDataGridViewTextBoxColumn.HeaderText = translation.qaf(this.mainSashOpeningWidthDataGridViewTextBoxColumn, 2, this.mainSashOpeningWidthDataGridViewTextBoxColumn.HeaderText);
-        this.HandleHeightDataGridViewTextBoxColumn.HeaderText = translation.qaf(this.HandleHeightDataGridViewTextBoxColumn, 5, this.HandleHeightDataGridViewTextBoxColumn.HeaderText);
-        this.OpeningHeightDataGridViewTextBoxColumn.HeaderText = translation.qaf(this.OpeningHeightDataGridViewTextBoxColumn, 6, this.OpeningHeightDataGridViewTextBoxColumn.HeaderText);
+        this.totalOpeningWidthDataGridViewTextBoxColumn.HeaderText = translation.TransGridColumn(this.totalOpeningWidthDataGridViewTextBoxColumn, 1, this.totalOpeningWidthDataGridViewTextBoxColumn.HeaderText);
+        this.mainSashOpeningWidthDataGridViewTextBoxColumn.HeaderText = translation.TransGridColumn(this.mainSashOpeningWidthDataGridViewTextBoxColumn, 2, this.mainSashOpeningWidthDataGridViewTextBoxColumn.HeaderText);
+        this.HandleHeightDataGridViewTextBoxColumn.HeaderText = translation.TransGridColumn(this.HandleHeightDataGridViewTextBoxColumn, 5, this.HandleHeightDataGridViewTextBoxColumn.HeaderText);
+        this.OpeningHeightDataGridViewTextBoxColumn.HeaderText = translation.TransGridColumn(this.OpeningHeightDataGridViewTextBoxColumn, 6, this.OpeningHeightDataGridViewTextBoxColumn.HeaderText);
         if (translation != null) {
             ((global::System.IDisposable)(translation)).Dispose();
         }

@@ -363,8 +363,8 @@ namespace Velranex
             LBL_IDCode.Text = trans.InitTranslateTransStatic(LBL_IDCode, 6, LBL_IDCode.Text);
             LBL_Description.Text = trans.InitTranslateTransStatic(LBL_Description, 7, LBL_Description.Text);
 
-            RAD_Replace.Text = trans.qah(RAD_Replace, 8, RAD_Replace.Text);
-            RAD_DeleteReplace.Text = trans.qah(RAD_DeleteReplace, 9, RAD_DeleteReplace.Text);
+            RAD_Replace.Text = trans.TransRadioButton(RAD_Replace, 8, RAD_Replace.Text);
+            RAD_DeleteReplace.Text = trans.TransRadioButton(RAD_DeleteReplace, 9, RAD_DeleteReplace.Text);
 
             trans.Dispose();
         }

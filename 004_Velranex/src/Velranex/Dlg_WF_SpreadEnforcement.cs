@@ -165,7 +165,7 @@ namespace Velranex
 				LBL_Qty.Text = hN_Translation.InitTranslateTransStatic(LBL_Qty, 7, LBL_Qty.Text);
 				LBL_UnitPrice.Text = hN_Translation.InitTranslateTransStatic(LBL_UnitPrice, 8, LBL_UnitPrice.Text);
 				LBL_Description.Text = hN_Translation.InitTranslateTransStatic(LBL_Description, 9, LBL_Description.Text);
-				PNL_EstimatePhaseItem.Text = hN_Translation.qcb(PNL_EstimatePhaseItem, 20, PNL_EstimatePhaseItem.Text);
+				PNL_EstimatePhaseItem.Text = hN_Translation.TransPanel(PNL_EstimatePhaseItem, 20, PNL_EstimatePhaseItem.Text);
 				toolTip1.SetToolTip(BTN_ExpandCollapse, hN_Translation.TransStatic(1003, "Expand / collapse job items for all phases"));
 				// Image 0 is the expand icon. It matches the collapsed state that
 				// BuildJobItemStructure leaves every phase in.

@@ -57,8 +57,8 @@ namespace Velranex
 				this.lblType.Text = hN_Translation.InitTranslateTransStatic(this.lblType, 3, this.lblType.Text);
 				this.lblName.Text = hN_Translation.InitTranslateTransStatic(this.lblName, 4, this.lblName.Text);
 				this.lblExpr.Text = hN_Translation.InitTranslateTransStatic(this.lblExpr, 5, this.lblExpr.Text);
-				this.rbPieceArticle.Text = hN_Translation.qah(this.rbPieceArticle, 6, this.rbPieceArticle.Text);
-				this.rbLengthArticle.Text = hN_Translation.qah(this.rbLengthArticle, 7, this.rbLengthArticle.Text);
+				this.rbPieceArticle.Text = hN_Translation.TransRadioButton(this.rbPieceArticle, 6, this.rbPieceArticle.Text);
+				this.rbLengthArticle.Text = hN_Translation.TransRadioButton(this.rbLengthArticle, 7, this.rbLengthArticle.Text);
 				hN_Translation.InitEventOnTranslationControlsWU(base.Controls);
 				this.btnType.Image = Dlg_WF_Main.Manager.IconList22x20[37];
 				this.btnHelp.Image = Dlg_WF_Main.Manager.PermanentDataIconList[18];

@@ -8,7 +8,7 @@ public partial class Dlg_WU_IPA : UserControl
 {
     /// <summary>
     /// Each call is given the control, a text number within the "IPA" set and the current text, and
-    /// its result replaces that text. qap is used for tab pages, qaf for grid columns, qbg for the
+    /// its result replaces that text. TransTabPage is used for tab pages, TransGridColumn for grid columns, TransToolStripItem for the
     /// drop-down button and InitTranslateTransStatic for everything else. Columns with the same
     /// role share a number; for example, the name columns all use 76.
     /// </summary>
@@ -17,18 +17,18 @@ public partial class Dlg_WU_IPA : UserControl
         var Translation_Runtimeobject = new HN_Translation("IPA");
         if (Translation_Runtimeobject is not null)
         {
-            tabPageArticleDefinition.Text = Translation_Runtimeobject.qap(tabPageArticleDefinition, 1, tabPageArticleDefinition.Text);
-            tabPageDefinitionElementsPosition.Text = Translation_Runtimeobject.qap(tabPageDefinitionElementsPosition, 2, tabPageDefinitionElementsPosition.Text);
-            tabPageDefinitionElementsTreatments.Text = Translation_Runtimeobject.qap(tabPageDefinitionElementsTreatments, 3, tabPageDefinitionElementsTreatments.Text);
-            tabPageDefinitionElementsSubArticles.Text = Translation_Runtimeobject.qap(tabPageDefinitionElementsSubArticles, 4, tabPageDefinitionElementsSubArticles.Text);
+            tabPageArticleDefinition.Text = Translation_Runtimeobject.TransTabPage(tabPageArticleDefinition, 1, tabPageArticleDefinition.Text);
+            tabPageDefinitionElementsPosition.Text = Translation_Runtimeobject.TransTabPage(tabPageDefinitionElementsPosition, 2, tabPageDefinitionElementsPosition.Text);
+            tabPageDefinitionElementsTreatments.Text = Translation_Runtimeobject.TransTabPage(tabPageDefinitionElementsTreatments, 3, tabPageDefinitionElementsTreatments.Text);
+            tabPageDefinitionElementsSubArticles.Text = Translation_Runtimeobject.TransTabPage(tabPageDefinitionElementsSubArticles, 4, tabPageDefinitionElementsSubArticles.Text);
             toolStripDefinitionSubArticleDelete.Text = Translation_Runtimeobject.InitTranslateTransStatic(toolStripDefinitionSubArticleDelete, 8, toolStripDefinitionSubArticleDelete.Text);
-            DefinitionVariableName.HeaderText = Translation_Runtimeobject.qaf(DefinitionVariableName, 76, DefinitionVariableName.HeaderText);
-            DefinitionVariableExpr.HeaderText = Translation_Runtimeobject.qaf(DefinitionVariableExpr, 74, DefinitionVariableExpr.HeaderText);
-            DefinitionVariableValue.HeaderText = Translation_Runtimeobject.qaf(DefinitionVariableValue, 75, DefinitionVariableValue.HeaderText);
-            DefinitionTreatmentName.HeaderText = Translation_Runtimeobject.qaf(DefinitionTreatmentName, 76, DefinitionTreatmentName.HeaderText);
-            DefinitionTreatmentDescription.HeaderText = Translation_Runtimeobject.qaf(DefinitionTreatmentDescription, 18, DefinitionTreatmentDescription.HeaderText);
-            DefinitionTreatmentType.HeaderText = Translation_Runtimeobject.qaf(DefinitionTreatmentType, 77, DefinitionTreatmentType.HeaderText);
-            tabPagePlacement.Text = Translation_Runtimeobject.qap(tabPagePlacement, 28, tabPagePlacement.Text);
+            DefinitionVariableName.HeaderText = Translation_Runtimeobject.TransGridColumn(DefinitionVariableName, 76, DefinitionVariableName.HeaderText);
+            DefinitionVariableExpr.HeaderText = Translation_Runtimeobject.TransGridColumn(DefinitionVariableExpr, 74, DefinitionVariableExpr.HeaderText);
+            DefinitionVariableValue.HeaderText = Translation_Runtimeobject.TransGridColumn(DefinitionVariableValue, 75, DefinitionVariableValue.HeaderText);
+            DefinitionTreatmentName.HeaderText = Translation_Runtimeobject.TransGridColumn(DefinitionTreatmentName, 76, DefinitionTreatmentName.HeaderText);
+            DefinitionTreatmentDescription.HeaderText = Translation_Runtimeobject.TransGridColumn(DefinitionTreatmentDescription, 18, DefinitionTreatmentDescription.HeaderText);
+            DefinitionTreatmentType.HeaderText = Translation_Runtimeobject.TransGridColumn(DefinitionTreatmentType, 77, DefinitionTreatmentType.HeaderText);
+            tabPagePlacement.Text = Translation_Runtimeobject.TransTabPage(tabPagePlacement, 28, tabPagePlacement.Text);
             buttonLoadDxf.Text = Translation_Runtimeobject.InitTranslateTransStatic(buttonLoadDxf, 29, buttonLoadDxf.Text);
             labelTemplate.Text = Translation_Runtimeobject.InitTranslateTransStatic(labelTemplate, 34, labelTemplate.Text);
             toolStripDefinitionTreatmentDrilling.Text = Translation_Runtimeobject.InitTranslateTransStatic(toolStripDefinitionTreatmentDrilling, 38, toolStripDefinitionTreatmentDrilling.Text);
@@ -41,27 +41,27 @@ public partial class Dlg_WU_IPA : UserControl
             toolStripDefinitionTreatmentDelete.Text = Translation_Runtimeobject.InitTranslateTransStatic(toolStripDefinitionTreatmentDelete, 45, toolStripDefinitionTreatmentDelete.Text);
             addDefinitionRotationalMovementProperty.Text = Translation_Runtimeobject.InitTranslateTransStatic(addDefinitionRotationalMovementProperty, 59, addDefinitionRotationalMovementProperty.Text);
             deleteDefinitionMechanicalProperty.Text = Translation_Runtimeobject.InitTranslateTransStatic(deleteDefinitionMechanicalProperty, 60, deleteDefinitionMechanicalProperty.Text);
-            tabPageDefinitionGeneralMechanicalProperties.Text = Translation_Runtimeobject.qap(tabPageDefinitionGeneralMechanicalProperties, 61, tabPageDefinitionGeneralMechanicalProperties.Text);
+            tabPageDefinitionGeneralMechanicalProperties.Text = Translation_Runtimeobject.TransTabPage(tabPageDefinitionGeneralMechanicalProperties, 61, tabPageDefinitionGeneralMechanicalProperties.Text);
             // Mechanical property columns are addressed by index. Column 0 and column 1 must keep
             // this order in the designer.
             dataGridViewDefinitionMechanicalProperties.Columns[0].HeaderText = Translation_Runtimeobject.InitTranslateTransStatic(dataGridViewDefinitionMechanicalProperties.Columns[0], 62, dataGridViewDefinitionMechanicalProperties.Columns[0].HeaderText);
             dataGridViewDefinitionMechanicalProperties.Columns[1].HeaderText = Translation_Runtimeobject.InitTranslateTransStatic(dataGridViewDefinitionMechanicalProperties.Columns[1], 18, dataGridViewDefinitionMechanicalProperties.Columns[1].HeaderText);
-            tabPageElements.Text = Translation_Runtimeobject.qap(tabPageElements, 58, tabPageElements.Text);
-            dataGridViewTextBoxColumn13.HeaderText = Translation_Runtimeobject.qaf(dataGridViewTextBoxColumn13, 46, dataGridViewTextBoxColumn13.HeaderText);
+            tabPageElements.Text = Translation_Runtimeobject.TransTabPage(tabPageElements, 58, tabPageElements.Text);
+            dataGridViewTextBoxColumn13.HeaderText = Translation_Runtimeobject.TransGridColumn(dataGridViewTextBoxColumn13, 46, dataGridViewTextBoxColumn13.HeaderText);
             buttonShowAllElements.Text = Translation_Runtimeobject.InitTranslateTransStatic(buttonShowAllElements, 47, buttonShowAllElements.Text);
             buttonHideAllElements.Text = Translation_Runtimeobject.InitTranslateTransStatic(buttonHideAllElements, 48, buttonHideAllElements.Text);
             checkBoxCanBeMirrored.Text = Translation_Runtimeobject.InitTranslateTransStatic(checkBoxCanBeMirrored, 49, checkBoxCanBeMirrored.Text);
             checkBoxMirrorMainArticle.Text = Translation_Runtimeobject.InitTranslateTransStatic(checkBoxMirrorMainArticle, 50, checkBoxMirrorMainArticle.Text);
             labelQuatity.Text = Translation_Runtimeobject.InitTranslateTransStatic(labelQuatity, 51, labelQuatity.Text);
             ButtonSelectAlternative.Text = Translation_Runtimeobject.InitTranslateTransStatic(ButtonSelectAlternative, 52, ButtonSelectAlternative.Text);
-            DefinitionTreatmentDescription.HeaderText = Translation_Runtimeobject.qaf(DefinitionTreatmentDescription, 18, DefinitionTreatmentDescription.HeaderText);
+            DefinitionTreatmentDescription.HeaderText = Translation_Runtimeobject.TransGridColumn(DefinitionTreatmentDescription, 18, DefinitionTreatmentDescription.HeaderText);
             buttonShowAllTreatments.Text = Translation_Runtimeobject.InitTranslateTransStatic(buttonShowAllTreatments, 54, buttonShowAllTreatments.Text);
             buttonHideAllTreatments.Text = Translation_Runtimeobject.InitTranslateTransStatic(buttonHideAllTreatments, 55, buttonHideAllTreatments.Text);
             buttonShowAllSubArticles.Text = Translation_Runtimeobject.InitTranslateTransStatic(buttonShowAllSubArticles, 56, buttonShowAllSubArticles.Text);
             buttonHideAllSubArticles.Text = Translation_Runtimeobject.InitTranslateTransStatic(buttonHideAllSubArticles, 57, buttonHideAllSubArticles.Text);
-            tabPageGeneral.Text = Translation_Runtimeobject.qap(tabPageGeneral, 73, tabPageGeneral.Text);
-            tabPageDefinitionGeneralProfileConfiguration.Text = Translation_Runtimeobject.qap(tabPageDefinitionGeneralProfileConfiguration, 64, tabPageDefinitionGeneralProfileConfiguration.Text);
-            tabPageDefinitionGeneralProfileReferencePoints.Text = Translation_Runtimeobject.qap(tabPageDefinitionGeneralProfileReferencePoints, 65, tabPageDefinitionGeneralProfileReferencePoints.Text);
+            tabPageGeneral.Text = Translation_Runtimeobject.TransTabPage(tabPageGeneral, 73, tabPageGeneral.Text);
+            tabPageDefinitionGeneralProfileConfiguration.Text = Translation_Runtimeobject.TransTabPage(tabPageDefinitionGeneralProfileConfiguration, 64, tabPageDefinitionGeneralProfileConfiguration.Text);
+            tabPageDefinitionGeneralProfileReferencePoints.Text = Translation_Runtimeobject.TransTabPage(tabPageDefinitionGeneralProfileReferencePoints, 65, tabPageDefinitionGeneralProfileReferencePoints.Text);
             labelSelectedProfileText.Text = Translation_Runtimeobject.InitTranslateTransStatic(labelSelectedProfileText, 66, labelSelectedProfileText.Text);
             labelProfileId.Text = Translation_Runtimeobject.InitTranslateTransStatic(labelProfileId, 67, labelProfileId.Text);
             labelShowProfile.Text = Translation_Runtimeobject.InitTranslateTransStatic(labelShowProfile, 68, labelShowProfile.Text);
@@ -82,13 +82,13 @@ public partial class Dlg_WU_IPA : UserControl
             buttonDefinition3D_View_Back.Text = Translation_Runtimeobject.InitTranslateTransStatic(buttonDefinition3D_View_Back, 88, buttonDefinition3D_View_Back.Text);
             buttonDefinition3D_ShowOppositeProfile.Text = Translation_Runtimeobject.InitTranslateTransStatic(buttonDefinition3D_ShowOppositeProfile, 89, buttonDefinition3D_ShowOppositeProfile.Text);
             toolStripButtonShowAllViews.Text = Translation_Runtimeobject.InitTranslateTransStatic(toolStripButtonShowAllViews, 90, toolStripButtonShowAllViews.Text);
-            toolStripDropDownButtonDefinitionArticleSide.Text = Translation_Runtimeobject.qbg(toolStripDropDownButtonDefinitionArticleSide, 91, toolStripDropDownButtonDefinitionArticleSide.Text);
-            dataGridViewTextBoxColumn1.HeaderText = Translation_Runtimeobject.qaf(dataGridViewTextBoxColumn1, 76, dataGridViewTextBoxColumn1.HeaderText);
-            dataGridViewTextBoxColumn2.HeaderText = Translation_Runtimeobject.qaf(dataGridViewTextBoxColumn2, 74, dataGridViewTextBoxColumn2.HeaderText);
-            dataGridViewTextBoxColumn3.HeaderText = Translation_Runtimeobject.qaf(dataGridViewTextBoxColumn3, 75, dataGridViewTextBoxColumn3.HeaderText);
-            dataGridViewTextBoxColumn4.HeaderText = Translation_Runtimeobject.qaf(dataGridViewTextBoxColumn4, 76, dataGridViewTextBoxColumn4.HeaderText);
-            dataGridViewTextBoxColumn5.HeaderText = Translation_Runtimeobject.qaf(dataGridViewTextBoxColumn5, 74, dataGridViewTextBoxColumn5.HeaderText);
-            dataGridViewTextBoxColumn6.HeaderText = Translation_Runtimeobject.qaf(dataGridViewTextBoxColumn6, 75, dataGridViewTextBoxColumn6.HeaderText);
+            toolStripDropDownButtonDefinitionArticleSide.Text = Translation_Runtimeobject.TransToolStripItem(toolStripDropDownButtonDefinitionArticleSide, 91, toolStripDropDownButtonDefinitionArticleSide.Text);
+            dataGridViewTextBoxColumn1.HeaderText = Translation_Runtimeobject.TransGridColumn(dataGridViewTextBoxColumn1, 76, dataGridViewTextBoxColumn1.HeaderText);
+            dataGridViewTextBoxColumn2.HeaderText = Translation_Runtimeobject.TransGridColumn(dataGridViewTextBoxColumn2, 74, dataGridViewTextBoxColumn2.HeaderText);
+            dataGridViewTextBoxColumn3.HeaderText = Translation_Runtimeobject.TransGridColumn(dataGridViewTextBoxColumn3, 75, dataGridViewTextBoxColumn3.HeaderText);
+            dataGridViewTextBoxColumn4.HeaderText = Translation_Runtimeobject.TransGridColumn(dataGridViewTextBoxColumn4, 76, dataGridViewTextBoxColumn4.HeaderText);
+            dataGridViewTextBoxColumn5.HeaderText = Translation_Runtimeobject.TransGridColumn(dataGridViewTextBoxColumn5, 74, dataGridViewTextBoxColumn5.HeaderText);
+            dataGridViewTextBoxColumn6.HeaderText = Translation_Runtimeobject.TransGridColumn(dataGridViewTextBoxColumn6, 75, dataGridViewTextBoxColumn6.HeaderText);
             // This runs after all labels are set and covers every child control of the panel. The
             // translation object is disposed right after.
             Translation_Runtimeobject.InitEventOnTranslationControlsWU(Controls);

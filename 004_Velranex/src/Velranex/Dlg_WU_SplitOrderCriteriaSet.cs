@@ -114,13 +114,13 @@ namespace Velranex
 		{
 			HN_Translation cHN_Translation = new HN_Translation("WF_SPLITOR");
 			cHN_Translation.InitEventOnTranslationControlsWU(Controls);
-			DGV_ImageArticleColumn.HeaderText = cHN_Translation.qbi(DGV_ImageArticleColumn, 3, DGV_ImageArticleColumn.HeaderText);
-			DGV_ArticleColumn.HeaderText = cHN_Translation.qaf(DGV_ArticleColumn, 4, DGV_ArticleColumn.HeaderText);
-			DGV_DescriptionArticleColumn.HeaderText = cHN_Translation.qaf(DGV_DescriptionArticleColumn, 5, DGV_DescriptionArticleColumn.HeaderText);
-			DGV_ImageSupplier.HeaderText = cHN_Translation.qbi(DGV_ImageSupplier, 3, DGV_ImageSupplier.HeaderText);
-			DGV_SupplierColumn.HeaderText = cHN_Translation.qaf(DGV_SupplierColumn, 6, DGV_SupplierColumn.HeaderText);
-			DGV_DescriptionSupplierColumn.HeaderText = cHN_Translation.qaf(DGV_DescriptionSupplierColumn, 5, DGV_DescriptionSupplierColumn.HeaderText);
-			TXT_Description.Text = cHN_Translation.qbj(TXT_Description, 5, TXT_Description.Text);
+			DGV_ImageArticleColumn.HeaderText = cHN_Translation.TransImageColumn(DGV_ImageArticleColumn, 3, DGV_ImageArticleColumn.HeaderText);
+			DGV_ArticleColumn.HeaderText = cHN_Translation.TransGridColumn(DGV_ArticleColumn, 4, DGV_ArticleColumn.HeaderText);
+			DGV_DescriptionArticleColumn.HeaderText = cHN_Translation.TransGridColumn(DGV_DescriptionArticleColumn, 5, DGV_DescriptionArticleColumn.HeaderText);
+			DGV_ImageSupplier.HeaderText = cHN_Translation.TransImageColumn(DGV_ImageSupplier, 3, DGV_ImageSupplier.HeaderText);
+			DGV_SupplierColumn.HeaderText = cHN_Translation.TransGridColumn(DGV_SupplierColumn, 6, DGV_SupplierColumn.HeaderText);
+			DGV_DescriptionSupplierColumn.HeaderText = cHN_Translation.TransGridColumn(DGV_DescriptionSupplierColumn, 5, DGV_DescriptionSupplierColumn.HeaderText);
+			TXT_Description.Text = cHN_Translation.TransTextBoxText(TXT_Description, 5, TXT_Description.Text);
 			LBL_ArticleTypeSelection.Text = cHN_Translation.InitTranslateTransStatic(LBL_ArticleTypeSelection, 7, LBL_ArticleTypeSelection.Text);
 			LBL_ArticleExclusion.Text = cHN_Translation.InitTranslateTransStatic(LBL_ArticleExclusion, 8, LBL_ArticleExclusion.Text);
 			LBL_ToSupplier.Text = cHN_Translation.InitTranslateTransStatic(LBL_ToSupplier, 9, LBL_ToSupplier.Text);

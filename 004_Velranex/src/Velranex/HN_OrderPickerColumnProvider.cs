@@ -28,7 +28,7 @@ namespace Velranex
 			dataGridView.Columns.Add(dataGridViewTextBoxColumn);
 			// The header is translated only after the column is in the grid, and the untranslated
 			// name is passed along with the id.
-			dataGridViewTextBoxColumn.HeaderText = translation.qaf(dataGridViewTextBoxColumn, translationId, dataGridViewTextBoxColumn.HeaderText);
+			dataGridViewTextBoxColumn.HeaderText = translation.TransGridColumn(dataGridViewTextBoxColumn, translationId, dataGridViewTextBoxColumn.HeaderText);
 		}
 
 		public virtual void AppendTranslatedColumnsTo(DataGridView dataGridView, DataTable Table)
