@@ -18,7 +18,7 @@ public partial class HN_Manager
 	}
 
 	/// <summary>Set while the spreading question is not to be asked again.</summary>
-	private bool qep;
+	private bool m_bDoNotAskForSpreadingReset;
 
 	/// <summary>Releases a group's lock when the lock list it was put in is released.</summary>
 	private sealed class GroupLock : IDisposable

@@ -378,11 +378,11 @@ public partial class HN_Manager : HN_Object
     {
         get
         {
-            return qep;
+            return m_bDoNotAskForSpreadingReset;
         }
         set
         {
-            qep = value;
+            m_bDoNotAskForSpreadingReset = value;
         }
     }
 

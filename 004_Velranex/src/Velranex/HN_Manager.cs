@@ -85,7 +85,7 @@ using SceneGraph;
         }
 
         /// <summary>
-        /// Does nothing when there is no current job. The pricing label is reset even when qep is
+        /// Does nothing when there is no current job. The pricing label is reset even when m_bDoNotAskForSpreadingReset is
         /// set, but the rest is not done.
         /// </summary>
         public unsafe void RemoveSpreadAndEnforcementOnJob()
@@ -101,7 +101,7 @@ using SceneGraph;
                     ResetJobPricingLabelForList(pJob.GetJob());
                 }
 
-                if (!qep)
+                if (!m_bDoNotAskForSpreadingReset)
                 {
                     if (pJob.CheckJobItemQuantityGreaterThanZero())
                     {
