@@ -17,7 +17,7 @@ namespace Velranex
 		{
             if (disposing) {
                 try {
-					this.sao();
+					this.ReleaseManagedResources();
 
                 } finally {
                     base.Dispose(true);
@@ -26,7 +26,7 @@ namespace Velranex
             }
             try
                 {
-					this.sap();
+					this.ReleaseUnmanagedResources();
 
                 }
                 finally

@@ -110,7 +110,7 @@ namespace Velranex
         }
 
         /// <summary>The dialog keeps the kernel's segments only while it is open.</summary>
-        private unsafe void sap()
+        private unsafe void ReleaseUnmanagedResources()
         {
             previousSegment = null;
             segment = null;

@@ -6,15 +6,15 @@ namespace Velranex
 	public partial class Dlg_WF_BalustradeDimension : Form
     {
         /// <summary>
-        /// Called only when disposing; sap also runs on the finalizer path.
+        /// Called only when disposing; ReleaseUnmanagedResources also runs on the finalizer path.
         /// </summary>
-        private void sao()
+        private void ReleaseManagedResources()
         {
             if (components != null)
             {
                 components.Dispose();
             }
-            sap();
+            ReleaseUnmanagedResources();
         }
 
         
