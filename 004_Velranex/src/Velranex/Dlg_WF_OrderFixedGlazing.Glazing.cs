@@ -20,7 +20,7 @@ namespace Velranex
     }
 
     /// <summary>Releases the copy of the article.</summary>
-    private unsafe void swd()
+    private unsafe void DestroyUnmanaged()
     {
       if (this.m_pOriginalArticleCopy != null)
       {

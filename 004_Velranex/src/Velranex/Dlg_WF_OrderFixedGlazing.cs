@@ -15,7 +15,7 @@ namespace Velranex
     private HN_Manager m_Manager;
 
     /// <summary>
-    /// Components are disposed before swd is called.
+    /// Components are disposed before DestroyUnmanaged is called.
     /// </summary>
     private void DestroyManaged()
     {
@@ -24,7 +24,7 @@ namespace Velranex
       {
         container.Dispose();
       }
-      this.swd();
+      this.DestroyUnmanaged();
     }
 
     /// <summary>
@@ -213,8 +213,8 @@ namespace Velranex
     private Container components;
 
     /// <summary>
-    /// When disposing, managed components are released and then swd runs. From the finalizer, only
-    /// swd runs. Both paths call base.Dispose in finally, so it runs even if cleanup throws.
+    /// When disposing, managed components are released and then DestroyUnmanaged runs. From the finalizer, only
+    /// DestroyUnmanaged runs. Both paths call base.Dispose in finally, so it runs even if cleanup throws.
     /// </summary>
     [HandleProcessCorruptedStateExceptions()]
     protected override void Dispose(bool disposing)
@@ -234,7 +234,7 @@ namespace Velranex
       {
         try
         {
-          this.swd();
+          this.DestroyUnmanaged();
         }
         finally
         {
