@@ -33,7 +33,7 @@ public partial class Dlg_WF_ExcelHeaders
 	}
 
 	/// <summary>The dialog holds no native data of its own: the headers belong to the list it edits.</summary>
-	private unsafe void rcu()
+	private unsafe void ReleaseManagedResources()
 	{
 		m_pSelectedHeader = null;
 	}

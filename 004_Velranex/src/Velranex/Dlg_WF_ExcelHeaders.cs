@@ -89,7 +89,7 @@ public partial class Dlg_WF_ExcelHeaders : Form
 	protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 	{
 		// On the finalizer path only the base cleanup runs. The finally makes sure the base
-		// dispose still runs if rcu throws.
+		// dispose still runs if ReleaseManagedResources throws.
 		if (!disposing)
 		{
 			base.Dispose(disposing: false);
@@ -97,7 +97,7 @@ public partial class Dlg_WF_ExcelHeaders : Form
 		}
 		try
 		{
-			rcu();
+			ReleaseManagedResources();
 		}
 		finally
 		{
