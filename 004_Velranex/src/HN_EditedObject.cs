@@ -408,7 +408,7 @@ public class HN_EditedObject : HN_Object, Kernel.dotnet.IClippable
 	#endregion
 
 	/// <summary>Managed release: closes the object and its editor.</summary>
-	protected void qmp()
+	protected void DisposeManaged()
 	{
 		Close();
 	}

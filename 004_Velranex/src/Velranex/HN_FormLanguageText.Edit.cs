@@ -63,7 +63,7 @@ namespace Velranex
             return E_DB_ACCESS.E_DB_ACCESS_OK;
         }
 
-        private unsafe void qmp()
+        private unsafe void DisposeManaged()
         {
             _pFormLanguageText = null;
         }

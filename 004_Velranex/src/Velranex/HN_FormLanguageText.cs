@@ -124,8 +124,8 @@ namespace Velranex
             {
                 try
                 {
-                    // base.Dispose still runs if qmp throws.
-                    qmp();
+                    // base.Dispose still runs if DisposeManaged throws.
+                    DisposeManaged();
                 }
                 finally
                 {
