@@ -1,4 +1,4 @@
 /// <summary>The objects locked while the clipboard's content is moved.</summary>
-public class ClipBoardLock : ai
+public class ClipBoardLock : LockList
 {
 }

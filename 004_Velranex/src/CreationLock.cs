@@ -1,4 +1,4 @@
 /// <summary>The objects locked while a new object is created.</summary>
-public class CreationLock : ai
+public class CreationLock : LockList
 {
 }

@@ -528,7 +528,7 @@ public partial class HN_Manager
 	}
 
 	/// <summary>Locks the group for a change and keeps the lock in the list; DB_READ_WRITE when locked.</summary>
-	private E_DB_ACCESS LockForCopy(ai lockList, HN_Group group)
+	private E_DB_ACCESS LockForCopy(LockList lockList, HN_Group group)
 	{
 		if (group == null || !group.LockDataInDatabase())
 		{

@@ -1,4 +1,4 @@
 /// <summary>The objects locked while a group is changed.</summary>
-public class LockedObjectList : ai
+public class LockedObjectList : LockList
 {
 }

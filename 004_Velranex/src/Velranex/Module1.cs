@@ -584,7 +584,7 @@ namespace Velranex {
 			return rBool;
 		}
 
-    internal static void UnlockDB ( ai locked ) {
+    internal static void UnlockDB ( LockList locked ) {
 			int rBoucle = 0;
 
 			if ( 0<locked.size () ) {

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 /// <summary>
 /// The objects locked for one operation; UnlockDB disposes them, which releases their locks.
 /// </summary>
-public class ai : IDisposable
+public class LockList : IDisposable
 {
 	private readonly List<IDisposable> m_List = new List<IDisposable>();
 
