@@ -180,7 +180,7 @@ using SceneGraph;
 
         public void EmptyRecycleBin()
         {
-            using (af list = new af())
+            using (GroupPath list = new GroupPath())
             {
                 // Proceeds on any answer other than No.
                 if (MessageBox.Show(Translation.TransStatic(11, @"__Are you sure to remove these links from the recycle bin?"), Translation.TransStatic(12, @"__Remove links"),
@@ -196,7 +196,7 @@ using SceneGraph;
         /// deletes from the database those extracted objects that are no longer linked from the
         /// root. Children whose id matches nothing in the lists stay in the bin.
         /// </summary>
-        public void EmptyRecycleBinGroup(HN_Group aGroup, af list)
+        public void EmptyRecycleBinGroup(HN_Group aGroup, GroupPath list)
         {
             HN_EditedObject pObject;
             if (aGroup.OpenVELRANEXObjectFromDB(true) == E_DB_ACCESS.E_DB_ACCESS_OK)
@@ -349,7 +349,7 @@ using SceneGraph;
         /// Removes from aGroup and its subgroups the links to the objects in toRemove. aList holds
         /// the groups on the current path and stops the recursion on a cycle.
         /// </summary>
-        public void RemoveListFromRecycleBinGroup(HashSet<HN_EditedObject> toRemove, HN_Group aGroup, af aList)
+        public void RemoveListFromRecycleBinGroup(HashSet<HN_EditedObject> toRemove, HN_Group aGroup, GroupPath aList)
         {
             HN_EditedObject pObject;
             if (aGroup.OpenVELRANEXObjectFromDB(true) == E_DB_ACCESS.E_DB_ACCESS_OK)
@@ -507,7 +507,7 @@ using SceneGraph;
                 } while (groupToClear.Next());
             }
 
-            using (af list = new af())
+            using (GroupPath list = new GroupPath())
             {
                 // The walk skips groupToClear and the bin, and strikes from children every object
                 // it finds linked anywhere else. What stays in children is linked only here, so
@@ -556,7 +556,7 @@ using SceneGraph;
         /// reachable along several paths is walked once per path. The group is closed afterwards
         /// only if this call opened it.
         /// </summary>
-        public void GetOrphans(HN_Group group, af list)
+        public void GetOrphans(HN_Group group, GroupPath list)
         {
             //L'appel récursif s'arrête quand un nouveau groupe est déjà dans la liste.
             if (group != null)
@@ -609,7 +609,7 @@ using SceneGraph;
             }
         }
 
-        public void GetExistingLinks(HN_Group aGroup, af list, HN_Group groupToClear, HashSet<HN_EditedObject> links)
+        public void GetExistingLinks(HN_Group aGroup, GroupPath list, HN_Group groupToClear, HashSet<HN_EditedObject> links)
         {
             if (aGroup != null && aGroup != groupToClear && aGroup != m_pRecycleBinGroup)
             {
@@ -678,7 +678,7 @@ using SceneGraph;
             HN_EditedObject pObject;
             int k;
             int m;
-            using (af list = new af())
+            using (GroupPath list = new GroupPath())
             {
                 {
                     m = 0;
@@ -936,7 +936,7 @@ using SceneGraph;
             HN_EditedObject pObject;
             int k, m;
 
-            using (af list = new af())
+            using (GroupPath list = new GroupPath())
             {
 
                 HashSet<HN_EditedObject> res = new HashSet<HN_EditedObject>();

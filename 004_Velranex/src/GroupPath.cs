@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 
 /// <summary>The objects visited while the recycle bin or the orphans are walked.</summary>
-public class af : IDisposable
+public class GroupPath : IDisposable
 {
 	private readonly List<HN_EditedObject> m_List = new List<HN_EditedObject>();
 
