@@ -7,7 +7,7 @@ using HNC;
 
 namespace HNC
 {
-    public class ah : IDisposable
+    public class VariableExpressionClipBoard : IDisposable
     {
         protected readonly ArrayList m_clipBoard = new System.Collections.ArrayList();
         /// <summary>
@@ -15,7 +15,7 @@ namespace HNC
         /// </summary>
         protected HN_CP_MODE m_mode = HN_CP_MODE.COPY;
         #region Constructor
-        public ah()
+        public VariableExpressionClipBoard()
         {
         }
         #endregion
