@@ -73,9 +73,9 @@ internal partial class Module1
             }
             if (y > 0d)
             {
-                return 1.5707963267948966;
+                return Math.PI / 2.0;
             }
-            return 4.71238898038469;
+            return 3.0 * Math.PI / 2.0;
         }
         if (y == 0d)
         {

@@ -137,9 +137,9 @@ namespace Velranex
             // stay at 2π rather than becoming 0. From 3π/2 the next steps go to about 2π and then
             // to π/2.
             m_PlacementArticleRotation += Math.PI / 2.0;
-            if (m_PlacementArticleRotation > 6.283185307179586)
+            if (m_PlacementArticleRotation > 2.0 * Math.PI)
             {
-                m_PlacementArticleRotation -= 6.283185307179586;
+                m_PlacementArticleRotation -= 2.0 * Math.PI;
             }
         }
 
@@ -147,9 +147,9 @@ namespace Velranex
         {
             // Same quarter-turn stepping and wrap as the profile rotation above.
             m_PlacementOppositeArticleRotation += Math.PI / 2.0;
-            if (m_PlacementOppositeArticleRotation > 6.283185307179586)
+            if (m_PlacementOppositeArticleRotation > 2.0 * Math.PI)
             {
-                m_PlacementOppositeArticleRotation -= 6.283185307179586;
+                m_PlacementOppositeArticleRotation -= 2.0 * Math.PI;
             }
             InitPlacementProfileDrawing3D();
         }

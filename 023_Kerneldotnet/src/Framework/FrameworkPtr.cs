@@ -104,7 +104,7 @@ namespace Kernel.dotnet.Framework
                 var delta = Module1.fyu(Module1.fzd(Module1.fzc((H_GenFramework*)(pointer))));
                 // Shifts the kernel angle by pi/2; a kernel value of pi/2 gives Delta 0, a
                 // horizontal view.
-                camera.Delta = *delta - 1.5707963267948966;
+                camera.Delta = *delta - Math.PI / 2.0;
                 double* phi = Module1.fyt(Module1.fzd(Module1.fzc((H_GenFramework*)(pointer))));
                 camera.Phi = *phi;
                 // Example: Phi 0 and Delta 0 give X 0, Y -1, Z 0.
