@@ -63,9 +63,9 @@ public class Dlg_WU_DualColorCtrl : UserControl
 
 	[HandleProcessCorruptedStateExceptions]
 	protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool
-		A_0)
+		disposing)
 	{
-		if (A_0)
+		if (disposing)
 		{
 			try
 			{

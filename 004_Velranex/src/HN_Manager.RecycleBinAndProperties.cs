@@ -1038,9 +1038,9 @@ public partial class HN_Manager : HN_Object
     /// resources and the base are released, and the clipboard is not touched.
     /// </summary>
     [HandleProcessCorruptedStateExceptions]
-    protected override void Dispose(bool A_0)
+    protected override void Dispose(bool disposing)
     {
-        if (A_0)
+        if (disposing)
         {
             try
             {

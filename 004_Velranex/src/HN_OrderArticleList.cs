@@ -123,9 +123,9 @@ public partial class HN_OrderArticleList : HN_List
     [HandleProcessCorruptedStateExceptions]
     protected override void Dispose(
             [MarshalAs(UnmanagedType.U1)]
-			bool A_0)
+			bool disposing)
     {
-        if (A_0)
+        if (disposing)
         {
             try
             {

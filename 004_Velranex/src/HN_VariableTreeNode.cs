@@ -139,10 +139,10 @@ public partial class HN_VariableTreeNode:TreeNode,IDisposable {
 	[System.Runtime.
 		 ExceptionServices.HandleProcessCorruptedStateExceptions]
 	protected virtual void Dispose( [MarshalAs(UnmanagedType.U1)]
-			bool A_0 ) {
+			bool disposing ) {
      
 		// When not disposing, child nodes and the panel are left untouched.
-		if( A_0 ) {
+		if( disposing ) {
 			Dispose_uv();
 		} else {
 			Dispose_uv_();

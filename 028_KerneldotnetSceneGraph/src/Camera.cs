@@ -14,9 +14,9 @@ namespace Kernel.dotnet.SceneGraph
 			}
 		}
 
-		public unsafe void UpdateProjection(int A_0, int A_1)
+		public unsafe void UpdateProjection(int width, int height)
 		{
-			Module1.his((void*)pointer, A_0, A_1);
+			Module1.his((void*)pointer, width, height);
 		}
 
 		public unsafe void Zoom(float distance)
@@ -104,11 +104,11 @@ namespace Kernel.dotnet.SceneGraph
 		}
 
 		[HandleProcessCorruptedStateExceptions]
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
 			// Both branches release, so finalization and explicit disposal free the native camera
 			// alike.
-			if (A_0)
+			if (disposing)
 			{
 				Release();
 			}

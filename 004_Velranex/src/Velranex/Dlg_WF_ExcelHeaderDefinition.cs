@@ -878,11 +878,11 @@ namespace Velranex
 
         }
 
-        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             // Native data is released only on explicit disposal. The finally block makes sure
             // base.Dispose still runs if releasing throws.
-            if (A_0)
+            if (disposing)
             {
                 try
                 {

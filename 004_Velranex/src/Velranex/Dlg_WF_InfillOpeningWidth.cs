@@ -139,10 +139,10 @@ public class Dlg_WF_InfillOpeningWidth : global::System.Windows.Forms.Form
     }
 
     [global::System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptionsAttribute()]
-    protected override void Dispose(bool A_0) {
+    protected override void Dispose(bool disposing) {
         // On the disposing path, return still runs the finally, so base.Dispose(true) follows even
         // if release throws.
-        if (A_0) {
+        if (disposing) {
             try {
                 this.ReleaseManagedResources();
                 return;

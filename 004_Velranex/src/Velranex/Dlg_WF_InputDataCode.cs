@@ -604,9 +604,9 @@ namespace Velranex
 		}
 
 		[HandleProcessCorruptedStateExceptions]
-		protected override void Dispose(bool A_0)
+		protected override void Dispose(bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				// The finally block makes sure base.Dispose runs even if releasing resources
 				// throws.

@@ -101,9 +101,9 @@ namespace Velranex
         }
 
         [HandleProcessCorruptedStateExceptions]
-        protected override void Dispose(bool A_0)
+        protected override void Dispose(bool disposing)
         {
-            if (A_0)
+            if (disposing)
             {
                 // The finally still runs after the return, so the base form is always disposed.
                 try

@@ -428,11 +428,11 @@ public partial class Dlg_WF_SpreadCheckJobEnforcement : Form
     /// Dispose(true) releases managed components first, and both paths end in base.Dispose.
     /// </summary>
     [HandleProcessCorruptedStateExceptions]
-    protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+    protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
         // On the disposing path the return still runs the finally block, so base.Dispose is called
         // exactly once on either path.
-        if (A_0)
+        if (disposing)
         {
             try
             {
@@ -441,7 +441,7 @@ public partial class Dlg_WF_SpreadCheckJobEnforcement : Form
             }
             finally
             {
-                base.Dispose(A_0);
+                base.Dispose(disposing);
             }
         }
 
@@ -451,7 +451,7 @@ public partial class Dlg_WF_SpreadCheckJobEnforcement : Form
         }
         finally
         {
-            base.Dispose(A_0);
+            base.Dispose(disposing);
         }
     }
 }

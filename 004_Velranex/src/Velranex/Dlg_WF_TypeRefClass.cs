@@ -23,12 +23,12 @@ namespace Velranex
         private System.ComponentModel.Container components = null;
 
         [HandleProcessCorruptedStateExceptions]
-        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             // Both branches release the native typeClass, and the managed branch disposes the
             // components first. The finally blocks make sure the base form is still disposed if
             // releasing throws.
-            if (A_0)
+            if (disposing)
             {
                 try
                 {

@@ -221,9 +221,9 @@ namespace Velranex
 		}
 
 		[HandleProcessCorruptedStateExceptions]
-		protected override void Dispose(bool A_0)
+		protected override void Dispose(bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				try
 				{

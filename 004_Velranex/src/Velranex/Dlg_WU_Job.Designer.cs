@@ -7,9 +7,9 @@ namespace Velranex
 		/// </summary>
 		[System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
 		protected override void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool
-			A_0)
+			disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				try
 				{

@@ -87,11 +87,11 @@ namespace Velranex
 		}
 
 		[HandleProcessCorruptedStateExceptions]
-		protected override void Dispose(bool A_0)
+		protected override void Dispose(bool disposing)
 		{
 			// Components go first, then the base control, which is disposed even if the first step
 			// throws. The finalizer path touches only unmanaged resources.
-			if (A_0)
+			if (disposing)
 			{
 				try
 				{

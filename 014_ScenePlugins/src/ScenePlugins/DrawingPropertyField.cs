@@ -27,9 +27,9 @@ namespace ScenePlugins
         /// <summary>
         /// Both branches free PointOnScene with HepMath.delete.
         /// </summary>
-        protected virtual unsafe void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.I1)] bool A_0)
+        protected virtual unsafe void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.I1)] bool disposing)
         {
-            if ((A_0))
+            if ((disposing))
             {
                 HepMath.delete(PointOnScene);
             }

@@ -211,11 +211,11 @@ namespace HGraphicsViewer
 
 		#region IDisposable Support
 		[HandleProcessCorruptedStateExceptions]
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] Boolean A_0)
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] Boolean disposing)
 		{
 			// True means an explicit Dispose call and frees the private implementation and the
 			// timer. False is the finalizer path.
-			if (A_0)
+			if (disposing)
 			{
 				this.DisposeManagedResources();
 				return;

@@ -162,10 +162,10 @@ namespace ScenePlugins
 
 		#region IDisposable Support
 		[HandleProcessCorruptedStateExceptions]
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] Boolean A_0)
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] Boolean disposing)
 		{
 			// Both paths release the native resources.
-			if (A_0)
+			if (disposing)
 			{
 				this.DisposeManagedResources();
 				return;

@@ -20,7 +20,7 @@ namespace Kernel.dotnet.Framework
         /// <summary>
         /// UpdateData runs here as well as in the base constructor, so the base data is read twice.
         /// </summary>
-        public unsafe CompositionTypeReferencePtr(H_FrameworkTypeReference* ptr) : base((H_FrameworkTypeReference*)ptr)
+        public unsafe CompositionTypeReferencePtr(H_FrameworkTypeReference* ptr) : base(ptr)
         {
             UpdateData();
         }

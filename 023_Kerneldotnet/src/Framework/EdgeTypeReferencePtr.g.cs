@@ -32,8 +32,8 @@ namespace Kernel.dotnet.Framework
 		[Skip]
 		private bool isModelObjectValid;
 
-		public unsafe EdgeTypeReferencePtr(H_FrameworkTypeReference* A_0)
-			: base(A_0)
+		public unsafe EdgeTypeReferencePtr(H_FrameworkTypeReference* ptr)
+			: base(ptr)
 		{
 			isModelObjectValid = false;
 			mEdgeAngleType = EdgeAngleTypeEnum.Undefined;

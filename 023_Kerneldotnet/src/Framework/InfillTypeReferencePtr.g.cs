@@ -45,8 +45,8 @@ namespace Kernel.dotnet.Framework
 		[Skip]
 		private bool mFrameLocked;
 
-		public unsafe InfillTypeReferencePtr(H_FrameworkTypeReference* A_0)
-			: base(A_0)
+		public unsafe InfillTypeReferencePtr(H_FrameworkTypeReference* ptr)
+			: base(ptr)
 		{
 			nodeTypeReferenceList = null;
 			edgeTypeReferenceList = null;

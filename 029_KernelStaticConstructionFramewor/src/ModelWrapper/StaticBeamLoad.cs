@@ -112,10 +112,10 @@ namespace Kernel.StaticConstruction.FrameworkHelper.ModelWrapper
             set { ModelWrapper.Module1.nxd(this._nativeLoad, value); }
         }
 
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             // FreeNativeLoad runs only on the disposing path; a false argument does nothing.
-            if (A_0)
+            if (disposing)
             {
                 this.FreeNativeLoad();
             }
