@@ -410,13 +410,13 @@ namespace Framework3D
 
             byte version = buffer.readByte();
 
-            HydroWireframeVertex vertex = new HydroWireframeVertex(buffer.readVect3(), linker.model, (linker.model as ProjectElement).ViewContext);
+            HydroWireframeVertex vertex = new HydroWireframeVertex(buffer.readVect3(), linker.model, linker.model.ViewContext);
             vertex.NodeClass = (NodeClassEnum)buffer.readByte();
             vertex.Group = linker.groupLink[buffer.readInt32()];
             vertex.IsSelectable = buffer.readBool();
             vertex.EndEdges.Read(buffer, ref vertex, linker);
 
-            var resource = new HydroWireframeVertexResource((linker.model as ProjectElement).ViewContext);
+            var resource = new HydroWireframeVertexResource(linker.model.ViewContext);
             resource.Read(buffer);
             vertex.ResourceCollection.SetValidResource(resource, null);
 
@@ -430,8 +430,8 @@ namespace Framework3D
 
             byte version = 0;
             buffer.writeByte(version, "Version");
-            buffer.writeInt32(linker.vertexLink.IndexOf(edge.StartVertex as HydroWireframeVertex), "mStartVertex");
-            buffer.writeInt32(linker.vertexLink.IndexOf(edge.EndVertex as HydroWireframeVertex), "mEndVertex");
+            buffer.writeInt32(linker.vertexLink.IndexOf(edge.StartVertex), "mStartVertex");
+            buffer.writeInt32(linker.vertexLink.IndexOf(edge.EndVertex), "mEndVertex");
             buffer.writeByte((byte)edge.EdgeClass, "mEdgeClass");
             buffer.writeInt32(linker.groupLink.IndexOf(edge.Group), "mGroup");
 
@@ -460,7 +460,7 @@ namespace Framework3D
             var start = linker.vertexLink[buffer.readInt32()];
             var end = linker.vertexLink[buffer.readInt32()];
 
-            HydroWireframeEdge edge = new HydroWireframeEdge(start, end, linker.model, (linker.model as ProjectElement).ViewContext);
+            HydroWireframeEdge edge = new HydroWireframeEdge(start, end, linker.model, linker.model.ViewContext);
             edge.EdgeClass = (EdgeClassEnum)buffer.readByte();
             edge.Group = linker.groupLink[buffer.readInt32()];
             edge.ConnectionFaceEdgeType = (ConnectionFaceEdgeType)buffer.readByte();
@@ -474,7 +474,7 @@ namespace Framework3D
                 linker.model.HideEdge(edge, isHidden);
             edge.IsSelectable = buffer.readBool();
 
-            var resource = new HydroWireframeEdgeResource((linker.model as ProjectElement).ViewContext);
+            var resource = new HydroWireframeEdgeResource(linker.model.ViewContext);
             resource.Read(buffer);
             edge.ResourceCollection.SetValidResource(resource, null);
 
@@ -600,7 +600,7 @@ namespace Framework3D
             {
                 edges.Add(linker.edgeLink[buffer.readInt32()]);
             }
-            HydroWireframeFace face = new HydroWireframeFace(vertices, edges, linker.model, (linker.model as ProjectElement).ViewContext);
+            HydroWireframeFace face = new HydroWireframeFace(vertices, edges, linker.model, linker.model.ViewContext);
             face.InfillClass = (InfillClassEnum)buffer.readByte();
 
 
@@ -616,7 +616,7 @@ namespace Framework3D
 
             face.IsSelectable = buffer.readBool();
 
-            var resource = new HydroWireframeFaceResource((linker.model as ProjectElement).ViewContext);
+            var resource = new HydroWireframeFaceResource(linker.model.ViewContext);
             resource.Read(buffer);
             face.ResourceCollection.SetValidResource(resource, null);
             if (version > 0)
@@ -975,10 +975,10 @@ namespace Framework3D
 
             buildingBlocks.GetType().GetField("_chains", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(buildingBlocks, linker.buildingBlockChains);
 
-            (buildingBlocks as ProjectElement).AddChildren(buildingBlocks.Chains);
+            buildingBlocks.AddChildren(buildingBlocks.Chains);
             foreach (var chain in buildingBlocks.Chains)
             {
-                (buildingBlocks as ProjectElement).AddChildren(chain.Blocks);
+                buildingBlocks.AddChildren(chain.Blocks);
             }
             return !buffer.error();
         }
@@ -1000,94 +1000,94 @@ namespace Framework3D
         {
             switch (type)
             {
-                case (byte)1:
+                case 1:
                     return new Geometry.Blocks.PB001(null);
 
-                case (byte)2:
+                case 2:
                     return new Geometry.Blocks.PB002(null);
 
-                case (byte)3:
+                case 3:
                     return new PB003(null);
 
-                case (byte)4:
+                case 4:
                     return new PB004(null);
 
-                case (byte)5:
+                case 5:
                     return new PB005(null);
 
-                case (byte)6:
+                case 6:
                     return new PB006(null);
 
-                case (byte)7:
+                case 7:
                     return new Geometry.Blocks.PB007(null);
 
-                case (byte)8:
+                case 8:
                     return new Geometry.Blocks.PB008(null);
 
-                case (byte)9:
+                case 9:
                     return new Geometry.Blocks.PB009(null);
 
-                case (byte)10:
+                case 10:
                     return new Geometry.Blocks.PB010(null);
 
-                case (byte)11:
+                case 11:
                     return new Geometry.Blocks.PB011(null);
 
-                case (byte)12:
+                case 12:
                     return new Geometry.Blocks.PB012(null);
 
-                case (byte)13:
+                case 13:
                     return new PB013(null);
 
-                case (byte)14:
+                case 14:
                     return new Geometry.Blocks.PB014(null);
 
-                case (byte)15:
+                case 15:
                     return new Geometry.Blocks.PB015(null);
 
-                case (byte)16:
+                case 16:
                     return new Geometry.Blocks.PB016(null);
 
-                case (byte)17:
+                case 17:
                     return new Geometry.Blocks.PB017(null);
 
-                case (byte)18:
+                case 18:
                     return new Geometry.Blocks.PB018(null);
 
-                case (byte)19:
+                case 19:
                     return new PB019(null);
 
-                case (byte)20:
+                case 20:
                     return new PB020(null);
 
-                case (byte)21:
+                case 21:
                     return new PB021(null);
 
-                case (byte)22:
+                case 22:
                     return new Geometry.Blocks.PB022(null);
 
-                case (byte)23:
+                case 23:
                     return new Geometry.Blocks.PB023(null);
 
-                case (byte)24:
+                case 24:
                     return new Geometry.Blocks.PB024(null);
 
-                case (byte)25:
+                case 25:
                     return new PergolaLNegative(null);
 
-                case (byte)26:
+                case 26:
                     return new PergolaLPositive(null);
 
-                case (byte)27:
+                case 27:
                     return new PergolaLPositiveStandalone(null);
 
-                case (byte)28:
+                case 28:
                     return new PergolaMain(null);
 
-                case (byte)29:
+                case 29:
                     return new PergolaSimple(null);
 
-                case (byte)30:
+                case 30:
                     return new PergolaSimpleStandalone(null);
             }
             return null;

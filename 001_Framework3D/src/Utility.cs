@@ -553,18 +553,18 @@ namespace Framework3D
 			List<Vect2> localisation = new List<Vect2>();
 			List<double> tmpList = new List<double>();
 
-			tmpList.Add((double)poly[0].x);
-			tmpList.Add((double)poly[1].x);
-			tmpList.Add((double)poly[2].x);
-			tmpList.Add((double)poly[3].x);
+			tmpList.Add(poly[0].x);
+			tmpList.Add(poly[1].x);
+			tmpList.Add(poly[2].x);
+			tmpList.Add(poly[3].x);
 			tmpList.Sort();
 
 			List<double> tmpList2 = new List<double>();
 
-			tmpList2.Add((double)poly[0].y);
-			tmpList2.Add((double)poly[1].y);
-			tmpList2.Add((double)poly[2].y);
-			tmpList2.Add((double)poly[3].y);
+			tmpList2.Add(poly[0].y);
+			tmpList2.Add(poly[1].y);
+			tmpList2.Add(poly[2].y);
+			tmpList2.Add(poly[3].y);
 			tmpList2.Sort();
 
 			localisation.Add(new Vect2(tmpList[1], tmpList2[1]));
@@ -580,18 +580,18 @@ namespace Framework3D
 			List<Vect3> localisation = new List<Vect3>();
 			List<double> tmpList = new List<double>();
 
-			tmpList.Add((double)poly[0].x);
-			tmpList.Add((double)poly[1].x);
-			tmpList.Add((double)poly[2].x);
-			tmpList.Add((double)poly[3].x);
+			tmpList.Add(poly[0].x);
+			tmpList.Add(poly[1].x);
+			tmpList.Add(poly[2].x);
+			tmpList.Add(poly[3].x);
 			tmpList.Sort();
 
 			List<double> tmpList2 = new List<double>();
 
-			tmpList2.Add((double)poly[0].y);
-			tmpList2.Add((double)poly[1].y);
-			tmpList2.Add((double)poly[2].y);
-			tmpList2.Add((double)poly[3].y);
+			tmpList2.Add(poly[0].y);
+			tmpList2.Add(poly[1].y);
+			tmpList2.Add(poly[2].y);
+			tmpList2.Add(poly[3].y);
 			tmpList2.Sort();
 
 			localisation.Add(new Vect3(tmpList[1], tmpList2[1], 0.0f));
@@ -1917,8 +1917,8 @@ namespace Framework3D
 			u1.Normalize();
 			Vect3 u2 = (polygon[2] - polygon[3]);
 			u2.Normalize();
-			double ll = (polygon[1] - polygon[0]).Length / (double)nbSash;
-			double bb = (polygon[2] - polygon[3]).Length / (double)nbSash;
+			double ll = (polygon[1] - polygon[0]).Length / nbSash;
+			double bb = (polygon[2] - polygon[3]).Length / nbSash;
 
 			for (int i = 0; i < nbSash + 1; i++)
 			{

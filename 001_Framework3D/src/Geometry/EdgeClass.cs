@@ -288,8 +288,8 @@ namespace Framework3D.Geometry
 			{
 				if (iter.EdgeClass == EdgeClassEnum.RidgePost)
 				{
-					foreach (HydroWireframeFace fa in (iter as WireframeEdge).AllFaces)
-						foreach (HydroWireframeEdge e in (fa as WireframeFace).AllEdges)
+					foreach (HydroWireframeFace fa in iter.AllFaces)
+						foreach (HydroWireframeEdge e in fa.AllEdges)
 						{
 							// A wall-top edge sharing a face with a standard gable rafter is
 							// demoted to Unknown; break leaves only the current face's loop.
@@ -449,7 +449,7 @@ namespace Framework3D.Geometry
 					WireframeFace fac1 = e.FirstFace;
 					WireframeFace fac2 = e.SecondFace;
 					// A free-standing vertical edge with no faces is a lone post.
-					if ((e as WireframeEdge).FaceCount == 0)
+					if (e.FaceCount == 0)
 						e.EdgeClass = EdgeClassEnum.LongWhitePost;
 					else if (fac2 == null)
 						e.EdgeClass = EdgeClassEnum.PergolaCornerPost;

@@ -201,10 +201,10 @@ namespace Framework3D.Geometry
         public new HydroWireframeVertex EndVertex => (HydroWireframeVertex)base.EndVertex;
 
         public virtual IHydroWireframeVertex OrientedStartVertex =>
-            (IHydroWireframeVertex)(Mirrored ? EndVertex : StartVertex);
+            Mirrored ? EndVertex : StartVertex;
 
         public virtual IHydroWireframeVertex OrientedEndVertex =>
-            (IHydroWireframeVertex)(Mirrored ? StartVertex : EndVertex);
+            Mirrored ? StartVertex : EndVertex;
 
         public List<EdgeCutPlane> BeginEdgeCutPlaneList => beginEdgeCutPlaneList;
 
@@ -974,7 +974,7 @@ namespace Framework3D.Geometry
                     if (face == face2)
                     {
                         res = true;
-                        commonFaceNormal = ((WireframeFace)face).Normal;
+                        commonFaceNormal = face.Normal;
                         break;
                     }
                 }
@@ -1051,7 +1051,7 @@ namespace Framework3D.Geometry
                 HydroWireframeFace f = (HydroWireframeFace)FirstFace;
                 if (f != null &&
                     Vect3.Dot(commonFaceNormal,
-                        ((WireframeFace)(HydroWireframeFace)FirstFace).Normal) < 0)
+                        ((HydroWireframeFace)FirstFace).Normal) < 0)
                 {
                     commonFaceNormal = -commonFaceNormal;
                 }
@@ -1317,7 +1317,7 @@ namespace Framework3D.Geometry
                     // by the enclosing angle, which is measured counter-clockwise about the
                     // oriented direction.
                     if (Utility.EnclosingAngleCounterClockwise(vectAlongFace1,
-                            ((WireframeFace)firstFace).Normal, OrientedDirection) > System.Math.PI)
+                            firstFace.Normal, OrientedDirection) > System.Math.PI)
                     {
                         result = Vect3.Rotate(vectAlongFace1, StructAngle / 2,
                             OrientedDirection);
@@ -1334,7 +1334,7 @@ namespace Framework3D.Geometry
                     Vect3 vectAlongFace1 = Utility.VectAlongFace(this, firstFace);
 
                     if (Utility.EnclosingAngleCounterClockwise(vectAlongFace1,
-                            ((WireframeFace)firstFace).Normal, OrientedDirection) > System.Math.PI)
+                            firstFace.Normal, OrientedDirection) > System.Math.PI)
                     {
                         // For two-angle edge types the average of both side angles is used; since
                         // each side is already halved by default, this equals half of the full
@@ -1477,9 +1477,9 @@ namespace Framework3D.Geometry
             if (AllFacesCount != 2)
                 return false;
 
-            Vect3 nFace1 = ((WireframeFace)mFaces[0]).Normal;
+            Vect3 nFace1 = mFaces[0].Normal;
             nFace1.Normalize();
-            Vect3 nFace2 = ((WireframeFace)mFaces[1]).Normal;
+            Vect3 nFace2 = mFaces[1].Normal;
             nFace2.Normalize();
 
             // Faces with equal normals count as coplanar; opposite normals do not.
@@ -1492,11 +1492,11 @@ namespace Framework3D.Geometry
 
             HydroWireframeVertex previousVertex = res;
             foreach (HydroWireframeEdge otherEdge in
-                     ((WireframeVertex)res).AllEdges)
+                     res.AllEdges)
             {
                 // Follows collinear neighbours past the opposite vertex recursively; a closed
                 // collinear loop would not end.
-                if (otherEdge != this && IsCollinear((WireframeEdge)otherEdge,
+                if (otherEdge != this && IsCollinear(otherEdge,
                         ref ApproximateComparer.LargeTolerance))
                 {
                     res = otherEdge.Another3DVertex(previousVertex);
@@ -1516,7 +1516,7 @@ namespace Framework3D.Geometry
                 new List<HydroWireframeEdge>();
             colinearJackRafters.Add(this);
 
-            HydroWireframeVertex s = (HydroWireframeVertex)StartVertex;
+            HydroWireframeVertex s = StartVertex;
             HydroWireframeEdge old = this;
             bool foundSomething = true;
             // The chain of collinear jack rafters is walked from both ends; each step moves to the
@@ -1524,11 +1524,11 @@ namespace Framework3D.Geometry
             while (foundSomething)
             {
                 foundSomething = false;
-                foreach (HydroWireframeEdge wireframeedge in ((WireframeVertex)s).AllEdges)
+                foreach (HydroWireframeEdge wireframeedge in s.AllEdges)
                 {
                     if ((wireframeedge != old) &&
                         (wireframeedge.EdgeClass == EdgeClassEnum.JackRafter) &&
-                        wireframeedge.IsCollinear((WireframeEdge)old,
+                        wireframeedge.IsCollinear(old,
                             ref ApproximateComparer.LargeTolerance))
                     {
                         // collinear!
@@ -1541,17 +1541,17 @@ namespace Framework3D.Geometry
                 }
             }
 
-            s = (HydroWireframeVertex)EndVertex;
+            s = EndVertex;
             old = this;
             foundSomething = true;
             while (foundSomething)
             {
                 foundSomething = false;
-                foreach (HydroWireframeEdge wireframeedge in ((WireframeVertex)s).AllEdges)
+                foreach (HydroWireframeEdge wireframeedge in s.AllEdges)
                 {
                     if ((wireframeedge != old) &&
                         (wireframeedge.EdgeClass == EdgeClassEnum.JackRafter) &&
-                        wireframeedge.IsCollinear((WireframeEdge)old,
+                        wireframeedge.IsCollinear(old,
                             ref ApproximateComparer.LargeTolerance))
                     {
                         // collinear!
@@ -1597,10 +1597,10 @@ namespace Framework3D.Geometry
                 // edges get an orientation.
                 HydroWireframeVertex bottom = this.StartVertex.Coords.z >
                                     this.EndVertex.Coords.z
-                    ? (HydroWireframeVertex)StartVertex
-                    : (HydroWireframeVertex)EndVertex;
+                    ? StartVertex
+                    : EndVertex;
                 foreach (HydroWireframeFace foundface in
-                         ((WireframeVertex)bottom).AllFaces)
+                         bottom.AllFaces)
                 {
                     if (foundface.InfillType != null)
                     {
@@ -1637,8 +1637,8 @@ namespace Framework3D.Geometry
                 // so they rebuild from the new widths.
                 this.RefreshEdgeDrawingData();
 
-                ((HydroWireframeVertex)this.StartVertex).InvalidateModelObject();
-                ((HydroWireframeVertex)this.EndVertex).InvalidateModelObject();
+                StartVertex.InvalidateModelObject();
+                EndVertex.InvalidateModelObject();
                 foreach (HydroWireframeFace face in this.AllFaces)
                 {
                     face.InvalidateGeometry(false);

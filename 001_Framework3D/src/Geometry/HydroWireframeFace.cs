@@ -489,11 +489,11 @@ namespace Framework3D.Geometry
 				{
 					if (mostBottomEdg.StartVertex.Coords.z < mostBottomEdg.EndVertex.Coords.z)
 					{
-						vtx = (HydroWireframeVertex)mostBottomEdg.StartVertex;
+						vtx = mostBottomEdg.StartVertex;
 					}
 					else
 					{
-						vtx = (HydroWireframeVertex)mostBottomEdg.EndVertex;
+						vtx = mostBottomEdg.EndVertex;
 					}
 				}
 				edg = mostBottomEdg;

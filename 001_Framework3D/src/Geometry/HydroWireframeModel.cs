@@ -376,9 +376,9 @@ namespace Framework3D.Geometry
 				// Invalid Edge geometry
 				foreach (HydroWireframeEdge edge in vert.AllEdges)
 				{
-					var edgeStartVertex = (HydroWireframeVertex)edge.StartVertex;
+					var edgeStartVertex = edge.StartVertex;
 					edgeStartVertex.InvalidateGeometry();
-					edgeStartVertex = (HydroWireframeVertex)edge.EndVertex;
+					edgeStartVertex = edge.EndVertex;
 					edgeStartVertex.InvalidateGeometry();
 				}
 
@@ -843,8 +843,8 @@ namespace Framework3D.Geometry
 				}
 			}
 
-			(newEdge.StartVertex as HydroWireframeVertex).InvalidateGeometry();
-			(newEdge.EndVertex as HydroWireframeVertex).InvalidateGeometry();
+			newEdge.StartVertex.InvalidateGeometry();
+			newEdge.EndVertex.InvalidateGeometry();
 
 			//Add Edge
 			AddEdge(newEdge);
@@ -871,15 +871,15 @@ namespace Framework3D.Geometry
 
 				// The infill grid is taken before RemoveFace(face, false), which detaches it but
 				// does not clear it, so it can be moved onto the rebuilt face.
-				var infillGrid = (face as HydroWireframeFace).InfillGrid;
+				var infillGrid = face.InfillGrid;
 
 				//Remove Previous Face
 				RemoveFace(face, false);
 				//Create New Face
 				HydroWireframeFace createdFaceResult = new HydroWireframeFace(NewFaceVerts, intersectingEdges, this, ViewContext, null);
 
-				createdFaceResult.InfillClass = (face as HydroWireframeFace).InfillClass;
-				createdFaceResult.InfillType = (face as HydroWireframeFace).InfillType;
+				createdFaceResult.InfillClass = face.InfillClass;
+				createdFaceResult.InfillType = face.InfillType;
 				createdFaceResult.InfillGrid = infillGrid;
 
 				createdFaceResult.SetHidden(face.IsHidden);
@@ -938,7 +938,7 @@ namespace Framework3D.Geometry
 			HydroWireframeEdge edgeB = new HydroWireframeEdge(newVertex, edge.EndVertex, this, ViewContext);
 
 			// update edge references in the non automatic mode
-			HydroWireframeVertex commonHydroVertex = edge.StartVertex as HydroWireframeVertex;
+			HydroWireframeVertex commonHydroVertex = edge.StartVertex;
 			if (!commonHydroVertex.EndEdges.AutomaticMode)
 			{
 				foreach (var endEdge in commonHydroVertex.EndEdges.EndEdges)
@@ -950,7 +950,7 @@ namespace Framework3D.Geometry
 					}
 				}
 			}
-			commonHydroVertex = edge.EndVertex as HydroWireframeVertex;
+			commonHydroVertex = edge.EndVertex;
 			if (!commonHydroVertex.EndEdges.AutomaticMode)
 			{
 				foreach (var endEdge in commonHydroVertex.EndEdges.EndEdges)
@@ -965,8 +965,8 @@ namespace Framework3D.Geometry
 
 			AddEdge(edgeA);
 			AddEdge(edgeB);
-			(edge.StartVertex as HydroWireframeVertex).InvalidateGeometry();
-			(edge.EndVertex as HydroWireframeVertex).InvalidateGeometry();
+			edge.StartVertex.InvalidateGeometry();
+			edge.EndVertex.InvalidateGeometry();
 
 			edgeA.EdgeClass = edge.EdgeClass;
 			edgeB.EdgeClass = edge.EdgeClass;
@@ -997,15 +997,15 @@ namespace Framework3D.Geometry
 				edges.Add(edgeB);
 				edges.Add(edgeA);
 
-				var infillGrid = (face as HydroWireframeFace).InfillGrid;
+				var infillGrid = face.InfillGrid;
 
 				// Remove current face
 				RemoveFace(face,false);
 
 				HydroWireframeFace newFace = new HydroWireframeFace(vertices, edges, this, ViewContext);
 
-				newFace.InfillClass = (face as HydroWireframeFace).InfillClass;
-				newFace.InfillType = (face as HydroWireframeFace).InfillType;
+				newFace.InfillClass = face.InfillClass;
+				newFace.InfillType = face.InfillType;
 				newFace.InfillGrid = infillGrid;
 
 				newFace.SetHidden(face.IsHidden);
@@ -1201,7 +1201,7 @@ namespace Framework3D.Geometry
 				{
 					// When the previous vertex in the loop is an end of the removed edge, faceB is
 					// not spliced in at this step.
-					if (((object)loop_vertex == (object)removedEdge.StartVertex) || ((object)loop_vertex == (object)removedEdge.EndVertex))
+					if ((loop_vertex == removedEdge.StartVertex) || (loop_vertex == removedEdge.EndVertex))
 					{
 					}
 					else if ((vertex == removedEdge.StartVertex) || (vertex == removedEdge.EndVertex))

@@ -302,7 +302,7 @@ namespace Framework3D.Geometry
                     // The cut type of slot i chooses the partner edges. When a partner slot has no
                     // number for i, or holds no edge, each case falls back to a simpler cut or to
                     // the default cutting plane.
-                    switch ((EdgeCutTypeEnum)this.mNumberedEdges.EndEdges[i].EdgeCuts)
+                    switch (mNumberedEdges.EndEdges[i].EdgeCuts)
                     {
                      case EdgeCutTypeEnum.TeeButtJointWithLeftEdge:
                          nr = GetLeftEdgeNumber((EdgeEndNumberInNode)i);
@@ -586,7 +586,7 @@ namespace Framework3D.Geometry
             {
                 // Compares references, not values, and returns the first matching slot. Returns -1
                 // when the edge holds no slot.
-                if ((object)EndEdges[i] == (object)aEdge)
+                if (EndEdges[i] == aEdge)
                     return i;
             }
             return -1;

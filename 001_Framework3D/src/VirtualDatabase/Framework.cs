@@ -1592,11 +1592,11 @@ namespace Framework3D.VirtualDatabase
                 //write version
                 nVersion = 1;
                 IHN_MemoryWriter mw = new HN_MemorySizer();
-                mw.writeByte((byte)nVersion, "version");
+                mw.writeByte(nVersion, "version");
                 StructureSerializationUtility.Write(Sstructure, mw);
 
                 IHN_MemoryWriter buffer = new HN_MemoryBufferWriter(((mw as HN_MemorySizer).getSize()));
-                buffer.writeByte((byte)nVersion, "version");
+                buffer.writeByte(nVersion, "version");
                 StructureSerializationUtility.Write(Sstructure, buffer);
 
                 cFramework.SetWriter(buffer);
@@ -2026,7 +2026,7 @@ namespace Framework3D.VirtualDatabase
         /// </summary>
         private void OnObjectMoved(WireframeObject pObject)
         {
-            foreach (WireframeEdge pEdge in ((WireframeGroup)pObject).AllEdges)
+            foreach (WireframeEdge pEdge in pObject.AllEdges)
             {
                 if (pEdge is HydroWireframeEdge)
                 {
@@ -2035,7 +2035,7 @@ namespace Framework3D.VirtualDatabase
                 }
             }
 
-            foreach (WireframeFace pFace in ((WireframeGroup)pObject).AllFaces)
+            foreach (WireframeFace pFace in pObject.AllFaces)
             {
                 if (pFace is HydroWireframeFace)
                 {
@@ -2044,7 +2044,7 @@ namespace Framework3D.VirtualDatabase
                 }
             }
 
-            foreach (WireframeVertex pVertex in ((WireframeGroup)pObject).Verts)
+            foreach (WireframeVertex pVertex in pObject.Verts)
             {
                 if (pVertex is HydroWireframeVertex)
                 {

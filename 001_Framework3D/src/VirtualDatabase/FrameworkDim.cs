@@ -120,16 +120,16 @@ namespace Framework3D.VirtualDatabase
 
                 foreach (HydroWireframeEdge edge in orderedEdges[1].StartVertex.AllEdges)
                 {
-                    HydroWireframeVertex v = edge.StartVertex as HydroWireframeVertex;
+                    HydroWireframeVertex v = edge.StartVertex;
                     v.InvalidateGeometry();
-                    v = edge.EndVertex as HydroWireframeVertex;
+                    v = edge.EndVertex;
                     v.InvalidateGeometry();
                 }
                 foreach (HydroWireframeEdge edge in orderedEdges[1].EndVertex.AllEdges)
                 {
-                    HydroWireframeVertex v = edge.StartVertex as HydroWireframeVertex;
+                    HydroWireframeVertex v = edge.StartVertex;
                     v.InvalidateGeometry();
-                    v = edge.EndVertex as HydroWireframeVertex;
+                    v = edge.EndVertex;
                     v.InvalidateGeometry();
                 }
                 face.InvalidateGeometry(false);
@@ -157,16 +157,16 @@ namespace Framework3D.VirtualDatabase
 
                 foreach (HydroWireframeEdge edge in orderedEdges[1].StartVertex.AllEdges)
                 {
-                    HydroWireframeVertex v = edge.StartVertex as HydroWireframeVertex;
+                    HydroWireframeVertex v = edge.StartVertex;
                     v.InvalidateGeometry();
-                    v = edge.EndVertex as HydroWireframeVertex;
+                    v = edge.EndVertex;
                     v.InvalidateGeometry();
                 }
                 foreach (HydroWireframeEdge edge in orderedEdges[1].EndVertex.AllEdges)
                 {
-                    HydroWireframeVertex v = edge.StartVertex as HydroWireframeVertex;
+                    HydroWireframeVertex v = edge.StartVertex;
                     v.InvalidateGeometry();
-                    v = edge.EndVertex as HydroWireframeVertex;
+                    v = edge.EndVertex;
                     v.InvalidateGeometry();
                 }
                 face.InvalidateGeometry(false);

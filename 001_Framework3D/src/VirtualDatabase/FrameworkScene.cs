@@ -372,9 +372,9 @@ namespace Framework3D.VirtualDatabase
                 Utility.getBitmapData(Framework3D.Properties.Resources.lock_open, true);
             var closedBmp =
                 Utility.getBitmapData(Framework3D.Properties.Resources.lock_closed, true);
-            mLockOpenTex = new Texture(openBmp, (ushort)4,
+            mLockOpenTex = new Texture(openBmp, 4,
                 Framework3D.Properties.Resources.lock_open.Width, Framework3D.Properties.Resources.lock_open.Height);
-            mLockClosedTex = new Texture(closedBmp, (ushort)4,
+            mLockClosedTex = new Texture(closedBmp, 4,
                 Framework3D.Properties.Resources.lock_closed.Width, Framework3D.Properties.Resources.lock_closed.Height);
         }
         #endregion
@@ -1211,15 +1211,15 @@ namespace Framework3D.VirtualDatabase
         {
             List<vec2> pts = getFaceVertexCoordinates(face);
 
-            var sceneMatrix = new mat4((float)((WireframeFace)face).Transform.m11,
-                (float)((WireframeFace)face).Transform.m12, (float)((WireframeFace)face).Transform.m13,
-                (float)((WireframeFace)face).Transform.m14, (float)((WireframeFace)face).Transform.m21,
-                (float)((WireframeFace)face).Transform.m22, (float)((WireframeFace)face).Transform.m23,
-                (float)((WireframeFace)face).Transform.m24, (float)((WireframeFace)face).Transform.m31,
-                (float)((WireframeFace)face).Transform.m32, (float)((WireframeFace)face).Transform.m33,
-                (float)((WireframeFace)face).Transform.m34, (float)((WireframeFace)face).Transform.m41,
-                (float)((WireframeFace)face).Transform.m42, (float)((WireframeFace)face).Transform.m43,
-                (float)((WireframeFace)face).Transform.m44);
+            var sceneMatrix = new mat4((float)face.Transform.m11,
+                (float)face.Transform.m12, (float)face.Transform.m13,
+                (float)face.Transform.m14, (float)face.Transform.m21,
+                (float)face.Transform.m22, (float)face.Transform.m23,
+                (float)face.Transform.m24, (float)face.Transform.m31,
+                (float)face.Transform.m32, (float)face.Transform.m33,
+                (float)face.Transform.m34, (float)face.Transform.m41,
+                (float)face.Transform.m42, (float)face.Transform.m43,
+                (float)face.Transform.m44);
 
             // The infill object is reused when present; only its polygon is replaced.
             if (face.SceneInfill == null)

@@ -34,7 +34,7 @@ namespace Framework3D.VirtualDatabase
         protected override WireframeModel CreateWireframeModel()
         {
             // The copied model is created without a view context.
-            return new HydroWireframeModel((IViewContext)null);
+            return new HydroWireframeModel(null);
         }
 
         protected override WireframeVertex CreateWireframeVertex()

@@ -284,7 +284,7 @@ namespace Framework3D.VirtualDatabase
             foreach (NormalizedEdge NE in edges)
             {
                 // Throws if an edge is not a WireframeEdge, because the as-cast then yields null.
-                if ((NE.m_edge as WireframeEdge).FaceCount < 2)
+                if (NE.m_edge.FaceCount < 2)
                 {
                     return false;
                 }
@@ -557,9 +557,9 @@ namespace Framework3D.VirtualDatabase
                         // within a large tolerance, or at a 3-edge vertex where it bounds only one
                         // face. Even then, it must be more than 135 degrees away from edge 1
                         // unless edge 1 is itself a single-face edge.
-                        if (Vect3.EqualNormals(ref normalNumberedEdge, ref normalCandidateEdge, ref ApproximateComparer.LargeTolerance) || (Vertex.EdgesCount == 3 && (edges[maxAngleIndex].m_edge as WireframeEdge).FaceCount == 1))
+                        if (Vect3.EqualNormals(ref normalNumberedEdge, ref normalCandidateEdge, ref ApproximateComparer.LargeTolerance) || (Vertex.EdgesCount == 3 && edges[maxAngleIndex].m_edge.FaceCount == 1))
                         {
-                            if (maxAngle > (3.0 * System.Math.PI / 4.0) || ((m_numberedEdges[(int)EdgeEndNumberInNode.EdgeEnd1].m_edge as WireframeEdge).FaceCount == 1 && Vertex.EdgesCount == 3))
+                            if (maxAngle > (3.0 * System.Math.PI / 4.0) || (m_numberedEdges[(int)EdgeEndNumberInNode.EdgeEnd1].m_edge.FaceCount == 1 && Vertex.EdgesCount == 3))
                             {
                                 m_numberedEdges[(int)EdgeEndNumberInNode.EdgeEnd2] = edges[maxAngleIndex];
                                 edges.Remove(edges[maxAngleIndex]);

@@ -486,7 +486,7 @@ namespace Framework3D.Geometry.Blocks
             Vect2 v = mDepth.UpdateDeltas();
             decimal height = (decimal)ridgeHeight.D - (decimal)EveHeight.D;
             Vect2Dec vA1 = new Vect2Dec(0.0M, 0.0M);
-            Vect2Dec vB1 = new Vect2Dec((decimal)mDepth.W, (decimal)height);
+            Vect2Dec vB1 = new Vect2Dec((decimal)mDepth.W, height);
             Vect2Dec vA = vA1 + new Vect2Dec(dvB.delta);
             Vect2Dec vB = vB1 + new Vect2Dec(dvA.delta);
 

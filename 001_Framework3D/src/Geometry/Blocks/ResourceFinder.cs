@@ -69,8 +69,8 @@ namespace Framework3D.Geometry.Blocks
             {
                 // v and e are positions in the block model's enumeration order. An out-of-range
                 // index throws from First() rather than returning null.
-                WireframeVertex v1 = ((mBuildingBlock.Model as WireframeModel).Verts.Skip(v).Take(1)).First();
-                WireframeEdge e1 = ((mBuildingBlock.Model as WireframeModel).AllEdges.Skip(e).Take(1)).First();
+                WireframeVertex v1 = (mBuildingBlock.Model.Verts.Skip(v).Take(1)).First();
+                WireframeEdge e1 = (mBuildingBlock.Model.AllEdges.Skip(e).Take(1)).First();
                 Vect3 direction = new Vect3();
 
                 // The direction always points away from v along e, whichever end of e sits on the
