@@ -46,7 +46,7 @@ namespace FwkEditor3D
 
         public bool EnableF40Execution = true;
 
-        public ulong activeViewFilter = (ulong)(RenviRenViewTypes.Wireframe | RenviRenViewTypes.BuildingBlock);
+        public ulong activeViewFilter = RenviRenViewTypes.Wireframe | RenviRenViewTypes.BuildingBlock;
 
         public IntPtr ParentHWND = IntPtr.Zero;
 
@@ -77,7 +77,7 @@ namespace FwkEditor3D
                 control = control.Parent;
             }
 
-            MainForm myMainForm = (control as MainForm) as MainForm;
+            MainForm myMainForm = control as MainForm;
             List<object> ObjectsToCheck = new List<object>();
             ObjectsToCheck.Add(menu);
             if (stripMenuButton != null)
@@ -329,7 +329,7 @@ namespace FwkEditor3D
 
             // The camera starts at (0, 0, 1000) with distance 6000 and two angles of -π/4 and π/4.
             // Focus, called further down, re-frames it on the loaded model.
-            mCamera = new Camera((float)panel_3D1.Width, (float)panel_3D1.Height, new GlmSharp.vec3(0, 0, 1000), 6000, -(float)Math.PI / 4, (float)Math.PI / 4);
+            mCamera = new Camera(panel_3D1.Width, panel_3D1.Height, new GlmSharp.vec3(0, 0, 1000), 6000, -(float)Math.PI / 4, (float)Math.PI / 4);
             mCamera.GridSlide = false;
             Scene = new FrameworkScene(framework3D.Structure);
 

@@ -76,7 +76,7 @@ namespace FwkEditor3D
                 GridDimensionTool.InvalidateViews();
 
                 M_Error error = new M_Error();
-                Framework3D.MakeValuesAll(true, (H_ErrorPtr)error);
+                Framework3D.MakeValuesAll(true, error);
 
                 Framework3D.CheckIsUsed();
                 TPFormEdge.InvalidateItems();
@@ -357,7 +357,7 @@ namespace FwkEditor3D
             Framework3D.ApplyNodeTypeFromNodeClass(listVertex, framework3D.NodeTypes, true);
 
             M_Error error = new M_Error();
-            Framework3D.UpdateWireframeModelObject((H_ErrorPtr)error);
+            Framework3D.UpdateWireframeModelObject(error);
 
             // The edge contour is reset to the first covering face whenever at least one exists.
             if (framework3D.Wireframe.CoveringFaces.Count >= 1)
@@ -442,7 +442,7 @@ namespace FwkEditor3D
                     {
                         // Only the first face of each node is used to find its sash. Nodes whose
                         // first face is not in a sash add nothing to the set.
-                        var sash = ((WireframeFace)node.AllFaces.First()).Group as HydroWireframeSash;
+                        var sash = node.AllFaces.First().Group as HydroWireframeSash;
                         if (sash != null)
                             sashesModified.Add(sash);
                     }
@@ -577,7 +577,7 @@ namespace FwkEditor3D
                 }
 
                 M_Error error = new M_Error();
-                Framework3D.UpdateWireframeModelObject((H_ErrorPtr)error);
+                Framework3D.UpdateWireframeModelObject(error);
                 GridDimensionTool.InvalidateDimensions();
                 GridDimensionTool.InvalidateViews();
                 GridDimensionTool.UpdateViews(true);

@@ -31,7 +31,7 @@ namespace FwkEditor3D
             ((HydroWireframeModel)this.Framework3D.structure.Wireframe).RebuildCoveringFaces();
             // The typed foreach casts each element, so an edge of another type throws
             // InvalidCastException. The face and vertex loops below behave the same way.
-            foreach (HydroWireframeEdge item in ((WireframeModel)this.Framework3D.structure.Wireframe).AllEdges)
+            foreach (HydroWireframeEdge item in Framework3D.structure.Wireframe.AllEdges)
             {
                 FaceDivisionEdgeResource txr = item.ValidResource as FaceDivisionEdgeResource;
                 if (txr != null)
@@ -48,7 +48,7 @@ namespace FwkEditor3D
                     item.ModelStatus = ModelExecutionStatusEnum.INVALID;
                 }
             }
-            foreach (HydroWireframeFace item in ((WireframeModel)this.Framework3D.structure.Wireframe).AllFaces)
+            foreach (HydroWireframeFace item in Framework3D.structure.Wireframe.AllFaces)
             {
                 FaceDivisionFaceResource txr = item.ValidResource as FaceDivisionFaceResource;
                 if (txr != null)
@@ -60,7 +60,7 @@ namespace FwkEditor3D
                     item.ModelStatus = ModelExecutionStatusEnum.INVALID;
                 }
             }
-            foreach (HydroWireframeVertex item in ((WireframeModel)this.Framework3D.structure.Wireframe).Verts)
+            foreach (HydroWireframeVertex item in Framework3D.structure.Wireframe.Verts)
             {
                 FaceDivisionVertexResource txr = item.ValidResource as FaceDivisionVertexResource;
                 if (txr != null)
@@ -74,9 +74,9 @@ namespace FwkEditor3D
             }
             ResourceValidator.Validate(this.Framework3D.Wireframe);
             this.Framework3D.Wireframe.LinkElementType(this.Framework3D.EdgeTypes, this.Framework3D.NodeTypes, this.Framework3D.InfillTypes, true);
-            global::Framework3D.Geometry.EdgeClass.ModelAnalysis(((WireframeModel)this.Framework3D.Wireframe).AllEdges, framework3D.BuildingType);
-            global::Framework3D.Geometry.NodeClass.ModelAnalysis(((WireframeModel)this.Framework3D.Wireframe).Verts, framework3D.BuildingType);
-            global::Framework3D.Geometry.InfillClass.ModelAnalysis(((WireframeModel)this.Framework3D.Wireframe).Faces, framework3D.BuildingType);
+            global::Framework3D.Geometry.EdgeClass.ModelAnalysis(Framework3D.Wireframe.AllEdges, framework3D.BuildingType);
+            global::Framework3D.Geometry.NodeClass.ModelAnalysis(Framework3D.Wireframe.Verts, framework3D.BuildingType);
+            global::Framework3D.Geometry.InfillClass.ModelAnalysis(Framework3D.Wireframe.Faces, framework3D.BuildingType);
             this.Framework3D.ApplyEdgeTypeFromEdgeClass(this.Framework3D.Wireframe.RootEdges, framework3D.EdgeTypes, true);
             this.Framework3D.ApplyNodeTypeFromNodeClass(this.Framework3D.Wireframe.RootVerts, framework3D.NodeTypes, true);
             this.Framework3D.ApplyInfillTypeFromInfillClass(this.Framework3D.Wireframe.RootFaces, framework3D.InfillTypes, true);
@@ -451,13 +451,13 @@ namespace FwkEditor3D
                         e.InvalidateModelObject();
                         e.InvalidateGraphElement();
 
-                        ((HydroWireframeVertex)e.StartVertex).InvalidateModelObject();
-                        ((HydroWireframeVertex)e.StartVertex).InvalidateGeometry();
-                        ((HydroWireframeVertex)e.StartVertex).InvalidateGraphElement();
+                        e.StartVertex.InvalidateModelObject();
+                        e.StartVertex.InvalidateGeometry();
+                        e.StartVertex.InvalidateGraphElement();
 
-                        ((HydroWireframeVertex)e.EndVertex).InvalidateModelObject();
-                        ((HydroWireframeVertex)e.EndVertex).InvalidateGeometry();
-                        ((HydroWireframeVertex)e.EndVertex).InvalidateGraphElement();
+                        e.EndVertex.InvalidateModelObject();
+                        e.EndVertex.InvalidateGeometry();
+                        e.EndVertex.InvalidateGraphElement();
                     }
 
                     foreach (HydroWireframeFace f in v.AllFaces)

@@ -389,7 +389,7 @@ namespace FwkEditor3D
                             break;
                         case UIPhase.FaceDivision:
 
-                            ((Welnevan.Wireframe.WireframeModel)Framework3D.structure.Wireframe).InvalidateAllCoveringPlanes();
+                            Framework3D.structure.Wireframe.InvalidateAllCoveringPlanes();
                             List<CoveringPlane> sd = Framework3D.structure.Wireframe.AllCoveringPlanes.ToList<CoveringPlane>();
 
                             foreach (WireframeGroup group in Framework3D.structure.Wireframe.AllGroups)
@@ -402,7 +402,7 @@ namespace FwkEditor3D
                             enterPanelDivision();
                             break;
                         case UIPhase.Edge:
-                            ((RadioButton)edgeMenuButton).Checked = true;
+                            edgeMenuButton.Checked = true;
                             edgeNormalModeMenuItem.Checked = true;
                             edgeMenuButton.Image = edgeNormalModeMenuItem.Image;
                             edgeMenuButton.CurrentMenuItem = edgeNormalModeMenuItem;
@@ -414,7 +414,7 @@ namespace FwkEditor3D
                             enterPanelResource(new Type[] { typeof(VisualEdge) }, new Type[] { typeof(VisualFace) }, ElementTypeEnum.Edge);
                             break;
                         case UIPhase.ColinearEdge:
-                            ((RadioButton)edgeMenuButton).Checked = true;
+                            edgeMenuButton.Checked = true;
                             edgeColinearModeMenuItem.Checked = true;
                             edgeMenuButton.Image = edgeColinearModeMenuItem.Image;
                             edgeMenuButton.CurrentMenuItem = edgeColinearModeMenuItem;
@@ -511,12 +511,12 @@ namespace FwkEditor3D
                     edge.InvalidateModelObject();
                     edge.InvalidateGeometry();
                     edge.InvalidateGraphElement();
-                    ((HydroWireframeVertex)edge.StartVertex).InvalidateModelObject();
-                    ((HydroWireframeVertex)edge.StartVertex).InvalidateGeometry();
-                    ((HydroWireframeVertex)edge.StartVertex).InvalidateGraphElement();
-                    ((HydroWireframeVertex)edge.EndVertex).InvalidateModelObject();
-                    ((HydroWireframeVertex)edge.EndVertex).InvalidateGeometry();
-                    ((HydroWireframeVertex)edge.EndVertex).InvalidateGraphElement();
+                    edge.StartVertex.InvalidateModelObject();
+                    edge.StartVertex.InvalidateGeometry();
+                    edge.StartVertex.InvalidateGraphElement();
+                    edge.EndVertex.InvalidateModelObject();
+                    edge.EndVertex.InvalidateGeometry();
+                    edge.EndVertex.InvalidateGraphElement();
                 }
 
 

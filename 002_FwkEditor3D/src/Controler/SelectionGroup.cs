@@ -95,8 +95,8 @@ namespace FwkEditor3D.Controler
                     // is in the selection; an empty selection yields an empty list.
                     foreach (WireframeVertex vertex in Groups[0].Verts)
                     {
-                        if (Groups.Contains((vertex as WireframeVertex).Group))
-                            v.Add(vertex as WireframeVertex);
+                        if (Groups.Contains(vertex.Group))
+                            v.Add(vertex);
                     }
                 }
                 return v;
@@ -114,8 +114,8 @@ namespace FwkEditor3D.Controler
                     // selection yields an empty list.
                     foreach (WireframeFace face in Groups[0].AllFaces)
                     {
-                        if (Groups.Contains((face as WireframeFace).Group))
-                            f.Add(face as WireframeFace);
+                        if (Groups.Contains(face.Group))
+                            f.Add(face);
                     }
                 }
                 return f;

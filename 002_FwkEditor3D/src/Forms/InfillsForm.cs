@@ -327,7 +327,7 @@ namespace FwkEditor3D.Forms
                 foreach (InfillTypeItem listItem in lb_Infills.SelectedItem)
                 {
                     InfillTypeItem lItem = listItem;
-                    index = Math.Max(MainForm.InfillTypes.Peek().IndexOf((InfillTypeReferencePtr) lItem.InfillType),
+                    index = Math.Max(MainForm.InfillTypes.Peek().IndexOf(lItem.InfillType),
                                      index);
                 }
                 // With no selection, or no selected item found in the top list, the paste goes to
@@ -459,7 +459,7 @@ namespace FwkEditor3D.Forms
                 foreach (InfillTypeItem listItem in lb_Infills.SelectedItem)
                 {
                     InfillTypeItem lItem = listItem;
-                    index = Math.Max(MainForm.InfillTypes.Peek().IndexOf((InfillTypeReferencePtr)lItem.InfillType),
+                    index = Math.Max(MainForm.InfillTypes.Peek().IndexOf(lItem.InfillType),
                                      index);
                 }
                 if (index < 0)

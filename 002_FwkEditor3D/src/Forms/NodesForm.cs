@@ -234,9 +234,9 @@ namespace FwkEditor3D.Forms
             foreach (var item in lb_nodes.ListBoxItems)
             {
                 // Types named with a leading "---" are never put on the clipboard.
-                if (item.Selected && !((item as NodeTypeItem).NodeType as NodeTypeReferencePtr).Name.StartsWith("---"))
+                if (item.Selected && !(item as NodeTypeItem).NodeType.Name.StartsWith("---"))
                 {
-                    copy.Add((item as NodeTypeItem).NodeType as IClippable);
+                    copy.Add((item as NodeTypeItem).NodeType);
                 }
             }
             if (copy.Count > 0)
@@ -308,10 +308,10 @@ namespace FwkEditor3D.Forms
             List<IClippable> copy = new List<IClippable>();
             foreach (var item in lb_nodes.ListBoxItems)
             {
-                if (item.Selected && !((item as NodeTypeItem).NodeType as NodeTypeReferencePtr).Name.StartsWith("---"))
+                if (item.Selected && !(item as NodeTypeItem).NodeType.Name.StartsWith("---"))
                 {
                     toCut.Add(item as NodeTypeItem);
-                    copy.Add((item as NodeTypeItem).NodeType as IClippable);
+                    copy.Add((item as NodeTypeItem).NodeType);
                 }
             }
 

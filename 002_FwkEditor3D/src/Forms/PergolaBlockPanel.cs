@@ -85,7 +85,7 @@ namespace FwkEditor3D.Forms
         public void BuildingBlockSelected(BuildingBlock block)
         {
             // The block must also be a ParametricObject, otherwise this cast throws.
-            Dictionary<ObjectParameter, object> loPars = ((ParametricObject)block).GetParameters();
+            Dictionary<ObjectParameter, object> loPars = block.GetParameters();
             cb_parameters.SuspendLayout();
             // Each call rebuilds the parameter area from scratch, so controls from the previous
             // block never remain.
@@ -138,8 +138,8 @@ namespace FwkEditor3D.Forms
                 cbxSegments.Items.Clear();
                 // The +1 makes the maximum inclusive for the loop below; the casts truncate. With
                 // a minimum of 3 and a maximum of 8, the list becomes 3, 4, 5, 7, 8.
-                int max = (int)((ParametricObject)block).GetMaxValue(ObjectParameter.iSegments) + 1;
-                int min = (int)((ParametricObject)block).GetMinValue(ObjectParameter.iSegments);
+                int max = (int)block.GetMaxValue(ObjectParameter.iSegments) + 1;
+                int min = (int)block.GetMinValue(ObjectParameter.iSegments);
 
                 for (int i = min; i < max; i++)
                 {

@@ -50,7 +50,7 @@ namespace FwkEditor3D.Scripts
             // later one there.
             foreach (EdgeCommand edge in mInputList)
             {
-                HydroWireframeEdge wfEdge = (HydroWireframeEdge)framework.Wireframe.AddEdge(edge, (string)null);
+                HydroWireframeEdge wfEdge = (HydroWireframeEdge)framework.Wireframe.AddEdge(edge, null);
                 (wfEdge.OrientedStartVertex as HydroWireframeVertex).EndEdges[edge.nNumDep - 1] = wfEdge;
                 (wfEdge.OrientedEndVertex as HydroWireframeVertex).EndEdges[edge.nNumArr - 1] = wfEdge;
             }

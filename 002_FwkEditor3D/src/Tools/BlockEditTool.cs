@@ -212,7 +212,7 @@ namespace FwkEditor3D.Tools
             BlockToAdd.ActiveConnectionFace = null;
 
             SnappedBlock = null;
-            var currentlySelectedBlock = (selectedBlock as Block)?.WireframeRef as BuildingBlock;
+            var currentlySelectedBlock = selectedBlock?.WireframeRef as BuildingBlock;
             foreach(ConnectionFace cFace in ConnectionFaces)
             {
                 // Faces of the block being dragged are skipped so a moved copy never snaps onto

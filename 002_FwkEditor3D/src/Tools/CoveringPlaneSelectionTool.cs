@@ -49,7 +49,7 @@ namespace FwkEditor3D.Tools
                 {
                     sel.Add(chain.WireframeObject);
                 }
-                foreach (WireframeGroup grp in (Framework.Wireframe as WireframeModel).RootGroup.SubGroups)
+                foreach (WireframeGroup grp in Framework.Wireframe.RootGroup.SubGroups)
                 {
                     if (grp is HydroWireframeSash)
                     {
@@ -214,7 +214,7 @@ namespace FwkEditor3D.Tools
                 WireframeElement temp = graphElement.WireframeRef as WireframeElement;
                 // An element is removed from the selection even if this check fails; the check
                 // only decides whether its plane is reported and un-highlighted.
-                if ((Framework.Wireframe as WireframeModel).AllFaces.Contains(graphElement.WireframeRef as WireframeFace))
+                if (Framework.Wireframe.AllFaces.Contains(graphElement.WireframeRef as WireframeFace))
                 {
                     selTmpFace.Add(temp);
                 }

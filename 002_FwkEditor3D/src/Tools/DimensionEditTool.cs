@@ -361,7 +361,7 @@ namespace FwkEditor3D.Tools
                     if (edgesLocked && dim.IsGlobal)
                     {
                         // Operator precedence reads this as (!vertical && one child) || vertical.
-                        dim.IsFictive = !dim.IsVertical && ((CoreProjectElement)((HydroWireframeFace)dim.Face).InfillGrid).Children.ToList().Count == 1 || dim.IsVertical;
+                        dim.IsFictive = !dim.IsVertical && ((HydroWireframeFace)dim.Face).InfillGrid.Children.ToList().Count == 1 || dim.IsVertical;
                     }
                     if (dim.IsGlobal && !(OperationGroup is HydroWireframeConstructionGroup) && !(OperationGroup is HydroWireframeInfillGroup))
                     {

@@ -25,13 +25,13 @@ namespace FwkEditor3D.Tools
 			if (!hasFeedback)
 			{
 				FeedbackGroup = new GraphElement();
-				((Kernel.dotnet.SceneGraph.Scene)Scene).Root.Children.Add(FeedbackGroup);
-				((Kernel.dotnet.SceneGraph.Scene)Scene).Invalidate(FeedbackGroup);
+                Scene.Root.Children.Add(FeedbackGroup);
+                Scene.Invalidate(FeedbackGroup);
 				hasFeedback = true;
 			}
 
 			FeedbackGroup.Children.Add(element);
-			((Kernel.dotnet.SceneGraph.Scene)Scene).Invalidate(element);
+            Scene.Invalidate(element);
 		}
 
 		protected bool ClearFeedback()
@@ -39,7 +39,7 @@ namespace FwkEditor3D.Tools
 			if (hasFeedback)
 			{
 				FeedbackGroup.Postrender(); // Cleanup feedback group
-				((Kernel.dotnet.SceneGraph.Scene)Scene).Root.Children.Remove(FeedbackGroup);
+                Scene.Root.Children.Remove(FeedbackGroup);
 				hasFeedback = false;
 				return true;
 			}

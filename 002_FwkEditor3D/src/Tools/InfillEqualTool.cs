@@ -149,10 +149,10 @@ namespace FwkEditor3D.Tools
         /// </summary>
         public bool canDoInfillEquall(LockDimensionTree dimensionTree, LockDimensionNode tmp, double offset)
         {
-            if((dimensionTree.Root as LockDimensionRoot).containsPartially(tmp)){
+            if(dimensionTree.Root.containsPartially(tmp)){
                 return false;
             }
-            if(!(dimensionTree.Root as LockDimensionRoot).canResizeDimension(tmp,offset)){
+            if(!dimensionTree.Root.canResizeDimension(tmp,offset)){
                 return false;
             }
             return true;
@@ -240,7 +240,7 @@ namespace FwkEditor3D.Tools
 
                     // Faces in the same row or column share a side dimension. Only the first face
                     // per plane pair is kept, so each span is counted and resized once.
-                    var tmp = Utility.getSideDimension(face, heght, (dimensionTree.Root as LockDimensionRoot).Orientation);
+                    var tmp = Utility.getSideDimension(face, heght, dimensionTree.Root.Orientation);
                     var tmp2 = listOfDimNode.FirstOrDefault(e => e.EqualsPlanes(tmp));
 
                     if (tmp2 == null)
@@ -273,7 +273,7 @@ namespace FwkEditor3D.Tools
                     {
                         // The lock check runs once per face. A pass breaks out, and a failure
                         // warns and stops before anything is resized.
-                        var tmp = Utility.getSideDimension(face, heght, (dimensionTree.Root as LockDimensionRoot).Orientation);
+                        var tmp = Utility.getSideDimension(face, heght, dimensionTree.Root.Orientation);
                         // The requested change is the average minus this face's current measure.
                         // The check rejects it if a locked dimension partly overlaps the node or
                         // cannot absorb the change.
@@ -297,10 +297,10 @@ namespace FwkEditor3D.Tools
                         getFaceHeight(face, infillMenu, out infillHeightOffset, out infillWidthOffset, ref widthOffsetSum, ShowOverlapDimensions);
                     else
                         getFaceWidth(face, infillMenu, out infillHeightOffset, out infillWidthOffset, ref widthOffsetSum, ShowOverlapDimensions);
-                    var tmp = Utility.getSideDimension(face, heght, (dimensionTree.Root as LockDimensionRoot).Orientation);
+                    var tmp = Utility.getSideDimension(face, heght, dimensionTree.Root.Orientation);
                     // The lock state before this call decides cleanup. Nodes that were not locked
                     // are locked for the resize and collected in dimNode for removal afterwards.
-                    bool isLocked = (dimensionTree.Root as LockDimensionRoot).IsLocked(tmp);
+                    bool isLocked = dimensionTree.Root.IsLocked(tmp);
                     dimensionTree.LockDimension(tmp);
                     EOrientation orientation = EOrientation.TOP;
                     // Resizes only when a side can be found to move.
