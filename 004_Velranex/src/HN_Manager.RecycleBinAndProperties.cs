@@ -292,7 +292,7 @@ public partial class HN_Manager : HN_Object
                 if (objectsToDelete.Contains(m_pCurrentList[index]))
                 {
                     IncrementProgressBar(1);
-                    HN_EditedObject o = (HN_EditedObject)m_pCurrentList[index];
+                    HN_EditedObject o = m_pCurrentList[index];
                     o.DeleteDatabase();
                     m_pCurrentList.RemoveAt(index);
                     objectsToDelete.Remove(o);

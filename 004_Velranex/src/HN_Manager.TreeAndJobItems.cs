@@ -91,7 +91,7 @@ public partial class HN_Manager : HN_Object
     public void CopyReference()
     {
                            HN_TreeNode   currnode=(HN_TreeNode)TreeViewGroup.SelectedNode;
-                           HN_TreeNode   parent=currnode!=null ? (HN_TreeNode)currnode.Parent : null;
+                           HN_TreeNode   parent=currnode!=null ? currnode.Parent : null;
 
         // If the current node is an article or a phase, copy it
         if(currnode != null)

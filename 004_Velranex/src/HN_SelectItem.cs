@@ -390,7 +390,7 @@ public partial class HN_SelectItemList : ArrayList,IDisposable
 
         for (i=0; i<Count; ++i)
         {
-            item = (HN_SelectItem)this[i];
+            item = this[i];
             if (item.ID==aID) return item.Description;
         }
         return "";
@@ -403,7 +403,7 @@ public partial class HN_SelectItemList : ArrayList,IDisposable
 
         for (i=0; i<Count; ++i)
         {
-            item = (HN_SelectItem)this[i];
+            item = this[i];
             if (item.Description==aText) return item.ID;
 
         }
@@ -436,7 +436,7 @@ public partial class HN_SelectItemList : ArrayList,IDisposable
 
             for (int i=0; i<Count; ++i)
             {
-                item = (HN_SelectItem)this[i];
+                item = this[i];
                 if((object)item != null) item.Dispose();
             }
         } 
@@ -464,9 +464,9 @@ public partial class HN_SelectItemList : ArrayList,IDisposable
             int i;
             for (i=0 ; i<this.Count ; i++)
             {
-                if( ((HN_SelectItem)this[i]).IsID(str))
+                if(this[i].IsID(str))
                 {
-                    return (HN_SelectItem)this[i];
+                    return this[i];
                 }
             }
             return null;
@@ -513,8 +513,8 @@ public class HN_Comparer_SelectCalcVarList : IComparer
     public virtual int Compare(object x, object y)
     {
         CaseInsensitiveComparer cic = new CaseInsensitiveComparer();
-        return cic.Compare((object)(x as HN_SelectCalcVar).AlphaCode, 
-                           (object)(y as HN_SelectCalcVar).AlphaCode);
+        return cic.Compare((x as HN_SelectCalcVar).AlphaCode,
+                           (y as HN_SelectCalcVar).AlphaCode);
     }		
 }
 

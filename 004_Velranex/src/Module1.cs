@@ -927,7 +927,7 @@ internal partial class Module1
     {
         if (selectedNode == null)
         {
-            return (HN_Job)null;
+            return null;
         }
         return selectedNode.TypeObject == VELRANEX_pt_type.CPT_cjob ? (HN_Job)selectedNode.ItemData : Module1.GetJobItemFromNode(selectedNode.Parent);
     }

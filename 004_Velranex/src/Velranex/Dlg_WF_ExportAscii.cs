@@ -297,7 +297,7 @@ namespace Velranex
       if (m_bRefreshBrowser)
       {
         m_Manager.DataTypeObjectComboIndex = m_SaveCurrentObjectType;
-        m_Manager.TreeViewGroup.SelectedNode = (TreeNode)m_Manager.RootGroup.TreeNodeList[0];
+        m_Manager.TreeViewGroup.SelectedNode = m_Manager.RootGroup.TreeNodeList[0];
       }
     }
 

@@ -120,13 +120,13 @@ namespace Velranex
 		{
 			// BeginInvoke runs the picker after the click event has finished, not inside it.
 			MFCallBack method = BTN_SelectPickerCompletion_DoClick;
-			((Control)this).BeginInvoke((Delegate)method);
+            this.BeginInvoke(method);
 		}
 
 		private void BTN_SelectPicker_Click(object sender, EventArgs e)
 		{
 			MFCallBack method = BTN_SelectPicker_DoClick;
-			((Control)this).BeginInvoke((Delegate)method);
+            this.BeginInvoke(method);
 		}
 
 		private void Dlg_WF_InputDataCode_FormClosing(object sender, FormClosingEventArgs e)
@@ -164,8 +164,8 @@ namespace Velranex
 			// the expand image.
 			int num = (m_JobItemExpanded ? 1 : 0);
 			int index = num;
-			((ButtonBase)BTN_ExpandCollapse).Image = imageList1.Images[index];
-			((Control)pContentFrom).Visible = m_JobItemExpanded;
+            BTN_ExpandCollapse.Image = imageList1.Images[index];
+            pContentFrom.Visible = m_JobItemExpanded;
 			int visible;
 			// The type choice is shown only when expanded and only for TYPE_PC_ARTICLE_DATACODE.
 			if (m_JobItemExpanded)
@@ -177,7 +177,7 @@ namespace Velranex
 			{
 				visible = 0;
 			}
-			((Control)pContentFromType).Visible = (byte)visible != 0;
+            pContentFromType.Visible = (byte)visible != 0;
 		}
 
 		private void TXT_DataCode_OnTextChanged(object sender, EventArgs e)
@@ -185,9 +185,9 @@ namespace Velranex
 			// MaxLength only limits what the user types, not text set from code, so longer text is
 			// cut back to MaxLength (50). The new Text raises TextChanged again, but it is then
 			// within the limit, so this does not loop.
-			if (((Control)TXT_DataCode).Text.Length > ((TextBoxBase)TXT_DataCode).MaxLength)
+			if (TXT_DataCode.Text.Length > TXT_DataCode.MaxLength)
 			{
-				((Control)TXT_DataCode).Text = ((Control)TXT_DataCode).Text.Substring(0, ((TextBoxBase)TXT_DataCode).MaxLength);
+                TXT_DataCode.Text = TXT_DataCode.Text.Substring(0, TXT_DataCode.MaxLength);
 			}
 		}
 
@@ -198,10 +198,10 @@ namespace Velranex
 		private int comboBoxWidth()
 		{
 			int num = 0;
-			foreach (object item in ((ComboBoxEx)CB_Library).Items)
+			foreach (object item in CB_Library.Items)
 			{
 				int num3;
-				int width = TextRenderer.MeasureText(item.ToString(), ((Control)CB_Library).Font).Width;
+				int width = TextRenderer.MeasureText(item.ToString(), CB_Library.Font).Width;
 				int num2;
 				if (width <= num)
 				{
@@ -224,43 +224,43 @@ namespace Velranex
 			switch (uiType)
 			{
 			case E_INPUT_DATA_CODE_UI_TYPE.UITYPE_HIDE:
-				((Control)pContentFrom).Visible = false;
-				((ComboBox)CBX_CompletionData).Text = "";
-				((Control)BTN_ExpandCollapse).Visible = false;
-				((Control)LBL_Code).Visible = false;
-				((Control)pContentFromType).Visible = false;
+                    pContentFrom.Visible = false;
+                    CBX_CompletionData.Text = "";
+                    BTN_ExpandCollapse.Visible = false;
+                    LBL_Code.Visible = false;
+                    pContentFromType.Visible = false;
 				break;
 			case E_INPUT_DATA_CODE_UI_TYPE.UITYPE_SHOW_FULL:
-				((Control)pContentFrom).Visible = false;
-				((ComboBox)CBX_CompletionData).Text = "";
-				((Control)BTN_ExpandCollapse).Visible = false;
-				((Control)LBL_Code).Visible = true;
-				((Control)pContentFromType).Visible = false;
+                    pContentFrom.Visible = false;
+                    CBX_CompletionData.Text = "";
+                    BTN_ExpandCollapse.Visible = false;
+                    LBL_Code.Visible = true;
+                    pContentFromType.Visible = false;
 				break;
 			case E_INPUT_DATA_CODE_UI_TYPE.UITYPE_SHOW_SELECT_ID:
-				((Control)pContentFrom).Visible = false;
-				((ComboBox)CBX_CompletionData).Text = "";
-				((Control)BTN_ExpandCollapse).Visible = false;
-				((Control)LBL_Code).Visible = true;
+                    pContentFrom.Visible = false;
+                    CBX_CompletionData.Text = "";
+                    BTN_ExpandCollapse.Visible = false;
+                    LBL_Code.Visible = true;
 				LBL_Code.Text = hN_Translation.InitTranslateTransStatic(LBL_Code, 7, "__Select Id:");
-				((Control)pContentFromType).Visible = false;
+                    pContentFromType.Visible = false;
 				break;
 			case E_INPUT_DATA_CODE_UI_TYPE.UITYPE_SHOW_CHANGE_ID:
-				((Control)pContentFrom).Visible = false;
-				((ComboBox)CBX_CompletionData).Text = "";
-				((Control)BTN_ExpandCollapse).Visible = false;
-				((Control)LBL_Code).Visible = true;
+                    pContentFrom.Visible = false;
+                    CBX_CompletionData.Text = "";
+                    BTN_ExpandCollapse.Visible = false;
+                    LBL_Code.Visible = true;
 				LBL_Code.Text = hN_Translation.InitTranslateTransStatic(LBL_Code, 8, "__Change Id to:");
-				((Control)pContentFromType).Visible = false;
+                    pContentFromType.Visible = false;
 				break;
 			// This case only disables the completion controls and leaves visibility as it is.
 			// Values with no case change nothing.
 			case E_INPUT_DATA_CODE_UI_TYPE.UITYPE_DISABLED:
-				((Control)BTN_ExpandCollapse).Visible = false;
-				((Control)BTN_ExpandCollapse).Enabled = false;
-				((Control)BTN_SelectPickerCompletion).Visible = false;
-				((Control)BTN_SelectPickerCompletion).Enabled = false;
-				((Control)CBX_CompletionData).Enabled = false;
+                    BTN_ExpandCollapse.Visible = false;
+                    BTN_ExpandCollapse.Enabled = false;
+                    BTN_SelectPickerCompletion.Visible = false;
+                    BTN_SelectPickerCompletion.Enabled = false;
+                    CBX_CompletionData.Enabled = false;
 				break;
 			}
 			if (hN_Translation != null)
@@ -271,7 +271,7 @@ namespace Velranex
 
 		private void ReleaseManagedResources()
 		{
-			((List<object>)CBX_CompletionData.AutoCompleteListSource).Clear();
+            CBX_CompletionData.AutoCompleteListSource.Clear();
 			// The autocomplete list is cleared before the completion data it was filled from is
 			// disposed.
 			HN_SelectItemList pCompletionData = m_pCompletionData;
@@ -295,7 +295,7 @@ namespace Velranex
 			IContainer container = components;
 			if (container != null)
 			{
-				((IDisposable)container).Dispose();
+                container.Dispose();
 			}
 			ReleaseUnmanagedResources();
 		}
@@ -367,64 +367,64 @@ namespace Velranex
 			((System.Windows.Forms.Control)BT_Ok).Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
 			((System.Windows.Forms.ButtonBase)BT_Ok).BackColor = System.Drawing.Color.Transparent;
 			BT_Ok.DialogResult = System.Windows.Forms.DialogResult.OK;
-			((System.Windows.Forms.Control)BT_Ok).ForeColor = System.Drawing.SystemColors.WindowText;
-			((System.Windows.Forms.Control)BT_Ok).Location = new System.Drawing.Point(351, 6);
-			((System.Windows.Forms.Control)BT_Ok).Name = "BT_Ok";
-			((System.Windows.Forms.Control)BT_Ok).Size = new System.Drawing.Size(75, 23);
-			((System.Windows.Forms.Control)BT_Ok).TabIndex = 6;
-			((System.Windows.Forms.ButtonBase)BT_Ok).Text = "Ok";
-			((System.Windows.Forms.ButtonBase)BT_Ok).UseVisualStyleBackColor = false;
-			((System.Windows.Forms.Control)panelEx6).Dock = System.Windows.Forms.DockStyle.Top;
-			((System.Windows.Forms.Control)panelEx6).Location = new System.Drawing.Point(0, 0);
-			((System.Windows.Forms.Control)panelEx6).Name = "panelEx6";
-			((System.Windows.Forms.Control)panelEx6).Size = new System.Drawing.Size(510, 2);
-			((System.Windows.Forms.Control)panelEx6).TabIndex = 29;
+            BT_Ok.ForeColor = System.Drawing.SystemColors.WindowText;
+            BT_Ok.Location = new System.Drawing.Point(351, 6);
+            BT_Ok.Name = "BT_Ok";
+            BT_Ok.Size = new System.Drawing.Size(75, 23);
+            BT_Ok.TabIndex = 6;
+            BT_Ok.Text = "Ok";
+            BT_Ok.UseVisualStyleBackColor = false;
+            panelEx6.Dock = System.Windows.Forms.DockStyle.Top;
+            panelEx6.Location = new System.Drawing.Point(0, 0);
+            panelEx6.Name = "panelEx6";
+            panelEx6.Size = new System.Drawing.Size(510, 2);
+            panelEx6.TabIndex = 29;
 			imageList1.ImageStream = (System.Windows.Forms.ImageListStreamer)componentResourceManager.GetObject("imageList1.ImageStream");
 			imageList1.TransparentColor = System.Drawing.Color.Transparent;
 			imageList1.Images.SetKeyName(0, "ExpandPhase.PNG");
 			imageList1.Images.SetKeyName(1, "CollapsePhase.PNG");
-			((System.Windows.Forms.Panel)flpContent).AutoSize = true;
-			((System.Windows.Forms.Panel)flpContent).AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
-			((System.Windows.Forms.Control)flpContent).Controls.Add(pContentCode);
-			((System.Windows.Forms.Control)flpContent).Controls.Add(pContentFromType);
-			((System.Windows.Forms.Control)flpContent).Controls.Add(pContentFrom);
-			((System.Windows.Forms.Control)flpContent).Controls.Add(pContentSeparatorBottom);
-			((System.Windows.Forms.Control)flpContent).Dock = System.Windows.Forms.DockStyle.Fill;
+            flpContent.AutoSize = true;
+            flpContent.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            flpContent.Controls.Add(pContentCode);
+            flpContent.Controls.Add(pContentFromType);
+            flpContent.Controls.Add(pContentFrom);
+            flpContent.Controls.Add(pContentSeparatorBottom);
+            flpContent.Dock = System.Windows.Forms.DockStyle.Fill;
 			flpContent.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
-			((System.Windows.Forms.Control)flpContent).Location = new System.Drawing.Point(0, 0);
-			((System.Windows.Forms.Control)flpContent).Name = "flpContent";
-			((System.Windows.Forms.Control)flpContent).Size = new System.Drawing.Size(510, 169);
-			((System.Windows.Forms.Control)flpContent).TabIndex = 0;
-			((System.Windows.Forms.Control)pContentCode).Controls.Add(TXT_DataCode);
-			((System.Windows.Forms.Control)pContentCode).Controls.Add(pSeparator1);
-			((System.Windows.Forms.Control)pContentCode).Controls.Add(CB_Library);
-			((System.Windows.Forms.Control)pContentCode).Controls.Add(pSeparator0);
-			((System.Windows.Forms.Control)pContentCode).Controls.Add(LBL_Code);
-			((System.Windows.Forms.Control)pContentCode).Controls.Add(pSeparator2);
-			((System.Windows.Forms.Control)pContentCode).Controls.Add(BTN_SelectPicker);
-			((System.Windows.Forms.Control)pContentCode).Controls.Add(pSeparator3);
-			((System.Windows.Forms.Control)pContentCode).Controls.Add(BTN_ExpandCollapse);
-			((System.Windows.Forms.Control)pContentCode).Location = new System.Drawing.Point(10, 10);
-			((System.Windows.Forms.Control)pContentCode).Margin = new System.Windows.Forms.Padding(10, 10, 3, 3);
-			((System.Windows.Forms.Control)pContentCode).Name = "pContentCode";
-			((System.Windows.Forms.Control)pContentCode).Size = new System.Drawing.Size(488, 22);
-			((System.Windows.Forms.Control)pContentCode).TabIndex = 0;
-			((System.Windows.Forms.TextBoxBase)TXT_DataCode).BackColor = System.Drawing.SystemColors.Window;
-			((System.Windows.Forms.Control)TXT_DataCode).Dock = System.Windows.Forms.DockStyle.Fill;
-			((System.Windows.Forms.TextBoxBase)TXT_DataCode).ForeColor = System.Drawing.SystemColors.WindowText;
-			((System.Windows.Forms.Control)TXT_DataCode).Location = new System.Drawing.Point(180, 0);
-			((System.Windows.Forms.TextBoxBase)TXT_DataCode).MaxLength = 50;
-			((System.Windows.Forms.Control)TXT_DataCode).MinimumSize = new System.Drawing.Size(4, 20);
-			((System.Windows.Forms.Control)TXT_DataCode).Name = "TXT_DataCode";
-			((System.Windows.Forms.Control)TXT_DataCode).Size = new System.Drawing.Size(254, 20);
-			((System.Windows.Forms.Control)TXT_DataCode).TabIndex = 1;
-			((System.Windows.Forms.Control)TXT_DataCode).TextChanged += TXT_DataCode_OnTextChanged;
-			((System.Windows.Forms.Control)TXT_DataCode).KeyDown += TXT_DataCode_KeyDown;
-			((System.Windows.Forms.Control)pSeparator1).Dock = System.Windows.Forms.DockStyle.Left;
-			((System.Windows.Forms.Control)pSeparator1).Location = new System.Drawing.Point(175, 0);
-			((System.Windows.Forms.Control)pSeparator1).Name = "pSeparator1";
-			((System.Windows.Forms.Control)pSeparator1).Size = new System.Drawing.Size(5, 22);
-			((System.Windows.Forms.Control)pSeparator1).TabIndex = 76;
+            flpContent.Location = new System.Drawing.Point(0, 0);
+            flpContent.Name = "flpContent";
+            flpContent.Size = new System.Drawing.Size(510, 169);
+            flpContent.TabIndex = 0;
+            pContentCode.Controls.Add(TXT_DataCode);
+            pContentCode.Controls.Add(pSeparator1);
+            pContentCode.Controls.Add(CB_Library);
+            pContentCode.Controls.Add(pSeparator0);
+            pContentCode.Controls.Add(LBL_Code);
+            pContentCode.Controls.Add(pSeparator2);
+            pContentCode.Controls.Add(BTN_SelectPicker);
+            pContentCode.Controls.Add(pSeparator3);
+            pContentCode.Controls.Add(BTN_ExpandCollapse);
+            pContentCode.Location = new System.Drawing.Point(10, 10);
+            pContentCode.Margin = new System.Windows.Forms.Padding(10, 10, 3, 3);
+            pContentCode.Name = "pContentCode";
+            pContentCode.Size = new System.Drawing.Size(488, 22);
+            pContentCode.TabIndex = 0;
+            TXT_DataCode.BackColor = System.Drawing.SystemColors.Window;
+            TXT_DataCode.Dock = System.Windows.Forms.DockStyle.Fill;
+            TXT_DataCode.ForeColor = System.Drawing.SystemColors.WindowText;
+            TXT_DataCode.Location = new System.Drawing.Point(180, 0);
+            TXT_DataCode.MaxLength = 50;
+            TXT_DataCode.MinimumSize = new System.Drawing.Size(4, 20);
+            TXT_DataCode.Name = "TXT_DataCode";
+            TXT_DataCode.Size = new System.Drawing.Size(254, 20);
+            TXT_DataCode.TabIndex = 1;
+            TXT_DataCode.TextChanged += TXT_DataCode_OnTextChanged;
+            TXT_DataCode.KeyDown += TXT_DataCode_KeyDown;
+            pSeparator1.Dock = System.Windows.Forms.DockStyle.Left;
+            pSeparator1.Location = new System.Drawing.Point(175, 0);
+            pSeparator1.Name = "pSeparator1";
+            pSeparator1.Size = new System.Drawing.Size(5, 22);
+            pSeparator1.TabIndex = 76;
 			CB_Library.AutoSizeDropDown = true;
 			((DevComponents.DotNetBar.Controls.ComboBoxEx)CB_Library).DisabledBackColor = System.Drawing.SystemColors.Window;
 			((DevComponents.DotNetBar.Controls.ComboBoxEx)CB_Library).DisabledForeColor = System.Drawing.SystemColors.WindowText;
@@ -457,150 +457,150 @@ namespace Velranex
 			((System.Windows.Forms.Control)LBL_Code).TabIndex = 71;
 			((System.Windows.Forms.Control)LBL_Code).Text = "__Code:";
 			LBL_Code.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-			((System.Windows.Forms.Control)pSeparator2).Dock = System.Windows.Forms.DockStyle.Right;
-			((System.Windows.Forms.Control)pSeparator2).Location = new System.Drawing.Point(434, 0);
-			((System.Windows.Forms.Control)pSeparator2).Name = "pSeparator2";
-			((System.Windows.Forms.Control)pSeparator2).Size = new System.Drawing.Size(5, 22);
-			((System.Windows.Forms.Control)pSeparator2).TabIndex = 2;
-			((System.Windows.Forms.Control)BTN_SelectPicker).AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
-			((System.Windows.Forms.ButtonBase)BTN_SelectPicker).BackColor = System.Drawing.Color.Transparent;
-			((System.Windows.Forms.Control)BTN_SelectPicker).Dock = System.Windows.Forms.DockStyle.Right;
-			((System.Windows.Forms.Control)BTN_SelectPicker).Location = new System.Drawing.Point(439, 0);
-			((System.Windows.Forms.Control)BTN_SelectPicker).Name = "BTN_SelectPicker";
-			((System.Windows.Forms.Control)BTN_SelectPicker).Size = new System.Drawing.Size(22, 22);
-			((System.Windows.Forms.Control)BTN_SelectPicker).TabIndex = 2;
-			((System.Windows.Forms.Control)BTN_SelectPicker).TabStop = false;
-			((System.Windows.Forms.ButtonBase)BTN_SelectPicker).UseVisualStyleBackColor = false;
-			((System.Windows.Forms.Control)BTN_SelectPicker).Click += BTN_SelectPicker_Click;
-			((System.Windows.Forms.Control)pSeparator3).Dock = System.Windows.Forms.DockStyle.Right;
-			((System.Windows.Forms.Control)pSeparator3).Location = new System.Drawing.Point(461, 0);
-			((System.Windows.Forms.Control)pSeparator3).Name = "pSeparator3";
-			((System.Windows.Forms.Control)pSeparator3).Size = new System.Drawing.Size(5, 22);
-			((System.Windows.Forms.Control)pSeparator3).TabIndex = 3;
-			((System.Windows.Forms.Control)BTN_ExpandCollapse).Dock = System.Windows.Forms.DockStyle.Right;
-			((System.Windows.Forms.Control)BTN_ExpandCollapse).Location = new System.Drawing.Point(466, 0);
-			((System.Windows.Forms.Control)BTN_ExpandCollapse).Name = "BTN_ExpandCollapse";
-			((System.Windows.Forms.Control)BTN_ExpandCollapse).Size = new System.Drawing.Size(22, 22);
-			((System.Windows.Forms.Control)BTN_ExpandCollapse).TabIndex = 3;
-			((System.Windows.Forms.ButtonBase)BTN_ExpandCollapse).UseVisualStyleBackColor = true;
-			((System.Windows.Forms.Control)BTN_ExpandCollapse).Click += BTN_ExpandCollapse_Click;
-			((System.Windows.Forms.Control)pContentFromType).Controls.Add(GBOX_FromType);
-			((System.Windows.Forms.Control)pContentFromType).Location = new System.Drawing.Point(10, 50);
-			((System.Windows.Forms.Control)pContentFromType).Margin = new System.Windows.Forms.Padding(10, 15, 3, 10);
-			((System.Windows.Forms.Control)pContentFromType).Name = "pContentFromType";
-			((System.Windows.Forms.Control)pContentFromType).Size = new System.Drawing.Size(488, 35);
-			((System.Windows.Forms.Control)pContentFromType).TabIndex = 75;
-			((System.Windows.Forms.Control)GBOX_FromType).Controls.Add(RBTN_PieceArticle);
-			((System.Windows.Forms.Control)GBOX_FromType).Controls.Add(RBTN_PieceArticleTemplate);
-			((System.Windows.Forms.Control)GBOX_FromType).Dock = System.Windows.Forms.DockStyle.Fill;
-			((System.Windows.Forms.Control)GBOX_FromType).Location = new System.Drawing.Point(0, 0);
-			((System.Windows.Forms.Control)GBOX_FromType).Name = "GBOX_FromType";
-			((System.Windows.Forms.Control)GBOX_FromType).Size = new System.Drawing.Size(488, 35);
-			((System.Windows.Forms.Control)GBOX_FromType).TabIndex = 73;
+            pSeparator2.Dock = System.Windows.Forms.DockStyle.Right;
+            pSeparator2.Location = new System.Drawing.Point(434, 0);
+            pSeparator2.Name = "pSeparator2";
+            pSeparator2.Size = new System.Drawing.Size(5, 22);
+            pSeparator2.TabIndex = 2;
+            BTN_SelectPicker.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
+            BTN_SelectPicker.BackColor = System.Drawing.Color.Transparent;
+            BTN_SelectPicker.Dock = System.Windows.Forms.DockStyle.Right;
+            BTN_SelectPicker.Location = new System.Drawing.Point(439, 0);
+            BTN_SelectPicker.Name = "BTN_SelectPicker";
+            BTN_SelectPicker.Size = new System.Drawing.Size(22, 22);
+            BTN_SelectPicker.TabIndex = 2;
+            BTN_SelectPicker.TabStop = false;
+            BTN_SelectPicker.UseVisualStyleBackColor = false;
+            BTN_SelectPicker.Click += BTN_SelectPicker_Click;
+            pSeparator3.Dock = System.Windows.Forms.DockStyle.Right;
+            pSeparator3.Location = new System.Drawing.Point(461, 0);
+            pSeparator3.Name = "pSeparator3";
+            pSeparator3.Size = new System.Drawing.Size(5, 22);
+            pSeparator3.TabIndex = 3;
+            BTN_ExpandCollapse.Dock = System.Windows.Forms.DockStyle.Right;
+            BTN_ExpandCollapse.Location = new System.Drawing.Point(466, 0);
+            BTN_ExpandCollapse.Name = "BTN_ExpandCollapse";
+            BTN_ExpandCollapse.Size = new System.Drawing.Size(22, 22);
+            BTN_ExpandCollapse.TabIndex = 3;
+            BTN_ExpandCollapse.UseVisualStyleBackColor = true;
+            BTN_ExpandCollapse.Click += BTN_ExpandCollapse_Click;
+            pContentFromType.Controls.Add(GBOX_FromType);
+            pContentFromType.Location = new System.Drawing.Point(10, 50);
+            pContentFromType.Margin = new System.Windows.Forms.Padding(10, 15, 3, 10);
+            pContentFromType.Name = "pContentFromType";
+            pContentFromType.Size = new System.Drawing.Size(488, 35);
+            pContentFromType.TabIndex = 75;
+            GBOX_FromType.Controls.Add(RBTN_PieceArticle);
+            GBOX_FromType.Controls.Add(RBTN_PieceArticleTemplate);
+            GBOX_FromType.Dock = System.Windows.Forms.DockStyle.Fill;
+            GBOX_FromType.Location = new System.Drawing.Point(0, 0);
+            GBOX_FromType.Name = "GBOX_FromType";
+            GBOX_FromType.Size = new System.Drawing.Size(488, 35);
+            GBOX_FromType.TabIndex = 73;
 			GBOX_FromType.TabStop = false;
-			((System.Windows.Forms.Control)GBOX_FromType).Text = "__From type";
-			((System.Windows.Forms.ButtonBase)RBTN_PieceArticle).AutoSize = true;
-			((System.Windows.Forms.Control)RBTN_PieceArticle).Location = new System.Drawing.Point(319, 11);
-			((System.Windows.Forms.Control)RBTN_PieceArticle).Name = "RBTN_PieceArticle";
-			((System.Windows.Forms.Control)RBTN_PieceArticle).Size = new System.Drawing.Size(95, 17);
-			((System.Windows.Forms.Control)RBTN_PieceArticle).TabIndex = 1;
-			((System.Windows.Forms.ButtonBase)RBTN_PieceArticle).Text = "__Piece article";
-			((System.Windows.Forms.ButtonBase)RBTN_PieceArticle).UseVisualStyleBackColor = true;
+            GBOX_FromType.Text = "__From type";
+            RBTN_PieceArticle.AutoSize = true;
+            RBTN_PieceArticle.Location = new System.Drawing.Point(319, 11);
+            RBTN_PieceArticle.Name = "RBTN_PieceArticle";
+            RBTN_PieceArticle.Size = new System.Drawing.Size(95, 17);
+            RBTN_PieceArticle.TabIndex = 1;
+            RBTN_PieceArticle.Text = "__Piece article";
+            RBTN_PieceArticle.UseVisualStyleBackColor = true;
 			RBTN_PieceArticle.CheckedChanged += RBTN_PieceArticle_CheckedChanged;
-			((System.Windows.Forms.ButtonBase)RBTN_PieceArticleTemplate).AutoSize = true;
+            RBTN_PieceArticleTemplate.AutoSize = true;
 			RBTN_PieceArticleTemplate.Checked = true;
-			((System.Windows.Forms.Control)RBTN_PieceArticleTemplate).Location = new System.Drawing.Point(107, 11);
-			((System.Windows.Forms.Control)RBTN_PieceArticleTemplate).Name = "RBTN_PieceArticleTemplate";
-			((System.Windows.Forms.Control)RBTN_PieceArticleTemplate).Size = new System.Drawing.Size(138, 17);
-			((System.Windows.Forms.Control)RBTN_PieceArticleTemplate).TabIndex = 0;
+            RBTN_PieceArticleTemplate.Location = new System.Drawing.Point(107, 11);
+            RBTN_PieceArticleTemplate.Name = "RBTN_PieceArticleTemplate";
+            RBTN_PieceArticleTemplate.Size = new System.Drawing.Size(138, 17);
+            RBTN_PieceArticleTemplate.TabIndex = 0;
 			RBTN_PieceArticleTemplate.TabStop = true;
-			((System.Windows.Forms.ButtonBase)RBTN_PieceArticleTemplate).Text = "__Piece article template";
-			((System.Windows.Forms.ButtonBase)RBTN_PieceArticleTemplate).UseVisualStyleBackColor = true;
-			((System.Windows.Forms.Control)pContentFrom).Controls.Add(CBX_CompletionData);
-			((System.Windows.Forms.Control)pContentFrom).Controls.Add(pSeparator5);
-			((System.Windows.Forms.Control)pContentFrom).Controls.Add(pSeparator4);
-			((System.Windows.Forms.Control)pContentFrom).Controls.Add(LBL_From);
-			((System.Windows.Forms.Control)pContentFrom).Controls.Add(BTN_SelectPickerCompletion);
-			((System.Windows.Forms.Control)pContentFrom).Location = new System.Drawing.Point(10, 110);
-			((System.Windows.Forms.Control)pContentFrom).Margin = new System.Windows.Forms.Padding(10, 15, 3, 10);
-			((System.Windows.Forms.Control)pContentFrom).Name = "pContentFrom";
-			((System.Windows.Forms.Control)pContentFrom).Size = new System.Drawing.Size(488, 22);
-			((System.Windows.Forms.Control)pContentFrom).TabIndex = 1;
-			((System.Windows.Forms.Control)pSeparator5).Dock = System.Windows.Forms.DockStyle.Right;
-			((System.Windows.Forms.Control)pSeparator5).Location = new System.Drawing.Point(461, 0);
-			((System.Windows.Forms.Control)pSeparator5).Name = "pSeparator5";
-			((System.Windows.Forms.Control)pSeparator5).Size = new System.Drawing.Size(5, 22);
-			((System.Windows.Forms.Control)pSeparator5).TabIndex = 1;
-			((System.Windows.Forms.Control)pSeparator4).Dock = System.Windows.Forms.DockStyle.Left;
-			((System.Windows.Forms.Control)pSeparator4).Location = new System.Drawing.Point(100, 0);
-			((System.Windows.Forms.Control)pSeparator4).Name = "pSeparator4";
-			((System.Windows.Forms.Control)pSeparator4).Size = new System.Drawing.Size(5, 22);
-			((System.Windows.Forms.Control)pSeparator4).TabIndex = 74;
-			((System.Windows.Forms.Control)LBL_From).Dock = System.Windows.Forms.DockStyle.Left;
-			((System.Windows.Forms.Control)LBL_From).Location = new System.Drawing.Point(0, 0);
-			((System.Windows.Forms.Control)LBL_From).Name = "LBL_From";
-			((System.Windows.Forms.Control)LBL_From).Size = new System.Drawing.Size(100, 22);
-			((System.Windows.Forms.Control)LBL_From).TabIndex = 70;
-			((System.Windows.Forms.Control)LBL_From).Text = "__From:";
-			((System.Windows.Forms.Control)BTN_SelectPickerCompletion).AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
-			((System.Windows.Forms.ButtonBase)BTN_SelectPickerCompletion).BackColor = System.Drawing.Color.Transparent;
-			((System.Windows.Forms.Control)BTN_SelectPickerCompletion).Dock = System.Windows.Forms.DockStyle.Right;
-			((System.Windows.Forms.Control)BTN_SelectPickerCompletion).Location = new System.Drawing.Point(466, 0);
-			((System.Windows.Forms.Control)BTN_SelectPickerCompletion).Name = "BTN_SelectPickerCompletion";
-			((System.Windows.Forms.Control)BTN_SelectPickerCompletion).Size = new System.Drawing.Size(22, 22);
-			((System.Windows.Forms.Control)BTN_SelectPickerCompletion).TabIndex = 5;
-			((System.Windows.Forms.ButtonBase)BTN_SelectPickerCompletion).UseVisualStyleBackColor = false;
-			((System.Windows.Forms.Control)BTN_SelectPickerCompletion).Click += BTN_SelectPickerCompletion_Click;
-			((System.Windows.Forms.Control)pContentSeparatorBottom).Location = new System.Drawing.Point(10, 145);
-			((System.Windows.Forms.Control)pContentSeparatorBottom).Margin = new System.Windows.Forms.Padding(10, 3, 3, 3);
-			((System.Windows.Forms.Control)pContentSeparatorBottom).Name = "pContentSeparatorBottom";
-			((System.Windows.Forms.Control)pContentSeparatorBottom).Size = new System.Drawing.Size(488, 10);
-			((System.Windows.Forms.Control)pContentSeparatorBottom).TabIndex = 72;
+            RBTN_PieceArticleTemplate.Text = "__Piece article template";
+            RBTN_PieceArticleTemplate.UseVisualStyleBackColor = true;
+            pContentFrom.Controls.Add(CBX_CompletionData);
+            pContentFrom.Controls.Add(pSeparator5);
+            pContentFrom.Controls.Add(pSeparator4);
+            pContentFrom.Controls.Add(LBL_From);
+            pContentFrom.Controls.Add(BTN_SelectPickerCompletion);
+            pContentFrom.Location = new System.Drawing.Point(10, 110);
+            pContentFrom.Margin = new System.Windows.Forms.Padding(10, 15, 3, 10);
+            pContentFrom.Name = "pContentFrom";
+            pContentFrom.Size = new System.Drawing.Size(488, 22);
+            pContentFrom.TabIndex = 1;
+            pSeparator5.Dock = System.Windows.Forms.DockStyle.Right;
+            pSeparator5.Location = new System.Drawing.Point(461, 0);
+            pSeparator5.Name = "pSeparator5";
+            pSeparator5.Size = new System.Drawing.Size(5, 22);
+            pSeparator5.TabIndex = 1;
+            pSeparator4.Dock = System.Windows.Forms.DockStyle.Left;
+            pSeparator4.Location = new System.Drawing.Point(100, 0);
+            pSeparator4.Name = "pSeparator4";
+            pSeparator4.Size = new System.Drawing.Size(5, 22);
+            pSeparator4.TabIndex = 74;
+            LBL_From.Dock = System.Windows.Forms.DockStyle.Left;
+            LBL_From.Location = new System.Drawing.Point(0, 0);
+            LBL_From.Name = "LBL_From";
+            LBL_From.Size = new System.Drawing.Size(100, 22);
+            LBL_From.TabIndex = 70;
+            LBL_From.Text = "__From:";
+            BTN_SelectPickerCompletion.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
+            BTN_SelectPickerCompletion.BackColor = System.Drawing.Color.Transparent;
+            BTN_SelectPickerCompletion.Dock = System.Windows.Forms.DockStyle.Right;
+            BTN_SelectPickerCompletion.Location = new System.Drawing.Point(466, 0);
+            BTN_SelectPickerCompletion.Name = "BTN_SelectPickerCompletion";
+            BTN_SelectPickerCompletion.Size = new System.Drawing.Size(22, 22);
+            BTN_SelectPickerCompletion.TabIndex = 5;
+            BTN_SelectPickerCompletion.UseVisualStyleBackColor = false;
+            BTN_SelectPickerCompletion.Click += BTN_SelectPickerCompletion_Click;
+            pContentSeparatorBottom.Location = new System.Drawing.Point(10, 145);
+            pContentSeparatorBottom.Margin = new System.Windows.Forms.Padding(10, 3, 3, 3);
+            pContentSeparatorBottom.Name = "pContentSeparatorBottom";
+            pContentSeparatorBottom.Size = new System.Drawing.Size(488, 10);
+            pContentSeparatorBottom.TabIndex = 72;
 			CBX_CompletionData.AlwaysSelectedFirst = false;
-			((System.Windows.Forms.ComboBox)CBX_CompletionData).AutoCompleteSource = System.Windows.Forms.AutoCompleteSource.CustomSource;
-			((System.Windows.Forms.Control)CBX_CompletionData).Dock = System.Windows.Forms.DockStyle.Fill;
-			((System.Windows.Forms.ComboBox)CBX_CompletionData).DrawMode = System.Windows.Forms.DrawMode.OwnerDrawVariable;
-			((System.Windows.Forms.ComboBox)CBX_CompletionData).DropDownStyle = System.Windows.Forms.ComboBoxStyle.Simple;
-			((System.Windows.Forms.ListControl)CBX_CompletionData).FormattingEnabled = true;
+            CBX_CompletionData.AutoCompleteSource = System.Windows.Forms.AutoCompleteSource.CustomSource;
+            CBX_CompletionData.Dock = System.Windows.Forms.DockStyle.Fill;
+            CBX_CompletionData.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawVariable;
+            CBX_CompletionData.DropDownStyle = System.Windows.Forms.ComboBoxStyle.Simple;
+            CBX_CompletionData.FormattingEnabled = true;
 			CBX_CompletionData.ImageCompletion = null;
 			CBX_CompletionData.ImageItems = null;
-			((System.Windows.Forms.ComboBox)CBX_CompletionData).ItemHeight = 16;
-			((System.Windows.Forms.Control)CBX_CompletionData).Location = new System.Drawing.Point(105, 0);
+            CBX_CompletionData.ItemHeight = 16;
+            CBX_CompletionData.Location = new System.Drawing.Point(105, 0);
 			CBX_CompletionData.MaxAutoCompleteListItems = -1;
-			((System.Windows.Forms.Control)CBX_CompletionData).Name = "CBX_CompletionData";
-			((System.Windows.Forms.Control)CBX_CompletionData).Size = new System.Drawing.Size(356, 22);
-			((System.Windows.Forms.Control)CBX_CompletionData).TabIndex = 4;
-			((System.Windows.Forms.Control)CBX_CompletionData).KeyDown += TXT_DataCode_KeyDown;
+            CBX_CompletionData.Name = "CBX_CompletionData";
+            CBX_CompletionData.Size = new System.Drawing.Size(356, 22);
+            CBX_CompletionData.TabIndex = 4;
+            CBX_CompletionData.KeyDown += TXT_DataCode_KeyDown;
 			((System.Windows.Forms.Form)(object)this).AcceptButton = BT_Ok;
-			((System.Windows.Forms.ContainerControl)this).AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
-			((System.Windows.Forms.ContainerControl)this).AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-			((System.Windows.Forms.Control)this).AutoSize = true;
-			((System.Windows.Forms.Form)this).AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
-			((System.Windows.Forms.Control)this).BackColor = System.Drawing.SystemColors.Window;
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoSize = true;
+            this.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.BackColor = System.Drawing.SystemColors.Window;
 			((System.Windows.Forms.Form)(object)this).CancelButton = BT_Cancel;
 			((System.Windows.Forms.Control)this).ClientSize = new System.Drawing.Size(510, 204);
-			((System.Windows.Forms.Control)this).Controls.Add(flpContent);
-			((System.Windows.Forms.Control)this).Controls.Add(PNL_ToolBarTop);
+            this.Controls.Add(flpContent);
+            this.Controls.Add(PNL_ToolBarTop);
 			((System.Windows.Forms.Form)(object)this).FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
 			((System.Windows.Forms.Form)(object)this).Icon = (System.Drawing.Icon)componentResourceManager.GetObject("$this.Icon");
 			((System.Windows.Forms.Form)(object)this).MaximizeBox = false;
 			((System.Windows.Forms.Form)(object)this).MinimizeBox = false;
-			((System.Windows.Forms.Control)this).Name = "Dlg_WF_InputDataCode";
+            this.Name = "Dlg_WF_InputDataCode";
 			((System.Windows.Forms.Form)(object)this).ShowInTaskbar = false;
 			((System.Windows.Forms.Form)(object)this).StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
-			((System.Windows.Forms.Control)this).Text = "New permanent data";
+            this.Text = "New permanent data";
 			FormClosing += Dlg_WF_InputDataCode_FormClosing;
 			Load += Dlg_WF_InputDataCode_Load;
-			((System.Windows.Forms.Control)PNL_ToolBarTop).ResumeLayout(false);
-			((System.Windows.Forms.Control)flpContent).ResumeLayout(false);
-			((System.Windows.Forms.Control)pContentCode).ResumeLayout(false);
-			((System.Windows.Forms.Control)pContentCode).PerformLayout();
-			((System.Windows.Forms.Control)pContentFromType).ResumeLayout(false);
-			((System.Windows.Forms.Control)GBOX_FromType).ResumeLayout(false);
-			((System.Windows.Forms.Control)GBOX_FromType).PerformLayout();
-			((System.Windows.Forms.Control)pContentFrom).ResumeLayout(false);
-			((System.Windows.Forms.Control)this).ResumeLayout(false);
-			((System.Windows.Forms.Control)this).PerformLayout();
+            PNL_ToolBarTop.ResumeLayout(false);
+            flpContent.ResumeLayout(false);
+            pContentCode.ResumeLayout(false);
+            pContentCode.PerformLayout();
+            pContentFromType.ResumeLayout(false);
+            GBOX_FromType.ResumeLayout(false);
+            GBOX_FromType.PerformLayout();
+            pContentFrom.ResumeLayout(false);
+            this.ResumeLayout(false);
+            this.PerformLayout();
 		}
 
 		[HandleProcessCorruptedStateExceptions]

@@ -21,7 +21,7 @@ namespace Velranex
 			item.OpenVELRANEXObjectFromDB(false);
 			item.InternalSave();
 			bool chosenItem = node.ItemData is HN_Item;
-			HN_TreeNode parent = chosenItem ? (HN_TreeNode)node.Parent : node;
+			HN_TreeNode parent = chosenItem ? node.Parent : node;
 			Manager.NewJobItemValidation(item, parent.ItemData as HN_Phase, parent, node, false, !chosenItem);
 			// The kernel job keeps the item in its item list, where the tree placed it.
 			HN_JobItemList items = Manager.CurrentEditedJob.JobItemList;

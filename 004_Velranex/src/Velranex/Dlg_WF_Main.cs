@@ -205,13 +205,13 @@ namespace Velranex
                 // search for the right level
                 while (pNodSel != null && pNodSel.NodeClass != VELRANEX_pt_type.PT_LETTERING)
                 {
-                    while (pNodSel != null && pNodSel.Nodes.Count <= 0) pNodSel = (HN_TreeNode)pNodSel.Parent;
+                    while (pNodSel != null && pNodSel.Nodes.Count <= 0) pNodSel = pNodSel.Parent;
                     if (pNodSel != null)
                     {
                         if (((HN_TreeNode)pNodSel.FirstNode).NodeObject != null &&
                             ((VELRANEX_ptObject*)((HN_TreeNode)pNodSel.FirstNode).NodeObject)->pType == VELRANEX_pt_type.PT_NUMBER_JI)
                             pNodSel = (HN_TreeNode)pNodSel.FirstNode;
-                        else pNodSel = (HN_TreeNode)pNodSel.Parent;
+                        else pNodSel = pNodSel.Parent;
                     }
                 }
                 // non found then quit
@@ -268,7 +268,7 @@ namespace Velranex
                         }
                         if (pNodSel.NextNode == null)
                         {
-                            pNodSel = (HN_TreeNode)pNodSel.Parent;
+                            pNodSel = pNodSel.Parent;
                             bStop = true;
                         }
                     }
@@ -282,10 +282,10 @@ namespace Velranex
                         {
                             pNodSel = (HN_TreeNode)pNodSel.PrevNode;
                         } while (pNodSel != null &&
-                            ((HN_TreeNode)pNodSel).NodeClass <= VELRANEX_pt_type.PT_LETTERING);
+                            pNodSel.NodeClass <= VELRANEX_pt_type.PT_LETTERING);
                     }
                     if (pNodSel == null) break;
-                    while (((HN_TreeNode)pNodSel).NodeClass <= VELRANEX_pt_type.PT_LETTERING)
+                    while (pNodSel.NodeClass <= VELRANEX_pt_type.PT_LETTERING)
                     {
                         if (pNodSel.Nodes.Count <= 0) break;
                         else
@@ -296,7 +296,7 @@ namespace Velranex
                             {
                                 if (pNodSel.NextNode == null)
                                 {
-                                    pNodSel = (HN_TreeNode)pNodSel.Parent;
+                                    pNodSel = pNodSel.Parent;
                                     bStop = true;
                                 }
                                 else
@@ -371,9 +371,9 @@ namespace Velranex
 								// Row i of the original-folder attribute list must exist whenever
 								// row i of the photo list exists. The folder is the current
 								// filename plus ".photos", combined with that row's value.
-								document.PhotosOriginalFilename = Path.Combine(HN_WStringService.fromVELRANEX(Hc3ExtGetCurrentFilename() + ".photos"), (photosOriginalFilenameTag.Rows[i]["AttributeValue"] as object).ToString());
-								document.PhotoName = photo_name.Rows[i]["AttributeValue"] as object;
-								document.PhotoTextTranslations = GetDocumentDescriptionTranslations(Convert.ToInt32((photo_name.Rows[i]["AttrIDAttribute"] as object).ToString()));
+								document.PhotosOriginalFilename = Path.Combine(HN_WStringService.fromVELRANEX(Hc3ExtGetCurrentFilename() + ".photos"), photosOriginalFilenameTag.Rows[i]["AttributeValue"].ToString());
+								document.PhotoName = photo_name.Rows[i]["AttributeValue"];
+								document.PhotoTextTranslations = GetDocumentDescriptionTranslations(Convert.ToInt32(photo_name.Rows[i]["AttrIDAttribute"].ToString()));
 								document.NamesTextures.Add(64);
 								GroupDocument.GroupDocuments.Add(document);
 							}

@@ -62,15 +62,15 @@ public partial class Dlg_WF_OrderPaOptimParamSelect : Form
             this.BT_Cancel.Text = hnTranslation.TransDefButton(2, this.BT_Cancel.Text);
             this.BT_Ok.Text = hnTranslation.TransDefButton(1, this.BT_Ok.Text);
             this.AutoScaleMode = AutoScaleMode.Dpi;
-            this.AcceptButton = (IButtonControl)null;
+            this.AcceptButton = null;
             this.Text = hnTranslation.TransStatic(0, "__Order Piece Article Optimization");
-            this.GRP_FittingsPU.Text = hnTranslation.InitTranslateTransButton((Control)this.GRP_FittingsPU, 1, "__PU fittings");
-            this.RB_FittingsPrice.Text = hnTranslation.InitTranslateTransButton((Control)this.RB_FittingsPrice, 3, "__Price minimized");
-            this.RB_FittingsPU.Text = hnTranslation.InitTranslateTransButton((Control)this.RB_FittingsPU, 4, "__Optimized PU");
-            this.GRP_PieceAccessoriesPU.Text = hnTranslation.InitTranslateTransButton((Control)this.GRP_PieceAccessoriesPU, 2, "__PU piece accessories");
-            this.RB_PieceAccessoriesPrice.Text = hnTranslation.InitTranslateTransButton((Control)this.RB_PieceAccessoriesPrice, 3, "__Price minimized");
-            this.RB_PieceAccessoriesPU.Text = hnTranslation.InitTranslateTransButton((Control)this.RB_PieceAccessoriesPU, 4, "__Optimized PU");
-            hnTranslation.InitEventOnTranslationControls((Control.ControlCollection)this.Controls);
+            this.GRP_FittingsPU.Text = hnTranslation.InitTranslateTransButton(GRP_FittingsPU, 1, "__PU fittings");
+            this.RB_FittingsPrice.Text = hnTranslation.InitTranslateTransButton(RB_FittingsPrice, 3, "__Price minimized");
+            this.RB_FittingsPU.Text = hnTranslation.InitTranslateTransButton(RB_FittingsPU, 4, "__Optimized PU");
+            this.GRP_PieceAccessoriesPU.Text = hnTranslation.InitTranslateTransButton(GRP_PieceAccessoriesPU, 2, "__PU piece accessories");
+            this.RB_PieceAccessoriesPrice.Text = hnTranslation.InitTranslateTransButton(RB_PieceAccessoriesPrice, 3, "__Price minimized");
+            this.RB_PieceAccessoriesPU.Text = hnTranslation.InitTranslateTransButton(RB_PieceAccessoriesPU, 4, "__Optimized PU");
+            hnTranslation.InitEventOnTranslationControls(Controls);
             this.m_bNotEventOnChk = 1;
             // Only None maps to price-minimized. Every other value shows the optimized-PU button.
             this.RB_FittingsPrice.Checked = this.m_PackUnitFittings == opti_krit_stueck.opti_krit_stueck_None;
@@ -122,17 +122,17 @@ public partial class Dlg_WF_OrderPaOptimParamSelect : Form
         this.SuspendLayout();
         this.PNL_General.AutoSizeMode = AutoSizeMode.GrowAndShrink;
         this.PNL_General.BackColor = SystemColors.Window;
-        this.PNL_General.Controls.Add((Control)this.panel1);
-        this.PNL_General.Controls.Add((Control)this.GRP_PieceAccessoriesPU);
-        this.PNL_General.Controls.Add((Control)this.GRP_FittingsPU);
+        this.PNL_General.Controls.Add(panel1);
+        this.PNL_General.Controls.Add(GRP_PieceAccessoriesPU);
+        this.PNL_General.Controls.Add(GRP_FittingsPU);
         this.PNL_General.Dock = DockStyle.Fill;
         this.PNL_General.Location = new Point(0, 0);
         this.PNL_General.Name = "PNL_General";
         this.PNL_General.Size = new Size(272, 167);
         this.PNL_General.TabIndex = 0;
         this.panel1.BackColor = SystemColors.Control;
-        this.panel1.Controls.Add((Control)this.BT_Ok);
-        this.panel1.Controls.Add((Control)this.BT_Cancel);
+        this.panel1.Controls.Add(BT_Ok);
+        this.panel1.Controls.Add(BT_Cancel);
         this.panel1.Dock = DockStyle.Bottom;
         this.panel1.Location = new Point(0, 132);
         this.panel1.Name = "panel1";
@@ -159,8 +159,8 @@ public partial class Dlg_WF_OrderPaOptimParamSelect : Form
         this.BT_Cancel.Text = "Cancel";
         this.BT_Cancel.UseVisualStyleBackColor = false;
         this.GRP_PieceAccessoriesPU.BackColor = Color.Transparent;
-        this.GRP_PieceAccessoriesPU.Controls.Add((Control)this.RB_PieceAccessoriesPU);
-        this.GRP_PieceAccessoriesPU.Controls.Add((Control)this.RB_PieceAccessoriesPrice);
+        this.GRP_PieceAccessoriesPU.Controls.Add(RB_PieceAccessoriesPU);
+        this.GRP_PieceAccessoriesPU.Controls.Add(RB_PieceAccessoriesPrice);
         this.GRP_PieceAccessoriesPU.Location = new Point(14, 69);
         this.GRP_PieceAccessoriesPU.Name = "GRP_PieceAccessoriesPU";
         this.GRP_PieceAccessoriesPU.Size = new Size(246, 51);
@@ -189,8 +189,8 @@ public partial class Dlg_WF_OrderPaOptimParamSelect : Form
         this.RB_PieceAccessoriesPrice.UseVisualStyleBackColor = false;
         this.RB_PieceAccessoriesPrice.CheckedChanged += new EventHandler(this.RB_PieceAccessoriesPrice_CheckedChanged);
         this.GRP_FittingsPU.BackColor = Color.Transparent;
-        this.GRP_FittingsPU.Controls.Add((Control)this.RB_FittingsPU);
-        this.GRP_FittingsPU.Controls.Add((Control)this.RB_FittingsPrice);
+        this.GRP_FittingsPU.Controls.Add(RB_FittingsPU);
+        this.GRP_FittingsPU.Controls.Add(RB_FittingsPrice);
         this.GRP_FittingsPU.Location = new Point(12, 12);
         this.GRP_FittingsPU.Name = "GRP_FittingsPU";
         this.GRP_FittingsPU.Size = new Size(248, 51);
@@ -222,7 +222,7 @@ public partial class Dlg_WF_OrderPaOptimParamSelect : Form
         this.AutoScaleMode = AutoScaleMode.Font;
         this.BackColor = SystemColors.Window;
         this.ClientSize = new Size(272, 167);
-        this.Controls.Add((Control)this.PNL_General);
+        this.Controls.Add(PNL_General);
         this.ForeColor = SystemColors.WindowText;
         this.MaximizeBox = false;
         this.MaximumSize = new Size(288, 205);
@@ -242,7 +242,7 @@ public partial class Dlg_WF_OrderPaOptimParamSelect : Form
         this.ResumeLayout(false);
     }
 
-    private Container components = (Container)null;
+    private Container components = null;
 
     private Panel PNL_General;
 

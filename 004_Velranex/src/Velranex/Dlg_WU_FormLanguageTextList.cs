@@ -1386,13 +1386,13 @@ namespace Velranex
                         {
                             for (int node = 0; node < anObject.TreeNodeList.Count; node++)            // Cherche le node ayant un parent courant
                             {
-                                HN_TreeNode logRtTreeNode = (HN_TreeNode)anObject.TreeNodeList[node];
+                                HN_TreeNode logRtTreeNode = anObject.TreeNodeList[node];
                                 if (logRtTreeNode.Parent == _currentNode) _manager.CheckUncheckNode(logRtTreeNode, true);// Contrôle uniquement les parents courants
                             }
                         }
                         else
                         {
-                            var dataRtNode = (HN_TreeNode)anObject.TreeNodeList[0];
+                            var dataRtNode = anObject.TreeNodeList[0];
                             _manager.CheckUncheckNode(dataRtNode, true);// Contrôle uniquement les parents courants
                         }
 

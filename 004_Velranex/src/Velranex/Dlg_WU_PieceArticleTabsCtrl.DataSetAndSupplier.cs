@@ -391,7 +391,7 @@ namespace Velranex
          // 
          this.NrColumn.AllowDBNull = false;
          this.NrColumn.AutoIncrement = true;
-         this.NrColumn.AutoIncrementSeed = ((long)(1));
+         this.NrColumn.AutoIncrementSeed = 1;
          this.NrColumn.ColumnName = "Nr";
          this.NrColumn.DataType = typeof(int);
          this.NrColumn.ReadOnly = true;

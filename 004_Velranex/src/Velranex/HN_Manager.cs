@@ -166,7 +166,7 @@ using SceneGraph;
         {     
             // Example: main group "Main" gives the code "K/MainRecycleBin".
             string tempPrefix = @"K/" + m_sMainGroupName + @"RecycleBin";
-            HN_Group p = (HN_Group)m_pCurrentGroupList.Search(tempPrefix);
+            HN_Group p = m_pCurrentGroupList.Search(tempPrefix);
             m_pRecycleBinGroup = p;
         }
 
@@ -174,7 +174,7 @@ using SceneGraph;
         {  
             // Example: main group "Main" gives "SYS/Main".
             string tempPrefix = @"SYS/" + m_sMainGroupName;
-            HN_Group p = (HN_Group)m_pCurrentGroupList.Search(tempPrefix);
+            HN_Group p = m_pCurrentGroupList.Search(tempPrefix);
             m_pDataNotInAnyGroup = p;
         }
 
@@ -218,7 +218,7 @@ using SceneGraph;
                         }
                         else
                         {
-                            pObject = (HN_Group)m_pCurrentGroupList.Search(stid);
+                            pObject = m_pCurrentGroupList.Search(stid);
                         }
 
                         if (pObject != null)
@@ -255,7 +255,7 @@ using SceneGraph;
                                 MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) != DialogResult.No)
             {
                 HN_EditedObject itemData = aNode.ItemData;
-                HN_Group rParentData = (HN_Group)((HN_TreeNode)(aNode.Parent)).ItemData;
+                HN_Group rParentData = (HN_Group)aNode.Parent.ItemData;
 
                 if (itemData.TypeObject == VELRANEX_pt_type.CO_GROUP_DEFINITION)
                 {
@@ -331,7 +331,7 @@ using SceneGraph;
                 {
                     do
                     {
-                        aNode = (HN_TreeNode)aEditedObj.TreeNodeList[i];
+                        aNode = aEditedObj.TreeNodeList[i];
                         if (aNode.Parent.ItemData == m_pRecycleBinGroup)
                         {
                             break;
@@ -370,7 +370,7 @@ using SceneGraph;
                         }
                         else
                         {
-                            pObject = (HN_Group)m_pCurrentGroupList.Search(stid);
+                            pObject = m_pCurrentGroupList.Search(stid);
                             if (pObject == null || aList.index(pObject) >= 0)
                             {
                                 continue;
@@ -428,7 +428,7 @@ using SceneGraph;
 
             // The loop walks backwards so that RemoveAt(i) never shifts an index still to be
             // visited. The using block disposes each deleted object.
-            i = (int)m_pCurrentList.Count - 1;
+            i = m_pCurrentList.Count - 1;
             if (i >= 0)
             {
                 do
@@ -447,7 +447,7 @@ using SceneGraph;
                     --i;
                 } while (i >= 0);
             }
-            i = (int)m_pCurrentGroupList.Count - 1;
+            i = m_pCurrentGroupList.Count - 1;
             if (i >= 0)
             {
                 do
@@ -496,7 +496,7 @@ using SceneGraph;
                     }
                     else
                     {
-                        activedata = (HN_Group)m_pCurrentGroupList.Search(itemid);
+                        activedata = m_pCurrentGroupList.Search(itemid);
                     }
 
                     if (activedata != null)
@@ -523,7 +523,7 @@ using SceneGraph;
                 {
                     ExtractsObjectFromParentGroup(htobject, groupToClear);
                     int j;
-                    j = (int)htobject.TreeNodeList.Count - 1;
+                    j = htobject.TreeNodeList.Count - 1;
                     if (j >= 0)
                     {
                         do
@@ -585,7 +585,7 @@ using SceneGraph;
                         }
                         else
                         {
-                            pObject = (HN_Group)m_pCurrentGroupList.Search(stid);
+                            pObject = m_pCurrentGroupList.Search(stid);
                             if (list.index(pObject) >= 0)
                             {
                                 continue;
@@ -637,7 +637,7 @@ using SceneGraph;
                         }
                         else
                         {
-                            pObject = (HN_Group)m_pCurrentGroupList.Search(stid);
+                            pObject = m_pCurrentGroupList.Search(stid);
                             if (list.index(pObject) >= 0)
                             {
                                 continue;
@@ -682,31 +682,31 @@ using SceneGraph;
             {
                 {
                     m = 0;
-                    if (0 < (int)m_pCurrentList.Count)
+                    if (0 < m_pCurrentList.Count)
                     {
                         do
                         {
                             m_pCurrentList[m].Deleted = true;
                             ++m;
-                        } while (m < (int)m_pCurrentList.Count);
+                        } while (m < m_pCurrentList.Count);
                     }
                 }
                 {
                     k = 0;
-                    if (0 < (int)m_pCurrentGroupList.Count)
+                    if (0 < m_pCurrentGroupList.Count)
                     {
                         do
                         {
                             m_pCurrentGroupList[k].Deleted = true;
                             ++k;
-                        } while (k < (int)m_pCurrentGroupList.Count);
+                        } while (k < m_pCurrentGroupList.Count);
                     }
                 }
 
                 GetOrphans(m_pRootGroup, list);
                 PermanetObj = new List<HN_EditedObject>();
                 UserObj = new List<HN_EditedObject>();
-                j = (int)m_pCurrentList.Count - 1;
+                j = m_pCurrentList.Count - 1;
                 if (j >= 0)
                 {
                     do
@@ -727,7 +727,7 @@ using SceneGraph;
                         --j;
                     } while (j >= 0);
                 }
-                i = (int)m_pCurrentGroupList.Count - 1;
+                i = m_pCurrentGroupList.Count - 1;
                 if (i >= 0)
                 {
                     do
@@ -807,8 +807,8 @@ using SceneGraph;
                     // group, and any other prefix sends it to the not-in-any-group group. Prefix
                     // must hold at least one character.
                     oldGroupCode = aTreeNode.GroupToRestore;
-                    aGroupToSearch = (HN_Group)m_pCurrentGroupList.Search(oldGroupCode);
-                    bool restoreInOldGroup = aGroupToSearch != null && !m_pRecycleBinGroup.Contains((HN_EditedObject)aGroupToSearch, true);
+                    aGroupToSearch = m_pCurrentGroupList.Search(oldGroupCode);
+                    bool restoreInOldGroup = aGroupToSearch != null && !m_pRecycleBinGroup.Contains(aGroupToSearch, true);
                     if (!restoreInOldGroup)
                     {
                         if (pObject.Prefix.Substring(0, 1) == "K")
@@ -828,7 +828,7 @@ using SceneGraph;
                     else
                     {
                         // The cut takes the link from under the bin's first tree node.
-                        Cut(aTreeNode, (HN_TreeNode)m_pRecycleBinGroup.TreeNodeList[0], true);
+                        Cut(aTreeNode, m_pRecycleBinGroup.TreeNodeList[0], true);
                         PasteInto(aGroupToSearch);
                     }
                 }
@@ -861,7 +861,7 @@ using SceneGraph;
                         j = 0;
                         while (j < aEditedObject.TreeNodeList.Count)
                         {
-                            aTreeNode = (HN_TreeNode)aEditedObject.TreeNodeList[j];
+                            aTreeNode = aEditedObject.TreeNodeList[j];
                             if (aTreeNode.Parent.ItemData == m_pRecycleBinGroup && !treenodes.Contains(aTreeNode))
                             {
                                 break;
@@ -902,7 +902,7 @@ using SceneGraph;
                     j = 0;
                     while (j < aEditedObject.TreeNodeList.Count)
                     {
-                        aTreeNode = (HN_TreeNode)aEditedObject.TreeNodeList[j];
+                        aTreeNode = aEditedObject.TreeNodeList[j];
                         if (aTreeNode.Parent.ItemData == m_pRecycleBinGroup && !treenodes.Contains(aTreeNode))
                         {
                             break;
@@ -941,25 +941,25 @@ using SceneGraph;
 
                 HashSet<HN_EditedObject> res = new HashSet<HN_EditedObject>();
                 m = 0;
-                if (0 < (int)m_pCurrentList.Count)
+                if (0 < m_pCurrentList.Count)
                 {
                     do
                     {
                         m_pCurrentList[m].Deleted = true;
                         ++m;
-                    } while (m < (int)m_pCurrentList.Count);
+                    } while (m < m_pCurrentList.Count);
                 }
                 k = 0;
-                if (0 < (int)m_pCurrentGroupList.Count)
+                if (0 < m_pCurrentGroupList.Count)
                 {
                     do
                     {
                         m_pCurrentGroupList[k].Deleted = true;
                         ++k;
-                    } while (k < (int)m_pCurrentGroupList.Count);
+                    } while (k < m_pCurrentGroupList.Count);
                 }
                 GetOrphans(m_pRootGroup, list);
-                j = (int)m_pCurrentList.Count - 1;
+                j = m_pCurrentList.Count - 1;
                 if (j >= 0)
                 {
                     do
@@ -979,7 +979,7 @@ using SceneGraph;
                         --j;
                     } while (j >= 0);
                 }
-                i = (int)m_pCurrentGroupList.Count - 1;
+                i = m_pCurrentGroupList.Count - 1;
                 if (i >= 0)
                 {
                     do

@@ -38,7 +38,7 @@ namespace Velranex
 			for (i = 0; i < dataGridView.Columns.Count; i++)
 			{
 				dataGridView.Columns[i].AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
-				dataGridView.Columns[i].FillWeight = (float)100;
+				dataGridView.Columns[i].FillWeight = 100;
 			}
 			((IDisposable)hN_Translation).Dispose();
 			dataGridView.ScrollBars = ScrollBars.Both;

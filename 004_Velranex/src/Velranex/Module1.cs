@@ -536,7 +536,7 @@ namespace Velranex {
 							calcHorWidth=(int)gfx.MeasureString ( item.ToString () , aFont ).Width;
 
 							// The result is never narrower than aWidth.
-							maxWidth=(int)Math.Max ( maxWidth , calcHorWidth );
+							maxWidth= Math.Max(maxWidth, calcHorWidth);
 						}
 					}
 				}
@@ -613,7 +613,7 @@ namespace Velranex {
 				HN_TreeNode pTreeNode = @object.TreeNodeList [ i ];
 				HN_TreeNode pParentNode = pTreeNode.Parent;
 
-				if ( pParentNode != null&&(object)pParentNode.ItemData==(object)parent )
+				if ( pParentNode != null&& pParentNode.ItemData == parent)
 					return pTreeNode;
 			}
 
