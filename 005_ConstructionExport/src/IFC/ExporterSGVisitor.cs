@@ -46,8 +46,8 @@ namespace ConstructionExport.IFC
             {
                 // Without part data the builder still gets the part, with empty ID and type and
                 // the description "EdgePart".
-                if ((object)element.Data != null)
-                    builder.AddEdgePartSolidRepresentation(((HN_PartData)element.Data).ID, ((HN_PartData)element.Data).Description, ((HN_PartData)element.Data).ArticleType, shapesDefinition, element.exData);
+                if (element.Data != null)
+                    builder.AddEdgePartSolidRepresentation(element.Data.ID, element.Data.Description, element.Data.ArticleType, shapesDefinition, element.exData);
                 else
                     builder.AddEdgePartSolidRepresentation("", "EdgePart", "", shapesDefinition, element.exData);
                 // Parts whose shapes all had no polygons are never passed to the builder.
@@ -78,7 +78,7 @@ namespace ConstructionExport.IFC
 
         public override void visited(SG_FixedGlazing element)
         {
-            builder.CloseFixedGlazing(((HN_PartData)element.Data).ID, element.Data.Composition, element.Data.Thickness);
+            builder.CloseFixedGlazing(element.Data.ID, element.Data.Composition, element.Data.Thickness);
         }
 
         public override void visiting(SG_FixedGlazingComponent element)
