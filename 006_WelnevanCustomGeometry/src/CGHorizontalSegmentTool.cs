@@ -61,8 +61,8 @@ namespace Welnevan.CustomGeometry
 				foreach(LineSegment3 lSegment in lSegments)
 					mWireframe.AddEdge(lSegment, null);
 				mWireframe.EndOperation();
-					
-				((ProjectElement)Wireframe).UpdateViews(mManager.ViewFilter, true);
+
+                Wireframe.UpdateViews(mManager.ViewFilter, true);
 				Scene.CommitChanges(null);
 				Control.Invalidate();
 				return true;
@@ -130,8 +130,8 @@ namespace Welnevan.CustomGeometry
 			
 			mManager.MoveFocusOnPaletteOwner();
 			DrawFeedback();
-			
-			((ProjectElement)Wireframe).UpdateViews(mManager.ViewFilter, true);
+
+            Wireframe.UpdateViews(mManager.ViewFilter, true);
 			Scene.CommitChanges(null);
 			Control.Invalidate();
 		}

@@ -117,7 +117,7 @@ namespace Welnevan.CustomGeometry {
 	protected override bool OnLeftButtonUp(Vect2F pMousepos) {
 	  if (State == States.Extruding) {
 		CreatePrism();
-	    ((ProjectElement)Wireframe).UpdateViews(mManager.ViewFilter, true);
+                Wireframe.UpdateViews(mManager.ViewFilter, true);
 	    Scene.CommitChanges(null);
         Control.Invalidate();
 		SetState(States.Idle);	

@@ -257,10 +257,10 @@ namespace Welnevan.CustomGeometry
 				{
 					// Objects are toggled only when the object target flag is set; otherwise their
 					// elements are ignored, not selected one by one.
-					if ((mSelectionTarget & SelectionTargets.Object) != 0 && !foundObjects.Contains( (WireframeGroup)GetContainerObject( item ) ))
+					if ((mSelectionTarget & SelectionTargets.Object) != 0 && !foundObjects.Contains(GetContainerObject(item)))
 					{
 						InvertSelection( GetContainerObject( item ), false );
-						foundObjects.Add( (WireframeGroup) GetContainerObject( item ) );
+						foundObjects.Add(GetContainerObject(item));
 					}
 				}
 				else

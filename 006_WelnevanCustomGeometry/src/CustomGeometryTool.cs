@@ -655,9 +655,9 @@ namespace Welnevan.CustomGeometry
 			// the world size of one pixel, distance * tan(FovY / 2) / (Height / 2). Example:
 			// SnapRange 5, distance 100, height 600, FovY 60 degrees gives 5 * 100 * 0.577 / 300,
 			// about 0.96.
-			return (double)SnapRange *
+			return SnapRange *
 				(pDistance
- 				 / ((double)this.Control.Height / 2.0)
+ 				 / (Control.Height / 2.0)
 				 * Math.Tan(
 					CenteredCamera.FovY / 2.0));
 		}
