@@ -116,7 +116,7 @@ namespace GdiDrawingControl
                 // non-null VisualDrawingElementList, or the cast throws.
                 var delta = value - mLocalOrigin;
                 mLocalOrigin = value;
-                ((VisualDrawingElementList)mDrawing).MoveLocalOrigin(delta);
+                mDrawing.MoveLocalOrigin(delta);
                 UpdateTransform();
                 LocalOriginChanged?.Invoke(this, delta);
             }
@@ -476,7 +476,7 @@ namespace GdiDrawingControl
 
         public Hit PickFirst(Vect2 pP)
         {
-            return ((VisualDrawingElementList)mDrawing).PickFirst(pP, Device);
+            return mDrawing.PickFirst(pP, Device);
         }
 
         public Hit PickFirst(Vect2 pP, Guid pLayerId)
@@ -496,7 +496,7 @@ namespace GdiDrawingControl
 
         public List<Hit> Pick(Vect2 pP)
         {
-            return ((VisualDrawingElementList)mDrawing).Pick(pP, Device);
+            return mDrawing.Pick(pP, Device);
         }
 
         public List<Hit> Pick(Vect2 pP, Guid pLayerId)
@@ -516,7 +516,7 @@ namespace GdiDrawingControl
 
         public List<Hit> Pick(Welnevan.Math.Geometry.Rectangle pRect, bool pStrict)
         {
-            return ((VisualDrawingElementList)mDrawing).Pick(pRect, pStrict, Device);
+            return mDrawing.Pick(pRect, pStrict, Device);
         }
 
         public List<Hit> Pick(Welnevan.Math.Geometry.Rectangle pRect, bool pStrict, Guid pLayerId)
@@ -531,7 +531,7 @@ namespace GdiDrawingControl
 
         public List<Hit> Pick(List<Vect2> pPolyVertices)
         {
-            return ((VisualDrawingElementList)mDrawing).Pick(pPolyVertices);
+            return mDrawing.Pick(pPolyVertices);
         }
 
         public List<Hit> Pick(List<Vect2> pPolyVertices, IEnumerable<Guid> pLayerIds)
@@ -1005,7 +1005,7 @@ namespace GdiDrawingControl
             if (!ScrollBarsEnabled) return;
             // An empty drawing uses the control's pixel size as bounds; otherwise the drawing
             // extent is used.
-            var extents = ((VisualDrawingElementList)mDrawing).Count == 0 ? GetBoundingBoxOfMainControl() : GetBoundingBoxOfVisualElements();
+            var extents = mDrawing.Count == 0 ? GetBoundingBoxOfMainControl() : GetBoundingBoxOfVisualElements();
             SetScrollBars(extents);
         }
 

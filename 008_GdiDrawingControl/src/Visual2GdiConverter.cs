@@ -119,7 +119,7 @@ namespace GdiDrawingControl
             {
             Validator.Check(pPen, "pPen");
 
-            GdiPlus.Pen pen = new GdiPlus.Pen(Convert(pPen.Color), (float)pPen.Width);
+            GdiPlus.Pen pen = new GdiPlus.Pen(Convert(pPen.Color), pPen.Width);
 
             switch (pPen.Style)
                 {
