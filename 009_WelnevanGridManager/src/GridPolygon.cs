@@ -628,7 +628,7 @@ namespace Welnevan.GridManager {
                 this.ClearInfills();
             // Regions come from the node and segment graph; old infills are cleared first so none
             // are left behind.
-            var regions = new RegionDetector2D<NetNode>( (IPlanarGeometricGraphExt)this ).FindRegions( true );
+            var regions = new RegionDetector2D<NetNode>(this).FindRegions( true );
             var convertedRegions = regions;
             this.ImportInfills( convertedRegions );            
         }

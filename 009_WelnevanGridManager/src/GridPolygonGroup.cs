@@ -266,7 +266,7 @@ namespace Welnevan.GridManager
             var arc = geometry as Arc;
             foreach (GridPolygon gp in _gridPolygons.Keys)
             {
-                Segment found = arc != null ? (Segment)gp.FindArcSegment(arc) : gp.FindStraightSegment((LineSegment2)geometry);
+                Segment found = arc != null ? gp.FindArcSegment(arc) : gp.FindStraightSegment((LineSegment2)geometry);
                 if (found != null)
                     return found;
             }

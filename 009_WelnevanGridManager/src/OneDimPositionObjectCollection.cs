@@ -243,7 +243,7 @@ namespace Welnevan.GridManager
 
         public IEnumerator<T> GetEnumerator()
         {
-            return (IEnumerator<T>)_coordCollection.Values.GetEnumerator();
+            return _coordCollection.Values.GetEnumerator();
         }
         #endregion
 

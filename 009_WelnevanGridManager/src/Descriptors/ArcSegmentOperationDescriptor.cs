@@ -256,7 +256,7 @@ namespace Welnevan.GridManager.Descriptors
 				// calculate intersection
 				Intersection intersection = mArc != null
 					? IntersectionUtil.Intersect(mArc, cuttingLine)
-					: IntersectionUtil.Intersect((LineBase2)mBaseLine, cuttingLine);
+					: IntersectionUtil.Intersect(mBaseLine, cuttingLine);
 				
 				// if (the intersection is a single dot) Then {
 				if(intersection == IntersectionType.Single)

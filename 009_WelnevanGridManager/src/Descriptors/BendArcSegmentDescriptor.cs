@@ -75,7 +75,7 @@ namespace Welnevan.GridManager.Descriptors
 		protected override void CreateCuttingLines()
 		{
 			mCuttingLines.Clear();
-			Vect2 center = ((mBaseSegments[0] as ArcSegment).Arc as CircleBase).Center;
+			Vect2 center = (mBaseSegments[0] as ArcSegment).Arc.Center;
 			// Only interior nodes get a ray from the circle center; the two end nodes need none.
 			for(int i = 1; i < mBaseNodes.Count - 1; i++)
 			{
@@ -90,7 +90,7 @@ namespace Welnevan.GridManager.Descriptors
 			if(mArc != null)
 			{
 				mCuttingLines.Clear();
-				Vect2 center = ((CircleBase) mArc).Center;
+				Vect2 center = mArc.Center;
 				// A positive drag bends to the other side of the base line, so the interior nodes
 				// are mirrored across it before the rays are cast.
 				bool inverted = mDrag > 0;
@@ -99,7 +99,7 @@ namespace Welnevan.GridManager.Descriptors
 					Vect2 destination = mBaseNodes[i].Position;
 					if(inverted)
 					{
-						destination = ((LineBase2) mBaseLine).Mirror(destination);
+						destination = mBaseLine.Mirror(destination);
 					}
 					Ray2 ray = new Ray2(center, destination);
 					mCuttingLines.Add(ray);

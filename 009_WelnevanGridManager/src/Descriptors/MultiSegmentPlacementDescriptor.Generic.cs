@@ -215,7 +215,7 @@ namespace Welnevan.GridManager.Descriptors
         protected virtual double CalculateDistanceDistribution()
         {
             // The spacing takes the sign of the drag direction.
-            return _last > _first ? (double)_segmentDistance : -(double)_segmentDistance;
+            return _last > _first ? _segmentDistance : -_segmentDistance;
         }
 
         /// <summary>

@@ -103,7 +103,7 @@ namespace Welnevan.GridManager.Descriptors
 
             var i = l1.Intersect(l2, ref apx);
 
-            return (i.IntersectionType == IntersectionType.SingleIntersection) ? i.GetVect2() : (Nullable<Vect2>)null;
+            return (i.IntersectionType == IntersectionType.SingleIntersection) ? i.GetVect2() : null;
         }
 
         public static bool IsRadialCapableGridPolygonGroup(GridPolygonGroup gpg)

@@ -87,7 +87,7 @@ namespace Welnevan.GridManager.GridObjects
 
         public virtual void Remove()
         {
-            ((GridObjectContainer)OwnerGroup).Remove(this);
+            OwnerGroup.Remove(this);
         }
 
         /// <summary>

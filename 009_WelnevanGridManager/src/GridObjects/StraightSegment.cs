@@ -35,11 +35,11 @@ namespace Welnevan.GridManager.GridObjects
     public LineSegment2 SegmentLine { get { return new LineSegment2(StartNetNode.Position, EndNetNode.Position); } }
 
     #region is
-    public bool IsVertical { get { return Apx.IsVertical((IEdge2)this); } }
+    public bool IsVertical { get { return Apx.IsVertical(this); } }
 
-    public bool IsHorizontal { get { return Apx.IsHorizontal((IEdge2)this); } }
+    public bool IsHorizontal { get { return Apx.IsHorizontal(this); } }
 
-    public bool HasOrientation(Orientation pOrientation) { return Apx.HasOrientation((IEdge2)this, pOrientation); }
+    public bool HasOrientation(Orientation pOrientation) { return Apx.HasOrientation(this, pOrientation); }
 
     public bool ViolatesRectanglesOnMoving { get { return IsViolentMove(StartNetNode) || IsViolentMove(EndNetNode); } }
 
@@ -55,7 +55,7 @@ namespace Welnevan.GridManager.GridObjects
       if(pNn.InnerStraightSegmentCount == 3)
       {
         foreach(StraightSegment ss in pNn.InnerStraightSegments)
-          if(((object)ss != this) && SegmentLine.IsParallelTo(ss.SegmentLine))
+          if((ss != this) && SegmentLine.IsParallelTo(ss.SegmentLine))
             return true;
       }
       return false;
@@ -106,7 +106,7 @@ namespace Welnevan.GridManager.GridObjects
     public Matrix3x3 GetMakeAxisTransform(Orientation orientation, bool alignToBB = true)
     {
       // The vector from start to end.
-      Vect2 a = TopologyUtils.Direction((IEdge2)this);
+      Vect2 a = TopologyUtils.Direction(this);
       // Normalizing keeps the inverse basis free of scaling.
       a.Normalize();
 
