@@ -334,7 +334,7 @@ namespace Welnevan.GridManager.Tools
             {
                 // Compares by reference, so an overloaded equality operator on a subtool cannot
                 // change which tool is kept.
-                if ((object)subtool != (object)activeTool)
+                if (subtool != activeTool)
                 {
                     subtool.Reset();
                 }

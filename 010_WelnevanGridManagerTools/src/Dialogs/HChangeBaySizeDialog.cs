@@ -33,7 +33,7 @@ namespace Welnevan.GridManager.Tools.Dialogs
 
             // The mode is passed through the filter before one button is checked, and the filter
             // alone decides which buttons are shown.
-            bayExtensionMode = (BayExtensionMode)BayExtensionUtils.FilterWith(bayExtensionMode, bayExtensionModeFilter);
+            bayExtensionMode = bayExtensionMode.FilterWith(bayExtensionModeFilter);
             gbMinus.Visible = bayExtensionModeFilter.HasFlag(BayExtensionModeFilter.ShiftToMinus);
             gbPlus.Visible = bayExtensionModeFilter.HasFlag(BayExtensionModeFilter.ShiftToPlus);
             gbCenter.Visible = bayExtensionModeFilter.HasFlag(BayExtensionModeFilter.Center);

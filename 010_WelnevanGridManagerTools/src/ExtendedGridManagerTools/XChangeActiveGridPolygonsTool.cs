@@ -67,7 +67,7 @@ namespace Welnevan.GridManager.Tools.ExtendedGridManagerTools
             // polygon.
             this._clickedPolygon = null;
 
-            GridObject pickedGO = (GridObject)ViewManager.PickObject(GdiDrawingControl.LastMouseposCtrl, ~(GMEntities.Ruler | GMEntities.HintText | GMEntities.TextField), GMViewTypes.Editing, false);
+            GridObject pickedGO = ViewManager.PickObject(GdiDrawingControl.LastMouseposCtrl, ~(GMEntities.Ruler | GMEntities.HintText | GMEntities.TextField), GMViewTypes.Editing, false);
 
             // The reduced menu only appears over empty space; a right-click on any other object
             // shows no menu at all.

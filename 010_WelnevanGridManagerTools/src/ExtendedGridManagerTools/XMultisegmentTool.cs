@@ -354,7 +354,7 @@ namespace Welnevan.GridManager.Tools.ExtendedGridManagerTools
             }
             else if (_state == State.PlaceEnd)
             {
-                orientation = (Orientation)_descriptor.Orientation;
+                orientation = _descriptor.Orientation;
             }
             else
             {

@@ -87,7 +87,7 @@ namespace Welnevan.GridManager.Tools.ExtendedGridManagerTools
                 {
                     // The selected prototype is cloned, so setting Mirrored below never changes
                     // the shared prototype.
-                    WireframeResource wireframeResource = (WireframeResource)selectedResourceDialog.SelectedResource.Clone();
+                    WireframeResource wireframeResource = selectedResourceDialog.SelectedResource.Clone();
 
                     var profileResource = wireframeResource as IProfileResource;
                     if (profileResource != null && selectedResourceDialog.MirrorProfile)
