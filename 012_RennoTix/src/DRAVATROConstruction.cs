@@ -144,7 +144,7 @@ namespace RennoTix
         /// </summary>
         public DRAVATRONode GetNodeAt(string id)
         {
-            return (DRAVATRONode)m_Nodes[id];
+            return m_Nodes[id];
         }
 
         /// <summary>
@@ -154,7 +154,7 @@ namespace RennoTix
         /// </summary>
         public DRAVATRONode GetNodeAt(int index)
         {
-            return (DRAVATRONode)m_Nodes.ElementAt(index).Value;
+            return m_Nodes.ElementAt(index).Value;
         }
 
         public void AddEdge(DRAVATROEdge edge)
@@ -172,12 +172,12 @@ namespace RennoTix
 
         public DRAVATROEdge GetEdgeAt(string id)
         {
-            return (DRAVATROEdge)m_Edges[id];
+            return m_Edges[id];
         }
 
         public DRAVATROEdge GetEdgeAt(int index)
         {
-            return (DRAVATROEdge)m_Edges.ElementAt(index).Value;
+            return m_Edges.ElementAt(index).Value;
         }
 
         public void AddFiller(DRAVATROFiller filler)
@@ -196,12 +196,12 @@ namespace RennoTix
 
         public DRAVATROFiller GetFillerAt(string id)
         {
-            return (DRAVATROFiller)m_Fillers[id];
+            return m_Fillers[id];
         }
 
         public DRAVATROFiller GetFillerAt(int index)
         {
-            return (DRAVATROFiller)m_Fillers.ElementAt(index).Value;
+            return m_Fillers.ElementAt(index).Value;
         }
 
         /// <summary>
@@ -224,12 +224,12 @@ namespace RennoTix
 
         public DRAVATROConstruction GetFillerConstructionAt(string id)
         {
-            return (DRAVATROConstruction)m_FillerConstructions[id];
+            return m_FillerConstructions[id];
         }
 
         public DRAVATROConstruction GetFillerConstructionAt(int index)
         {
-            return (DRAVATROConstruction)m_FillerConstructions.ElementAt(index).Value;
+            return m_FillerConstructions.ElementAt(index).Value;
         }
     }
 }

@@ -143,7 +143,7 @@ namespace RennoTix
 
         public DRAVATROProfileInstanceWithClippings GetExtrusionsAt(int index)
         {
-            return (DRAVATROProfileInstanceWithClippings) m_Extrusions.ElementAt(index);
+            return m_Extrusions.ElementAt(index);
         }
 
         public void RemoveExtrusionAt(int index)
