@@ -786,8 +786,8 @@ namespace QuateRex
                 // calc boundary
                 List<RennoTix.DRAVATROEdge> boundaryEdges = edgeHash.ResultEdges();
                 construction.Boundary = CalculateBoundary(boundaryEdges, coordinates);
-                XYZ xVec = ((Autodesk.Revit.DB.Plane)(curtainPlane)).XVec;
-                XYZ yVec = ((Autodesk.Revit.DB.Plane)(curtainPlane)).YVec;
+                XYZ xVec = curtainPlane.XVec;
+                XYZ yVec = curtainPlane.YVec;
                 XYZ translation = curtainPlane.Evaluate(new XYZ(uvMin.X, uvMin.Y, 0));
                 XYZ xPoint = curtainPlane.Evaluate(new XYZ(uvMax.X, uvMin.Y, 0));
                 xVec = GeomUtils.GetNormalizedVector(xPoint - translation);
@@ -1187,7 +1187,7 @@ namespace QuateRex
 
                     // The rebuilt plane keeps the first plane's axes but takes the new origin, so
                     // later GetUV results are measured from the layout's corner.
-                    curtainPlane = new LANRORIX.RevitTools.Plane(((Autodesk.Revit.DB.Plane)curtainPlane).XVec, ((Autodesk.Revit.DB.Plane)curtainPlane).YVec, translation);
+                    curtainPlane = new LANRORIX.RevitTools.Plane(curtainPlane.XVec, curtainPlane.YVec, translation);
                 }
             }
             return result;
