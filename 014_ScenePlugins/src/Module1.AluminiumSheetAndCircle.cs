@@ -102,7 +102,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static unsafe ulong CgeMaxSize(Native.cge* self)
     {
-        return (ulong)2305843009213693951L;
+        return 2305843009213693951L;
     }
     internal static unsafe Native.NativeBlock24Part133* ChwAsChb(Native.chw* self)
     {
@@ -138,7 +138,7 @@ internal unsafe partial class Module1
     }
     internal static unsafe ulong CgoMaxSize(Native.cgo* self, Native.NilTag nil)
     {
-        return (ulong)2305843009213693951L;
+        return 2305843009213693951L;
     }
     /// <summary>
     /// Element size 8 pairs with DeallocateSelectedPartBuffer and with the 2^61 - 1 limit of
@@ -179,7 +179,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static unsafe ulong AzzMaxSize(Native.azz* self, Native.NilTag nil)
     {
-        return (ulong)576460752303423487L;
+        return 576460752303423487L;
     }
     /// <summary>
     /// The 32 passed to adbl has to stay equal to the 32 in DeallocatePoint3DBuffer and to the
@@ -263,7 +263,7 @@ internal unsafe partial class Module1
     }
     internal static unsafe ulong CgwMaxSize(Native.cgw* self, Native.NilTag nil)
     {
-        return (ulong)2305843009213693951L;
+        return 2305843009213693951L;
     }
     internal static unsafe Layouts.PackedVectorSet* AllocateChvBuffer(Native.chv* self, ulong _Count)
     {
@@ -291,7 +291,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static unsafe ulong ChgMaxSizeFromAllocator(Native.chg* _Al)
     {
-        return (ulong)2305843009213693951L;
+        return 2305843009213693951L;
     }
     internal static unsafe void* CgrAsVoidPointer(Native.cgr* self)
     {
@@ -302,7 +302,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static unsafe ulong BbfMaxSizeFromAllocator(Native.bbf* _Al)
     {
-        return (ulong)576460752303423487L;
+        return 576460752303423487L;
     }
     /// <summary>
     /// Same as AdvanceCgsPointer: each step is one whole AluSegment, with no range check.
@@ -322,19 +322,19 @@ internal unsafe partial class Module1
     }
     internal static unsafe ulong ChvMaxSize(Native.chv* _Al)
     {
-        return (ulong)2305843009213693951L;
+        return 2305843009213693951L;
     }
     internal static unsafe ulong ChgMaxSize(Native.chg* self)
     {
-        return (ulong)2305843009213693951L;
+        return 2305843009213693951L;
     }
     internal static unsafe ulong BbfMaxSize(Native.bbf* self)
     {
-        return (ulong)576460752303423487L;
+        return 576460752303423487L;
     }
     internal static unsafe ulong ChvMaxSizeAlt(Native.chv* self)
     {
-        return (ulong)2305843009213693951L;
+        return 2305843009213693951L;
     }
     /// <summary>
     /// Returns _Arg unchanged, and null passes through.
@@ -992,11 +992,11 @@ internal unsafe partial class Module1
     /// </summary>
     internal static unsafe ulong CgiMaxSize(Native.cgi* self)
     {
-        return (ulong)288230376151711743L;
+        return 288230376151711743L;
     }
     internal static unsafe ulong ChxMaxSize(Native.chx* self, Native.NilTag nil)
     {
-        return (ulong)288230376151711743L;
+        return 288230376151711743L;
     }
     /// <summary>
     /// Element size 64 pairs with DeallocateChxBuffer and ChxMaxSize. AllocateCiiCghBuffer uses the
@@ -1027,7 +1027,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static unsafe ulong CiiMaxSize(Native.cii* _Al)
     {
-        return (ulong)288230376151711743L;
+        return 288230376151711743L;
     }
     internal static unsafe Native.cgh* AllocateCiiCghBuffer(Native.cii* self, ulong _Count)
     {
@@ -1035,7 +1035,7 @@ internal unsafe partial class Module1
     }
     internal static unsafe ulong CiiMaxSizeAlt(Native.cii* self)
     {
-        return (ulong)288230376151711743L;
+        return 288230376151711743L;
     }
     internal static unsafe Native.cgh* CghValue(Native.cgh* _Val)
     {

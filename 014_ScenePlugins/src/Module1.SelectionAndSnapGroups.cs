@@ -148,7 +148,7 @@ internal partial class Module1
 		// non-null group here.
 		if (group == null)
 		{
-			return (byte)0 != 0;
+			return 0 != 0;
 		}
 		// Only groups whose object type is DRAWING are inspected further; every other group type
 		// falls through to the final false.
@@ -162,11 +162,11 @@ internal partial class Module1
 				case DRAWING_TYPES_INFORMATION.DERIVED:
 				case DRAWING_TYPES_INFORMATION.POLYLINE:
 				{
-					return (byte)1 != 0;
+					return 1 != 0;
 				}
 			}
 		}
-		return (byte)0 != 0;
+		return 0 != 0;
 	}
 
 	internal static unsafe NativeLayouts.Group29.NativeRecord116* BindCanvasGbh(NativeLayouts.Group29.NativeRecord116* self, IHGM_Canvas* canvas)
@@ -354,7 +354,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool IsLessThanAlwaysFalse(Native.AllocatorBhj* @_Left, Native.AllocatorBhj* @_Right)
 	{
-		return (byte)0 != 0;
+		return 0 != 0;
 	}
 
 	internal static unsafe void ResetEmptyRange(Native.AllocatorBhj* @_Left, Native.AllocatorBhj* @_Right)
@@ -367,7 +367,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool IsLessThanAlwaysTrue(Native.AllocatorBhj* @_Left, Native.AllocatorBhj* @_Right)
 	{
-		return (byte)1 != 0;
+		return 1 != 0;
 	}
 
 	internal static unsafe void ResetEmptyRangeWithTag(Native.AllocatorBhj* @_Left, Native.AllocatorBhj* @_Right, Native.AllocatorPc tag)
@@ -388,7 +388,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool AlwaysEqualBhl(Native.AllocatorBhl* left, Native.AllocatorBhl* right)
 	{
-		return (byte)1 != 0;
+		return 1 != 0;
 	}
 
 	internal static double pow(double value, int exponent)
