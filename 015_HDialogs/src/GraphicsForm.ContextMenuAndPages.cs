@@ -438,7 +438,7 @@ namespace HDialogs
         {
             // Sorting by index makes the dragged pages move in their list order, which the offsets
             // below depend on.
-            var draggedNodes = ((AdvTreeMultiNodeCancelEventArgs) e).Nodes.OrderBy(n => n.Index);
+            var draggedNodes = e.Nodes.OrderBy(n => n.Index);
 
             // Dropping onto a node would nest the page. The list must stay flat because node index
             // i stands for tab index i, so such drops are cancelled.

@@ -66,7 +66,7 @@ namespace HDialogs
             // afterwards, and the property panel is refreshed because the selection has changed.
             if(_selectionPlugin != null)
             {
-                _selectionPlugin.DeleteSelected((IHN_DrawingPickerController)_presenter.GetAdditionalPickerController());
+                _selectionPlugin.DeleteSelected(_presenter.GetAdditionalPickerController());
             }
 
             _presenter.CallDelete();
@@ -1051,7 +1051,7 @@ namespace HDialogs
 
             foreach (var node in atPages.SelectedNodes)
             {
-                result.Add((Node)node);
+                result.Add(node);
             }
 
             return result;

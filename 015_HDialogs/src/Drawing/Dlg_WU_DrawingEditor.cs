@@ -354,7 +354,7 @@ namespace HDialogs.Drawing
             if (model == null)
             {
                 SetProperty(null);
-                gvGraphics.SetScene((Kernel.dotnet.HN_Scene)null);
+                gvGraphics.SetScene(null);
                 _spliterDistanceManager.SaveWindowSettings();
                 return;
             }
