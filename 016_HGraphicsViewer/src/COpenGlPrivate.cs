@@ -212,6 +212,6 @@ partial class COpenGlPrivate : IDisposable
     {
         this.Dispose(true);
         // Resources are already released, so the finalizer does not need to run.
-        GC.SuppressFinalize((object)this);
+        GC.SuppressFinalize(this);
     }
 }

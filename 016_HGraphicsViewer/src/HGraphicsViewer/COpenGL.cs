@@ -76,12 +76,12 @@ namespace HGraphicsViewer
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			add
 			{
-				this._onOpenGLMouseMoveChanged = (COpenGLMouseMoveHandler)Delegate.Combine((Delegate)this._onOpenGLMouseMoveChanged, (Delegate)value);
+				this._onOpenGLMouseMoveChanged = (COpenGLMouseMoveHandler)Delegate.Combine(_onOpenGLMouseMoveChanged, value);
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove
 			{
-				this._onOpenGLMouseMoveChanged = (COpenGLMouseMoveHandler)Delegate.Remove((Delegate)this._onOpenGLMouseMoveChanged, (Delegate)value);
+				this._onOpenGLMouseMoveChanged = (COpenGLMouseMoveHandler)Delegate.Remove(_onOpenGLMouseMoveChanged, value);
 			}
 		}
 		[SpecialName]
