@@ -21,11 +21,11 @@ namespace Welnevan.DependencyInjection
 		{
 			if (this.Singleton)
 			{
-				((IServiceRegistry)container).RegisterSingleton(type, type);
+                container.RegisterSingleton(type, type);
 			}
 			else
 			{
-				((IServiceRegistry)container).Register(type);
+                container.Register(type);
 			}
 		}
 

@@ -18,7 +18,7 @@ namespace Welnevan.ModelMapping
         public TDestination Map(TSource source, TMappingContext ctx)
         {
             // The context must also implement __IMappingContext. MappingContextBase does.
-            var dest = ((__IMappingContext)ctx).CreateInstance<TDestination>();
+            var dest = ctx.CreateInstance<TDestination>();
             ctx.Map(source, dest);
             return dest;
         }

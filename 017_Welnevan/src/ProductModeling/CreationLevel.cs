@@ -10,11 +10,11 @@ namespace Welnevan.ProductModeling
     [Flags]
     public enum CreationLevel : ulong
     {
-        Uninitialized   = (ulong)CreationActivities.CreateUninitializedProduct,
-        ConstructAndInit= (ulong)CreationActivities.CreateInitalizedProduct,
+        Uninitialized   = CreationActivities.CreateUninitializedProduct,
+        ConstructAndInit= CreationActivities.CreateInitalizedProduct,
         /// <summary>
         /// Execute is ConstructAndInit with the _8_Execute bit added.
         /// </summary>
-        Execute         = (ulong)(CreationActivities.CreateInitalizedProduct | CreationActivities.WithExecution),
+        Execute         = CreationActivities.CreateInitalizedProduct | CreationActivities.WithExecution,
     };
 }

@@ -36,7 +36,7 @@ namespace Welnevan.Serialization
         {
             // Throws NullReferenceException if other is null; the dictionaries in
             // DeserializationContext always pass keys they built themselves.
-            return (this.Owner == other.Owner) && ((object)this.Field == (object)other.Field);
+            return (this.Owner == other.Owner) && (Field == (object)other.Field);
         }
 
         public void SetValue(object value)

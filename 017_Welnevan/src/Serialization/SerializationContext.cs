@@ -159,7 +159,7 @@ namespace Welnevan.Serialization
                     XmlSerializer.AddTypeInfo(this, type, holder.Node );
                     // The serializer must reuse the holder that was registered earlier, or
                     // references made to it would point to a different node.
-                    Expect.ShouldBeTrue((object)holder == (object)nodeHolder);
+                    Expect.ShouldBeTrue(holder == nodeHolder);
                     orphanContainer.AppendChild(holder.Node);
                 }
 

@@ -191,7 +191,7 @@ namespace Welnevan.Serialization
             }
             else 
             {
-                RefXmlElementHolder xmlHolder = (RefXmlElementHolder) holder;
+                RefXmlElementHolder xmlHolder = holder;
                 if (xmlHolder.IsStub)
                 {
                     node = pContext.Document.CreateElement(pNodeName);

@@ -141,8 +141,8 @@ namespace Welnevan.Wireframe
                                             // share no edge. In that case the null is passed to
                                             // AddAssociation as is.
                                             var memEdge = (TEdgeMemento)
-                                                TopologyUtils.EdgeBeetween((TVertexMemento)prevMementoVert,
-                                                (TVertexMemento)branch2[memIndex]);
+                                                TopologyUtils.EdgeBeetween(prevMementoVert,
+                                                branch2[memIndex]);
                                             segmentMapping.AddAssociation(memEdge, sharedSegment);
                                             prevMementoVert = branch2[memIndex];
                                             // Stop once the memento walk reaches the shared

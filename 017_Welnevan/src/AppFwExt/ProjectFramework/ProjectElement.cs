@@ -430,7 +430,7 @@ namespace Welnevan.AppFwExt.ProjectFramework {
 
 		internal static ulong GetUint64Filter( Enum viewFilter ) {
 			// A null filter selects all types, e.g. null gives 0xFFFFFFFFFFFFFFFF.
-			return viewFilter == null ? ~0ul : (ulong)Convert.ToUInt64( viewFilter );
+			return viewFilter == null ? ~0ul : Convert.ToUInt64(viewFilter);
 		}
 
 		void ForEachView( ulong viewFilter, bool recursive, bool skipIfNotCreated, Action<ProjectElementView> action, bool includeDeletedChildren = false ) {

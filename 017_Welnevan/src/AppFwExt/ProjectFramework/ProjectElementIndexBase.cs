@@ -160,7 +160,7 @@ namespace Welnevan.AppFwExt.ProjectFramework
         {
             // The object casts compare references, so this operator does not call itself. The cast
             // of b picks the interface overload, so a null b with a non-null a gives false.
-            return ((object)a != null && a.Equals((IProjectElementIndex)b)) || ((object)a == null && (object)b == null);
+            return ((object)a != null && a.Equals(b)) || ((object)a == null && (object)b == null);
         }
 
         /// <summary>

@@ -74,7 +74,7 @@ namespace Welnevan.DependencyInjection.Internal
         public void RegisterSingleton(Type serviceType, object singletonInstance) => Add(ServiceDescriptor.Singleton(serviceType, singletonInstance), null);
 
         public void RegisterSingleton<TService>(TService singletonInstance) where TService : class
-            => RegisterSingleton(typeof(TService), (object)singletonInstance);
+            => RegisterSingleton(typeof(TService), singletonInstance);
 
         public void Register(Type serviceType, Func<object> instanceCreator) => Add(ServiceDescriptor.Transient(serviceType, instanceCreator), null);
 

@@ -32,7 +32,7 @@ namespace Welnevan.Math.Geometry
                     var pl2_intersect = Intersect(pPolygon.Polygon2D, new LineSegment2(ls.Start.XY, ls.End.XY));
                     if (pl2_intersect.IntersectionType != IntersectionType.None)
                         if (pl2_intersect.IntersectionType == IntersectionType.Point)
-                            return new Intersection(IntersectionType.Point, (object)pPolygon.BasePlane.FromXY.HomogeneTransform(pl2_intersect.GetVect2().ToVect3()));
+                            return new Intersection(IntersectionType.Point, pPolygon.BasePlane.FromXY.HomogeneTransform(pl2_intersect.GetVect2().ToVect3()));
                         else return pl2_intersect;
                 }
                 else
@@ -45,7 +45,7 @@ namespace Welnevan.Math.Geometry
             // The crossing counts only if it falls inside the polygon's 2D outline.
             if (!pPolygon.Polygon2D.ContainsPoint(ip.XY))
                 return Intersection.None;
-            return new Intersection(IntersectionType.Point, (object)pPolygon.BasePlane.FromXY.HomogeneTransform(ip));
+            return new Intersection(IntersectionType.Point, pPolygon.BasePlane.FromXY.HomogeneTransform(ip));
         }
         public static Intersection Intersect(LineSegment3 pSegment, PlanarSimplePolygon3 pPolygon)
         { return Intersect(pPolygon, pSegment); }
@@ -641,7 +641,7 @@ namespace Welnevan.Math.Geometry
         }
         public static Intersection Intersect(LineBase2 l1, LineBase2 l2)
         {
-            return Intersect((ICurve2)l1, (ICurve2)l2);
+            return Intersect(l1, (ICurve2)l2);
         }
         public static Intersection Intersect(Ray2 ray, LineSegment2 segment)
         {

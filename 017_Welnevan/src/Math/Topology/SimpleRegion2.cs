@@ -28,7 +28,7 @@ namespace Welnevan.Math.Topology
             get
             {
                 for (int i = 0; i + 1 < _loop.Length; i++)
-                    yield return TopologyUtils.EdgeBeetween((IVertex2)_loop[i], _loop[i + 1]);
+                    yield return TopologyUtils.EdgeBeetween(_loop[i], _loop[i + 1]);
             }
         }
 

@@ -128,7 +128,7 @@ namespace Welnevan.Math.Topology
 		}
 		public static TEdge EdgeBeetween<TEdge>(IVertex2 v1, IVertex2 v2) where TEdge : class, IEdge2
 		{
-			return (TEdge)v1.Edges.FirstOrDefault(e1 => v2.Edges.Any(e2 => e1 == e2)) as TEdge;
+			return (TEdge)v1.Edges.FirstOrDefault(e1 => v2.Edges.Any(e2 => e1 == e2));
 		}
 		/// <summary>
 		/// This is the shoelace sum over consecutive pairs only. The closing edge is never added,
@@ -277,11 +277,11 @@ namespace Welnevan.Math.Topology
 		}
 		public static Orientation? OrientationOrNull(this IEdge2 e)
 		{
-			return e.IsHorizontal() ? (Orientation?)Orientation.Horizontal : e.IsVertical() ? (Orientation?)Orientation.Vertical : null;
+			return e.IsHorizontal() ? Orientation.Horizontal : e.IsVertical() ? Orientation.Vertical : null;
 		}
 		public static Orientation? OrientationOrNull(this IEdge3 e)
 		{
-			return e.IsHorizontal() ? (Orientation?)Orientation.Horizontal : e.IsVertical() ? (Orientation?)Orientation.Vertical : null;
+			return e.IsHorizontal() ? Orientation.Horizontal : e.IsVertical() ? Orientation.Vertical : null;
 		}
 		/// <summary>
 		/// Collects all vertices from the supplied edges

@@ -51,7 +51,7 @@ namespace Welnevan.ModelMapping.Data {
         #region EntityStubs
 
         public virtual IEnumerable<EntityStub> GetAllEntityStubs()
-        => GetAll().Select(x => (x as ICanBeEntity).GetEntityStub(this));
+        => GetAll().Select(x => x.GetEntityStub(this));
 
         public virtual IEnumerable<EntityId> GetAllIds() => GetAllEntityStubs().Select(x => x.Id);
 

@@ -93,7 +93,7 @@ namespace Welnevan.ProductModeling.Data {
 		{
 			// The library's service container is reached through its locator interface so the
 			// lookup below can be shared.
-			return ((Welnevan.DependencyInjection.IServiceLocator)library.Services).GetRepository(entityType);
+			return library.Services.GetRepository(entityType);
 		}
 
 		public static IAnyRepository GetRepository (this Welnevan.DependencyInjection.IServiceLocator services, Type entityType)

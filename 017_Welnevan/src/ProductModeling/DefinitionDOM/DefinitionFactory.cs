@@ -9,7 +9,7 @@ namespace Welnevan.ProductModeling.DefinitionDOM {
         public virtual TDefinition Create<TDefinition>(DefinitionSubEntry ownerEntry = null) where TDefinition : ComplexComponentDefinition {
             // Routed through the library as product context so definitions are created under the
             // definition-creation activity.
-            return ((IProductContext)Registry.Library).CreateDefinition<TDefinition>(ownerEntry, CreationActivities.CreateDefinition);
+            return Registry.Library.CreateDefinition<TDefinition>(ownerEntry, CreationActivities.CreateDefinition);
         }
     }
 }

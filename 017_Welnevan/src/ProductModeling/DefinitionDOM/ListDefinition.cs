@@ -307,7 +307,7 @@ namespace Welnevan.ProductModeling.DefinitionDOM
 
 		public IList<TItemProduct> CreateProduct(ProductCreationContext ctx)
 		{
-			return (IList<TItemProduct>)((IProductContext)ctx).CreateProduct(Meta, null, CreationLevel.ConstructAndInit);
+			return (IList<TItemProduct>)ctx.CreateProduct(Meta, null, CreationLevel.ConstructAndInit);
 		}
 	}
 }

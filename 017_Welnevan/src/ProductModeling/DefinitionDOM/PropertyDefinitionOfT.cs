@@ -16,7 +16,7 @@ namespace Welnevan.ProductModeling.DefinitionDOM
 			if (!overrideDefaults && CurrentValueOption == ValueOption.Default)
 				return;
 
-			this.Set((object)value, ctx);
+			this.Set(value, ctx);
 		}
 
 		public new TProduct CreateProduct(IProductContext parentContext = null, object parameters = null, CreationLevel level = CreationLevel.ConstructAndInit)

@@ -241,7 +241,7 @@ namespace Welnevan.ProductModeling.LegacyCMF {
 
         public bool IsNewDocument { get; private set; }
 
-        internal DocumentView() : base((ILibrary)null, new BasicObjectCache()) {
+        internal DocumentView() : base(null, new BasicObjectCache()) {
         }
         
         /// <summary>

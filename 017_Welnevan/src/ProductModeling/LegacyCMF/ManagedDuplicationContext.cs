@@ -14,7 +14,7 @@ namespace Welnevan.ProductModeling.LegacyCMF
 
 		public override T Duplicate<T>(T obj)
 		{
-			if ((object)obj == null)
+			if (obj == null)
 			{
 				return default(T);
 			}
@@ -31,7 +31,7 @@ namespace Welnevan.ProductModeling.LegacyCMF
 			object result = base.Duplicate<T>(obj);
 			if (result != null && managedId != null)
 			{
-				((IObjectContainer)Cache).StoreObject(result.GetType().Unproxy(), result, managedId, null);
+                Cache.StoreObject(result.GetType().Unproxy(), result, managedId, null);
 			}
 			return (T)result;
 		}
@@ -52,7 +52,7 @@ namespace Welnevan.ProductModeling.LegacyCMF
 			var managedId = TryGetManagedId(clone);
 			if (managedId != null)
 			{
-				((IObjectContainer)Cache).StoreObject(clone.GetType().Unproxy(), clone, managedId, null);
+                Cache.StoreObject(clone.GetType().Unproxy(), clone, managedId, null);
 			}
 		}
 

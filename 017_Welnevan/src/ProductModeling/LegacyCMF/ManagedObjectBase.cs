@@ -37,7 +37,7 @@ namespace Welnevan.ProductModeling.LegacyCMF
 
 		protected virtual object CreateClone(DuplicationContext ctx)
 		{
-			return ((IObjectContainer) ctx).CreateUninitialized(GetType());
+			return ctx.CreateUninitialized(GetType());
 		}
 
 		#endregion

@@ -15,7 +15,7 @@ namespace Welnevan.ProductModeling.LegacyCMF
 
 		public bool HasParameter(string name)
 		{
-			return this[(string) name] != null;
+			return this[name] != null;
 		}
 	}
 }

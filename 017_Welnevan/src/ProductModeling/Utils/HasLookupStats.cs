@@ -15,7 +15,7 @@ namespace Welnevan.ProductModeling.Utils
         /// </summary>
         public double HitRatio
         {
-            get { return ((double)HitCount) / ((double)LookupCount); }
+            get { return HitCount / ((double)LookupCount); }
         }
 
         /// <summary>

@@ -101,7 +101,7 @@ namespace Welnevan.Serialization.Serializers
                 var key = ReadPart(item, SpecialNames.Key, arguments[0], false, pContext).GetObject(pContext, null, out found);
                 dictionary[key] = ReadPart(item, SpecialNames.Value, arguments[1], false, pContext).GetObject(pContext, null, out found);
             }
-            return EndConstruction(pConcreteType, (ICollection)dictionary);
+            return EndConstruction(pConcreteType, dictionary);
         }
 
         internal override WeakCollectionDefinition DeserializeWeak(XmlNodeList elements, Type pConcreteType, NodeType weakness, DeserializationContext pContext)

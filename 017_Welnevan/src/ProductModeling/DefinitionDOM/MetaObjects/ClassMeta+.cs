@@ -176,7 +176,7 @@ namespace Welnevan.ProductModeling.DefinitionDOM.MetaObjects
                 if (toDefinition)
                     return compDef;
                 else
-                    return ((IProductContext)Library).CreateProduct((ComplexComponentDefinition)compDef);
+                    return Library.CreateProduct(compDef);
             }
 
             return null;
@@ -249,7 +249,7 @@ namespace Welnevan.ProductModeling.DefinitionDOM.MetaObjects
             if (product == null)
                 return null;
 
-            var definition = ((IProductContext)Library).CreateDefinition(this, ownerEntry, CreationActivities.CreateDefinition);
+            var definition = Library.CreateDefinition(this, ownerEntry, CreationActivities.CreateDefinition);
             Product2DefinitionImpl(definition, product, ctx: ctx);
             return definition;
         }

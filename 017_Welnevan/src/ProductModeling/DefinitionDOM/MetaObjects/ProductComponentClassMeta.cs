@@ -143,12 +143,12 @@ namespace Welnevan.ProductModeling.DefinitionDOM.MetaObjects
                 // The same filter is applied to both source and destination properties.
                 // Constructed properties are skipped, and so are properties still on their default
                 // value option.
-                filter = skipDefaultProperties ? (p => !p.Meta.IsConstructedProperty && p.CurrentValueOption != ValueOption.Default) : (Predicate<PropertyDefinition>)(p => !p.Meta.IsConstructedProperty);
+                filter = skipDefaultProperties ? (p => !p.Meta.IsConstructedProperty && p.CurrentValueOption != ValueOption.Default) : (p => !p.Meta.IsConstructedProperty);
                     
             }
             else
             {
-                filter = skipDefaultProperties ? (p => p.CurrentValueOption != ValueOption.Default) : (Predicate<PropertyDefinition>)(p => true);
+                filter = skipDefaultProperties ? (p => p.CurrentValueOption != ValueOption.Default) : (p => true);
             }
             DuplicatePropertiesOfCommonBaseClass(source, clone, filter, filter, ctx);
         }

@@ -123,7 +123,7 @@ namespace Welnevan.ProductModeling.LegacyCMF.Implementation
         public override void Process(IInvocation invocation, IManagedObjectInterceptor interceptor)
         {
             var id = interceptor.GetId(PropertyData);
-            object obj = id == null ? null : ((IObjectContext)interceptor.CurrentContainer).GetObject(PropertyManager.ObjectType, id);
+            object obj = id == null ? null : interceptor.CurrentContainer.GetObject(PropertyManager.ObjectType, id);
             invocation.ReturnValue = obj;
         }
         #endregion

@@ -80,7 +80,7 @@ namespace Welnevan.ProductModeling.DefinitionDOM.Utils.Editing
             public IsolatedSubSession(ListDefinitionProxyRepository ownerProxyRepository, EntityStub originalStub)
                 : this(ownerProxyRepository,
                     ownerProxyRepository.OwnerSession,
-                    (DefinitionSubEntry)ownerProxyRepository.GetItem(originalStub))
+                    ownerProxyRepository.GetItem(originalStub))
             {
             }
 
@@ -119,7 +119,7 @@ namespace Welnevan.ProductModeling.DefinitionDOM.Utils.Editing
             public NonIsolatedSubSession(ListDefinitionProxyRepository ownerProxyRepository, EntityStub originalStub)
             : this(ownerProxyRepository,
                 ownerProxyRepository.OwnerSession,
-                (DefinitionSubEntry)ownerProxyRepository.GetItem(originalStub))
+                ownerProxyRepository.GetItem(originalStub))
             {
 
             }
@@ -319,7 +319,7 @@ namespace Welnevan.ProductModeling.DefinitionDOM.Utils.Editing
                 throw new InvalidOperationException("CreateProxyRepositoryForListProperty(): " + propertyName + " is not a list property!");
             }
 
-            var listDef = (ListDefinition) propDef.GetSourceAs<ListDefinition>();
+            var listDef = propDef.GetSourceAs<ListDefinition>();
             var newRepository = listDef.CreateProxyRepository();
 
             // The proxy repository is tied to this session so that sub-sessions created from it,
@@ -425,7 +425,7 @@ namespace Welnevan.ProductModeling.DefinitionDOM.Utils.Editing
             var handlerType = typeof(Handler<>).MakeGenericType(editedDefinitionType);
             if (Library.Services.HasRegistration(handlerType))
             {
-                var handler = (HandlerBase)((IServiceLocator)Library.Services).GetInstance(handlerType);
+                var handler = (HandlerBase)Library.Services.GetInstance(handlerType);
                 handler.InvokeOnSaving(this);
             }
         }

@@ -235,7 +235,7 @@ namespace Welnevan.ProductModeling.DefinitionDOM.Utils.Editing
         {
             // Copies stub values into the existing definition instead of replacing it, then
             // rebuilds the cached stub from the updated definition.
-            ItemMeta.Stub2Definition(entityStub, (ComplexComponentDefinition) _definition);
+            ItemMeta.Stub2Definition(entityStub, _definition);
             _stubOfDefinition = _definition.ToStub();
 
             TryInvokeChangedEvent(RepositoryChangedMessage.Updated(entityStub.Id, originalId, Type));
