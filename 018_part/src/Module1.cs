@@ -2542,7 +2542,7 @@ internal partial class Module1
 		if (Module1.lockHandle != null)
 		{
 			IntPtr p = new IntPtr(Module1.lockHandle);
-			return (ValueType)GCHandle.FromIntPtr(p);
+			return GCHandle.FromIntPtr(p);
 		}
 		return null;
 	}
