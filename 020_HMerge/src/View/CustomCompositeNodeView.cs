@@ -142,7 +142,7 @@ namespace HMerge.View
             {
                 foreach (var child in nodeToSelect.Nodes)
                 {
-                    SelectCompositeNode(child as DevComponents.AdvTree.Node);
+                    SelectCompositeNode(child);
                 }
             }
         }
