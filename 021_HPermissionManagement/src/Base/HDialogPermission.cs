@@ -48,7 +48,7 @@ namespace HPermissionManagement.Base
         public override bool Equals(object other)
         {
             HDialogPermission objType = other as HDialogPermission;
-            if ((object)objType == null)
+            if (objType == null)
             {
                 return false;
             }

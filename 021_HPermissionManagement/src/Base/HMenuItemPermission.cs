@@ -42,7 +42,7 @@ namespace HPermissionManagement.Base
         public override bool Equals(object other)
         {
             HMenuItemPermission objType = other as HMenuItemPermission;
-            if ((object)objType == null)
+            if (objType == null)
             {
                 return false;
             }

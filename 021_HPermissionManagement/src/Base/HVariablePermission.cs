@@ -55,7 +55,7 @@ namespace HPermissionManagement.Base
         public override bool Equals(object other)
         {
             HVariablePermission objType = other as HVariablePermission;
-            if ((object)objType == null)
+            if (objType == null)
             {
                 return false;
             }

@@ -149,7 +149,7 @@ namespace HPermissionManagement.EditDialogPermissions
             (listEventDelegates.GetType().GetField("head",
             BindingFlags.NonPublic | BindingFlags.Instance) ?? listEventDelegates.GetType().GetField("_head", BindingFlags.NonPublic | BindingFlags.Instance)).GetValue(listEventDelegates);
             obj != null;
-            obj = (Object)(obj.GetType().GetField("next",
+            obj = (obj.GetType().GetField("next",
             BindingFlags.NonPublic | BindingFlags.Instance) ?? obj.GetType().GetField("_next", BindingFlags.NonPublic | BindingFlags.Instance)).GetValue(obj))
         {
           Delegate tempHandler = (Delegate)(obj.GetType().GetField("handler",
