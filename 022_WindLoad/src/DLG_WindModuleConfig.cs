@@ -1418,7 +1418,7 @@ namespace WindLoad
             this.m_pView.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
 
             this.velranexPanelRight.Controls.Clear();
-            this.velranexPanelRight.Controls.Add(((System.Windows.Forms.Control)(m_pView)));
+            this.velranexPanelRight.Controls.Add(m_pView);
         }
 
         /// <summary>
