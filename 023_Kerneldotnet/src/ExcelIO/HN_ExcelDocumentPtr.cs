@@ -53,7 +53,7 @@ namespace Kernel.dotnet
         }
 
         public HN_ExcelCellPtr(double number, ExcelCellFormat format)
-            : this((string)null, format)
+            : this(null, format)
         {
             _number = number;
             _value = Text();

@@ -852,13 +852,13 @@ namespace Kernel.dotnet
         public static H_DbIdPtr Select(ePermanentData type, H_DbIdPtr defaultID)
         {
             // The third argument is passed as null.
-            return Select(type, defaultID, (H_DbIdPtr)null);
+            return Select(type, defaultID, null);
         }
 
         public static H_DbIdPtr Select(ePermanentData type)
         {
             // Both the default id and the third argument are passed as null.
-            return Select(type, (H_DbIdPtr)null, (H_DbIdPtr)null);
+            return Select(type, null, null);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
