@@ -257,8 +257,8 @@ namespace Kernel.dotnet.ReportGenerator
             string key;
             if ((key = ReportField.KeyOf(name, ContextField.Prefix)) != null)
             {
-                ContextField context = documentObject is TextField ? (ContextField)new ContextTextField()
-                    : documentObject is BarcodeFrame ? (ContextField)new ContextBarcodeField() : new ContextImageField();
+                ContextField context = documentObject is TextField ? new ContextTextField()
+                    : documentObject is BarcodeFrame ? new ContextBarcodeField() : new ContextImageField();
                 context.Info = new ContextInfo(key, data.TypePath);
                 context.TranslateID = data.TranslateID;
                 field = context;

@@ -112,7 +112,7 @@ namespace Kernel.dotnet.wrapper
                 // Read from the selected user's valorisation on every access, with no caching.
                 unsafe
                 {
-                    return (UValueMethod)WN_Valorisation.GetUValueMethod(WN_UserConfiguration.GetUserValorisation(WN_UserConfiguration.GetSelectedUser(HN_UserConfiguration.GetPointer())));
+                    return WN_Valorisation.GetUValueMethod(WN_UserConfiguration.GetUserValorisation(WN_UserConfiguration.GetSelectedUser(HN_UserConfiguration.GetPointer())));
                 }
             }
         }
@@ -124,7 +124,7 @@ namespace Kernel.dotnet.wrapper
             {
                 unsafe
                 {
-                    return (SolarFactorMethod)WN_Valorisation.GetSolarFactorMethod(WN_UserConfiguration.GetUserValorisation(WN_UserConfiguration.GetSelectedUser(HN_UserConfiguration.GetPointer())));
+                    return WN_Valorisation.GetSolarFactorMethod(WN_UserConfiguration.GetUserValorisation(WN_UserConfiguration.GetSelectedUser(HN_UserConfiguration.GetPointer())));
                 }
             }
         }

@@ -28,7 +28,7 @@ namespace Kernel.dotnet.wrapper
         public unsafe int Quantity {
             get {
 
-                return (int)sxq(pointer);
+                return sxq(pointer);
             }
         }
 

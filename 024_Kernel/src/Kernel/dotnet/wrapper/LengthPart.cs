@@ -52,7 +52,7 @@ namespace Kernel.dotnet.wrapper
 		{
 			get
 			{
-				return (int)H_Part_Property103(this.pointer);
+				return H_Part_Property103(this.pointer);
 			}
 		}
 

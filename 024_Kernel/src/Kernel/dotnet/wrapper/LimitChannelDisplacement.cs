@@ -29,7 +29,7 @@ namespace Kernel.dotnet.wrapper
 		{
 			get
 			{
-				return (LimitChannelDisplacementType)H_LimitChannelDisplacement_Property2(this.pointer);
+				return H_LimitChannelDisplacement_Property2(this.pointer);
 			}
 		}
 

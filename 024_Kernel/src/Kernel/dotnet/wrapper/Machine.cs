@@ -28,7 +28,7 @@ namespace Kernel.dotnet.wrapper
 		{
 			get
 			{
-				return (MachineType)H_Machine_Property3(this.pointer);
+				return H_Machine_Property3(this.pointer);
 			}
 		}
 
@@ -142,7 +142,7 @@ namespace Kernel.dotnet.wrapper
 			get
 			{
 				// The upper 16 bits of this packed value hold the job item output style.
-				return (JobItemOutputStyle)((int)H_MachineRanking_Property43(this._machineRanking) >> 16);
+				return (JobItemOutputStyle)(H_MachineRanking_Property43(this._machineRanking) >> 16);
 			}
 		}
 

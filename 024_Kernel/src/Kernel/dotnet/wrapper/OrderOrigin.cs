@@ -31,7 +31,7 @@ namespace Kernel.dotnet.wrapper
 		{
 			get
 			{
-				return (int)H_OrderOriginEntity_Property2(this.pointer);
+				return H_OrderOriginEntity_Property2(this.pointer);
 			}
 		}
 	}

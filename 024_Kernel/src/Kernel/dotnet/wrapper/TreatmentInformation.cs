@@ -23,7 +23,7 @@ namespace Kernel.dotnet.wrapper
             get {
 
                 // Dereferences the native mode slot, so tzc must return a valid pointer.
-                return (TreatmentMode) (*tzc(pointer));
+                return *tzc(pointer);
             }
         }
 

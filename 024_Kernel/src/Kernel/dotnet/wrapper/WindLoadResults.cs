@@ -51,7 +51,7 @@ namespace Kernel.dotnet.wrapper
             {
                 unsafe
                 {
-                    return (Country)WN_WindLoadResultSerializer.GetCountry(pointer);
+                    return WN_WindLoadResultSerializer.GetCountry(pointer);
                 }
             }
         }
@@ -105,7 +105,7 @@ namespace Kernel.dotnet.wrapper
             {
                 unsafe
                 {
-                    return (CPIType)WN_WindLoadResultSerializer.GetCpiType(pointer);
+                    return WN_WindLoadResultSerializer.GetCpiType(pointer);
                 }
             }
         }

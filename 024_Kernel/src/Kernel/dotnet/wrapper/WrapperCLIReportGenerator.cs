@@ -288,7 +288,7 @@ namespace Kernel.dotnet.wrapper
 
                 // Quantity reads the base part pointer directly, while the other properties cast
                 // to the frame-part pointer first.
-                return (int)sxd(pointer);
+                return sxd(pointer);
             }
         }
 

@@ -131,7 +131,7 @@ namespace Kernel.dotnet.wrapper
         public unsafe int Quantity {
             get {
 
-               return (int) txm(pointer);
+               return txm(pointer);
             }
         }
 
@@ -354,7 +354,7 @@ namespace Kernel.dotnet.wrapper
 
                 // Dereferences the native status slot and casts it. The pointer returned by syu
                 // must not be null.
-                return (StockStatus)(*syu(LengthArticleStockPointer()));
+                return *syu(LengthArticleStockPointer());
             }
         }
 
