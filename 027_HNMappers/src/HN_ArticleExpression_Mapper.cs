@@ -22,10 +22,10 @@ namespace HN_Mappers
             ex[0] = new CompositeNode(expressionKey + ".value", "Value", HN_ValueExpression_Mapper.GetComposite((H_ValueExpression*)expr, key + ".value"));
             ex[1] = new LeafNode(expressionKey + "sel_filter", "Select filter", new string(expr->SelectFilter()->Key()));
             
-            string articleType = ((int)expr->Type()).ToString();
+            string articleType = expr->Type().ToString();
             // The type is kept twice, as an int for writing back and as its decimal text for
             // display.
-            ex[2] = new LeafNode(expressionKey + "select_article_type", "Select article type", (int)expr->Type(), articleType);
+            ex[2] = new LeafNode(expressionKey + "select_article_type", "Select article type", expr->Type(), articleType);
 
             ex[3] = HN_Helpers.GetCompositeFromCountriesList(expressionKey + ".CountryMap", expr->CountryMap());
             return ex;

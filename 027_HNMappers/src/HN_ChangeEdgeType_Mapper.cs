@@ -40,7 +40,7 @@ namespace HN_Mappers
                 {
                     str = "False";
                 }
-                expressionlist[2] = new LeafNode(key + "OppositeOrientation", "Opposite orientation", (object)str, value);
+                expressionlist[2] = new LeafNode(key + "OppositeOrientation", "Opposite orientation", str, value);
             }
 
             return expressionlist;

@@ -40,7 +40,7 @@ namespace HN_Mappers
                 {
                     str = "Outside";
                 }
-                expressionlist[2] = new LeafNode(key + "Alignment", "Alignment", (object)str, value);
+                expressionlist[2] = new LeafNode(key + "Alignment", "Alignment", str, value);
             }
             // Offset
             {

@@ -12,7 +12,7 @@ namespace HN_Mappers
             byte value = *HNative.H_Choice_get_value(expr);
             INode[] index = new INode[1];
             // The choice is kept as the class id and shown as decimal text.
-            index[0] = new LeafNode(key + "HN_Choice8_Mapper" + ".value", "Value", (int)value, (object)value.ToString());
+            index[0] = new LeafNode(key + "HN_Choice8_Mapper" + ".value", "Value", value, value.ToString());
             return index;
         }
 

@@ -21,13 +21,13 @@ namespace HN_Mappers
             {
                 // Native chars are turned into a managed string for display only.
                 string s = new string(HNative.H_String_get_chars(HNative.H_ConstructionLoop_get_e2(expr)));
-                exp_list[0] = new LeafNode(key + "Name", "Name", (object)s);
+                exp_list[0] = new LeafNode(key + "Name", "Name", s);
 
             }
             // Comments
             {
                 string s = new string(HNative.H_String_get_chars(HNative.H_ConstructionLoop_get_e4(expr)));
-                exp_list[1] = new LeafNode(key + "Commentary", "Comments", (object)s);
+                exp_list[1] = new LeafNode(key + "Commentary", "Comments", s);
             }
             {
                 HN_Int32Expression_Mapper dmap = new HN_Int32Expression_Mapper();

@@ -19,7 +19,7 @@ namespace HN_Mappers
             // e2*
             {
                 string s = new string(HNative.H_String_get_chars(HNative.H_ConstructionWhile_get_e2(expr)));
-                exp_list[0] = new LeafNode(key + "Commentary", "Comments", (object)s);
+                exp_list[0] = new LeafNode(key + "Commentary", "Comments", s);
             }
             {
                 // e3*

@@ -16,7 +16,7 @@ namespace HN_Mappers
         {
             INode[] children = new INode[3]; 
             {
-                children[0] = new LeafNode(key + "HN_CrossSectionExpression_Mapper" + "plcode", "Code", (int)expr->Data->m_ID, expr->Data->m_ID.ToString()); //Field 1
+                children[0] = new LeafNode(key + "HN_CrossSectionExpression_Mapper" + "plcode", "Code", expr->Data->m_ID, expr->Data->m_ID.ToString()); //Field 1
                 
                 HN_DblExpression_Mapper mapper0 = new HN_DblExpression_Mapper();
                 children[1] = new CompositeNode(key + "HN_CrossSectionExpression_Mapper" + "offset", "Offset", mapper0.GetComposite(&expr->m_plOffset->Data, key + "HN_CrossSectionExpression_Mapper" + "offset")); //Field 2
@@ -25,7 +25,7 @@ namespace HN_Mappers
                 // Any nonzero side value is shown as Right, but the raw byte is kept in the node
                 // id and written back unchanged.
                 if (expr->Side == 0) { text2 = "Left";  } else { text2 = "Right"; }
-                children[2] = new LeafNode(key + "HN_CrossSectionExpression_Mapper" + "side", "Side", (int)expr->Side, text2); //Field 3
+                children[2] = new LeafNode(key + "HN_CrossSectionExpression_Mapper" + "side", "Side", expr->Side, text2); //Field 3
             }
 
             return children;

@@ -15,9 +15,9 @@ namespace HN_Mappers
         {
             key += "HN_DefinitionType_Mapper";
             INode[] index = new INode[2];
-            index[0] = new LeafNode(key + ".name", "Name", (object)H_String.ToManagedString(expr->Name()), new IntPtr(expr->Name()));
+            index[0] = new LeafNode(key + ".name", "Name", H_String.ToManagedString(expr->Name()), new IntPtr(expr->Name()));
             // The kind of definition is kept as the class id and shown as decimal text.
-            index[1] = new LeafNode(key + ".type", "Type", (int)*expr->Type(), (object)(*expr->Type()).ToString());
+            index[1] = new LeafNode(key + ".type", "Type", *expr->Type(), (*expr->Type()).ToString());
             return index;
         }
 

@@ -27,7 +27,7 @@ namespace HN_Mappers
 			// The reference point is a 16-bit unsigned value; it is widened to int for the node
 			// value.
 			UInt16 refPoint = PermanentExtension.refpkt(PermanentExtension.corner(expr));
-			l[0] =  new LeafNode(key + "HN_EdeTypeSheetMetalCorner_Mapper" + "refpkt", "Reference point", (int)PermanentExtension.refpkt(PermanentExtension.corner(expr)), refPoint.ToString());
+			l[0] =  new LeafNode(key + "HN_EdeTypeSheetMetalCorner_Mapper" + "refpkt", "Reference point", PermanentExtension.refpkt(PermanentExtension.corner(expr)), refPoint.ToString());
 			l[1] =  new CompositeNode(key + "HN_EdeTypeSheetMetalCorner_Mapper" + "corner_dim", "Corner dim", corner_dim_Mapper.GetComposite(PermanentExtension.corner_dim(expr), key + "HN_EdeTypeSheetMetalCorner_Mapper" + "corner_dim"));
 
 			return l;

@@ -19,7 +19,7 @@ namespace HN_Mappers
             {
                 var leaf0 = new IntPtr((void*)expr->m_bySide);
                 // Only the first side byte is shown, but the pointer covers the whole field.
-                children[0] = new LeafNode(key + "SideNumber", "Side number", ((byte)expr->m_bySide[0]).ToString(), leaf0); //Field 1
+                children[0] = new LeafNode(key + "SideNumber", "Side number", expr->m_bySide[0].ToString(), leaf0); //Field 1
                 
                 HN_Variable_Mapper subMapper1 = new HN_Variable_Mapper();
                 string text1 = "Variable";

@@ -29,22 +29,22 @@ namespace HN_Mappers
 
 			// Each code is one byte read through a pointer into the native record and shown both
 			// as int value and as text.
-			l[0] =  new LeafNode(key + "HN_EdgeTypeAlternativePartEnd_Mapper" + "Code1", "Edge part code 1", (int)(*pc), (*pc).ToString());
+			l[0] =  new LeafNode(key + "HN_EdgeTypeAlternativePartEnd_Mapper" + "Code1", "Edge part code 1", *pc, (*pc).ToString());
 
 			//code2
 			pc = (byte*)HMerge.PermanentExtension.partCode2(HMerge.PermanentExtension.partcodes(expr));
 
-			l[1] =  new LeafNode(key + "HN_EdgeTypeAlternativePartEnd_Mapper" + "Code2", "Edge part code 2", (int)(*pc), (*pc).ToString());
+			l[1] =  new LeafNode(key + "HN_EdgeTypeAlternativePartEnd_Mapper" + "Code2", "Edge part code 2", *pc, (*pc).ToString());
 
 			//oppcode1
 			pc = (byte*)HMerge.PermanentExtension.oppPartCode1(HMerge.PermanentExtension.oppositepartcodes(expr));
 
-			l[2] =  new LeafNode(key + "HN_EdgeTypeAlternativePartEnd_Mapper" + "OppCode1", "Opposite Edge part code 1", (int)(*pc), (*pc).ToString());
+			l[2] =  new LeafNode(key + "HN_EdgeTypeAlternativePartEnd_Mapper" + "OppCode1", "Opposite Edge part code 1", *pc, (*pc).ToString());
 
 			//oppcode2
 			pc = (byte*)HMerge.PermanentExtension.oppPartCode2(HMerge.PermanentExtension.oppositepartcodes(expr));
 
-			l[3] =  new LeafNode(key + "HN_EdgeTypeAlternativePartEnd_Mapper" + "OppCode2", "Opposite Edge part code 2", (int)(*pc), (*pc).ToString());
+			l[3] =  new LeafNode(key + "HN_EdgeTypeAlternativePartEnd_Mapper" + "OppCode2", "Opposite Edge part code 2", *pc, (*pc).ToString());
 
 
 			//offset
@@ -53,40 +53,40 @@ namespace HN_Mappers
 
 
 			//m_bWithNotching
-			int bWithNotching = (int)HMerge.PermanentExtension.m_bWithNotching(expr);
+			int bWithNotching = HMerge.PermanentExtension.m_bWithNotching(expr);
 			// Each flag is shown by its raw number, not as True or False, so values other than 0
 			// and 1 stay visible.
-			l[5] =  new LeafNode(key + "HN_EdgeTypeAlternativePartEnd_Mapper" + "m_bWithNotching", "With notching", (int)HMerge.PermanentExtension.m_bWithNotching(expr), bWithNotching.ToString());
+			l[5] =  new LeafNode(key + "HN_EdgeTypeAlternativePartEnd_Mapper" + "m_bWithNotching", "With notching", HMerge.PermanentExtension.m_bWithNotching(expr), bWithNotching.ToString());
 
 			//m_bWithTreatment
-			int m_bWithTreatment = (int)HMerge.PermanentExtension.m_bWithTreatment(expr);
+			int m_bWithTreatment = HMerge.PermanentExtension.m_bWithTreatment(expr);
 
-			l[6] =  new LeafNode(key + "HN_EdgeTypeAlternativePartEnd_Mapper" + "m_bWithTreatment", "With treatment", (int)HMerge.PermanentExtension.m_bWithTreatment(expr), m_bWithTreatment.ToString());
+			l[6] =  new LeafNode(key + "HN_EdgeTypeAlternativePartEnd_Mapper" + "m_bWithTreatment", "With treatment", HMerge.PermanentExtension.m_bWithTreatment(expr), m_bWithTreatment.ToString());
 
 			//m_bWithCuttingPlanes
-			int m_bWithCuttingPlanes = (int)HMerge.PermanentExtension.m_bWithCuttingPlanes(expr);
+			int m_bWithCuttingPlanes = HMerge.PermanentExtension.m_bWithCuttingPlanes(expr);
 
-			l[7] = new LeafNode(key + "HN_EdgeTypeAlternativePartEnd_Mapper" + "m_bWithCuttingPlanes", "With cutting planes", (int)HMerge.PermanentExtension.m_bWithCuttingPlanes(expr), m_bWithCuttingPlanes.ToString());
+			l[7] = new LeafNode(key + "HN_EdgeTypeAlternativePartEnd_Mapper" + "m_bWithCuttingPlanes", "With cutting planes", HMerge.PermanentExtension.m_bWithCuttingPlanes(expr), m_bWithCuttingPlanes.ToString());
 
 			//CodeToNodeCode1
 			pc = (byte*)HMerge.PermanentExtension.CodeToNodeCode1(HMerge.PermanentExtension.sizeequations(expr));
 
-			l[8] =  new LeafNode(key + "HN_EdgeTypeAlternativePartEnd_Mapper" + "CodeToNodeCode1", "Code to node 1", (int)(*pc), (*pc).ToString());
+			l[8] =  new LeafNode(key + "HN_EdgeTypeAlternativePartEnd_Mapper" + "CodeToNodeCode1", "Code to node 1", *pc, (*pc).ToString());
 
 			//CodeToNodeCode2
 			pc = (byte*)HMerge.PermanentExtension.CodeToNodeCode2(HMerge.PermanentExtension.sizeequations(expr));
 
-			l[9] =  new LeafNode(key + "HN_EdgeTypeAlternativePartEnd_Mapper" + "CodeToNodeCode2", "Code to node 2", (int)(*pc), (*pc).ToString());
+			l[9] =  new LeafNode(key + "HN_EdgeTypeAlternativePartEnd_Mapper" + "CodeToNodeCode2", "Code to node 2", *pc, (*pc).ToString());
 
 			//CodeFromNodeCode1
 			pc = (byte*)HMerge.PermanentExtension.CodeFromNodeCode1(HMerge.PermanentExtension.sizeequations(expr));
 
-			l[10] =  new LeafNode(key + "HN_EdgeTypeAlternativePartEnd_Mapper" + "CodeFromNodeCode1", "Code from node 1", (int)(*pc), (*pc).ToString());
+			l[10] =  new LeafNode(key + "HN_EdgeTypeAlternativePartEnd_Mapper" + "CodeFromNodeCode1", "Code from node 1", *pc, (*pc).ToString());
 
 			//CodeFromNodeCode2
 			pc = (byte*)HMerge.PermanentExtension.CodeFromNodeCode2(HMerge.PermanentExtension.sizeequations(expr));
 
-			l[11] =  new LeafNode(key + "HN_EdgeTypeAlternativePartEnd_Mapper" + "CodeFromNodeCode2", "Code from node 2", (int)(*pc), (*pc).ToString());
+			l[11] =  new LeafNode(key + "HN_EdgeTypeAlternativePartEnd_Mapper" + "CodeFromNodeCode2", "Code from node 2", *pc, (*pc).ToString());
 
 			return l;
 		}

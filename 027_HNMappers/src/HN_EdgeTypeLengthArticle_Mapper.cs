@@ -39,10 +39,10 @@ namespace HN_Mappers
 			// double-expression mapper.
 			l[2] = new CompositeNode(key + "HN_EdgeTypeLengthArticle_Mapper" + "quantity", "Quantity", (Length_Mapper.GetComposite(PermanentExtension.period(expr), key + "HN_EdgeTypeLengthArticle_Mapper" + "quantity")));
 
-			int surfaceFinish = (int)HMerge.PermanentExtension.surfacefinish(PermanentExtension.applicability(expr));
+			int surfaceFinish = HMerge.PermanentExtension.surfacefinish(PermanentExtension.applicability(expr));
 			// The leaf holds the numeric finish as its value and the same number in text as its
 			// label.
-			l[3] = new LeafNode(key + "HN_EdgeTypeLengthArticle_Mapper" + "surface_finish", "Surface finish", (int)HMerge.PermanentExtension.surfacefinish(PermanentExtension.applicability(expr)), surfaceFinish.ToString());
+			l[3] = new LeafNode(key + "HN_EdgeTypeLengthArticle_Mapper" + "surface_finish", "Surface finish", HMerge.PermanentExtension.surfacefinish(PermanentExtension.applicability(expr)), surfaceFinish.ToString());
 
 			string aBool;
 
@@ -61,17 +61,17 @@ namespace HN_Mappers
 			// the same pointer variable is reused for the second code.
 			byte* pc = (byte*)HMerge.PermanentExtension.partCode1(HMerge.PermanentExtension.partcodes(expr));
 
-			l[8] =  new LeafNode(key + "HN_EdgeTypeLengthArticle_Mapper" + "Code1", "Edge part code 1", (int)(*pc), (*pc).ToString());
+			l[8] =  new LeafNode(key + "HN_EdgeTypeLengthArticle_Mapper" + "Code1", "Edge part code 1", *pc, (*pc).ToString());
 
 			pc = (byte*)HMerge.PermanentExtension.partCode2(HMerge.PermanentExtension.partcodes(expr));
 
-			l[9] =  new LeafNode(key + "HN_EdgeTypeLengthArticle_Mapper" + "Code2", "Edge part code 2", (int)(*pc), (*pc).ToString());
+			l[9] =  new LeafNode(key + "HN_EdgeTypeLengthArticle_Mapper" + "Code2", "Edge part code 2", *pc, (*pc).ToString());
 
 			// ISurrounding is read as a full int and shown under the same "Surface finish" label
 			// as node 3, but with a different key, so the two nodes stay apart.
 			int* pInt = (int*)HMerge.PermanentExtension.isurrounding(expr);
 
-			l[10] =  new LeafNode(key + "HN_EdgeTypeLengthArticle_Mapper" + "ISurrounding", "Surface finish", (int)*pInt, (*pInt).ToString());
+			l[10] =  new LeafNode(key + "HN_EdgeTypeLengthArticle_Mapper" + "ISurrounding", "Surface finish", *pInt, (*pInt).ToString());
 
 			l[11] =  new LeafNode(key + "HN_EdgeTypeLengthArticle_Mapper" +  "AbstractedText", "Abstracted text", HMerge.PermanentExtension.abstractedText(expr));
 

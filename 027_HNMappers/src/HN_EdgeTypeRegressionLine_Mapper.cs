@@ -32,7 +32,7 @@ namespace HN_Mappers
 			else
 				s = "False";
 
-			l[0] =  new LeafNode(key + "HN_EdgeTypeRegressionLine_Mapper" + "IsPersistent", "Is persistent", (int)HMerge.PermanentExtension.IsPersistent(HMerge.PermanentExtension.ispersistent(expr)),  s);
+			l[0] =  new LeafNode(key + "HN_EdgeTypeRegressionLine_Mapper" + "IsPersistent", "Is persistent", HMerge.PermanentExtension.IsPersistent(HMerge.PermanentExtension.ispersistent(expr)),  s);
 
 			// This key has a dot before "varexpr", unlike the other keys in this file.
 			l[1] =  new CompositeNode(key + "HN_EdgeTypeRegressionLine_Mapper.varexpr", "ID", (RegressionLine_Mapper.GetComposite(PermanentExtension.varexpr(expr), key + "HN_EdgeTypeRegressionLine_Mapper.varexpr" )));

@@ -16,7 +16,7 @@ namespace HN_Mappers
                 IntPtr ptr1 = new IntPtr(expr->EndNodeType());
                 
                 // The key has a space after the mapper name.
-                return new LeafNode( key+"HN_EndNodeTypeVariable_Mapper "+ name, name, (object)ptr1);
+                return new LeafNode( key+"HN_EndNodeTypeVariable_Mapper "+ name, name, ptr1);
 
         }
 

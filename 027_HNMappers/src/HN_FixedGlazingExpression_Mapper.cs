@@ -32,7 +32,7 @@ namespace HN_Mappers
 
 			// Parameter:H_String*
 			// Node: LeafNode
-			node.Children.Add((INode)new LeafNode(key + "H_FixedGlazingVariable", "Glazing variable", (object)new string(expr->VariableName)));
+			node.Children.Add(new LeafNode(key + "H_FixedGlazingVariable", "Glazing variable", new string(expr->VariableName)));
 			return node;
 		}
 
@@ -57,18 +57,18 @@ namespace HN_Mappers
 			// Node: CompositeNode
 			String key1;
 			key1 = "Number";
-			node.Children.Add((INode)new CompositeNode(key + key1, key1,
-				hN_DbTypeIdExpression_Mapper.GetComposite(expr->GlassTabelTypeExpression, key + "dbExprMapper")));
+			node.Children.Add(new CompositeNode(key + key1, key1,
+                hN_DbTypeIdExpression_Mapper.GetComposite(expr->GlassTabelTypeExpression, key + "dbExprMapper")));
 
 			
 
 			// Parameter:H_String*
 			// Node: LeafNode
-			node.Children.Add((INode)new LeafNode(key + "TotalThickness", "Total thickness", (object)new string(expr->Thickness)));
+			node.Children.Add(new LeafNode(key + "TotalThickness", "Total thickness", new string(expr->Thickness)));
 
 			// Parameter:H_String*
 			// Node: LeafNode
-			node.Children.Add((INode)new LeafNode(key + "GlassComposition", "Glass composition", (object)new string(expr->Composition)));
+			node.Children.Add(new LeafNode(key + "GlassComposition", "Glass composition", new string(expr->Composition)));
 
 			return node;
 		}

@@ -31,7 +31,7 @@ namespace HN_Mappers
 			// The text shows only the low byte of the code, while the class id keeps the full
 			// value.
 			Byte tmp = (Byte)expr->CodeOfExpression;
-			nodes[0] = new LeafNode(key + "HN_FoldingExpression_Mapper" + key3, "Value", (int)(expr->CodeOfExpression), (object)tmp.ToString());
+			nodes[0] = new LeafNode(key + "HN_FoldingExpression_Mapper" + key3, "Value", (int)(expr->CodeOfExpression), tmp.ToString());
 
 
 			// Parameter:H_DblExpression*

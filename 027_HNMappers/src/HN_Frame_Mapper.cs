@@ -14,7 +14,7 @@ namespace HN_Mappers
         public unsafe INode GetComposite(H_Frame* expr, string key)
         {
             INode[] ex = new INode[1];
-            ex[0] = new LeafNode(key + ".Name", "Name", (object)H_String.ToManagedString(expr->Name()), new IntPtr(expr->Name()));
+            ex[0] = new LeafNode(key + ".Name", "Name", H_String.ToManagedString(expr->Name()), new IntPtr(expr->Name()));
             return new CompositeNode(key, "Frame", new IntPtr(expr), ex);
         }
     }

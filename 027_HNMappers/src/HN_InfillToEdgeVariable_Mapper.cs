@@ -29,11 +29,11 @@ namespace HN_Mappers
 			else
 				s = "Right";
 
-			l[0] =  new LeafNode(key + "HN_InfillToEdgeVariable_Mapper" + "side", "Side", (int)PermanentExtension.side(expr) , s);
+			l[0] =  new LeafNode(key + "HN_InfillToEdgeVariable_Mapper" + "side", "Side", PermanentExtension.side(expr), s);
 			l[1] =  new LeafNode(key + "HN_InfillToEdgeVariable_Mapper" + "VariableName", "Infill variable name", PermanentExtension.VariableName(expr));
 
-			int subtype = (int)PermanentExtension.subtype(expr);
-			l[2] =  new LeafNode(key + "HN_InfillToEdgeVariable_Mapper" + "subtype", "Sybtype", (int)PermanentExtension.subtype(expr), subtype.ToString());
+			int subtype = PermanentExtension.subtype(expr);
+			l[2] =  new LeafNode(key + "HN_InfillToEdgeVariable_Mapper" + "subtype", "Sybtype", PermanentExtension.subtype(expr), subtype.ToString());
 
 			s = "Variable";
 			// The child key uses the "HN_EdgeToNodeVariable_Mapper" name, not this mapper's own

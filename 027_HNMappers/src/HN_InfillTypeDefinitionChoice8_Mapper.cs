@@ -33,7 +33,7 @@ namespace HN_Mappers
 			else
 				s = "False";
 
-			l[1] =  new LeafNode(key + "HN_InfillTypeDefinitionChoice8_Mapper" + "IsPersistent", "Is persistent", (int)HMerge.PermanentExtension.IsPersistent(HMerge.PermanentExtension.ispersistent(expr)),  s);
+			l[1] =  new LeafNode(key + "HN_InfillTypeDefinitionChoice8_Mapper" + "IsPersistent", "Is persistent", HMerge.PermanentExtension.IsPersistent(HMerge.PermanentExtension.ispersistent(expr)),  s);
 
 			return l;
 		}

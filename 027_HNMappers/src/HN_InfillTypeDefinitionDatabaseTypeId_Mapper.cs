@@ -49,7 +49,7 @@ namespace HN_Mappers
 			}
 			// The raw byte is kept as the leaf's class id so that GetObject can write it back
 			// unchanged.
-			nodes[1] = new LeafNode(key + "HN_InfillTypeDefinitionDatabaseTypeId_Mapper" + "IsPersistent", "Is persistent", IsPers, (object)name);
+			nodes[1] = new LeafNode(key + "HN_InfillTypeDefinitionDatabaseTypeId_Mapper" + "IsPersistent", "Is persistent", IsPers, name);
 
 			return nodes;
 		}

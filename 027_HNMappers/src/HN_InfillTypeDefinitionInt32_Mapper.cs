@@ -51,7 +51,7 @@ namespace HN_Mappers
 				name = "False";
 			}
 			// The raw byte is carried in the leaf's class id for the write-back.
-			nodes[1] = new LeafNode(key + "HN_InfillTypeDefinitionInt32_Mapper" + key2, "Is persistent", IsPers, (object)name);
+			nodes[1] = new LeafNode(key + "HN_InfillTypeDefinitionInt32_Mapper" + key2, "Is persistent", IsPers, name);
 
 			return nodes;
 		}

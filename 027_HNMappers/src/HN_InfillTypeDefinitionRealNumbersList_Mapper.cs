@@ -40,7 +40,7 @@ namespace HN_Mappers
 
 			// The name is copied into a managed string, so later edits to this leaf do not reach
 			// the native data.
-			nodes[1] = new LeafNode(key + "HN_InfillTypeDefinitionRealNumbersList_Mapper" + key1, "Name", (object)new string(expr->Name));
+			nodes[1] = new LeafNode(key + "HN_InfillTypeDefinitionRealNumbersList_Mapper" + key1, "Name", new string(expr->Name));
 
 
 			// Parameter:unsigned char
@@ -58,7 +58,7 @@ namespace HN_Mappers
 			{
 				name = "False";
 			}
-			nodes[2] = new LeafNode(key + "HN_InfillTypeDefinitionRealNumbersList_Mapper" + key2, "Is persistent", IsPers, (object)name);
+			nodes[2] = new LeafNode(key + "HN_InfillTypeDefinitionRealNumbersList_Mapper" + key2, "Is persistent", IsPers, name);
 
 			return nodes;
 		}

@@ -37,7 +37,7 @@ namespace HN_Mappers
 
 			// The node array order (name, number, code, default, flag) is the order in which the
 			// tree shows them.
-			nodes[0] = new LeafNode(key + "HN_InfillTypeDefinitionVariable2_Mapper" + key2, key2, (object)new string(expr->Name));
+			nodes[0] = new LeafNode(key + "HN_InfillTypeDefinitionVariable2_Mapper" + key2, key2, new string(expr->Name));
 
 						
 
@@ -57,7 +57,7 @@ namespace HN_Mappers
 			key3 = "VarCode";
 
 			// The code is kept both as a raw value and as display text.
-			nodes[2] = new LeafNode(key + "HN_InfillTypeDefinitionVariable2_Mapper" + key3, "Variable code", expr->VariableCode,(object)expr->VariableCode.ToString());
+			nodes[2] = new LeafNode(key + "HN_InfillTypeDefinitionVariable2_Mapper" + key3, "Variable code", expr->VariableCode, expr->VariableCode.ToString());
 
 			
 
@@ -88,7 +88,7 @@ namespace HN_Mappers
 			{
 				name = "False";
 			}
-			nodes[4] = new LeafNode(key + "HN_InfillTypeDefinitionVariable2_Mapper" + key1, "Is persistent", IsPers, (object)name);
+			nodes[4] = new LeafNode(key + "HN_InfillTypeDefinitionVariable2_Mapper" + key1, "Is persistent", IsPers, name);
 
 			return nodes;
 		}

@@ -23,7 +23,7 @@ namespace HN_Mappers
 
 			// Parameter:H_String*
 			// Node: LeafNode
-			tmp = ((INode)((ILeafNode)node.FindNode("message"))).ObjectPointer;
+			tmp = ((ILeafNode)node.FindNode("message")).ObjectPointer;
 
 			// Stores the leaf's pointer as is; no string is copied.
 			expr->Message=(H_String*)tmp.ToPointer();

@@ -59,7 +59,7 @@ namespace HN_Mappers
 			// back.
 			tmp = new IntPtr((void*)&expr->GlazingVariant);
 			nodes[0] = new LeafNode("HN_InfillTypeFixedGlazing_Mapper.FixedGlazing",
-				"Fixed glazing", (object)astrItemName, tmp);
+				"Fixed glazing", astrItemName, tmp);
 			return nodes;
 		}
 

@@ -43,7 +43,7 @@ namespace HN_Mappers
 			key1 = "Commentary";
 
 			// The comment text is copied into a managed string.
-			nodes[1] = new LeafNode(key + "HN_InfillTypeFunction_Mapper" + key1, "Comments", (object)new string(expr->Commentary));
+			nodes[1] = new LeafNode(key + "HN_InfillTypeFunction_Mapper" + key1, "Comments", new string(expr->Commentary));
 
 
 
@@ -52,7 +52,7 @@ namespace HN_Mappers
 			key2 = "Name";
 
 			// The key and the label are both "Name".
-			nodes[2] = new LeafNode(key + "HN_InfillTypeFunction_Mapper" + key2, key2,  (object)new string(expr->Name));
+			nodes[2] = new LeafNode(key + "HN_InfillTypeFunction_Mapper" + key2, key2, new string(expr->Name));
 
 
 

@@ -42,7 +42,7 @@ namespace HN_Mappers
 			// Node: LeafNode
 			key1 = "Comment";
 			// The comment is copied into a managed string.
-			nodes[1] = new LeafNode(key + "HN_InfillTypeMacroCommand_Mapper" + key1, key1, (object)new string(expr->Commentary));
+			nodes[1] = new LeafNode(key + "HN_InfillTypeMacroCommand_Mapper" + key1, key1, new string(expr->Commentary));
 
 			return nodes;
 		}

@@ -28,7 +28,7 @@ namespace HN_Mappers
 
 			key1 = "Nill command";
 			// The key has no field suffix, because the node is the only one.
-			nodes[0] = new LeafNode(key + "HN_InfillTypeNilCommand_Mapper", key1, (object)key1);
+			nodes[0] = new LeafNode(key + "HN_InfillTypeNilCommand_Mapper", key1, key1);
 
 			return nodes;
 		}

@@ -41,25 +41,25 @@ namespace HN_Mappers
 				string Node0EdgeCode_strValue_ = (Node0EdgeCode).ToString();
 				// The numeric value is stored as the leaf's integer, which GetObject reads back as
 				// ContainedObjectClassId.
-				retVal[3] = new LeafNode(key + "HN_InsertEdge1_Mapper " + Node0EdgeCode_tag_, Node0EdgeCode_tag_, (int)(*Node0EdgeCodeptr_), Node0EdgeCode_strValue_);
+				retVal[3] = new LeafNode(key + "HN_InsertEdge1_Mapper " + Node0EdgeCode_tag_, Node0EdgeCode_tag_, *Node0EdgeCodeptr_, Node0EdgeCode_strValue_);
 
 				int8_t Node1EdgeCode = expr->Node1EdgeCode;
 				int8_t* Node1EdgeCodeptr_ = (int8_t*)&expr->Node1EdgeCode;
 				string Node1EdgeCode_tag_ = "Node1EdgeCode";
 				string Node1EdgeCode_strValue_ = (Node1EdgeCode).ToString();
-				retVal[4] = new LeafNode(key + "HN_InsertEdge1_Mapper " + Node1EdgeCode_tag_, Node1EdgeCode_tag_, (int)(*Node1EdgeCodeptr_), Node1EdgeCode_strValue_);
+				retVal[4] = new LeafNode(key + "HN_InsertEdge1_Mapper " + Node1EdgeCode_tag_, Node1EdgeCode_tag_, *Node1EdgeCodeptr_, Node1EdgeCode_strValue_);
 
 				uint8_t H_NodeMethodCode0 = expr->H_NodeMethodCode0;
 				uint8_t* H_NodeMethodCode0ptr_ = (uint8_t*)&expr->H_NodeMethodCode0;
 				string H_NodeMethodCode0_tag_ = "H_NodeMethodCode0";
 				string H_NodeMethodCode0_strValue_ = (H_NodeMethodCode0).ToString();
-				retVal[5] = new LeafNode(key + "HN_InsertEdge1_Mapper " + H_NodeMethodCode0_tag_, H_NodeMethodCode0_tag_, (int)(*H_NodeMethodCode0ptr_), H_NodeMethodCode0_strValue_);
+				retVal[5] = new LeafNode(key + "HN_InsertEdge1_Mapper " + H_NodeMethodCode0_tag_, H_NodeMethodCode0_tag_, *H_NodeMethodCode0ptr_, H_NodeMethodCode0_strValue_);
 
 				uint8_t H_NodeMethodCode1 = expr->H_NodeMethodCode1;
 				uint8_t* H_NodeMethodCode1ptr_ = (uint8_t*)&expr->H_NodeMethodCode1;
 				string H_NodeMethodCode1_tag_ = "H_NodeMethodCode1";
 				string H_NodeMethodCode1_strValue_ = (H_NodeMethodCode1).ToString();
-				retVal[6] = new LeafNode(key + "HN_InsertEdge1_Mapper " + H_NodeMethodCode1_tag_, H_NodeMethodCode1_tag_, (int)(*H_NodeMethodCode1ptr_), H_NodeMethodCode1_strValue_);
+				retVal[6] = new LeafNode(key + "HN_InsertEdge1_Mapper " + H_NodeMethodCode1_tag_, H_NodeMethodCode1_tag_, *H_NodeMethodCode1ptr_, H_NodeMethodCode1_strValue_);
 
 			}
 

@@ -37,26 +37,26 @@ namespace HN_Mappers
 				int8_t* Node0EdgeCodeptr_ = (int8_t*)&expr->Node0EdgeCode;
 				string Node0EdgeCode_tag_ = "Node0EdgeCode";
 				string Node0EdgeCode_strValue_ = (Node0EdgeCode).ToString();
-				retVal[3] = new LeafNode(key + "HN_InsertEdge3_Mapper " + Node0EdgeCode_tag_, Node0EdgeCode_tag_, (int)(*Node0EdgeCodeptr_), Node0EdgeCode_strValue_);
+				retVal[3] = new LeafNode(key + "HN_InsertEdge3_Mapper " + Node0EdgeCode_tag_, Node0EdgeCode_tag_, *Node0EdgeCodeptr_, Node0EdgeCode_strValue_);
 
 				int8_t Node1EdgeCode = expr->Node1EdgeCode;
 				int8_t* Node1EdgeCodeptr_ = (int8_t*)&expr->Node1EdgeCode;
 				string Node1EdgeCode_tag_ = "Node1EdgeCode";
 				string Node1EdgeCode_strValue_ = (Node1EdgeCode).ToString();
-				retVal[4] = new LeafNode(key + "HN_InsertEdge3_Mapper " + Node1EdgeCode_tag_, Node1EdgeCode_tag_, (int)(*Node1EdgeCodeptr_), Node1EdgeCode_strValue_);
+				retVal[4] = new LeafNode(key + "HN_InsertEdge3_Mapper " + Node1EdgeCode_tag_, Node1EdgeCode_tag_, *Node1EdgeCodeptr_, Node1EdgeCode_strValue_);
 
 				uint16_t bc1 = expr->bc1;
 				string bc1_tag_ = "Bc1";
 				string bc1_strValue_ = (expr->bc1).ToString();
 				// The leaf tag is "Bc1", which is the name GetObject must look up.
-				retVal[5] = new LeafNode(key + "HN_InsertEdge3_Mapper " + bc1_tag_, bc1_tag_, (int)(expr->bc1), bc1_strValue_);
+				retVal[5] = new LeafNode(key + "HN_InsertEdge3_Mapper " + bc1_tag_, bc1_tag_, expr->bc1, bc1_strValue_);
 
 				INode[] Lineptr_;
 				Lineptr_ = new INode[1];
 				HN_Line3DDefinition_Mapper _Line = new HN_Line3DDefinition_Mapper() ;
 				// Line is read as a pointer to H_Line3DDefinition, so the sub-tree reflects the
 				// record it points to, not a copy inside this one.
-				H_Line3DDefinition * * Lineptr = (H_Line3DDefinition * *)&expr->Line;
+				H_Line3DDefinition * * Lineptr = &expr->Line;
 				Lineptr_[0] = _Line.GetComposite(*Lineptr, key + "HN_InsertEdge3_Mapper" + "Line")	;
 				string Line_tag_ = "Line";
 				retVal[6] = new CompositeNode(key + "HN_InsertEdge3_Mapper" + Line_tag_, Line_tag_, Lineptr_);
@@ -90,7 +90,7 @@ namespace HN_Mappers
 			expr->bc1 = (uint16_t)node.FindNode("Bc1").ContainedObjectClassId;
 
 			H_Line3DDefinition * * Lineptr_;
-			Lineptr_ = (H_Line3DDefinition * *)&expr->Line;
+			Lineptr_ = &expr->Line;
 			HN_Line3DDefinition_Mapper _Line = new HN_Line3DDefinition_Mapper();
 			// Takes the pointer held by the Line child's first child; that node must carry an
 			// ObjectPointer.

@@ -38,18 +38,18 @@ namespace HN_Mappers
 				string Node0EdgeCode_strValue_ = (Node0EdgeCode).ToString();
 				// The key contains "HN_InsertEdge3_Mapper" while its siblings use this class's
 				// name.
-				retVal[3] = new LeafNode(key + "HN_InsertEdge3_Mapper " + Node0EdgeCode_tag_, Node0EdgeCode_tag_, (int)(*Node0EdgeCodeptr_), Node0EdgeCode_strValue_);
+				retVal[3] = new LeafNode(key + "HN_InsertEdge3_Mapper " + Node0EdgeCode_tag_, Node0EdgeCode_tag_, *Node0EdgeCodeptr_, Node0EdgeCode_strValue_);
 
 				int8_t Node1EdgeCode = expr->Node1EdgeCode;
 				int8_t* Node1EdgeCodeptr_ = (int8_t*)&expr->Node1EdgeCode;
 				string Node1EdgeCode_tag_ = "Node1EdgeCode";
 				string Node1EdgeCode_strValue_ = (Node1EdgeCode).ToString();
-				retVal[4] = new LeafNode(key + "HN_InsertEdge4_Mapper " + Node1EdgeCode_tag_, Node1EdgeCode_tag_, (int)(*Node1EdgeCodeptr_), Node1EdgeCode_strValue_);
+				retVal[4] = new LeafNode(key + "HN_InsertEdge4_Mapper " + Node1EdgeCode_tag_, Node1EdgeCode_tag_, *Node1EdgeCodeptr_, Node1EdgeCode_strValue_);
 
 				uint16_t bc1 = expr->bc1;
 				string bc1_tag_ = "Bc1";
 				string bc1_strValue_ = (expr->bc1).ToString();
-				retVal[5] = new LeafNode(key + "HN_InsertEdge4_Mapper " + bc1_tag_, bc1_tag_, (int)(expr->bc1), bc1_strValue_);
+				retVal[5] = new LeafNode(key + "HN_InsertEdge4_Mapper " + bc1_tag_, bc1_tag_, expr->bc1, bc1_strValue_);
 
 				INode[] leftptr_;
 				leftptr_ = new INode[1];

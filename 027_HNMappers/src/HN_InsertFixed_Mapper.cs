@@ -61,7 +61,7 @@ namespace HN_Mappers
 			tmpPtr = new IntPtr(&expr->Code);
 			// Each leaf holds the address of its field, so edits can be written straight into the
 			// native struct.
-			nodes[0] = new LeafNode(key + "." + key1, "Code", (object)tmp2.ToString(), tmpPtr);
+			nodes[0] = new LeafNode(key + "." + key1, "Code", tmp2.ToString(), tmpPtr);
 			
 
 
@@ -75,7 +75,7 @@ namespace HN_Mappers
 
 			tmp = *HP_InsertFixed.GetXInsertionPoint(expr);
 			tmpPtr2 = new IntPtr(&expr->XInsertionPoint);
-			nodes[1] = new LeafNode(key + key3, "Insertion point x", (object)tmp.ToString(), tmpPtr2);
+			nodes[1] = new LeafNode(key + key3, "Insertion point x", tmp.ToString(), tmpPtr2);
 
 			
 
@@ -87,7 +87,7 @@ namespace HN_Mappers
 		
 			tmp = *HP_InsertFixed.GetYInsertionPoint(expr);
 			tmpPtr2 = new IntPtr(&expr->YInsertionPoint);
-			nodes[2] = new LeafNode(key + key3, "Insertion point y", (object)tmp.ToString(), tmpPtr2);
+			nodes[2] = new LeafNode(key + key3, "Insertion point y", tmp.ToString(), tmpPtr2);
 
 
 			// Parameter:DOUBLE
@@ -96,7 +96,7 @@ namespace HN_Mappers
 	
 			tmp = *HP_InsertFixed.GetRotation(expr);
 			tmpPtr2 = new IntPtr(&expr->Rotation);
-			nodes[3] = new LeafNode(key + key3, "Rotation", (object)tmp.ToString(), tmpPtr2);
+			nodes[3] = new LeafNode(key + key3, "Rotation", tmp.ToString(), tmpPtr2);
 			
 
 			// Parameter:char
@@ -114,7 +114,7 @@ namespace HN_Mappers
 			}
 
 			tmpPtr2 = new IntPtr(&expr->IsMirrored);
-			nodes[4] = new LeafNode(key + key3, "Mirrored", (object)imageName, tmpPtr2);
+			nodes[4] = new LeafNode(key + key3, "Mirrored", imageName, tmpPtr2);
 			
 
 			location = new CompositeNode(key, new string(HP_InsertFixed.GetName(expr)), ptr, nodes);
@@ -135,7 +135,7 @@ namespace HN_Mappers
 			}
 			IntPtr tmpPtr3;
 			tmpPtr3 =  new IntPtr(&expr->GetAutoPlanesRef);
-			location.Children.Add((INode)new LeafNode(key + key3, "Automatism Planes", (object)temp, tmpPtr3));
+			location.Children.Add(new LeafNode(key + key3, "Automatism Planes", temp, tmpPtr3));
 		
 
 			// Parameter:char
@@ -152,7 +152,7 @@ namespace HN_Mappers
 				temp = "no";
 			}
 			tmpPtr4 = new IntPtr(&expr->GetInsertYRef);
-			location.Children.Add((INode)new LeafNode(key + key3, "Automatism Reference Points", (object)temp, tmpPtr4));
+			location.Children.Add(new LeafNode(key + key3, "Automatism Reference Points", temp, tmpPtr4));
 			
 
 			// Parameter:char
@@ -171,7 +171,7 @@ namespace HN_Mappers
 			tmpPtr5 = new IntPtr(&expr->GetAutoVariablesRef);
 
 
-			location.Children.Add((INode)new LeafNode(key + key3, "Automatism Variables", (object)temp, tmpPtr5));
+			location.Children.Add(new LeafNode(key + key3, "Automatism Variables", temp, tmpPtr5));
 
 
 			// The three automatism flags are saved before they are cleared.
@@ -195,7 +195,7 @@ namespace HN_Mappers
 			tmpPtr6 = new IntPtr(&expr->CoordinateTransformPlaneAllocationListPtr);
 			subLocation = new CompositeNode(key + key2, "Planes Allocation", tmpPtr6,
 				hN_CoTrList_Mapper.GetComposite(expr->CoordinateTransformPlaneAllocationListPtr, key + key2, true));
-			location.Children.Add((INode)subLocation);
+			location.Children.Add(subLocation);
 
 
 
@@ -207,7 +207,7 @@ namespace HN_Mappers
 			tmpPtr7 = new IntPtr(&expr->CoordinateTransformReferencePointAllocationListPtr);
 			subLocation = new CompositeNode(key + key2, "Reference Points Allocation", tmpPtr7,
 				hN_CoTrList_Mapper.GetComposite(expr->CoordinateTransformReferencePointAllocationListPtr, key + key2, true));
-			location.Children.Add((INode)subLocation);
+			location.Children.Add(subLocation);
 
 
 
@@ -219,7 +219,7 @@ namespace HN_Mappers
 			tmpPtr8 = new IntPtr(&expr->CoordinateTransformVariableAllocationListPtr);
 			subLocation = new CompositeNode(key + key2, "Variables Allocation", tmpPtr8,
 				hN_CoTrList_Mapper.GetComposite(expr->CoordinateTransformVariableAllocationListPtr, key + key2, false));
-			location.Children.Add((INode)subLocation);
+			location.Children.Add(subLocation);
 
 
 			*HP_InsertFixed.GetAutomatism_Planes(expr) = (Byte)(GetAutoPlanesRefTmp ? 1 : 0);

@@ -30,7 +30,7 @@ namespace HN_Mappers
                 byte* value = HNative.H_Choice_get_value(HNative.H_InsertInfill_get_Reference(expr));
                 // The label is spelled "refernce", and GetObject looks it up with the same
                 // spelling.
-                expressionlist[3] = new LeafNode(key + "HN_InsertInfill_Mapper " + "refernce", "refernce", (int)*value, (object)(*value).ToString());
+                expressionlist[3] = new LeafNode(key + "HN_InsertInfill_Mapper " + "refernce", "refernce", *value, (*value).ToString());
             }
             // Offset
             expressionlist[4] = new CompositeNode(nodeKey + "offset", "offset ", dmap.GetComposite(HNative.H_InsertInfill_get_Offset(expr), nodeKey + "offset"));

@@ -43,7 +43,7 @@ namespace HN_Mappers
 			Byte tmp12 = HP_InsertFixed.GetCode((HP_InsertFixed*)expr);
 			// Unlike the fixed insert, the leaves carry no field pointers, so edits cannot be
 			// written back.
-			nodes[0] = new LeafNode(key + "." + tmp2.ToString(), "Code", (object)tmp12.ToString());
+			nodes[0] = new LeafNode(key + "." + tmp2.ToString(), "Code", tmp12.ToString());
 
 
 
@@ -53,7 +53,7 @@ namespace HN_Mappers
 			
 			Double tmp1;
 			tmp1 = *HP_InsertFixed.GetXInsertionPoint((HP_InsertFixed*)expr);
-			nodes[1] = new LeafNode(key + key2, "Insertion point x", (object)tmp1.ToString());
+			nodes[1] = new LeafNode(key + key2, "Insertion point x", tmp1.ToString());
 
 
 
@@ -62,7 +62,7 @@ namespace HN_Mappers
 			key2 = ".InsertionPoint.Y";
 		
 			tmp1 = *HP_InsertFixed.GetYInsertionPoint((HP_InsertFixed*)expr); 
-			nodes[2] = new LeafNode(key + key2, "Insertion point y", (object)tmp1.ToString());
+			nodes[2] = new LeafNode(key + key2, "Insertion point y", tmp1.ToString());
 		
 
 			// Parameter:DOUBLE
@@ -70,7 +70,7 @@ namespace HN_Mappers
 			key2 = ".Rotation";
 			
 			tmp1 = *HP_InsertFixed.GetRotation((HP_InsertFixed*)expr);
-			nodes[3] = new LeafNode(key + key2, "Rotation", (object)tmp1.ToString());
+			nodes[3] = new LeafNode(key + key2, "Rotation", tmp1.ToString());
 			
 
 			// Parameter:char
@@ -87,7 +87,7 @@ namespace HN_Mappers
 			{
 				imageName = "no";
 			}
-			nodes[4] = new LeafNode(key + key2, "Mirrored", (object)imageName);
+			nodes[4] = new LeafNode(key + key2, "Mirrored", imageName);
 			
 
 			return new CompositeNode(key, new string(HP_InsertFixed.GetName((HP_InsertFixed*)expr)),

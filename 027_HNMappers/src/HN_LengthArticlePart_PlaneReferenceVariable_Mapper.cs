@@ -37,8 +37,8 @@ namespace HN_Mappers
 			// Node: CompositeNode
 			IntPtr tmp2;
 			tmp2 = new IntPtr(PlanesList);
-			location.Children.Add((INode)new CompositeNode(key + ".Planes", "Planes",tmp2,
-				hN_Plane2List_Mapper.GetComposite(PlanesList, key + ".MainPart.Planes.")));
+			location.Children.Add(new CompositeNode(key + ".Planes", "Planes", tmp2,
+                hN_Plane2List_Mapper.GetComposite(PlanesList, key + ".MainPart.Planes.")));
 		
 
 
@@ -46,16 +46,16 @@ namespace HN_Mappers
 			// Node: CompositeNode
 			IntPtr tmp3;
 			tmp3 = new IntPtr(RefPointsList);
-			location.Children.Add((INode)new CompositeNode(key + ".ReferencePoints", "Reference poinrts", tmp3,
-				hN_ReferencePoint2List_Mapper.GetComposite(RefPointsList, key + "MainPart.ReferencePoints.")));
+			location.Children.Add(new CompositeNode(key + ".ReferencePoints", "Reference poinrts", tmp3,
+                hN_ReferencePoint2List_Mapper.GetComposite(RefPointsList, key + "MainPart.ReferencePoints.")));
 
 
 			// Parameter:H_ModVariableList*
 			// Node: CompositeNode
 			IntPtr tmp4;
 			tmp4 = new IntPtr(ModVarList);
-			location.Children.Add((INode)new CompositeNode(key + ".Variables", "Variables", tmp4, hN_ModVariableList_Mapper.GetComposite(ModVarList,
-				key + ".MainPart.Variables.")));
+			location.Children.Add(new CompositeNode(key + ".Variables", "Variables", tmp4, hN_ModVariableList_Mapper.GetComposite(ModVarList,
+                key + ".MainPart.Variables.")));
 		
 
 			return location;
@@ -83,7 +83,7 @@ namespace HN_Mappers
 			// Node: CompositeNode
 
 			IntPtr tmpPtr;
-			tmpPtr = ((INode)location).ObjectPointer;
+			tmpPtr = location.ObjectPointer;
 
 			// The lookups depend on the ".Planes", ".ReferencePoints" and ".Variables" key
 			// suffixes.

@@ -14,7 +14,7 @@ namespace HN_Mappers
             HMerge.Base.INode[] index = new HMerge.Base.INode[1];
             byte nativevalue1 = *expr->MFlags();
             // The leaf keeps the flags as an int class id and shows them as decimal text.
-            index[0] = new HMerge.Base.LeafNode(key + "base" + "flags", "Flags", (int)*expr->MFlags(), nativevalue1.ToString());
+            index[0] = new HMerge.Base.LeafNode(key + "base" + "flags", "Flags", *expr->MFlags(), nativevalue1.ToString());
             return new HMerge.Base.CompositeNode(key + "base", "Base", index);
         }
         static unsafe void RetrieveBase(H_Line3DDefinition* expr, HMerge.Base.ICompositeNode node)

@@ -24,10 +24,10 @@ namespace HN_Mappers
         {
             string key = parentKey + "HN_MAT_RGB_COLOR_Mapper";
             INode[] index = new INode[4];
-            index[0] = new LeafNode(key + ".r", "Red", (object)expr->r.ToString(), new IntPtr(&expr->r));
-            index[1] = new LeafNode(key + ".g", "Green", (object)expr->g.ToString(), new IntPtr(&expr->g));
-            index[2] = new LeafNode(key + ".b", "Blue", (object)expr->b.ToString(), new IntPtr(&expr->b));
-            index[3] = new LeafNode(key + ".a", "Alpha", (object)expr->a.ToString(), new IntPtr(&expr->a));
+            index[0] = new LeafNode(key + ".r", "Red", expr->r.ToString(), new IntPtr(&expr->r));
+            index[1] = new LeafNode(key + ".g", "Green", expr->g.ToString(), new IntPtr(&expr->g));
+            index[2] = new LeafNode(key + ".b", "Blue", expr->b.ToString(), new IntPtr(&expr->b));
+            index[3] = new LeafNode(key + ".a", "Alpha", expr->a.ToString(), new IntPtr(&expr->a));
             return new CompositeNode(key, name, new IntPtr(expr), index);
         }
     }

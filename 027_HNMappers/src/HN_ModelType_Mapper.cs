@@ -77,7 +77,7 @@ namespace HN_Mappers
         {
             string key = "HN_ModelType_Mapper.MetaData";
             sbyte language = *model->Config()->Lang();
-            return new CompositeNode(key, "Meta data", new LeafNode(key + ".language1", "Language", (int)language, (object)language.ToString()));
+            return new CompositeNode(key, "Meta data", new LeafNode(key + ".language1", "Language", language, language.ToString()));
         }
 
         /// <summary>
@@ -86,7 +86,7 @@ namespace HN_Mappers
         public unsafe INode ToNodes(HM_ModelType* model)
         {
             string key = "HN_ModelType_Mapper.Model";
-            return new CompositeNode(key, "Model", new IntPtr(model), new LeafNode(key + ".Name", "Name", (object)H_String.ToManagedString(model->Name()), new IntPtr(model->Name())));
+            return new CompositeNode(key, "Model", new IntPtr(model), new LeafNode(key + ".Name", "Name", H_String.ToManagedString(model->Name()), new IntPtr(model->Name())));
         }
 
         public unsafe void ToObject(ICompositeNode topNode, HM_ModelType* model)

@@ -35,17 +35,17 @@ namespace HN_Mappers
                 // The signed byte is stored both as the leaf's class id and as its text, so
                 // GetObject can read it back from ContainedObjectClassId.
                 sbyte* value = HNative.H_Int8_get_value(HNative.H_NewNode2_get_e0Code(expr));
-                expressionlist[3] = new LeafNode(leafKey + "e0_code", "e0_code", (int)*value, (object)(*value).ToString());
+                expressionlist[3] = new LeafNode(leafKey + "e0_code", "e0_code", *value, (*value).ToString());
             }
             // e1_code
             {
                 sbyte* value = HNative.H_Int8_get_value(HNative.H_NewNode2_get_e1Code(expr));
-                expressionlist[4] = new LeafNode(leafKey + "e1_code", "e1_code", (int)*value, (object)(*value).ToString());
+                expressionlist[4] = new LeafNode(leafKey + "e1_code", "e1_code", *value, (*value).ToString());
             }
             // division
             {
                 byte* value = HNative.H_UInt8_get_value(HNative.H_NewNode2_get_Division(expr));
-                expressionlist[5] = new LeafNode(leafKey + "division", "division", (int)*value, (object)(*value).ToString());
+                expressionlist[5] = new LeafNode(leafKey + "division", "division", *value, (*value).ToString());
             }
             // NodeTypeVariable
             expressionlist[6] = new LeafNode(key + "HN_NewNode1_Mapper" + "NodeTypeVariable", "NodeTypeVariable", (object)tmap.GetComposite(HNative.H_NewNode_get_NodeTypeVariable(expr), key + "HN_NewNode1_Mapper" + "NodeTypeVariable"));

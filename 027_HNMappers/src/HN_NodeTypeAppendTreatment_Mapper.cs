@@ -26,9 +26,9 @@ namespace HN_Mappers
             // Both part numbers come from one field; the first and second are read through
             // separate accessors.
             byte partNumber1 = H.ety(H.gdh(expr));
-            array[1] = new LeafNode(key + "HN_NodeTypeAppendTreatment_Mapper" + "part_nr1", "Part number", (int)H.ety(H.gdh(expr)), partNumber1.ToString());
+            array[1] = new LeafNode(key + "HN_NodeTypeAppendTreatment_Mapper" + "part_nr1", "Part number", H.ety(H.gdh(expr)), partNumber1.ToString());
             partNumber2 = H.etz(H.gdh(expr));
-            array[2] = new LeafNode(key + "HN_NodeTypeAppendTreatment_Mapper" + "part_nr2", "Part number", (int)H.etz(H.gdh(expr)), partNumber2.ToString());
+            array[2] = new LeafNode(key + "HN_NodeTypeAppendTreatment_Mapper" + "part_nr2", "Part number", H.etz(H.gdh(expr)), partNumber2.ToString());
             if (H.ect(H.gdi(expr)) == 1)
             {
                 textTo = "True";

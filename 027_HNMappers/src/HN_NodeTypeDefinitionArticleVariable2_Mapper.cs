@@ -26,7 +26,7 @@ namespace HN_Mappers
 			// int class id.
 			byte b = *H.gfj(expr);
 			ptr = H.gfj(expr);
-			array[2] = new LeafNode(key + typeof(HN_NodeTypeDefinitionArticleVariable2_Mapper).Name + "VarCode", "Variable code", (int)(*ptr), b.ToString());
+			array[2] = new LeafNode(key + typeof(HN_NodeTypeDefinitionArticleVariable2_Mapper).Name + "VarCode", "Variable code", *ptr, b.ToString());
 
 			hn_Value_Mapper = new HN_Value_Mapper();
 			text = "Default";

@@ -31,7 +31,7 @@ namespace HN_Mappers
                 {
                     vertorType = "Direction";
                 }
-                index[1] = new LeafNode(key + "HN_Point3DDefinitionBall_Mapper" + "vectorType", "Vector type", (int)*expr->VectorType(), vertorType);
+                index[1] = new LeafNode(key + "HN_Point3DDefinitionBall_Mapper" + "vectorType", "Vector type", *expr->VectorType(), vertorType);
             }
 
             // The label adds the radius expression's text after "Radius" with no separator.

@@ -30,7 +30,7 @@ namespace HN_Mappers
                     {
                         vertorType = "Direction";
                     }
-                    index[1] = new LeafNode(key + "HN_Point3DDefinitionCylinder_Mapper" + "vectorType", "Vector type", (int)*expr->VectorType(), vertorType);
+                    index[1] = new LeafNode(key + "HN_Point3DDefinitionCylinder_Mapper" + "vectorType", "Vector type", *expr->VectorType(), vertorType);
                 }
                 index[2] = new CompositeNode(key + "HN_Point3DDefinitionCylinder_Mapper" + "radius", "Radius" + new string(H_String.Buffer(H_String.FromExpression((H_ValueExpression*)expr->RadiusExpression()))), dblMapper.GetComposite(expr->RadiusExpression(), key + "HN_Point3DDefinitionCylinder_Mapper" + "radius"));
                 index[3] = new CompositeNode(key + "HN_Point3DDefinitionCylinder_Mapper" + "phi", "Phi" + new string(H_String.Buffer(H_String.FromExpression((H_ValueExpression*)expr->PhiExpression()))), dblMapper.GetComposite(expr->PhiExpression(), key + "HN_Point3DDefinitionCylinder_Mapper" + "phi"));

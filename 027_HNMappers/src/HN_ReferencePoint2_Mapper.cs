@@ -12,9 +12,9 @@ namespace HN_Mappers
             key += "HN_ReferencePoint2_Mapper";
             INode[] index = new INode[3];
             // The number is kept as the class id; the offsets keep their addresses.
-            index[0] = new LeafNode(key + ".number", "Number", (int)*expr->Number(), (object)(*expr->Number()).ToString());
-            index[1] = new LeafNode(key + ".x", "X[mm]", (object)(*expr->X()).ToString(), new IntPtr(expr->X()));
-            index[2] = new LeafNode(key + ".y", "Y[mm]", (object)(*expr->Y()).ToString(), new IntPtr(expr->Y()));
+            index[0] = new LeafNode(key + ".number", "Number", *expr->Number(), (*expr->Number()).ToString());
+            index[1] = new LeafNode(key + ".x", "X[mm]", (*expr->X()).ToString(), new IntPtr(expr->X()));
+            index[2] = new LeafNode(key + ".y", "Y[mm]", (*expr->Y()).ToString(), new IntPtr(expr->Y()));
             return index;
         }
 

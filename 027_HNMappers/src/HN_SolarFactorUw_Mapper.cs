@@ -37,48 +37,48 @@ namespace HN_Mappers
 			// Parameter:DOUBLE
 			// Node: LeafNode
 			key3 = "PSI";
-			nodes[0] = new LeafNode(key + key3, key3, (object)expr->PSI);
+			nodes[0] = new LeafNode(key + key3, key3, expr->PSI);
 
 			// Parameter:DOUBLE
 			// Node: LeafNode
 			key4 = "UG";
-			nodes[1] = new LeafNode(key + key4, key4, (object)expr->UG);
+			nodes[1] = new LeafNode(key + key4, key4, expr->UG);
 
 			// Parameter:unsigned short int
 			// Node: LeafNode
 			Int32 UgSel = expr->UgSelIndex;
-			nodes[2] = new LeafNode(key + "UgSIndex", "UG selected index", (object)UgSel.ToString());
+			nodes[2] = new LeafNode(key + "UgSIndex", "UG selected index", UgSel.ToString());
 		
 			// Parameter:unsigned short int
 			// Node: LeafNode
 			Int32 PsiSel = expr->PsiSelIndex;
-			nodes[3] = new LeafNode(key + "PsiSelIndex", "PSI selected index", (object)PsiSel.ToString());
+			nodes[3] = new LeafNode(key + "PsiSelIndex", "PSI selected index", PsiSel.ToString());
 
 			key5 = "TI";
-			nodes[4] = new LeafNode(key + key5, key5, (object)expr->TI);
+			nodes[4] = new LeafNode(key + key5, key5, expr->TI);
 			
 			// Parameter:DOUBLE
 			// Node: LeafNode
 			key5 = "G";
-			nodes[5] = new LeafNode(key + key5, key5, (object)expr->G);
+			nodes[5] = new LeafNode(key + key5, key5, expr->G);
 
 			// Parameter:DOUBLE
 			// Node: LeafNode
-			nodes[6] = new LeafNode(key + "AlphaPS", "Alpha PS", (object)expr->AlphaPS);
+			nodes[6] = new LeafNode(key + "AlphaPS", "Alpha PS", expr->AlphaPS);
 
 			// Parameter:unsigned short int
 			// Node: LeafNode
 			key2 = "AlphaPsSelIndex";
 
 			UInt16 AlphaPsSelIndex = expr->AlphaPsSelIndex;
-			nodes[7] = new LeafNode(key + key2, "Alpha selected index", (object)AlphaPsSelIndex.ToString());
+			nodes[7] = new LeafNode(key + key2, "Alpha selected index", AlphaPsSelIndex.ToString());
 			
 
 			ttt = expr->FixedGlazingArticlePtr;
 			// Reads the article through its pointer, so the pointer must not be null.
 			AA = (Int32)(*ttt);
 			// The value is kept both as a class id and as display text.
-			nodes[8] = new LeafNode(key + "GlazingType", "Glazing type", (int)*ttt, (object)AA.ToString());
+			nodes[8] = new LeafNode(key + "GlazingType", "Glazing type", (int)*ttt, AA.ToString());
 
 
 
@@ -88,7 +88,7 @@ namespace HN_Mappers
 
 			// Reads the flags through ConfigPtr, which must not be null.
 			key11 = expr->ConfigPtr->Flags;
-			nodes[9] = new LeafNode(key + key5, key5, (int)expr->ConfigPtr->Flags, (object)key11.ToString());
+			nodes[9] = new LeafNode(key + key5, key5, expr->ConfigPtr->Flags, key11.ToString());
 
    
 

@@ -21,7 +21,7 @@ namespace HN_Mappers
 		public unsafe INode[] GetComposite(H_Value* expr, string key)
 		{
 		    INode[] index = new INode[1];
-		    index[0] = new LeafNode(key + "HN_Value_Mapper" + ".value", "Value", (object)(*expr->Real()).ToString(), new IntPtr(expr->Real()));
+		    index[0] = new LeafNode(key + "HN_Value_Mapper" + ".value", "Value", (*expr->Real()).ToString(), new IntPtr(expr->Real()));
 		    return index;
 		}
 	}

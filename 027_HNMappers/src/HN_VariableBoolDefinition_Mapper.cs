@@ -18,7 +18,7 @@ namespace HN_Mappers
             index[0] = new CompositeNode(mapperKey + ".IH_VariableExpression", "Base", HN_VariableExpression_Mapper.GetBase((H_VariableExpression*)expr, mapperKey + ".IH_VariableExpression"));
             // Any non-zero value is shown as "True"; the leaf keeps the native bool's address.
             string value = HNative.H_Bool_get(expr->Bool()) != 0 ? "True" : "False";
-            index[1] = new LeafNode(mapperKey + ".value", "Value", (object)value, new IntPtr(expr->Bool()));
+            index[1] = new LeafNode(mapperKey + ".value", "Value", value, new IntPtr(expr->Bool()));
             return index;
         }
 

@@ -15,7 +15,7 @@ namespace HN_Mappers
         public static unsafe INode[] GetBase(H_VariableExpression* expr, string key)
         {
             INode[] index = new INode[1];
-            index[0] = new LeafNode(key + ".name", "Name", (object)H_String.ToManagedString(expr->Name()), new IntPtr(expr->Name()));
+            index[0] = new LeafNode(key + ".name", "Name", H_String.ToManagedString(expr->Name()), new IntPtr(expr->Name()));
             return index;
         }
 

@@ -21,7 +21,7 @@ namespace HN_Mappers
 		{
 		    INode[] index = new INode[1];
 		    // The id is kept as the class id and shown as decimal text.
-		    index[0] = new LeafNode(key + "HN_Variable_Mapper" + ".id", "Id", (int)expr->m_ID, (object)expr->m_ID.ToString());
+		    index[0] = new LeafNode(key + "HN_Variable_Mapper" + ".id", "Id", expr->m_ID, expr->m_ID.ToString());
 		    return index;
 		}
 

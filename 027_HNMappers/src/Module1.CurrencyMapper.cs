@@ -30,7 +30,7 @@ internal unsafe partial class Module1
       string data;
       // The flag is shown as the text "True" or "False", while the pointer still refers to the
       // native boolean.
-      if ((int) __boolOp__(__Currency_Get_SymbolAsPrefix(currency)) != 0)
+      if (__boolOp__(__Currency_Get_SymbolAsPrefix(currency)) != 0)
       {
         data = "True";
       }
@@ -38,7 +38,7 @@ internal unsafe partial class Module1
       {
         data = "False";
       }
-      childs.Children.Add((INode) new LeafNode("SymbolAsPrefix", "Symbol as prefix", (object) data, num2));
+      childs.Children.Add(new LeafNode("SymbolAsPrefix", "Symbol as prefix", data, num2));
       return childs;
     }
 

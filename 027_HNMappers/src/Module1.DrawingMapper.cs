@@ -39,7 +39,7 @@ internal unsafe partial class Module1
     internal static unsafe void __ToObject(HN_Drawing_Mapper* @this, H_Drawing* drawing, INode node)
     {
       __Drawing_InitData(drawing);
-      IntPtr num = ((Node) (LeafNode) node).ObjectPointer;
+      IntPtr num = ((LeafNode)node).ObjectPointer;
       __Drawing_op_assign(drawing, (H_Drawing*) num.ToPointer());
     }
 

@@ -17,17 +17,17 @@ internal unsafe partial class Module1
       CompositeNode compositeNode = new CompositeNode(key1, node.Name, nodes);
       // Clones are kept so the tree can be turned back into XML without referring to the source
       // document.
-      compositeNode.ManageObjectPointer = (object) node.Clone();
+      compositeNode.ManageObjectPointer = node.Clone();
       if (node.Attributes != null)
       {
         foreach (XmlAttribute xmlAttribute in (XmlNamedNodeMap) node.Attributes)
         {
           // Attribute keys are appended with no separator, for example "K.item" plus "id" gives
           // "K.itemid".
-          LeafNode leaf = new LeafNode(key1 + xmlAttribute.Name, xmlAttribute.Name, (object) xmlAttribute.Value);
+          LeafNode leaf = new LeafNode(key1 + xmlAttribute.Name, xmlAttribute.Name, xmlAttribute.Value);
           leaf.ValueCanBeNull = true;
-          leaf.ManageObjectPointer = (object) xmlAttribute.Clone();
-          compositeNode.Children.Add((INode) leaf);
+          leaf.ManageObjectPointer = xmlAttribute.Clone();
+          compositeNode.Children.Add(leaf);
         }
       }
       if (node.HasChildNodes)
@@ -36,7 +36,7 @@ internal unsafe partial class Module1
         {
           CompositeNode node2 = CreateNodeFromXmlElement(node1, key1);
           node2.ValueCanBeNull = true;
-          compositeNode.Children.Add((INode) node2);
+          compositeNode.Children.Add(node2);
         }
       }
       return compositeNode;
@@ -64,14 +64,14 @@ internal unsafe partial class Module1
           {
             CompositeNode node1 = CreateNodeFromXmlElement(node, key);
             node1.ValueCanBeNull = true;
-            compositeNode.Children.Add((INode) node1);
+            compositeNode.Children.Add(node1);
           }
         }
       }
       catch (Exception ex)
       {
       }
-      return (ICompositeNode) compositeNode;
+      return compositeNode;
     }
 
     /// <summary>
@@ -81,7 +81,7 @@ internal unsafe partial class Module1
     internal static XmlNode CreateXmlNodeFromCompositeNode(XmlDocument xmlDocument, CompositeNode compositeNode)
     {
       if (compositeNode == null)
-        return (XmlNode) null;
+        return null;
       // Throws if the node has no stored XmlNode in ManageObjectPointer.
       XmlNode node = (xmlDocument.ImportNode(compositeNode.ManageObjectPointer as XmlNode, false));
       if (node.Attributes != null)

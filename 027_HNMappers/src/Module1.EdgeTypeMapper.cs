@@ -22,9 +22,9 @@ internal unsafe partial class Module1
       numArray[3] = typeCommandListMapper.GetComposite(__HM_EdgeType_Get_ModelTypeCommandList(nodeType), nameof (HN_EdgeType_Mapper) + "CommandList");
       numArray[4] = editedEdgeVariableList_Mapper.GetComposite(__HM_EdgeType_Get_InfillEdgeVariableList(nodeType), nameof (HN_EdgeType_Mapper) + "InfillToEdge");
       // Any non-zero value counts as symmetrical.
-      string str = __HM_EdgeType_Get_Symetrical(nodeType) != (short) 0 ? "True" : "False";
+      string str = __HM_EdgeType_Get_Symetrical(nodeType) != 0 ? "True" : "False";
       string data1 = "Symetrical";
-      numArray[5] = new LeafNode(nameof (HN_EdgeType_Mapper) + data1, data1, (object) str);
+      numArray[5] = new LeafNode(nameof (HN_EdgeType_Mapper) + data1, data1, str);
       double* numPtr = __HM_EdgeType_Get_DefaultLength(nodeType);
       numArray[6] = new LeafNode(nameof (HN_EdgeType_Mapper) + "DefaultLength", "Default length", (object) *numPtr);
       IntPtr data2 = new IntPtr((void*) nodeType);

@@ -17,8 +17,8 @@ internal unsafe partial class Module1
       numArray[2] = (INode) new LeafNode(nameof (HN_Gap2Method_Mapper) + ".strcode", "Strcode", (object) new string((char*) alloc_string(__HM_Gap2Method_Get_strdest(gap))));
       // Each list is keyed with its own suffix so that entries from the two lists do not share
       // keys.
-      numArray[3] = (INode) new CompositeNode(nameof (HN_Gap2Method_Mapper) + ".List1", "List 1", gapArticleListMapper.ToNodes(__HM_Gap2Method_Get_EntryList(gap), nameof (HN_Gap2Method_Mapper) + ".List1"));
-      numArray[4] = (INode) new CompositeNode(nameof (HN_Gap2Method_Mapper) + ".List2", "List 2", gapArticleListMapper.ToNodes(__HM_Gap2Method_Get_EntryList2(gap), nameof (HN_Gap2Method_Mapper) + ".List2"));
-      return (ICompositeNode) new CompositeNode(nameof (HN_Gap2Method_Mapper), "Gap method", numArray);
+      numArray[3] = new CompositeNode(nameof(HN_Gap2Method_Mapper) + ".List1", "List 1", gapArticleListMapper.ToNodes(__HM_Gap2Method_Get_EntryList(gap), nameof(HN_Gap2Method_Mapper) + ".List1"));
+      numArray[4] = new CompositeNode(nameof(HN_Gap2Method_Mapper) + ".List2", "List 2", gapArticleListMapper.ToNodes(__HM_Gap2Method_Get_EntryList2(gap), nameof(HN_Gap2Method_Mapper) + ".List2"));
+      return new CompositeNode(nameof(HN_Gap2Method_Mapper), "Gap method", numArray);
     }
 }

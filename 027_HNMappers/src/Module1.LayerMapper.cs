@@ -24,7 +24,7 @@ internal unsafe partial class Module1
       childs.Children.Add((INode) new LeafNode(nameof (HN_Layer_Mapper) + ".Color", "Color", (object) val.ToString(), num3));
       IntPtr num4 = new IntPtr(__Layer_Get_Export(layer));
       string data;
-      if (__Layer_Get_Export(layer) != (byte) 0)
+      if (__Layer_Get_Export(layer) != 0)
       {
         data = "True";
       }
@@ -32,10 +32,10 @@ internal unsafe partial class Module1
       {
         data = "False";
       }
-      childs.Children.Add((INode) new LeafNode(nameof (HN_Layer_Mapper) + ".Export", "Export", (object) data, num4));
-      IntPtr num5 = new IntPtr((int) __Layer_Get_Number(layer));
+      childs.Children.Add(new LeafNode(nameof(HN_Layer_Mapper) + ".Export", "Export", data, num4));
+      IntPtr num5 = new IntPtr(__Layer_Get_Number(layer));
       short val1 = __Layer_Get_Number(layer);
-      childs.Children.Add((INode) new LeafNode(nameof (HN_Layer_Mapper) + ".Number", "Number", (object) val1.ToString(), num5));
+      childs.Children.Add(new LeafNode(nameof(HN_Layer_Mapper) + ".Number", "Number", val1.ToString(), num5));
       return childs;
     }
 
@@ -45,20 +45,20 @@ internal unsafe partial class Module1
     /// </summary>
     internal static unsafe void __ToObject(HN_Layer_Mapper* @this, ICompositeNode topNode, HP_Layer* layer)
     {
-      IntPtr objectPointer = ((INode) topNode).ObjectPointer;
+      IntPtr objectPointer = topNode.ObjectPointer;
       H_Layer* pointer = (H_Layer*) objectPointer.ToPointer();
-      IntPtr intPtr1 = ((INode) (ILeafNode) topNode.Children[0]).ObjectPointer;
+      IntPtr intPtr1 = ((ILeafNode)topNode.Children[0]).ObjectPointer;
       H_String* objectPointer1 = (H_String*) intPtr1.ToPointer();
       __String_op_assign(__Layer_Get_Description(pointer), objectPointer1);
-      IntPtr intPtr2 = ((INode) (ILeafNode) topNode.Children[1]).ObjectPointer;
+      IntPtr intPtr2 = ((ILeafNode)topNode.Children[1]).ObjectPointer;
       H_String* objectPointer2 = (H_String*) intPtr2.ToPointer();
       __String_op_assign(__Layer_Get_LayerName(pointer), objectPointer2);
-      IntPtr intPtr3 = ((INode) (ILeafNode) topNode.Children[2]).ObjectPointer;
+      IntPtr intPtr3 = ((ILeafNode)topNode.Children[2]).ObjectPointer;
       // The value is narrowed to a byte, so the color keeps only its low 8 bits.
       __Layer_Set_Color(pointer, (byte) intPtr3.ToInt32());
-      IntPtr intPtr4 = ((INode) (ILeafNode) topNode.Children[3]).ObjectPointer;
+      IntPtr intPtr4 = ((ILeafNode)topNode.Children[3]).ObjectPointer;
       __Layer_Set_Export(pointer, intPtr4.ToInt32());
-      IntPtr intPtr5 = ((INode) (ILeafNode) topNode.Children[4]).ObjectPointer;
+      IntPtr intPtr5 = ((ILeafNode)topNode.Children[4]).ObjectPointer;
       __Layer_Set_Number(pointer, (short) intPtr5.ToInt32());
       __Layer_op_assign(layer, pointer);
     }

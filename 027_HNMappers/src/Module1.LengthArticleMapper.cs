@@ -60,6 +60,6 @@ internal unsafe partial class Module1
       H_ReferencePoint2* referencePoint2 = __ClampingDirection_Get_ReferencePoint2(clampingDir);
       referencePoint2Mapper.GetObject(referencePoint2, (ICompositeNode) node.Children[0]);
       referencePoint2Mapper.GetObject((H_ReferencePoint2*) clampingDir, (ICompositeNode) node.Children[1]);
-      __ClampingDirection_Set_CalculationMethod(clampingDir, (byte) ((Node) (LeafNode) node.Children[2]).ContainedObjectClassId);
+      __ClampingDirection_Set_CalculationMethod(clampingDir, (byte) ((LeafNode)node.Children[2]).ContainedObjectClassId);
     }
 }

@@ -173,7 +173,7 @@ internal partial class Module1
 		{
 			return null;
 		}
-		return (ValueType)GCHandle.FromIntPtr((IntPtr)lockHandle);
+		return GCHandle.FromIntPtr((IntPtr)lockHandle);
 	}
 	[DebuggerStepThrough]
 	[SecurityCritical]
@@ -936,7 +936,7 @@ namespace HN_Mappers
 		{
 		    H_String* formula = H_String.FromExpression(expr);
 		    INode[] index = new INode[1];
-		    index[0] = new LeafNode(key + ".expression", "Expression", (object)new string(H_String.Buffer(formula)), new IntPtr(formula));
+		    index[0] = new LeafNode(key + ".expression", "Expression", new string(H_String.Buffer(formula)), new IntPtr(formula));
 		    return index;
 		}
 

@@ -45,6 +45,6 @@ internal unsafe partial class Module1
         if (child.Key == key)
           return child;
       }
-      return (INode) null;
+      return null;
     }
 }

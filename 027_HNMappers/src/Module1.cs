@@ -31,7 +31,7 @@ internal unsafe partial class Module1
     {
       IntPtr num = new IntPtr(*(long*) @this);
       GCHandle gcHandle = (GCHandle) num;
-      gcHandle.Target = (object) a;
+      gcHandle.Target = a;
       return @this;
     }
 
@@ -56,7 +56,7 @@ internal unsafe partial class Module1
     [System.Security.SecuritySafeCritical]
     internal static unsafe fe* new_fe_ArrayRefAndCount(fe* @this)
     {
-      IntPtr ptr = (IntPtr) GCHandle.Alloc((object) null);
+      IntPtr ptr = (IntPtr) GCHandle.Alloc(null);
       *(long*) @this = ptr.ToInt64();
       return @this;
     }
