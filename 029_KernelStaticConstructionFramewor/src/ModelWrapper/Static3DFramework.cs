@@ -377,7 +377,7 @@ namespace Kernel.StaticConstruction.FrameworkHelper.ModelWrapper
             Dictionary<int, WireframeVertex> nodeDictionary = new Dictionary<int, WireframeVertex>();
             foreach (var item in _nodes)
             {
-                StaticNode node = item as StaticNode;
+                StaticNode node = item;
                 // Nodes with no beam and no edge get no vertex. Node IDs must be unique, because
                 // Dictionary.Add throws on a repeated key.
                 if ((node.ConnectedBeams.Count != 0) || (node.ConnectedEdges.Count != 0))
