@@ -1175,10 +1175,10 @@ namespace Welnevan.LibraryManager
             mCustomListView.ThumbnailImageList = imageList;
             mCustomListView.SetViewParameters(libraryStyleView.Spacing,
                 Convert.ToInt32(style.BorderWidth),
-                (Color)style.BorderColor,
-                (Color)style.BorderSelectionColor,
-                (Color)style.BackgroundColor,
-                (Color)style.SelectionBackgroundColor
+                style.BorderColor,
+                style.BorderSelectionColor,
+                style.BackgroundColor,
+                style.SelectionBackgroundColor
             );
 
             //hack to initialize new sizes
