@@ -108,7 +108,7 @@ namespace Welnevan.H3D
 
         bool IEqualityComparer<IH3DProxy>.Equals(IH3DProxy x, IH3DProxy y)
         {
-            return (x == (object)y);
+            return (x == y);
         }
 
         int IEqualityComparer<IH3DProxy>.GetHashCode(IH3DProxy obj)

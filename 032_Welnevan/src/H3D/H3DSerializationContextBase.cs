@@ -53,7 +53,7 @@ namespace Welnevan.H3D
 
         bool IEqualityComparer<IH3DSerializable>.Equals(IH3DSerializable x, IH3DSerializable y)
         {
-            return (x == (object)y);
+            return (x == y);
         }
 
         int IEqualityComparer<IH3DSerializable>.GetHashCode(IH3DSerializable obj)

@@ -162,7 +162,7 @@ namespace Welnevan.MathF.Geometry
         /// </summary>
         public static OBB3 FromTriangles(Vect3[] points, int[] indices, int[] triangles)
         {
-            return FromTriangles(points, indices, triangles, (TriangleUtil)null);
+            return FromTriangles(points, indices, triangles, null);
         }
 
         public static OBB3 FromTriangles(Vect3[] points, int[] indices, int[] triangles, TriangleUtil triangleUtil)

@@ -72,7 +72,7 @@ namespace Welnevan.MathF.Utils
 						vectorList.RemoveAt(i);
 						localIdxs.RemoveAt(i);
 					}
-					else if (((AGeometricObject<Vect2>)line).ContainsPoint(c))
+					else if (line.ContainsPoint(c))
 					{
 						int nextIdx = (i + 1) % vectorList.Count;
 						vectorList.RemoveAt(nextIdx);
@@ -128,7 +128,7 @@ namespace Welnevan.MathF.Utils
 						a = b;
 						vectorList.RemoveAt(i);
 					}
-					else if (((AGeometricObject<Vect2>)line).ContainsPoint(c))
+					else if (line.ContainsPoint(c))
 					{
 						vectorList.RemoveAt((i + 1) % vectorList.Count);
 					} else

@@ -66,7 +66,7 @@ namespace Welnevan.MathF.Utils.Collections
       if(value) {
         int i = 0;
         // Whole words with no set bit are skipped before scanning bit by bit.
-        for(; i < _array.Length && (_array[i] | (uint)0) == 0; i++) ;
+        for(; i < _array.Length && (_array[i] | 0) == 0; i++) ;
         if(i < _array.Length) {
           int j = 0;
           var v = _array[i];
