@@ -750,7 +750,7 @@ namespace Welnevan.VisualModeler3.Presentation.Platform
 				// The scene is first drawn into _edgeDetectionRT, with the viewport set to that
 				// target's size rather than the final target's.
 				GraphicsDevice.SetRenderTarget(_edgeDetectionRT);
-				GraphicsDevice.Viewport = new Viewport(0, 0, (int)_edgeDetectionRT.Width, (int)_edgeDetectionRT.Height);
+				GraphicsDevice.Viewport = new Viewport(0, 0, _edgeDetectionRT.Width, _edgeDetectionRT.Height);
 
 				WriteLog("Clear()");
 				Clear(rc.RenderingSettings.BackgroundColor);

@@ -358,7 +358,7 @@ namespace Welnevan.VisualModeler3.Presentation.Platform.Effects
             _viewMatrix2D = Matrix.CreateLookAt(new Vector3(0, 0, 1), Vector3.Zero, Vector3.Up);
             // Top-left origin with y pointing down, in pixels: a canvas of width 800 and height
             // 600 maps (0,0) to the top-left corner and (800,600) to the bottom-right.
-            _projectionMatrix2D = Matrix.CreateOrthographicOffCenter(0, ((ICanvasBase)data).Width, ((ICanvasBase)data).Height, 0, 0.1f, 1000f);
+            _projectionMatrix2D = Matrix.CreateOrthographicOffCenter(0, data.Width, data.Height, 0, 0.1f, 1000f);
             // Clearing the cached material and mesh makes the first SetMaterial and SetMesh of the
             // frame rebind everything, even if the same objects are passed again.
             _currentMaterial = null;

@@ -22,7 +22,7 @@ namespace Welnevan.VisualModeler3.Presentation.Platform.Renderables
       Vect3F worldStart = transform.HomogeneTransform(start), worldEnd = transform.HomogeneTransform(end);
       // A null overload keeps the label horizontal; passing start makes the label turn to follow
       // the start-to-end direction on screen.
-      Vect3F? xDirOverload = forceTextHorizontality ? (Vect3F?) null : worldStart;
+      Vect3F? xDirOverload = forceTextHorizontality ? null : worldStart;
       // The label sits at the midpoint of the dimension, and its upper centre is anchored there so
       // the text hangs below the line.
       var labelTransform = Matrix3F.Identity;
