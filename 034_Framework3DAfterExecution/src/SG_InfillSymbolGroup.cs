@@ -16,9 +16,9 @@ namespace Framework3D.AfterExecution
         public override void accept(SG_Visitor visitor)
         {
             // SG_Visitor has no overload for this type, so the SG_Element one is chosen.
-            visitor.visiting((SG_Element)this);
+            visitor.visiting(this);
             acceptChildren(visitor);
-            visitor.visited((SG_Element)this);
+            visitor.visited(this);
         }
     }
 }

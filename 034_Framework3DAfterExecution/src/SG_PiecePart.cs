@@ -21,9 +21,9 @@ namespace Framework3D.AfterExecution
 
         public override void accept(SG_Visitor visitor)
         {
-            visitor.visiting((SG_Element)this);
+            visitor.visiting(this);
             acceptChildren(visitor);
-            visitor.visited((SG_Element)this);
+            visitor.visited(this);
         }
     }
 }
