@@ -1160,7 +1160,7 @@ namespace Welnevan.ParametricBlocks
 			foreach (BuildingBlockWireframeEdge contourEdge in cp.ContourEdges)
 			{
 				// The end of the test
-				if (((AGeometricObject<Vect3>)contourEdge.Segment).ContainsPoint(upper.Coords))
+				if (contourEdge.Segment.ContainsPoint(upper.Coords))
 					return true;
 			}
 			return false;
@@ -1181,7 +1181,7 @@ namespace Welnevan.ParametricBlocks
 			foreach (BuildingBlockWireframeEdge contourEdge in cp.ContourEdges)
 			{
 				// The end of the test
-				if (((AGeometricObject<Vect3>)contourEdge.Segment).ContainsPoint(lower.Coords))
+				if (contourEdge.Segment.ContainsPoint(lower.Coords))
 					return true;
 			}
 			return false;
@@ -1699,9 +1699,9 @@ namespace Welnevan.ParametricBlocks
 				// connection data. This requires StoreCoveringPlaneBreakingEdges to have run, or
 				// the source here is null.
 				var oldGroundCoincEdge = _coveringPlaneContourEdges.FirstOrDefault
-					(	cpContourEdge => 
-						((AGeometricObject<Vect3>)cpContourEdge.Segment).ContainsPoint(newRoofEdge.StartVertex.Coords)
-						&& ((AGeometricObject<Vect3>)cpContourEdge.Segment).ContainsPoint(newRoofEdge.EndVertex.Coords)
+					(	cpContourEdge =>
+                        cpContourEdge.Segment.ContainsPoint(newRoofEdge.StartVertex.Coords)
+						&& cpContourEdge.Segment.ContainsPoint(newRoofEdge.EndVertex.Coords)
 					);
 				if (oldGroundCoincEdge != null
 				    && oldGroundCoincEdge != newRoofEdge)

@@ -272,17 +272,17 @@ namespace Welnevan.ParametricBlocks
 
             Vect2 geomStart = Transform(new Vect2(Width / -2.0, -Depth));
             Vect2 geomEnd = Transform(new Vect2(Width / 2.0, -Depth));
-            mDimensions.Add(new ParametricObjectDimension(new Vect3(geomStart, 0), new Vect3(geomEnd, 0), TransformOrientation(new Vect3(0, ((int)(-1) * ParametricObjectDimension.Spacing), 0)), ObjectParameter.Width, this));
+            mDimensions.Add(new ParametricObjectDimension(new Vect3(geomStart, 0), new Vect3(geomEnd, 0), TransformOrientation(new Vect3(0, (-1 * ParametricObjectDimension.Spacing), 0)), ObjectParameter.Width, this));
 
             geomStart = Transform(new Vect2(Width / -2, 0));
             geomEnd = Transform(new Vect2(Width / -2, -Depth));
-            mDimensions.Add(new ParametricObjectDimension(new Vect3(geomStart, 0), new Vect3(geomEnd, 0), TransformOrientation(new Vect3(((int)(-1) * ParametricObjectDimension.Spacing), 0, 0)), ObjectParameter.Depth, this));
+            mDimensions.Add(new ParametricObjectDimension(new Vect3(geomStart, 0), new Vect3(geomEnd, 0), TransformOrientation(new Vect3((-1 * ParametricObjectDimension.Spacing), 0, 0)), ObjectParameter.Depth, this));
 
 
             geomStart = Transform(new Vect2(Width / 2, -Depth));
             geomEnd = geomStart;
 
-            mDimensions.Add(new ParametricObjectDimension(new Vect3(geomStart, 0), new Vect3(geomEnd, EveHeight), TransformOrientation(new Vect3(0, ((int)(-1) * ParametricObjectDimension.Spacing), 0)), ObjectParameter.EveHeight, this));
+            mDimensions.Add(new ParametricObjectDimension(new Vect3(geomStart, 0), new Vect3(geomEnd, EveHeight), TransformOrientation(new Vect3(0, (-1 * ParametricObjectDimension.Spacing), 0)), ObjectParameter.EveHeight, this));
         }
 
         protected void AddHiddenEdge(WireframeVertex sv, WireframeVertex ev, BuildingBlockWireframeModel model)

@@ -122,7 +122,7 @@ namespace Welnevan.ParametricBlocks.Balustrading
             // The normal (-1, 0) points outward on the left. The face width starts from Depth, so
             // connected neighbours share this element's depth.
             var leftConnectionFace = new BalustradingConnectionFace(0, new Vect2(-1, 0), ConnectionSide.Neutral, this);
-            (leftConnectionFace as BalustradingConnectionFace).Width = Depth;
+            leftConnectionFace.Width = Depth;
             AddConnectionFace(leftConnectionFace, new OffsetCalculator(LeftTrapezoidFaceOrigo));
         }
 
@@ -132,7 +132,7 @@ namespace Welnevan.ParametricBlocks.Balustrading
         protected virtual void CreateRightConnectionFace()
         {
             var rightConnectionFace = new BalustradingConnectionFace(0, new Vect2(1, 0), ConnectionSide.Neutral, this);
-            (rightConnectionFace as BalustradingConnectionFace).Width = Depth;
+            rightConnectionFace.Width = Depth;
             AddConnectionFace(rightConnectionFace, new OffsetCalculator(RightTrapezoidFaceOrigo));
         }
 
