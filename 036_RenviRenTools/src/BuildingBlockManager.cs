@@ -95,7 +95,7 @@ namespace RenviRen.Tools
         {
             PlaceBuildingBlock(LibraryManager.SelectedElementID);
             XnaControl.UserTool = SelectionTool;
-            Scene.CommitChanges((string)null);
+            Scene.CommitChanges(null);
             XnaControl.Invalidate();
         }
 
