@@ -65,7 +65,7 @@ namespace Presentation.StaticConstruction.View3d
                     continue;
                 Vect3 dir = load.IsVertical ? new Vect3(0, -1, 0) : new Vect3(0, 0, -1);
                 LineLoadView3d view = load.IsPlain || Math.Abs(load.StartLoad - load.EndLoad) < 1e-9
-                    ? (LineLoadView3d)new LineLoadView3dPlain(load.ID, this, load.Parent, dir, load.StartX, load.EndX, load.StartLoad, _materials)
+                    ? new LineLoadView3dPlain(load.ID, this, load.Parent, dir, load.StartX, load.EndX, load.StartLoad, _materials)
                     : new LineLoadView3dTrapezoidal(load.ID, this, load.Parent, dir, load.StartX, load.EndX, load.StartLoad, load.EndLoad, _materials);
                 StrongestForce = Math.Max(StrongestForce, Math.Max(Math.Abs(load.StartLoad), Math.Abs(load.EndLoad)));
                 _loads.Add(view);

@@ -30,7 +30,7 @@ namespace Presentation.StaticConstruction.Dialog.Calculation
             cbRafter.ValueMember = "Key";
             // Rafter, mullion and transom IX rows default to 200, and transom IY rows to 500.
             // These defaults stay in place when the model holds no limits.
-            cbRafter.SelectedValue = (int)200;
+            cbRafter.SelectedValue = 200;
             // The handler is attached only after the default is set, so building the panel raises
             // no ValueChanged.
             cbRafter.SelectedValueChanged += ValueChanged;
@@ -38,31 +38,31 @@ namespace Presentation.StaticConstruction.Dialog.Calculation
             cbRoofTransomIX.DataSource = new BindingSource(CalculationDeflectionLimits.GetNewDeflectionLimits(), null);
             cbRoofTransomIX.DisplayMember = "Value";
             cbRoofTransomIX.ValueMember = "Key";
-            cbRoofTransomIX.SelectedValue = (int)200;
+            cbRoofTransomIX.SelectedValue = 200;
             cbRoofTransomIX.SelectedValueChanged += ValueChanged;
 
             cbRoofTransomIY.DataSource = new BindingSource(CalculationDeflectionLimits.GetNewDeflectionLimits(), null);
             cbRoofTransomIY.DisplayMember = "Value";
             cbRoofTransomIY.ValueMember = "Key";
-            cbRoofTransomIY.SelectedValue = (int)500;
+            cbRoofTransomIY.SelectedValue = 500;
             cbRoofTransomIY.SelectedValueChanged += ValueChanged;
 
             cbMullion.DataSource = new BindingSource(CalculationDeflectionLimits.GetNewDeflectionLimits(), null);
             cbMullion.DisplayMember = "Value";
             cbMullion.ValueMember = "Key";
-            cbMullion.SelectedValue = (int)200;
+            cbMullion.SelectedValue = 200;
             cbMullion.SelectedValueChanged += ValueChanged;
 
             cbFacadeTransomIX.DataSource = new BindingSource(CalculationDeflectionLimits.GetNewDeflectionLimits(), null);
             cbFacadeTransomIX.DisplayMember = "Value";
             cbFacadeTransomIX.ValueMember = "Key";
-            cbFacadeTransomIX.SelectedValue = (int)200;
+            cbFacadeTransomIX.SelectedValue = 200;
             cbFacadeTransomIX.SelectedValueChanged += ValueChanged;
 
             cbFacadeTransomIY.DataSource = new BindingSource(CalculationDeflectionLimits.GetNewDeflectionLimits(), null);
             cbFacadeTransomIY.DisplayMember = "Value";
             cbFacadeTransomIY.ValueMember = "Key";
-            cbFacadeTransomIY.SelectedValue = (int)500;
+            cbFacadeTransomIY.SelectedValue = 500;
             cbFacadeTransomIY.SelectedValueChanged += ValueChanged;
         }
 

@@ -27,19 +27,19 @@ namespace Presentation.StaticConstruction.Dialog.Calculation
             cbRaftVertical.DataSource = new BindingSource(CalculationDeflectionLimits.GetNewDeflectionLimits(), null);
             cbRaftVertical.DisplayMember = "Value";
             cbRaftVertical.ValueMember = "Key";
-            cbRaftVertical.SelectedValue = (int)200;
+            cbRaftVertical.SelectedValue = 200;
             cbRaftVertical.SelectedValueChanged += ValueChanged;
 
             cbTranHorizontal.DataSource = new BindingSource(CalculationDeflectionLimits.GetNewDeflectionLimits(), null);
             cbTranHorizontal.DisplayMember = "Value";
             cbTranHorizontal.ValueMember = "Key";
-            cbTranHorizontal.SelectedValue = (int)200;
+            cbTranHorizontal.SelectedValue = 200;
             cbTranHorizontal.SelectedValueChanged += ValueChanged;
 
             cbTranVertical.DataSource = new BindingSource(CalculationDeflectionLimits.GetNewDeflectionLimits(), null);
             cbTranVertical.DisplayMember = "Value";
             cbTranVertical.ValueMember = "Key";
-            cbTranVertical.SelectedValue = (int)500;
+            cbTranVertical.SelectedValue = 500;
             cbTranVertical.SelectedValueChanged += ValueChanged;
 
             // Toggling the "3 mm" box also counts as a change, just like picking a ratio.
