@@ -823,9 +823,9 @@ namespace Presentation.Winforms.CadModule
         private double HIMETRICtoUnit(int value)
         {
             if (_useMillimetersUnit)
-                return (double)value / 100.0; // 1 mm = 100 HIMETRIC units (considing HIMETRIC in .01mm)
+                return value / 100.0; // 1 mm = 100 HIMETRIC units (considing HIMETRIC in .01mm)
             else
-                return (double)value / 2540.0; // 1 Inch = 2540 HIMETRIC units
+                return value / 2540.0; // 1 Inch = 2540 HIMETRIC units
         }
 
         private double UpdateScaleValue(int printableWidth_HIMETRIC, int printableHeight_HIMETRIC, double drawingWidth, double drawingHeight)
