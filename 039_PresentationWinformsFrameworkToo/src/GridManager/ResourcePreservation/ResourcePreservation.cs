@@ -140,7 +140,7 @@ namespace Presentation.Winforms.Framework.Tools.GridManager.ResourcePreservation
 		/// so a rebuilt plane with the same id still finds its snapshot.
 		/// </summary>
 		private object GetCpIndex(CoveringPlane cp) {
-			return _mode == CoveringPlaneIdentificationMode.ByReference ? (object)cp : cp.InitialFaceId;
+			return _mode == CoveringPlaneIdentificationMode.ByReference ? cp : cp.InitialFaceId;
 		}
 
 		internal VertexMemento GetVertexMemento(WireframeVertex vertex) {
