@@ -79,7 +79,7 @@ namespace Presentation.Winforms.ReportGenerator
                 EnterInLoopables = _reportedTextFrame == null && textFrame !=null;
             _reportedTextFrame = textFrame;
             TextFrameSelected = textFrame;
-            TextPartSelected = _textControl.TextParts.GetItem() as IFormattedText;
+            TextPartSelected = _textControl.TextParts.GetItem();
 
             if (TextFrameSelected != null)
                 TextFrameFieldSelected = _textControl.Structure.GetFieldByID(TextFrameSelected.ID, ReportField.eFieldType.TEXT_FRAME) as TextFrameField;

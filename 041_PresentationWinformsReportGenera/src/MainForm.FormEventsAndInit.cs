@@ -632,7 +632,7 @@ namespace Presentation.Winforms.ReportGenerator {
 
       // The loop state is read before inserting, so the table properties panel opens only if the
       // table had no code-list loop beforehand.
-      bool createLoop = ! ((LoopableField)table).CodeListLoop.HasValue;
+      bool createLoop = !table.CodeListLoop.HasValue;
       InsertPlaceholderImage(ce);
       if (createLoop)
         _contextTreeControl.ShowTablePropertiesPanel(table);
@@ -643,7 +643,7 @@ namespace Presentation.Winforms.ReportGenerator {
       
       // The loop state is read before inserting, so the properties panel opens only for a table
       // that had no code-list loop yet.
-      bool createLoop = !((LoopableField)table).CodeListLoop.HasValue;
+      bool createLoop = !table.CodeListLoop.HasValue;
       InsertTextField(ce);
       if (createLoop)
         _contextTreeControl.ShowTablePropertiesPanel(table);

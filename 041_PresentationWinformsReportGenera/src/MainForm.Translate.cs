@@ -71,7 +71,7 @@ namespace Presentation.Winforms.ReportGenerator
             if (wasLoopable)
             {
                 // Sélectionne la table pour spécifier la codeList si il n'y est pas déjà présent
-                _contextTreeControl.ShowTablePropertiesPanel((TableField)field, initCodeLists: true);
+                _contextTreeControl.ShowTablePropertiesPanel(field, initCodeLists: true);
             }
         }
 		

@@ -398,7 +398,7 @@ namespace Presentation.Winforms.ReportGenerator
                 lists.Items.Add(element.GetFullNamePath());
             lists.SelectedItem = field.CodeListLoop?.CodeList ?? string.Empty;
             lists.SelectedIndexChanged += (s, e) =>
-                field.CodeListLoop = string.IsNullOrEmpty(lists.SelectedItem as string) ? (CodeListLoop?)null : new CodeListLoop((string)lists.SelectedItem);
+                field.CodeListLoop = string.IsNullOrEmpty(lists.SelectedItem as string) ? null : new CodeListLoop((string)lists.SelectedItem);
             _properties.Controls.Add(lists);
             SelectTabPage(ePage.Properties);
         }
