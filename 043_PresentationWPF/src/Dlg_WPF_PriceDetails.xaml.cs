@@ -773,7 +773,7 @@ namespace Presentation.WPF
 
         private void GridRow_MouseEnter(object sender, MouseEventArgs e)
         {
-            if ((bool)byColumn)
+            if (byColumn)
             {
                 System.Collections.IEnumerator enumerator = ((Grid)sender).Children.GetEnumerator();
                 if (enumerator.MoveNext())
@@ -791,7 +791,7 @@ namespace Presentation.WPF
 
         private void GridRow_MouseLeave(object sender, MouseEventArgs e)
         {
-            if ((bool)byColumn)
+            if (byColumn)
             {
                 System.Collections.IEnumerator enumerator = ((Grid)sender).Children.GetEnumerator();
                 if (enumerator.MoveNext())

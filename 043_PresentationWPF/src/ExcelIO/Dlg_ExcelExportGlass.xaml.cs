@@ -126,7 +126,7 @@ namespace Presentation.WPF.ExcelIO
                int defaultLanguageId = (int)HN_UserConfiguration.GetInstance().GetProgramLanguage();
                // Stays null when the program language is not among the enum values, and
                // ExportExcel reads its id after a file is picked.
-               LanguageOption defualtSelection = (LanguageOption)_languageOptions.FirstOrDefault(o => o.id == defaultLanguageId);
+               LanguageOption defualtSelection = _languageOptions.FirstOrDefault(o => o.id == defaultLanguageId);
                cmbLanguages.SelectedItem = defualtSelection;
 
                // Only users with special rights may change the language, but the box is hidden

@@ -236,8 +236,8 @@ namespace Presentation.WPF.JobOptimization
             MessageBox.Show(message, "", MessageBoxButton.OK, MessageBoxImage.Warning);
             // The else branch runs only when the value is above max, which requires max to have a
             // value.
-            if (ctrl.Value < min) ctrl.Value = (float)min;
-            else ctrl.Value = (float)max.Value;
+            if (ctrl.Value < min) ctrl.Value = min;
+            else ctrl.Value = max.Value;
         }
 
         /// <summary>

@@ -63,7 +63,7 @@ namespace Presentation.WPF.JobOptimization
         /// <summary>The search range cannot end above the maximum order length (none when it is not set).</summary>
         public uint? SearchRangeMaxInt
         {
-            get { return _settings.MaximumOrderLength > 0 ? (uint)_settings.MaximumOrderLength : (uint?)null; }
+            get { return _settings.MaximumOrderLength > 0 ? (uint)_settings.MaximumOrderLength : null; }
         }
 
         /// <summary>Tells the bindings that every value may have changed (the settings were replaced).</summary>

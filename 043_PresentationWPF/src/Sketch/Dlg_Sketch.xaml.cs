@@ -451,7 +451,7 @@ namespace Presentation.WPF.Sketch
         }
         private void TextChanged(TextBox txtBox)
         {
-            TextBox textbox = txtBox as TextBox;
+            TextBox textbox = txtBox;
             SketchListBox.Items.Clear();
 
             if (textbox != null)

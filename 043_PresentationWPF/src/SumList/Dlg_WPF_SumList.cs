@@ -263,11 +263,11 @@ namespace Presentation.WPF.SumList
 
                     if (_categoryOrderRow.ContainsKey(orderListPointer))
                     {
-                        _categoryOrderRow[orderListPointer] = (DataRowView)dataView[idx];
+                        _categoryOrderRow[orderListPointer] = dataView[idx];
                     }   
                     else
                     {
-                        _categoryOrderRow.Add(orderListPointer, (DataRowView)dataView[idx]);
+                        _categoryOrderRow.Add(orderListPointer, dataView[idx]);
                     }
 
                     idx++;
@@ -1431,7 +1431,7 @@ namespace Presentation.WPF.SumList
             new Thread(() => {
                 var result = sapStock.GetAvailabilitiesOf();
 
-                Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Background, (Action)(() => 
+                Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Background, () =>
                 {
                     // The next batch starts only when EndProcessAvailabilities reports that more
                     // work remains; it ends the run when batching is off or no keys remain. Each
@@ -1439,7 +1439,7 @@ namespace Presentation.WPF.SumList
                     // never overlap.
                     if (EndProcessAvailabilities(result, _intervalAvailabilies != -1 && newStartIndexProcessing < _categoryOrderRow.Count))
                         StartProcessAvailabilities(newStartIndexProcessing);
-                }));
+                });
                 
             }).Start();    
         }
