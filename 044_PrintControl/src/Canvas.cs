@@ -59,7 +59,7 @@ namespace PrintControl
             // The begin position is divided by 1000, so it is stored in a unit a thousand times
             // smaller than the canvas size.
             VisualDrawingElement rGridElem = new PrintControl.DrawingElements.Grid(MainForm.Framework.Get2DLayer(Layer2D.Grid), MainForm.Framework.Get2DLayerDrawingPriority(Layer2D.Grid), null, ResourceManager.GridlineResource(MainForm.Framework.Database2D), MainForm.GDIControl.Device, MainForm.Framework.Database2D.Factory, new Vect2((mGridBeginPos.x / 1000.0) - rMMGridOneShift, (mGridBeginPos.y / 1000.0) + rMMGridOneShift), (CanvasWidth + rMMGridOneShift), (CanvasHeight + rMMGridOneShift), mRowCount, mColumnCount);
-            ((VisualDrawingElementList)(MainForm.Framework.Database2D)).AddElement(rGridElem);
+            MainForm.Framework.Database2D.AddElement(rGridElem);
             // The view is fitted after the grid is added, so the fit covers the new grid size.
             MainForm.GDIControl.FitInWindow();
             if (pNeedDrawingRefresh)

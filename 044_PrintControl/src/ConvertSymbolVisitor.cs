@@ -89,8 +89,8 @@ namespace PrintControl
                 , ResourceManager.GetPolygonResource(MainForm.Framework.Database2D, pPolygon.Fill, pPolygon.Stroke, pPolygon.StrokeWidth)
                 , MainForm.GDIControl.Device, MainForm.Framework.Database2D.Factory,
                 rPoints, Matrix3x3.CreateUniformScale(ref lOriginvec, symbolScale) * Matrix3x3.CreateTranslation(mTranslateVec));
-            
-            ((VisualDrawingElementList)(MainForm.Framework.Database2D)).AddElement(lNewPolygon);
+
+            MainForm.Framework.Database2D.AddElement(lNewPolygon);
         }
         /// <summary>
         /// The path data is passed unparsed together with the unit factor, so the element itself
@@ -103,7 +103,7 @@ namespace PrintControl
                 ResourceManager.GetLineResource(MainForm.Framework.Database2D, pPath.Fill, pPath.Stroke, pPath.StrokeWidth)
                 , MainForm.GDIControl.Device, MainForm.Framework.Database2D.Factory,
                 pPath.PathData, mul * toMeter, Matrix3x3.CreateScale(1, -1) * Matrix3x3.CreateUniformScale(ref lOriginvec, symbolScale) * Matrix3x3.CreateTranslation(mTranslateVec));
-            ((VisualDrawingElementList)(MainForm.Framework.Database2D)).AddElement(lNewPath);
+            MainForm.Framework.Database2D.AddElement(lNewPath);
         }
         public void VisitSvgText(SvgText pText)
         {
@@ -133,7 +133,7 @@ namespace PrintControl
                         ResourceManager.GetTextResource(MainForm.Framework.Database2D, FillColor, pText.FontFamily), MainForm.GDIControl.Device, MainForm.Framework.Database2D.Factory,
                         pText.Value,
                         Point(lX, lY), lSize * mul * toMeter, lRotationAngle, Matrix3x3.CreateUniformScale(ref lOriginvec, symbolScale) * Matrix3x3.CreateTranslation(mTranslateVec));
-                    ((VisualDrawingElementList)(MainForm.Framework.Database2D)).AddElement(lNewSvgText);
+                    MainForm.Framework.Database2D.AddElement(lNewSvgText);
                 }
             }
             catch (ZeroDeterminantException) { }
@@ -155,7 +155,7 @@ namespace PrintControl
                         ResourceManager.GetLineResource(MainForm.Framework.Database2D, pLine.Fill, pLine.Stroke, pLine.StrokeWidth)
                         , MainForm.GDIControl.Device, MainForm.Framework.Database2D.Factory,
                         Point(lX1, lY1), Point(lX2, lY2), Matrix3x3.CreateUniformScale(ref lOriginvec, symbolScale) * Matrix3x3.CreateTranslation(mTranslateVec));
-                    ((VisualDrawingElementList)(MainForm.Framework.Database2D)).AddElement(lNewLine);
+                    MainForm.Framework.Database2D.AddElement(lNewLine);
                 }
             }
             catch (Exception) { }
@@ -173,7 +173,7 @@ namespace PrintControl
                         ResourceManager.GetPolygonResource(MainForm.Framework.Database2D, pCircle.Fill, pCircle.Stroke, pCircle.StrokeWidth)
                         , MainForm.GDIControl.Device, MainForm.Framework.Database2D.Factory,
                         Point(lCX, lCY), pR * mul * toMeter, Matrix3x3.CreateUniformScale(ref lOriginvec, symbolScale) * Matrix3x3.CreateTranslation(mTranslateVec));
-                    ((VisualDrawingElementList)(MainForm.Framework.Database2D)).AddElement(lNewSvgCircle);
+                    MainForm.Framework.Database2D.AddElement(lNewSvgCircle);
                 }
             }
             catch (Exception) { }

@@ -62,7 +62,7 @@ namespace PrintControl
             PrintControl.DrawingElements.Polygon lNewPolygon = new PrintControl.DrawingElements.Polygon(MainForm.Framework.Get2DLayer(mLayerName), MainForm.Framework.Get2DLayerDrawingPriority(mLayerName), null,
                 ResourceManager.GetPolygonResource(MainForm.Framework.Database2D, pPolygon.Fill, pPolygon.Stroke, pPolygon.StrokeWidth),
                 MainForm.GDIControl.Device, MainForm.Framework.Database2D.Factory, rPoints, Transform);
-            ((VisualDrawingElementList)(MainForm.Framework.Database2D)).AddElement(lNewPolygon);
+            MainForm.Framework.Database2D.AddElement(lNewPolygon);
         }
 
         /// <summary>
@@ -73,7 +73,7 @@ namespace PrintControl
             PrintControl.DrawingElements.Path lNewPath = new PrintControl.DrawingElements.Path(MainForm.Framework.Get2DLayer(mLayerName), MainForm.Framework.Get2DLayerDrawingPriority(mLayerName), null,
                 ResourceManager.GetLineResource(MainForm.Framework.Database2D, pPath.Fill, pPath.Stroke, pPath.StrokeWidth),
                 MainForm.GDIControl.Device, MainForm.Framework.Database2D.Factory, pPath.PathData, mul * toMeter, Matrix3x3.CreateScale(1, -1) * Transform);
-            ((VisualDrawingElementList)(MainForm.Framework.Database2D)).AddElement(lNewPath);
+            MainForm.Framework.Database2D.AddElement(lNewPath);
         }
 
         public void VisitSvgText(SvgText pText)
@@ -85,7 +85,7 @@ namespace PrintControl
                     ResourceManager.GetTextResource(MainForm.Framework.Database2D, Color.Black, pText.FontFamily), MainForm.GDIControl.Device, MainForm.Framework.Database2D.Factory,
                     pText.Value, Point(lX, lY), lSize * mul * toMeter,
                     Numbers.ParseDouble(pText.Rotate, out lRotation) ? lRotation : 0, Transform);
-                ((VisualDrawingElementList)(MainForm.Framework.Database2D)).AddElement(lNewSvgText);
+                MainForm.Framework.Database2D.AddElement(lNewSvgText);
             }
         }
 
@@ -98,7 +98,7 @@ namespace PrintControl
                     ResourceManager.GetLineResource(MainForm.Framework.Database2D, pLine.Fill, pLine.Stroke, pLine.StrokeWidth),
                     MainForm.GDIControl.Device, MainForm.Framework.Database2D.Factory,
                     Point(lX1, lY1), Point(lX2, lY2), Transform);
-                ((VisualDrawingElementList)(MainForm.Framework.Database2D)).AddElement(lNewLine);
+                MainForm.Framework.Database2D.AddElement(lNewLine);
             }
         }
 
@@ -111,7 +111,7 @@ namespace PrintControl
                     ResourceManager.GetPolygonResource(MainForm.Framework.Database2D, pCircle.Fill, pCircle.Stroke, pCircle.StrokeWidth),
                     MainForm.GDIControl.Device, MainForm.Framework.Database2D.Factory,
                     Point(lCX, lCY), lR * mul * toMeter, Transform);
-                ((VisualDrawingElementList)(MainForm.Framework.Database2D)).AddElement(lNewSvgCircle);
+                MainForm.Framework.Database2D.AddElement(lNewSvgCircle);
             }
         }
     }

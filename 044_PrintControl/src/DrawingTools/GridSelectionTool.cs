@@ -222,7 +222,7 @@ namespace PrintControl.DrawingTools
                 case SelectionToolStates.StandBy:
                     // Only hits whose top element belongs to this drawing's collection are
                     // selectable. A click on empty space in StandBy does nothing.
-                    if (pHit != null && ((VisualDrawingElementCollection)mDrawing).Contains(pHit.Top.Id))
+                    if (pHit != null && mDrawing.Contains(pHit.Top.Id))
                     {
 
                         mState = SelectionToolStates.SelectedState;
@@ -249,7 +249,7 @@ namespace PrintControl.DrawingTools
                             Deselect(deSelectedElementsList);
                         }
 
-                        else if (((VisualDrawingElementCollection)mDrawing).Contains(pHit.Top.Id))
+                        else if (mDrawing.Contains(pHit.Top.Id))
                         {
                              mState = SelectionToolStates.SelectedState;
                              List<Hit> selectedElementsList = new List<Hit>();
