@@ -473,7 +473,7 @@ namespace Welnevan.ProductConfigurator.Assembling.Forms
         /// </summary>
         private void Slider_OnValueChanged(int value)
         {
-            var alphaValue = (float)value / (float)this.sliderEx1.Maximum;
+            var alphaValue = value / (float)this.sliderEx1.Maximum;
             if (!ApproximateComparerF.Default.Equals(this._currentMaterial.Alpha, alphaValue))
             {
                 this._currentMaterial.Alpha = alphaValue;
