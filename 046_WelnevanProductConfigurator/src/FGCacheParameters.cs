@@ -40,7 +40,7 @@ namespace Welnevan.ProductConfigurator
         public FGCacheParameters(FunctionalityDefinitionGroup definitionGroup, FunctionalityFlags functionalityMask, 
                                  ParameterInstanceCollection parameters)
         {
-            DuplicationContext ctx = new DuplicationContext((ILibrary)null, (IObjectContainer)null, (ICreationContext)null);
+            DuplicationContext ctx = new DuplicationContext(null, null, null);
              
             _definitionGroup = definitionGroup;
             FunctionalityMask = functionalityMask;

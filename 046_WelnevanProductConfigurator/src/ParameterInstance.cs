@@ -23,11 +23,11 @@ namespace Welnevan.ProductConfigurator
 		/// The update bits reuse the FunctionalityFlags values, so the two enums can be cast into
 		/// each other for these bits.
 		/// </summary>
-		UpdateVisualModel = (int)FunctionalityFlags.VisualModel,
-		UpdateGUI = (int)FunctionalityFlags.GUI,
-		UpdateDrawing = (int)FunctionalityFlags.Drawing,
-		UpdateWireframeModel = (int)FunctionalityFlags.Wireframe,
-		UpdateReport = (int)FunctionalityFlags.Report,
+		UpdateVisualModel = FunctionalityFlags.VisualModel,
+		UpdateGUI = FunctionalityFlags.GUI,
+		UpdateDrawing = FunctionalityFlags.Drawing,
+		UpdateWireframeModel = FunctionalityFlags.Wireframe,
+		UpdateReport = FunctionalityFlags.Report,
 		UpdateWireframe = UpdateWireframeModel,
 
 		/// <summary>

@@ -362,7 +362,7 @@ namespace Welnevan.ProductConfigurator
             {
                 // ORs every functionality type together, starting from None; with no
                 // functionalities the result is None.
-                return (FunctionalityFlags)Functionalities.Aggregate(
+                return Functionalities.Aggregate(
                     FunctionalityFlags.None, (flag, fun) => fun.Type | flag
                     );
             }

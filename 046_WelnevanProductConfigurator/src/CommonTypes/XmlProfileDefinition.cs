@@ -147,7 +147,7 @@ namespace Welnevan.ProductConfigurator.CommonTypes
                 // A result that is already a ProfileShape is used directly. Any other shape is
                 // evaluated against the interpreter's library. A null result throws, and the catch
                 // below wraps it.
-                return (ProfileShape)(profile as ProfileShape) ?? ((IProfileShape)profile).EvaluateProfile(ScriptInterpreter.Library);
+                return profile as ProfileShape ?? profile.EvaluateProfile(ScriptInterpreter.Library);
             }
             catch (Exception ex)
             {

@@ -23,7 +23,7 @@ namespace Welnevan.ProductConfigurator.Configuration
     protected ConfigurationNode Base { get; }
     internal XContainer Parent { get; private set; }
 
-    protected string MainRootPath => ((XmlLibrary)this.Library).MainRoot.Path;
+    protected string MainRootPath => Library.MainRoot.Path;
 
     protected ConfigurationNode(ProductLibrary library, XContainer parentXml, ConfigurationNode basedOn)
     {

@@ -39,7 +39,7 @@ namespace Welnevan.ProductConfigurator.Configuration
 		private static XContainer OpenXml(ProductLibrary library)
 		{
 			// Only works for libraries that are XmlLibrary instances; the cast throws otherwise.
-			string path = Path.Combine(((LegacyCMF.XmlLibrary)library).MainRoot.Path, "librarysettings.xml");
+			string path = Path.Combine(library.MainRoot.Path, "librarysettings.xml");
 
 			// A missing file yields null, which the base class treats as "create defaults".
 			return !File.Exists(path) ? null : XDocument.Load(path);

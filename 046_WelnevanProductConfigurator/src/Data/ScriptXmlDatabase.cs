@@ -17,7 +17,7 @@ namespace Welnevan.ProductConfigurator.Data
         /// </summary>
         public ScriptXmlDatabase(string name)
         {
-            _documentGroup = ((XmlLibrary)ProductTreeUpdateContext.Current.Library).GetDocumentGroup(name);
+            _documentGroup = ProductTreeUpdateContext.Current.Library.GetDocumentGroup(name);
             if (_documentGroup == null) throw new Exception(string.Format("Database <{0}> doesn't exist !", name));
         }
 

@@ -52,7 +52,7 @@ namespace Welnevan.ProductConfigurator.Utils
         // The first element is the outer contour; every other element becomes a hole. Holes are
         // filtered by Equals against the first element, so an entry equal to the contour is
         // dropped as well.
-        var holesArray = ((IEnumerable<object>)array).Where(e => !e.Equals(((IEnumerable<object>)array).First())).Select(e => RubyArrayToPolygon((RubyArray)e, defaultSmoothing));
+        var holesArray = array.Where(e => !e.Equals(array.First())).Select(e => RubyArrayToPolygon((RubyArray)e, defaultSmoothing));
 
         return new ProfileShape(RubyArrayToPolygon(cArray, defaultSmoothing), holesArray.ToArray());
       }
@@ -452,7 +452,7 @@ namespace Welnevan.ProductConfigurator.Utils
       // list and any later arguments are discarded.
       if (parameterArray.Length != 0 && ArrayType.TryConvertToRubyArray(parameterArray[0], out rArr))
       {
-        parameterArray = (object[])rArr.ToArray();
+        parameterArray = rArr.ToArray();
       }
     }
 
