@@ -168,7 +168,7 @@ namespace Welnevan.ProductConfigurator.GUI
 			{
 				materialBox = new MaterialComboBox(
 					GetFWParamRef(parameterRef), ScriptUtils.TryGetString(nameORvalueList),
-					x, y, width, height, itemWidth, itemHeight, labelRow, scrollBarVisible, defaultIdx, (XmlLibrary)_productGui.Library);
+					x, y, width, height, itemWidth, itemHeight, labelRow, scrollBarVisible, defaultIdx, _productGui.Library);
 			}
 
 			// this only happens when the ruby code does not comply 

@@ -339,7 +339,7 @@ namespace Welnevan.ProductConfigurator.GUI.WinForm.Controls
         {
             // The language record is looked up in the Localization document group first, and the
             // Localization database is the fallback.
-            var langId = ((XmlLibrary)library).GetDocumentGroup("Localization").GetObject<XmlDatabaseRecord>(languageId);
+            var langId = library.GetDocumentGroup("Localization").GetObject<XmlDatabaseRecord>(languageId);
 
             if (langId == null)
             {

@@ -33,7 +33,7 @@ namespace Welnevan.ProductConfigurator.GUI.WinForm.Controls
 
             //calculate the relationship between these three metrics, that will give back the value
             //to store into newFont
-            float newFontSize = (((float)TextBoxHeight - heightRatio) * emHeight) / lineHeight;
+            float newFontSize = ((TextBoxHeight - heightRatio) * emHeight) / lineHeight;
 
             //which we do here, required because the properties are get only
             newFont = new Font(newFont.FontFamily, newFontSize, newFont.Style, GraphicsUnit.Pixel);
