@@ -49,7 +49,7 @@ namespace Welnevan.ProductConfigurator.Drawing
         /// </summary>
         private ScriptInterpreter ScriptInterpreter {
             get {
-				return ((ScriptingLibrary)_functionality.Library).ScriptInterpreter;
+				return _functionality.Library.ScriptInterpreter;
             }
         }
 
@@ -596,7 +596,7 @@ namespace Welnevan.ProductConfigurator.Drawing
 
 		private Vect3F GetColor(object color)
 		{
-			return (Vect3F)ColorType.Instance.ConvertToFrameworkObject(color, ((ScriptingLibrary)_functionality.Library).ScriptInterpreter);
+			return (Vect3F)ColorType.Instance.ConvertToFrameworkObject(color, _functionality.Library.ScriptInterpreter);
 		}
         #endregion
     }

@@ -167,7 +167,7 @@ namespace Welnevan.ProductConfigurator.Reporting
             XsltArgumentList arglist = new XsltArgumentList();
             arglist.AddExtensionObject("urn:DrawingDatabase", extObj);
             transformer.Load(XsltFile);
-            transformer.Transform((XPathNavigator)XDocument.CreateNavigator(), arglist, result);
+            transformer.Transform(XDocument.CreateNavigator(), arglist, result);
             result.Seek(0, SeekOrigin.Begin);
 
             xmlpdf.licensing.Generator.setRuntimeKey("YOUR-IBEX-RUNTIME-KEY");

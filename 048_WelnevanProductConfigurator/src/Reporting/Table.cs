@@ -42,7 +42,7 @@ namespace Welnevan.ProductConfigurator.Reporting
         {
             foreach (var row in rows)
             {
-                AddRow((IRowCollection)row);
+                AddRow(row);
             }
         }
 
