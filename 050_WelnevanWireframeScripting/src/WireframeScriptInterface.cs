@@ -92,7 +92,7 @@ namespace Welnevan.Wireframe.Scripting
         [ScriptMethod]
         public void pline(object path, object iddefinition = null)
         {
-            var p = (IPath)((TypeDescriptor) PathType.Instance).ConvertToFrameworkObject(path, _scriptInterpreter);
+            var p = (IPath)PathType.Instance.ConvertToFrameworkObject(path, _scriptInterpreter);
             // Anything not convertible to a path is rejected before evaluation.
             if (p == null) { throw new Exception("Invalid cast error: cannot convert to path from the first parameter."); }
             var ep = p.EvaluatePath(_scriptInterpreter.Library);
