@@ -372,7 +372,7 @@ namespace LANRORIX.RevitTools
             {
                 FamilySymbol symbol = obj as FamilySymbol;
                 TypeBinding typeBinding = symbol.Document.Application.Create.NewTypeBinding(pCates);
-                symbol.Document.ParameterBindings.Insert(defin, typeBinding as ElementBinding);
+                symbol.Document.ParameterBindings.Insert(defin, typeBinding);
             }
             else if (typeof(FamilyManager).IsInstanceOfType(obj))
             {
@@ -390,7 +390,7 @@ namespace LANRORIX.RevitTools
             {
                 Element elem = obj as Element;
                 InstanceBinding insBinding = doc.Application.Create.NewInstanceBinding(pCates);
-                elem.Document.ParameterBindings.Insert(defin, insBinding as ElementBinding);
+                elem.Document.ParameterBindings.Insert(defin, insBinding);
             }
         }
 
