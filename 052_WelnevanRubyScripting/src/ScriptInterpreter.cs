@@ -107,7 +107,7 @@ namespace Welnevan.RubyScripting
 			get
 			{
 				// This throws InvalidCastException when Library is not a ProductModeling.Library.
-				return ((ProductModeling.Library)Library).Cache;
+				return Library.Cache;
 			}
 		}
 

@@ -30,7 +30,7 @@ namespace Welnevan.RubyScripting.ParameterManagement
 			// If duplication returned the same reference objects, the value is copied again with
 			// an empty context so the clone shares nothing.
 			if( !CheckFuckingCloning( this._value, clone._value ) )
-				clone._value = EffectiveType.DuplicateValue( this._value, new DuplicationContext( (ILibrary)null, (IObjectContainer)null, (ICreationContext)null ) );
+				clone._value = EffectiveType.DuplicateValue( this._value, new DuplicationContext(null, null, null) );
 		}
 		
 		public Object Duplicate( DuplicationContext context )
@@ -287,14 +287,14 @@ namespace Welnevan.RubyScripting.ParameterManagement
 		{
 			// Parameters only compare equal when they share the same definition instance; the hash
 			// comparison is a shortcut before the full value compare.
-			if( other == null || (object)this.Definition != (object)other.Definition )
+			if( other == null || Definition != other.Definition)
 				return false;
 			else
 			{
 				CalcHashOnNeed();
 				other.CalcHashOnNeed();
 				return _hashCode == other._hashCode && this.Definition.EffectiveType.FrameworkObjectsAreEqual( this._value, other._value )
-					&& ((IEquatable<IParameterData>)this._data).Equals( (IParameterData)other._data );
+					&& _data.Equals(other._data);
 			}
 		}
 		

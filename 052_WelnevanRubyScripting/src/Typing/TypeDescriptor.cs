@@ -156,7 +156,7 @@ __make_delegate_class({0}, {1})
         }
         else if (ScriptUtils.TryGetString(sourceObject) is String)
         {
-          object tmp = StringToFrameworkObject((String)ScriptUtils.TryGetString(sourceObject), scriptInterpreter);
+          object tmp = StringToFrameworkObject(sourceObject.TryGetString(), scriptInterpreter);
           return FrameworkObjectToScriptObject(tmp, scriptInterpreter);
         }
         else if (sourceObject is ScriptParameterReference)
@@ -196,7 +196,7 @@ __make_delegate_class({0}, {1})
         }
         else if (ScriptUtils.TryGetString(sourceObject) is String)
         {
-          return StringToFrameworkObject((String)ScriptUtils.TryGetString(sourceObject), scriptInterpreter);
+          return StringToFrameworkObject(sourceObject.TryGetString(), scriptInterpreter);
         }
         else if (sourceObject is ScriptParameterReferenceBase)
         {

@@ -45,7 +45,7 @@ namespace Welnevan.RubyScripting.Utils
         /// </summary>
         public double cos(double val)
         {
-            double valAsDouble = Typing.NumericType.ToDouble((object)val);
+            double valAsDouble = Typing.NumericType.ToDouble(val);
             return System.Math.Cos(ScriptUtils.Deg2Rad(valAsDouble));
         }
 
