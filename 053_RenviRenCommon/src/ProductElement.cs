@@ -127,7 +127,7 @@ namespace RenviRen.Common
             {
                 _previousParameterValues = _parameters.ToDictionary(
                     p => p.Name,
-                    p => (object)p.Value
+                    p => p.Value
                     );
             }
 
@@ -335,7 +335,7 @@ namespace RenviRen.Common
         {
             // Only existing parameters with a different value are set. A null current value throws
             // here.
-            if (Parameters.Any(i => i.Name == parName) && !((object)Parameters[parName].Value).Equals(value))
+            if (Parameters.Any(i => i.Name == parName) && !Parameters[parName].Value.Equals(value))
             {
                 Parameters[parName].TrySetValue(value, ValueChangeType.Normal);
                 return true;
@@ -353,7 +353,7 @@ namespace RenviRen.Common
             // UpdateSecondaryParams derives them on Update.
             foreach (var parName in this.MainParameterNames)
             {
-                var dup = DuplicationContext.DuplicateSingle<object>((object)Parameters[parName].Value);
+                var dup = DuplicationContext.DuplicateSingle<object>(Parameters[parName].Value);
 
                 newParams[parName].TrySetValue(dup, ParameterDataHelper.GetChangeType(Parameters[parName].Data, ParameterIndex.Simple));
             }

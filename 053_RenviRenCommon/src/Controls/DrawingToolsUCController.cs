@@ -36,15 +36,15 @@ namespace RenviRen.Common.Controls
         public DrawingToolsUCController(DrawingToolsUC drawingTools)
         {
             _drawingTools = drawingTools;
-            ((System.Windows.Forms.RadioButton)_drawingTools.rbtnSelect).CheckedChanged += new EventHandler(ButtonSelect_CheckedChanged);
-            ((System.Windows.Forms.Control)_drawingTools.pbtnDelete).Click += new EventHandler(ButtonDelete_Click);
-            ((System.Windows.Forms.Control)_drawingTools.pbtnCut).Click += new EventHandler(ButtonCut_Click);
-            ((System.Windows.Forms.RadioButton)_drawingTools.rbtnLine).CheckedChanged += new EventHandler(ButtonLine_CheckedChanged);
-            ((System.Windows.Forms.RadioButton)_drawingTools.rbtnPolygon).CheckedChanged += new EventHandler(ButtonPolygon_CheckedChanged);
-            ((System.Windows.Forms.RadioButton)_drawingTools.rbtnArc).CheckedChanged += new EventHandler(ButtonArc_CheckedChanged);
-            ((System.Windows.Forms.Control)_drawingTools.pbtnPerpendicularTool).Click += new EventHandler(ButtonPerpendicularTool_Click);
-            ((System.Windows.Forms.Control)_drawingTools.pbtnParallelTool).Click += new EventHandler(ButtonParallelTool_Click);
-            ((System.Windows.Forms.CheckBox)_drawingTools.rbtnGridSnap).CheckedChanged += new EventHandler(ButtonGridSnap_CheckedChanged);
+            _drawingTools.rbtnSelect.CheckedChanged += new EventHandler(ButtonSelect_CheckedChanged);
+            _drawingTools.pbtnDelete.Click += new EventHandler(ButtonDelete_Click);
+            _drawingTools.pbtnCut.Click += new EventHandler(ButtonCut_Click);
+            _drawingTools.rbtnLine.CheckedChanged += new EventHandler(ButtonLine_CheckedChanged);
+            _drawingTools.rbtnPolygon.CheckedChanged += new EventHandler(ButtonPolygon_CheckedChanged);
+            _drawingTools.rbtnArc.CheckedChanged += new EventHandler(ButtonArc_CheckedChanged);
+            _drawingTools.pbtnPerpendicularTool.Click += new EventHandler(ButtonPerpendicularTool_Click);
+            _drawingTools.pbtnParallelTool.Click += new EventHandler(ButtonParallelTool_Click);
+            _drawingTools.rbtnGridSnap.CheckedChanged += new EventHandler(ButtonGridSnap_CheckedChanged);
         }
 
         /// <summary>
@@ -55,9 +55,9 @@ namespace RenviRen.Common.Controls
         private void SetMainTools()
         {
             // set the selected main tool
-            var rbtnSelect = (System.Windows.Forms.RadioButton)_drawingTools.rbtnSelect;
-            var rbtnLine = (System.Windows.Forms.RadioButton)_drawingTools.rbtnLine;
-            var rbtnPolygon = (System.Windows.Forms.RadioButton)_drawingTools.rbtnPolygon;
+            var rbtnSelect = _drawingTools.rbtnSelect;
+            var rbtnLine = _drawingTools.rbtnLine;
+            var rbtnPolygon = _drawingTools.rbtnPolygon;
             // If none of select, line or polygon is checked, UserSelection is left as it was, for
             // example the cut tool set by the cut button.
             if (rbtnSelect.Checked)
@@ -68,7 +68,7 @@ namespace RenviRen.Common.Controls
                 CDMainTool.UserSelection = CDTools.CDToolPolygon;
 
             // set the arc tool setting
-            var rbtnArc = (System.Windows.Forms.RadioButton)_drawingTools.rbtnArc;
+            var rbtnArc = _drawingTools.rbtnArc;
             // Arc mode is a separate flag on the main tool, so it can stay on while the line or
             // polygon tool is chosen.
             CDMainTool.EnableArc = rbtnArc.Checked;
@@ -172,7 +172,7 @@ namespace RenviRen.Common.Controls
         {
             // ButtonGridSnap
             if (CDMainTool != null)
-                CDMainTool.SnapToGrid = ((System.Windows.Forms.CheckBox)_drawingTools.rbtnGridSnap).Checked;
+                CDMainTool.SnapToGrid = _drawingTools.rbtnGridSnap.Checked;
         }
 
         /// <summary>
@@ -181,15 +181,15 @@ namespace RenviRen.Common.Controls
         /// </summary>
         internal void Detach()
         {
-            ((System.Windows.Forms.RadioButton)_drawingTools.rbtnSelect).CheckedChanged -= new EventHandler(ButtonSelect_CheckedChanged);
-            ((System.Windows.Forms.Control)_drawingTools.pbtnDelete).Click -= new EventHandler(ButtonDelete_Click);
-            ((System.Windows.Forms.Control)_drawingTools.pbtnCut).Click -= new EventHandler(ButtonCut_Click);
-            ((System.Windows.Forms.RadioButton)_drawingTools.rbtnLine).CheckedChanged -= new EventHandler(ButtonLine_CheckedChanged);
-            ((System.Windows.Forms.RadioButton)_drawingTools.rbtnPolygon).CheckedChanged -= new EventHandler(ButtonPolygon_CheckedChanged);
-            ((System.Windows.Forms.RadioButton)_drawingTools.rbtnArc).CheckedChanged -= new EventHandler(ButtonArc_CheckedChanged);
-            ((System.Windows.Forms.Control)_drawingTools.pbtnPerpendicularTool).Click -= new EventHandler(ButtonPerpendicularTool_Click);
-            ((System.Windows.Forms.Control)_drawingTools.pbtnParallelTool).Click -= new EventHandler(ButtonParallelTool_Click);
-            ((System.Windows.Forms.CheckBox)_drawingTools.rbtnGridSnap).CheckedChanged -= new EventHandler(ButtonGridSnap_CheckedChanged);
+            _drawingTools.rbtnSelect.CheckedChanged -= new EventHandler(ButtonSelect_CheckedChanged);
+            _drawingTools.pbtnDelete.Click -= new EventHandler(ButtonDelete_Click);
+            _drawingTools.pbtnCut.Click -= new EventHandler(ButtonCut_Click);
+            _drawingTools.rbtnLine.CheckedChanged -= new EventHandler(ButtonLine_CheckedChanged);
+            _drawingTools.rbtnPolygon.CheckedChanged -= new EventHandler(ButtonPolygon_CheckedChanged);
+            _drawingTools.rbtnArc.CheckedChanged -= new EventHandler(ButtonArc_CheckedChanged);
+            _drawingTools.pbtnPerpendicularTool.Click -= new EventHandler(ButtonPerpendicularTool_Click);
+            _drawingTools.pbtnParallelTool.Click -= new EventHandler(ButtonParallelTool_Click);
+            _drawingTools.rbtnGridSnap.CheckedChanged -= new EventHandler(ButtonGridSnap_CheckedChanged);
         }
     }
 }

@@ -22,9 +22,9 @@ namespace RenviRen.Common.Controls
         public DrawingTransformationToolsUCController(DrawingTransformationToolsUC drawingTransformationToolsUC)
         {
             _drawingTransformationToolsUC = drawingTransformationToolsUC;
-            ((System.Windows.Forms.Control)_drawingTransformationToolsUC.rbtnTranMove).Click += new EventHandler(ButtonMove_Click);
-            ((System.Windows.Forms.Control)_drawingTransformationToolsUC.rbtnTranRot).Click += new EventHandler(ButtonRotate_Click);
-            ((System.Windows.Forms.Control)_drawingTransformationToolsUC.rbtnTranMirror).Click += new EventHandler(ButtonMirror_Click);
+            _drawingTransformationToolsUC.rbtnTranMove.Click += new EventHandler(ButtonMove_Click);
+            _drawingTransformationToolsUC.rbtnTranRot.Click += new EventHandler(ButtonRotate_Click);
+            _drawingTransformationToolsUC.rbtnTranMirror.Click += new EventHandler(ButtonMirror_Click);
         }
 
         /// <summary>
@@ -51,9 +51,9 @@ namespace RenviRen.Common.Controls
         /// </summary>
         internal void Detach()
         {
-            ((System.Windows.Forms.Control)_drawingTransformationToolsUC.rbtnTranMove).Click -= new EventHandler(ButtonMove_Click);
-            ((System.Windows.Forms.Control)_drawingTransformationToolsUC.rbtnTranRot).Click -= new EventHandler(ButtonRotate_Click);
-            ((System.Windows.Forms.Control)_drawingTransformationToolsUC.rbtnTranMirror).Click -= new EventHandler(ButtonMirror_Click);
+            _drawingTransformationToolsUC.rbtnTranMove.Click -= new EventHandler(ButtonMove_Click);
+            _drawingTransformationToolsUC.rbtnTranRot.Click -= new EventHandler(ButtonRotate_Click);
+            _drawingTransformationToolsUC.rbtnTranMirror.Click -= new EventHandler(ButtonMirror_Click);
         }
     }
 }

@@ -20,7 +20,7 @@ namespace RenviRen.Common.Controls
                 Text = phase.ToString(),
                 Font = new System.Drawing.Font("Microsoft Sans Serif",
                                                9.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point,
-                                               (byte)238)
+                                               238)
             };
             return button;
         }

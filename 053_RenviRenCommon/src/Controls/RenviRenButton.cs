@@ -27,14 +27,14 @@ namespace RenviRen.Common.Controls
         {
             // The casts pick the Control members explicitly rather than any ButtonX versions with
             // the same names.
-            get { return ((System.Windows.Forms.Control)_button).Padding; }
-            set { ((System.Windows.Forms.Control)_button).Padding = value; }
+            get { return _button.Padding; }
+            set { _button.Padding = value; }
         }
 
         public string Text
         {
-            get { return ((System.Windows.Forms.Control)_button).Text; }
-            set { ((System.Windows.Forms.Control)_button).Text = value; }
+            get { return _button.Text; }
+            set { _button.Text = value; }
         }
 
         public string ToolTipText
@@ -45,8 +45,8 @@ namespace RenviRen.Common.Controls
 
         public System.Drawing.Font Font
         {
-            get { return ((System.Windows.Forms.Control)_button).Font; }
-            set { ((System.Windows.Forms.Control)_button).Font = value; }
+            get { return _button.Font; }
+            set { _button.Font = value; }
         }
 
         public System.Windows.Forms.Control Control

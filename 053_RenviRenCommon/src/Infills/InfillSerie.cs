@@ -218,7 +218,7 @@ namespace RenviRen.Common.Infills
 
             // Keeps only the index entries whose type is also in subsetInfillTypes; the cloned
             // Infills collection itself keeps every infill.
-            cloned._infillMap = this._infillMap.Where(map => ((IEnumerable<InfillType>)_infillMap.Keys).Intersect(subsetInfillTypes).Contains(map.Key)).ToDictionary(x => x.Key, x => new List<InfillProductDefinition>(x.Value));
+            cloned._infillMap = this._infillMap.Where(map => _infillMap.Keys.Intersect(subsetInfillTypes).Contains(map.Key)).ToDictionary(x => x.Key, x => new List<InfillProductDefinition>(x.Value));
 
 			// Enabled types become exactly the requested subset, even types this series has no
 			// infills for.

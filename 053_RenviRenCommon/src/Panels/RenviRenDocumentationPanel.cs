@@ -383,7 +383,7 @@ namespace RenviRen.Common.Panels
                 return;
             }
             Guid[] selectedTextElements =
-                ((VisualDrawingElementList) _contentApp.Drawing).SelectedElementsList.Where(e => e is VisualText)
+                _contentApp.Drawing.SelectedElementsList.Where(e => e is VisualText)
                     .Select(e => e.Id)
                     .ToArray();
             foreach (var guid in selectedTextElements)

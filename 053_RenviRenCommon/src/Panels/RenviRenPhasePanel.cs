@@ -105,7 +105,7 @@ namespace RenviRen.Common.Panels
 
             // When the background panel already shows its own vertical scroll bar, the extra bar
             // is taken out so that two bars never appear side by side.
-            if (((ScrollableControl)bgPanel).VerticalScroll.Visible)
+            if (bgPanel.VerticalScroll.Visible)
             {
                 Controls.Remove(vScrollBar1);
                 return;

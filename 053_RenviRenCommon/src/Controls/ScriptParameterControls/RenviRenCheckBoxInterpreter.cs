@@ -29,7 +29,7 @@ namespace RenviRen.Common.Controls.ScriptParameterControls
 
             // Parameters flagged IsButton are drawn as radio buttons.
             checkBox.CheckBoxStyle = guiCheckBox.IsButton ? eCheckBoxStyle.RadioButton : eCheckBoxStyle.CheckBox;
-            ((Control)checkBox).Text = string.IsNullOrEmpty(guiCheckBox.AltDisplayName) ? guiCheckBox.DisplayName : guiCheckBox.AltDisplayName;
+            checkBox.Text = string.IsNullOrEmpty(guiCheckBox.AltDisplayName) ? guiCheckBox.DisplayName : guiCheckBox.AltDisplayName;
 
             // The initial state is set before the handler is attached, so loading the value does
             // not write it back.

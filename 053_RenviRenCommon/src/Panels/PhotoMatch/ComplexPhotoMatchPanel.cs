@@ -330,7 +330,7 @@ namespace RenviRen.Common.Panels.PhotoMatch
         private void ClearPointsOnModel(bool clearState = true)
         {
             EnableCameraMatchingTool(true);
-            ((GraphicsControlTool)_tool).Reset();
+            _tool.Reset();
             lbPoints.Items.Clear();
             PointPlaced_OnModel(0);
 

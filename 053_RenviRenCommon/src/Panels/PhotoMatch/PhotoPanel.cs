@@ -438,7 +438,7 @@ namespace RenviRen.Common.Panels.PhotoMatch
         {
             if (_savedCamera != null)
             {
-                _contentApp.GraphicsControl.Camera = (ICamera)_savedCamera.Clone();
+                _contentApp.GraphicsControl.Camera = _savedCamera.Clone();
                 _savedCamera = null;
             }
         }

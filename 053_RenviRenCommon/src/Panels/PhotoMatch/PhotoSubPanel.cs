@@ -319,7 +319,7 @@ namespace RenviRen.Common.Panels.PhotoMatch
                 _photoPath = path;
                 // The aspect is width over height, so a 1200x800 photo gives 1.5.
                 // ResizeGraphicsControlPanel depends on this value being set first.
-                _imageAspect = (float)image.Width / (float)image.Height;
+                _imageAspect = image.Width / (float)image.Height;
 
                 // Resize panel.
                 ResizeGraphicsControlPanel();
@@ -558,7 +558,7 @@ namespace RenviRen.Common.Panels.PhotoMatch
             // later camera moves do not change the saved copy.
             Expect.ShouldBeTrue(
                 _savedCamera != null, Localization["PhotoCameraError"]);
-            GraphicsControl.Camera = (ICamera) _savedCamera.Clone();
+            GraphicsControl.Camera = _savedCamera.Clone();
         }
 
         /// <summary>

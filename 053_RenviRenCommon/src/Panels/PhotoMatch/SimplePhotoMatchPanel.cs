@@ -154,7 +154,7 @@ namespace RenviRen.Common.Panels.PhotoMatch
             if (cameraClone != null)
             {
                 // The camera is cloned so that edits in this panel do not alter the stored view.
-                GraphicsControl.Camera = (ICamera) cameraClone.Clone();
+                GraphicsControl.Camera = cameraClone.Clone();
             }
             base.RestorePhotoView(photoView);
             // The step buttons are enabled only when the view carries a photo path.
@@ -288,7 +288,7 @@ namespace RenviRen.Common.Panels.PhotoMatch
                 {
                     // The default camera tool replaces the matching tool, and a re-render is
                     // flagged so the view reflects the camera the tool left behind.
-                    GraphicsControl.CameraTool = new DefaultCameraTool((VisualScene) null);
+                    GraphicsControl.CameraTool = new DefaultCameraTool(null);
                     RetouchTool.NeedToRender = true;
                     _tool = null;
                 }
