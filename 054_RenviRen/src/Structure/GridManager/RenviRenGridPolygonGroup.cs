@@ -99,7 +99,7 @@ namespace RenviRen.Structure.GridManager
             {
                 foreach (ContourSegment lSegment in lPolygon.ContourSegments)
                 {
-                    ((GridObject)lSegment).IsSelected = LockOutline;
+                    lSegment.IsSelected = LockOutline;
                 }
             }
         }
