@@ -35,7 +35,7 @@ namespace RenviRen.Tools
             {
                 VisualNode node = dim.IsLockable
                     ? new LockableDimension((Vect3F)dim.Start, (Vect3F)dim.End, Dimension.Units.mm, Dimension.Units.mm, "Arial12", Vect4F.Black, Vect4F.Red, dim.IsLocked)
-                    : (VisualNode)new Dimension((Vect3F)dim.Start, (Vect3F)dim.End);
+                    : new Dimension((Vect3F)dim.Start, (Vect3F)dim.End);
                 node.Data["ParametricObjectDimension"] = dim;
                 vo.Add(node);
             }

@@ -49,7 +49,7 @@ namespace RenviRen.Tools
         VisualMaterial selectedMaterial = Materials.Default;
         // Colour channels are scaled by 5, so values go above 1 and depend on how the renderer
         // handles colours over 1.
-        selectedMaterial.DiffuseColor = (Vect3)(new Vect3(0.5490196078431373, 0.11764705882352941, 0.11764705882352941) * (double)_magicConstant);
+        selectedMaterial.DiffuseColor = new Vect3(0.5490196078431373, 0.11764705882352941, 0.11764705882352941) * _magicConstant;
         SelectedMaterial = selectedMaterial;
       }
       else
@@ -88,9 +88,9 @@ namespace RenviRen.Tools
         // Edges in a WireframeObject group are coloured blue; other edges are grey when hidden and
         // black otherwise.
         if (edge.Group != null && edge.Group is WireframeObject)
-          mat1.DiffuseColor = (Vect3)(edge.IsHidden ? new Vect3(0.5490196078431373, 0.5490196078431373, 1) * _magicConstant : new Vect3(0, 0, 0.5490196078431373) * _magicConstant);
+          mat1.DiffuseColor = edge.IsHidden ? new Vect3(0.5490196078431373, 0.5490196078431373, 1) * _magicConstant : new Vect3(0, 0, 0.5490196078431373) * _magicConstant;
         else
-          mat1.DiffuseColor = (Vect3)(edge.IsHidden ? new Vect3(0.5882352941176471, 0.5882352941176471, 0.5882352941176471) : Vect3.Zero);
+          mat1.DiffuseColor = edge.IsHidden ? new Vect3(0.5882352941176471, 0.5882352941176471, 0.5882352941176471) : Vect3.Zero;
         Prism block = new Prism(profile, len, new[] { mat1 });
         Add(block);
 
@@ -98,7 +98,7 @@ namespace RenviRen.Tools
 
         // selected material
         VisualMaterial selectedMaterial = Materials.Default;
-        selectedMaterial.DiffuseColor = (Vect3)(edge.IsHidden ? new Vect3(0.5490196078431373, 0.11764705882352941, 0.11764705882352941) * (double)_magicConstant : new Vect3(0.5490196078431373, 0, 0) * (double)_magicConstant);
+        selectedMaterial.DiffuseColor = edge.IsHidden ? new Vect3(0.5490196078431373, 0.11764705882352941, 0.11764705882352941) * _magicConstant : new Vect3(0.5490196078431373, 0, 0) * _magicConstant;
         SelectedMaterial = selectedMaterial;
 
         if (ShowDirection)

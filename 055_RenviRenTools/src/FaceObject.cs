@@ -50,7 +50,7 @@ namespace RenviRen.Tools
       VisualMaterial mat2 = Materials.Default;
       // Dividing integers by the double 255.0 keeps the result a double, so 200 / 255.0 is about
       // 0.784 and not 0.
-      mat2.DiffuseColor = (Vect3)(_face.IsHidden ? new Vect3(200.0 / 255.0, 200 / 255.0, 0) * magicConstant : new Vect3(140 / 255.0, 0 / 255.0, 1 / 255.0) * magicConstant);
+      mat2.DiffuseColor = _face.IsHidden ? new Vect3(200.0 / 255.0, 200 / 255.0, 0) * magicConstant : new Vect3(140 / 255.0, 0 / 255.0, 1 / 255.0) * magicConstant;
       mat2.Alpha = 0.5f;
       SelectedMaterial = mat2;
     }

@@ -35,20 +35,20 @@ namespace RenviRen.Tools
       // colour is the same in both cases.
       if (vertex.Group != null && vertex.Group is WireframeObject)
       {
-        mat1.DiffuseColor = (Vect3)(new Vect3(0, 0, 0.5490196078431373) * _magicConstant);
-        mat2.DiffuseColor = (Vect3)(new Vect3(0.5490196078431373, 0.0000000000000000, 0.0039215686274510) * _magicConstant);
+        mat1.DiffuseColor = new Vect3(0, 0, 0.5490196078431373) * _magicConstant;
+        mat2.DiffuseColor = new Vect3(0.5490196078431373, 0.0000000000000000, 0.0039215686274510) * _magicConstant;
       }
       else
       {
-        mat1.DiffuseColor = (Vect3)new Vect3(0.3, 0.3, 0.3);
-        mat2.DiffuseColor = (Vect3)(new Vect3(0.5490196078431373, 0.0000000000000000, 0.0039215686274510) * _magicConstant);
+        mat1.DiffuseColor = new Vect3(0.3, 0.3, 0.3);
+        mat2.DiffuseColor = new Vect3(0.5490196078431373, 0.0000000000000000, 0.0039215686274510) * _magicConstant;
       }
       bool guideLine = vertex.Data.ContainsKey("Import");
       // Guide vertices add no geometry and set no transform, so only the selection material is
       // set.
       if (guideLine)
       {
-        mat1.DiffuseColor = (Vect3)(new Vect3(1, 0.0000000000000000, 0.0000000000000000) * _magicConstant);
+        mat1.DiffuseColor = new Vect3(1, 0.0000000000000000, 0.0000000000000000) * _magicConstant;
         mat1.Alpha = 0.0f;
         mat2.DiffuseColor = mat1.DiffuseColor;
         SelectedMaterial = mat2;

@@ -126,7 +126,7 @@ namespace RenviRen.Tools.GridManager
             {
                 // Default lookup reads resources straight from the vertex, which must then be a
                 // WireframeElement or the cast throws.
-                vertexResourceLookup = v => ((WireframeElement)v).ResourceCollection;
+                vertexResourceLookup = v => v.ResourceCollection;
             }
             foreach (var coveringPlane in unfolding.CoveringPlanes)
             {

@@ -44,7 +44,7 @@ namespace RenviRen.Tools.GridManager {
         /// other than T throws.
         /// </summary>
         private T GetParameter<T>(string name) {
-            return (T)(object)Product.Parameters[name].Value;
+            return (T)Product.Parameters[name].Value;
         }
 
         public SashPolygon(ProductInstance product, ProfileShape profile, SashDivisionEditingGridPolygonGroup group, Vect2 offset) {

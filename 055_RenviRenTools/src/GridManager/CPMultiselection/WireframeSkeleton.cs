@@ -85,7 +85,7 @@ namespace RenviRen.Tools.GridManager.CPMultiselection
         #region For CPMultiselection
         internal ExternalConnectionData[] GetExternalConnections(CPEditingGridPolygonGroup gpg)
         {
-			return GetExternalConnections(((GridObjectContainer)gpg).Apx, gpg.CoveringPlanes);
+			return GetExternalConnections(gpg.Apx, gpg.CoveringPlanes);
         }
 
 		internal ExternalConnectionData[] GetExternalConnections(ApproximateComparer apx, IEnumerable<CoveringPlane> selectedCpSet)

@@ -38,7 +38,7 @@ namespace RenviRen.Tools.GridManager.ResourcePreservation
             // ByInstance keys snapshots by the plane object itself; the other mode keys by
             // InitialFaceId, so a plane rebuilt with the same initial face still finds its
             // snapshot.
-            return _mode == CoveringPlaneIdentificationMode.ByInstance? (object)cp: cp.InitialFaceId;
+            return _mode == CoveringPlaneIdentificationMode.ByInstance? cp : cp.InitialFaceId;
         }
 
         internal One2OneMapping<VertexMemento, WireframeVertex> VertexMementos2FinalObjects { get; }
