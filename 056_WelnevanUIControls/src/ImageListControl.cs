@@ -137,7 +137,7 @@ namespace Welnevan.UIControls
         public void AddItem(ILibraryElement element)
         {
             // ImageFill is applied only to the captioned tile.
-            var item = TextRowCount == 0 ? (ImageListItem)new ImageListItem(element, ResourcePath, ItemPadding) : new ImageListItemWithText(element, ResourcePath, ItemPadding, TextRowCount) { ImageFill = ImageFill };
+            var item = TextRowCount == 0 ? new ImageListItem(element, ResourcePath, ItemPadding) : new ImageListItemWithText(element, ResourcePath, ItemPadding, TextRowCount) { ImageFill = ImageFill };
             AddImageListItem(item);
         }
 
@@ -193,7 +193,7 @@ namespace Welnevan.UIControls
 
         private void ImageListItem_OnMouseClicked(ImageListItem selectedItem)
         {
-            foreach (var item in _items.Where(e => (object)e != (object)selectedItem))
+            foreach (var item in _items.Where(e => e != selectedItem))
                 item.Selected = false;
             // Repeated clicks on the same item do not raise SelectionChanged. Selection made
             // through SelectedLibraryElement neither updates this field nor raises the event.

@@ -164,7 +164,7 @@ namespace Welnevan.UIControls
 					throw new ArgumentOutOfRangeException();
 
 				m_intValue = value;
-				m_doubleValue = (double)value;
+				m_doubleValue = value;
 
 				UpdateText();
 
