@@ -19,7 +19,7 @@ namespace VisualDrawing.Commands
 
 		public TransformElementCommand(Matrix3x3 pTransform, VisualDrawingElement pElement)
 		{
-			Validator.Check((object)pTransform, "pTransform");
+			Validator.Check(pTransform, "pTransform");
 			Validator.Check(pElement, "pElement");
 			Element = pElement;
 			// The clone is made in the constructor, not in Execute. Any edits to the element

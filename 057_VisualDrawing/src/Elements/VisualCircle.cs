@@ -268,7 +268,7 @@ namespace VisualDrawing.Elements
             // snap edge
             Vect2 snapPosition;
 
-            if (!((AGeometricObject<Vect2>)new Circle(mCenter, mRadius)).Snap(p, pSnapRange, out snapPosition))
+            if (!new Circle(mCenter, mRadius).Snap(p, pSnapRange, out snapPosition))
                 return SnapResult.Null;
 
             return new SnapResult(mId, SnapType.Edge, mTransform.HomogeneTransform(snapPosition));
@@ -295,7 +295,7 @@ namespace VisualDrawing.Elements
             // edge
             Vect2 snapPosition;
             // Only hit or miss matters here; the snapped position is ignored.
-            if (!((AGeometricObject<Vect2>)new Circle(mCenter, mRadius)).Snap(p, pickRange, out snapPosition))
+            if (!new Circle(mCenter, mRadius).Snap(p, pickRange, out snapPosition))
                 return null;
 
             return new Hit(this, Hit.Types.Edge);

@@ -371,7 +371,7 @@ namespace VisualDrawing.Elements
             Matrix3x3 fullTransform = Drawing.RenderStack.Value;
             Vect2 pv1 = fullTransform.HomogeneTransform(mStart);
             Vect2 pv2 = fullTransform.HomogeneTransform(mEnd);
-            var result = (XmlElement)pDocument.CreateElement("line");
+            var result = pDocument.CreateElement("line");
             result.AddAttribute("x1", pv1.x);
             result.AddAttribute("y1", pv1.y);
             result.AddAttribute("x2", pv2.x);

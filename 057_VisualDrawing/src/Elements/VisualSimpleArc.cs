@@ -107,7 +107,7 @@ namespace VisualDrawing.Elements {
 		public double GdiSweepAngle {
 			get {
 				if(StartAngle < EndAngle)
-					return mPositiveSweep ? (EndAngle - StartAngle) : ((2 * (double)Math.PI - EndAngle) + StartAngle);
+					return mPositiveSweep ? (EndAngle - StartAngle) : ((2 * Math.PI - EndAngle) + StartAngle);
 				else
 					return mPositiveSweep ? ((2 * Math.PI - StartAngle) + EndAngle) : (StartAngle - EndAngle);
 			}
@@ -119,9 +119,9 @@ namespace VisualDrawing.Elements {
 		public double GraphicsPathSweepAngle {
 			get {
 				if(StartAngle > EndAngle)
-					return mPositiveSweep ? ((2 * (double)Math.PI - StartAngle) + EndAngle) : (EndAngle - StartAngle);
+					return mPositiveSweep ? ((2 * Math.PI - StartAngle) + EndAngle) : (EndAngle - StartAngle);
 				else
-					return mPositiveSweep ? (EndAngle - StartAngle) : -((2 * (double)Math.PI - EndAngle) + StartAngle);
+					return mPositiveSweep ? (EndAngle - StartAngle) : -((2 * Math.PI - EndAngle) + StartAngle);
 			}
 		}
 
@@ -213,7 +213,7 @@ namespace VisualDrawing.Elements {
 			Drawing.RenderStack.Push(ref mTransform);
 			Matrix3x3 t = Matrix3x3.CreateTranslation(mCenter);
 			Drawing.RenderStack.Push(ref t);
-			double arcPart = SweepAngle / (double)SegmentCount;
+			double arcPart = SweepAngle / SegmentCount;
 			double arcAngleSum = StartAngle;
 			double r = Radius;
 			for(int i = 0; i <= SegmentCount; i++) {
@@ -233,7 +233,7 @@ namespace VisualDrawing.Elements {
 			Drawing.RenderStack.Push(ref mTransform);
 			Matrix3x3 t = Matrix3x3.CreateTranslation(mCenter);
 			Drawing.RenderStack.Push(ref t);
-			double arcPart = SweepAngle / (double)SegmentCount;
+			double arcPart = SweepAngle / SegmentCount;
 			double arcAngleSum = StartAngle;
 			double r = Radius;
 			for(int i = 0; i <= SegmentCount; i++) {
