@@ -68,7 +68,7 @@ namespace VisualDrawing.CADInterop
             Profiles.Add(
                 circle.Handle,
                 _smoothingTechnique == null
-                    ? (IProfileShape)new CircleShape(
+                    ? new CircleShape(
                         circle.Radius,
                         _circleResolution,
                         new Vect2(circle.Center.X, circle.Center.Y),
@@ -93,7 +93,7 @@ namespace VisualDrawing.CADInterop
             Profiles.Add(
                 ellipse.Handle,
                 _smoothingTechnique == null
-                    ? (IProfileShape)new EllipseShape(
+                    ? new EllipseShape(
                         semiMajorAxis,
                         semiMajorAxis * ellipse.MinorToMajorRatio,
                         _ellipseResolution,
@@ -234,7 +234,7 @@ namespace VisualDrawing.CADInterop
                 Profiles.Add(
                     hatch.Handle,
                     _smoothingTechnique == null
-                        ? (IProfileShape)new ProfileShape(
+                        ? new ProfileShape(
                             new Loop(mainLoop, false),
                             holes.Select(h => new Loop(h, false)),
                             triangleIndices)
@@ -254,7 +254,7 @@ namespace VisualDrawing.CADInterop
                 Profiles.Add(
                     hatch.Handle,
                     _smoothingTechnique == null
-                        ? (IProfileShape)new ProfileShape(
+                        ? new ProfileShape(
                             new Loop(mainLoop, false),
                             holes.Select(h => new Loop(h, false)))
                         : new ProfileShape(

@@ -1097,7 +1097,7 @@ namespace VisualDrawing.CADInterop.Import.Dxf
                 mCurrentLineNr += 2;
                 // The multiply happens before the division in integer arithmetic, so very large
                 // line counts could overflow int before dividing.
-                mWorker.ReportProgress((int)((mCurrentLineNr) * 100) / mTotalLineNr);
+                mWorker.ReportProgress((mCurrentLineNr) * 100 / mTotalLineNr);
             }
         }
 
@@ -1659,13 +1659,13 @@ namespace VisualDrawing.CADInterop.Import.Dxf
                     {
                         // Removes a polyline whose points match a hatch boundary, together with
                         // the shape built for it, so the outline is not imported twice.
-                        if (((VisualDrawingElementCollection)this.mDrawing).Contains(polyline.Id))
+                        if (mDrawing.Contains(polyline.Id))
                         {
                             this.mDrawing.RemoveElement(polyline);
                         }
 
                         if (this.mPolylineHatches.ContainsKey(polyline.Id) &&
-                            ((VisualDrawingElementCollection)this.mDrawing).Contains(this.mPolylineHatches[polyline.Id]))
+                            mDrawing.Contains(this.mPolylineHatches[polyline.Id]))
                         {
                             this.mDrawing.RemoveElement(this.mPolylineHatches[polyline.Id]);
                         }

@@ -117,7 +117,7 @@ namespace VisualDrawing.CADInterop.Import.Dxf2
 
 		public void Visit(DxfArc arc)
 		{
-			var transformation = ((DxfEntity) arc).Transform.ToMatrix3x3();
+			var transformation = arc.Transform.ToMatrix3x3();
 			var element = Converter.Convert(arc, ref transformation);
 			Store(arc.Handle, element);
 		}
@@ -204,7 +204,7 @@ namespace VisualDrawing.CADInterop.Import.Dxf2
 					return;
 				}
 			}
-			var transformation = ((DxfEntity)hatch).Transform.ToMatrix3x3();
+			var transformation = hatch.Transform.ToMatrix3x3();
 			var element3 = Converter.Convert(hatch, ref transformation);
 			Store(hatch.Handle, element3);
 		}
@@ -249,7 +249,7 @@ namespace VisualDrawing.CADInterop.Import.Dxf2
 						symbolEntity.Accept(this);
 					}
 
-					((VisualDrawingElementList)symbol.Collection).AddElements(Elements);
+                    symbol.Collection.AddElements(Elements);
 					symbol.BlockName = insert.Block.Name;
 
 					if (!Hack(insert, symbol))
@@ -302,7 +302,7 @@ namespace VisualDrawing.CADInterop.Import.Dxf2
 
 		public void Visit(DxfLwPolyline polyline)
 		{
-			var transformation = ((DxfEntity) polyline).Transform.ToMatrix3x3();
+			var transformation = polyline.Transform.ToMatrix3x3();
 			var element = Converter.Convert(polyline, ref transformation);
 			Store(polyline.Handle, element);
 		}
@@ -319,7 +319,7 @@ namespace VisualDrawing.CADInterop.Import.Dxf2
 
 		public void Visit(DxfPoint point)
 		{
-			var transformation = ((DxfEntity) point).Transform.ToMatrix3x3();
+			var transformation = point.Transform.ToMatrix3x3();
 			var element = Converter.Convert(point, ref transformation);
 			Store(point.Handle, element);
 		}
@@ -331,7 +331,7 @@ namespace VisualDrawing.CADInterop.Import.Dxf2
 
 		public void Visit(DxfPolyline2D polyline)
 		{
-			var transformation = ((DxfEntity) polyline).Transform.ToMatrix3x3();
+			var transformation = polyline.Transform.ToMatrix3x3();
 			var element = Converter.Convert(polyline, ref transformation);
 			Store(polyline.Handle, element);
 		}
@@ -448,7 +448,7 @@ namespace VisualDrawing.CADInterop.Import.Dxf2
 
 		public void Visit(DxfLine line)
 		{
-			var transformation = ((DxfEntity) line).Transform.ToMatrix3x3();
+			var transformation = line.Transform.ToMatrix3x3();
 			var element = Converter.Convert(line, ref transformation);
 			Store(line.Handle, element);
 		}
@@ -470,7 +470,7 @@ namespace VisualDrawing.CADInterop.Import.Dxf2
 
 		public void Visit(DxfEllipse ellipse)
 		{
-			var transformation = ((DxfEntity) ellipse).Transform.ToMatrix3x3();
+			var transformation = ellipse.Transform.ToMatrix3x3();
 			var element = Converter.Convert(ellipse, ref transformation);
 			Store(ellipse.Handle, element);
 		}
@@ -497,7 +497,7 @@ namespace VisualDrawing.CADInterop.Import.Dxf2
 
 		public void Visit(DxfCircle circle)
 		{
-			var transformation = ((DxfEntity) circle).Transform.ToMatrix3x3();
+			var transformation = circle.Transform.ToMatrix3x3();
 			var element = Converter.Convert(circle, ref transformation);
 			Store(circle.Handle, element);
 		}

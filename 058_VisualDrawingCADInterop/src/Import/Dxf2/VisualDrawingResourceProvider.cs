@@ -54,7 +54,7 @@ namespace VisualDrawing.CADInterop.Import.Dxf2
           width = block != null ? Math.Max(1, (int)(block.BlockBegin.LineWeight * 0.01 * this.Configuration.PixelsPerMillimeter)) : 1;
           break;
         default:
-          width = Math.Max(1, (int)((double)entity.LineWeight * 0.01 * this.Configuration.PixelsPerMillimeter));
+          width = Math.Max(1, (int)(entity.LineWeight * 0.01 * this.Configuration.PixelsPerMillimeter));
           break;
       }
 
