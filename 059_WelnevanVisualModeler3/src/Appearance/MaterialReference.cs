@@ -179,7 +179,7 @@ namespace Welnevan.VisualModeler3.Appearance
         {
             return new MaterialReferenceProxy()
             {
-                ReferencedMaterial = context.ToProxy<IMaterialProxy>((IH3DSerializable)ReferencedMaterial)
+                ReferencedMaterial = context.ToProxy<IMaterialProxy>(ReferencedMaterial)
             };
         }
 

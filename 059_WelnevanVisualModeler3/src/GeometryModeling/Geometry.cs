@@ -163,7 +163,7 @@ namespace Welnevan.VisualModeler3.GeometryModeling
 			// Every vertex is projected, including ones no triangle uses, before any triangle is
 			// tested.
 			var v = Vertices.Select(iv => iv.Position).ToArray();
-			var v2 = PresentationUtils.ProjectAllToViewport((ICameraCanvas)canvas, v, ref worldTransform);
+			var v2 = PresentationUtils.ProjectAllToViewport(canvas, v, ref worldTransform);
 			var bf = new TriangleToRectangleIntersectorF(box, ref apx);
 
 			//alle Dreiecke durchlaufen
@@ -194,7 +194,7 @@ namespace Welnevan.VisualModeler3.GeometryModeling
 		internal bool IncludedIn(AABB2F box, Matrix4F worldTransform, IRenderData canvas, ref ApproximateComparerF apx) {
 			// Needs every triangle inside; an empty mesh therefore counts as included.
 			var v = Vertices.Select(iv => iv.Position).ToArray();
-			var v2 = PresentationUtils.ProjectAllToViewport((ICameraCanvas)canvas, v, ref worldTransform);
+			var v2 = PresentationUtils.ProjectAllToViewport(canvas, v, ref worldTransform);
 
 			//alle Dreiecke durchlaufen
 			for (var j = 0; j < Indices.Length; j += 3) {

@@ -48,7 +48,7 @@ namespace Welnevan.VisualModeler3.Presentation
     /// </summary>
     public override void Execute(IPresentationCommandAcceptor acceptor)
     {
-      acceptor.Accept((AddNodePC)this);
+      acceptor.Accept(this);
     }
   }
 
@@ -66,7 +66,7 @@ namespace Welnevan.VisualModeler3.Presentation
 
     public override void Execute(IPresentationCommandAcceptor acceptor)
     {
-      acceptor.Accept((AddNodePC)this);
+      acceptor.Accept(this);
     }
   }
 }

@@ -32,7 +32,7 @@ namespace Welnevan.VisualModeler3.Presentation
             Style = polyline.Style;
             // Only the reference direction is brought into world space, rotated and scaled but not
             // translated, because it is a direction and not a point. It is not normalized.
-            ReferenceDir = (Vect3F)WorldTransform.AffineTransformWithoutTranslation(polyline.ReferenceDir);
+            ReferenceDir = WorldTransform.AffineTransformWithoutTranslation(polyline.ReferenceDir);
             DashLength = polyline.DashLength;
         }
 

@@ -199,7 +199,7 @@ namespace Welnevan.VisualModeler3.Presentation
     public static float AspectRatio(this ICanvasBase canvas)
     {
       // A zero height gives infinity or NaN, not an exception.
-      return (float)canvas.Width / (float)canvas.Height;
+      return canvas.Width / (float)canvas.Height;
     }
 
 

@@ -36,7 +36,7 @@ namespace Welnevan.VisualModeler3.Presentation
       get
       {
         // A zero height gives infinity or NaN.
-        return (float)Width / (float)Height;
+        return Width / (float)Height;
       }
     }
 
@@ -48,7 +48,7 @@ namespace Welnevan.VisualModeler3.Presentation
       Width = other.Width;
       Height = other.Height;
       // The camera is duplicated so this object can own it without taking it from the source.
-      Camera = (ICamera)other.Camera?.DuplicateMe();
+      Camera = (other.Camera?.DuplicateMe());
     }
 
     public RenderData(IRenderData other) : this((ICameraCanvas)other)
@@ -61,7 +61,7 @@ namespace Welnevan.VisualModeler3.Presentation
     /// <summary>
     /// The size is rounded to the nearest pixel for non-negative values: 799.5 gives 800.
     /// </summary>
-    public RenderData(IRenderer other, Vect2 size) : this((IRenderData)other, (int)(size.x + 0.5), (int)(size.y + 0.5)) { }
+    public RenderData(IRenderer other, Vect2 size) : this(other, (int)(size.x + 0.5), (int)(size.y + 0.5)) { }
     public RenderData(IRenderData other, int width, int height) : this(other)
     {
       // Applied after the copy constructor, so these override the source's size.

@@ -103,7 +103,7 @@ namespace Welnevan.VisualModeler3.Presentation
 			// A base key that cannot be resolved gives null here, and the Width access then
 			// throws.
 			var baseTexture = this[baseTextureKey];
-			var renderData = new RenderData((IRenderData)renderer, baseTexture.Width, baseTexture.Height);
+			var renderData = new RenderData(renderer, baseTexture.Width, baseTexture.Height);
 
 			result = renderer.CombineTextureWithColor(baseTexture, color, renderData, colorString);
 			result.Format = baseTexture.Format;

@@ -216,7 +216,7 @@ namespace Welnevan.VisualModeler3.Primitives
 			Vect2F[] lPNormals = Vect2F.ToVect2FArray(polyline.Normals);
 			Vect2F[] lPVertices = Vect2F.ToVect2FArray(polyline.Vertices);
 			double[] lPDistances = polyline.DistanceData;
-			bool[] lPSmoothMask = ((Path)polyline).SmoothMask;
+			bool[] lPSmoothMask = polyline.SmoothMask;
 
 			float lActUVDist = 0f;
 			float lMaxUVDist = height;

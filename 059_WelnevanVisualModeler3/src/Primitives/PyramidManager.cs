@@ -138,7 +138,7 @@ namespace Welnevan.VisualModeler3.Primitives
 			var normals = polyline.Normals;
 			var projectedVertices = polyline.Vertices;
 			var lengths = polyline.DistanceData;
-			var mask = ( ( Path )polyline ).SmoothMask;
+			var mask = polyline.SmoothMask;
 
 			float currentLength = 0;
 

@@ -148,7 +148,7 @@ namespace Welnevan.VisualModeler3.Primitives
 					for (int k = 0; k < 4; k++)
 					{
 						var normal = Turn(n2, smooth ? angles[k] : mid).Normalized;
-						vertices.Add(new VertexPNT(quad[k], normal, new Vect2F((float)(k == 1 || k == 2 ? 1 : 0), (float)(angles[k] / angle))));
+						vertices.Add(new VertexPNT(quad[k], normal, new Vect2F(k == 1 || k == 2 ? 1 : 0, (float)(angles[k] / angle))));
 					}
 					// The winding makes the normal of each triangle match the outward normal.
 					bool flip = angle < 0;

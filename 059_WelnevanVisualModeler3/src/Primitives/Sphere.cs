@@ -434,9 +434,9 @@ namespace Welnevan.VisualModeler3.Primitives
             if (translation.HasValue)
                 Transform.Translation = translation.Value;
             if (rotationAxis.HasValue)
-                ((Rotation3D)Transform).RotationAxis = rotationAxis.Value;
+                Transform.RotationAxis = rotationAxis.Value;
             if (rotationAngle.HasValue)
-                ((Rotation3D)Transform).RotationAngle = rotationAngle.Value;
+                Transform.RotationAngle = rotationAngle.Value;
             if (scale.HasValue)
                 Transform.Scale = scale.Value;
         }

@@ -60,7 +60,7 @@ namespace Welnevan.VisualModeler3.SceneGraph
             IsScalable = isScalable;
             // The transform must exist before BindTransform subscribes to its Changed event.
             Transform = translation ?? new Translation2D();
-            ((IHasTransform2D) this).BindTransform();
+            this.BindTransform();
 
             FontId = fontId;
             Text = text;
@@ -129,7 +129,7 @@ namespace Welnevan.VisualModeler3.SceneGraph
             // The duplicated transform is passed to BindTransform, so its Changed event
             // invalidates the clone.
             cloneLabel.Transform = context.Duplicate(Transform);
-            ((IHasTransform2D) cloneLabel).BindTransform();
+            cloneLabel.BindTransform();
             cloneLabel.IsScalable = IsScalable;
         }
 

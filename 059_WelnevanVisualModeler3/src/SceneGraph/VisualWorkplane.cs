@@ -128,7 +128,7 @@ namespace Welnevan.VisualModeler3.SceneGraph
             bool retX = true;
             // The cast truncates toward zero, so for negative coordinates the nearer grid line
             // above is reached through Sign(ip.x).
-            int i = (int)((double)ip.x / step);
+            int i = (int)(ip.x / step);
             double r = System.Math.Abs(ip.x - i * step);
             if (r < range)
             {
@@ -144,7 +144,7 @@ namespace Welnevan.VisualModeler3.SceneGraph
             }
 
             bool retY = true;
-            int j = (int)((double)ip.y / step);
+            int j = (int)(ip.y / step);
             double m = System.Math.Abs(ip.y - j * step);
             if (m < range)
             {

@@ -247,13 +247,13 @@ namespace Welnevan.VisualModeler3.Appearance.Content
 			// Both the lowercase "wireframe" and "Wireframe" are read; "Wireframe" is read last,
 			// so it wins when both are present.
 			if (xml.HasAttribute("wireframe"))
-				this.Wireframe = (bool)xml.GetBoolAttribute("wireframe");
+				this.Wireframe = xml.GetBoolAttribute("wireframe");
 			if (xml.HasAttribute("TextureEnabled"))
-				this.TextureEnabled = (bool)xml.GetBoolAttribute("TextureEnabled");
+				this.TextureEnabled = xml.GetBoolAttribute("TextureEnabled");
 			if (xml.HasAttribute("TexImage"))
 				this.TextureUrl = xml.GetAttribute("TexImage");
 			if (xml.HasAttribute("MixColor"))
-				this.MixColor = (bool)xml.GetBoolAttribute("MixColor");
+				this.MixColor = xml.GetBoolAttribute("MixColor");
 			if (xml.HasAttribute("TexScaleX"))
 				this.TextureScaleX = (float)xml.GetFloatAttribute("TexScaleX");
 			if (xml.HasAttribute("TexScaleY"))
@@ -265,13 +265,13 @@ namespace Welnevan.VisualModeler3.Appearance.Content
 			// applies to the read value.
 			if (xml.HasAttribute("TexMirX"))
 			{
-				this.TextureMirrorX = (bool)xml.GetBoolAttribute("TexMirX");
+				this.TextureMirrorX = xml.GetBoolAttribute("TexMirX");
 				if (this.TextureMirrorX)
 					this.TextureScaleX *= -1;
 			}
 			if (xml.HasAttribute("TexMirY"))
 			{
-				this.TextureMirrorY = (bool)xml.GetBoolAttribute("TexMirY");
+				this.TextureMirrorY = xml.GetBoolAttribute("TexMirY");
 				if (this.TextureMirrorY)
 					this.TextureScaleY *= -1;
 			}
@@ -281,7 +281,7 @@ namespace Welnevan.VisualModeler3.Appearance.Content
 				this.TextureTranslationY = (float)xml.GetFloatAttribute("dv");
 
 			if (xml.HasAttribute("Wireframe"))
-				this.Wireframe = (bool)xml.GetBoolAttribute("Wireframe");
+				this.Wireframe = xml.GetBoolAttribute("Wireframe");
 		}
 
 		/// <summary>

@@ -362,13 +362,13 @@ namespace Welnevan.VisualModeler3.Presentation.UI
 
 			// The old size is read before the base call and the viewport update, because the
 			// viewport update changes the renderer's dimensions.
-			var oldSize = new Vect2((double)Renderer.Width, (double)Renderer.Height);
+			var oldSize = new Vect2(Renderer.Width, Renderer.Height);
 
 			base.OnSizeChanged(e);
 
 			NotifyOfRendererViewportUpdate();
 
-			var newSize = new Vect2F((float) Renderer.Width, (float) Renderer.Height);
+			var newSize = new Vect2F(Renderer.Width, Renderer.Height);
 
 			ExecuteOnTools(tool => tool.HandleResized((Vect2F)oldSize, newSize));
 		}

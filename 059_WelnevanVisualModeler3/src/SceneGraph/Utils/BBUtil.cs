@@ -56,7 +56,7 @@ namespace Welnevan.VisualModeler3.SceneGraph.Utils
                         sshadowCasterBB.TransformLocal(ref t);
                 }
                 node.BoundingBox = resultBB;
-                node.ShadowCasterBoundingBox = hasShadowCasterBB ? sshadowCasterBB : (AABB3F?)null;
+                node.ShadowCasterBoundingBox = hasShadowCasterBB ? sshadowCasterBB : null;
             }
         }
         /// <summary>

@@ -660,7 +660,7 @@ namespace Welnevan.VisualModeler3.SceneGraph.Utils
 
         private void CommitLine2D(Line2D line)
         {
-            _updateManager.CommitLine2D(Context, line, _billboardGroup == null ? null : (Vect3F?) _billboardGroup.Position);
+            _updateManager.CommitLine2D(Context, line, _billboardGroup == null ? null : _billboardGroup.Position);
         }
 
         private void CommitPrimitive(VisualPrimitive primitive, bool parameteric)
@@ -684,7 +684,7 @@ namespace Welnevan.VisualModeler3.SceneGraph.Utils
         private void CommitOverlayPolyLine2D(OverlayPolyLine2D line)
         {
             _updateManager.CommitOverlayPolyLine2D(line, Context,
-                _billboardGroup == null ? null : (Vect3F?)_billboardGroup.Position,
+                _billboardGroup == null ? null : _billboardGroup.Position,
                 _billboardGroup == null ? null : _billboardGroup.XDirOverload);
         }
 
@@ -708,7 +708,7 @@ namespace Welnevan.VisualModeler3.SceneGraph.Utils
             label.InitAppearanceOnNeed();
 
             _updateManager.CommitLabel(label, Context,
-                                       _billboardGroup == null ? null : (Vect3F?) _billboardGroup.Position,
+                                       _billboardGroup == null ? null : _billboardGroup.Position,
                                        _billboardGroup == null ? null : _billboardGroup.XDirOverload);
         }
 

@@ -51,7 +51,7 @@ namespace Welnevan.VisualModeler3.Utils.SceneBuilding {
             if (!transformedShape.Transform.IsIdentity) {
                 // The transform is duplicated so the stack owns its own copy and the source shape
                 // stays unchanged.
-                _currentChain.Push((Transform2D)(object)transformedShape.Transform.Duplicate(_duplicationCtx));
+                _currentChain.Push((Transform2D)transformedShape.Transform.Duplicate(_duplicationCtx));
             }
             transformedShape.BaseProfile.Accept(this);
         }
