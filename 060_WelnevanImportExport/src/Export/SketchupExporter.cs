@@ -58,7 +58,7 @@ namespace Welnevan.ImportExport.Export
 		public float ReconstructorPolarEpsRad { get; set; }
 
 		public SketchupExporter(VisualScene scene, string productName = null, string encodedProduct = null)
-			: this(scene, (VisualNode)scene, productName, encodedProduct)
+			: this(scene, scene, productName, encodedProduct)
 		{ }
 
 		public SketchupExporter(VisualScene scene, VisualNode node, string productName = null, string encodedProduct = null)
