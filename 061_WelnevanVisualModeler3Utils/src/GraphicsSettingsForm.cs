@@ -65,7 +65,7 @@ namespace Welnevan.VisualModeler3.Utils
             var rs = RenderSystem.TryLoadKnownRenderSystem("XNA");
             // The object cast forces a reference null test, bypassing any == overload on
             // RenderSystem.
-            if ((object)rs == null)
+            if (rs == null)
             {
                 if (this.rbXna.Checked)
                 {
