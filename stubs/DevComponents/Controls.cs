@@ -32,7 +32,7 @@ namespace DevComponents.DotNetBar
 
         public ButtonX()
         {
-            SubItems = new SubItemsCollection((IItemHost)this);
+            SubItems = new SubItemsCollection(this);
         }
 
         public SubItemsCollection SubItems { get; }

@@ -36,7 +36,7 @@ namespace DevComponents.DotNetBar
 
         public RibbonBar()
         {
-            Items = new SubItemsCollection((IItemHost)this);
+            Items = new SubItemsCollection(this);
             Controls.Add(_strip);
             Controls.Add(_title);
             _strip.OverflowButton.DropDownOpening += (s, e) => PopupOpen?.Invoke(this, EventArgs.Empty);
@@ -173,7 +173,7 @@ namespace DevComponents.DotNetBar
 
         public RibbonControl()
         {
-            Items = new SubItemsCollection((IItemHost)this);
+            Items = new SubItemsCollection(this);
             Controls.Add(_tabs);
         }
 
@@ -256,7 +256,7 @@ namespace DevComponents.DotNetBar
     {
         public ContextMenuBar()
         {
-            Items = new SubItemsCollection((IItemHost)this);
+            Items = new SubItemsCollection(this);
             Visible = false;
         }
 

@@ -90,7 +90,7 @@ namespace DevComponents.DotNetBar
 
         public SuperTabStrip()
         {
-            Tabs = new SubItemsCollection((IItemHost)this);
+            Tabs = new SubItemsCollection(this);
             ControlBox = new SuperTabControlBox();
             ControlBox.SubItems.Add(ControlBox.MenuBox);
             ControlBox.SubItems.Add(ControlBox.CloseBox);

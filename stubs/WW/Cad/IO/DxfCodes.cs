@@ -60,7 +60,7 @@ namespace WW.Cad.IO
                 case ColorType.ByLayer: break;
                 case ColorType.ByBlock: Write(62, 0); break;
                 case ColorType.ByColor: Write(62, 7); Write(420, color.Rgb); break;
-                default: Write(62, (int)color.ColorIndex); break;
+                default: Write(62, color.ColorIndex); break;
             }
         }
     }

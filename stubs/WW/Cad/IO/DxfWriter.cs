@@ -134,7 +134,7 @@ namespace WW.Cad.IO
                 if (layer.Color.ColorType == ColorType.ByColor)
                     w.Write(420, layer.Color.Rgb);
                 w.Write(6, layer.LineType?.Name ?? "Continuous");
-                w.Write(370, (int)layer.LineWeight);
+                w.Write(370, layer.LineWeight);
                 if (layer.Transparency.TransparencyType == TransparencyType.Alpha && layer.Transparency.Alpha != 255)
                 {
                     w.Write(1001, "AcCmTransparency");

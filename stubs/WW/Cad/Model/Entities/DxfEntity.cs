@@ -125,7 +125,7 @@ namespace WW.Cad.Model.Entities
                 w.Write(6, LineType.Name);
             w.WriteColor(Color);
             if (LineWeight != -1)
-                w.Write(370, (int)LineWeight);
+                w.Write(370, LineWeight);
             if (Transparency.TransparencyType != TransparencyType.ByLayer)
                 w.Write(440, Transparency.ToDxf());
             if (subclass != null)
