@@ -79,7 +79,7 @@ namespace Velranex.Tests.FwkEditor3DPart
                         started = true;
                         window.TreeViewGroup.Nodes.Add(construction);
                         window.TreeViewGroup.SelectedNode = construction;
-                        window.BeginInvoke((Action)(() =>
+                        window.BeginInvoke(() =>
                         {
                             try
                             {
@@ -89,7 +89,7 @@ namespace Velranex.Tests.FwkEditor3DPart
                             {
                                 failure = ex;
                             }
-                        }));
+                        });
                     }
                     else if (editor != null && !busy)
                     {
@@ -101,7 +101,7 @@ namespace Velranex.Tests.FwkEditor3DPart
                         busy = true;
                         Action<MainForm> step = steps[next++];
                         MainForm mainForm = editor.Controls.Find("panelMainForm", true).Single().Controls.OfType<MainForm>().Single();
-                        editor.BeginInvoke((Action)(() =>
+                        editor.BeginInvoke(() =>
                         {
                             try
                             {
@@ -112,7 +112,7 @@ namespace Velranex.Tests.FwkEditor3DPart
                                 failure = ex;
                             }
                             busy = false;
-                        }));
+                        });
                     }
                     else if (started && editor == null && !busy && (next > 0 || failure != null))
                     {

@@ -65,7 +65,7 @@ namespace Velranex.Tests.VelranexPart
                     // it shows is then answered by the next ticks.
                     busy = true;
                     Action step = steps[next++];
-                    shown.BeginInvoke((Action)(() =>
+                    shown.BeginInvoke(() =>
                     {
                         try
                         {
@@ -76,7 +76,7 @@ namespace Velranex.Tests.VelranexPart
                             failure = ex;
                         }
                         busy = false;
-                    }));
+                    });
                 };
                 timer.Start();
                 start();

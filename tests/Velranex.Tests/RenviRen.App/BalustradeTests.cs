@@ -34,7 +34,7 @@ namespace Velranex.Tests.RenviRenApp
                 Assert.Equal(origins[0].y, origins[1].y, 6);
                 // The two railings' slab edges make one line, from 2000 left of the first to 2000
                 // right of the second, with its rail line beside it, and the slab has its faces.
-                var line = (BalustradingWireframeGroup)chain.WireframeObject.LinesGroup.SubGroups.Single();
+                var line = chain.WireframeObject.LinesGroup.SubGroups.Single();
                 var contour = line.SlabContourGroup.Edges.SelectMany(e => new[] { e.StartVertex.Coords.x, e.EndVertex.Coords.x }).ToList();
                 Assert.Equal(2, line.SlabContourGroup.Edges.Count());
                 Assert.Equal(origins[0].x - 2000, contour.Min(), 6);
