@@ -38,7 +38,7 @@ namespace Kernel.StaticConstruction.FrameworkHelper
         public double GetHighestWindLoad()
         {
             // Starting at 0 means all-negative loads report 0. For example, -0.5 and -1.2 give 0.
-            double num = 0.0;
+            double highestWindLoad = 0.0;
             // Only the computed static path uses the cached lists, and Calculate runs only while
             // _calculated is false.
             if (_staticMode && !_manual)
@@ -49,21 +49,21 @@ namespace Kernel.StaticConstruction.FrameworkHelper
                 }
                 foreach (double windLoad in _windLoads)
                 {
-                    if (windLoad > num)
+                    if (windLoad > highestWindLoad)
                     {
-                        num = windLoad;
+                        highestWindLoad = windLoad;
                     }
                 }
-                return num;
+                return highestWindLoad;
             }
             foreach (double windLoad in GetH_WindLoad(directionOriented: false))
             {
-                if (windLoad > num)
+                if (windLoad > highestWindLoad)
                 {
-                    num = windLoad;
+                    highestWindLoad = windLoad;
                 }
             }
-            return num;
+            return highestWindLoad;
         }
 
         public double GetHighestSnowLoad()
@@ -74,16 +74,16 @@ namespace Kernel.StaticConstruction.FrameworkHelper
                 {
                     Calculate();
                 }
-                double num = 0.0;
+                double highestSnowLoad = 0.0;
                 foreach (double snowLoad in _snowLoads)
                 {
-                    if (snowLoad > num)
+                    if (snowLoad > highestSnowLoad)
                     {
-                        num = snowLoad;
+                        highestSnowLoad = snowLoad;
                     }
                 }
 
-                return num;
+                return highestSnowLoad;
             }
             // Outside the computed static path this returns the manual snow load. GetSnowLoads
             // instead returns an empty array when not in static mode.
@@ -173,7 +173,7 @@ namespace Kernel.StaticConstruction.FrameworkHelper
         private unsafe double[] GetH_WindLoad([MarshalAs(UnmanagedType.U1)] bool directionOriented)
         {
             List<LoadAndCpeCpiValues> list = new List<LoadAndCpeCpiValues>(5);
-            LoadAndCpeCpiValues[] array = new LoadAndCpeCpiValues[0];
+            LoadAndCpeCpiValues[] worstValues = new LoadAndCpeCpiValues[0];
             list.Add(null);
             list.Add(null);
             list.Add(null);
@@ -183,57 +183,57 @@ namespace Kernel.StaticConstruction.FrameworkHelper
             // non-manual serializer with entries yields a single sentinel entry with load -1.
             if (!(bool)*_HWindLoadResultSerializer && _HWindLoadResultSerializer->Size == 0)
             {
-                List<LoadAndCpeCpiValues> hZoneLoadResults = GetHZoneLoadResults(WindLoad.E_ELEVATION_NAME.E_FRONT_ELEVATION);
-                list[0] = GetWorstValue(hZoneLoadResults);
+                List<LoadAndCpeCpiValues> frontZoneResults = GetHZoneLoadResults(WindLoad.E_ELEVATION_NAME.E_FRONT_ELEVATION);
+                list[0] = GetWorstValue(frontZoneResults);
                 // Slot 3 repeats the front value and slot 4 the right value; the rear value in
                 // slot 2 has no copy.
                 list[3] = list[0];
-                List<LoadAndCpeCpiValues> hZoneLoadResults2 = GetHZoneLoadResults(WindLoad.E_ELEVATION_NAME.E_RIGHT_ELEVATION);
-                list[1] = GetWorstValue(hZoneLoadResults2);
+                List<LoadAndCpeCpiValues> rightZoneResults = GetHZoneLoadResults(WindLoad.E_ELEVATION_NAME.E_RIGHT_ELEVATION);
+                list[1] = GetWorstValue(rightZoneResults);
                 list[4] = list[1];
-                List<LoadAndCpeCpiValues> hZoneLoadResults3 = GetHZoneLoadResults(WindLoad.E_ELEVATION_NAME.E_REAR_ELEVATION);
-                list[2] = GetWorstValue(hZoneLoadResults3);
+                List<LoadAndCpeCpiValues> rearZoneResults = GetHZoneLoadResults(WindLoad.E_ELEVATION_NAME.E_REAR_ELEVATION);
+                list[2] = GetWorstValue(rearZoneResults);
                 if (directionOriented)
                 {
-                    array = list.ToArray();
+                    worstValues = list.ToArray();
                 }
                 else
                 {
-                    array = new LoadAndCpeCpiValues[1] { GetWorstValue(list) };
+                    worstValues = new LoadAndCpeCpiValues[1] { GetWorstValue(list) };
                 }
             }
             else if ((bool)*_HWindLoadResultSerializer)
             {
-                int num2 = (int)_HWindLoadResultSerializer->PanNumber;
-                List<LoadAndCpeCpiValues> list2 = new List<LoadAndCpeCpiValues>();
-                for (int i = 0; i < num2; i++)
+                int panCount = (int)_HWindLoadResultSerializer->PanNumber;
+                List<LoadAndCpeCpiValues> manualValues = new List<LoadAndCpeCpiValues>();
+                for (int i = 0; i < panCount; i++)
                 {
                     // Manual entries carry zero Cpe and Cpi, so cpe_cpi is stored as 0. With
                     // PanNumber 0 the list is empty and the worst load is 0.
-                    list2.Add(new LoadAndCpeCpiValues((*_HWindLoadResultSerializer)[i], 0.0, 0.0));
+                    manualValues.Add(new LoadAndCpeCpiValues((*_HWindLoadResultSerializer)[i], 0.0, 0.0));
                 }
 
-                LoadAndCpeCpiValues worstValue = GetWorstValue(list2);
+                LoadAndCpeCpiValues worstValue = GetWorstValue(manualValues);
                 if (directionOriented)
                 {
-                    array = new LoadAndCpeCpiValues[5] { worstValue, worstValue, worstValue, worstValue, worstValue };
+                    worstValues = new LoadAndCpeCpiValues[5] { worstValue, worstValue, worstValue, worstValue, worstValue };
                 }
                 else
                 {
-                    array = new LoadAndCpeCpiValues[1] { worstValue };
+                    worstValues = new LoadAndCpeCpiValues[1] { worstValue };
                 }
             }
             else if (_HWindLoadResultSerializer->Size != 0)
             {
-                array = new LoadAndCpeCpiValues[1] { new LoadAndCpeCpiValues(-1.0, 0.0, 0.0) };
+                worstValues = new LoadAndCpeCpiValues[1] { new LoadAndCpeCpiValues(-1.0, 0.0, 0.0) };
             }
 
             // The first entry drives the stored result. Without direction orientation this is the
             // overall worst load.
-            if (array.Length != 0)
+            if (worstValues.Length != 0)
             {
-                _windAndSnowResults->wind = array[0].Load;
-                LoadAndCpeCpiValues loadAndCpeCpiValues = array[0];
+                _windAndSnowResults->wind = worstValues[0].Load;
+                LoadAndCpeCpiValues loadAndCpeCpiValues = worstValues[0];
                 // For example, Cpe 0.8 and Cpi -0.3 store 1.1.
                 _windAndSnowResults->cpe_cpi = loadAndCpeCpiValues.Cpe - loadAndCpeCpiValues.Cpi;
             }
@@ -241,14 +241,14 @@ namespace Kernel.StaticConstruction.FrameworkHelper
             // Snow is reset on every call, so reading wind loads this way clears any earlier snow
             // value in the shared block.
             _windAndSnowResults->snow = 0.0;
-            int num3 = array.Length;
-            double[] array2 = new double[num3];
-            for (int j = 0; j < num3; j++)
+            int valueCount = worstValues.Length;
+            double[] result = new double[valueCount];
+            for (int j = 0; j < valueCount; j++)
             {
-                array2[j] = array[j].Load;
+                result[j] = worstValues[j].Load;
             }
 
-            return array2;
+            return result;
         }
 
         private double[] GetH_WindLoad()
