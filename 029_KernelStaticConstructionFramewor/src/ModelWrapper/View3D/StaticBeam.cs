@@ -478,19 +478,19 @@ namespace Kernel.StaticConstruction.FrameworkHelper.ModelWrapper.View3D
             {
                 if (current.ConnectedBeams.Count != 0 && this.IsNodeOnBeam(current, this))
                 {
-                    double num = new Vect3(current.x - this._begin.x, current.y - this._begin.y, current.z - this._begin.z).Length;
+                    double distanceFromBegin = new Vect3(current.x - this._begin.x, current.y - this._begin.y, current.z - this._begin.z).Length;
                     // Nodes at the same distance get their key pushed up in steps of 0.1 so that
                     // SortedList.Add does not throw. For example, two nodes at 2.0 get keys 2.0
                     // and 2.1.
-                    if (sortedList.ContainsKey(num))
+                    if (sortedList.ContainsKey(distanceFromBegin))
                     {
                         do
                         {
-                            num += 0.1;
+                            distanceFromBegin += 0.1;
                         }
-                        while (sortedList.ContainsKey(num));
+                        while (sortedList.ContainsKey(distanceFromBegin));
                     }
-                    sortedList.Add(num, current);
+                    sortedList.Add(distanceFromBegin, current);
                 }
             }
             StaticNode beginNode = this._begin;
@@ -526,16 +526,16 @@ namespace Kernel.StaticConstruction.FrameworkHelper.ModelWrapper.View3D
         /// </summary>
         public StaticEdge GetEdgeByDistance(double distance)
         {
-            double num = 0.0;
+            double coveredLength = 0.0;
             foreach (StaticEdge current in this._edges)
             {
                 double size = current.Size;
-                double total = size + num;
+                double total = size + coveredLength;
                 if (total >= distance)
                 {
                     return current;
                 }
-                num = total;
+                coveredLength = total;
             }
             return null;
         }
@@ -670,11 +670,11 @@ namespace Kernel.StaticConstruction.FrameworkHelper.ModelWrapper.View3D
         /// </summary>
         private bool IsPointOnLine(Vect3 point, Vect3 linePoint1, Vect3 linePoint2)
         {
-            Vect3 vect = new Vect3(linePoint1.x - point.x, linePoint1.y - point.y, linePoint1.z - point.z);
-            Vect3 vect2 = new Vect3(linePoint2.x - point.x, linePoint2.y - point.y, linePoint2.z - point.z);
-            Vect3 vect3 = new Vect3(linePoint1.x - linePoint2.x, linePoint1.y - linePoint2.y, linePoint1.z - linePoint2.z);
-            double num = vect2.Length + vect.Length;
-            return System.Math.Abs(num - vect3.Length) < 0.1;
+            Vect3 toLinePoint1 = new Vect3(linePoint1.x - point.x, linePoint1.y - point.y, linePoint1.z - point.z);
+            Vect3 toLinePoint2 = new Vect3(linePoint2.x - point.x, linePoint2.y - point.y, linePoint2.z - point.z);
+            Vect3 lineSegment = new Vect3(linePoint1.x - linePoint2.x, linePoint1.y - linePoint2.y, linePoint1.z - linePoint2.z);
+            double distanceSum = toLinePoint2.Length + toLinePoint1.Length;
+            return System.Math.Abs(distanceSum - lineSegment.Length) < 0.1;
         }
 
         private bool ApproximateEquals(Vect3 v1, Vect3 v2)
