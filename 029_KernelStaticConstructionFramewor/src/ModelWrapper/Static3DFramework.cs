@@ -185,9 +185,9 @@ namespace Kernel.StaticConstruction.FrameworkHelper.ModelWrapper
                 // per call.
                 do
                 {
-                    int count2 = this._beams.Count;
+                    int beamCountBefore = this._beams.Count;
                     this._beams[i].Update(this);
-                    if (count2 > this._beams.Count)
+                    if (beamCountBefore > this._beams.Count)
                     {
                         i--;
                     }
@@ -200,8 +200,8 @@ namespace Kernel.StaticConstruction.FrameworkHelper.ModelWrapper
             {
                 do
                 {
-                    var item2 = this._beams[j];
-                    item2.Edges.Clear();
+                    var beam = this._beams[j];
+                    beam.Edges.Clear();
                     j++;
                 }
                 while (j < this._beams.Count);
@@ -213,12 +213,12 @@ namespace Kernel.StaticConstruction.FrameworkHelper.ModelWrapper
             {
                 do
                 {
-                    int count3 = this._nodes.Count;
-                    var item3 = this._nodes[k];
-                    var nodeRef = this._beams;
-                    item3.UpdateConnections(nodeRef);
+                    int nodeCountBefore = this._nodes.Count;
+                    var node = this._nodes[k];
+                    var allBeams = this._beams;
+                    node.UpdateConnections(allBeams);
                     this._nodes[k].Update(this);
-                    if (count3 > this._nodes.Count)
+                    if (nodeCountBefore > this._nodes.Count)
                     {
                         k--;
                     }
@@ -241,8 +241,8 @@ namespace Kernel.StaticConstruction.FrameworkHelper.ModelWrapper
             {
                 do
                 {
-                    var list2 = this._beams;
-                    this._nodes[m].UpdateEdgesConnections(list2);
+                    var allBeams = this._beams;
+                    this._nodes[m].UpdateEdgesConnections(allBeams);
                     m++;
                 }
                 while (m < this._nodes.Count);
@@ -264,10 +264,10 @@ namespace Kernel.StaticConstruction.FrameworkHelper.ModelWrapper
             {
                 do
                 {
-                    int count4 = this._nodes.Count;
+                    int nodeCountBefore = this._nodes.Count;
                     var nodex = _nodes[x];
                     nodex.Update(this, x);
-                    if (count4 > this._nodes.Count)
+                    if (nodeCountBefore > this._nodes.Count)
                     {
                         x--;
                     }
@@ -283,10 +283,10 @@ namespace Kernel.StaticConstruction.FrameworkHelper.ModelWrapper
             {
                 do
                 {
-                    int count3 = this._nodes.Count;
-                    var item3 = this._nodes[ij];
-                    MergeBeams(item3);
-                    if (count3 > this._nodes.Count)
+                    int nodeCountBefore = this._nodes.Count;
+                    var node = this._nodes[ij];
+                    MergeBeams(node);
+                    if (nodeCountBefore > this._nodes.Count)
                     {
                         ij--;
                     }
@@ -300,9 +300,9 @@ namespace Kernel.StaticConstruction.FrameworkHelper.ModelWrapper
             {
                 do
                 {
-                    int count5 = this._pointLoads.Count;
+                    int pointLoadCountBefore = this._pointLoads.Count;
                     this._pointLoads[i2].Update(this);
-                    if (count5 > this._pointLoads.Count)
+                    if (pointLoadCountBefore > this._pointLoads.Count)
                     {
                         i2--;
                     }
@@ -386,8 +386,8 @@ namespace Kernel.StaticConstruction.FrameworkHelper.ModelWrapper
                     // y and z are swapped on the way into the wireframe, so wireframe Y is the
                     // node's z.
                     Vect3 coords = new Vect3(node.x,node.z,node.y);
-                    WireframeVertex item2 = _wireframe.AddVertex(coords, "node" + id);
-                    nodeDictionary.Add(node.ID, item2);
+                    WireframeVertex vertex = _wireframe.AddVertex(coords, "node" + id);
+                    nodeDictionary.Add(node.ID, vertex);
                 }
             }
             //Add Edges
@@ -990,13 +990,13 @@ namespace Kernel.StaticConstruction.FrameworkHelper.ModelWrapper
         /// </summary>
         private bool TryGetEdge(int id, out StaticEdge edge)
         {
-            foreach (var item in _beams)
+            foreach (var beam in _beams)
             {
-                foreach (var item2 in item.Edges)
+                foreach (var beamEdge in beam.Edges)
                 {
-                    if (item2.ID == id)
+                    if (beamEdge.ID == id)
                     {
-                        edge = item2;
+                        edge = beamEdge;
                         return true;
                     }
                 }
@@ -1010,10 +1010,10 @@ namespace Kernel.StaticConstruction.FrameworkHelper.ModelWrapper
         /// </summary>
         private static SceneInfill GetInfill(WireframeComponent component, string propName)
         {
-            object obj2 = null;
-            if (component.Data.TryGetValue(propName, out obj2))
+            object value = null;
+            if (component.Data.TryGetValue(propName, out value))
             {
-                return (SceneInfill)obj2;
+                return (SceneInfill)value;
             }
             return null;
         }
@@ -1266,14 +1266,14 @@ namespace Kernel.StaticConstruction.FrameworkHelper.ModelWrapper
         /// <returns></returns>
         private static List<Tuple<vec3, vec3>> GetEdgeStartCutPlaneList(WireframeEdge edge)
         {   
-            object obj2 = null;
+            object value = null;
             // A missing key yields an empty list. A stored value of any other type makes the cast
             // throw.
-            if (!edge.Data.TryGetValue("BeginEdgeCutPlaneList", out obj2))
+            if (!edge.Data.TryGetValue("BeginEdgeCutPlaneList", out value))
             {
                 return new List<Tuple<vec3, vec3>>();
             }
-            return GetPlaneList((List<Matrix4x4>)obj2);
+            return GetPlaneList((List<Matrix4x4>)value);
 
         }
 
@@ -1284,12 +1284,12 @@ namespace Kernel.StaticConstruction.FrameworkHelper.ModelWrapper
         /// <returns></returns>
         private static List<Tuple<vec3, vec3>> GetEdgeEndCutPlaneList(WireframeEdge edge)
         {
-            object obj2 = null;
-            if (!edge.Data.TryGetValue("EndEdgeCutPlaneList", out obj2))
+            object value = null;
+            if (!edge.Data.TryGetValue("EndEdgeCutPlaneList", out value))
             {
                 return new List<Tuple<vec3, vec3>>();
             }
-            return GetPlaneList((List<Matrix4x4>)obj2);
+            return GetPlaneList((List<Matrix4x4>)value);
         }
 
         /// <summary>
@@ -1299,17 +1299,17 @@ namespace Kernel.StaticConstruction.FrameworkHelper.ModelWrapper
         {
             Matrix4x4 matrixa2;
             List<Tuple<vec3, vec3>> outList = new List<Tuple<vec3, vec3>>();
-            vec3 vector2;
-            vec3 vector;
-            Vect3 vect;
-            Vect3 vect2;
+            vec3 originVector;
+            vec3 normalVector;
+            Vect3 normal;
+            Vect3 origin;
             foreach (Matrix4x4 matrix in EdgeCutList)
             {
-                vect2 = GetOrigin(matrix);
-                vect = GetNormal(matrix);
-                vector = new vec3((float)vect.x, (float)vect.y, (float)vect.z);
-                vector2 = new vec3((float)vect2.x, (float)vect2.y, (float)vect2.z);
-                outList.Add(new Tuple<vec3, vec3>(vector2, vector));
+                origin = GetOrigin(matrix);
+                normal = GetNormal(matrix);
+                normalVector = new vec3((float)normal.x, (float)normal.y, (float)normal.z);
+                originVector = new vec3((float)origin.x, (float)origin.y, (float)origin.z);
+                outList.Add(new Tuple<vec3, vec3>(originVector, normalVector));
             }
             return outList;
         }
@@ -1340,12 +1340,12 @@ namespace Kernel.StaticConstruction.FrameworkHelper.ModelWrapper
         /// </summary>
         private static SceneEdge GetSceneEdge(WireframeComponent component, string propName)
         {
-            object obj2 = null;
-            if (!component.Data.TryGetValue(propName, out obj2))
+            object value = null;
+            if (!component.Data.TryGetValue(propName, out value))
             {
                 return null;
             }
-            return (SceneEdge)obj2;
+            return (SceneEdge)value;
         }
         #endregion
     }
