@@ -387,20 +387,20 @@ namespace Kernel.dotnet {
 			// The 1656 bytes are reserved first and constructed in place by gmb; if gmb throws,
 			// flag stays false and the finally block frees the raw block so nothing leaks. A null
 			// allocation leaves pointer null rather than calling gmb.
-			H_Address* intPtr = (H_Address*)Module1.@new(1656ul);
-			bool flag = false;
-			H_Address* val3;
+			H_Address* memory = (H_Address*)Module1.@new(1656ul);
+			bool constructed = false;
+			H_Address* address;
 			try {
-				val3 = ((intPtr == null) ? null : Module1.gmb(intPtr));
-				flag = true;
+				address = ((memory == null) ? null : Module1.gmb(memory));
+				constructed = true;
 			}
 			finally {
-				if (!flag) {
-					Module1.delete((void*)intPtr, 1656ul);
+				if (!constructed) {
+					Module1.delete((void*)memory, 1656ul);
 				}
 			}
-			hAddressPointer = val3;
-			pointer = val3;
+			hAddressPointer = address;
+			pointer = address;
 		}
 		/// <summary>
 		/// Wraps an existing native address without copying it; the caller keeps ownership of c.
@@ -422,20 +422,20 @@ namespace Kernel.dotnet {
 		/// it is wrapped, so both addresses carry the same database id.
 		/// </summary>
 		public unsafe H_AddressPtr Duplicate(H_AddressPtr c) {
-			H_Address* intPtr = (H_Address*)Module1.@new(1656ul);
-			bool flag = false;
-			H_Address* val3;
+			H_Address* memory = (H_Address*)Module1.@new(1656ul);
+			bool constructed = false;
+			H_Address* address;
 			try {
-				val3 = ((intPtr == null) ? null : Module1.gmb(intPtr, (H_Address*)c.hAddressPointer));
-				flag = true;
+				address = ((memory == null) ? null : Module1.gmb(memory, (H_Address*)c.hAddressPointer));
+				constructed = true;
 			}
 			finally {
-				if (!flag) {
-					Module1.delete((void*)intPtr, 1656ul);
+				if (!constructed) {
+					Module1.delete((void*)memory, 1656ul);
 				}
 			}
-			Module1.glr(val3, Module1.gkh((H_Address*)c.hAddressPointer));
-			return new H_AddressPtr(val3);
+			Module1.glr(address, Module1.gkh((H_Address*)c.hAddressPointer));
+			return new H_AddressPtr(address);
 		}
 		public unsafe string Name1 {
 			get {
