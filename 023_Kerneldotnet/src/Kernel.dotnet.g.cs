@@ -33,8 +33,8 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal static unsafe NativeHandleSlot* InitHandleSlot(NativeHandleSlot* slot)
 	{
-		IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
-		*(long*)slot = (long)intPtr.ToPointer();
+		IntPtr handle = (IntPtr)GCHandle.Alloc(null);
+		*(long*)slot = (long)handle.ToPointer();
 		return slot;
 	}
 
@@ -63,16 +63,16 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool HasStoredValue()
 	{
-		int num;
+		int hasValue;
 		if (fjs() == null)
 		{
-			num = 0;
+			hasValue = 0;
 		}
 		else
 		{
-			num = 1;
+			hasValue = 1;
 		}
-		return num != 0;
+		return hasValue != 0;
 	}
 
 	[SecurityCritical]
