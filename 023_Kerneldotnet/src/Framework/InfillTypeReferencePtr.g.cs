@@ -72,10 +72,10 @@ namespace Kernel.dotnet.Framework
 		{
 			if (!isModelObjectValid)
 			{
-				bool flag = Module1.gkb(pointer, (H_GenFramework*)framework.ToPointer(), error.ToPointer()) == 1;
+				bool isValid = Module1.gkb(pointer, (H_GenFramework*)framework.ToPointer(), error.ToPointer()) == 1;
 				UpdateData();
-				isModelObjectValid = flag;
-				if (!flag)
+				isModelObjectValid = isValid;
+				if (!isValid)
 				{
 					return false;
 				}
