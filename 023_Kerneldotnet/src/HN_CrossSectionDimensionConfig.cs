@@ -48,8 +48,8 @@ namespace Kernel.dotnet
             set
             {
                 // Always written as exactly 1 or 0.
-                int num = value ? 1 : 0;
-                NativeKernel.Flag_Set(NativeKernel.CrossSectionDimensionConfig_ViewInside(this.pointer), num);
+                int flagValue = value ? 1 : 0;
+                NativeKernel.Flag_Set(NativeKernel.CrossSectionDimensionConfig_ViewInside(this.pointer), flagValue);
             }
         }
 
@@ -63,8 +63,8 @@ namespace Kernel.dotnet
             [param: MarshalAs(UnmanagedType.U1)]
             set
             {
-                int num = value ? 1 : 0;
-                NativeKernel.Flag_Set(NativeKernel.CrossSectionDimensionConfig_ViewOutside(this.pointer), num);
+                int flagValue = value ? 1 : 0;
+                NativeKernel.Flag_Set(NativeKernel.CrossSectionDimensionConfig_ViewOutside(this.pointer), flagValue);
             }
         }
 

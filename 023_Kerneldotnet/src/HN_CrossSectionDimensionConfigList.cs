@@ -44,8 +44,8 @@ namespace Kernel.dotnet
             [param: MarshalAs(UnmanagedType.U1)]
             set
             {
-                int num = value ? 1 : 0;
-                NativeKernel.Flag_Set(NativeKernel.CrossSectionDimensionConfigList_ViewInside(this.pointer), num);
+                int flagValue = value ? 1 : 0;
+                NativeKernel.Flag_Set(NativeKernel.CrossSectionDimensionConfigList_ViewInside(this.pointer), flagValue);
             }
         }
 
@@ -59,8 +59,8 @@ namespace Kernel.dotnet
             [param: MarshalAs(UnmanagedType.U1)]
             set
             {
-                int num = value ? 1 : 0;
-                NativeKernel.Flag_Set(NativeKernel.CrossSectionDimensionConfigList_ViewOutside(this.pointer), num);
+                int flagValue = value ? 1 : 0;
+                NativeKernel.Flag_Set(NativeKernel.CrossSectionDimensionConfigList_ViewOutside(this.pointer), flagValue);
             }
         }
 
