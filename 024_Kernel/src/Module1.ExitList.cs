@@ -40,14 +40,14 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool TryRegisterExitList()
     {
-        bool flag = false;
+        bool registered = false;
         bool flag2 = sii();
         if (flag2)
         {
             sil();
-            flag = true;
+            registered = true;
         }
-        return flag;
+        return registered;
     }
 
     [SecurityCritical]
@@ -55,14 +55,14 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool TryRegisterExitListBegin()
     {
-        bool flag = false;
+        bool registered = false;
         bool flag2 = sii();
         if (flag2)
         {
             sim();
-            flag = true;
+            registered = true;
         }
-        return flag;
+        return registered;
     }
 
     [SecurityCritical]
@@ -92,8 +92,8 @@ internal partial class Module1
         {
             // 256 bytes hold 32 function pointers of 8 bytes each (32 * 8 = 256), which matches
             // the capacity set below.
-            IntPtr intPtr = Marshal.AllocHGlobal(256);
-            mvb = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
+            IntPtr listMemory = Marshal.AllocHGlobal(256);
+            mvb = (delegate*<void>*)EncodePointer(listMemory.ToPointer());
             // The list starts empty: its end equals its start.
             mvf = mvb;
             mvc = 32uL;
@@ -111,8 +111,8 @@ internal partial class Module1
         if (flag2)
         {
             // 256 bytes give 32 eight-byte entries, which matches __exit_list_size_app_domain.
-            IntPtr intPtr = Marshal.AllocHGlobal(256);
-            __onexitbegin_app_domain = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
+            IntPtr listMemory = Marshal.AllocHGlobal(256);
+            __onexitbegin_app_domain = (delegate*<void>*)EncodePointer(listMemory.ToPointer());
             __onexitend_app_domain = __onexitbegin_app_domain;
             __exit_list_size_app_domain = 32uL;
         }
