@@ -475,8 +475,8 @@ namespace msclr.interop
         /// </summary>
         public unsafe UnicodeStringHandle(char** _to_object, string _from_object)
         {
-            IntPtr intPtr = Marshal.StringToHGlobalUni(_from_object);
-            this._ip = intPtr;
+            IntPtr nativeString = Marshal.StringToHGlobalUni(_from_object);
+            this._ip = nativeString;
             *_to_object = (char*)this._ip.ToPointer();
         }
 
