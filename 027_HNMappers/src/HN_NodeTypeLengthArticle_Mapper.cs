@@ -14,7 +14,7 @@ namespace HN_Mappers
 		}
         public unsafe INode[] GetComposite(H_NodeTypeLengthArticle* expr, string key)
         {
-			INode[] array;
+			INode[] nodes;
 			string text;
 			HN_ArticleExpression_Mapper hn_ArticleExpression_Mapper;
 			HN_DblExpression_Mapper hn_DblExpression_Mapper;
@@ -27,9 +27,9 @@ namespace HN_Mappers
 			// the calls.
 			HN_ArticleEndExpression_Mapper hn_ArticleEndExpression_Mapper = new HN_ArticleEndExpression_Mapper();
 
-			array = new INode[8];
-			array[0] = new CompositeNode(key + "HN_NodeTypeLengthArticle_Mapper" + "artnumber", "Article number", HN_ArticleExpression_Mapper.GetComposite(H.fzx(expr), key + "HN_NodeTypeLengthArticle_Mapper" + "artnumber"));
-			array[1] = new CompositeNode(key + "HN_NodeTypeLengthArticle_Mapper" + "quantity", "Quantity", hn_DblExpression_Mapper.GetComposite(H.fzz(expr), key + "HN_NodeTypeLengthArticle_Mapper" + "quantity"));
+			nodes = new INode[8];
+			nodes[0] = new CompositeNode(key + "HN_NodeTypeLengthArticle_Mapper" + "artnumber", "Article number", HN_ArticleExpression_Mapper.GetComposite(H.fzx(expr), key + "HN_NodeTypeLengthArticle_Mapper" + "artnumber"));
+			nodes[1] = new CompositeNode(key + "HN_NodeTypeLengthArticle_Mapper" + "quantity", "Quantity", hn_DblExpression_Mapper.GetComposite(H.fzz(expr), key + "HN_NodeTypeLengthArticle_Mapper" + "quantity"));
 			if (H.ect(H.gaa(expr)) == 1)
 			{
 				text = "True";
@@ -38,15 +38,15 @@ namespace HN_Mappers
 			{
 				text = "False";
 			}
-			array[2] = new LeafNode(key + "HN_NodeTypeLengthArticle_Mapper" + "round_off", "Round off", H.ect(H.gaa(expr)), text);
-			array[3] = new LeafNode(key + "HN_NodeTypeLengthArticle_Mapper" + "AbstractedText", "Abstracted text", new string(H.dxt(H.gae(expr))));
-			array[4] = new CompositeNode(key + "HN_NodeTypeLengthArticle_Mapper" + "m_SurfaceFinish", "Surface finish", hn_DbTypeIdExpression_Mapper.GetComposite(H.fzy(expr), key + "HN_NodeTypeLengthArticle_Mapper" + "m_SurfaceFinish"));
-			array[5] = new CompositeNode(key + "HN_NodeTypeLengthArticle_Mapper" + "left1", "Left", hn_ArticleEndExpression_Mapper.GetComposite(H.gac(expr), key + "HN_NodeTypeLengthArticle_Mapper" + "left1"));
-			array[6] = new CompositeNode(key + "HN_NodeTypeLengthArticle_Mapper" + "right1", "Right", hn_ArticleEndExpression_Mapper.GetComposite(H.gad(expr), key + "HN_NodeTypeLengthArticle_Mapper" + "right1"));
+			nodes[2] = new LeafNode(key + "HN_NodeTypeLengthArticle_Mapper" + "round_off", "Round off", H.ect(H.gaa(expr)), text);
+			nodes[3] = new LeafNode(key + "HN_NodeTypeLengthArticle_Mapper" + "AbstractedText", "Abstracted text", new string(H.dxt(H.gae(expr))));
+			nodes[4] = new CompositeNode(key + "HN_NodeTypeLengthArticle_Mapper" + "m_SurfaceFinish", "Surface finish", hn_DbTypeIdExpression_Mapper.GetComposite(H.fzy(expr), key + "HN_NodeTypeLengthArticle_Mapper" + "m_SurfaceFinish"));
+			nodes[5] = new CompositeNode(key + "HN_NodeTypeLengthArticle_Mapper" + "left1", "Left", hn_ArticleEndExpression_Mapper.GetComposite(H.gac(expr), key + "HN_NodeTypeLengthArticle_Mapper" + "left1"));
+			nodes[6] = new CompositeNode(key + "HN_NodeTypeLengthArticle_Mapper" + "right1", "Right", hn_ArticleEndExpression_Mapper.GetComposite(H.gad(expr), key + "HN_NodeTypeLengthArticle_Mapper" + "right1"));
 			// This node shows the length field, and its key ends in "length4", although its
 			// caption reads "Surface finish".
-			array[7] = new CompositeNode(key + "HN_NodeTypeLengthArticle_Mapper" + "length4", "Surface finish", hn_DblExpression_Mapper.GetComposite(H.gab(expr), key + "HN_NodeTypeLengthArticle_Mapper" + "length4"));
-			return array;
+			nodes[7] = new CompositeNode(key + "HN_NodeTypeLengthArticle_Mapper" + "length4", "Surface finish", hn_DblExpression_Mapper.GetComposite(H.gab(expr), key + "HN_NodeTypeLengthArticle_Mapper" + "length4"));
+			return nodes;
 		}
 	}
 }
