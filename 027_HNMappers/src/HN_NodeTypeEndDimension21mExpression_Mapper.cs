@@ -14,18 +14,18 @@ namespace HN_Mappers
 		}
 		public unsafe INode[] GetComposite(H_NodeTypeEndDimension21mExpression* expr, string key)
 		{
-			INode[] array = new INode[1];
-			INode[] array2;
-			H_NodeTypeStraightLine3Expression** array3;
+			INode[] nodes = new INode[1];
+			INode[] lineChildren;
+			H_NodeTypeStraightLine3Expression** lineField;
 			HN_NodeTypeStraightLine3Expression_Mapper hn_NodeTypeStraightLine3Expression_Mapper;
 
 			hn_NodeTypeStraightLine3Expression_Mapper = new HN_NodeTypeStraightLine3Expression_Mapper();
-			array3 = H.fxx(expr);
+			lineField = H.fxx(expr);
 
-			array2 = new INode[1];
-			array2[0] = hn_NodeTypeStraightLine3Expression_Mapper.GetComposite((long)(*array3), key + typeof(HN_NodeTypeEndDimension21mExpression_Mapper).Name + "line");
-			array[0] = new CompositeNode(key + typeof(HN_NodeTypeEndDimension21mExpression_Mapper).Name + "line", "Line", array2);
-			return array;
+			lineChildren = new INode[1];
+			lineChildren[0] = hn_NodeTypeStraightLine3Expression_Mapper.GetComposite((long)(*lineField), key + typeof(HN_NodeTypeEndDimension21mExpression_Mapper).Name + "line");
+			nodes[0] = new CompositeNode(key + typeof(HN_NodeTypeEndDimension21mExpression_Mapper).Name + "line", "Line", lineChildren);
+			return nodes;
 		}
 		/// <summary>
 		/// Replaces the line with the one held by the node, then writes the edited fields into it.
@@ -33,17 +33,17 @@ namespace HN_Mappers
 		public unsafe void GetObject(H_NodeTypeEndDimension21mExpression* expr, ICompositeNode node)
 		{
 			HN_NodeTypeStraightLine3Expression_Mapper hn_NodeTypeStraightLine3Expression_Mapper;
-			H_NodeTypeStraightLine3Expression** ptr;
-			IntPtr intPtr;
+			H_NodeTypeStraightLine3Expression** lineField;
+			IntPtr linePointer;
 			hn_NodeTypeStraightLine3Expression_Mapper = new HN_NodeTypeStraightLine3Expression_Mapper();
-			intPtr = ((ICompositeNode)node.FindNode("line")).Children[0].ObjectPointer;
+			linePointer = ((ICompositeNode)node.FindNode("line")).Children[0].ObjectPointer;
 			// The pointer stored in the child node is passed through the line accessor and the
 			// result is stored in this record.
-			H.gas(expr, H.fsv((H_NodeTypeStraightLine3Expression*)intPtr.ToPointer()));
+			H.gas(expr, H.fsv((H_NodeTypeStraightLine3Expression*)linePointer.ToPointer()));
 
 			// The field is read again after the store, so the write goes to the new line.
-			ptr = H.fxx(expr);
-			hn_NodeTypeStraightLine3Expression_Mapper.GetObject((long)(*ptr), (ICompositeNode)((ICompositeNode)node.FindNode("line")).Children[0]);
+			lineField = H.fxx(expr);
+			hn_NodeTypeStraightLine3Expression_Mapper.GetObject((long)(*lineField), (ICompositeNode)((ICompositeNode)node.FindNode("line")).Children[0]);
 		}
 	}
 }
