@@ -14,21 +14,21 @@ namespace HN_Mappers
         }
         public unsafe INode[] GetComposite(H_NodeTypeAppendTreatment* expr, string key)
         {
-            INode[] array = new INode[6];
-            INode[] array2;
+            INode[] nodes = new INode[6];
+            INode[] treatmentChildren;
             string textFrom, textTo;
             IntPtr treatmentPointer;
             HN_Int32Expression_Mapper hn_Int32Expression_Mapper;
             HN_NodeTypeTreatmentExpression_Mapper hn_NodeTypeTreatmentExpression_Mapper = new HN_NodeTypeTreatmentExpression_Mapper();
             hn_Int32Expression_Mapper = new HN_Int32Expression_Mapper();
-            array[0] = new CompositeNode(key + "HN_NodeTypeAppendTreatment_Mapper" + "Edge_nr", "Edge number", hn_Int32Expression_Mapper.GetComposite(H.gdg(expr), key + "HN_NodeTypeAppendTreatment_Mapper" + "Edge_nr"));
+            nodes[0] = new CompositeNode(key + "HN_NodeTypeAppendTreatment_Mapper" + "Edge_nr", "Edge number", hn_Int32Expression_Mapper.GetComposite(H.gdg(expr), key + "HN_NodeTypeAppendTreatment_Mapper" + "Edge_nr"));
             byte partNumber2;
             // Both part numbers come from one field; the first and second are read through
             // separate accessors.
             byte partNumber1 = H.ety(H.gdh(expr));
-            array[1] = new LeafNode(key + "HN_NodeTypeAppendTreatment_Mapper" + "part_nr1", "Part number", H.ety(H.gdh(expr)), partNumber1.ToString());
+            nodes[1] = new LeafNode(key + "HN_NodeTypeAppendTreatment_Mapper" + "part_nr1", "Part number", H.ety(H.gdh(expr)), partNumber1.ToString());
             partNumber2 = H.etz(H.gdh(expr));
-            array[2] = new LeafNode(key + "HN_NodeTypeAppendTreatment_Mapper" + "part_nr2", "Part number", H.etz(H.gdh(expr)), partNumber2.ToString());
+            nodes[2] = new LeafNode(key + "HN_NodeTypeAppendTreatment_Mapper" + "part_nr2", "Part number", H.etz(H.gdh(expr)), partNumber2.ToString());
             if (H.ect(H.gdi(expr)) == 1)
             {
                 textTo = "True";
@@ -37,7 +37,7 @@ namespace HN_Mappers
             {
                 textTo = "False";
             }
-            array[3] = new LeafNode(key + "HN_NodeTypeAppendTreatment_Mapper" + "nd0", "View to the node", H.ect(H.gdi(expr)), textTo);
+            nodes[3] = new LeafNode(key + "HN_NodeTypeAppendTreatment_Mapper" + "nd0", "View to the node", H.ect(H.gdi(expr)), textTo);
             if (H.ect(H.gdj(expr)) == 1)
             {
                 textFrom = "True";
@@ -46,14 +46,14 @@ namespace HN_Mappers
             {
                 textFrom = "False";
             }
-            array[4] = new LeafNode(key + "HN_NodeTypeAppendTreatment_Mapper" + "kn1", "View from the node", H.ect(H.gdj(expr)), textFrom);
-            array2 = new INode[1];
-            array2[0] = hn_NodeTypeTreatmentExpression_Mapper.GetComposite(H.fxp(H.gdk(expr)), key + "HN_NodeTypeAppendTreatment_Mapper" + "treatment0");
+            nodes[4] = new LeafNode(key + "HN_NodeTypeAppendTreatment_Mapper" + "kn1", "View from the node", H.ect(H.gdj(expr)), textFrom);
+            treatmentChildren = new INode[1];
+            treatmentChildren[0] = hn_NodeTypeTreatmentExpression_Mapper.GetComposite(H.fxp(H.gdk(expr)), key + "HN_NodeTypeAppendTreatment_Mapper" + "treatment0");
             // The treatment node also keeps the address of the native field, so an edit can be
             // tied back to the record.
             treatmentPointer = new IntPtr((void*)H.gdk(expr));
-            array[5] = new CompositeNode(key + "HN_NodeTypeAppendTreatment_Mapper" + "treatment0", "Treatment", treatmentPointer, array2);
-            return array;
+            nodes[5] = new CompositeNode(key + "HN_NodeTypeAppendTreatment_Mapper" + "treatment0", "Treatment", treatmentPointer, treatmentChildren);
+            return nodes;
         }
         /// <summary>
         /// Writes the whole edited node tree back into the native treatment record.
