@@ -12,9 +12,9 @@ namespace HN_Mappers
 
         public HMerge.Base.INode[] GetComposite(H_VariableFixedGlazingExpression* expr,string key)
         {
-             HMerge.Base.INode[] index = new HMerge.Base.INode[4];
+             HMerge.Base.INode[] nodes = new HMerge.Base.INode[4];
 
-               index[0]=new HMerge.Base.CompositeNode(key+"HN_VariableFixedGlazingExpression_Mapper" + ".IH_VariableExpression", "Base", HN_VariableExpression_Mapper.GetBase((H_VariableExpression*)expr, key +"HN_VariableFixedGlazingExpression_Mapper"+ ".IH_VariableExpression"));
+               nodes[0]=new HMerge.Base.CompositeNode(key+"HN_VariableFixedGlazingExpression_Mapper" + ".IH_VariableExpression", "Base", HN_VariableExpression_Mapper.GetBase((H_VariableExpression*)expr, key +"HN_VariableFixedGlazingExpression_Mapper"+ ".IH_VariableExpression"));
                HN_FixedGlazingExpressionC_Mapper glazingMapper = new HN_FixedGlazingExpressionC_Mapper();
 
 
@@ -22,19 +22,19 @@ namespace HN_Mappers
                        string value = H_String.ToManagedString(expr->Thickness());
                 // The leaf keeps the native string's address, and GetObject copies from whatever
                 // pointer the node carries.
-                IntPtr ptr1 = new IntPtr(expr->Thickness());
+                IntPtr thicknessPointer = new IntPtr(expr->Thickness());
                
-               index[1] = new HMerge.Base.LeafNode(key+"HN_VariableFixedGlazingExpression_Mapper" + ".Thickness", "Thickness",value,ptr1);
+               nodes[1] = new HMerge.Base.LeafNode(key+"HN_VariableFixedGlazingExpression_Mapper" + ".Thickness", "Thickness",value,thicknessPointer);
                 }
                {
                       string value = H_String.ToManagedString(expr->Composition());
-                IntPtr ptr2 = new IntPtr(expr->Composition());
-                   index[2] = new HMerge.Base.LeafNode(key+"HN_VariableFixedGlazingExpression_Mapper" + ".Composition", "Composition", value,ptr2);
+                IntPtr compositionPointer = new IntPtr(expr->Composition());
+                   nodes[2] = new HMerge.Base.LeafNode(key+"HN_VariableFixedGlazingExpression_Mapper" + ".Composition", "Composition", value,compositionPointer);
                }
                // The subtree key uses the Point3D mapper name, not this class name, so the glazing
                // keys carry that prefix.
-               index[3]=new HMerge.Base.CompositeNode(key+"HN_VariableFixedGlazingExpression_Mapper", "Base", glazingMapper.GetComposite(expr->FixedGlazing(), key +"HN_VariablePoint3DDefinition_Mapper" + ".IH_VariableExpression"));
-                        return index;
+               nodes[3]=new HMerge.Base.CompositeNode(key+"HN_VariableFixedGlazingExpression_Mapper", "Base", glazingMapper.GetComposite(expr->FixedGlazing(), key +"HN_VariablePoint3DDefinition_Mapper" + ".IH_VariableExpression"));
+                        return nodes;
             
         }
         /// <summary>
@@ -45,15 +45,15 @@ namespace HN_Mappers
             HN_VariableExpression_Mapper.RetrieveBase((H_VariableExpression*)expr, (HMerge.Base.ICompositeNode)node.Children[0]);
 
             {
-                IntPtr ptr1 = node.Children[1].ObjectPointer;
+                IntPtr thicknessPointer = node.Children[1].ObjectPointer;
                 // Copies from the node's native string into this expression's Thickness, so it
                 // writes the value rather than rebinding the pointer.
-                H_String.Assign(expr->Thickness(), (H_String*)ptr1.ToPointer());
+                H_String.Assign(expr->Thickness(), (H_String*)thicknessPointer.ToPointer());
 
             }
             {
-                IntPtr ptr2 = node.Children[2].ObjectPointer;
-                H_String.Assign(expr->Composition(), (H_String*)ptr2.ToPointer());
+                IntPtr compositionPointer = node.Children[2].ObjectPointer;
+                H_String.Assign(expr->Composition(), (H_String*)compositionPointer.ToPointer());
 
             }
             
