@@ -14,22 +14,22 @@ namespace HN_Mappers
 
         public unsafe INode[] GetComposite(H_NodeTypeDefinitionPlane* expr, string key)
         {
-            INode[] array = new INode[2];
+            INode[] nodes = new INode[2];
             string text = null;
-            INode[] array2;
+            INode[] planeChildren;
             HN_NodeTypePlane3Expression_Mapper hn_NodeTypePlane3Expression_Mapper;
-            H_NodeTypePlane3Expression** ptr;
+            H_NodeTypePlane3Expression** planeField;
             hn_NodeTypePlane3Expression_Mapper = new HN_NodeTypePlane3Expression_Mapper();
             text = "Name";
 
-            array[0] = new LeafNode(key + typeof(HN_NodeTypeDefinitionPlane_Mapper).Name + text, text, new string(H.dxt(H.gex(expr))));
-            array2 = new INode[1];
-            ptr = H.fwl(expr);
+            nodes[0] = new LeafNode(key + typeof(HN_NodeTypeDefinitionPlane_Mapper).Name + text, text, new string(H.dxt(H.gex(expr))));
+            planeChildren = new INode[1];
+            planeField = H.fwl(expr);
             // The plane field holds a pointer to a pointer; it is read once and handed on as a raw
             // address in a long.
-            array2[0] = hn_NodeTypePlane3Expression_Mapper.GetComposite((long)(*ptr), key + typeof(HN_NodeTypeDefinitionPlane_Mapper).Name + "node_plane");
-            array[1] = new CompositeNode(key + typeof(HN_NodeTypeDefinitionPlane_Mapper).Name + "node_plane", "Plane", array2);
-            return array;
+            planeChildren[0] = hn_NodeTypePlane3Expression_Mapper.GetComposite((long)(*planeField), key + typeof(HN_NodeTypeDefinitionPlane_Mapper).Name + "node_plane");
+            nodes[1] = new CompositeNode(key + typeof(HN_NodeTypeDefinitionPlane_Mapper).Name + "node_plane", "Plane", planeChildren);
+            return nodes;
         }
     }
 }
