@@ -13,12 +13,12 @@ namespace HN_Mappers
 		}
         public unsafe INode[] GetComposite(H_NodeTypeDefinitionRealNumbersList* expr, string key)
         {
-			INode[] array = new INode[3];
+			INode[] nodes = new INode[3];
 			string text = null;
 			HN_DblExpressionListSum_Mapper hn_DblExpressionListSum_Mapper = new HN_DblExpressionListSum_Mapper();
 			// The list mapper gets the inner list taken from the record, not the record itself.
-			array[0] = hn_DblExpressionListSum_Mapper.GetComposite(H.etq(H.gca(expr)), key + "HN_NodeTypeDefinitionRealNumbersList_Mapper" + "list");
-			array[1] = new LeafNode(key + "HN_NodeTypeDefinitionRealNumbersList_Mapper" + "name", "Name", new string(H.dxt(H.gcb(expr))));
+			nodes[0] = hn_DblExpressionListSum_Mapper.GetComposite(H.etq(H.gca(expr)), key + "HN_NodeTypeDefinitionRealNumbersList_Mapper" + "list");
+			nodes[1] = new LeafNode(key + "HN_NodeTypeDefinitionRealNumbersList_Mapper" + "name", "Name", new string(H.dxt(H.gcb(expr))));
 			if (H.ect(H.gbz(expr)) == 1)
 			{
 				text = "True";
@@ -28,8 +28,8 @@ namespace HN_Mappers
 				text = "False";
 			}
 
-			array[2] = new LeafNode(key + "HN_NodeTypeDefinitionRealNumbersList_Mapper" + "IsPersistent", "Is persistent", H.ect(H.gbz(expr)), text);
-			return array;
+			nodes[2] = new LeafNode(key + "HN_NodeTypeDefinitionRealNumbersList_Mapper" + "IsPersistent", "Is persistent", H.ect(H.gbz(expr)), text);
+			return nodes;
 		}
 	}
 }
