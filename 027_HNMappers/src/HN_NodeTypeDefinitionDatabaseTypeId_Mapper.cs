@@ -13,14 +13,14 @@ namespace HN_Mappers
 		}
 		public unsafe INode[] GetComposite(H_NodeTypeDefinitionDatabaseTypeId* expr, string key)
 		{
-			INode[] array;
+			INode[] nodes;
 			string text;
 			HN_VariableDbTypIdExpression_Mapper hn_VariableDbTypIdExpression_Mapper;
-			array = new INode[2];
+			nodes = new INode[2];
 			text = null;
 
 			hn_VariableDbTypIdExpression_Mapper = new HN_VariableDbTypIdExpression_Mapper();
-			array[0] = new CompositeNode(key + "HN_NodeTypeDefinitionDatabaseTypeId_Mapper" + "DbTypId", "Database Id", hn_VariableDbTypIdExpression_Mapper.GetComposite(H.ger(expr), key + "HN_NodeTypeDefinitionDatabaseTypeId_Mapper" + "DbTypId"));
+			nodes[0] = new CompositeNode(key + "HN_NodeTypeDefinitionDatabaseTypeId_Mapper" + "DbTypId", "Database Id", hn_VariableDbTypIdExpression_Mapper.GetComposite(H.ger(expr), key + "HN_NodeTypeDefinitionDatabaseTypeId_Mapper" + "DbTypId"));
 
 			// Only a stored 1 shows as "True".
 			if (H.ect(H.ges(expr)) == 1)
@@ -31,8 +31,8 @@ namespace HN_Mappers
 			{
 				text = "False";
 			}
-			array[1] = new LeafNode(key + "HN_NodeTypeDefinitionDatabaseTypeId_Mapper" + "IsPersistent", "Is persistent", H.ect(H.ges(expr)), text);
-			return array;
+			nodes[1] = new LeafNode(key + "HN_NodeTypeDefinitionDatabaseTypeId_Mapper" + "IsPersistent", "Is persistent", H.ect(H.ges(expr)), text);
+			return nodes;
 		}
 		/// <summary>
 		/// The variable is written back first, then the persistent flag byte.
@@ -43,8 +43,8 @@ namespace HN_Mappers
 
 			hn_VariableDbTypIdExpression_Mapper.GetObject(H.ger(expr), (ICompositeNode)(node.FindNode("DbTypId")));
 
-			byte b = (byte)node.FindNode("IsPersistent").ContainedObjectClassId;
-			H.ech(H.ges(expr), b);
+			byte isPersistent = (byte)node.FindNode("IsPersistent").ContainedObjectClassId;
+			H.ech(H.ges(expr), isPersistent);
 
 		}
 
