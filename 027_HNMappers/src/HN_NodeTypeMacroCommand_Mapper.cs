@@ -14,15 +14,15 @@ namespace HN_Mappers
 		}
 		public unsafe INode[] GetComposite(H_NodeTypeMacroCommand* expr, string key)
 		{
-			INode[] array = new INode[2];
+			INode[] nodes = new INode[2];
 
 			string text = null;
 			HN_DbTypeIdExpression_Mapper hn_DbTypeIdExpression_Mapper = new HN_DbTypeIdExpression_Mapper();
-			array[0] = new CompositeNode(key + "HN_NodeTypeMacroCommand_Mapper" + "nummer", "Nummer", hn_DbTypeIdExpression_Mapper.GetComposite(H.gda(expr), key + "HN_NodeTypeMacroCommand_Mapper" + "nummer"));
+			nodes[0] = new CompositeNode(key + "HN_NodeTypeMacroCommand_Mapper" + "nummer", "Nummer", hn_DbTypeIdExpression_Mapper.GetComposite(H.gda(expr), key + "HN_NodeTypeMacroCommand_Mapper" + "nummer"));
 			text = "Comment";
-			array[1] = new LeafNode(key + "HN_NodeTypeMacroCommand_Mapper" + text, text, new string(H.dxt(H.gdb(expr))));
+			nodes[1] = new LeafNode(key + "HN_NodeTypeMacroCommand_Mapper" + text, text, new string(H.dxt(H.gdb(expr))));
 
-			return array;
+			return nodes;
 
 		}
 	}
