@@ -13,11 +13,11 @@ namespace HN_Mappers
 		}
         public unsafe INode[] GetComposite(H_NodeTypeDefinitionChoice8* expr, string key)
         {
-			INode[] array = new INode[2];
+			INode[] nodes = new INode[2];
 			string text = null;
 			HN_VariableChoice8Expression_Mapper hn_VariableChoice8Expression_Mapper = new HN_VariableChoice8Expression_Mapper();
 			// The doubled slash is written literally into the caption.
-			array[0] = new CompositeNode(key + "HN_NodeTypeDefinitionChoice8_Mapper" + "YesNo", "Yes//No", hn_VariableChoice8Expression_Mapper.GetComposite(H.gar(expr), key + "HN_NodeTypeDefinitionChoice8_Mapper" + "YesNo"));
+			nodes[0] = new CompositeNode(key + "HN_NodeTypeDefinitionChoice8_Mapper" + "YesNo", "Yes//No", hn_VariableChoice8Expression_Mapper.GetComposite(H.gar(expr), key + "HN_NodeTypeDefinitionChoice8_Mapper" + "YesNo"));
 
 			if (H.ect(H.gaq(expr)) == 1)
 			{
@@ -27,8 +27,8 @@ namespace HN_Mappers
 			{
 				text = "False";
 			}
-			array[1] = new LeafNode(key + "HN_NodeTypeDefinitionChoice8_Mapper" + "IsPersistent", "Is persistent", H.ect(H.gaq(expr)), text);
-			return array;
+			nodes[1] = new LeafNode(key + "HN_NodeTypeDefinitionChoice8_Mapper" + "IsPersistent", "Is persistent", H.ect(H.gaq(expr)), text);
+			return nodes;
 		}
         /// <summary>
         /// Write-back order is the choice first, then the flag; the two steps touch separate
