@@ -12,12 +12,12 @@ namespace HN_Mappers
         /// </summary>
         public unsafe INode[] GetComposite(H_NodeTypeDefinitionArticle* expr, string key)
         {
-            INode[] array = new INode[2];
+            INode[] nodes = new INode[2];
             string text = null;
             HN_VariableArticleExpression_Mapper hn_VariableArticleExpression_Mapper = new HN_VariableArticleExpression_Mapper();
             text = typeof(HN_NodeTypeDefinitionArticle_Mapper).Name + "Name";
 
-            array[0] = new CompositeNode(key + text, "Name", hn_VariableArticleExpression_Mapper.GetComposite(H.geq(expr), key + typeof(HN_NodeTypeDefinitionArticle_Mapper).Name + "Name"));
+            nodes[0] = new CompositeNode(key + text, "Name", hn_VariableArticleExpression_Mapper.GetComposite(H.geq(expr), key + typeof(HN_NodeTypeDefinitionArticle_Mapper).Name + "Name"));
             // Only a stored value of exactly 1 shows as "True"; any other byte shows as "False".
             if (H.ect(H.gep(expr)) == 1)
             {
@@ -29,8 +29,8 @@ namespace HN_Mappers
             }
             // The raw flag byte is kept as the node's class id, so the write-back below can
             // restore it unchanged.
-            array[1] = new LeafNode(key + typeof(HN_NodeTypeDefinitionArticle_Mapper).Name + "IsPersistent", "Is persistent", H.ect(H.gep(expr)), text);
-            return array;
+            nodes[1] = new LeafNode(key + typeof(HN_NodeTypeDefinitionArticle_Mapper).Name + "IsPersistent", "Is persistent", H.ect(H.gep(expr)), text);
+            return nodes;
         }
         /// <summary>
         /// Writes the edited persistent flag and name back into the native record, found by the
