@@ -13,14 +13,14 @@ namespace HN_Mappers
 		}
         public unsafe INode[] GetComposite(H_NodeTypeCase* expr, string key)
         {
-			INode[] array = new INode[2];
+			INode[] nodes = new INode[2];
 
 			string text = null;
 			HN_NodeCaseList_Mapper hn_NodeCaseList_Mapper = new HN_NodeCaseList_Mapper();
 				text = "Comment";
-				array[0] = new LeafNode(key + "HN_NodeTypeCase_Mapper" + text, text, new string(H.dxt(H.gde(expr))));
-				array[1] = hn_NodeCaseList_Mapper.GetComposite(H.gdf(expr), key + "HN_NodeTypeCase_Mapper" + "cases");
-			return array;
+				nodes[0] = new LeafNode(key + "HN_NodeTypeCase_Mapper" + text, text, new string(H.dxt(H.gde(expr))));
+				nodes[1] = hn_NodeCaseList_Mapper.GetComposite(H.gdf(expr), key + "HN_NodeTypeCase_Mapper" + "cases");
+			return nodes;
 		}
     }
 }
