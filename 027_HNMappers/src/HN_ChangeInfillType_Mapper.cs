@@ -30,17 +30,17 @@ namespace HN_Mappers
                 // The leaf holds the address of the choice byte so the merged side's byte can be
                 // copied back.
                 System.IntPtr value = new System.IntPtr(HNative.H_Choice_get_value(HNative.H_ChangeInfillType_get_e4(expr)));
-                string str;
+                string alignmentText;
                 // Zero shows as "Inside"; every other value shows as "Outside".
                 if (*HNative.H_Choice_get_value(HNative.H_ChangeInfillType_get_e4(expr)) == 0)
                 {
-                    str = "Inside";
+                    alignmentText = "Inside";
                 }
                 else
                 {
-                    str = "Outside";
+                    alignmentText = "Outside";
                 }
-                expressionlist[2] = new LeafNode(key + "Alignment", "Alignment", str, value);
+                expressionlist[2] = new LeafNode(key + "Alignment", "Alignment", alignmentText, value);
             }
             // Offset
             {
