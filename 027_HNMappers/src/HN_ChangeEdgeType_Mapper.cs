@@ -30,17 +30,17 @@ namespace HN_Mappers
                 // The leaf keeps the native bool's address so GetObject can assign from the chosen
                 // side's object.
                 System.IntPtr value = new System.IntPtr(HNative.H_ChangeEdgeType_get_e4(expr));
-                string str;
+                string orientationText;
                 // Any non-zero value is shown as "True".
                 if (HNative.H_Bool_get(HNative.H_ChangeEdgeType_get_e4(expr)) != 0)
                 {
-                    str = "True";
+                    orientationText = "True";
                 }
                 else
                 {
-                    str = "False";
+                    orientationText = "False";
                 }
-                expressionlist[2] = new LeafNode(key + "OppositeOrientation", "Opposite orientation", str, value);
+                expressionlist[2] = new LeafNode(key + "OppositeOrientation", "Opposite orientation", orientationText, value);
             }
 
             return expressionlist;
