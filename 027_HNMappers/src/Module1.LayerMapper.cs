@@ -13,16 +13,16 @@ internal unsafe partial class Module1
     internal static unsafe ICompositeNode __ToNodes(HN_Layer_Mapper* @this, H_Layer* layer)
     {
       INode[] inodes = new INode[0];
-      IntPtr zero = new IntPtr((void*) layer);
-      ICompositeNode childs = new CompositeNode(nameof (HN_Layer_Mapper), "Layer", zero, inodes);
-      IntPtr num1 = new IntPtr((void*) __Layer_Get_Description(layer));
-      childs.Children.Add((INode) new LeafNode(nameof (HN_Layer_Mapper) + ".Description", "Description", (object) new string((char*) alloc_string(__Layer_Get_Description(layer))), num1));
-      IntPtr num2 = new IntPtr((void*) __Layer_Get_LayerName(layer));
-      childs.Children.Add((INode) new LeafNode(nameof (HN_Layer_Mapper) + ".LayerName", "Layer name", (object) new string((char*) alloc_string(__Layer_Get_LayerName(layer))), num2));
-      IntPtr num3 = new IntPtr((int) __Layer_Get_Color(layer));
-      int val = (int) __Layer_Get_Color(layer);
-      childs.Children.Add((INode) new LeafNode(nameof (HN_Layer_Mapper) + ".Color", "Color", (object) val.ToString(), num3));
-      IntPtr num4 = new IntPtr(__Layer_Get_Export(layer));
+      IntPtr layerPointer = new IntPtr((void*) layer);
+      ICompositeNode childs = new CompositeNode(nameof (HN_Layer_Mapper), "Layer", layerPointer, inodes);
+      IntPtr descriptionPointer = new IntPtr((void*) __Layer_Get_Description(layer));
+      childs.Children.Add((INode) new LeafNode(nameof (HN_Layer_Mapper) + ".Description", "Description", (object) new string((char*) alloc_string(__Layer_Get_Description(layer))), descriptionPointer));
+      IntPtr layerNamePointer = new IntPtr((void*) __Layer_Get_LayerName(layer));
+      childs.Children.Add((INode) new LeafNode(nameof (HN_Layer_Mapper) + ".LayerName", "Layer name", (object) new string((char*) alloc_string(__Layer_Get_LayerName(layer))), layerNamePointer));
+      IntPtr colorSlot = new IntPtr((int) __Layer_Get_Color(layer));
+      int color = (int) __Layer_Get_Color(layer);
+      childs.Children.Add((INode) new LeafNode(nameof (HN_Layer_Mapper) + ".Color", "Color", (object) color.ToString(), colorSlot));
+      IntPtr exportSlot = new IntPtr(__Layer_Get_Export(layer));
       string data;
       if (__Layer_Get_Export(layer) != 0)
       {
@@ -32,10 +32,10 @@ internal unsafe partial class Module1
       {
         data = "False";
       }
-      childs.Children.Add(new LeafNode(nameof(HN_Layer_Mapper) + ".Export", "Export", data, num4));
-      IntPtr num5 = new IntPtr(__Layer_Get_Number(layer));
-      short val1 = __Layer_Get_Number(layer);
-      childs.Children.Add(new LeafNode(nameof(HN_Layer_Mapper) + ".Number", "Number", val1.ToString(), num5));
+      childs.Children.Add(new LeafNode(nameof(HN_Layer_Mapper) + ".Export", "Export", data, exportSlot));
+      IntPtr numberSlot = new IntPtr(__Layer_Get_Number(layer));
+      short number = __Layer_Get_Number(layer);
+      childs.Children.Add(new LeafNode(nameof(HN_Layer_Mapper) + ".Number", "Number", number.ToString(), numberSlot));
       return childs;
     }
 
@@ -47,19 +47,19 @@ internal unsafe partial class Module1
     {
       IntPtr objectPointer = topNode.ObjectPointer;
       H_Layer* pointer = (H_Layer*) objectPointer.ToPointer();
-      IntPtr intPtr1 = ((ILeafNode)topNode.Children[0]).ObjectPointer;
-      H_String* objectPointer1 = (H_String*) intPtr1.ToPointer();
-      __String_op_assign(__Layer_Get_Description(pointer), objectPointer1);
-      IntPtr intPtr2 = ((ILeafNode)topNode.Children[1]).ObjectPointer;
-      H_String* objectPointer2 = (H_String*) intPtr2.ToPointer();
-      __String_op_assign(__Layer_Get_LayerName(pointer), objectPointer2);
-      IntPtr intPtr3 = ((ILeafNode)topNode.Children[2]).ObjectPointer;
+      IntPtr descriptionPointer = ((ILeafNode)topNode.Children[0]).ObjectPointer;
+      H_String* description = (H_String*) descriptionPointer.ToPointer();
+      __String_op_assign(__Layer_Get_Description(pointer), description);
+      IntPtr layerNamePointer = ((ILeafNode)topNode.Children[1]).ObjectPointer;
+      H_String* layerName = (H_String*) layerNamePointer.ToPointer();
+      __String_op_assign(__Layer_Get_LayerName(pointer), layerName);
+      IntPtr colorSlot = ((ILeafNode)topNode.Children[2]).ObjectPointer;
       // The value is narrowed to a byte, so the color keeps only its low 8 bits.
-      __Layer_Set_Color(pointer, (byte) intPtr3.ToInt32());
-      IntPtr intPtr4 = ((ILeafNode)topNode.Children[3]).ObjectPointer;
-      __Layer_Set_Export(pointer, intPtr4.ToInt32());
-      IntPtr intPtr5 = ((ILeafNode)topNode.Children[4]).ObjectPointer;
-      __Layer_Set_Number(pointer, (short) intPtr5.ToInt32());
+      __Layer_Set_Color(pointer, (byte) colorSlot.ToInt32());
+      IntPtr exportSlot = ((ILeafNode)topNode.Children[3]).ObjectPointer;
+      __Layer_Set_Export(pointer, exportSlot.ToInt32());
+      IntPtr numberSlot = ((ILeafNode)topNode.Children[4]).ObjectPointer;
+      __Layer_Set_Number(pointer, (short) numberSlot.ToInt32());
       __Layer_op_assign(layer, pointer);
     }
 }
