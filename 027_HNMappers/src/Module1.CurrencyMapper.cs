@@ -18,15 +18,15 @@ internal unsafe partial class Module1
     {
 
       INode[] inodes = new INode[0];
-      IntPtr zero = new IntPtr((void*) currency);
-      ICompositeNode childs = new CompositeNode(nameof (HN_Currency_Mapper), "Currency", zero, inodes);
+      IntPtr currencyPointer = new IntPtr((void*) currency);
+      ICompositeNode childs = new CompositeNode(nameof (HN_Currency_Mapper), "Currency", currencyPointer, inodes);
       HN_Mappers.HN_LanguageTextId_Mapper mapper1 = new HN_LanguageTextId_Mapper();
       // The leaf keeps the field address while its shown value is a decimal string, for example
       // "2".
-      IntPtr num1 = new IntPtr((void*) __Currency_Get_DigitsAfterDecimalPoint(currency));
-      int val = *__Currency_Get_DigitsAfterDecimalPoint(currency);
-      childs.Children.Add((INode) new LeafNode("DigitsAfterDecimalPoint", "Digits after decimal point", (object) val.ToString(), num1));
-      IntPtr num2 = new IntPtr((void*) __Currency_Get_SymbolAsPrefix(currency));
+      IntPtr digitsPointer = new IntPtr((void*) __Currency_Get_DigitsAfterDecimalPoint(currency));
+      int digits = *__Currency_Get_DigitsAfterDecimalPoint(currency);
+      childs.Children.Add((INode) new LeafNode("DigitsAfterDecimalPoint", "Digits after decimal point", (object) digits.ToString(), digitsPointer));
+      IntPtr symbolAsPrefixPointer = new IntPtr((void*) __Currency_Get_SymbolAsPrefix(currency));
       string data;
       // The flag is shown as the text "True" or "False", while the pointer still refers to the
       // native boolean.
@@ -38,7 +38,7 @@ internal unsafe partial class Module1
       {
         data = "False";
       }
-      childs.Children.Add(new LeafNode("SymbolAsPrefix", "Symbol as prefix", data, num2));
+      childs.Children.Add(new LeafNode("SymbolAsPrefix", "Symbol as prefix", data, symbolAsPrefixPointer));
       return childs;
     }
 
@@ -48,8 +48,8 @@ internal unsafe partial class Module1
     /// </summary>
     internal static unsafe void __ToObject(HN_Currency_Mapper* @this, ICompositeNode topNode, H_Currency* currency)
     {
-      IntPtr intPtr = topNode.FindNode("DigitsAfterDecimalPoint").ObjectPointer;
-      *__Currency_Get_DigitsAfterDecimalPoint(currency) = *(int*) intPtr.ToPointer();
+      IntPtr digitsPointer = topNode.FindNode("DigitsAfterDecimalPoint").ObjectPointer;
+      *__Currency_Get_DigitsAfterDecimalPoint(currency) = *(int*) digitsPointer.ToPointer();
       __Bool_op_assign(__Currency_Get_SymbolAsPrefix(currency), (H_Bool*) topNode.FindNode("SymbolAsPrefix").ObjectPointer.ToPointer());
     }
 }
