@@ -13,23 +13,23 @@ internal unsafe partial class Module1
     {
       key += ".SurfaceGroup";
       INode[] source = new INode[5];
-      IntPtr data1 = new IntPtr((void*) __Surface_Get_Total(surface));
-      double num1 = *__Surface_Get_Total(surface);
-      source[0] = (INode) new LeafNode(key + ".Total", "Total[mm]", (object) num1.ToString(), data1);
-      IntPtr data2 = new IntPtr((void*) __Surface_Get_Mechanical(surface));
-      double num2 = *__Surface_Get_Mechanical(surface);
-      source[1] = (INode) new LeafNode(key + ".Mechanical", "Mechanical[mm]", (object) num2.ToString(), data2);
-      IntPtr data3 = new IntPtr((void*) __Surface_Get_Inside(surface));
-      double num3 = *__Surface_Get_Inside(surface);
-      source[2] = (INode) new LeafNode(key + ".Inside", "Inside[mm]", (object) num3.ToString(), data3);
-      IntPtr data4 = new IntPtr((void*) __Surface_Get_Outside(surface));
-      double num4 = *__Surface_Get_Outside(surface);
-      source[3] = (INode) new LeafNode(key + ".Outside", "Outside[mm]", (object) num4.ToString(), data4);
-      IntPtr data5 = new IntPtr((void*) __Surface_Get_CutSurface(surface));
-      double num5 = *__Surface_Get_CutSurface(surface);
-      source[4] = (INode) new LeafNode(key + ".CutSurface", "Cut surface[cm^2]", (object) num5.ToString(), data5);
-      IntPtr data6 = new IntPtr((void*) surface);
-      return (ICompositeNode) new CompositeNode(key, "Surface", data6, source);
+      IntPtr totalPointer = new IntPtr((void*) __Surface_Get_Total(surface));
+      double total = *__Surface_Get_Total(surface);
+      source[0] = (INode) new LeafNode(key + ".Total", "Total[mm]", (object) total.ToString(), totalPointer);
+      IntPtr mechanicalPointer = new IntPtr((void*) __Surface_Get_Mechanical(surface));
+      double mechanical = *__Surface_Get_Mechanical(surface);
+      source[1] = (INode) new LeafNode(key + ".Mechanical", "Mechanical[mm]", (object) mechanical.ToString(), mechanicalPointer);
+      IntPtr insidePointer = new IntPtr((void*) __Surface_Get_Inside(surface));
+      double inside = *__Surface_Get_Inside(surface);
+      source[2] = (INode) new LeafNode(key + ".Inside", "Inside[mm]", (object) inside.ToString(), insidePointer);
+      IntPtr outsidePointer = new IntPtr((void*) __Surface_Get_Outside(surface));
+      double outside = *__Surface_Get_Outside(surface);
+      source[3] = (INode) new LeafNode(key + ".Outside", "Outside[mm]", (object) outside.ToString(), outsidePointer);
+      IntPtr cutSurfacePointer = new IntPtr((void*) __Surface_Get_CutSurface(surface));
+      double cutSurface = *__Surface_Get_CutSurface(surface);
+      source[4] = (INode) new LeafNode(key + ".CutSurface", "Cut surface[cm^2]", (object) cutSurface.ToString(), cutSurfacePointer);
+      IntPtr surfacePointer = new IntPtr((void*) surface);
+      return (ICompositeNode) new CompositeNode(key, "Surface", surfacePointer, source);
     }
 
     /// <summary>
@@ -37,16 +37,16 @@ internal unsafe partial class Module1
     /// </summary>
     internal static unsafe void __ToObject(HN_LengthArticle_Mapper* @this, ICompositeNode topNode, H_Surface* surface)
     {
-      void* objectPointer1 = topNode.FindNode(".Total").ObjectPointer.ToPointer();
-      *__Surface_Get_Total(surface) = *(double*) objectPointer1;
-      void* objectPointer2 = topNode.FindNode(".Mechanical").ObjectPointer.ToPointer();
-      *__Surface_Get_Mechanical(surface) = *(double*) objectPointer2;
-      void* objectPointer3 = topNode.FindNode(".Inside").ObjectPointer.ToPointer();
-      *__Surface_Get_Inside(surface) = *(double*) objectPointer3;
-      void* objectPointer4 = topNode.FindNode(".Outside").ObjectPointer.ToPointer();
-      *__Surface_Get_Outside(surface) = *(double*) objectPointer4;
-      void* objectPointer5 = topNode.FindNode(".CutSurface").ObjectPointer.ToPointer();
-      *__Surface_Get_CutSurface(surface) = *(double*) objectPointer5;
+      void* totalPointer = topNode.FindNode(".Total").ObjectPointer.ToPointer();
+      *__Surface_Get_Total(surface) = *(double*) totalPointer;
+      void* mechanicalPointer = topNode.FindNode(".Mechanical").ObjectPointer.ToPointer();
+      *__Surface_Get_Mechanical(surface) = *(double*) mechanicalPointer;
+      void* insidePointer = topNode.FindNode(".Inside").ObjectPointer.ToPointer();
+      *__Surface_Get_Inside(surface) = *(double*) insidePointer;
+      void* outsidePointer = topNode.FindNode(".Outside").ObjectPointer.ToPointer();
+      *__Surface_Get_Outside(surface) = *(double*) outsidePointer;
+      void* cutSurfacePointer = topNode.FindNode(".CutSurface").ObjectPointer.ToPointer();
+      *__Surface_Get_CutSurface(surface) = *(double*) cutSurfacePointer;
     }
 
     /// <summary>
