@@ -9,30 +9,30 @@ internal unsafe partial class Module1
     /// </summary>
     internal static string CreateUniqueKeyInNode(string key, ICompositeNode node)
     {
-      string str = key;
+      string uniqueKey = key;
       foreach (INode child in node.Children)
       {
-        if (child.Key == str)
-          str += "_copy";
+        if (child.Key == uniqueKey)
+          uniqueKey += "_copy";
       }
-      return str;
+      return uniqueKey;
     }
 
     internal static string CreateUniqueKeyInNode(string key, INode[] nodes, int count)
     {
-      string str = key;
+      string uniqueKey = key;
       int index = 0;
       if (0 < count)
       {
         do
         {
-          if (nodes[index].Key == str)
-            str += "_copy";
+          if (nodes[index].Key == uniqueKey)
+            uniqueKey += "_copy";
           ++index;
         }
         while (index < count);
       }
-      return str;
+      return uniqueKey;
     }
 
     /// <summary>
