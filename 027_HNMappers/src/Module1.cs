@@ -16,8 +16,8 @@ internal unsafe partial class Module1
     [System.Security.SecuritySafeCritical]
     internal static unsafe string [] __ArrayAddress(fe* @this)
     {
-      IntPtr num = new IntPtr(*(long*) @this);
-      GCHandle gcHandle = (GCHandle) num;
+      IntPtr handleValue = new IntPtr(*(long*) @this);
+      GCHandle gcHandle = (GCHandle) handleValue;
       return (string[]) gcHandle.Target;
     }
 
@@ -29,8 +29,8 @@ internal unsafe partial class Module1
     [DebuggerStepThrough]
     internal static unsafe fe* new_fe_ArrayRefAndCount(fe* @this, string [] a)
     {
-      IntPtr num = new IntPtr(*(long*) @this);
-      GCHandle gcHandle = (GCHandle) num;
+      IntPtr handleValue = new IntPtr(*(long*) @this);
+      GCHandle gcHandle = (GCHandle) handleValue;
       gcHandle.Target = a;
       return @this;
     }
@@ -42,8 +42,8 @@ internal unsafe partial class Module1
     [DebuggerStepThrough]
     internal static unsafe void delete_fe_ArrayRefAndCount(fe* @this)
     {
-      IntPtr num = new IntPtr(*(long*) @this);
-      GCHandle gcHandle = (GCHandle) num;
+      IntPtr handleValue = new IntPtr(*(long*) @this);
+      GCHandle gcHandle = (GCHandle) handleValue;
       gcHandle.Free();
       *(long*) @this = 0L;
     }
@@ -56,8 +56,8 @@ internal unsafe partial class Module1
     [System.Security.SecuritySafeCritical]
     internal static unsafe fe* new_fe_ArrayRefAndCount(fe* @this)
     {
-      IntPtr ptr = (IntPtr) GCHandle.Alloc(null);
-      *(long*) @this = ptr.ToInt64();
+      IntPtr handleValue = (IntPtr) GCHandle.Alloc(null);
+      *(long*) @this = handleValue.ToInt64();
       return @this;
     }
 
