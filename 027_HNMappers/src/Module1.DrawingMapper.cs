@@ -13,24 +13,24 @@ internal unsafe partial class Module1
     internal static unsafe string __GenerateNodeID(HN_Drawing_Mapper* @this, uint size, H_MemoryBufferWriter* buff)
     {
       byte[] rgbBuff = new byte[(int) size];
-      IntPtr source = new IntPtr((void*) __MemoryBufferWriter_Get_Buff(buff));
-      Marshal.Copy(source, rgbBuff, 0, (int) size);
-      byte[] numArray = new SHA1CryptoServiceProvider().ComputeHash(rgbBuff);
+      IntPtr bufferPointer = new IntPtr((void*) __MemoryBufferWriter_Get_Buff(buff));
+      Marshal.Copy(bufferPointer, rgbBuff, 0, (int) size);
+      byte[] hash = new SHA1CryptoServiceProvider().ComputeHash(rgbBuff);
       // The result starts with 20 spaces, one per hash byte, and each byte is then appended in hex
       // without zero padding, so 0x0A adds "A" and 0xAB adds "AB".
-      string str1 = new string(' ', numArray.Length);
+      string nodeId = new string(' ', hash.Length);
       int index = 0;
-      if (0 < numArray.Length)
+      if (0 < hash.Length)
       {
         do
         {
-          string str2 = str1 + numArray[index].ToString("X");
-          str1 = str2;
+          string extendedId = nodeId + hash[index].ToString("X");
+          nodeId = extendedId;
           ++index;
         }
-        while (index < numArray.Length);
+        while (index < hash.Length);
       }
-      return str1;
+      return nodeId;
     }
 
     /// <summary>
@@ -39,8 +39,8 @@ internal unsafe partial class Module1
     internal static unsafe void __ToObject(HN_Drawing_Mapper* @this, H_Drawing* drawing, INode node)
     {
       __Drawing_InitData(drawing);
-      IntPtr num = ((LeafNode)node).ObjectPointer;
-      __Drawing_op_assign(drawing, (H_Drawing*) num.ToPointer());
+      IntPtr drawingPointer = ((LeafNode)node).ObjectPointer;
+      __Drawing_op_assign(drawing, (H_Drawing*) drawingPointer.ToPointer());
     }
 
     internal static unsafe void __ToObject(HN_Drawing_Mapper* @this, H_Drawing* drawing, ICompositeNode topNode)
