@@ -11,23 +11,23 @@ internal unsafe partial class Module1
     /// </summary>
     internal static unsafe ICompositeNode __ToNodes(HN_EdgeType_Mapper* @this, HM_EdgeType* nodeType)
     {
-      INode[] numArray = new INode[7];
+      INode[] nodes = new INode[7];
       HN_ModelType_Mapper mapper = new HN_ModelType_Mapper();
       HN_InfillToEdgeVariableList_Mapper editedEdgeVariableList_Mapper;
       HN_EdgeTypeCommandList_Mapper typeCommandListMapper = new HN_EdgeTypeCommandList_Mapper();
       editedEdgeVariableList_Mapper = new HN_InfillToEdgeVariableList_Mapper();
-      numArray[2] = mapper.ToNodes((HM_ModelType*) nodeType);
-      numArray[0] = mapper.BaseInformationToNode((HM_ModelType*) nodeType);
-      numArray[1] = mapper.MetaDataToNode((HM_ModelType*) nodeType);
-      numArray[3] = typeCommandListMapper.GetComposite(__HM_EdgeType_Get_ModelTypeCommandList(nodeType), nameof (HN_EdgeType_Mapper) + "CommandList");
-      numArray[4] = editedEdgeVariableList_Mapper.GetComposite(__HM_EdgeType_Get_InfillEdgeVariableList(nodeType), nameof (HN_EdgeType_Mapper) + "InfillToEdge");
+      nodes[2] = mapper.ToNodes((HM_ModelType*) nodeType);
+      nodes[0] = mapper.BaseInformationToNode((HM_ModelType*) nodeType);
+      nodes[1] = mapper.MetaDataToNode((HM_ModelType*) nodeType);
+      nodes[3] = typeCommandListMapper.GetComposite(__HM_EdgeType_Get_ModelTypeCommandList(nodeType), nameof (HN_EdgeType_Mapper) + "CommandList");
+      nodes[4] = editedEdgeVariableList_Mapper.GetComposite(__HM_EdgeType_Get_InfillEdgeVariableList(nodeType), nameof (HN_EdgeType_Mapper) + "InfillToEdge");
       // Any non-zero value counts as symmetrical.
-      string str = __HM_EdgeType_Get_Symetrical(nodeType) != 0 ? "True" : "False";
+      string symmetricalText = __HM_EdgeType_Get_Symetrical(nodeType) != 0 ? "True" : "False";
       string data1 = "Symetrical";
-      numArray[5] = new LeafNode(nameof (HN_EdgeType_Mapper) + data1, data1, str);
-      double* numPtr = __HM_EdgeType_Get_DefaultLength(nodeType);
-      numArray[6] = new LeafNode(nameof (HN_EdgeType_Mapper) + "DefaultLength", "Default length", (object) *numPtr);
-      IntPtr data2 = new IntPtr((void*) nodeType);
-      return new CompositeNode(nameof (HN_EdgeType_Mapper), "Edge", data2, numArray);
+      nodes[5] = new LeafNode(nameof (HN_EdgeType_Mapper) + data1, data1, symmetricalText);
+      double* defaultLength = __HM_EdgeType_Get_DefaultLength(nodeType);
+      nodes[6] = new LeafNode(nameof (HN_EdgeType_Mapper) + "DefaultLength", "Default length", (object) *defaultLength);
+      IntPtr edgeTypePointer = new IntPtr((void*) nodeType);
+      return new CompositeNode(nameof (HN_EdgeType_Mapper), "Edge", edgeTypePointer, nodes);
     }
 }
