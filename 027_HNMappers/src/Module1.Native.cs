@@ -44,9 +44,9 @@ internal partial class Module1
 		{
 			// The count is read before dvh runs, so the choice to call dvj rests on whether this
 			// was the last reference, not on state that dvh may change.
-			bool flag = Interlocked.Decrement(ref cws) == 0;
+			bool wasLastReference = Interlocked.Decrement(ref cws) == 0;
 			dvh();
-			if (flag)
+			if (wasLastReference)
 			{
 				dvj();
 			}
@@ -61,9 +61,9 @@ internal partial class Module1
 		// cleanup, so neither one is lost.
 		try
 		{
-			bool flag = Interlocked.Decrement(ref cws) == 0;
+			bool wasLastReference = Interlocked.Decrement(ref cws) == 0;
 			dvh();
-			if (flag)
+			if (wasLastReference)
 			{
 				dvj();
 			}
@@ -93,7 +93,7 @@ internal partial class Module1
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
 	internal unsafe static void InitializeLanguageSupport(c.LanguageSupport* languageSupport)
 	{
-		bool flag = false;
+		bool countRaised = false;
 		RuntimeHelpers.PrepareConstrainedRegions();
 		try
 		{
@@ -109,7 +109,7 @@ internal partial class Module1
 				// split from setting the flag by an asynchronous abort. Cleanup then runs only
 				// when the count was really raised.
 				Interlocked.Increment(ref cws);
-				flag = true;
+				countRaised = true;
 			}
 			dvg(languageSupport);
 		}
@@ -117,7 +117,7 @@ internal partial class Module1
 		{
 			// Cleanup is skipped when the increment never happened, so the count is never
 			// decremented without a matching increment.
-			if (flag)
+			if (countRaised)
 			{
 				Cleanup(languageSupport, ex);
 			}
@@ -125,7 +125,7 @@ internal partial class Module1
 		}
 		catch
 		{
-			if (flag)
+			if (countRaised)
 			{
 				Cleanup(languageSupport, null);
 			}
@@ -281,8 +281,8 @@ internal partial class Module1
 			// The 256 bytes hold 32 exit-function pointers of 8 bytes each, which is the 32 stored
 			// as the list size. Begin equals end, so the list starts empty. The begin pointer is
 			// stored encoded.
-			IntPtr intPtr = Marshal.AllocHGlobal(256);
-			cxj = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
+			IntPtr listMemory = Marshal.AllocHGlobal(256);
+			cxj = (delegate*<void>*)EncodePointer(listMemory.ToPointer());
 			cxn = cxj;
 			cxk = 32uL;
 			result = 1;
@@ -298,8 +298,8 @@ internal partial class Module1
 		// was allocated.
 		if (InitializeLock() == b)
 		{
-			IntPtr intPtr = Marshal.AllocHGlobal(256);
-			__onexitbegin_app_domain = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
+			IntPtr listMemory = Marshal.AllocHGlobal(256);
+			__onexitbegin_app_domain = (delegate*<void>*)EncodePointer(listMemory.ToPointer());
 			__onexitend_app_domain = __onexitbegin_app_domain;
 			__exit_list_size_app_domain = 32uL;
 		}
@@ -411,57 +411,57 @@ namespace HN_Mappers
 		/// </summary>
 		public unsafe INode[] GetComposite(CALCULATION_INFO* calcInfo, string parentKey)
 		{
-			string text;
+			string cuttingLossMode;
 			// Any nonzero mode shows as "Automatically" and zero shows as "Manually".
 			if (*Module1.efm(calcInfo) != 0)
 			{
-				text = "Automatically";
+				cuttingLossMode = "Automatically";
 			}
 			else
 			{
-				text = "Manually";
+				cuttingLossMode = "Manually";
 			}
-			INode[] array = new INode[]
+			INode[] cuttingLossNodes = new INode[]
 			{
-				new LeafNode(parentKey + "Automatic1.Type", "Type", text, new IntPtr(Module1.efm(calcInfo))),
+				new LeafNode(parentKey + "Automatic1.Type", "Type", cuttingLossMode, new IntPtr(Module1.efm(calcInfo))),
 				new LeafNode(parentKey + "Automatic1.CostNumber", "Cost number", new string(Module1.dxt(Module1.efj(calcInfo))), new IntPtr(Module1.efj(calcInfo)))
 			};
-			CompositeNode compositeNode = new CompositeNode(parentKey + "Automatic1", "Cutting loss", new IntPtr(Module1.efm(calcInfo)), array);
-			string text2;
+			CompositeNode cuttingLossNode = new CompositeNode(parentKey + "Automatic1", "Cutting loss", new IntPtr(Module1.efm(calcInfo)), cuttingLossNodes);
+			string accessoryWastageMode;
 			if (*Module1.edx(calcInfo) != 0)
 			{
-				text2 = "Automatically";
+				accessoryWastageMode = "Automatically";
 			}
 			else
 			{
-				text2 = "Manually";
+				accessoryWastageMode = "Manually";
 			}
-			INode[] array2 = new INode[]
+			INode[] accessoryWastageNodes = new INode[]
 			{
-				new LeafNode(parentKey + "Automatic2.Type", "Type", text2, new IntPtr(Module1.edx(calcInfo))),
+				new LeafNode(parentKey + "Automatic2.Type", "Type", accessoryWastageMode, new IntPtr(Module1.edx(calcInfo))),
 				new LeafNode(parentKey + "Automatic2.CostNumber", "Cost number", new string(Module1.dxt(Module1.efk(calcInfo))), new IntPtr(Module1.efk(calcInfo)))
 			};
-			CompositeNode compositeNode2 = new CompositeNode(parentKey + "Automatic2", "Wastage (gasgets/accessories)", new IntPtr(Module1.edx(calcInfo)), array2);
-			string text3;
+			CompositeNode accessoryWastageNode = new CompositeNode(parentKey + "Automatic2", "Wastage (gasgets/accessories)", new IntPtr(Module1.edx(calcInfo)), accessoryWastageNodes);
+			string fittingWastageMode;
 			if (*Module1.edy(calcInfo) != 0)
 			{
-				text3 = "Automatically";
+				fittingWastageMode = "Automatically";
 			}
 			else
 			{
-				text3 = "Manually";
+				fittingWastageMode = "Manually";
 			}
-			INode[] array3 = new INode[]
+			INode[] fittingWastageNodes = new INode[]
 			{
-				new LeafNode(parentKey + "Automatic3.Type", "Type", text3, new IntPtr(Module1.edy(calcInfo))),
+				new LeafNode(parentKey + "Automatic3.Type", "Type", fittingWastageMode, new IntPtr(Module1.edy(calcInfo))),
 				new LeafNode(parentKey + "Automatic3.CostNumber", "Cost number", new string(Module1.dxt(Module1.efl(calcInfo))), new IntPtr(Module1.efl(calcInfo)))
 			};
-			CompositeNode compositeNode3 = new CompositeNode(parentKey + "Automatic3", "Wastage (fittings)", new IntPtr(Module1.edy(calcInfo)), array3);
+			CompositeNode fittingWastageNode = new CompositeNode(parentKey + "Automatic3", "Wastage (fittings)", new IntPtr(Module1.edy(calcInfo)), fittingWastageNodes);
 			return new INode[]
 			{
-				compositeNode,
-				compositeNode2,
-				compositeNode3
+				cuttingLossNode,
+				accessoryWastageNode,
+				fittingWastageNode
 			};
 		}
 		/// <summary>
@@ -515,20 +515,20 @@ namespace HN_Mappers
 		}
 		public unsafe INode[] GetComposite(H_Cost* cost, string parentKey)
 		{
-			bool flag = Module1.eeo(cost);
-			string text;
-			if (flag)
+			bool valueCondition = Module1.eeo(cost);
+			string valueConditionText;
+			if (valueCondition)
 			{
-				text = "True";
+				valueConditionText = "True";
 			}
 			else
 			{
-				text = "False";
+				valueConditionText = "False";
 			}
 			HN_LanguageItemList_Mapper languageItemListMapper = new HN_LanguageItemList_Mapper();
 			// Keys are parentKey plus a fixed suffix. The appended empty strings leave the key
 			// unchanged, so the Formula key is parentKey + "Formula".
-			INode[] array = new INode[]
+			INode[] nodes = new INode[]
 			{
 				new LeafNode(parentKey + "CostType", "Cost type", new string(Module1.efv(Module1.eef(cost))), new IntPtr(Module1.eef(cost))),
 				languageItemListMapper.GetComposite(Module1.eea(cost), parentKey + "Name", "Names"),
@@ -594,7 +594,7 @@ namespace HN_Mappers
 					"ValueCondition",
 					"",
 					""
-				}), "Value condition", flag ? 1 : 0, text),
+				}), "Value condition", valueCondition ? 1 : 0, valueConditionText),
 				new LeafNode(string.Concat(new string[]
 				{
 					parentKey,
@@ -603,7 +603,7 @@ namespace HN_Mappers
 					""
 				}), "Flags", *Module1.dxb(Module1.edz(cost)))
 			};
-			return array;
+			return nodes;
 		}
 	}
 }
@@ -779,94 +779,94 @@ namespace HN_Mappers
 			IntPtr criteriaPointer = new IntPtr(Module1.gva(profileGroup));
 			int optimizationCriteria = *(int*)Module1.gva(profileGroup);
 			IntPtr printPointer = new IntPtr(Module1.gtz(profileGroup));
-			bool flag = Module1.gtz(profileGroup) != 0;
-			string text;
-			if (flag)
+			bool print = Module1.gtz(profileGroup) != 0;
+			string printText;
+			if (print)
 			{
-				text = "True";
+				printText = "True";
 			}
 			else
 			{
-				text = "False";
+				printText = "False";
 			}
 			IntPtr sawPointer = new IntPtr(Module1.gub(profileGroup));
-			bool flag2 = Module1.gub(profileGroup) != 0;
-			string text2;
-			if (flag2)
+			bool saw = Module1.gub(profileGroup) != 0;
+			string sawText;
+			if (saw)
 			{
-				text2 = "True";
+				sawText = "True";
 			}
 			else
 			{
-				text2 = "False";
+				sawText = "False";
 			}
 			// The stock node starts with no children and gets its four leaves added below, in the
 			// order UseStock, ConsiderSurfaceFinish, RecordRests, MinimumRestLength. GetObject
 			// reads them by the indices 0 to 3.
-			INode[] array = new INode[0];
-			LeafNode leafNode = new LeafNode(parentKey + "TypeOfOptimization", "Type of optimization", optimizationType.ToString(), typePointer);
-			LeafNode leafNode2 = new LeafNode(parentKey + "CriterionOfOptimization", "Criterion of optimization", optimizationCriteria.ToString(), criteriaPointer);
-			LeafNode leafNode3 = new LeafNode(parentKey + "Print", "Print", text, printPointer);
-			LeafNode leafNode4 = new LeafNode(parentKey + "Saw", "Saw", text2, sawPointer);
-			ICompositeNode result = new CompositeNode(parentKey + "ProfilesOnStock", "Profiles on stock", array);
+			INode[] stockChildren = new INode[0];
+			LeafNode typeNode = new LeafNode(parentKey + "TypeOfOptimization", "Type of optimization", optimizationType.ToString(), typePointer);
+			LeafNode criterionNode = new LeafNode(parentKey + "CriterionOfOptimization", "Criterion of optimization", optimizationCriteria.ToString(), criteriaPointer);
+			LeafNode printNode = new LeafNode(parentKey + "Print", "Print", printText, printPointer);
+			LeafNode sawNode = new LeafNode(parentKey + "Saw", "Saw", sawText, sawPointer);
+			ICompositeNode stockNode = new CompositeNode(parentKey + "ProfilesOnStock", "Profiles on stock", stockChildren);
 			H_ProfileGroupStock* profileGroupStock = Module1.gud(profileGroup);
 			IntPtr useStockPointer = new IntPtr(Module1.hap(profileGroupStock));
-			string text3;
+			string useStockText;
 			if (Module1.efn(Module1.hap(profileGroupStock)) != 0)
 			{
-				text3 = "True";
+				useStockText = "True";
 			}
 			else
 			{
-				text3 = "False";
+				useStockText = "False";
 			}
-			result.Children.Add(new LeafNode(parentKey + "UseStock", "Use stock", text3, useStockPointer));
+			stockNode.Children.Add(new LeafNode(parentKey + "UseStock", "Use stock", useStockText, useStockPointer));
 			IntPtr surfaceFinishPointer = new IntPtr(Module1.haq(profileGroupStock));
-			string text4;
+			string surfaceFinishText;
 			if (Module1.efn(Module1.haq(profileGroupStock)) != 0)
 			{
-				text4 = "True";
+				surfaceFinishText = "True";
 			}
 			else
 			{
-				text4 = "False";
+				surfaceFinishText = "False";
 			}
-			result.Children.Add(new LeafNode(parentKey + "ConsiderSurfaceFinish", "Consider surface finish", text4, surfaceFinishPointer));
+			stockNode.Children.Add(new LeafNode(parentKey + "ConsiderSurfaceFinish", "Consider surface finish", surfaceFinishText, surfaceFinishPointer));
 			IntPtr recordRestsPointer = new IntPtr(Module1.har(profileGroupStock));
-			string text5;
+			string recordRestsText;
 			if (Module1.efn(Module1.har(profileGroupStock)) != 0)
 			{
-				text5 = "True";
+				recordRestsText = "True";
 			}
 			else
 			{
-				text5 = "False";
+				recordRestsText = "False";
 			}
-			result.Children.Add(new LeafNode(parentKey + "RecordRests", "Record rests", text5, recordRestsPointer));
+			stockNode.Children.Add(new LeafNode(parentKey + "RecordRests", "Record rests", recordRestsText, recordRestsPointer));
 			IntPtr minimumRestLengthPointer = new IntPtr(Module1.has(profileGroupStock));
-			string text6;
+			string minimumRestLengthText;
 			// Any nonzero length shows as "True" and zero shows as "False". The leaf still points
 			// at the int itself.
 			if (*(int*)Module1.has(profileGroupStock) != 0)
 			{
-				text6 = "True";
+				minimumRestLengthText = "True";
 			}
 			else
 			{
-				text6 = "False";
+				minimumRestLengthText = "False";
 			}
-			result.Children.Add(new LeafNode(parentKey + "MinimumRestLength", "Minimum rest length", text6, minimumRestLengthPointer));
+			stockNode.Children.Add(new LeafNode(parentKey + "MinimumRestLength", "Minimum rest length", minimumRestLengthText, minimumRestLengthPointer));
 			// The top-level order is type, criterion, print, saw, then the stock composite.
 			// GetObject takes the stock composite from index 4.
-			INode[] result2 = new INode[]
+			INode[] nodes = new INode[]
 			{
-				leafNode,
-				leafNode2,
-				leafNode3,
-				leafNode4,
-				result
+				typeNode,
+				criterionNode,
+				printNode,
+				sawNode,
+				stockNode
 			};
-			return result2;
+			return nodes;
 		}
 		public unsafe void GetObject(H_ProfileGroupProperties* profileGroup, ICompositeNode topNode)
 		{
