@@ -13,9 +13,9 @@ namespace HN_Mappers
         public void GetObject(H_DbTypeIdExpression* expr,ICompositeNode node)
         {
             {
-                IntPtr ptr = node.FindNode("Id").ObjectPointer;
+                IntPtr idPointer = node.FindNode("Id").ObjectPointer;
                 // The pointer comes from the node, and Replace takes that id into this expression.
-                expr->Id()->Replace((H_DbTypeId*)ptr.ToPointer());
+                expr->Id()->Replace((H_DbTypeId*)idPointer.ToPointer());
             }
 
             HN_ValueExpression_Mapper.GetObject((ICompositeNode)node.FindNode(".IH_ValueExpression"), (H_ValueExpression*)expr);
