@@ -13,10 +13,10 @@ namespace HN_Mappers
         public INode GetComposite(H_EndNodeTypeVariable* expr,string key)
         {
                string name="m_pEndNodeType";
-                IntPtr ptr1 = new IntPtr(expr->EndNodeType());
+                IntPtr endNodeTypePointer = new IntPtr(expr->EndNodeType());
                 
                 // The key has a space after the mapper name.
-                return new LeafNode( key+"HN_EndNodeTypeVariable_Mapper "+ name, name, ptr1);
+                return new LeafNode( key+"HN_EndNodeTypeVariable_Mapper "+ name, name, endNodeTypePointer);
 
         }
 
