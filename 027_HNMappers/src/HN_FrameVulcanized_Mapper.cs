@@ -26,12 +26,12 @@ namespace HN_Mappers
             // under the "Base" key.
             ex[0] = new HN_Frame_Mapper().GetComposite((H_Frame*)expr, key + "Base");
             ex[1] = new LeafNode(key + "FormSheet", "Form sheet", new string(expr->FormSheet()->Key()));
-            IntPtr ptr;
+            IntPtr costTypePointer;
             // The pointer to the cost type record travels with the leaf, so a write-back can reach
             // the record itself and not only its name.
-            ptr = new IntPtr((void*)expr->CostType());
-            string str = expr->CostType()->Name()->Value();
-            ex[2] = new LeafNode(key + "CostType", "Calculation variable", str, ptr);
+            costTypePointer = new IntPtr((void*)expr->CostType());
+            string costTypeName = expr->CostType()->Name()->Value();
+            ex[2] = new LeafNode(key + "CostType", "Calculation variable", costTypeName, costTypePointer);
             HN_Price_Mapper priceMapper = new HN_Price_Mapper();
             IntPtr Pp = new IntPtr((void*)expr->Price());
             ex[3] = new CompositeNode(key + "Price", "Price", Pp, priceMapper.GetComposite(expr->Price(), key + "Price"));
