@@ -36,7 +36,7 @@ namespace HN_Mappers
 			bool GetInsertYRefTmp;
 			bool GetAutoVariablesRefTmp;
 
-			IntPtr ptr;
+			IntPtr insertPointer;
 
 			// The name is added to the key twice, here and again below, so for a name "A" the key
 			// ends in "A.A".
@@ -44,7 +44,7 @@ namespace HN_Mappers
 			nodes = new INode[5];
 
 
-			ptr = new IntPtr(expr);
+			insertPointer = new IntPtr(expr);
 
 
 			// Parameter:char
@@ -117,7 +117,7 @@ namespace HN_Mappers
 			nodes[4] = new LeafNode(key + key3, "Mirrored", imageName, tmpPtr2);
 			
 
-			location = new CompositeNode(key, new string(HP_InsertFixed.GetName(expr)), ptr, nodes);
+			location = new CompositeNode(key, new string(HP_InsertFixed.GetName(expr)), insertPointer, nodes);
 
 			// Parameter:char
 			// Node: LeafNode
