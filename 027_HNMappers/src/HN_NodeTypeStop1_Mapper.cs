@@ -13,12 +13,12 @@ namespace HN_Mappers
         /// </summary>
         public unsafe INode[] GetComposite(H_NodeTypeStop1* expr, string key)
         {
-			INode[] array = new INode[1];
+			INode[] nodes = new INode[1];
 			string text = null;
 
 			text = "Stop command1";
-			array[0] = new LeafNode(key + typeof(HN_NodeTypeStop1_Mapper).Name, text, text);
-			return array;
+			nodes[0] = new LeafNode(key + typeof(HN_NodeTypeStop1_Mapper).Name, text, text);
+			return nodes;
 		}
 		/// <summary>
 		/// Writes nothing, since the node holds no editable value.
