@@ -18,9 +18,9 @@ namespace HN_Mappers
 		public unsafe INode[] GetComposite(H_PartEnd0Expression* expr, string key)
 		{
 		    key += typeof(HN_PartEnd0Expression_Mapper).Name;
-		    INode[] array = new INode[1];
-		    array[0] = new CompositeNode(key + "offset", "Offset", new HN_DblExpression_Mapper().GetComposite(expr->Offset(), key + "offset"));
-		    return array;
+		    INode[] nodes = new INode[1];
+		    nodes[0] = new CompositeNode(key + "offset", "Offset", new HN_DblExpression_Mapper().GetComposite(expr->Offset(), key + "offset"));
+		    return nodes;
 		}
 
 		public unsafe void GetObject(H_PartEnd0Expression* expr, ICompositeNode node)
