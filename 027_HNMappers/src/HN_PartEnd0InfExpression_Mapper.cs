@@ -13,12 +13,12 @@ namespace HN_Mappers
 		}
 		public unsafe INode[] GetComposite(H_PartEnd0InfExpression* expr, string key)
 		{
-			INode[] array;
+			INode[] nodes;
 			HN_PartEnd0Expression_Mapper hn_PartEnd0Expression_Mapper;
 			hn_PartEnd0Expression_Mapper = new HN_PartEnd0Expression_Mapper();
 			// The recast takes for granted that this record starts with the base part-end layout.
-			array = hn_PartEnd0Expression_Mapper.GetComposite((H_PartEnd0Expression*)expr, key + typeof(HN_PartEnd0InfExpression_Mapper).Name + "base");
-			return array;
+			nodes = hn_PartEnd0Expression_Mapper.GetComposite((H_PartEnd0Expression*)expr, key + typeof(HN_PartEnd0InfExpression_Mapper).Name + "base");
+			return nodes;
 		}
 		/// <summary>
 		/// Edits pass through to the base mapper unchanged.
