@@ -13,13 +13,13 @@ namespace HN_Mappers
 		}
 		public unsafe INode[] GetComposite(H_PartEnd0SpliceExpression* expr, string key)
 		{
-			INode[] array;
+			INode[] nodes;
 			HN_PartEnd0Expression_Mapper hn_PartEnd0Expression_Mapper;
 			hn_PartEnd0Expression_Mapper = new HN_PartEnd0Expression_Mapper();
 			// The pointer is recast to the base record type, so this record must begin with that
 			// base layout.
-			array = hn_PartEnd0Expression_Mapper.GetComposite((H_PartEnd0Expression*)expr, key + typeof(HN_PartEnd0SpliceExpression_Mapper).Name + "base");
-			return array;
+			nodes = hn_PartEnd0Expression_Mapper.GetComposite((H_PartEnd0Expression*)expr, key + typeof(HN_PartEnd0SpliceExpression_Mapper).Name + "base");
+			return nodes;
 		}
 
 		/// <summary>
