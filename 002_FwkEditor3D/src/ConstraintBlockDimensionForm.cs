@@ -277,7 +277,7 @@ namespace FwkEditor3D
             {
                 // Parsing uses the current culture. Empty or non-numeric text drops to the catch,
                 // which disables OK.
-                double num = double.Parse(tb_dimension.Text);
+                double enteredValue = double.Parse(tb_dimension.Text);
                 // Repair Blade deactivated?
                 if (bladeStep == 0 && bladeRest == 0)
                 {
@@ -291,21 +291,21 @@ namespace FwkEditor3D
                 {
                     // These are the nearest grid values below and above. With step 50 and rest 10,
                     // 135 gives (135-10)/50 = 2.5, so 110 and 160.
-                    double pValue = Math.Floor((num - bladeRest) / bladeStep) * bladeStep + bladeRest;
-                    double nValue = Math.Ceiling((num - bladeRest) / bladeStep) * bladeStep + bladeRest;
+                    double pValue = Math.Floor((enteredValue - bladeRest) / bladeStep) * bladeStep + bladeRest;
+                    double nValue = Math.Ceiling((enteredValue - bladeRest) / bladeStep) * bladeStep + bladeRest;
 
                     // Do not show the same value on both buttons.
-                    if (pValue == num)
+                    if (pValue == enteredValue)
                     {
-                        // On the grid the floor equals num, so the search starts from num-1: 160
+                        // On the grid the floor equals enteredValue, so the search starts from enteredValue-1: 160
                         // gives floor(149/50) = 2, hence 110.
-                        pValue = (Math.Floor((num - 1 - bladeRest) / bladeStep)) * bladeStep + bladeRest;
+                        pValue = (Math.Floor((enteredValue - 1 - bladeRest) / bladeStep)) * bladeStep + bladeRest;
                     }
 
-                    if (nValue == num)
+                    if (nValue == enteredValue)
                     {
-                        // Same from num+1: 160 gives ceil(151/50) = 4, hence 210.
-                        nValue = Math.Ceiling((num + 1 - bladeRest) / bladeStep) * bladeStep + bladeRest;
+                        // Same from enteredValue+1: 160 gives ceil(151/50) = 4, hence 210.
+                        nValue = Math.Ceiling((enteredValue + 1 - bladeRest) / bladeStep) * bladeStep + bladeRest;
                     }
 
                     bt_previous.Text = pValue.ToString();
@@ -315,7 +315,7 @@ namespace FwkEditor3D
 
                     // OK is enabled only within 0.0001 steps of a grid value: 160 gives 3.0 and
                     // passes, 135 gives 2.5 and fails.
-                    bt_ok.Enabled = (Math.Abs(((num - bladeRest) / bladeStep) - Math.Round((num - bladeRest) / bladeStep)) < 0.0001);
+                    bt_ok.Enabled = (Math.Abs(((enteredValue - bladeRest) / bladeStep) - Math.Round((enteredValue - bladeRest) / bladeStep)) < 0.0001);
                 }
             }
             catch (Exception)
@@ -336,18 +336,18 @@ namespace FwkEditor3D
             {
                 try
                 {
-                    double num = double.Parse(tb_dimension.Text);
+                    double enteredValue = double.Parse(tb_dimension.Text);
 
                     // Repair Blade deactivated?
                     if (bladeStep == 0 && bladeRest == 0)
                     {
-                        Value = num;
+                        Value = enteredValue;
                     }
                     // Repair Blades activated.
                     else
                     {
                         // Is the value correct?
-                        if (Math.Abs(((num - bladeRest) / bladeStep) - Math.Round((num - bladeRest) / bladeStep)) > 0.0001)
+                        if (Math.Abs(((enteredValue - bladeRest) / bladeStep) - Math.Round((enteredValue - bladeRest) / bladeStep)) > 0.0001)
                         {
                             // No... Than stay open.
                             e.Cancel = true;
@@ -355,7 +355,7 @@ namespace FwkEditor3D
                         // or just set new value.
                         else
                         {
-                            Value = num;
+                            Value = enteredValue;
                         }
                     }
                 }
