@@ -776,21 +776,21 @@ namespace Framework3D.Geometry
         {
             var enumerator = AllEdges.GetEnumerator();
             enumerator.Reset();
-            var enumerator1 = AllEdges.GetEnumerator();
+            var innerEnumerator = AllEdges.GetEnumerator();
             while (enumerator.MoveNext())
             {
                 var e = (HydroWireframeEdge)enumerator.Current;
                 // Move the inner enumerator to just past the current edge, so that each pair of
                 // edges is tested once.
-                enumerator1.Reset();
-                while (enumerator1.MoveNext())
+                innerEnumerator.Reset();
+                while (innerEnumerator.MoveNext())
                 {
-                    if (enumerator1.Current == enumerator.Current)
+                    if (innerEnumerator.Current == enumerator.Current)
                         break;
                 }
-                while (enumerator1.MoveNext())
+                while (innerEnumerator.MoveNext())
                 {
-                    var e1 = (HydroWireframeEdge)enumerator1.Current;
+                    var e1 = (HydroWireframeEdge)innerEnumerator.Current;
                     if (e1.IsCollinear(e, ref Welnevan.Math.ApproximateComparer.LargeTolerance ))
                         return true;
                 }
