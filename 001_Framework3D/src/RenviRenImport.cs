@@ -196,14 +196,14 @@ namespace Framework3D
 
                     var dimensions = blueprintedStructure.BlockDimensions;
                     var values = new Dictionary<ObjectParameter, object>();
-                    foreach (var item2 in dimensions)
+                    foreach (var dimension in dimensions)
                     {
 
                         // The cast to BuildingBlock is not checked, so an IHydroBlock that is not
                         // a BuildingBlock throws NullReferenceException here.
                         var buildingBlock = blueprintedStructure as BuildingBlock;
                         // Add throws if the same dimension key appears twice within one block.
-                        values.Add(item2.Key, buildingBlock.GetParameter(item2.Key));
+                        values.Add(dimension.Key, buildingBlock.GetParameter(dimension.Key));
                     }
 
                     // The indexer overwrites, so a block that appears in several chains keeps the
