@@ -1008,26 +1008,26 @@ namespace Framework3D.VirtualDatabase.Dimensions
             for (var i = 0; i < dim1.Count; i++)
             {
                 isinside = false;
-                var item1 = dim1[i];
+                var segment1 = dim1[i];
                 for (var j = 0; j < dim2.Count; j++)
                 {
-                    var item2 = dim2[j];
-                    if (item1.Item1.IsHorizontal())
+                    var segment2 = dim2[j];
+                    if (segment1.Item1.IsHorizontal())
                     {
-                        if (!(Utility.NearEqual(item1.Item1.Start.x, item2.Item1.Start.x, .001) &&
-                              Utility.NearEqual(item1.Item1.End.x, item2.Item1.End.x, .001)) &&
-                            !(Utility.NearEqual(item1.Item1.Start.x, item2.Item1.End.x, .001) &&
-                              Utility.NearEqual(item1.Item1.End.x, item2.Item1.Start.x, .001)))
+                        if (!(Utility.NearEqual(segment1.Item1.Start.x, segment2.Item1.Start.x, .001) &&
+                              Utility.NearEqual(segment1.Item1.End.x, segment2.Item1.End.x, .001)) &&
+                            !(Utility.NearEqual(segment1.Item1.Start.x, segment2.Item1.End.x, .001) &&
+                              Utility.NearEqual(segment1.Item1.End.x, segment2.Item1.Start.x, .001)))
                             continue;
 
                         isinside = true;
                         break;
                     }
 
-                    if ((!Utility.NearEqual(item1.Item1.Start.y, item2.Item1.Start.y, .001) ||
-                         !Utility.NearEqual(item1.Item1.End.y, item2.Item1.End.y, .001)) &&
-                        (!Utility.NearEqual(item1.Item1.Start.y, item2.Item1.End.y, .001) ||
-                         !Utility.NearEqual(item1.Item1.End.y, item2.Item1.Start.y, .001)))
+                    if ((!Utility.NearEqual(segment1.Item1.Start.y, segment2.Item1.Start.y, .001) ||
+                         !Utility.NearEqual(segment1.Item1.End.y, segment2.Item1.End.y, .001)) &&
+                        (!Utility.NearEqual(segment1.Item1.Start.y, segment2.Item1.End.y, .001) ||
+                         !Utility.NearEqual(segment1.Item1.End.y, segment2.Item1.Start.y, .001)))
                         continue;
 
                     isinside = true;
@@ -1194,8 +1194,8 @@ namespace Framework3D.VirtualDatabase.Dimensions
                 if (!item.EqualsUndirectedByCoords(edge) &&
                     item.IsCollinear(edge, ref ApproximateComparer.LargeTolerance))
                 {
-                    var item1 = item;
-                    var linesegmentEdge = item1.GetEdge2D(SelectedCoveringFace.Transform2Dto3D.Inverse);
+                    var neighbourEdge = item;
+                    var linesegmentEdge = neighbourEdge.GetEdge2D(SelectedCoveringFace.Transform2Dto3D.Inverse);
                     minXedge = Math.Min(linesegmentEdge.Start.x, linesegmentEdge.End.x);
                     maxXedge = Math.Max(linesegmentEdge.Start.x, linesegmentEdge.End.x);
                     minYedge = Math.Min(linesegmentEdge.Start.y, linesegmentEdge.End.y);
