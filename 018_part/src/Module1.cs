@@ -818,8 +818,8 @@ internal partial class Module1
 
 	internal static unsafe void MethodGuardLeave(MethodGuard* guard)
 	{
-		long num = *(long*)guard;
-		Module1.bco(num);
+		long savedContext = *(long*)guard;
+		Module1.bco(savedContext);
 	}
 
 	/// <summary>
@@ -2461,12 +2461,12 @@ internal partial class Module1
 	[DebuggerStepThrough, SecurityCritical, ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
 	internal static unsafe void LanguageSupportInitialize(LanguageSupport* support)
 	{
-		bool flag = false;
+		bool countIncremented = false;
 		RuntimeHelpers.PrepareConstrainedRegions();
 		try
 		{
 			Module1.GcHandleSetTarget((ig*)support, "The C++ module failed to load.\n");
-			// The empty try with the work in finally makes the increment and the flag assignment
+			// The empty try with the work in finally makes the increment and the countIncremented assignment
 			// run as one step that a thread abort cannot split. A later failure then knows for
 			// certain whether the count must be undone.
 			RuntimeHelpers.PrepareConstrainedRegions();
@@ -2476,7 +2476,7 @@ internal partial class Module1
 			finally
 			{
 				Interlocked.Increment(ref Module1.aoo);
-				flag = true;
+				countIncremented = true;
 			}
 			// The message stored in the handle is replaced by each startup stage. If this call
 			// throws, the catch reports whatever message was current at that moment.
@@ -2486,7 +2486,7 @@ internal partial class Module1
 		{
 			// The decrement is undone only when the increment really happened. Otherwise the
 			// shared count would go below its true value.
-			if (flag)
+			if (countIncremented)
 			{
 				Module1.CleanupOnFailure(support, innerException);
 			}
@@ -2509,8 +2509,8 @@ internal partial class Module1
 	[DebuggerStepThrough, SecurityCritical]
 	internal static unsafe void GcHandleFree(ig* handle)
 	{
-		IntPtr intPtr = new IntPtr(*(long*)handle);
-		GCHandle gCHandle = (GCHandle)intPtr;
+		IntPtr storedHandle = new IntPtr(*(long*)handle);
+		GCHandle gCHandle = (GCHandle)storedHandle;
 		gCHandle.Free();
 		*(long*)handle = 0L;
 	}
@@ -2518,8 +2518,8 @@ internal partial class Module1
 	[DebuggerStepThrough, SecurityCritical]
 	internal static unsafe ig* GcHandleSetTarget(ig* handle, string message)
 	{
-		IntPtr intPtr = new IntPtr(*(long*)handle);
-		GCHandle gCHandle = (GCHandle)intPtr;
+		IntPtr storedHandle = new IntPtr(*(long*)handle);
+		GCHandle gCHandle = (GCHandle)storedHandle;
 		gCHandle.Target = message;
 		return handle;
 	}
@@ -2527,8 +2527,8 @@ internal partial class Module1
 	[SecuritySafeCritical]
 	internal static unsafe string GcHandleGetTarget(ig* handle)
 	{
-		IntPtr intPtr = new IntPtr(*(long*)handle);
-		GCHandle gCHandle = (GCHandle)intPtr;
+		IntPtr storedHandle = new IntPtr(*(long*)handle);
+		GCHandle gCHandle = (GCHandle)storedHandle;
 		// The target is always a string, because GcHandleSetTarget is the only writer shown and it
 		// stores message text.
 		return (string)gCHandle.Target;
@@ -2662,8 +2662,8 @@ internal partial class Module1
 			// 256 bytes holds 32 eight-byte function pointers, which is why the capacity is set to
 			// 32. The begin pointer is stored encoded, and end starts equal to begin, meaning an
 			// empty list.
-			IntPtr intPtr = Marshal.AllocHGlobal(256);
-			Module1.aqw = (delegate*<void>*)Module1.EncodePointer(intPtr.ToPointer());
+			IntPtr exitListMemory = Marshal.AllocHGlobal(256);
+			Module1.aqw = (delegate*<void>*)Module1.EncodePointer(exitListMemory.ToPointer());
 			Module1.aqx = Module1.aqw;
 			Module1.aqv = 32UL;
 			result = 1;
@@ -2681,8 +2681,8 @@ internal partial class Module1
 		{
 			// Same layout as the process list: 256 bytes for 32 pointer slots, stored encoded,
 			// empty because end equals begin.
-			IntPtr intPtr = Marshal.AllocHGlobal(256);
-			Module1.__onexitbegin_app_domain = (delegate*<void>*)Module1.EncodePointer(intPtr.ToPointer());
+			IntPtr exitListMemory = Marshal.AllocHGlobal(256);
+			Module1.__onexitbegin_app_domain = (delegate*<void>*)Module1.EncodePointer(exitListMemory.ToPointer());
 			Module1.__onexitend_app_domain = Module1.__onexitbegin_app_domain;
 			Module1.__exit_list_size_app_domain = 32UL;
 		}
