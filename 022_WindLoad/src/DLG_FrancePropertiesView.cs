@@ -73,16 +73,16 @@ namespace WindLoad
             // If InitializeComponent throws, the finally block disposes the partly built control
             // so its child handles are released.
             this._Norm_FD_DTU_365_P3_2010_10 = false;
-			bool flag = false;
+			bool initialized = false;
 			try
 			{
 				this.InitializeComponent();
 				this._departments = null;
-				flag = true;
+				initialized = true;
 			}
 			finally
 			{
-				if (!flag)
+				if (!initialized)
 				{
 					base.Dispose(true);
 				}
@@ -1145,8 +1145,8 @@ namespace WindLoad
 			// count, leave the current selection unchanged.
 			if (me.id > 0.0)
 			{
-				double num = this.velranexComboBoxRegion.Items.Count;
-				if (me.id > num)
+				double regionCount = this.velranexComboBoxRegion.Items.Count;
+				if (me.id > regionCount)
 				{
 					return;
 				}
@@ -1161,8 +1161,8 @@ namespace WindLoad
 			this.velranexRadioButtonFrei.Checked = true;
 			if (me.id > 0.0)
 			{
-				double num = this.velranexComboBoxRegionSnow.Items.Count;
-				if (me.id > num)
+				double regionCount = this.velranexComboBoxRegionSnow.Items.Count;
+				if (me.id > regionCount)
 				{
 					return;
 				}
@@ -1174,26 +1174,26 @@ namespace WindLoad
 
 		private void velranexButtonZoom_Click(object sender, EventArgs e)
 		{
-			string text = "_Map";
-			string text2 = "_Close";
+			string mapTitle = "_Map";
+			string closeText = "_Close";
 			// aim is set only in MakeTranslation, so that must run before any map can be opened.
-			text2 = this.aim.GetTranslation("velranexButtonClose", text2);
+			closeText = this.aim.GetTranslation("velranexButtonClose", closeText);
 			// The map title key depends on the norm flag set through
 			// SetNorm_FD_DTU_365_P3_2010_10.
 			if (this._Norm_FD_DTU_365_P3_2010_10)
 			{
-				text = this.aim.GetTranslation("comboItemFrance_FD_DTU_365_P3_2010_10", text);
+				mapTitle = this.aim.GetTranslation("comboItemFrance_FD_DTU_365_P3_2010_10", mapTitle);
 			}
 			else
 			{
-				text = this.aim.GetTranslation("comboItemFrance", text);
+				mapTitle = this.aim.GetTranslation("comboItemFrance", mapTitle);
 			}
             // The snow map is picked by the sender's Name, so these strings must match the names
             // set in InitializeComponent. Any other sender, including null, opens the wind map.
             if (sender != null) {
 				Control control = (Control)sender;
                 if (control.Name == "snowVelranexButtonZoom") {
-                    DLG_FranceMapSnow map = new DLG_FranceMapSnow(text, text2);
+                    DLG_FranceMapSnow map = new DLG_FranceMapSnow(mapTitle, closeText);
                     MapControlEventHandler handler = new MapControlEventHandler(this.onRegionSnowClick);
                     map.RegionClick += handler;
                     // The dialog is modal. Region clicks arrive through the handler while it is
@@ -1201,9 +1201,9 @@ namespace WindLoad
                     map.ShowDialog();
                     return;
                 } else {
-					Control control2 = (Control)sender;
-                    if (control2.Name == "snowPictureBoxFrance") {
-                        DLG_FranceMapSnow map2 = new DLG_FranceMapSnow(text, text2);
+					Control senderControl = (Control)sender;
+                    if (senderControl.Name == "snowPictureBoxFrance") {
+                        DLG_FranceMapSnow map2 = new DLG_FranceMapSnow(mapTitle, closeText);
                         MapControlEventHandler handler2 = new MapControlEventHandler(this.onRegionSnowClick);
                         map2.RegionClick += handler2;
                         map2.ShowDialog();
@@ -1211,7 +1211,7 @@ namespace WindLoad
                     }
                 }
             }
-			DLG_FranceMap map3 = new DLG_FranceMap(text, text2);
+			DLG_FranceMap map3 = new DLG_FranceMap(mapTitle, closeText);
 			MapControlEventHandler handler3 = new MapControlEventHandler(this.onRegionWindClick);
 			map3.RegionClick += handler3;
 			map3.ShowDialog();
