@@ -117,11 +117,11 @@ namespace Welnevan.VisualModeler3.GeometryModeling.BVH
 		{
 			int n = 1 << level;
 			OBB3[] boxes = new OBB3[n];
-			int num = 0;
-			this.FillBoxesAtLevel(boxes, ref num, level);
-			if (num < n)
+			int boxCount = 0;
+			this.FillBoxesAtLevel(boxes, ref boxCount, level);
+			if (boxCount < n)
 			{
-				Array.Resize(ref boxes, num);
+				Array.Resize(ref boxes, boxCount);
 			}
 			return boxes;
 		}
@@ -132,9 +132,9 @@ namespace Welnevan.VisualModeler3.GeometryModeling.BVH
 		/// </summary>
 		public int AvgTriangleCountPerOBBAtLevel(int level)
 		{
-			int num = 0;
-			this.SumTrianglesAtLevel(level, ref num);
-			return num / (1 << level);
+			int triangleSum = 0;
+			this.SumTrianglesAtLevel(level, ref triangleSum);
+			return triangleSum / (1 << level);
 		}
 		
 		public static IList<UnorderedPair<OBBTreeNode>> Collide(OBBTree tree1, OBBTree tree2)
