@@ -152,13 +152,13 @@ namespace Welnevan.VisualModeler3.Primitives
 				else {
 					// Bisector of the two edge directions; with edges (1,0,0) and (0,1,0) it is
 					// (0.5,0.5,0), normalised to about (0.707,0.707,0).
-					Vect3F val1 = ((array[t1].Position-array[i].Position)+(array[t0].Position-array[i].Position))/2;
-					val1.Normalize();
+					Vect3F bisector = ((array[t1].Position-array[i].Position)+(array[t0].Position-array[i].Position))/2;
+					bisector.Normalize();
 					// Uses the sign of the local turn against the profile normal to point the
 					// bisector consistently at convex and concave corners.
 					if (Vect3F.AcuteAngle(ref profileNormal,ref locNormal))
-						array[i].Normal = val1;
-					else array[i].Normal = -val1;
+						array[i].Normal = bisector;
+					else array[i].Normal = -bisector;
 				}
 			}
 		}
