@@ -576,9 +576,9 @@ namespace HDialogs.GlassPanelTable
                 var longest = 0;
                 var totalHeight = 0;
 
-                foreach (object obj in comboBox.Items)
+                foreach (object entry in comboBox.Items)
                 {
-                    var value = comboBox.GetItemText(obj);
+                    var value = comboBox.GetItemText(entry);
                     SizeF s = g.MeasureString(value, comboBox.Font);
 
                     longest = Math.Max(longest, Convert.ToInt32(s.Width));
