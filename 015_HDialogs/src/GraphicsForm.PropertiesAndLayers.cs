@@ -279,11 +279,11 @@ namespace HDialogs
             // enumerating it throws.
             var typesToRemove = new List<string>();
             //remove unused types
-            foreach (string obj in selectedTypes.Items)
+            foreach (string typeName in selectedTypes.Items)
             {
-                if (!_allProperties.Exists(x => x.GetPropertyName() == obj))
+                if (!_allProperties.Exists(x => x.GetPropertyName() == typeName))
                 {
-                    typesToRemove.Add(obj);
+                    typesToRemove.Add(typeName);
                 }
             }
 
