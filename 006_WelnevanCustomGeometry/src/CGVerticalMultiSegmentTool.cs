@@ -331,11 +331,11 @@ namespace Welnevan.CustomGeometry
 					// 400.
 					var dist = mSegmentDistance / System.Math.Abs(distVect * mCurrentFace.BaseX) * distVect;
 					// Count of whole steps that fit in the drag's projection on BaseX; the loop
-					// below runs num + 1 times, so the starting plane is always included. A 450
-					// projection with distance 200 gives num 2 and planes at 0, 200 and 400.
-					var num = (int)(System.Math.Abs((mHitPoint - mStartingPoint) * mCurrentFace.BaseX) / mSegmentDistance);
+					// below runs stepCount + 1 times, so the starting plane is always included. A 450
+					// projection with distance 200 gives stepCount 2 and planes at 0, 200 and 400.
+					var stepCount = (int)(System.Math.Abs((mHitPoint - mStartingPoint) * mCurrentFace.BaseX) / mSegmentDistance);
 					Vect3 center2 = mStartingPoint;
-					for (; i <= num; ++i)
+					for (; i <= stepCount; ++i)
 					{
 						// Unit Z crossed with the face normal is horizontal and lies in the face,
 						// so this plane is vertical and cuts the face along vertical lines.
