@@ -175,11 +175,11 @@ namespace Welnevan.GridManager.Commands
                         // Cross products of the line direction with both contour edges. Opposite
                         // signs mean the contour crosses the line at this node rather than running
                         // along it or turning back.
-                        double val1 = Vect2.Cross(direction, nn.ContourSegment1.GetOppositeNetNode(nn).Position - nn.Position);
-                        double val2 = Vect2.Cross(direction, nn.ContourSegment2.GetOppositeNetNode(nn).Position - nn.Position);
+                        double cross1 = Vect2.Cross(direction, nn.ContourSegment1.GetOppositeNetNode(nn).Position - nn.Position);
+                        double cross2 = Vect2.Cross(direction, nn.ContourSegment2.GetOppositeNetNode(nn).Position - nn.Position);
                         // A zero product (an edge lying along the line) never counts as a
                         // crossing.
-                        if ((val1 > 0 && val2 < 0) || (val1 < 0 && val2 > 0))
+                        if ((cross1 > 0 && cross2 < 0) || (cross1 < 0 && cross2 > 0))
                         {
                             data.ContourNodes.Add(nn);
                         }
