@@ -338,13 +338,13 @@ namespace HPermissionManagement.EditPermission
                 if (item != null)
                 {
                     item.Checked = (item.Tag as HDialogPermissionViewModel).IsChecked;
-                    var flag = false;
+                    var hasRestrictions = false;
                     var digViewModel = (HDialogPermissionViewModel)item.Tag;
                     if (digViewModel.DialogPermission.ControlsPermission.Count > 0)
-                        flag = true;
+                        hasRestrictions = true;
                     if (digViewModel.DialogPermission.VariablesPermission.Count > 0)
-                        flag = true;
-                    if (flag)
+                        hasRestrictions = true;
+                    if (hasRestrictions)
                     {
                         item.Font = new Font(item.Font, FontStyle.Bold);
                     }
