@@ -25,43 +25,43 @@ namespace HPermissionManagement.Base
             list = new List<HApplicationDialog>();
 
             Type type;
-            object obj;
+            object dialog;
 
             // Each reflected dialog is built only to read its name and variable flag;
             // ClearLanguageText is called right after so the throwaway instance drops its loaded
             // text. Type.GetType returns null if the assembly cannot be resolved, and
             // CreateInstance then throws, so every listed assembly must be loadable.
             type = Type.GetType("Velranex.Dlg_WF_StaticsGlobalConfig, Velranex, Version=1.0.0.0, Culture=neutral, PublicKeyToken=null");
-            obj = Activator.CreateInstance(type);
+            dialog = Activator.CreateInstance(type);
             // The stored Type is the same assembly-qualified string passed to Type.GetType, so a
             // caller can recreate the dialog from it later.
-            list.Add(new HApplicationDialog("Velranex.Dlg_WF_StaticsGlobalConfig, Velranex, Version=1.0.0.0, Culture=neutral, PublicKeyToken=null", ((HIPermission)obj).GetDialogName(), ((HIPermission)obj).HasVariables(), PermControlType.Form));
-            ((HIPermission)obj).ClearLanguageText();
+            list.Add(new HApplicationDialog("Velranex.Dlg_WF_StaticsGlobalConfig, Velranex, Version=1.0.0.0, Culture=neutral, PublicKeyToken=null", ((HIPermission)dialog).GetDialogName(), ((HIPermission)dialog).HasVariables(), PermControlType.Form));
+            ((HIPermission)dialog).ClearLanguageText();
 
             type = Type.GetType("Velranex.Dlg_WU_Job, Velranex, Version=1.0.0.0, Culture=neutral, PublicKeyToken=null");
-            obj = Activator.CreateInstance(type);
-            list.Add(new HApplicationDialog("Velranex.Dlg_WU_Job, Velranex, Version=1.0.0.0, Culture=neutral, PublicKeyToken=null", ((HIPermission)obj).GetDialogName(), ((HIPermission)obj).HasVariables(), PermControlType.UserControl));
-            ((HIPermission)obj).ClearLanguageText();
+            dialog = Activator.CreateInstance(type);
+            list.Add(new HApplicationDialog("Velranex.Dlg_WU_Job, Velranex, Version=1.0.0.0, Culture=neutral, PublicKeyToken=null", ((HIPermission)dialog).GetDialogName(), ((HIPermission)dialog).HasVariables(), PermControlType.UserControl));
+            ((HIPermission)dialog).ClearLanguageText();
 
             type = Type.GetType("Velranex.Dlg_WU_Role, Velranex, Version=1.0.0.0, Culture=neutral, PublicKeyToken=null");
-            obj = Activator.CreateInstance(type);
-            list.Add(new HApplicationDialog("Velranex.Dlg_WU_Role, Velranex, Version=1.0.0.0, Culture=neutral, PublicKeyToken=null", ((HIPermission)obj).GetDialogName(), ((HIPermission)obj).HasVariables(), PermControlType.UserControl));
-            ((HIPermission)obj).ClearLanguageText();
+            dialog = Activator.CreateInstance(type);
+            list.Add(new HApplicationDialog("Velranex.Dlg_WU_Role, Velranex, Version=1.0.0.0, Culture=neutral, PublicKeyToken=null", ((HIPermission)dialog).GetDialogName(), ((HIPermission)dialog).HasVariables(), PermControlType.UserControl));
+            ((HIPermission)dialog).ClearLanguageText();
 
             type = Type.GetType("Velranex.Dlg_WU_Item, Velranex, Version=1.0.0.0, Culture=neutral, PublicKeyToken=null");
-            obj = Activator.CreateInstance(type);
-            list.Add(new HApplicationDialog("Velranex.Dlg_WU_Item, Velranex, Version=1.0.0.0, Culture=neutral, PublicKeyToken=null", ((HIPermission)obj).GetDialogName(), ((HIPermission)obj).HasVariables(), PermControlType.UserControl));
-            ((HIPermission)obj).ClearLanguageText();
+            dialog = Activator.CreateInstance(type);
+            list.Add(new HApplicationDialog("Velranex.Dlg_WU_Item, Velranex, Version=1.0.0.0, Culture=neutral, PublicKeyToken=null", ((HIPermission)dialog).GetDialogName(), ((HIPermission)dialog).HasVariables(), PermControlType.UserControl));
+            ((HIPermission)dialog).ClearLanguageText();
 
             type = Type.GetType("Velranex.Dlg_WF_Order, Velranex, Version=1.0.0.0, Culture=neutral, PublicKeyToken=null");
-            obj = Activator.CreateInstance(type);
-            list.Add(new HApplicationDialog("Velranex.Dlg_WF_Order, Velranex, Version=1.0.0.0, Culture=neutral, PublicKeyToken=null", ((HIPermission)obj).GetDialogName(), ((HIPermission)obj).HasVariables(), PermControlType.Form));
-            ((HIPermission)obj).ClearLanguageText();
+            dialog = Activator.CreateInstance(type);
+            list.Add(new HApplicationDialog("Velranex.Dlg_WF_Order, Velranex, Version=1.0.0.0, Culture=neutral, PublicKeyToken=null", ((HIPermission)dialog).GetDialogName(), ((HIPermission)dialog).HasVariables(), PermControlType.Form));
+            ((HIPermission)dialog).ClearLanguageText();
 
             type = Type.GetType("HDialogs.GlassPanelTable.Dlg_WU_GlassPanelTable, HDialogs, Version=1.0.0.0, Culture=neutral, PublicKeyToken=null");
-            obj = Activator.CreateInstance(type);
-            list.Add(new HApplicationDialog("HDialogs.GlassPanelTable.Dlg_WU_GlassPanelTable, HDialogs, Version=1.0.0.0, Culture=neutral, PublicKeyToken=null", ((HIPermission)obj).GetDialogName(), ((HIPermission)obj).HasVariables(), PermControlType.UserControl));
-            ((HIPermission)obj).ClearLanguageText();
+            dialog = Activator.CreateInstance(type);
+            list.Add(new HApplicationDialog("HDialogs.GlassPanelTable.Dlg_WU_GlassPanelTable, HDialogs, Version=1.0.0.0, Culture=neutral, PublicKeyToken=null", ((HIPermission)dialog).GetDialogName(), ((HIPermission)dialog).HasVariables(), PermControlType.UserControl));
+            ((HIPermission)dialog).ClearLanguageText();
 
             // Legacy dialogs have no type to load, so Type holds their number as text and names
             // are fixed English strings with no variables.
