@@ -97,10 +97,10 @@ namespace Welnevan.MathF.Extrusion
         /// </summary>
         public override bool Equals(object obj)
         {
-            var obj2 = obj as ModifiedShape;
+            var other = obj as ModifiedShape;
             // Only another ModifiedShape can match. A bare profile is never equal to a wrapper
             // around it, even one with no modifiers.
-            return obj2 != null && BaseProfile.Equals(obj2.BaseProfile) && Modifiers.Equals(obj2.Modifiers);
+            return other != null && BaseProfile.Equals(other.BaseProfile) && Modifiers.Equals(other.Modifiers);
         }
 
         /// <summary>
