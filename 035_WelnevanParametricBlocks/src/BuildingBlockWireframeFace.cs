@@ -126,14 +126,14 @@ namespace Welnevan.ParametricBlocks {
                 return -1;
 
             int counter = 0;
-            bool flag = false;
+            bool avoidsEndpoints = false;
             Random rnd = new Random();
 
             // Resample whenever the chosen X hits an endpoint of another segment, since counting
             // there would be ambiguous; the loop repeats until an X avoids all endpoints.
-            while(! flag) {
+            while(! avoidsEndpoints) {
                 counter = 0;
-                flag = true;
+                avoidsEndpoints = true;
 
                 double r = rnd.NextDouble();
                 // The sample point lies on the edge itself at a random fraction r, e.g. r = 0.25
@@ -149,7 +149,7 @@ namespace Welnevan.ParametricBlocks {
                         continue;
                     if(ApproximateComparer.Default.IsZero(lineSegm.Start.x - v.x) ||
                             ApproximateComparer.Default.IsZero(lineSegm.End.x - v.x)) {
-                        flag = false;
+                        avoidsEndpoints = false;
                         break;
                     }
                     // Strict comparisons on both sides, so a segment counts once only when it
