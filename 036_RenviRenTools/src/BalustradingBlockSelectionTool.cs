@@ -68,9 +68,9 @@ namespace RenviRen.Tools
             // check if vertex is contour node
             if (vx.Degree == 1)
             {
-                var item1 = new MenuItem("Wall Connection", WallConnectionPressed);
-                menu.MenuItems.Add(item1);
-                item1.Checked = resource.NodeStatus == NodeStatuses.WallContourNode;            
+                var wallConnectionItem = new MenuItem("Wall Connection", WallConnectionPressed);
+                menu.MenuItems.Add(wallConnectionItem);
+                wallConnectionItem.Checked = resource.NodeStatus == NodeStatuses.WallContourNode;            
                 menu.Show(_tools.XnaControl, new System.Drawing.Point((int)LastMousePos.x, (int)LastMousePos.y));
             }
             else if (vx.Degree == 2 && WireframePath.IsPathBreakPoint(vx) == true)
