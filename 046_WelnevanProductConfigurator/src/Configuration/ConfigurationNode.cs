@@ -59,12 +59,12 @@ namespace Welnevan.ProductConfigurator.Configuration
     /// </summary>
     protected bool GetBool<TNode>(Func<TNode, bool?> getFunc) where TNode : ConfigurationNode
     {
-      bool? flag = getFunc((TNode)this);
-      if (flag != null)
-        return flag.Value;
+      bool? value = getFunc((TNode)this);
+      if (value != null)
+        return value.Value;
       
-      flag = getFunc((TNode)this.Base);
-      return flag != null && flag.Value;
+      value = getFunc((TNode)this.Base);
+      return value != null && value.Value;
     }
 
     /// <summary>
