@@ -46,8 +46,8 @@ namespace Welnevan.ProductConfigurator.Configuration
       {
         // With a base, only entries whose value differs from the base's or that the base lacks are
         // saved; entries equal to the base are dropped.
-        bool flag = this.Base == null || !this.Base._parameters.ContainsKey(current.Key) || this.GetParameter(current.Key) != null;
-        if (flag)
+        bool shouldSave = this.Base == null || !this.Base._parameters.ContainsKey(current.Key) || this.GetParameter(current.Key) != null;
+        if (shouldSave)
         {
           elementXml.Add(new XElement("ModelParameter",
                                       new XAttribute("name", current.Key),
