@@ -24,13 +24,13 @@ namespace Welnevan.ProductConfigurator.Data
 
         public override bool Equals(object obj)
         {
-            var obj2 = obj as InternalScriptParameters;
-            if (obj2 == null)
+            var other = obj as InternalScriptParameters;
+            if (other == null)
                 return false;
 
             // The definitions are compared by reference, so only the same collection instance
             // counts as equal.
-            return _hashCode == obj2._hashCode && Code == obj2.Code && ParametersShema == obj2.ParametersShema;
+            return _hashCode == other._hashCode && Code == other.Code && ParametersShema == other.ParametersShema;
         }
 
         public override int GetHashCode()
