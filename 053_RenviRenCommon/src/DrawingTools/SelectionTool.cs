@@ -163,18 +163,18 @@ namespace RenviRen.Common.DrawingTools
 			var selectedTexts = mDrawing.SelectedElements.OfType<DrawingText>();
 			var selectedDimensions = mDrawing.SelectedElements.OfType<DrawingDimension>();
 
-			foreach (var text1 in selectedTexts)
+			foreach (var drawingText in selectedTexts)
 			{
-				text1.TextSize = textSize;
+				drawingText.TextSize = textSize;
 				// A null text keeps each element's own content, so a size-only update never clears
 				// text.
-				text1.Text = text ?? text1.Text;
+				drawingText.Text = text ?? drawingText.Text;
 
-				if (text1.IsClonedElement)
+				if (drawingText.IsClonedElement)
 				{
 					// Update cloned element size
-					text1.GraphicsResource.VFont.Size = textSize * DrawingText.FontSizeMultiplier;
-					text1.UpdateClonedElementPosition();
+					drawingText.GraphicsResource.VFont.Size = textSize * DrawingText.FontSizeMultiplier;
+					drawingText.UpdateClonedElementPosition();
 				}
 
 			}
