@@ -41,18 +41,18 @@ namespace VisualDrawing.CADInterop
                 if (boundaryPath.IsPolyline)
                 {
                     var vertices = boundaryPath.PolylineData.Vertices;
-                    int num = vertices.Count;
+                    int segmentCount = vertices.Count;
 
                     // Polyline is apparently always closed, ignore the closing segment.
                     if (vertices.Count > 1 && Point2D.AreApproxEqual(vertices.First().Position, vertices.Last().Position, 1e-05))
                     {
                         // When the last vertex repeats the first, the wrap-around pair would be a
-                        // zero-length segment and would always be reported. Dropping it leaves num
+                        // zero-length segment and would always be reported. Dropping it leaves segmentCount
                         // - 1 segments to check.
-                        --num;
+                        --segmentCount;
                     }
 
-                    for (int j = 0; j < num; ++j)
+                    for (int j = 0; j < segmentCount; ++j)
                     {
                         DxfHatch.BoundaryPath.Polyline.Vertex curr = vertices[j];
                         DxfHatch.BoundaryPath.Polyline.Vertex next = vertices[(j + 1) % vertices.Count];
