@@ -249,15 +249,15 @@ namespace Welnevan.Utils
 
         public static XmlNode SaveBitmapToCData(XmlDocument pDocument, Bitmap pBitmap, string pNodeName)
         {
-            string str;
+            string base64;
             using (MemoryStream mstream = new MemoryStream())
             {
                 // Always stored as PNG in Base64, whatever the bitmap's original format.
                 pBitmap.Save(mstream, System.Drawing.Imaging.ImageFormat.Png);
-                str = Convert.ToBase64String(mstream.ToArray());
+                base64 = Convert.ToBase64String(mstream.ToArray());
             }
             // The returned element is not attached; the caller must append it where it belongs.
-            var cdata = pDocument.CreateCDataSection(str);
+            var cdata = pDocument.CreateCDataSection(base64);
             XmlElement node = pDocument.CreateElement(pNodeName);
             node.AppendChild(cdata);
             return node;
@@ -273,8 +273,8 @@ namespace Welnevan.Utils
         {
             // Assumes the first child is the CDATA section written by the Save methods; any other
             // first child fails with a null reference.
-            var str = (pHoldingNode.ChildNodes[0] as XmlCDataSection).Value;
-            var bytes = Convert.FromBase64String(str);
+            var base64 = (pHoldingNode.ChildNodes[0] as XmlCDataSection).Value;
+            var bytes = Convert.FromBase64String(base64);
             return bytes;
         }
 
