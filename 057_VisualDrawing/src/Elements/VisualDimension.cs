@@ -274,11 +274,11 @@ namespace VisualDrawing.Elements
 
 			// A zero length yields an empty string, since both feet and inches are omitted when
 			// zero.
-			var str = "";
+			var lengthText = "";
 
 			if (!ApproximateComparer.Default.IsZero(numFt))
 			{
-				str = numFt + "'";
+				lengthText = numFt + "'";
 			}
 
 			if (!ApproximateComparer.Default.IsZero(numIn))
@@ -286,15 +286,15 @@ namespace VisualDrawing.Elements
 				// Whole inch counts print without decimals; others print with two places.
 				if (ApproximateComparer.Default.Equals(System.Math.Round(numIn), numIn))
 				{
-					str += numIn.ToString("0.") + "\"";
+					lengthText += numIn.ToString("0.") + "\"";
 				}
 				else
 				{
-					str += numIn.ToString("0.00") + "\"";
+					lengthText += numIn.ToString("0.00") + "\"";
 				}
 			}
 
-			return str;
+			return lengthText;
 		}
 
 		#endregion
