@@ -28,9 +28,9 @@ namespace QuateRex
 
             DRAVATROSeries series                 = new DRAVATROSeries();
 
-            foreach (string str in series.seriesList)
+            foreach (string seriesName in series.seriesList)
             {
-                Series.Items.Add(str);
+                Series.Items.Add(seriesName);
 
                 // Selecting inside the loop means an index is only set once an item exists; with
                 // an empty series list nothing is selected and the export receives a null series.
