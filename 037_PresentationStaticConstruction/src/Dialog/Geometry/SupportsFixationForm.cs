@@ -733,20 +733,20 @@ namespace Presentation.StaticConstruction.Dialog.Geometry
                     }
                 }
 
-                string str;
+                string cellText;
 
                 // During CellValidating the new text exists only in the event args, so it is
                 // preferred over the cell's stored value.
                 if (e != null)
                 {
-                    str = e.FormattedValue as string;
+                    cellText = e.FormattedValue as string;
                 }
                 else
                 {
-                    str = cell.FormattedValue as string;
+                    cellText = cell.FormattedValue as string;
                 }
 
-                if (!Double.TryParse(str, out parsedDbl))
+                if (!Double.TryParse(cellText, out parsedDbl))
                 {
                     cell.ErrorText = _trNaN;
                     return false;
