@@ -227,9 +227,9 @@ namespace Welnevan.Serialization.Serializers
             string pNodeName,
             params object[] pParameters)
         {
-            Type obj = (Type)pObject;
+            Type type = (Type)pObject;
             XmlAttribute attrib = pContext.Document.CreateAttribute(pNodeName);
-            attrib.Value = SimplifiedTypeName(obj);
+            attrib.Value = SimplifiedTypeName(type);
             return new XmlAttributeHolder(attrib);
         }
 
