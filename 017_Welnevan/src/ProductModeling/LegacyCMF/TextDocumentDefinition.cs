@@ -86,15 +86,15 @@ namespace Welnevan.ProductModeling.LegacyCMF
             // The whole stream becomes the Text of a single ManagedText. StreamReader detects the
             // encoding from a byte order mark and otherwise reads UTF-8.
             StreamReader reader = new StreamReader(stream);
-            ManagedText obj = ctx.Library.CreateUninitialized<ManagedText>();
-            obj.Text = reader.ReadToEnd();
+            ManagedText managedText = ctx.Library.CreateUninitialized<ManagedText>();
+            managedText.Text = reader.ReadToEnd();
 
             // The object is first attached to the document through its Stalker, then stored, so
             // the document receives it already attached. If the current document is null, storing
             // does nothing.
-            RootObjectManager.AsCMFInternal().OnCreatedInDocument(obj, ctx.CurrentDocument);
-            RootObjectManager.AsCMFInternal().StoreIntoDocument(obj, ctx.CurrentDocument);
-            return obj;
+            RootObjectManager.AsCMFInternal().OnCreatedInDocument(managedText, ctx.CurrentDocument);
+            RootObjectManager.AsCMFInternal().StoreIntoDocument(managedText, ctx.CurrentDocument);
+            return managedText;
         }
     }
 }
