@@ -100,9 +100,9 @@ namespace Welnevan.ParametricBlocks
 
         public override ParametricObject ShallowCopy()
         {
-            PB010 obj = new PB010(ViewContext);
-            obj.ShallowSet(this);
-            return obj;
+            PB010 copy = new PB010(ViewContext);
+            copy.ShallowSet(this);
+            return copy;
         }
 
         public Vect3 Shape02FaceOrigo()

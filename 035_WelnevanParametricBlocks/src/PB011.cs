@@ -103,9 +103,9 @@ namespace Welnevan.ParametricBlocks
 
         public override ParametricObject ShallowCopy()
         {
-            PB011 obj = new PB011(ViewContext);
-            obj.ShallowSet(this);
-            return obj;
+            PB011 copy = new PB011(ViewContext);
+            copy.ShallowSet(this);
+            return copy;
         }
 
         public Vect3 Shape02TopFaceOrigo()
