@@ -17,10 +17,10 @@ namespace RenviRen.Tools.GridManager
 
         public static CPClassification GetClassifiaction(this GridPolygon gp)
         {
-            var obj = gp.Data["Classification"];
+            var storedValue = gp.Data["Classification"];
             // Polygons that have no stored classification report Unknown. The stored value is cast
             // directly, so it must be a CPClassification.
-            return obj != null ? (CPClassification)obj : CPClassification.Unknown;
+            return storedValue != null ? (CPClassification)storedValue : CPClassification.Unknown;
         }
 
         public static void SetClassification(this GridPolygon gp, CPClassification classification)
