@@ -83,10 +83,10 @@ namespace Welnevan.ProductConfigurator.GUI.GuiComponents
         protected override void CopyDataIntoClone(GuiObject original, DuplicationContext context)
         {
             base.CopyDataIntoClone(original, context);
-            var obj = (CheckBox)original;
-            IsButton = obj.IsButton;
-            DisplayName = obj.DisplayName;
-            AltDisplayName = obj.AltDisplayName;
+            var source = (CheckBox)original;
+            IsButton = source.IsButton;
+            DisplayName = source.DisplayName;
+            AltDisplayName = source.AltDisplayName;
         }
     }
 }

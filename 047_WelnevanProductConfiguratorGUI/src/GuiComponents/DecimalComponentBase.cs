@@ -34,8 +34,8 @@ namespace Welnevan.ProductConfigurator.GUI.GuiComponents
         protected override void CopyDataIntoClone(GuiObject original, DuplicationContext context)
         {
             base.CopyDataIntoClone(original, context);
-            var obj = (DecimalComponentBase)original;
-            Decimal = obj.Decimal;
+            var source = (DecimalComponentBase)original;
+            Decimal = source.Decimal;
         }
 
         #endregion

@@ -66,11 +66,11 @@ namespace Welnevan.ProductConfigurator.GUI.GuiComponents
         protected override void CopyDataIntoClone(GuiObject original, DuplicationContext context)
         {
             base.CopyDataIntoClone(original, context);
-            var obj = (Dialog)original;
-            Title = obj.Title;
+            var source = (Dialog)original;
+            Title = source.Title;
             // The button fields are copied even though Equals ignores them.
-            ButtonWidth = obj.ButtonWidth;
-            ButtonText = obj.ButtonText;
+            ButtonWidth = source.ButtonWidth;
+            ButtonText = source.ButtonText;
         }
 
         public override ScriptGuiObject GetScriptObject()

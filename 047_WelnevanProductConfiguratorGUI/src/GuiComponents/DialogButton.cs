@@ -56,8 +56,8 @@ namespace Welnevan.ProductConfigurator.GUI.GuiComponents
         protected override void CopyDataIntoClone(GuiObject original, DuplicationContext context)
         {
             base.CopyDataIntoClone(original, context);
-            var obj = (DialogButton)original;
-            Text = obj.Text;
+            var source = (DialogButton)original;
+            Text = source.Text;
         }
     }
 }

@@ -61,8 +61,8 @@ namespace Welnevan.ProductConfigurator.GUI.GuiComponents
         protected override void CopyDataIntoClone(GuiObject original, DuplicationContext context)
         {
             base.CopyDataIntoClone(original, context);
-            var obj = (MaterialComboBox)original;
-            MaterialGroupName = obj.MaterialGroupName;
+            var source = (MaterialComboBox)original;
+            MaterialGroupName = source.MaterialGroupName;
         } 
         #endregion
 
