@@ -59,9 +59,8 @@ namespace Welnevan.ProductConfigurator.GUI.GuiComponents
         protected override void CopyDataIntoClone(GuiObject original, DuplicationContext context)
         {
             base.CopyDataIntoClone(original, context);
-            // This is the source object, despite its name.
-            var clone = (Button)original;
-            Text = clone.Text;            
+            var source = (Button)original;
+            Text = source.Text;            
         }
     }
 }

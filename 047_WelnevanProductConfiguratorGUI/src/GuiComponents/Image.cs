@@ -59,8 +59,8 @@ namespace Welnevan.ProductConfigurator.GUI.GuiComponents
         protected override void CopyDataIntoClone(GuiObject original, DuplicationContext context)
         {
             base.CopyDataIntoClone(original, context);
-            var clone = (Image)original;
-            this.ImageName = clone.ImageName;
+            var source = (Image)original;
+            this.ImageName = source.ImageName;
         }
     }
 }

@@ -59,8 +59,8 @@ namespace Welnevan.ProductConfigurator.GUI.GuiComponents
         {
             base.CopyDataIntoClone(original, context);
             // Despite the local name, this is the source object the data is read from.
-            var clone = (Label)original;
-            Text = clone.Text;            
+            var source = (Label)original;
+            Text = source.Text;            
         }
     }
 }

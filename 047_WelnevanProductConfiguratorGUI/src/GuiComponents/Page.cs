@@ -48,8 +48,8 @@ namespace Welnevan.ProductConfigurator.GUI.GuiComponents
         protected override void CopyDataIntoClone(GuiObject original, ProductModeling.DuplicationContext context)
         {
             base.CopyDataIntoClone(original, context);
-            var clone = (Page)original;
-            Title = clone.Title;
+            var source = (Page)original;
+            Title = source.Title;
         }
     }
 }

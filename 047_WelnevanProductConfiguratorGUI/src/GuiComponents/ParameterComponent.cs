@@ -37,12 +37,12 @@ namespace Welnevan.ProductConfigurator.GUI.GuiComponents
         protected override void CopyDataIntoClone(GuiObject original, DuplicationContext context)
         {
             base.CopyDataIntoClone(original, context);
-            var clone = (ParameterComponent)original;
+            var source = (ParameterComponent)original;
             // The index goes through the context, so clones within one duplication share the
             // duplicated index.
-            this.ParameterIndex = context.Duplicate(clone.ParameterIndex);
-            this.ParameterValue = clone.ParameterValue;
-            this.ParamRefString = clone.ParamRefString;
+            this.ParameterIndex = context.Duplicate(source.ParameterIndex);
+            this.ParameterValue = source.ParameterValue;
+            this.ParamRefString = source.ParamRefString;
         }
 
         public bool Equals(ParameterComponent other)

@@ -39,11 +39,11 @@ namespace Welnevan.ProductConfigurator.GUI.GuiComponents
         protected override void CopyDataIntoClone(GuiObject original, DuplicationContext context)
         {
             base.CopyDataIntoClone(original, context);
-            var clone = (ScreenComponent)original;
-            X = clone.X;
-            Y = clone.Y;
-            Width = clone.Width;
-            Height = clone.Height;
+            var source = (ScreenComponent)original;
+            X = source.X;
+            Y = source.Y;
+            Width = source.Width;
+            Height = source.Height;
         }
     }
 }

@@ -37,10 +37,10 @@ namespace Welnevan.ProductConfigurator.GUI.GuiComponents
         protected override void CopyDataIntoClone(GuiObject original, DuplicationContext context)
         {
             base.CopyDataIntoClone(original, context);
-            var clone = (Slider)original;
-            this.Min = clone.Min;
-            this.Max = clone.Max;
-            this.StepSize = clone.StepSize;
+            var source = (Slider)original;
+            this.Min = source.Min;
+            this.Max = source.Max;
+            this.StepSize = source.StepSize;
         }
 
         public override bool Equals(object obj)

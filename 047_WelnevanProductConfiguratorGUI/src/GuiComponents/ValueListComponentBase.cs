@@ -55,8 +55,8 @@ namespace Welnevan.ProductConfigurator.GUI.GuiComponents
         protected override void CopyDataIntoClone(GuiObject original, DuplicationContext context)
         {
             base.CopyDataIntoClone(original, context);
-            var clone = (ValueListComponentBase)original;
-            _valueList = context.Duplicate(clone.GetValueList());
+            var source = (ValueListComponentBase)original;
+            _valueList = context.Duplicate(source.GetValueList());
         }
     }
 }
