@@ -190,14 +190,14 @@ namespace Velranex
 		{
 			// The walk runs from last to first. Each new top-docked panel stacks above the ones
 			// added before it, so the first node ends up on top.
-			int num = aCurrentCollection.Count - 1;
-			if (num >= 0)
+			int nodeIndex = aCurrentCollection.Count - 1;
+			if (nodeIndex >= 0)
 			{
 				do
 				{
 					// The progress bar advances once per node of any type, not only per built row.
 					IncrementProgressBar();
-					HN_TreeNode hN_TreeNode = (HN_TreeNode)aCurrentCollection[num];
+					HN_TreeNode hN_TreeNode = (HN_TreeNode)aCurrentCollection[nodeIndex];
 					if (hN_TreeNode.TypeObject == VELRANEX_pt_type.PT_ITEM)
 					{
 						Panel panel = CreateNewPanel();
@@ -245,9 +245,9 @@ namespace Velranex
 						// phase.
 						BuildJobItemStructure(hN_TreeNode.Nodes, bFromPhase: false, null);
 					}
-					num--;
+					nodeIndex--;
 				}
-				while (num >= 0);
+				while (nodeIndex >= 0);
 			}
 		}
 
@@ -257,15 +257,15 @@ namespace Velranex
 		/// </summary>
 		private void SaveControlsToObjectsSub(TreeNodeCollection aCurrentCollection)
 		{
-			int num = aCurrentCollection.Count - 1;
-			if (num < 0)
+			int nodeIndex = aCurrentCollection.Count - 1;
+			if (nodeIndex < 0)
 			{
 				return;
 			}
 			HN_TreeNode hN_TreeNode;
 			do
 			{
-				hN_TreeNode = (HN_TreeNode)aCurrentCollection[num];
+				hN_TreeNode = (HN_TreeNode)aCurrentCollection[nodeIndex];
 				if (hN_TreeNode.TypeObject == VELRANEX_pt_type.PT_ITEM)
 				{
 					((HN_Item)hN_TreeNode.ItemData).SpreadEnforcementDlg.SaveControlsToObjects();
@@ -279,22 +279,22 @@ namespace Velranex
 				{
 					SaveControlsToObjectsSub(hN_TreeNode.Nodes);
 				}
-				num--;
+				nodeIndex--;
 			}
-			while (num >= 0);
+			while (nodeIndex >= 0);
 		}
 
 		private void InitControlsFromObjectSub(TreeNodeCollection aCurrentCollection)
 		{
-			int num = aCurrentCollection.Count - 1;
-			if (num < 0)
+			int nodeIndex = aCurrentCollection.Count - 1;
+			if (nodeIndex < 0)
 			{
 				return;
 			}
 			HN_TreeNode hN_TreeNode;
 			do
 			{
-				hN_TreeNode = (HN_TreeNode)aCurrentCollection[num];
+				hN_TreeNode = (HN_TreeNode)aCurrentCollection[nodeIndex];
 				if (hN_TreeNode.TypeObject == VELRANEX_pt_type.PT_ITEM)
 				{
 					((HN_Item)hN_TreeNode.ItemData).SpreadEnforcementDlg.InitControlsFromObject();
@@ -308,22 +308,22 @@ namespace Velranex
 				{
 					InitControlsFromObjectSub(hN_TreeNode.Nodes);
 				}
-				num--;
+				nodeIndex--;
 			}
-			while (num >= 0);
+			while (nodeIndex >= 0);
 		}
 
 		private void WriteEnforcementPropertyToVELRANEXObjectSub(TreeNodeCollection aCurrentCollection)
 		{
-			int num = aCurrentCollection.Count - 1;
-			if (num < 0)
+			int nodeIndex = aCurrentCollection.Count - 1;
+			if (nodeIndex < 0)
 			{
 				return;
 			}
 			HN_TreeNode hN_TreeNode;
 			do
 			{
-				hN_TreeNode = (HN_TreeNode)aCurrentCollection[num];
+				hN_TreeNode = (HN_TreeNode)aCurrentCollection[nodeIndex];
 				if (hN_TreeNode.TypeObject == VELRANEX_pt_type.PT_ITEM)
 				{
 					((HN_Item)hN_TreeNode.ItemData).WriteEnforcementPropertyToVELRANEXObject();
@@ -337,22 +337,22 @@ namespace Velranex
 				{
 					WriteEnforcementPropertyToVELRANEXObjectSub(hN_TreeNode.Nodes);
 				}
-				num--;
+				nodeIndex--;
 			}
-			while (num >= 0);
+			while (nodeIndex >= 0);
 		}
 
 		private void SetEnableControlOnEnforcementLevelSub(TreeNodeCollection aCurrentCollection)
 		{
-			int num = aCurrentCollection.Count - 1;
-			if (num < 0)
+			int nodeIndex = aCurrentCollection.Count - 1;
+			if (nodeIndex < 0)
 			{
 				return;
 			}
 			HN_TreeNode hN_TreeNode;
 			do
 			{
-				hN_TreeNode = (HN_TreeNode)aCurrentCollection[num];
+				hN_TreeNode = (HN_TreeNode)aCurrentCollection[nodeIndex];
 				if (hN_TreeNode.TypeObject == VELRANEX_pt_type.PT_ITEM)
 				{
 					((HN_Item)hN_TreeNode.ItemData).SpreadEnforcementDlg.SetEnableControlOnEnforcementLevel();
@@ -366,9 +366,9 @@ namespace Velranex
 				{
 					SetEnableControlOnEnforcementLevelSub(hN_TreeNode.Nodes);
 				}
-				num--;
+				nodeIndex--;
 			}
-			while (num >= 0);
+			while (nodeIndex >= 0);
 		}
 
 		private void Expand()
@@ -396,14 +396,14 @@ namespace Velranex
 
 		private void ExpandCollapseSub(TreeNodeCollection aCurrentCollection, [MarshalAs(UnmanagedType.U1)] bool aExpanded)
 		{
-			int num = aCurrentCollection.Count - 1;
-			if (num < 0)
+			int nodeIndex = aCurrentCollection.Count - 1;
+			if (nodeIndex < 0)
 			{
 				return;
 			}
 			do
 			{
-				HN_TreeNode hN_TreeNode = (HN_TreeNode)aCurrentCollection[num];
+				HN_TreeNode hN_TreeNode = (HN_TreeNode)aCurrentCollection[nodeIndex];
 				if (hN_TreeNode.TypeObject == VELRANEX_pt_type.PT_PHASE)
 				{
 					HN_Phase hN_Phase = (HN_Phase)hN_TreeNode.ItemData;
@@ -420,9 +420,9 @@ namespace Velranex
 				{
 					ExpandCollapseSub(hN_TreeNode.Nodes, aExpanded);
 				}
-				num--;
+				nodeIndex--;
 			}
-			while (num >= 0);
+			while (nodeIndex >= 0);
 		}
 
 		/// <summary>
