@@ -48,20 +48,20 @@ internal partial class Module1
     /// </summary>
     internal static unsafe int jbu(std.aam* a, int _Mode)
     {
-        int num = (_Mode & 1) != 0 ? 0 : 4;
+        int modeFlags = (_Mode & 1) != 0 ? 0 : 4;
         if ((_Mode & 2) == 0)
         {
-            num |= 2;
+            modeFlags |= 2;
         }
         if ((_Mode & 8) != 0)
         {
-            num |= 8;
+            modeFlags |= 8;
         }
         if ((_Mode & 4) != 0)
         {
-            num |= 16;
+            modeFlags |= 16;
         }
-        return num;
+        return modeFlags;
     }
 
     internal static unsafe std.cd* hoc(std.bp* a, std.cd* b)
@@ -77,8 +77,8 @@ internal partial class Module1
     [SecuritySafeCritical]
     internal static unsafe IHN_HatchModel jcq(aba* a)
     {
-        IntPtr intPtr = new IntPtr(*(long*)a);
-        GCHandle gCHandle = (GCHandle)intPtr;
+        IntPtr handlePtr = new IntPtr(*(long*)a);
+        GCHandle gCHandle = (GCHandle)handlePtr;
         return (IHN_HatchModel)gCHandle.Target;
     }
 
@@ -86,8 +86,8 @@ internal partial class Module1
     [SecurityCritical]
     internal static unsafe void jcr(aba* a)
     {
-        IntPtr intPtr = new IntPtr(*(long*)a);
-        GCHandle gCHandle = (GCHandle)intPtr;
+        IntPtr handlePtr = new IntPtr(*(long*)a);
+        GCHandle gCHandle = (GCHandle)handlePtr;
         gCHandle.Free();
         *(long*)a = 0L;
     }
@@ -98,8 +98,8 @@ internal partial class Module1
     /// </summary>
     internal static unsafe aba* jcs(aba* a, aba* r)
     {
-        IntPtr intPtr = new IntPtr(*(long*)r);
-        GCHandle gCHandle = (GCHandle)intPtr;
+        IntPtr handlePtr = new IntPtr(*(long*)r);
+        GCHandle gCHandle = (GCHandle)handlePtr;
         IntPtr value = (IntPtr)GCHandle.Alloc(gCHandle.Target);
         *(long*)a = (long)value;
         return a;
@@ -143,16 +143,16 @@ internal partial class Module1
             double y = vect.y;
             double x = vect.x;
             double z = vect.z;
-            double num = m.m11*x + m.m21*y + m.m31*z + m.m41;
-            double num2 = m.m12*x + m.m22*y + m.m32*z + m.m42;
-            double num3 = m.m13*x + m.m23*y + m.m33*z + m.m43;
-            double num4 = m.m14*x + m.m24*y + m.m34*z + m.m44;
+            double tx = m.m11*x + m.m21*y + m.m31*z + m.m41;
+            double ty = m.m12*x + m.m22*y + m.m32*z + m.m42;
+            double tz = m.m13*x + m.m23*y + m.m33*z + m.m43;
+            double w = m.m14*x + m.m24*y + m.m34*z + m.m44;
             // Divides by w only when |w| exceeds 1e-5, so a near-zero w never causes a division.
-            if (Math.Abs(num4) > 1e-05)
+            if (Math.Abs(w) > 1e-05)
             {
-                num4 = 1.0/num4;
+                w = 1.0/w;
             }
-            Vect3 item = new Vect3(num4*num, num4*num2, num4*num3);
+            Vect3 item = new Vect3(w*tx, w*ty, w*tz);
             list.Add(item);
         }
         return list;
@@ -167,27 +167,27 @@ internal partial class Module1
         {
             SGLineGroup sglineGroup = new SGLineGroup();
             int count = ge.Children.Count;
-            int num = 0;
+            int childIndex = 0;
             if (ge.Children.Count > 0)
             {
                 do
                 {
-                    Line line = ge.Children[num] as Line;
+                    Line line = ge.Children[childIndex] as Line;
                     // The exact type comparison means subclasses of StippledLine are still
                     // grouped. Only StippledLine itself stays in place.
                     if (line != null && !(line.GetType() == typeof(StippledLine)))
                     {
                         sglineGroup.AddLine(line);
-                        // RemoveAt shifts the next child into this index, so num only advances
+                        // RemoveAt shifts the next child into this index, so childIndex only advances
                         // when nothing was removed.
-                        ge.Children.RemoveAt(num);
+                        ge.Children.RemoveAt(childIndex);
                     }
                     else
                     {
-                        num++;
+                        childIndex++;
                     }
                 }
-                while (ge.Children.Count > num);
+                while (ge.Children.Count > childIndex);
             }
             // The group is added only if at least one line was moved, so no empty group is ever
             // appended.
@@ -246,19 +246,19 @@ internal partial class Module1
             return E_ViewCrossSectionDirection.NORMAL;
         }
         // Any direction other than the two named ones yields -1. FLIPPED yields ~(-1) = 0.
-        int num = -1;
+        int directionValue = -1;
         if (direction == Framework3D.VirtualDatabase.CrossSectionDirectionEnum.REFERENCE_AXIS_FLIPPED)
         {
-            num = ~num;
+            directionValue = ~directionValue;
         }
-        return (E_ViewCrossSectionDirection)num;
+        return (E_ViewCrossSectionDirection)directionValue;
     }
 
     [SecuritySafeCritical]
     internal static unsafe Material jdk(abi* a)
     {
-        IntPtr intPtr = new IntPtr(*(long*)a);
-        GCHandle gCHandle = (GCHandle)intPtr;
+        IntPtr handlePtr = new IntPtr(*(long*)a);
+        GCHandle gCHandle = (GCHandle)handlePtr;
         return (Material)gCHandle.Target;
     }
 
@@ -266,8 +266,8 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe void jdl(abi* a)
     {
-        IntPtr intPtr = new IntPtr(*(long*)a);
-        GCHandle gCHandle = (GCHandle)intPtr;
+        IntPtr handlePtr = new IntPtr(*(long*)a);
+        GCHandle gCHandle = (GCHandle)handlePtr;
         gCHandle.Free();
         *(long*)a = 0L;
     }
@@ -275,8 +275,8 @@ internal partial class Module1
     [SecuritySafeCritical]
     internal static unsafe Stack<Material> jdm(abj* a)
     {
-        IntPtr intPtr = new IntPtr(*(long*)a);
-        GCHandle gCHandle = (GCHandle)intPtr;
+        IntPtr handlePtr = new IntPtr(*(long*)a);
+        GCHandle gCHandle = (GCHandle)handlePtr;
         return (Stack<Material>)gCHandle.Target;
     }
 
@@ -284,8 +284,8 @@ internal partial class Module1
     [SecurityCritical]
     internal static unsafe abj* jdn(abj* a, Stack<Material> t)
     {
-        IntPtr intPtr = new IntPtr(*(long*)a);
-        GCHandle gCHandle = (GCHandle)intPtr;
+        IntPtr handlePtr = new IntPtr(*(long*)a);
+        GCHandle gCHandle = (GCHandle)handlePtr;
         gCHandle.Target = t;
         return a;
     }
@@ -294,8 +294,8 @@ internal partial class Module1
     [SecurityCritical]
     internal static unsafe void jdo(abj* a)
     {
-        IntPtr intPtr = new IntPtr(*(long*)a);
-        GCHandle gCHandle = (GCHandle)intPtr;
+        IntPtr handlePtr = new IntPtr(*(long*)a);
+        GCHandle gCHandle = (GCHandle)handlePtr;
         gCHandle.Free();
         *(long*)a = 0L;
     }
@@ -304,16 +304,16 @@ internal partial class Module1
     [SecuritySafeCritical]
     internal static unsafe abj* jdp(abj* a)
     {
-        IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
-        *(long*)a = (long)intPtr;
+        IntPtr handlePtr = (IntPtr)GCHandle.Alloc(null);
+        *(long*)a = (long)handlePtr;
         return a;
     }
 
     [SecuritySafeCritical]
     internal static unsafe Stack<GraphElement> jdq(abk* a)
     {
-        IntPtr intPtr = new IntPtr(*(long*)a);
-        GCHandle gCHandle = (GCHandle)intPtr;
+        IntPtr handlePtr = new IntPtr(*(long*)a);
+        GCHandle gCHandle = (GCHandle)handlePtr;
         return (Stack<GraphElement>)gCHandle.Target;
     }
 
@@ -321,8 +321,8 @@ internal partial class Module1
     [SecurityCritical]
     internal static unsafe abk* jdr(abk* a, Stack<GraphElement> t)
     {
-        IntPtr intPtr = new IntPtr(*(long*)a);
-        GCHandle gCHandle = (GCHandle)intPtr;
+        IntPtr handlePtr = new IntPtr(*(long*)a);
+        GCHandle gCHandle = (GCHandle)handlePtr;
         gCHandle.Target = t;
         return a;
     }
@@ -331,8 +331,8 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe void jds(abk* a)
     {
-        IntPtr intPtr = new IntPtr(*(long*)a);
-        GCHandle gCHandle = (GCHandle)intPtr;
+        IntPtr handlePtr = new IntPtr(*(long*)a);
+        GCHandle gCHandle = (GCHandle)handlePtr;
         gCHandle.Free();
         *(long*)a = 0L;
     }
@@ -341,16 +341,16 @@ internal partial class Module1
     [SecuritySafeCritical]
     internal static unsafe abk* jdt(abk* a)
     {
-        IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
-        *(long*)a = (long)intPtr;
+        IntPtr handlePtr = (IntPtr)GCHandle.Alloc(null);
+        *(long*)a = (long)handlePtr;
         return a;
     }
 
     [SecuritySafeCritical]
     internal static unsafe Stack<Framework3D.AfterExecution.SG_Element> jdu(abl* a)
     {
-        IntPtr intPtr = new IntPtr(*(long*)a);
-        GCHandle gCHandle = (GCHandle)intPtr;
+        IntPtr handlePtr = new IntPtr(*(long*)a);
+        GCHandle gCHandle = (GCHandle)handlePtr;
         return (Stack<Framework3D.AfterExecution.SG_Element>)gCHandle.Target;
     }
 
@@ -358,8 +358,8 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe abl* jdv(abl* a, Stack<Framework3D.AfterExecution.SG_Element> t)
     {
-        IntPtr intPtr = new IntPtr(*(long*)a);
-        GCHandle gCHandle = (GCHandle)intPtr;
+        IntPtr handlePtr = new IntPtr(*(long*)a);
+        GCHandle gCHandle = (GCHandle)handlePtr;
         gCHandle.Target = t;
         return a;
     }
@@ -368,8 +368,8 @@ internal partial class Module1
     [SecurityCritical]
     internal static unsafe void jdw(abl* a)
     {
-        IntPtr intPtr = new IntPtr(*(long*)a);
-        GCHandle gCHandle = (GCHandle)intPtr;
+        IntPtr handlePtr = new IntPtr(*(long*)a);
+        GCHandle gCHandle = (GCHandle)handlePtr;
         gCHandle.Free();
         *(long*)a = 0L;
     }
@@ -378,16 +378,16 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe abl* jdx(abl* a)
     {
-        IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
-        *(long*)a = (long)intPtr;
+        IntPtr handlePtr = (IntPtr)GCHandle.Alloc(null);
+        *(long*)a = (long)handlePtr;
         return a;
     }
 
     [SecuritySafeCritical]
     internal static unsafe IViewContext jdy(abm* a)
     {
-        IntPtr intPtr = new IntPtr(*(long*)a);
-        GCHandle gCHandle = (GCHandle)intPtr;
+        IntPtr handlePtr = new IntPtr(*(long*)a);
+        GCHandle gCHandle = (GCHandle)handlePtr;
         return (IViewContext)gCHandle.Target;
     }
 
@@ -395,8 +395,8 @@ internal partial class Module1
     [SecurityCritical]
     internal static unsafe abm* jdz(abm* a, IViewContext t)
     {
-        IntPtr intPtr = new IntPtr(*(long*)a);
-        GCHandle gCHandle = (GCHandle)intPtr;
+        IntPtr handlePtr = new IntPtr(*(long*)a);
+        GCHandle gCHandle = (GCHandle)handlePtr;
         gCHandle.Target = t;
         return a;
     }
@@ -405,8 +405,8 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe void jea(abm* a)
     {
-        IntPtr intPtr = new IntPtr(*(long*)a);
-        GCHandle gCHandle = (GCHandle)intPtr;
+        IntPtr handlePtr = new IntPtr(*(long*)a);
+        GCHandle gCHandle = (GCHandle)handlePtr;
         gCHandle.Free();
         *(long*)a = 0L;
     }
@@ -415,16 +415,16 @@ internal partial class Module1
     [SecuritySafeCritical]
     internal static unsafe abm* jeb(abm* a)
     {
-        IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
-        *(long*)a = (long)intPtr;
+        IntPtr handlePtr = (IntPtr)GCHandle.Alloc(null);
+        *(long*)a = (long)handlePtr;
         return a;
     }
 
     [SecuritySafeCritical]
     internal static unsafe GraphElement jec(abn* a)
     {
-        IntPtr intPtr = new IntPtr(*(long*)a);
-        GCHandle gCHandle = (GCHandle)intPtr;
+        IntPtr handlePtr = new IntPtr(*(long*)a);
+        GCHandle gCHandle = (GCHandle)handlePtr;
         return (GraphElement)gCHandle.Target;
     }
 
@@ -432,8 +432,8 @@ internal partial class Module1
     [SecurityCritical]
     internal static unsafe abn* jed(abn* a, GraphElement t)
     {
-        IntPtr intPtr = new IntPtr(*(long*)a);
-        GCHandle gCHandle = (GCHandle)intPtr;
+        IntPtr handlePtr = new IntPtr(*(long*)a);
+        GCHandle gCHandle = (GCHandle)handlePtr;
         gCHandle.Target = t;
         return a;
     }
@@ -442,8 +442,8 @@ internal partial class Module1
     [SecurityCritical]
     internal static unsafe void jee(abn* a)
     {
-        IntPtr intPtr = new IntPtr(*(long*)a);
-        GCHandle gCHandle = (GCHandle)intPtr;
+        IntPtr handlePtr = new IntPtr(*(long*)a);
+        GCHandle gCHandle = (GCHandle)handlePtr;
         gCHandle.Free();
         *(long*)a = 0L;
     }
@@ -452,8 +452,8 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe abn* jef(abn* a)
     {
-        IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
-        *(long*)a = (long)intPtr;
+        IntPtr handlePtr = (IntPtr)GCHandle.Alloc(null);
+        *(long*)a = (long)handlePtr;
         return a;
     }
 
@@ -572,7 +572,7 @@ internal partial class Module1
             includedPart.Select(true);
             return true;
         }
-        bool flag = false;
+        bool anyMatched = false;
         foreach (HN_PL_GraphicRepresentation hn_PL_GraphicRepresentation in includedPart.GetGraphicsRepresentations())
         {
             H_PartsList_SelectedVisualPart* memory = (H_PartsList_SelectedVisualPart*)@new(64ul);
@@ -604,11 +604,11 @@ internal partial class Module1
             if (selectedArrowingFrame != null && ohk(selectedArrowingFrame) == select)
             {
                 hn_PL_GraphicRepresentation.Select();
-                flag = true;
+                anyMatched = true;
             }
         }
-        includedPart.Select(flag);
-        return flag;
+        includedPart.Select(anyMatched);
+        return anyMatched;
     }
 
     internal static unsafe std.ade* jjo(std.adf* a, std.ade* b)
@@ -640,8 +640,8 @@ internal partial class Module1
     [SecuritySafeCritical]
     internal static unsafe HN_VariableTreeNode jkj(adk* a)
     {
-        IntPtr intPtr = new IntPtr(*(long*)a);
-        GCHandle gCHandle = (GCHandle)intPtr;
+        IntPtr handlePtr = new IntPtr(*(long*)a);
+        GCHandle gCHandle = (GCHandle)handlePtr;
         return (HN_VariableTreeNode)gCHandle.Target;
     }
 
@@ -649,8 +649,8 @@ internal partial class Module1
     [SecurityCritical]
     internal static unsafe void jkk(adk* a)
     {
-        IntPtr intPtr = new IntPtr(*(long*)a);
-        GCHandle gCHandle = (GCHandle)intPtr;
+        IntPtr handlePtr = new IntPtr(*(long*)a);
+        GCHandle gCHandle = (GCHandle)handlePtr;
         gCHandle.Free();
         *(long*)a = 0L;
     }
@@ -666,8 +666,8 @@ internal partial class Module1
 
     internal static unsafe adk* jko(adk* a, adk* r)
     {
-        IntPtr intPtr = new IntPtr(*(long*)r);
-        GCHandle gCHandle = (GCHandle)intPtr;
+        IntPtr handlePtr = new IntPtr(*(long*)r);
+        GCHandle gCHandle = (GCHandle)handlePtr;
         IntPtr value = (IntPtr)GCHandle.Alloc(gCHandle.Target);
         *(long*)a = (long)value;
         return a;
@@ -758,20 +758,20 @@ internal partial class Module1
     internal static string[] FolderDtToDialog(string sDateTime)
     {
         // Reverses DialogDtToFolder, so YYYY-MM-DD_hh-mm-ss gives { "DD.MM.YYYY", "hh:mm:ss" }.
-        // Without an underscore array[1] does not exist and the call throws.
-        string[] array = sDateTime.Split(new char[]
+        // Without an underscore dateTimeParts[1] does not exist and the call throws.
+        string[] dateTimeParts = sDateTime.Split(new char[]
         {
             '_'
         });
         // Only the time part gets its dashes turned back into colons. The date part is read by
         // fixed position, so its dashes never matter.
-        array[1] = array[1].Replace('-', ':');
-        string year = array[0].Substring(0, 4);
-        string month = array[0].Substring(5, 2);
-        string day = array[0].Substring(8, 2);
+        dateTimeParts[1] = dateTimeParts[1].Replace('-', ':');
+        string year = dateTimeParts[0].Substring(0, 4);
+        string month = dateTimeParts[0].Substring(5, 2);
+        string day = dateTimeParts[0].Substring(8, 2);
         string separator = ".";
-        array[0] = day + separator + month + separator + year;
-        return array;
+        dateTimeParts[0] = day + separator + month + separator + year;
+        return dateTimeParts;
     }
 
     /// <summary>
