@@ -389,11 +389,11 @@ namespace Velranex {
 
 				do {
 					pItem=SIList [ i ];
-					int num = pItem.ID;
+					int itemId = pItem.ID;
 					// Rewrites the list item's own Description in place, for example ID 12 and
 					// "Oak" become "(12) Oak". Passing the same items again adds the prefix a
 					// second time.
-					pItem.Description="("+num+") "+pItem.Description;
+					pItem.Description="("+itemId+") "+pItem.Description;
 					AComboBox.Items.Add ( pItem );
 					++i;
 				} while ( i<SIList.Count );
