@@ -344,24 +344,24 @@ namespace Velranex
         private void CleanupControls(Control control)
         {
             Type typeFromHandle = typeof(TextBox);
-            foreach (Control control2 in control.Controls)
+            foreach (Control childControl in control.Controls)
             {
-                Type type = control2.GetType();
+                Type type = childControl.GetType();
                 if (type == typeFromHandle)
                 {
-                    control2.Text = "";
+                    childControl.Text = "";
                 }
                 else if (type == typeof(GroupBox))
                 {
-                    CleanupControls(control2);
+                    CleanupControls(childControl);
                 }
                 else if (type == typeof(ComboBox))
                 {
-                    (control2 as ComboBox).SelectedItem = null;
+                    (childControl as ComboBox).SelectedItem = null;
                 }
                 else if (type == typeof(CheckBox))
                 {
-                    (control2 as CheckBox).Checked = false;
+                    (childControl as CheckBox).Checked = false;
                 }
             }
         }
@@ -442,13 +442,13 @@ namespace Velranex
         /// </summary>
         private int GetIpaIdCounter()
         {
-            int num = -1;
+            int newCounter = -1;
             if (m_pieceArticleTemplateObject != null)
             {
                 m_pieceArticleTemplateObject.SetIpaIdCounter(m_pieceArticleTemplateObject.GetIpaIdCounter() + 1);
-                num = m_pieceArticleTemplateObject.GetIpaIdCounter();
+                newCounter = m_pieceArticleTemplateObject.GetIpaIdCounter();
             }
-            return num;
+            return newCounter;
         }
 
         private void textBoxTemplate_TextChanged(object sender, EventArgs e)
@@ -501,22 +501,22 @@ namespace Velranex
                 {
                     m_pCurrSubMechanicalProperty = pSubMechanicalProperty;
                     H_CsysOn3D* ptr = (H_CsysOn3D*)global::Module1.@new(112UL);
-                    bool flag = false;
+                    bool constructed = false;
                     try
                     {
                         if (ptr == null)
                         {
-                            flag = true;
+                            constructed = true;
                         }
                         else
                         {
                             global::Module1.lbl(ptr);
-                            flag = true;
+                            constructed = true;
                         }
                     }
                     finally
                     {
-                        if (!flag)
+                        if (!constructed)
                         {
                             global::Module1.delete(ptr, 112UL);
                         }
@@ -611,22 +611,22 @@ namespace Velranex
                 {
                     m_pCurrSubTreatment = treatment;
                     H_CsysOn3D* ptr = (H_CsysOn3D*)global::Module1.@new(112UL);
-                    bool flag = false;
+                    bool constructed = false;
                     try
                     {
                         if (ptr == null)
                         {
-                            flag = true;
+                            constructed = true;
                         }
                         else
                         {
                             global::Module1.lbl(ptr);
-                            flag = true;
+                            constructed = true;
                         }
                     }
                     finally
                     {
-                        if (!flag)
+                        if (!constructed)
                         {
                             global::Module1.delete(ptr, 112UL);
                         }
@@ -762,29 +762,29 @@ namespace Velranex
         /// </summary>
         private bool VariableNameAlreadyExists(string variableName)
         {
-            int num = 0;
+            int matchCount = 0;
             foreach (DataGridViewRow row in dataGridViewDxfDefinitionVariables.Rows)
             {
                 if (string.Compare(row.Cells[0].AccessibilityObject.Value, variableName, true) == 0)
                 {
                     // The counter is shared by both loops, so a match in each grid counts as a
                     // duplicate.
-                    if (num > 0)
+                    if (matchCount > 0)
                     {
                         return true;
                     }
-                    num++;
+                    matchCount++;
                 }
             }
             foreach (DataGridViewRow row in dataGridViewDefinitionVariables.Rows)
             {
                 if (string.Compare(row.Cells[0].AccessibilityObject.Value, variableName, true) == 0)
                 {
-                    if (num > 0)
+                    if (matchCount > 0)
                     {
                         return true;
                     }
-                    num++;
+                    matchCount++;
                 }
             }
             return false;
@@ -803,7 +803,7 @@ namespace Velranex
         private void dataGridViewDefinitionVariables_UserDeletingRow(object sender, DataGridViewRowCancelEventArgs e)
         {
             e.Cancel = true;
-            bool flag = false;
+            bool anyRowRemoved = false;
             foreach (DataGridViewRow dataGridViewRow in dataGridViewDefinitionVariables.SelectedRows)
             {
                 if (!dataGridViewRow.IsNewRow)
@@ -817,11 +817,11 @@ namespace Velranex
                         continue;
                     }
                     dataGridViewDefinitionVariables.Rows.RemoveAt(dataGridViewRow.Index);
-                    flag = true;
+                    anyRowRemoved = true;
                 }
             }
             // The variable change is reported only when at least one row was actually removed.
-            if (flag)
+            if (anyRowRemoved)
             {
                 DefinitionDxfOrUserVariableValueChanged();
             }
@@ -834,7 +834,7 @@ namespace Velranex
         /// </summary>
         private unsafe int InitializeDefinitionTabPageElements(H_Error* E)
         {
-            int num = CheckForNecessaryIPAPermanentData(E);
+            int result = CheckForNecessaryIPAPermanentData(E);
             InitializeDefinitionDirectionColors();
             InitializeGeneralProperties();
             InitializeChoiceListDefinitions();
@@ -843,7 +843,7 @@ namespace Velranex
             InitializeDefinitionGridViewFromVariables(dataGridViewDefinitionVariables, global::Module1.mbx(global::Module1.mee(m_p_HN_PieceArticle.PPieceArticle)));
             if (InitializeDefinitionProfileInformationList(E) == -1)
             {
-                num = -1;
+                result = -1;
             }
             InitializeDefinitionProfileDrawing3DView();
             DefinitionGridViewFromPieceArticleElements_Initialize();
@@ -853,7 +853,7 @@ namespace Velranex
             InitializeProfileConfigurationControls();
             // The drawing is updated last, after all grids and controls hold their data.
             UpdateDefinitionProfileDrawing3D();
-            return num;
+            return result;
         }
 
         private void InitializePlacementTabPageElements()
