@@ -102,19 +102,19 @@ public partial class HN_TreeNode : TreeNode, IDisposable
 	{
 		// Walks backwards because RemoveNode takes entries out of this collection; remaining lower
 		// indexes stay valid.
-		int num = aCurrentCollection.Count - 1;
-		if (num >= 0)
+		int nodeIndex = aCurrentCollection.Count - 1;
+		if (nodeIndex >= 0)
 		{
 			do
 			{
-				HN_TreeNode hN_TreeNode = (HN_TreeNode) aCurrentCollection[num];
+				HN_TreeNode hN_TreeNode = (HN_TreeNode) aCurrentCollection[nodeIndex];
 				if (hN_TreeNode.TypeObject == VELRANEX_pt_type.VELRANEX_pt_type_Group)
 				{
 					hN_TreeNode.RemoveNode(aManager);
 				}
-				num--;
+				nodeIndex--;
 			}
-			while (num >= 0);
+			while (nodeIndex >= 0);
 		}
 	}
 
@@ -242,10 +242,10 @@ public partial class HN_TreeNode : TreeNode, IDisposable
 			HN_TreeNode hN_TreeNode = this;
 			if (ItemData != null)
 			{
-				bool flag;
+				bool moreAncestors;
 				do
 				{
-					string text2 = text;
+					string childPath = text;
 					switch (hN_TreeNode.TypeObject)
 					{
 					case VELRANEX_pt_type.VELRANEX_pt_type_MompontFrozenItem:
@@ -256,19 +256,19 @@ public partial class HN_TreeNode : TreeNode, IDisposable
 						text = hN_TreeNode.ItemData.Code;
 						break;
 					}
-					if (text2.Length > 0 && text != "")
+					if (childPath.Length > 0 && text != "")
 					{
 						text += " -> ";
-						text += text2;
+						text += childPath;
 					}
 					hN_TreeNode = hN_TreeNode.Parent;
-					flag = hN_TreeNode != null;
-					if (flag)
+					moreAncestors = hN_TreeNode != null;
+					if (moreAncestors)
 					{
-						flag = hN_TreeNode.ItemData != hN_TreeNode.ItemData.m_pManager.RootGroup;
+						moreAncestors = hN_TreeNode.ItemData != hN_TreeNode.ItemData.m_pManager.RootGroup;
 					}
 				}
-				while (flag);
+				while (moreAncestors);
 			}
 			// One pass only: four spaces become two.
 			return text.Replace("  ", " ");
@@ -289,12 +289,12 @@ public partial class HN_TreeNode : TreeNode, IDisposable
 				return;
 			}
 			VELRANEX_pt_type typeObject = this.TypeObject;
-			bool flag = typeObject == VELRANEX_pt_type.VELRANEX_pt_type_MompontFrozenOtherItem
+			bool isItemKind = typeObject == VELRANEX_pt_type.VELRANEX_pt_type_MompontFrozenOtherItem
 				|| typeObject == VELRANEX_pt_type.VELRANEX_pt_type_Item
 				|| typeObject == VELRANEX_pt_type.VELRANEX_pt_type_OtherItem
 				|| typeObject == VELRANEX_pt_type.VELRANEX_pt_type_MompontFrozenItem;
 			// Only item kinds can be selected; every other kind stays unselected.
-			if (!flag)
+			if (!isItemKind)
 			{
 				this.m_bSelected = false;
 				return;
