@@ -130,20 +130,20 @@ namespace Velranex
             if (this.ArticleListMustBeResized)
             {
                 expandableAdditionalInformation.ExpandablePanelContentSizeUpdate();
-                int num;
+                int extraHeight;
                 // Order type 0 gets a fixed 10 px margin. Other types also need room for the
                 // origin label and text box, e.g. 13 + 20 + 30 = 63.
                 if (this.CurrentOrderDialog.OrderType == 0)
                 {
-                    num = 10;
+                    extraHeight = 10;
                 }
                 else
                 {
-                    num = LBL_OrderOrigin.Height + TXT_OrderOrigin.Height + 30;
+                    extraHeight = LBL_OrderOrigin.Height + TXT_OrderOrigin.Height + 30;
                 }
                 // The height grows on top of its current value, so each pass makes it taller. The
                 // flag is cleared below so the growth happens once per request.
-                expandableAdditionalInformation.Height = GRP_CalculationTable.Height + expandableAdditionalInformation.Height + num;
+                expandableAdditionalInformation.Height = GRP_CalculationTable.Height + expandableAdditionalInformation.Height + extraHeight;
                 expPanelDeliveryRemarks.ExpandablePanelContentSizeUpdate();
                 this.ArticleListMustBeResized = false;
             }
@@ -243,7 +243,7 @@ namespace Velranex
             // by setting Size here don't re-enter this method.
             if (this.m_psplitContainer != null && this.m_bEvent)
             {
-                int num;
+                int treePanelWidth;
                 HN_Manager pManager = this.m_pManager;
                 if (pManager != null)
                 {
@@ -251,20 +251,20 @@ namespace Velranex
                     if (!pManager.SplitContainerGeneral.Panel1Collapsed)
                     {
                         // Worked example: with a main dialog 1600 wide and a general split
-                        // container 800 wide, num = 1600 - 800 - 694 = 106. The tree panel is
-                        // clamped to that only when num is positive and the container starts
-                        // further right than num.
+                        // container 800 wide, treePanelWidth = 1600 - 800 - 694 = 106. The tree panel is
+                        // clamped to that only when treePanelWidth is positive and the container starts
+                        // further right than treePanelWidth.
                         int width = -694 - this.m_pManager.SplitContainerGeneral.Size.Width;
-                        num = this.m_pManager.DlgMain.Size.Width + width;
-                        if (num > 0)
+                        treePanelWidth = this.m_pManager.DlgMain.Size.Width + width;
+                        if (treePanelWidth > 0)
                         {
-                            if (this.m_pManager.SplitContainerGeneral.Location.X > num)
+                            if (this.m_pManager.SplitContainerGeneral.Location.X > treePanelWidth)
                             {
                                 var pLocation = this.m_pManager.SplitContainerGeneral.Location;
-                                pLocation.X = num;
-                                this.m_pManager.PanelTreeView.Width = num;
+                                pLocation.X = treePanelWidth;
+                                this.m_pManager.PanelTreeView.Width = treePanelWidth;
                                 var pMaximumSize = this.m_pManager.PanelTreeView.MaximumSize;
-                                pMaximumSize.Width = num;
+                                pMaximumSize.Width = treePanelWidth;
                             }
                         }
                     }
