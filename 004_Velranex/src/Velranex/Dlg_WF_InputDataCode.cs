@@ -135,8 +135,8 @@ namespace Velranex
 			// can correct the entry, while Cancel always closes.
 			if (DialogResult == DialogResult.OK)
 			{
-				int num = ((!ValidateResult()) ? 1 : 0);
-				((CancelEventArgs)(object)e).Cancel = num != 0;
+				int validationFailed = ((!ValidateResult()) ? 1 : 0);
+				((CancelEventArgs)(object)e).Cancel = validationFailed != 0;
 			}
 		}
 
@@ -162,16 +162,16 @@ namespace Velranex
 			m_JobItemExpanded = !m_JobItemExpanded;
 			// Image 0 is the expand image and 1 is the collapse image, so a collapsed state shows
 			// the expand image.
-			int num = (m_JobItemExpanded ? 1 : 0);
-			int index = num;
+			int imageIndex = (m_JobItemExpanded ? 1 : 0);
+			int index = imageIndex;
             BTN_ExpandCollapse.Image = imageList1.Images[index];
             pContentFrom.Visible = m_JobItemExpanded;
 			int visible;
 			// The type choice is shown only when expanded and only for TYPE_PC_ARTICLE_DATACODE.
 			if (m_JobItemExpanded)
 			{
-				int num3 = ((m_CurrentObjectType == VELRANEX_pt_type.TYPE_PC_ARTICLE_DATACODE) ? 1 : 0);
-				visible = num3;
+				int isDataCodeType = ((m_CurrentObjectType == VELRANEX_pt_type.TYPE_PC_ARTICLE_DATACODE) ? 1 : 0);
+				visible = isDataCodeType;
 			}
 			else
 			{
@@ -197,24 +197,24 @@ namespace Velranex
 		/// </summary>
 		private int comboBoxWidth()
 		{
-			int num = 0;
+			int maxWidth = 0;
 			foreach (object item in CB_Library.Items)
 			{
-				int num3;
+				int widest;
 				int width = TextRenderer.MeasureText(item.ToString(), CB_Library.Font).Width;
-				int num2;
-				if (width <= num)
+				int widerWidth;
+				if (width <= maxWidth)
 				{
-					num3 = num;
+					widest = maxWidth;
 				}
 				else
 				{
-					num2 = width;
-					num3 = num2;
+					widerWidth = width;
+					widest = widerWidth;
 				}
-				num = num3;
+				maxWidth = widest;
 			}
-			return num + 20;
+			return maxWidth + 20;
 		}
 
 		private unsafe void UpdateControlsOnTheUserInterface()
