@@ -517,15 +517,15 @@ public partial class HN_Manager : HN_Object
     // =====================================================================================
     public void ReplaceJobItem(E_OBJECT_CREATION_MODE AObjectReplaceMode)
     {
-        HN_Item obj=m_rCurrentEditedObject as HN_Item;
-        if(obj!=null && obj.TypeObject==VELRANEX_pt_type.PT_ARTICLE)
+        HN_Item currentItem=m_rCurrentEditedObject as HN_Item;
+        if(currentItem!=null && currentItem.TypeObject==VELRANEX_pt_type.PT_ARTICLE)
         {
             E_TREE_VIEW_MODE eOriginalMode= m_eTreeViewMode;
             if(eOriginalMode!=E_TREE_VIEW_MODE.E_TV_READ_ONLY)
                 EditCurrentObject();
             // Re-read after EditCurrentObject, which can change the current object.
-            obj=m_rCurrentEditedObject as HN_Item;
-            if(obj!=null)
+            currentItem=m_rCurrentEditedObject as HN_Item;
+            if(currentItem!=null)
             {
                 HN_TreeNode currnode=(HN_TreeNode)TreeViewGroup.SelectedNode;
                 if(currnode!=null && currnode.ItemData!=null)
@@ -542,7 +542,7 @@ public partial class HN_Manager : HN_Object
                         }
                     }
                 }
-                obj.ReplaceJobItem(AObjectReplaceMode);
+                currentItem.ReplaceJobItem(AObjectReplaceMode);
 
                 HN_TreeNode result=(HN_TreeNode)TreeViewGroup.SelectedNode;
                 SynchronizeDialogs(result);
