@@ -113,12 +113,12 @@ public partial class Dlg_WF_ExcelHeaders : Form
 	{
 		if (lvHeaders.SelectedItems.Count == 1)
 		{
-			H_ExcelHeader* num = m_pSelectedHeader;
-			if (num != (H_ExcelHeader*)null)
+			H_ExcelHeader* selectedHeader = m_pSelectedHeader;
+			if (selectedHeader != (H_ExcelHeader*)null)
 			{
 				// The native list and the list view are kept in the same order, so a header is
 				// removed from both.
-				global::Module1.krf((H_List*)m_pExcelHeaders, num);
+				global::Module1.krf((H_List*)m_pExcelHeaders, selectedHeader);
 			}
 			ListViewItem listViewItem = lvHeaders.SelectedItems[0];
 			lvHeaders.Items.Remove(listViewItem);
@@ -127,10 +127,10 @@ public partial class Dlg_WF_ExcelHeaders : Form
 
 	private unsafe void bModify_Click(object sender, EventArgs e)
 	{
-		H_ExcelHeader* num = m_pSelectedHeader;
-		if (num != (H_ExcelHeader*)null)
+		H_ExcelHeader* selectedHeader = m_pSelectedHeader;
+		if (selectedHeader != (H_ExcelHeader*)null)
 		{
-			using Dlg_WF_ExcelHeaderDefinition dlg_WF_ExcelHeaderDefinition = new Dlg_WF_ExcelHeaderDefinition(num, m_pCalcTable);
+			using Dlg_WF_ExcelHeaderDefinition dlg_WF_ExcelHeaderDefinition = new Dlg_WF_ExcelHeaderDefinition(selectedHeader, m_pCalcTable);
 			dlg_WF_ExcelHeaderDefinition.ShowDialog();
 		}
 	}
@@ -152,15 +152,15 @@ public partial class Dlg_WF_ExcelHeaders : Form
 		{
 			ListViewItem listViewItem = lvHeaders.SelectedItems[0];
 			int index;
-			// num keeps the old position and index the new one. Moving row 2 down gives num 2 and
+			// oldIndex keeps the old position and index the new one. Moving row 2 down gives oldIndex 2 and
 			// index 3, and kre is passed both.
-			int num = (index = listViewItem.Index);
+			int oldIndex = (index = listViewItem.Index);
 			index++;
 			// A ListViewItem belongs to one list at a time, so it must be removed before it can be
 			// inserted again.
 			lvHeaders.Items.Remove(listViewItem);
 			lvHeaders.Items.Insert(index, listViewItem);
-			global::Module1.kre((H_Parray*)m_pExcelHeaders, num, index);
+			global::Module1.kre((H_Parray*)m_pExcelHeaders, oldIndex, index);
 			lvHeaders.Focus();
 		}
 	}
@@ -171,11 +171,11 @@ public partial class Dlg_WF_ExcelHeaders : Form
 		{
 			ListViewItem listViewItem = lvHeaders.SelectedItems[0];
 			int index;
-			int num = (index = listViewItem.Index);
+			int oldIndex = (index = listViewItem.Index);
 			index--;
 			lvHeaders.Items.Remove(listViewItem);
 			lvHeaders.Items.Insert(index, listViewItem);
-			global::Module1.kre((H_Parray*)m_pExcelHeaders, num, index);
+			global::Module1.kre((H_Parray*)m_pExcelHeaders, oldIndex, index);
 			lvHeaders.Focus();
 		}
 	}
