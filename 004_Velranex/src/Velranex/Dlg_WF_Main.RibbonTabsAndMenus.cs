@@ -72,8 +72,8 @@ namespace Velranex
 			{
 				while (enumerator.MoveNext())
 				{
-					string text2 = enumerator.Current;
-					text += text2 + "\n";
+					string hpObjectName = enumerator.Current;
+					text += hpObjectName + "\n";
 				}
 			}
 			MessageBox.Show(text);
@@ -318,8 +318,8 @@ namespace Velranex
 			{
 				while (enumerator.MoveNext())
 				{
-					string text2 = enumerator.Current;
-					text += text2 + "\n";
+					string contentLine = enumerator.Current;
+					text += contentLine + "\n";
 				}
 			}
 			DateTime now = DateTime.Now;
@@ -329,9 +329,9 @@ namespace Velranex
 			// Time fields are not zero-padded, so 9 h 7 min 2 s gives "-9_7_2". The relative name
 			// is written to the working directory, and two calls in the same second overwrite each
 			// other.
-			string text3 = string.Concat(new object[] { "Designations" + typeName + now.Year, "_", now.Month, "_", now.Day, "-", timeOfDay3.Hours, "_", timeOfDay2.Minutes, "_", timeOfDay.Seconds, ".txt" });
-			File.WriteAllText(text3, text);
-			return text3;
+			string designationFileName = string.Concat(new object[] { "Designations" + typeName + now.Year, "_", now.Month, "_", now.Day, "-", timeOfDay3.Hours, "_", timeOfDay2.Minutes, "_", timeOfDay.Seconds, ".txt" });
+			File.WriteAllText(designationFileName, text);
+			return designationFileName;
 		}
 
 		private void MI_DisplayAllDataInRoot_Click(object sender, EventArgs e)
