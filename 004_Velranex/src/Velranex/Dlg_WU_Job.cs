@@ -468,15 +468,15 @@ namespace Velranex
 
         public void InitComboBoxCalcTable()
         {
-            VelranexAutoCompleteComboboxItem[] array = this.GetAllCalcTabePrefixAndCode().ToArray();
+            VelranexAutoCompleteComboboxItem[] calcTableItems = this.GetAllCalcTabePrefixAndCode().ToArray();
 
             // Both lists are cleared and refilled from the same array so they stay aligned and
             // repeated calls add no duplicates.
             this.CBX_CalcTableCode.Items.Clear();
             this.CBX_CalcTableCode.AutoCompleteListSource.Clear();
 
-            this.CBX_CalcTableCode.Items.AddRange(array);
-            this.CBX_CalcTableCode.AutoCompleteListSource.AddRange(array);
+            this.CBX_CalcTableCode.Items.AddRange(calcTableItems);
+            this.CBX_CalcTableCode.AutoCompleteListSource.AddRange(calcTableItems);
 
         }
 
