@@ -46,7 +46,7 @@ namespace Velranex
 
 		public Dlg_WU_ArticleVariable()
 		{
-			bool flag = default(bool);
+			bool constructed = default(bool);
 			try
 			{
 				HN_Translation hN_Translation = new HN_Translation("WU_ARTIVAR");
@@ -76,13 +76,13 @@ namespace Velranex
 				// Overrides the designer's limit of 55, so it must stay after InitializeComponent
 				// or the designer value would win.
 				this.tbExpression.MaxLength = 54;
-				flag = true;
+				constructed = true;
 			}
 			finally
 			{
 				// If construction throws, the partly built control is disposed so its handles and
 				// components are released.
-				if (!flag)
+				if (!constructed)
 				{
 					base.Dispose(true);
 				}
@@ -154,17 +154,17 @@ namespace Velranex
 
 		protected VELRANEX_pt_type GetPermanentDataTypeDialog()
 		{
-			int num;
+			int permanentDataType;
 			// Length article gives 5; anything else, including piece article, gives 6.
 			if (!this.rbLengthArticle.Checked)
 			{
-				num = 6;
+				permanentDataType = 6;
 			}
 			else
 			{
-				num = 5;
+				permanentDataType = 5;
 			}
-			return (VELRANEX_pt_type)num;
+			return (VELRANEX_pt_type)permanentDataType;
 		}
 
 		[System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
