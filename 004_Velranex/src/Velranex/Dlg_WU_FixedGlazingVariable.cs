@@ -189,17 +189,17 @@ namespace Velranex
       FixedGlazingType iDFromComboBox = (FixedGlazingType)Module1.GetIDFromComboBox(cbType);
       LB_Psi.Text = hN_Translation.InitTranslateTransStatic(LB_Psi, 1, LB_Psi.Text);
       LB_PsiUnit.Text = hN_Translation.InitTranslateTransStatic(LB_PsiUnit, 3, LB_PsiUnit.Text);
-      int num;
+      int ugLabelIndex;
       if (iDFromComboBox != FixedGlazingType.KUIENSEL_SINGLE_GLAZING)
       {
-        num = 12;
+        ugLabelIndex = 12;
       }
       else
       {
-        num = 2;
+        ugLabelIndex = 2;
       }
 
-      int index = num;
+      int index = ugLabelIndex;
       lblUg.Text = hN_Translation.InitTranslateTransStatic(lblUg, index, lblUg.Text);
       switch (iDFromComboBox)
       {
@@ -805,18 +805,18 @@ namespace Velranex
               tbPrice.Visible = true;
               lblCurrency.Visible = true;
               HN_Translation hN_Translation = new HN_Translation("SOLARFACT");
-              int num;
+              int ugLabelIndex;
               // Single glazing uses a different Ug label text; every other type shares one text.
               if (iDFromComboBox != FixedGlazingType.KUIENSEL_SINGLE_GLAZING)
               {
-                num = 12;
+                ugLabelIndex = 12;
               }
               else
               {
-                num = 2;
+                ugLabelIndex = 2;
               }
 
-              int index = num;
+              int index = ugLabelIndex;
               lblUg.Text = hN_Translation.InitTranslateTransStatic(lblUg, index, lblUg.Text);
               hN_Translation?.Dispose();
               // The Psi box follows only the U-value configuration, not the type; it can show only
