@@ -519,17 +519,17 @@ namespace Velranex
 
             for (i = 0; i < selectedRows.Count; i++)
             {
-                HN_EditedObject obj = (HN_EditedObject)selectedRows[i].Cells[0].Value;
+                HN_EditedObject editedObject = (HN_EditedObject)selectedRows[i].Cells[0].Value;
                 // Only the first tree node of each object whose parent is the current node is
                 // pushed. Setting j to Count ends the inner loop, and objects with no such node
                 // add nothing.
-                for (j = 0; j < obj.TreeNodeList.Count; j++)    // Cherche le node ayant un parent courant
+                for (j = 0; j < editedObject.TreeNodeList.Count; j++)    // Cherche le node ayant un parent courant
                 {
-                    node = obj.TreeNodeList[j];
+                    node = editedObject.TreeNodeList[j];
                     if (node.Parent == _currentNode)
                     {
                         list.push_back(node);
-                        j = obj.TreeNodeList.Count;
+                        j = editedObject.TreeNodeList.Count;
                     }
                 }
             }
