@@ -36,9 +36,9 @@ namespace Velranex
 
 		public Dlg_WU_Int32Variable()
 		{
-			// If construction throws before num reaches 2, the finally block disposes the partly
+			// If construction throws before constructionStep reaches 2, the finally block disposes the partly
 			// built control.
-			int num = 0;
+			int constructionStep = 0;
 			try
 			{
 				HN_Translation hN_Translation = new HN_Translation("WU_INTVAR");
@@ -51,14 +51,14 @@ namespace Velranex
 				hN_Translation.InitEventOnTranslationControlsWU(Controls);
 				if (hN_Translation != null)
 				{
-					num = 1;
+					constructionStep = 1;
 					hN_Translation.Dispose();
 				}
-				num = 2;
+				constructionStep = 2;
 			}
 			finally
 			{
-				if (num < 2)
+				if (constructionStep < 2)
 				{
 					base.Dispose(true);
 				}
