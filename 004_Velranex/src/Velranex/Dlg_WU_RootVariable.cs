@@ -25,9 +25,9 @@ namespace Velranex
 
 		public Dlg_WU_RootVariable()
 		{
-			// num tracks construction progress. If anything throws before it reaches 2, the
+			// constructionStep tracks construction progress. If anything throws before it reaches 2, the
 			// finally block disposes the half-built control.
-			int num = 0;
+			int constructionStep = 0;
 			try
 			{
 				HN_Translation hN_Translation = new HN_Translation("WU_VLSTVAR");
@@ -38,14 +38,14 @@ namespace Velranex
 				hN_Translation.InitEventOnTranslationControlsWU(Controls);
 				if (hN_Translation != null)
 				{
-					num = 1;
+					constructionStep = 1;
 					hN_Translation.Dispose();
 				}
-				num = 2;
+				constructionStep = 2;
 			}
 			finally
 			{
-				if (num < 2)
+				if (constructionStep < 2)
 				{
 					base.Dispose(true);
 				}
