@@ -16,18 +16,18 @@ public partial class HN_OrderArticleList : HN_List
     // Methods
     public HN_OrderArticleList(HN_Manager aManager, HN_Order aOrder) : base(aManager)
     {
-        bool flag = false;
+        bool constructed = false;
         try
         {
             this.m_pCurrentOrder = aOrder;
             this.InitList();
-            flag = true;
+            constructed = true;
         }
         finally
         {
             // If InitList throws, the partly built list is released before the exception
             // continues.
-            if ((!flag))
+            if ((!constructed))
             {
                 base.Dispose(true);
             }
@@ -99,11 +99,11 @@ public partial class HN_OrderArticleList : HN_List
     [return: MarshalAs(UnmanagedType.U1)]
     public unsafe bool ContainsSurfaceFinish()
     {
-        for (int num = 0; num < this.Count; num++)
+        for (int articleIndex = 0; articleIndex < this.Count; articleIndex++)
         {
             // Positions without a native item are skipped, and the loop stops at the first surface
             // finish.
-            if (((HN_OrderArticle)this.fList[num]).Item != null && Module1.oeg(((HN_OrderArticle)this.fList[num]).Item) == H_ResultType.C_RESULTTYPE_SURFACEFINISH)
+            if (((HN_OrderArticle)this.fList[articleIndex]).Item != null && Module1.oeg(((HN_OrderArticle)this.fList[articleIndex]).Item) == H_ResultType.C_RESULTTYPE_SURFACEFINISH)
             {
                 return true;
             }
