@@ -49,7 +49,7 @@ public class Dlg_WF_InfillOpeningWidth : global::System.Windows.Forms.Form
     /// not the override, so Table.Clear is skipped while Table may still be null.
     /// </summary>
     public Dlg_WF_InfillOpeningWidth(bool hasTotalOpeningWidth, bool hasMainSashOpeningWidth, bool hasHandleheight, bool hasOpeningHeight) {
-        bool flag = false;
+        bool constructed = false;
         try {
             this.m_hasTotalOpeningWidth = hasTotalOpeningWidth;
             this.m_hasMainSashOpeningWidth = hasMainSashOpeningWidth;
@@ -60,9 +60,9 @@ public class Dlg_WF_InfillOpeningWidth : global::System.Windows.Forms.Form
             this.InitializeComponent();
             this.hideColumn();
             this.makeTranslations();
-            flag = true;
+            constructed = true;
         } finally {
-            if (!flag) {
+            if (!constructed) {
                 base.Dispose(true);
             }
         }
