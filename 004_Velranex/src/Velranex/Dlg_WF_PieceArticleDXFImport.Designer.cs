@@ -257,13 +257,13 @@ namespace Velranex
 
         private string GetFolder()
         {
-            string str = this.velranexTextBoxFolder.Text;
+            string folder = this.velranexTextBoxFolder.Text;
             if (this.velranexTextBoxFolder.Text.EndsWith("\\"))
             {
-                str = this.velranexTextBoxFolder.Text.Remove(this.velranexTextBoxFolder.Text.Length - 1);
+                folder = this.velranexTextBoxFolder.Text.Remove(this.velranexTextBoxFolder.Text.Length - 1);
             }
 
-            return str;
+            return folder;
         }
 
         private string GetFile(int i)
@@ -313,17 +313,17 @@ namespace Velranex
 
         private string GetMessageFileNotFound()
         {
-            string str = "__File not found!";
+            string message = "__File not found!";
 
             HN_Translation hN_Translation;
             hN_Translation = new HN_Translation("CIL_MSG");
             if (hN_Translation != null)
             {
-                str = hN_Translation.TransStatic(104, "__File not found!");
+                message = hN_Translation.TransStatic(104, "__File not found!");
                 hN_Translation.Dispose();
             }
 
-            return str;
+            return message;
         }
 
         private string GetDXFFileFilter()
