@@ -377,8 +377,8 @@ namespace Velranex
 
         public void btnSwitch_Click(object sender, EventArgs e)
         {
-            bool flag = !this.btnSel.Visible;
-            this.SwitchExprValue(flag);
+            bool valueMode = !this.btnSel.Visible;
+            this.SwitchExprValue(valueMode);
             this.RefreshNode();
         }
 
