@@ -40,7 +40,7 @@ namespace Velranex
 
 		public Dlg_WU_BoolVariable()
 		{
-			int num = 0;
+			int constructionStep = 0;
 			try
 			{
 				HN_Translation hN_Translation = new HN_Translation("WU_BOOLVAR");
@@ -56,14 +56,14 @@ namespace Velranex
 				hN_Translation.InitEventOnTranslationControlsWU(Controls);
 				if (hN_Translation != null)
 				{
-					num = 1;
+					constructionStep = 1;
 					hN_Translation.Dispose();
 				}
-				num = 2;
+				constructionStep = 2;
 			}
 			finally
 			{
-				if (num < 2)
+				if (constructionStep < 2)
 				{
 					base.Dispose(true);
 				}
