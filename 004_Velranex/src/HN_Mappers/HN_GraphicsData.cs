@@ -54,9 +54,9 @@ public class HN_GraphicsData : HMerge.Base.IGraphicsData
 	/// </summary>
 	public unsafe HN_GraphicsData(HN_GraphicsData graphicsData)
 	{
-		H_Drawing* num = graphicsData.drawing;
-		drawing = num;
-		CreateGraphics(num);
+		H_Drawing* sharedDrawing = graphicsData.drawing;
+		drawing = sharedDrawing;
+		CreateGraphics(sharedDrawing);
 	}
 
 	/// <summary>
