@@ -28,9 +28,9 @@ namespace Velranex
                 {
                     continue;
                 }
-                for (int num = content.Count - 1; num >= 0; num--)
+                for (int contentIndex = content.Count - 1; contentIndex >= 0; contentIndex--)
                 {
-                    if (HPermissionManagement.Base.HPermissionRepository.Default.HasGroupRestriction((int)base.TypeObject, content.op_Subscript(num).Code))
+                    if (HPermissionManagement.Base.HPermissionRepository.Default.HasGroupRestriction((int)base.TypeObject, content.op_Subscript(contentIndex).Code))
                     {
                         // Removed entries are also disposed, so references held elsewhere must not
                         // be used afterwards.
