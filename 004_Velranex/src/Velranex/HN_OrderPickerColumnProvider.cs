@@ -65,19 +65,19 @@ namespace Velranex
 		public virtual void ResizeColumnsToContent(DataGridView dataGridView, int indexOfDescriptionColumn)
 		{
 			dataGridView.SuspendLayout();
-			int num = 0;
+			int totalWidth = 0;
 			foreach (DataGridViewColumn column in dataGridView.Columns)
 			{
 				if (!column.Visible)
 				{
 					continue;
 				}
-				num += column.GetPreferredWidth(DataGridViewAutoSizeColumnMode.AllCells, fixedHeight: true);
+				totalWidth += column.GetPreferredWidth(DataGridViewAutoSizeColumnMode.AllCells, fixedHeight: true);
 			}
 			// Hidden columns are not counted. If the columns need more than the grid width less 4
 			// (e.g. 620 against a 600 wide grid), the description column keeps its content width;
 			// otherwise it fills the rest.
-			if (num > dataGridView.Width - 4)
+			if (totalWidth > dataGridView.Width - 4)
 			{
 				dataGridView.Columns[indexOfDescriptionColumn].AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
 				dataGridView.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
