@@ -51,12 +51,12 @@ namespace Velranex
 		private unsafe void btnStaticConfReset_Click(object sender, EventArgs e)
 		{
 			// Nothing is reset while no country config is selected.
-			H_StaticConfig* ptr = this.m_pCurrentConfig;
-			if (ptr != null)
+			H_StaticConfig* currentConfig = this.m_pCurrentConfig;
+			if (currentConfig != null)
 			{
 				// The object is reset first, because the next step reloads every control from it.
 				// The other order would show the old values.
-				global::Module1.pgg(ptr, language_type.deutsch);
+				global::Module1.pgg(currentConfig, language_type.deutsch);
 				this.InitStaticConfigFromObject();
 				// This reuses the colour reset handler, so one reset restores both the calculation
 				// rules and the colours.
@@ -70,18 +70,18 @@ namespace Velranex
 			// m_pCurrentConfig.
 			if (!this.m_bInitState)
 			{
-				H_StaticsConfigList* ptr = global::Module1.pgf(this.m_GlobalConfig.Config());
-				if (ptr != null)
+				H_StaticsConfigList* configList = global::Module1.pgf(this.m_GlobalConfig.Config());
+				if (configList != null)
 				{
 					// The selected item must be a CountryInfo. If there is no selection,
 					// SelectedItem is null and reading ID throws NullReferenceException. Any other
 					// item type throws InvalidCastException.
-					global::Module1.pgh(ptr, ((CountryInfo)this.cbCurrentCountry.SelectedItem).ID);
+					global::Module1.pgh(configList, ((CountryInfo)this.cbCurrentCountry.SelectedItem).ID);
 					// m_pCurrentConfig and the controls are changed only when this result is not
 					// null. Otherwise the previous config stays current.
-					if (global::Module1.pgj(ptr) != null)
+					if (global::Module1.pgj(configList) != null)
 					{
-						this.m_pCurrentConfig = global::Module1.pgl(global::Module1.pgj(ptr));
+						this.m_pCurrentConfig = global::Module1.pgl(global::Module1.pgj(configList));
 						this.InitStaticConfigFromObject();
 					}
 				}
