@@ -568,17 +568,17 @@ namespace Velranex
             // result from lyn adds no row.
             if (global::Module1.lyt(global::Module1.mee(m_p_HN_PieceArticle.PPieceArticle)) != null)
             {
-                H_SubMechanicalProperty* ptr = global::Module1.lyn(
+                H_SubMechanicalProperty* newProperty = global::Module1.lyn(
                     global::Module1.mee(m_p_HN_PieceArticle.PPieceArticle), 
                     MechanicalPropertyType.MechanicalPropertyType_Rotation, 
                     GetIpaIdCounter());
-                if (ptr != null)
+                if (newProperty != null)
                 {
                     // The selection is cleared first so that only the new row's description cell
                     // ends up selected. The new row is always the last row.
                     dataGridViewDefinitionMechanicalProperties.ClearSelection();
-                    global::Module1.lym(global::Module1.lyt(global::Module1.mee(m_p_HN_PieceArticle.PPieceArticle)), ptr);
-                    DataGridViewDefinitionMechanicalProperties_AddRow(ptr);
+                    global::Module1.lym(global::Module1.lyt(global::Module1.mee(m_p_HN_PieceArticle.PPieceArticle)), newProperty);
+                    DataGridViewDefinitionMechanicalProperties_AddRow(newProperty);
                     dataGridViewDefinitionMechanicalProperties.Rows[dataGridViewDefinitionMechanicalProperties.Rows.Count - 1].Cells[1].Selected = true;
                 }
             }
@@ -676,12 +676,12 @@ namespace Velranex
             // leaves the grid unchanged.
             if (global::Module1.mef(m_p_HN_PieceArticle.PPieceArticle) != null && global::Module1.mdy(global::Module1.mef(m_p_HN_PieceArticle.PPieceArticle)) != null)
             {
-                H_SubTreatment* ptr = global::Module1.lyh(global::Module1.mef(m_p_HN_PieceArticle.PPieceArticle), treatmentType, GetIpaIdCounter());
-                if (ptr != null)
+                H_SubTreatment* newTreatment = global::Module1.lyh(global::Module1.mef(m_p_HN_PieceArticle.PPieceArticle), treatmentType, GetIpaIdCounter());
+                if (newTreatment != null)
                 {
                     dataGridViewDefinitionTreatments.ClearSelection();
-                    global::Module1.lyg(global::Module1.mdy(global::Module1.mef(m_p_HN_PieceArticle.PPieceArticle)), ptr);
-                    DataGridViewDefinitionTreatments_AddRow(ptr);
+                    global::Module1.lyg(global::Module1.mdy(global::Module1.mef(m_p_HN_PieceArticle.PPieceArticle)), newTreatment);
+                    DataGridViewDefinitionTreatments_AddRow(newTreatment);
                     dataGridViewDefinitionTreatments.Rows[dataGridViewDefinitionTreatments.Rows.Count - 1].Cells[1].Selected = true;
                 }
             }
