@@ -40,13 +40,13 @@ namespace Velranex
 		public void AddRibbonTab(IRibbonTab ribbonTab)
 		{
 			RibbonTabItem ribbonTabItem = ribbonTab.GetRibbonTabItem();
-			RibbonTabItem ribbonTabItem2 = this._RB_Control.CreateRibbonTab(ribbonTabItem.Text, ribbonTabItem.Name);
+			RibbonTabItem createdTab = this._RB_Control.CreateRibbonTab(ribbonTabItem.Text, ribbonTabItem.Name);
 			this._RB_Control.Refresh();
-			ribbonTabItem2.Panel = ribbonTabItem.Panel;
-			ribbonTabItem2.Panel.Dock = DockStyle.Fill;
-			this._RB_Control.Controls.Add(ribbonTabItem2.Panel);
+			createdTab.Panel = ribbonTabItem.Panel;
+			createdTab.Panel.Dock = DockStyle.Fill;
+			this._RB_Control.Controls.Add(createdTab.Panel);
 			this.lastSelectedRibonTabItem = this._RB_Control.SelectedRibbonTabItem;
-			this._RB_Control.SelectedRibbonTabItem = ribbonTabItem2;
+			this._RB_Control.SelectedRibbonTabItem = createdTab;
 		}
 
 		public void RemoveRibbonTab(RibbonTabItem ribbonTab)
@@ -158,10 +158,10 @@ namespace Velranex
 			}
 			else
 			{
-				HN_Group hn_Group2 = ((HN_TreeNode)this.TreeViewGroup.SelectedNode).ItemData as HN_Group;
-				if (hn_Group2 != null)
+				HN_Group selectedGroup = ((HN_TreeNode)this.TreeViewGroup.SelectedNode).ItemData as HN_Group;
+				if (selectedGroup != null)
 				{
-					Manager.DeleteExistingLinks(hn_Group2);
+					Manager.DeleteExistingLinks(selectedGroup);
 				}
 			}
 			Manager.CopyCut.Reset();
@@ -202,17 +202,17 @@ namespace Velranex
 			{
 				return;
 			}
-			HN_TreeNode hn_TreeNode2 = (HN_TreeNode)hn_TreeNode.NextNode;
-			if (hn_TreeNode2 == null)
+			HN_TreeNode nextNode = (HN_TreeNode)hn_TreeNode.NextNode;
+			if (nextNode == null)
 			{
 				return;
 			}
 			// Down cuts the next sibling and pastes it at the selected node rather than moving the
 			// selected node. The recycle bin group is never moved this way, so it keeps its place.
-			if (hn_TreeNode2.TypeObject != VELRANEX_pt_type.VELRANEX_pt_group || !((HN_Group)hn_TreeNode2.ItemData).Equals(Manager.RecycleBinGroup))
+			if (nextNode.TypeObject != VELRANEX_pt_type.VELRANEX_pt_group || !((HN_Group)nextNode.ItemData).Equals(Manager.RecycleBinGroup))
 			{
 				Manager.EventOnCurrentObject = false;
-				this.CutObject_UpDown(hn_TreeNode2, false);
+				this.CutObject_UpDown(nextNode, false);
 				this.PasteObject(hn_TreeNode, false);
 				Manager.EventOnCurrentObject = true;
 				Manager.TreeViewGroup.SelectedNode = hn_TreeNode;
@@ -227,15 +227,15 @@ namespace Velranex
 			{
 				return;
 			}
-			HN_TreeNode hn_TreeNode2 = (HN_TreeNode)hn_TreeNode.PrevNode;
-			if (hn_TreeNode2 == null)
+			HN_TreeNode previousNode = (HN_TreeNode)hn_TreeNode.PrevNode;
+			if (previousNode == null)
 			{
 				return;
 			}
 			// Up has no recycle bin check on the previous sibling.
 			Manager.EventOnCurrentObject = false;
 			this.CutObject_UpDown(hn_TreeNode, false);
-			this.PasteObject(hn_TreeNode2, true);
+			this.PasteObject(previousNode, true);
 			// Events are switched back on before the node is reselected, so the reselection and
 			// synchronization are handled normally.
 			Manager.EventOnCurrentObject = true;
@@ -269,18 +269,18 @@ namespace Velranex
 				this.MI_MenuEditCut.Enabled = false;
 				this.MI_MenuEditCopy.Enabled = false;
 				this.MI_RemoveExistingLinks.Visible = false;
-				HN_TreeNode hn_TreeNode2;
+				HN_TreeNode firstRootNode;
 				if (this.TreeViewGroup.GetNodeCount(false) == 0)
 				{
-					hn_TreeNode2 = null;
+					firstRootNode = null;
 				}
 				else
 				{
-					hn_TreeNode2 = (HN_TreeNode)this.TreeViewGroup.Nodes[0];
+					firstRootNode = (HN_TreeNode)this.TreeViewGroup.Nodes[0];
 				}
 				// Insert is set only in client mode with at least one root node; otherwise it
 				// keeps its previous state.
-				if (Manager.TreeViewMode == E_TREE_VIEW_MODE.TVM_CLIENT && hn_TreeNode2 != null)
+				if (Manager.TreeViewMode == E_TREE_VIEW_MODE.TVM_CLIENT && firstRootNode != null)
 				{
 					if (Clipboard.ContainsData("Boxit"))
 					{
