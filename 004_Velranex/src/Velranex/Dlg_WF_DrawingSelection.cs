@@ -127,13 +127,13 @@ namespace Velranex {
             this.BT_PrintAll.Text = itf.TransDefButton(24, this.BT_PrintAll.Text);
             this.BT_Close.Text = itf.TransDefButton(9, this.BT_Close.Text);
             this.LabelFilter.Text = itf.TransStatic(8, this.LabelFilter.Text);
-            HN_Translation itf2 = new HN_Translation("TOOLTIP");
-            if (null != itf2) {
-                toolTip1.SetToolTip(this.velranexButtHelpFilter, itf2.TransStatic(5, "__Help"));
-                toolTip1.SetToolTip(this.velranexButtSelectAll, itf2.TransStatic(29, "__AddAll"));
-                toolTip1.SetToolTip(this.velranexButtApplyFilter, itf2.TransStatic(30, "__ApplyFilter"));
-                toolTip1.SetToolTip(this.velranexButtDeselectAll, itf2.TransStatic(28, "__RemoveAll"));
-                itf2.Dispose();
+            HN_Translation tooltipTranslation = new HN_Translation("TOOLTIP");
+            if (null != tooltipTranslation) {
+                toolTip1.SetToolTip(this.velranexButtHelpFilter, tooltipTranslation.TransStatic(5, "__Help"));
+                toolTip1.SetToolTip(this.velranexButtSelectAll, tooltipTranslation.TransStatic(29, "__AddAll"));
+                toolTip1.SetToolTip(this.velranexButtApplyFilter, tooltipTranslation.TransStatic(30, "__ApplyFilter"));
+                toolTip1.SetToolTip(this.velranexButtDeselectAll, tooltipTranslation.TransStatic(28, "__RemoveAll"));
+                tooltipTranslation.Dispose();
             }
             itf.InitEventOnTranslationControls(this.Controls);
             // The translator is disposed only after it has wired its events onto the controls.
