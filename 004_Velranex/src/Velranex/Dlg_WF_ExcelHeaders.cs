@@ -60,17 +60,17 @@ public partial class Dlg_WF_ExcelHeaders : Form
 	private void Translate()
 	{
 		HN_Translation hN_Translation = new HN_Translation("WF_EXCELHE");
-		using (HN_Translation hN_Translation2 = new HN_Translation("BUTT_TXT"))
+		using (HN_Translation buttonTranslation = new HN_Translation("BUTT_TXT"))
 		{
-			if (hN_Translation2 != null)
+			if (buttonTranslation != null)
 			{
-				bOK.Text = hN_Translation2.TransMess(1, "__OK");
-				bCancel.Text = hN_Translation2.TransMess(2, "__Cancel");
-				bAdd.Text = hN_Translation2.TransMess(95, "__Add");
-				bModify.Text = hN_Translation2.TransMess(12, "__Modify");
-				bDelete.Text = hN_Translation2.TransMess(13, "__Delete");
-				bMoveUp.Text = hN_Translation2.TransMess(96, "__Move Up");
-				bMoveDown.Text = hN_Translation2.TransMess(97, "__Move Down");
+				bOK.Text = buttonTranslation.TransMess(1, "__OK");
+				bCancel.Text = buttonTranslation.TransMess(2, "__Cancel");
+				bAdd.Text = buttonTranslation.TransMess(95, "__Add");
+				bModify.Text = buttonTranslation.TransMess(12, "__Modify");
+				bDelete.Text = buttonTranslation.TransMess(13, "__Delete");
+				bMoveUp.Text = buttonTranslation.TransMess(96, "__Move Up");
+				bMoveDown.Text = buttonTranslation.TransMess(97, "__Move Down");
 			}
 			hN_Translation.TranslateLabel(lDescription, 0);
 			// Columns 0 and 1 are added in InitializeComponent, so Translate must run after it.
