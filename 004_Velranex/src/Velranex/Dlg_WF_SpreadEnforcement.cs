@@ -175,10 +175,10 @@ namespace Velranex
 				BTN_InitEnforcement.Image = m_Manager.IconList22x20[74];
 				hN_Translation.InitEventOnTranslationControls(base.Controls);
 			}
-			using (HN_Translation hN_Translation2 = new HN_Translation("TOOLTIP"))
+			using (HN_Translation tooltipTranslation = new HN_Translation("TOOLTIP"))
 			{
-				toolTip1.SetToolTip(BT_InitSpreading, hN_Translation2.TransMess(150, "__Reset spreading"));
-				toolTip1.SetToolTip(BTN_InitEnforcement, hN_Translation2.TransMess(151, "__Reset enforcement"));
+				toolTip1.SetToolTip(BT_InitSpreading, tooltipTranslation.TransMess(150, "__Reset spreading"));
+				toolTip1.SetToolTip(BTN_InitEnforcement, tooltipTranslation.TransMess(151, "__Reset enforcement"));
 			}
 		}
 
