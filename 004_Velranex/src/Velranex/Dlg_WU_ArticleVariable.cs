@@ -62,12 +62,12 @@ namespace Velranex
 				hN_Translation.InitEventOnTranslationControlsWU(base.Controls);
 				this.btnType.Image = Dlg_WF_Main.Manager.IconList22x20[37];
 				this.btnHelp.Image = Dlg_WF_Main.Manager.PermanentDataIconList[18];
-				HN_Translation hN_Translation2 = new HN_Translation("WU_JOB");
-				if (hN_Translation2 != null)
+				HN_Translation jobTranslation = new HN_Translation("WU_JOB");
+				if (jobTranslation != null)
 				{
-					this.toolTip1.SetToolTip(this.btnType, hN_Translation2.TransMess(1023, "__Select"));
-					this.toolTip1.SetToolTip(this.btnHelp, hN_Translation2.TransMess(1022, "__Information"));
-					hN_Translation2.Dispose();
+					this.toolTip1.SetToolTip(this.btnType, jobTranslation.TransMess(1023, "__Select"));
+					this.toolTip1.SetToolTip(this.btnHelp, jobTranslation.TransMess(1022, "__Information"));
+					jobTranslation.Dispose();
 				}
 				if (hN_Translation != null)
 				{
