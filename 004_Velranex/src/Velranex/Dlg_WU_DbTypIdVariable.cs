@@ -57,12 +57,12 @@ namespace Velranex
                 // These icons replace the images loaded from the resource file.
                 this.btnSwitch.Image = Dlg_WF_Main.Manager.IconList22x20.op_Subscript(38);
                 this.btnSel.Image = Dlg_WF_Main.Manager.IconList22x20.op_Subscript(37);
-                HN_Translation hN_Translation2 = new HN_Translation("WU_JOB");
-                if (hN_Translation2 != null)
+                HN_Translation jobTranslation = new HN_Translation("WU_JOB");
+                if (jobTranslation != null)
                 {
-                    this.toolTip1.SetToolTip(this.btnSwitch, hN_Translation2.TransMess(1027, "__Switch entry mode"));
-                    this.toolTip1.SetToolTip(this.btnSel, hN_Translation2.TransMess(1023, "__Select"));
-                    ((IDisposable)hN_Translation2).Dispose();
+                    this.toolTip1.SetToolTip(this.btnSwitch, jobTranslation.TransMess(1027, "__Switch entry mode"));
+                    this.toolTip1.SetToolTip(this.btnSel, jobTranslation.TransMess(1023, "__Select"));
+                    ((IDisposable)jobTranslation).Dispose();
                 }
                 if (hN_Translation != null)
                 {
