@@ -127,11 +127,11 @@ namespace Velranex
         // including the relabelled ones.
         hN_Translation.InitEventOnTranslationControlsWU(Controls);
         btnEditType.Image = Dlg_WF_Main.Manager.IconList22x20[22];
-        using (HN_Translation hN_Translation2 = new HN_Translation("WU_JOB"))
+        using (HN_Translation jobTranslation = new HN_Translation("WU_JOB"))
         {
-          if (hN_Translation2 != null)
+          if (jobTranslation != null)
           {
-            toolTip1.SetToolTip(btnEditType, hN_Translation2.TransMess(1024, "__Edit"));
+            toolTip1.SetToolTip(btnEditType, jobTranslation.TransMess(1024, "__Edit"));
           }
         }
         // These fields are display-only; the type editor supplies their values.
