@@ -223,15 +223,15 @@ namespace Velranex
 					}
 					else if (hN_TreeNode.TypeObject == VELRANEX_pt_type.PT_PHASE)
 					{
-						Panel panel2 = CreateNewPanel();
+						Panel phasePanel = CreateNewPanel();
 						// One header row plus one row per child node. For example, a phase with 3
 						// children gets (3 + 1) * 34 = 136 pixels.
-						panel2.Size = new Size(1019, (hN_TreeNode.Nodes.Count + 1) * 34);
-						PNL_JobItemPhaseList.Controls.Add(panel2);
-						HN_Phase aCurrentObject2 = (HN_Phase)hN_TreeNode.ItemData;
-						Dlg_WU_SpreadEnforcementPhase dlg_WU_SpreadEnforcementPhase = new Dlg_WU_SpreadEnforcementPhase(m_Manager, aCurrentObject2, hN_TreeNode.Nodes.Count, m_iNbDec, this);
+						phasePanel.Size = new Size(1019, (hN_TreeNode.Nodes.Count + 1) * 34);
+						PNL_JobItemPhaseList.Controls.Add(phasePanel);
+						HN_Phase phaseObject = (HN_Phase)hN_TreeNode.ItemData;
+						Dlg_WU_SpreadEnforcementPhase dlg_WU_SpreadEnforcementPhase = new Dlg_WU_SpreadEnforcementPhase(m_Manager, phaseObject, hN_TreeNode.Nodes.Count, m_iNbDec, this);
 						dlg_WU_SpreadEnforcementPhase.Size = new Size(1019, (hN_TreeNode.Nodes.Count + 1) * 34);
-						panel2.Controls.Add(dlg_WU_SpreadEnforcementPhase);
+						phasePanel.Controls.Add(dlg_WU_SpreadEnforcementPhase);
 						dlg_WU_SpreadEnforcementPhase.Invalidate();
 						BuildJobItemStructure(hN_TreeNode.Nodes, bFromPhase: true, dlg_WU_SpreadEnforcementPhase.JobItemReceptor);
 						// Collapsing runs after the children are added, so each phase opens folded
