@@ -50,7 +50,7 @@ namespace Kernel.dotnet.wrapper
 			get
 			{
 				// The native count is cast to int.
-				return H_License_Property7(H_LicenseManager_GetCurrentLicense(H_LicenseManager_GetInstance()));
+				return (int)H_License_Property7(H_LicenseManager_GetCurrentLicense(H_LicenseManager_GetInstance()));
 			}
 		}
 	}
