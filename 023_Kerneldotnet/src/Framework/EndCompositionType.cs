@@ -14,7 +14,7 @@ namespace Kernel.dotnet.Framework
             HM_EndInfillType* ptr = (HM_EndInfillType*)base.pointer;
             if (ptr != null)
             {
-                Module1.fnt((H_ModelObjectList*)Module1.fnl(Module1.GetHMM()), (H_ModelObject*)ptr);
+                Module1.fnt((H_ModelObjectList*)Module1.flm(Module1.GetHMM()), (H_ModelObject*)ptr);
                 this.pointer = null;
             }
         }
