@@ -62,12 +62,11 @@ namespace Layer
             [param: MarshalAs(UnmanagedType.U1)]
             set
             {
-                // Only the managed flag changes, and the change is announced under the name
-                // "Locked", so bindings must listen for that name.
+                // Only the managed flag changes; the change is announced under its own name.
                 if (this._readOnly != value)
                 {
                     this._readOnly = value;
-                    string propertyName = "Locked";
+                    string propertyName = "ReadOnly";
                     this.raise_PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
                 }
             }
