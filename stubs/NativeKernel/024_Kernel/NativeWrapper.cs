@@ -221,6 +221,11 @@ internal static unsafe partial class NativeWrapper
         return NativeHeap.Member(a0, "getOrderPiecePopulatedArticle", 64);
     }
 
+    internal static int getOrderPiecePackageUnit(H_OrderArticle* a0)
+    {
+        return default;
+    }
+
     internal static int getOrderPieceQuantityPackage(H_OrderArticle* a0)
     {
         return default;

@@ -92,9 +92,7 @@ namespace Kernel.dotnet.wrapper
         {
             get
             {
-                // Reads through the length article call on a piece article pointer, truncated to
-                // int.
-                return (int)NativeWrapper.getOrderLengthLength(this.pointer);
+                return (int)NativeWrapper.getOrderPiecePackageUnit(this.pointer);
             }
         }
 
