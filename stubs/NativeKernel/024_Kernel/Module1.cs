@@ -1241,6 +1241,11 @@ internal unsafe partial class Module1
         return default;
     }
 
+    internal static double tsu(H_SectionMinMaxValues* a0)
+    {
+        return default;
+    }
+
     internal static double tsv(H_SectionMinMaxValues* a0)
     {
         return default;

@@ -76,7 +76,7 @@ namespace Kernel.dotnet.wrapper
             {
                 unsafe
                 {
-                    return Module1.tsv(pointer);
+                    return Module1.tsu(pointer);
                 }
             }
         }
