@@ -20,11 +20,11 @@ namespace Welnevan.ParametricBlocks.Balustrading
 		}
 
 		/// <summary>
-		/// Reports the TestBlock type, not BlockDown.
+		/// Reports the same type as BlockDown.
 		/// </summary>
 		public override ParametricObjectType GetObjectType()
 		{
-			return ParametricObjectType.TestBlock;
+			return ParametricObjectType.BlockDown;
 		}
 	}
 }

@@ -36,7 +36,7 @@ namespace Welnevan.ParametricBlocks.Balustrading
 
         public override ParametricObjectType GetObjectType()
         {
-            return ParametricObjectType.TestBlock;
+            return ParametricObjectType.BlockDown;
         }
 
         #endregion
