@@ -6,7 +6,7 @@ using Welnevan.MathF.Extrusion;
 namespace Welnevan.ParametricBlocks.Balustrading
 {
     /// <summary>
-    /// Slab variant of DoubleBlockUp without stairs that reports its own object type.
+    /// Slab variant of DoubleBlockUp without stairs that reports the same object type as DoubleBlockUp.
     /// </summary>
     public class DoubleBlockUpSlab : DoubleBlockUp
     {
@@ -29,7 +29,7 @@ namespace Welnevan.ParametricBlocks.Balustrading
 
         public override ParametricObjectType GetObjectType()
         {
-            return ParametricObjectType.TestBlock;
+            return ParametricObjectType.BlockUp;
         }
     }
 }
