@@ -171,5 +171,13 @@ namespace Velranex.Tests.ParametricBlocksTests
             Assert.NotEmpty(model.Verts);
             Assert.All(model.Verts, v => Assert.InRange(v.Coords.x, -1e-6, block.Width + 1e-6));
         }
+
+        [Fact]
+        public void ASlabBlockReportsTheTypeOfTheBlockItIsASlabOf()
+        {
+            Assert.Equal(ParametricObjectType.BlockUp, new DoubleBlockUpSlab().GetObjectType());
+            Assert.Equal(ParametricObjectType.BlockDown, new DoubleBlockDownSlab().GetObjectType());
+            Assert.Equal(ParametricObjectType.BlockDown, new BlockDownSlab().GetObjectType());
+        }
     }
 }
