@@ -5,9 +5,9 @@ public class HN_ActionList : HN_List
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public HN_ActionList op_Subscript(int index)
+    public HN_Action op_Subscript(int index)
     {
-        return (HN_ActionList)fList[index];
+        return (HN_Action)fList[index];
     }
 
     public override void BlockAccess()
