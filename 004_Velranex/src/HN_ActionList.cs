@@ -34,9 +34,9 @@ public class HN_ActionList : HN_List
             for (int groupIndex = groupCount - 1; groupIndex >= 0; groupIndex--)
             {
                 HN_Group group = groups.op_Subscript(groupIndex);
-                // One restricted group is enough; the break stops the same action from being
-                // removed and disposed twice.
-                if (HPermissionManagement.Base.HPermissionRepository.Default.HasGroupRestriction((int)TypeObject, group.Code))
+                // One restricted group that holds the action is enough; the break stops the same
+                // action from being removed and disposed twice.
+                if (HPermissionManagement.Base.HPermissionRepository.Default.HasGroupRestriction((int)TypeObject, group.Code) && group.Contains(action, false))
                 {
                     fList.Remove(action);
                     ((System.IDisposable)action).Dispose();

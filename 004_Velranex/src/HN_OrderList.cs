@@ -104,9 +104,8 @@ public class HN_OrderList : HN_List
 				for (j = GroupList.Count - 1; j >= 0; j--)
 				{
 					HN_Group g = GroupList[j];
-					// The check uses only the list type and the group code, so one restricted
-					// group removes every order.
-					if (HPermissionManagement.Base.HPermissionRepository.Default.HasGroupRestriction((int) TypeObject, g.Code) == true)
+					// An order is removed when a group that holds it is restricted.
+					if (HPermissionManagement.Base.HPermissionRepository.Default.HasGroupRestriction((int) TypeObject, g.Code) == true && g.Contains(oo, false))
 					{
 						fList.Remove(oo);
 						oo.Dispose();

@@ -30,7 +30,7 @@ namespace Velranex
                 }
                 for (int contentIndex = content.Count - 1; contentIndex >= 0; contentIndex--)
                 {
-                    if (HPermissionManagement.Base.HPermissionRepository.Default.HasGroupRestriction((int)base.TypeObject, content.op_Subscript(contentIndex).Code))
+                    if (HPermissionManagement.Base.HPermissionRepository.Default.HasGroupRestriction((int)base.TypeObject, content.op_Subscript(contentIndex).Code) && content.op_Subscript(contentIndex).Contains(hN_FormLanguageText, false))
                     {
                         // Removed entries are also disposed, so references held elsewhere must not
                         // be used afterwards.

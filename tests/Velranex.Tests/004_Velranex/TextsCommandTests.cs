@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
+using HPermissionManagement.Base;
 using Presentation.Winforms.ReportGenerator;
 using Xunit;
 using static Velranex.Tests.VelranexPart.MainWindowCommands;
@@ -168,6 +169,45 @@ namespace Velranex.Tests.VelranexPart
 
             Assert.Empty(messages);
             Assert.Equal("Terms of delivery", shownAgain.TrimEnd('\n'));
+        }
+
+        [Fact]
+        public void ARestrictedGroupOfTheTextsTakesOnlyItsOwnTextsOutOfTheirList()
+        {
+            int keptBesideTheRestrictedBin = -1, keptInTheRestrictedGroup = -1;
+            StartTests.RunMainWindow(window =>
+            {
+                Click(window, "_RB_Btn_PermanentData_Texts");
+                using (StartTests.WhenShown<Dlg_WF_RtfEditor>(editor => ((Button)editor.AcceptButton).PerformClick()))
+                {
+                    Click(window, "MI_NewPermanentData_OCM_ASCII_TEXT");
+                }
+                HN_EditedObject text = Dlg_WF_Main.Manager.CurrentEditedObject;
+                string group = ((HN_TreeNode)window.TreeViewGroup.SelectedNode.Parent).ItemData.Code;
+                HN_FormLanguageTextList texts = new HN_FormLanguageTextList(Dlg_WF_Main.Manager);
+                texts.AddItem(text);
+                try
+                {
+                    foreach (string restricted in new[] { "K/TextRecycleBin", group })
+                    {
+                        HPermission permission = new HPermission();
+                        permission.DataTypePermissions.Add(new HDataTypePermission(31, false, false, "Texts", new HDataTypePermissionAccess(restricted, restricted, DATATYPE_PERM_TYPE.PT_ALLOW_GROUP)));
+                        HPermissionRepository.Default.Store(permission);
+                        texts.BlockAccessToGroups();
+                        if (restricted == group)
+                            keptInTheRestrictedGroup = texts.Count;
+                        else
+                            keptBesideTheRestrictedBin = texts.Count;
+                    }
+                }
+                finally
+                {
+                    HPermissionRepository.Default.Store(new HPermission());
+                }
+            });
+
+            Assert.Equal(1, keptBesideTheRestrictedBin);
+            Assert.Equal(0, keptInTheRestrictedGroup);
         }
     }
 }
