@@ -35,6 +35,9 @@ namespace Velranex
 		{
 			int i;
 			HN_Translation hN_Translation = new HN_Translation("WU_LSTORDE");
+			AddColumn(dataGridView, Table, "Created", typeof(DateTime), hN_Translation, 1);
+			AddColumn(dataGridView, Table, "Addr_Name", typeof(string), hN_Translation, 2);
+			AddColumn(dataGridView, Table, "Addr_dbid", typeof(string), hN_Translation, 3);
 			for (i = 0; i < dataGridView.Columns.Count; i++)
 			{
 				dataGridView.Columns[i].AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
