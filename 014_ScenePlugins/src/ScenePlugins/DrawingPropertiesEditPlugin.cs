@@ -70,11 +70,11 @@ namespace ScenePlugins
                     case LABEL_POSITION.TOP:
                         textBoxSpace.Height += drawingProperty.Label.Height + 2;
                         textBoxSpace.Width = Math.Max(textBoxSpace.Width, drawingProperty.Label.Width);
+                        textBoxSpace.Y -= 2 + drawingProperty.Label.Height;
                         break;
                     case LABEL_POSITION.BOTTOM:
                         textBoxSpace.Height += drawingProperty.Label.Height + 2;
                         textBoxSpace.Width = Math.Max(textBoxSpace.Width, drawingProperty.Label.Width);
-                        textBoxSpace.Y -= 2 + drawingProperty.Label.Height;
                         break;
                 }
             }
