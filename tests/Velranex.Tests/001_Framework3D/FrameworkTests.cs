@@ -93,6 +93,29 @@ namespace Velranex.Tests.Framework3DTests
             Assert.Equal(new[] { 0.0, 400.0, 950.0, 1500.0 }, sash.Verts.Select(v => System.Math.Round(v.Coords.x, 6)).Distinct().OrderBy(x => x));
         }
 
+        [Fact]
+        public void AVertexOnTheEdgeBetweenTheLeftAreaAndTheMiddleStaysOnItsTransomWhenTheSashIsHeightened()
+        {
+            var framework = new Framework();
+            var sash = new HydroWireframeSash(framework.Wireframe);
+            framework.Wireframe.RootGroup.AddGroup(sash);
+            new WireframeGenerator(framework.Wireframe, null).AddGrid(1200, 1000, 0, 0, 2, 1, sash);
+            // A sash with a slanted left side, and a vertex on the transom where the middle area
+            // begins.
+            ((HydroWireframeVertex)sash.Verts.Single(v => v.Coords.x == 0 && v.Coords.z == 1000)).HCoords = new Vect3(200, 0, 1000);
+            ((HydroWireframeVertex)sash.Verts.Single(v => v.Coords.x == 0 && v.Coords.z == 500)).HCoords = new Vect3(100, 0, 500);
+            framework.Wireframe.PushOperationGroup(sash);
+            HydroWireframeVertex vertex = framework.Wireframe.CreateVertexAndSplitExistingEdge(new Vect3(200, 0, 500));
+            framework.Wireframe.PopOperationGroup();
+            sash.ResetLockTree();
+
+            Assert.True(sash.StretchSashGrid(new List<Vect3> { new Vect3(0, 0, 0), new Vect3(1200, 0, 0), new Vect3(1200, 0, 1200), new Vect3(200, 0, 1200) }));
+
+            // The transom rises to 600 along its whole length.
+            Assert.Equal(200, vertex.Coords.x, 6);
+            Assert.Equal(600, vertex.Coords.z, 6);
+        }
+
         private static LockDimensionNode Span(double from, double to)
         {
             return new LockDimensionNode(new Vect3(from, 0, 0), new Vect3(to, 0, 0), new Vect3(1, 0, 0), LockOrientation.Horizontal);

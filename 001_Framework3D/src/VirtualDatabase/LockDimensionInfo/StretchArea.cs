@@ -322,12 +322,12 @@ namespace Framework3D.VirtualDatabase.LockDimensionInfo
                 case Location.BottomLeft:
                 case Location.Left:
                 case Location.TopLeft:
-                    condition &= !Utility.NearEqual(vertex.Coordinate.x, aabb.Min.x);
+                    condition &= !Utility.NearEqual(vertex.Coordinate.x, aabb.Max.x);
                     break;
                 case Location.BottomRight:
                 case Location.Right:
                 case Location.TopRight:
-                    condition &= !Utility.NearEqual(vertex.Coordinate.x, aabb.Max.x);
+                    condition &= !Utility.NearEqual(vertex.Coordinate.x, aabb.Min.x);
                     break;
             }
 
