@@ -878,13 +878,13 @@ namespace Framework3D.VirtualDatabase.Dimensions
             double offset2 = Utility.getOverlap(listEdges, endPoint, direction);
             if (vertical)
             {
-                startOffset = startOffset - SelectedCoveringFace.HorizontalDir * offset1;
-                endOffset = endOffset + SelectedCoveringFace.HorizontalDir * offset2;
+                startOffset = startOffset - SelectedCoveringFace.VerticalDir * offset1;
+                endOffset = endOffset + SelectedCoveringFace.VerticalDir * offset2;
             }
             else
             {
-                startOffset = startOffset - SelectedCoveringFace.VerticalDir * offset1;
-                endOffset = endOffset + SelectedCoveringFace.VerticalDir * offset2;
+                startOffset = startOffset - SelectedCoveringFace.HorizontalDir * offset1;
+                endOffset = endOffset + SelectedCoveringFace.HorizontalDir * offset2;
             }
         }
 
