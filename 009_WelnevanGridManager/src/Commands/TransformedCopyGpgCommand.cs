@@ -105,9 +105,7 @@ namespace Welnevan.GridManager.Commands
                 }
 
                 newSegment = new LineSegment2(s, e);
-                straightLines.Add(newSegment);
-                // The segment is also clipped by the destination contour and the pieces are added
-                // after it.
+                // The segment is clipped by the destination contour and only its pieces are added.
                 var contourCut = _gpGroup.CutByContour(newSegment, -1, true);
                 straightLines.AddRange(contourCut);
             }
