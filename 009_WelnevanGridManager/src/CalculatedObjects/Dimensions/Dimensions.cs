@@ -384,27 +384,15 @@ namespace Welnevan.GridManager.CalculatedObjects.Dimensions
         }
 
         /// <summary>
-        /// Throws unless the added dimension leaves Min and Max unchanged within AlmostEqual
-        /// tolerance. So a dimension that widens the range is still stored in _dims, but the
-        /// exception leaves DimensionPositions and the view dimension un-updated.
+        /// A dimension that starts below Min or ends beyond Max widens the range to take it in.
         /// </summary>
         public void Add (XDimension dim)
         {
             Debug.Assert (dim.StartInfo.DimensionPos >= Min ? dim.StartInfo.DimensionPos < Max : dim.StartInfo.DimensionPos + dim.EndInfo.DimensionPos >= Min);
             Debug.Assert (dim.EndInfo.DimensionPos <= Max ? dim.EndInfo.DimensionPos > Min : dim.StartInfo.DimensionPos + dim.EndInfo.DimensionPos <= Max);
-            double minBefore = Min;
-            double maxBefore = Max;
             _dims.Add (dim);
             Min = System.Math.Min (Min, dim.StartInfo.DimensionPos);
-            if (!minBefore.AlmostEqual(Min))
-            {
-                throw new ArgumentOutOfRangeException ($"Debugging, first check -> {minBefore} vs {dim.StartInfo.DimensionPos} vs. {Min}  and  {dim.StartInfo.DimensionPos <= minBefore}");
-            }
 			Max = System.Math.Max (Max, dim.EndInfo.DimensionPos);
-            if (!maxBefore.AlmostEqual (Max))
-            {
-                throw new ArgumentOutOfRangeException ($"Debugging, second check -> {maxBefore} vs {dim.EndInfo.DimensionPos} vs. {Max}  and  {dim.EndInfo.DimensionPos >= maxBefore}");
-            }
             // Records every candidate end position, so a termination that is not exact adds all of
             // its edge positions.
             dim.StartInfo.MatchingPositions.ForEach (pos => DimensionPositions.Add (pos));
