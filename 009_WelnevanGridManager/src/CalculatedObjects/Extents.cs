@@ -28,10 +28,9 @@ namespace Welnevan.GridManager.CalculatedObjects
 
 		public static IEnumerable<GridEdge> GetEdgesOnLine(this IEnumerable<GridPolygonGroup> groups, double lineCoordinate, Orientation orientation)
 		{
-			// Collects outgoing edges at the coordinate from every group and skips null edge sets.
-			// The orientation argument and the polygon loop variable do not filter anything, so
-			// each edge set repeats once for each polygon in its group.
-			return from g in groups from p in g.Polygons from edges in g.GetOutgoingEdgesByCoord(lineCoordinate) where edges != null from outgoingEdge in edges select outgoingEdge;
+			// Collects outgoing edges at the coordinate from every group, once each, and skips null
+			// edge sets. The orientation argument does not filter anything.
+			return from g in groups from edges in g.GetOutgoingEdgesByCoord(lineCoordinate) where edges != null from outgoingEdge in edges select outgoingEdge;
 		}
 	}
 }
