@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
 using Welnevan.H3D;
 using Welnevan.Math;
 using Welnevan.Math.LinearAlgebra;
@@ -30,6 +31,20 @@ namespace Velranex.Tests.WelnevanMathF
             Assert.IsType<IdentityTransform3D>(read[4]);
             var p = new Vect3(1, -2, 0.5);
             Assert.Equal(0, Vect3.Distance(chain.Aggregate(p, (q, t) => t.Apply(q)), read.Aggregate(p, (q, t) => t.Apply(q))), 9);
+        }
+
+        [Fact]
+        public void AnH3DStreamNamingAForeignTypeIsRefused()
+        {
+            using (var stream = new MemoryStream())
+            {
+                var writer = new H3DSerializationContextBase();
+                writer.StoreAttachment("file", new FileInfo("model.h3d"));
+                writer.Serialize(new IdentityTransform3D(), stream);
+                stream.Position = 0;
+
+                Assert.Throws<SerializationException>(() => new H3DDeserializationContextBase().Deserialize<Transform3D>(stream));
+            }
         }
 
         private static Transform3D RoundTrip(Transform3D transform)
