@@ -1,7 +1,11 @@
+using System;
 using System.Linq;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.MathF.Extrusion;
 using Welnevan.MathF.LinearAlgebra;
+using Welnevan.MathF.Transformations;
 using Welnevan.ProductModeling;
 using Welnevan.VisualModeler3;
 using Welnevan.VisualModeler3.GeometryModeling;
@@ -27,6 +31,31 @@ namespace Velranex.Tests.WelnevanVisualModeler3
         private static Vect3F[] Corners(global::Welnevan.VisualModeler3.GeometryModeling.Mesh mesh, TriangleList part)
         {
             return Enumerable.Range(part.FirstTriangleIndex, 3 * part.TriangleCount).Select(i => mesh.Vertices[mesh.Indices[i]].Position).ToArray();
+        }
+
+        [Fact]
+        public void AnImportedGeometryFileLoadsWhileOneNamingAForeignTypeIsRefused()
+        {
+            string saved = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".geo");
+            string foreign = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".geo");
+            try
+            {
+                var block = new Block(300, 200, 100);
+                Evaluate(block);
+                using (var stream = System.IO.File.Create(saved))
+                    new BinaryFormatter().Serialize(stream, block.Geometry);
+                using (var stream = System.IO.File.Create(foreign))
+                    new BinaryFormatter().Serialize(stream, new System.IO.FileInfo(saved));
+                var imported = typeof(Block).Assembly.GetType("Welnevan.VisualModeler3.Primitives.ImportedPrimitive`1").MakeGenericType(typeof(CompositeTransform3D));
+
+                Assert.Equal(block.Geometry.Mesh.Indices, Evaluate((IParametricPrimitive)Activator.CreateInstance(imported, saved)).Indices);
+                Assert.Throws<SerializationException>(() => Evaluate((IParametricPrimitive)Activator.CreateInstance(imported, foreign)));
+            }
+            finally
+            {
+                System.IO.File.Delete(saved);
+                System.IO.File.Delete(foreign);
+            }
         }
 
         [Fact]

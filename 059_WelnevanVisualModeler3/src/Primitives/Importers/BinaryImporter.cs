@@ -2,6 +2,7 @@ using System.IO;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 
+using Welnevan.H3D;
 using Welnevan.VisualModeler3.GeometryModeling;
 
 namespace Welnevan.VisualModeler3.Primitives.Importers
@@ -12,7 +13,7 @@ namespace Welnevan.VisualModeler3.Primitives.Importers
 
     public void Import(Stream stream, ModelElements options, out Polyhedron polyhedron, ref Mesh mesh)
     {
-      IFormatter formatter = new BinaryFormatter();
+      IFormatter formatter = new BinaryFormatter { Binder = new VersionIndependentSerializationBinder() };
 
       Geometry geometry = (Geometry)formatter.Deserialize(stream);
       polyhedron = geometry.Polyhedron;
