@@ -2,7 +2,9 @@ using HPermissionManagement.Base;
 using System.Windows.Forms;
 using System;
 using System.IO;
+using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 
 namespace HPermissionManagement.Persistence
@@ -54,7 +56,7 @@ namespace HPermissionManagement.Persistence
             else
                 fileName = file;
 
-            BinaryFormatter binaryFormatter = new BinaryFormatter();
+            BinaryFormatter binaryFormatter = new BinaryFormatter { Binder = new BackupBinder() };
 
             try
             {
@@ -68,6 +70,31 @@ namespace HPermissionManagement.Persistence
                 throw new FileLoadException("Can't load valid user rights backup from " + fileName);
             }
             return result;
+        }
+
+        /// <summary>
+        /// Admits only the types a permission backup holds: this assembly's own types, lists of
+        /// them or of strings, and plain primitives and strings; any other type named in the file
+        /// is refused.
+        /// </summary>
+        private class BackupBinder : SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = Type.GetType(typeName + ", " + assemblyName);
+                if (type == null || !IsAdmitted(type))
+                    throw new SerializationException("The type " + typeName + " of " + assemblyName + " is not one that a permission backup holds.");
+                return type;
+            }
+
+            private static bool IsAdmitted(Type type)
+            {
+                if (type.HasElementType)
+                    return IsAdmitted(type.GetElementType());
+                if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+                    return IsAdmitted(type.GetGenericArguments()[0]);
+                return type.IsPrimitive || type == typeof(string) || type.Assembly == typeof(PersistenceObject).Assembly;
+            }
         }
     }
 }

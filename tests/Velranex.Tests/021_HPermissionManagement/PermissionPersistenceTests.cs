@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using HPermissionManagement.Base;
 using HPermissionManagement.EditDialogPermissions;
@@ -38,6 +39,23 @@ namespace Velranex.Tests.PermissionManagement
                     Assert.Equal(Color.Tomato, button.BackColor);
                     Assert.Empty(controller.DisabledControls);
                 }
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void ABackupNamingAForeignTypeIsRefused()
+        {
+            string file = Path.GetTempFileName();
+            try
+            {
+                using (var stream = File.Create(file))
+                    new BinaryFormatter().Serialize(stream, new FileInfo(file));
+
+                Assert.Throws<FileLoadException>(() => new PersistenceManager().LoadPermission(file));
             }
             finally
             {
