@@ -67,6 +67,17 @@ namespace Velranex.Tests.WelnevanMathF
         }
 
         [Fact]
+        public void ObbFromTrianglesWithoutAHelperFitsARectangle()
+        {
+            var points = new[] { new Vect3(0, 0, 0), new Vect3(4, 0, 0), new Vect3(4, 2, 0), new Vect3(0, 2, 0) };
+
+            OBB3 box = OBB3.FromTriangles(points, new[] { 0, 1, 2, 0, 2, 3 }, new[] { 0, 1 });
+
+            Assert.Equal(0, Vect3.Distance(new Vect3(2, 1, 0), box.Center), 9);
+            Assert.Equal(new[] { 4.0, 2.0, 0.0 }, new[] { box._size1, box._size2, box._size3 }.Select(size => System.Math.Round(size, 9)));
+        }
+
+        [Fact]
         public void ParallelPlanesFAreApproximatelyEqualOnlyAtTheSameOffset()
         {
             // z = 1 and z = 2; (0,0,2 | -2) is z = 1 again.

@@ -158,7 +158,8 @@ namespace Welnevan.MathF.Geometry
         }
 
         /// <summary>
-        /// This overload passes a null TriangleUtil, which CalcCovarianceMeanSSE dereferences.
+        /// This overload passes no TriangleUtil, so CalcCovarianceMeanSSE builds one from the points
+        /// and indices.
         /// </summary>
         public static OBB3 FromTriangles(Vect3[] points, int[] indices, int[] triangles)
         {
@@ -217,8 +218,9 @@ namespace Welnevan.MathF.Geometry
 
             try
             {
-                // Only the triangle array and its length are handed to the native routine here.
-                triangleUtil.CalcCovarianceMean((int*)htriangles.AddrOfPinnedObject().ToPointer(), (double*)pc, (double*)pm, triangles.Length);
+                // Only the triangle array and its length are handed to the native routine here;
+                // without a TriangleUtil, one is made from the pinned points and indices.
+                (triangleUtil ?? new TriangleUtil((double*)hpoints.AddrOfPinnedObject().ToPointer(), (int*)hindices.AddrOfPinnedObject().ToPointer(), indices.Length / 3)).CalcCovarianceMean((int*)htriangles.AddrOfPinnedObject().ToPointer(), (double*)pc, (double*)pm, triangles.Length);
 
                 c = *pc;
                 mean = *pm;
