@@ -12,6 +12,9 @@ namespace HPermissionManagement.EditPermission
     {
         private HDialogPermissionViewModel perm;
         private string dialogName;
+        // Set while a value-changed handler writes cells. The grid raises CellValueChanged for
+        // each write, even of the value a cell already holds, so the writes must not call it again.
+        private bool settingCells;
 
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.DataGridView variablesGridView;
@@ -260,10 +263,11 @@ namespace HPermissionManagement.EditPermission
             int collumnIndex = e.ColumnIndex;
 
             // A negative index means a header cell, which has no row to update.
-            if (rowIndex < 0 || collumnIndex < 0)
+            if (rowIndex < 0 || collumnIndex < 0 || settingCells)
             {
                 return;
             }
+            settingCells = true;
 
             // Null checkbox values are treated as true, so the casts below cannot fail.
             if (dataTypesGridView.Rows[rowIndex].Cells[1].Value == null)
@@ -274,6 +278,14 @@ namespace HPermissionManagement.EditPermission
             if (dataTypesGridView.Rows[rowIndex].Cells[2].Value == null)
             {
                 dataTypesGridView.Rows[rowIndex].Cells[2].Value = true;
+            }
+
+            // The new-row placeholder reads no values until the user adds it, so it only takes
+            // the defaults above, which it keeps when it is added.
+            if (dataTypesGridView.Rows[rowIndex].IsNewRow)
+            {
+                settingCells = false;
+                return;
             }
 
             bool editable = (bool)dataTypesGridView.Rows[rowIndex].Cells[1].Value;
@@ -299,6 +311,7 @@ namespace HPermissionManagement.EditPermission
                     dataTypesGridView.Rows[rowIndex].Cells[2].Value = visible;
                 }
             }
+            settingCells = false;
         }
 
         private void OnVariablesGridViewCellValueChanged(object sender, DataGridViewCellEventArgs e)
@@ -306,10 +319,11 @@ namespace HPermissionManagement.EditPermission
             int rowIndex = e.RowIndex;
             int collumnIndex = e.ColumnIndex;
 
-            if (rowIndex < 0 || collumnIndex < 0)
+            if (rowIndex < 0 || collumnIndex < 0 || settingCells)
             {
                 return;
             }
+            settingCells = true;
 
             if (variablesGridView.Rows[rowIndex].Cells[1].Value == null)
             {
@@ -319,6 +333,12 @@ namespace HPermissionManagement.EditPermission
             if (variablesGridView.Rows[rowIndex].Cells[2].Value == null)
             {
                 variablesGridView.Rows[rowIndex].Cells[2].Value = true;
+            }
+
+            if (variablesGridView.Rows[rowIndex].IsNewRow)
+            {
+                settingCells = false;
+                return;
             }
 
             bool editable = (bool)variablesGridView.Rows[rowIndex].Cells[1].Value;
@@ -341,13 +361,14 @@ namespace HPermissionManagement.EditPermission
                     variablesGridView.Rows[rowIndex].Cells[2].Value = visible;
                 }
             }
+            settingCells = false;
         }
 
         private void OnAddVariable(object sender, DataGridViewRowsAddedEventArgs e)
         {
-            // GetLastRow with None returns the last row regardless of state. When the user adds a
-            // row, that is the new-row placeholder.
-            int lastVariableIndex = this.variablesGridView.Rows.GetLastRow(DataGridViewElementStates.None);
+            // Count - 1 is the last row regardless of state. When the user adds a row, that is the
+            // new-row placeholder.
+            int lastVariableIndex = this.variablesGridView.Rows.Count - 1;
             // Rows added with values, as in InitVariables, already have a name and are left alone.
             // Only blank rows get the defaults of full access.
             if (variablesGridView.Rows[lastVariableIndex].Cells[0].Value == null)
@@ -360,7 +381,7 @@ namespace HPermissionManagement.EditPermission
 
         private void OnVariableTypeAdd(object sender, DataGridViewRowsAddedEventArgs e)
         {
-            int lastVariableIndex = this.dataTypesGridView.Rows.GetLastRow(DataGridViewElementStates.None);
+            int lastVariableIndex = this.dataTypesGridView.Rows.Count - 1;
             // This checks the edit cell rather than the name, because a fresh combo cell has no
             // value either way. The "" placed in the name does not match any combo item.
             if (dataTypesGridView.Rows[lastVariableIndex].Cells[1].Value == null)
