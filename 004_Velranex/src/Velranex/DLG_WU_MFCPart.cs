@@ -75,9 +75,12 @@ namespace Velranex
             global::Module1.mhu(selectionPartsOfWindowView, pConstruction);
             ControlInitialized = true;
         }
-        private void ReleaseUnmanagedResources()
+        // The finalizer only drops the native pointers (the view is the native window's, which hands
+        // this control out); managed clean-up is left to base.Dispose(false).
+        private unsafe void ReleaseUnmanagedResources()
         {
-            ((IDisposable)this).Dispose();
+            selectionPartsOfWindowView = null;
+            pConstruction = null;
         }
         [HandleProcessCorruptedStateExceptionsAttribute()]
         protected override unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
