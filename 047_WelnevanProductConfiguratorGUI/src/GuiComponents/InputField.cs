@@ -20,6 +20,11 @@ namespace Welnevan.ProductConfigurator.GUI.GuiComponents
         {
         }
 
+        protected override GuiObject CreateClone()
+        {
+            return new InputField();
+        }
+
         protected override void CopyDataIntoClone(GuiObject original, DuplicationContext context)
         {
             base.CopyDataIntoClone(original, context);

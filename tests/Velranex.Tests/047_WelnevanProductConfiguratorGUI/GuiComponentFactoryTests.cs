@@ -5,6 +5,7 @@ using Welnevan.ProductConfigurator;
 using Welnevan.ProductConfigurator.GUI;
 using Welnevan.ProductConfigurator.GUI.GuiComponents;
 using Welnevan.ProductConfigurator.GUI.WinForm;
+using Welnevan.ProductModeling;
 using Welnevan.RubyScripting.ParameterManagement;
 using Xunit;
 using Button = Welnevan.ProductConfigurator.GUI.GuiComponents.Button;
@@ -49,6 +50,22 @@ namespace Velranex.Tests.ProductConfiguratorGuiTests
             Assert.Equal(new Point(10, 20), controls[0].Location);
             Assert.Equal(new Rectangle(10, 60, 80, 25), controls[1].Bounds);
             Assert.Equal(new Rectangle(100, 60, 80, 25), controls[2].Bounds);
+        }
+
+        /// <summary>A product's GUI tree is duplicated with the product (ProductGui.Duplicate).</summary>
+        [Fact]
+        public void ADuplicatedGuiTreeKeepsItsInputField()
+        {
+            var field = new InputField(new NamedParameterIndex("width"), 10, 20, 80, 25, 2) { ButtonStyle = "dots" };
+            var root = new Container();
+            root.AddChild(field);
+
+            GuiObject copy = DuplicationContext.DuplicateSingle<GuiObject>(root);
+
+            var copied = Assert.IsType<InputField>(copy.GetChildren().Single());
+            Assert.NotSame(field, copied);
+            Assert.Equal("dots", copied.ButtonStyle);
+            Assert.Equal(2, copied.Decimal);
         }
     }
 }
