@@ -211,14 +211,14 @@ namespace Welnevan.ProductConfigurator.Utils
     [ScriptMethod]
     public void mul(object x, object y = null, object z = null)
     {
-      // A single argument scales uniformly on all three axes. Once y is given, a missing z becomes
-      // a scale of 0.
+      // A single argument scales uniformly on all three axes. Once y is given, a missing z keeps
+      // a scale of 1.
       if (y == null)
       {
         Builder.Mul(D(x), D(x), D(x));
         return;
       }
-      Builder.Mul(D(x), D(y), D(z));
+      Builder.Mul(D(x), D(y), z == null ? 1 : D(z));
     }
 
     [ScriptMethod]
