@@ -225,10 +225,10 @@ namespace PrintControl
         {
             get
             {
-                // Scales the stored field itself, so each read multiplies the translation again
-                // and also changes OriginalTranslation.
-                mOriginalTranslation.Scale(Convert.ToDouble(Multiplier));
-                return mOriginalTranslation;
+                // Scales a copy, so the stored translation and OriginalTranslation stay as read.
+                Vect2 rTranslation = mOriginalTranslation;
+                rTranslation.Scale(Convert.ToDouble(Multiplier));
+                return rTranslation;
             }
         }
 
