@@ -74,12 +74,11 @@ namespace Welnevan.VisualModeler3.Tools {
         }
         /// <summary>
         /// Pending scene changes are committed first so the removal is applied on its own. Control
-        /// is already null when OnDetached and Reset run, so overrides must not touch Control
-        /// there.
+        /// is nulled only after OnDetached, so Reset can still undo what a tool changed on the
+        /// control.
         /// </summary>
         internal void Detach(GraphicsControl control) {
             OnDetaching();
-            Control = null;
             _inputState = null;
             if (Scene != null) {
                 Scene.CommitChanges();
@@ -87,6 +86,7 @@ namespace Welnevan.VisualModeler3.Tools {
                 Scene.CommitChanges();
             }
             OnDetached();
+            Control = null;
         }
 
         protected virtual void OnAttached() {
