@@ -19,6 +19,14 @@ namespace Welnevan.VisualModeler3.Shapes {
                 IVisualMaterial materialParam = null)
             : base(new CircleShape(radius, resolution, true), materialParam) {
         }
+
+        protected Circle(bool areYouSureThatYouAreCloning) : base(areYouSureThatYouAreCloning) {
+            // don't add code here!
+        }
+
+        protected override VisualNode CreateClone() {
+            return new Circle<TTransform>(areYouSureThatYouAreCloning: true);
+        }
     }
     public class Circle
         : Circle<CompositeTransform2D> {
@@ -26,6 +34,14 @@ namespace Welnevan.VisualModeler3.Shapes {
                 double radius, int resolution = 32,
                 IVisualMaterial materialParam = null)
             : base(radius, resolution, materialParam) {
+        }
+
+        protected Circle(bool areYouSureThatYouAreCloning) : base(areYouSureThatYouAreCloning) {
+            // don't add code here!
+        }
+
+        protected override VisualNode CreateClone() {
+            return new Circle(areYouSureThatYouAreCloning: true);
         }
     }
 }

@@ -80,5 +80,13 @@ namespace Velranex.Tests.WelnevanVisualModeler3
             Assert.True(labelClone.LocallyDirtyAny(SceneFlags.Transformations));
             Assert.True(rectangleClone.LocallyDirtyAny(SceneFlags.Transformations));
         }
+
+        [Fact]
+        public void ADuplicatedCircleIsACircle()
+        {
+            var circle = new global::Welnevan.VisualModeler3.Shapes.Circle(5);
+
+            Assert.IsType<global::Welnevan.VisualModeler3.Shapes.Circle>(circle.DuplicateMeWithSettings(new SceneDuplicationSettings()));
+        }
     }
 }
