@@ -98,6 +98,18 @@ namespace Velranex.Tests.WelnevanVisualModeler3
         }
 
         [Fact]
+        public void TruncatedPrismBoxHoldsTheCornerThatASlopedTopRaises()
+        {
+            // Top plane z = 20 - x + y: over the square it is 20 at (0, 0) and (10, 10), but 30 at (0, 10).
+            var top = new global::Welnevan.Math.Geometry.Plane3(new Vect3(0, 0, 20), new Vect3(1, -1, 1));
+
+            var mesh = Evaluate(new TruncatedPrism(new ProfileShape(new Loop(Square)), top));
+
+            Assert.Equal(30f, mesh.Vertices.Max(v => v.Position.z), 3);
+            Assert.Equal(30f, mesh.BoundingBox.Max.z, 3);
+        }
+
+        [Fact]
         public void TwistedTubeKeepsWholeWallsAndItsEndCap()
         {
             var profile = new ProfileShape(new Loop(new[] { new Vect2(-1, -1), new Vect2(1, -1), new Vect2(1, 1), new Vect2(-1, 1) }));
