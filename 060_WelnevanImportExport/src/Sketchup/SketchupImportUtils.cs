@@ -281,9 +281,9 @@ namespace Welnevan.ImportExport.Sketchup
                     var holesList = new List<SimplePolygon2>();
                     foreach (var hole in face.Holes)
                     {
-                        // Each hole is projected through its own plane's 2D mapping rather than
-                        // the contour's.
-                        holesList.Add(new PlanarSimplePolygon3(hole.Vertices.ToList()).Polygon2D);
+                        // Each hole is projected through the contour's 2D mapping, so it lands in
+                        // the same frame as the contour whatever its winding.
+                        holesList.Add(new SimplePolygon2(hole.Vertices.Select(v => contourPolygon.BasePlane.ToXY.HomogeneTransform(v).XY)));
                     }
 
                     var profileShape = new ProfileShape(contourPolygon.Polygon2D, holesList);
