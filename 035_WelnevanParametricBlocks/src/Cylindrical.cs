@@ -420,12 +420,11 @@ namespace Welnevan.ParametricBlocks
 
        
         /// <summary>
-        /// The type is reported as Prism, not as a cylinder type. Callers switching on the type see
-        /// this block as a prism.
+        /// The type is reported as Cylindrical, though the block is built like a prism.
         /// </summary>
         public override ParametricObjectType GetObjectType()
         {
-            return ParametricObjectType.Prism;
+            return ParametricObjectType.Cylindrical;
         }
 
         #endregion

@@ -357,7 +357,7 @@ namespace Welnevan.ParametricBlocks
 
         public override ParametricObjectType GetObjectType()
         {
-            return ParametricObjectType.Prism;
+            return ParametricObjectType.Pyramid;
         }
     }
 }

@@ -179,5 +179,14 @@ namespace Velranex.Tests.ParametricBlocksTests
             Assert.Equal(ParametricObjectType.BlockDown, new DoubleBlockDownSlab().GetObjectType());
             Assert.Equal(ParametricObjectType.BlockDown, new BlockDownSlab().GetObjectType());
         }
+
+        [Theory]
+        [InlineData("Pyramid")]
+        [InlineData("Cylindrical")]
+        public void AShapeReportsItsOwnType(string className)
+        {
+            var shape = (ParametricObject)ParametricBlocksFactory.Instance.CreateClassInstance(className);
+            Assert.Equal(className, shape.GetObjectType().ToString());
+        }
     }
 }
