@@ -525,10 +525,13 @@ namespace Welnevan.ParametricBlocks
                     break;
                 case ObjectParameter.EveHeight:
                     EveHeight = (double)value;
-                    // The eave is the same on both ends, so every face takes it unchanged.
+                    // The eave is the same on both ends, so every face takes it unchanged; the
+                    // right face's ridge is read off the roof line again.
                     foreach (var face in ConnectionFaces)
                     {
                         face.UpdateParameters(param, (double)value);
+                        if (face.ConnectionSide == ConnectionSide.Right)
+                            face.UpdateParameters(ObjectParameter.RidgeHeight, (Depth + CutDepth) * ((RidgeHeight - EveHeight) / Depth) + EveHeight);
                     }
                     break;
                 case ObjectParameter.CutPosition:

@@ -188,5 +188,16 @@ namespace Velranex.Tests.ParametricBlocksTests
             var shape = (ParametricObject)ParametricBlocksFactory.Instance.CreateClassInstance(className);
             Assert.Equal(className, shape.GetObjectType().ToString());
         }
+
+        [Fact]
+        public void APB004sRightFaceRidgeFollowsANewEave()
+        {
+            var block = new PB004();
+            block.SetParameter(ObjectParameter.RidgeHeight, 5000.0);
+            block.SetParameter(ObjectParameter.EveHeight, 4000.0);
+
+            // The right face, 2500 of the 3000 depth, meets the roof line 2500 / 3000 of the way up.
+            Assert.Equal(4000.0 + 1000.0 * 2500.0 / 3000.0, ((Face01)block.ConnectionFaces[1]).RidgeHeight, 6);
+        }
     }
 }
