@@ -102,10 +102,11 @@ namespace Presentation.Winforms.Framework.Tools
 
 			if (gmDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
 			{
-				// Clears the selection before reading SelectedCoveringPlanes in the loop below.
+				// Copied before clearing, since SelectedCoveringPlanes reads the live selection.
+				var selectedPlanes = CoveringPlaneSelectionTool.SelectedCoveringPlanes.ToList();
 				CoveringPlaneSelectionTool.ClearSelection();
 
-				foreach (var cp in CoveringPlaneSelectionTool.SelectedCoveringPlanes)
+				foreach (var cp in selectedPlanes)
 					cp.Data[CoveringPlaneFlags.ManuallyModified] = true;
 
 				var gpGrp = (CPEditingGridPolygonGroup)gmDialog.GridPolygonGroup;

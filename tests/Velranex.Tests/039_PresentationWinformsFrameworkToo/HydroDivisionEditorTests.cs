@@ -9,6 +9,7 @@ using Velranex.Tests.RenviRenApp;
 using Welnevan.GridManager.Tools.ExtendedGridManagerTools;
 using Welnevan.GridManager.ViewManagement;
 using Welnevan.Math.LinearAlgebra;
+using Welnevan.MathF.LinearAlgebra;
 using Welnevan.Wireframe;
 using Xunit;
 using Transition = Presentation.Winforms.Framework.Tools.HydroExtendedDivisionManager.StateTransitionType;
@@ -179,6 +180,40 @@ namespace Velranex.Tests.PresentationWinformsFrameworkTools
                     },
                 });
                 Assert.Equal(1, undone);
+            }
+        }
+
+        [Fact]
+        public void ConfirmingTheComplexDefinitionWindowMarksTheSelectedPlaneManuallyModified()
+        {
+            using (var shown = new ShownRenviRen())
+            {
+                shown.PlaceBlock();
+                var front = Front(shown);
+                // The host's part: the manager's selection tool in the 3-D view, the front picked there.
+                var manager = new DivisionsManager(shown.App.ViewContext, shown.App.Structure, shown.App.Scene, shown.App.CommandStack);
+                manager.UpdateWireframeSkeleton(front.Group);
+                shown.App.GraphicsControl.UserTool = manager.CoveringPlaneSelectionTool;
+                shown.LookAt(new Vect3F(0, -3000, 1100), new Vect3F(0, -12000, 1100));
+                shown.Click(new Vect3F(0, -3000, 1100));
+                Assert.Equal(new[] { front }, manager.CoveringPlaneSelectionTool.SelectedCoveringPlanes);
+
+                // The window, confirmed unchanged with Done; the pointer is kept off it, where its
+                // dimension tool would take a move that it does not handle.
+                Cursor.Position = new System.Drawing.Point(1279, 1023);
+                var timer = new Timer { Interval = 50 };
+                timer.Tick += (s, e) =>
+                {
+                    var window = Application.OpenForms.OfType<GridManagerDialog>().SingleOrDefault();
+                    if (window == null) return;
+                    timer.Stop();
+                    ((Button)window.Controls.Find("btnDone", true).Single()).PerformClick();
+                };
+                timer.Start();
+                manager.PopupComplexDefinitionWindow();
+                timer.Dispose();
+
+                Assert.True(front.Data.TryGetValue(Presentation.Winforms.Framework.Tools.GridManager.CoveringPlaneFlags.ManuallyModified, out object modified) && (bool)modified);
             }
         }
 
