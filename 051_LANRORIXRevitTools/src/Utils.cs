@@ -278,10 +278,8 @@ namespace LANRORIX.RevitTools
                 {
                     Parameter param = pE.Current as Parameter;
                     Definition pDef = param.Definition;
-                    // An element parameter is set only when AsString returns null, so a parameter
-                    // that already holds a string value is left unchanged and does not count as
-                    // found.
-                    if (pDef != null && paramName == pDef.Name && param.AsString() == null)
+                    // Every element parameter with this name is set, as for a family above.
+                    if (pDef != null && paramName == pDef.Name)
                     {
                         if (paramValue.GetType() == typeof(int))
                             param.Set((int)paramValue);
