@@ -10,7 +10,7 @@ namespace Welnevan.RubyScripting.Attributes
     public class ScriptInterfaceAttribute : Attribute
     {
         /// <summary>
-        /// Methods of the interface are collected only when this is true.
+        /// When true, only methods marked with ScriptMethodAttribute are collected; else all public ones.
         /// </summary>
         public bool IncludeOnlyMarkedMembers { get; set; }
         public bool IncludeProperties { get; set; }

@@ -211,20 +211,19 @@ namespace Welnevan.RubyScripting.Metadata
         }
 
         /// <summary>
-        /// Returns null for methods without ScriptMethodAttribute.
+        /// Returns null for methods without ScriptMethodAttribute when onlyMarked is true.
         /// </summary>
         public static ScriptMethodMetadata TryCreate(ScriptInterfaceMetadata scriptInterfaceMetadata, MethodInfo methodInfo, bool onlyMarked = true)
         {
             ScriptMethodAttribute cmdAttribute = methodInfo.TryGetSingleAttribute<ScriptMethodAttribute>(true);
 
-            // When onlyMarked is false, this always returns null, so such interfaces get no
-            // methods here.
-            if (onlyMarked && cmdAttribute != null)
+            // When onlyMarked is false, an unmarked method is taken too, as a core command.
+            if (!onlyMarked || cmdAttribute != null)
             {
-                MethodCategory methodCategory = cmdAttribute.MethodCategory;
+                MethodCategory methodCategory = cmdAttribute?.MethodCategory ?? MethodCategory.CoreCommand;
                 // An explicit RubyName wins, then the mangled .NET name, then the .NET name
                 // unchanged.
-                string rubyName = cmdAttribute.RubyName ?? RubyUtils.TryMangleMethodName(methodInfo.Name) ?? methodInfo.Name;
+                string rubyName = cmdAttribute?.RubyName ?? RubyUtils.TryMangleMethodName(methodInfo.Name) ?? methodInfo.Name;
 
                 return new ScriptMethodMetadata(methodInfo, rubyName, methodCategory);
             }
