@@ -89,12 +89,11 @@ namespace Welnevan.RubyScripting.ParameterManagement
 		
 		public override void SetValue( Object value, ValueChangeType changeType )
 		{
-			// Not forced: a lower-priority change is rejected, yet the script object below is
-			// still overwritten with the new value.
+			// Not forced: a lower-priority change is rejected, and the script object then keeps
+			// the stored value.
 			value = ElementType.ConvertToFrameworkObject( value, _scriptInterpreter );
 			value = Welnevan.ProductModeling.DuplicationContext.DuplicateSingle<Object>( value, null );
-			Parameter.TrySetValue( this.Index, value, changeType, false );
-			SetScriptObjectValue( value );
+			if( Parameter.TrySetValue( this.Index, value, changeType, false ) ){   SetScriptObjectValue( value );   }
 		}
 		
 		public override void SetScriptObjectValue( Object value )
