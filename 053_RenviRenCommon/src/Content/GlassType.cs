@@ -33,8 +33,10 @@ namespace RenviRen.Common.Content
 
         protected override XElement Serialize(ManagedSerializationContext ctx, string name, params object[] args)
         {
-            // Only the base element is written; Types is not emitted here.
-            return base.Serialize(ctx, name, args);
+            XElement xml = base.Serialize(ctx, name, args);
+            // Types are written as "GlassType" elements, read back as the children of this one.
+            xml.Add(ctx.SerializeAll<GlassType>(Types, "GlassType", args));
+            return xml;
         }
 
         protected override void CopyDataIntoClone(object clone, DuplicationContext ctx)
