@@ -279,7 +279,7 @@ namespace RenviRen.Common
 
         public bool IsStructureModified
         {
-            get { return _savedFileName != null || _formCaption.Last() == '*'; }
+            get { return _formCaption.Last() == '*'; }
         }
 
         public virtual ToolStripStatusLabel StatusLabel

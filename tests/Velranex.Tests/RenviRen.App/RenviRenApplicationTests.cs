@@ -45,6 +45,20 @@ namespace Velranex.Tests.RenviRenApp
         }
 
         [Fact]
+        public void AStructureJustSavedIsNotModified()
+        {
+            using (var shown = new ShownRenviRen())
+            {
+                shown.PlaceBlock();
+                Assert.True(shown.App.IsStructureModified);
+
+                Assert.True(shown.App.SaveStructure(Path.Combine(_dir, "facade" + RenviRenApplication.FileExtension)));
+
+                Assert.False(shown.App.IsStructureModified);
+            }
+        }
+
+        [Fact]
         public void AfterAnOpenTheToolbarsDeleteRemovesTheClickedBlockOfTheOpenedStructure()
         {
             using (var shown = new ShownRenviRen())
