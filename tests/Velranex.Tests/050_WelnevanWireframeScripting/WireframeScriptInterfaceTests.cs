@@ -55,5 +55,25 @@ namespace Velranex.Tests.WireframeScriptingTests
             Assert.Single(model.AllFaces);
             Assert.All(model.Elements, e => Assert.Same(functionality.WireframeGroup, e.Group));
         }
+
+        /// <summary>A script's mul (SceneBuilderInterfaceBase) with x and y scales those axes and leaves z as it is.</summary>
+        [Fact]
+        public void MulWithoutZKeepsTheHeight()
+        {
+            var functionality = new ProxyWireframeFunctionality(new WireframeModel());
+            var run = new ScriptRun();
+            run.Bracket("PreExec");
+            try
+            {
+                new WireframeScriptInterface(functionality, null).mul(2, 3);
+            }
+            finally
+            {
+                run.Bracket("PostExec");
+            }
+
+            var t = functionality.WireframeBuilder.CurrentTransform;
+            Assert.Equal(new Vect3(200, 300, 100), Matrix4x4.HomogeneTransform(new Vect3(100, 100, 100), ref t));
+        }
     }
 }
