@@ -201,17 +201,8 @@ namespace Velranex.Tests.PresentationWinformsFrameworkTools
                 // The window, confirmed unchanged with Done; the pointer is kept off it, where its
                 // dimension tool would take a move that it does not handle.
                 Cursor.Position = new System.Drawing.Point(1279, 1023);
-                var timer = new Timer { Interval = 50 };
-                timer.Tick += (s, e) =>
-                {
-                    var window = Application.OpenForms.OfType<GridManagerDialog>().SingleOrDefault();
-                    if (window == null) return;
-                    timer.Stop();
-                    ((Button)window.Controls.Find("btnDone", true).Single()).PerformClick();
-                };
-                timer.Start();
-                manager.PopupComplexDefinitionWindow();
-                timer.Dispose();
+                Assert.Empty(UserDialogs.Answer(manager.PopupComplexDefinitionWindow,
+                    dialog: window => ((Button)Assert.IsType<GridManagerDialog>(window).Controls.Find("btnDone", true).Single()).PerformClick()));
 
                 Assert.True(front.Data.TryGetValue(Presentation.Winforms.Framework.Tools.GridManager.CoveringPlaneFlags.ManuallyModified, out object modified) && (bool)modified);
             }

@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
 using LANRORIX.RevitTools;
@@ -20,17 +19,14 @@ namespace Velranex.Tests.LanrorixRevitToolsTests
             var doc = new Document(app);
             var symbol = new FamilySymbol { Name = "Window", Category = doc.Settings.Categories.get_Item(BuiltInCategory.OST_Windows) };
             FamilyInstance window = doc.Create.NewFamilyInstance(XYZ.Zero, symbol, StructuralType.NonStructural);
-            int messages = 0;
-            using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+            var messages = Velranex.Tests.RenviRenApp.UserDialogs.Answer(() =>
             {
-                timer.Tick += (s, e) => System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.Modal).ToList().ForEach(f => { messages++; f.Close(); });
-                timer.Start();
                 Utils.CreateOrSetSharedParameter(doc, window, "Glazing", "4 mm float");
                 Utils.CreateOrSetSharedParameter(doc, window, "Glazing", "6 mm laminated");
-            }
+            });
 
             Assert.Equal("6 mm laminated", window.get_Parameter("Glazing").AsString());
-            Assert.Equal(0, messages);
+            Assert.Empty(messages);
         }
     }
 }
