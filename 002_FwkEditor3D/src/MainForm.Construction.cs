@@ -811,14 +811,15 @@ namespace FwkEditor3D
         }
 
         /// <summary>
-        /// The error object created here is used for loading; the E argument that was passed in is
-        /// never touched.
+        /// The error object created here is used for loading; what loading appends to it is then
+        /// handed on to the E argument that was passed in.
         /// </summary>
         private void LoadFromAmadeus(H_ErrorPtr E)
         {
             var error = new Kernel.dotnet.M_Error();
 
             framework3D.LoadWireframeFromAmadeus(error);
+            E.Merge(error);
 
             Scene.Structure = framework3D.Structure;
             // Scene.Structure is assigned before ResetModel and UpdateAll, so the scene refreshes
