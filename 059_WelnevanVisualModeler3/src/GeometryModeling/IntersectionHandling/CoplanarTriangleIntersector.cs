@@ -122,12 +122,11 @@ namespace Welnevan.VisualModeler3.GeometryModeling.IntersectionHandling
             origB[1] = bData.Vertex1;
             origB[2] = bData.Vertex2;
 
-            // The kind is CoplanarCommonNormals only when both normals point to the positive side
-            // of the projection axis. A zero or negative component on either triangle gives
-            // CoplanarOppositeNormals.
+            // The kind is CoplanarCommonNormals when both normals point to the same side of the
+            // projection axis, and CoplanarOppositeNormals when they point to opposite sides.
             if (axis == Axis.X)
             {
-                intersectionKind = aData.Plane.Normal.x > 0d && bData.Plane.Normal.x > 0d
+                intersectionKind = (aData.Plane.Normal.x > 0d) == (bData.Plane.Normal.x > 0d)
                     ? TriangleIntersectionKind.CoplanarCommonNormals
                     : TriangleIntersectionKind.CoplanarOppositeNormals;
 
@@ -140,7 +139,7 @@ namespace Welnevan.VisualModeler3.GeometryModeling.IntersectionHandling
             }
             else if (axis == Axis.Y)
             {
-                intersectionKind = aData.Plane.Normal.y > 0d && bData.Plane.Normal.y > 0d
+                intersectionKind = (aData.Plane.Normal.y > 0d) == (bData.Plane.Normal.y > 0d)
                     ? TriangleIntersectionKind.CoplanarCommonNormals
                     : TriangleIntersectionKind.CoplanarOppositeNormals;
 
@@ -153,7 +152,7 @@ namespace Welnevan.VisualModeler3.GeometryModeling.IntersectionHandling
             }
             else
             {
-                intersectionKind = aData.Plane.Normal.z > 0d && bData.Plane.Normal.z > 0d
+                intersectionKind = (aData.Plane.Normal.z > 0d) == (bData.Plane.Normal.z > 0d)
                     ? TriangleIntersectionKind.CoplanarCommonNormals
                     : TriangleIntersectionKind.CoplanarOppositeNormals;
 
