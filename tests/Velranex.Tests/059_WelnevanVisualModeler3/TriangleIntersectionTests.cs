@@ -33,5 +33,27 @@ namespace Velranex.Tests.WelnevanVisualModeler3
             Assert.All(lines, l => Assert.Equal(TriangleIntersectionKind.CoplanarCommonNormals, l.IntersectionKind));
         }
 
+        /// <summary>
+        /// A mesh of more triangles than a tree leaf holds, which no plane can part because they
+        /// all lie on one another, crossed by a single triangle of another mesh: each pair of
+        /// crossing triangles gives one line, once.
+        /// </summary>
+        [Fact]
+        public void AnUnsplittableNodeIsIntersectedOnce()
+        {
+            int count = Polyhedron.OBBTriangleCountLimit + 1;
+            var stacked = new Polyhedron(
+                new[] { new Vect3(0, 0, 0), new Vect3(4, 0, 0), new Vect3(0, 4, 0) },
+                Enumerable.Range(0, 3 * count).Select(i => i % 3).ToArray());
+            var crossing = new Polyhedron(
+                new[] { new Vect3(1, 1, -1), new Vect3(1, 1, 1), new Vect3(2, 0.5, 0) },
+                new[] { 0, 1, 2 });
+            var apx = ApproximateComparer.Default;
+
+            Polyhedron.IntersectLazyBuildOBBTree(stacked, crossing, out var intersections1, out var intersections2, ref apx);
+
+            Assert.Equal(count, intersections2.Single().GetAllIntersectionLines().Length);
+            Assert.All(intersections1, t => Assert.Single(t.GetAllIntersectionLines()));
+        }
     }
 }

@@ -156,10 +156,9 @@ namespace Welnevan.VisualModeler3.GeometryModeling.BVH
 			}
 			else
 			{
-				// not splitable anymore, so intersect triangles
+				// not splitable anymore: the caller intersects its triangles, once
 				leftBuilder = null;
 				rightBuilder = null;
-				IntersectTriangles(builder.Vertices, otherBuilder.Vertices, builder.Indices, otherBuilder.Indices, node, otherBuilder.Node, intersections1, intersections2, ref apx);
 			}
 			return result;
 		}
