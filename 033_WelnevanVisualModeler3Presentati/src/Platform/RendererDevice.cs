@@ -329,17 +329,17 @@ namespace Welnevan.VisualModeler3.Presentation.Platform
 		/// Multisampling is limited both by the device's count and by the caller's cap, 16 by
 		/// default.
 		/// </summary>
-		internal RenderTarget2D CreateRenderTarget(int w, int h, SurfaceFormat surfaceFormat, int maxMultiSampleCount = 16)
+		internal RenderTarget2D CreateRenderTarget(int w, int h, SurfaceFormat surfaceFormat, int maxMultiSampleCount = 16, RenderTargetUsage usage = RenderTargetUsage.DiscardContents)
 		{
 			int multisampleCount = System.Math.Min(GraphicsCapabilities.MultiSampleCount, maxMultiSampleCount);
-			return CreateRenderTargetImpl(this.GraphicsDevice, w, h, multisampleCount, surfaceFormat);
+			return CreateRenderTargetImpl(this.GraphicsDevice, w, h, multisampleCount, surfaceFormat, usage);
 		}
 
 		/// <summary>
 		/// Static so the subclass can test-create a target during InitializeDevice, before
 		/// GraphicsCapabilities is set.
 		/// </summary>
-		internal static RenderTarget2D CreateRenderTargetImpl(GraphicsDevice device, int w, int h, int multisampleCount, SurfaceFormat surfaceFormat)
+		internal static RenderTarget2D CreateRenderTargetImpl(GraphicsDevice device, int w, int h, int multisampleCount, SurfaceFormat surfaceFormat, RenderTargetUsage usage = RenderTargetUsage.DiscardContents)
 		{
 			Log.Debug("CreateRenderTargetImpl()");
 			var rt = new RenderTarget2D(
@@ -350,7 +350,7 @@ namespace Welnevan.VisualModeler3.Presentation.Platform
 				surfaceFormat,
 				DepthFormat.Depth24Stencil8,
 				multisampleCount,
-				RenderTargetUsage.DiscardContents);
+				usage);
 			Log.Debug("CreateRenderTargetImpl() OK");
 			return rt;
 		}
@@ -412,14 +412,15 @@ namespace Welnevan.VisualModeler3.Presentation.Platform
 
 		/// <summary>
 		/// Half the maximum texture size, then capped by the render system limit. For example, a
-		/// maximum of 2048 and a limit of 4096 give 1024x1024.
+		/// maximum of 2048 and a limit of 4096 give 1024x1024. The contents are kept when the
+		/// target is set again, as the shadow pass may return to a map it has drawn into.
 		/// </summary>
 		internal RenderTarget2D CreateShadowMapRenderTarget()
 		{
 			int size = GraphicsCapabilities.MaxTextureSize/2;
 			var limit = RenderSystem.Limitations.ShadowMapSizeLimit;
 			size = System.Math.Min(size, limit);
-			return CreateRenderTarget(size, size, SurfaceFormat.Vector2, ShadowSettings.MaxShadowMapMultisamleCount);
+			return CreateRenderTarget(size, size, SurfaceFormat.Vector2, ShadowSettings.MaxShadowMapMultisamleCount, RenderTargetUsage.PreserveContents);
 		}
 
 	

@@ -160,11 +160,12 @@ namespace Welnevan.VisualModeler3.Presentation.Platform.Effects
 			if (_needApplyChanges)
 			{
 				// Clearing happens inside the apply, so a target is wiped right before its first
-				// draw and not again while it stays current.
+				// draw and not again in the pass, also when it becomes current again.
 				if (_needClear)
 				{
 					Device.SetRenderTarget(_currentRenderTarget);
-					Clear();
+					if ((_clearCounter & (_currentRenderTarget == OpaqueShadowMap ? 1 : 2)) == 0)
+						Clear();
 					_clearCounter |= _currentRenderTarget == OpaqueShadowMap ? 1 : 2;
 					_needClear = false;
 				}
