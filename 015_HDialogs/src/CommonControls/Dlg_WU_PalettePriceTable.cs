@@ -418,7 +418,7 @@ namespace HDialogs.CommonControls
     /// <summary>
     /// Strips spaces, then tries the string with '.' swapped for the current decimal separator,
     /// then the string as typed. With ',' as separator, "1 234.5" becomes "1234,5". Returns true
-    /// only when an exception was caught, and the caller cancels the edit on true.
+    /// when neither is a number or an exception was caught, and the caller cancels the edit on true.
     /// </summary>
     private bool CheckNumericValue(string aValue, out double a_dValue)
     {
@@ -437,6 +437,7 @@ namespace HDialogs.CommonControls
             string sMsg = amadeusTranslation.TranslateMessage("DDX",1,"Input a number_1, please.") + "\n";
             sMsg += amadeusTranslation.TranslateMessage("ARTICLE",213,"__Press <Esc> to cancel");
             MessageBox.Show(sMsg);
+            isError = true;
           }
         }
       }

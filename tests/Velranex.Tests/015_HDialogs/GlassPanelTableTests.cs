@@ -104,6 +104,33 @@ namespace Velranex.Tests.HDialogsPart
         }
 
         [Fact]
+        public void APriceThatIsNoNumberIsRefusedAndNotTakenIntoThePriceTable()
+        {
+            var prices = new HN_PalettePriceModel(new Dictionary<string, string> { { "1", "Pallet" } }, new[] { "10" });
+            prices.PriceTableData.Tables["priceTable"].Rows.Add("1", "2.5");
+            var commercial = new HN_GlassTableModel_CommercialPart(prices) { Currency = new HN_Currency(1, "EUR", 2) };
+            var model = new HN_GlassTableModel(new HN_GlassTableModel_Component("Glass", 4, new HN_MaterialModel("FLOAT", "Float glass", 10, GlassType)), false, commercial);
+            var initialData = new HN_GlassTableInitialData();
+            using (var form = new Dlg_WF_GlassPanelTable())
+            {
+                form.BindModel(model, initialData, new HN_GlassPanelTableController(model, initialData));
+                form.Show();
+                var grid = Find<DataGridView>(form, "DGV_PalettePricesList");
+                for (Control c = grid; c != null; c = c.Parent)
+                    if (c is TabPage page)
+                        ((TabControl)page.Parent).SelectedTab = page;
+                grid.CurrentCell = grid.Rows[0].Cells["10"];
+                grid.BeginEdit(true);
+                grid.EditingControl.Text = "ten";
+
+                var messages = RenviRenApp.UserDialogs.Answer(() => grid.EndEdit());
+
+                Assert.Single(messages);
+                Assert.Equal("2.5", prices.PriceTableData.Tables["priceTable"].Rows[0]["10"]);
+            }
+        }
+
+        [Fact]
         public void ChoosingASupplierWithNoPickerAttachedDoesNotFail()
         {
             var model = NewSingleGlass();
