@@ -21,6 +21,11 @@ namespace Velranex
         /// </summary>
         private List<TreeNode> m_CalcTableParents;
         private List<TreeNode> m_CalcTableNodes;
+        /// <summary>
+        /// Entries that the add under way has put after the selected export entry, so the next one
+        /// goes after them and a cost line and its subgroups keep the tree's order.
+        /// </summary>
+        private int m_AddedEntries;
 
         private string mpAddCostButTooltipTxt;
         private string mpRemoveCostButTooltipTxt;
@@ -138,9 +143,10 @@ namespace Velranex
 
                 if (lvExportEntries.SelectedItems.Count > 0)
                 {
-                    // A new entry goes directly after the first selected export entry, or at the
-                    // end when nothing is selected. With index 2 selected, it is inserted at 3.
-                    int lListIndex = lvExportEntries.SelectedItems[0].Index + 1;
+                    // A new entry goes after the first selected export entry and the entries this add
+                    // put there before it, or at the end when nothing is selected. With index 2
+                    // selected, a line and its two subgroups are inserted at 3, 4 and 5.
+                    int lListIndex = lvExportEntries.SelectedItems[0].Index + 1 + m_AddedEntries++;
                     lvExportEntries.Items.Insert(lListIndex, lpListItem);
                 }
                 else
@@ -155,8 +161,8 @@ namespace Velranex
             if (ipFromNode != null)
             {
                 AddNode(ipFromNode);
-                // Each call inserts relative to the unchanged export-list selection, not after the
-                // entry added by the previous call.
+                // Each call inserts after the entry added by the previous call, so subgroups follow
+                // their line in the tree's order.
                 for(int i = 0, size = ipFromNode.Nodes.Count; i < size; i++)
                     AddNodeWithRecursiveChildren(ipFromNode.Nodes[i]);
             }
@@ -326,6 +332,7 @@ namespace Velranex
             if (tcCalcAndDiscounts.SelectedIndex == 0)
             {
                 FillAddButtonUpWithItems();
+                m_AddedEntries = 0;
                 // Walks the nodes currently shown. While a search is active, these are the
                 // filtered copies, so only matches and their ancestors are added.
                 for (int i = 0, size = tvCalcTable.Nodes.Count; i < size; i++)
@@ -385,6 +392,7 @@ namespace Velranex
             if (tcCalcAndDiscounts.SelectedIndex == 0)
             {
                 FillAddButtonUpWithItems();
+                m_AddedEntries = 0;
                 // SelectedNode may be null here. AddNodeWithRecursiveChildren does nothing in that
                 // case.
                 AddNodeWithRecursiveChildren(tvCalcTable.SelectedNode);

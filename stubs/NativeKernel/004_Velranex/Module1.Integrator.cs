@@ -54,8 +54,8 @@ internal static unsafe partial class Module1
 
 internal static unsafe partial class Module1
 {
-    /// <summary>The cost lines of a calculation table: parent code, code, text.</summary>
-    internal static string[][] CostList_Lines(H_CostList* calcTable) => new string[0][];
+    /// <summary>The cost lines of a calculation table: parent code, code, text, as the table holds them.</summary>
+    internal static string[][] CostList_Lines(H_CostList* calcTable) => NativeHeap.Get<string[][]>(calcTable, "Lines") ?? new string[0][];
 
     /// <summary>The discounts of a calculation table: code, text.</summary>
     internal static string[][] CostList_Discounts(H_CostList* calcTable) => new string[0][];
