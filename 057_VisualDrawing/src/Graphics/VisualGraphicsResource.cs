@@ -350,8 +350,7 @@ namespace VisualDrawing.Graphics
 		{
 			mVBasicPen = pBasicPen;
 
-			// With a null basic pen the state pens are left as they were, and setting the owner
-			// below throws.
+			// With a null basic pen the state pens are left as they were, as SetPen does.
 			if (pBasicPen != null)
 			{
 				// A given pen is used as is, not copied, so a caller that keeps it can change this
@@ -359,14 +358,14 @@ namespace VisualDrawing.Graphics
 				mVSelectedPen = pSelectedPen == null ? mVBasicPen.Copy() : pSelectedPen;
 				mVHoveringPen = pHoveringPen == null ? mVBasicPen.Copy() : pHoveringPen;
 				mVGroupedPen = pGroupedPen == null ? mVBasicPen.Copy() : pGroupedPen;
-			}
 
-			// The owner is set after the fallback copies, so pens passed in from another resource
-			// are taken over by this one.
-			mVBasicPen.Resource = this;
-			mVSelectedPen.Resource = this;
-			mVHoveringPen.Resource = this;
-			mVGroupedPen.Resource = this;
+				// The owner is set after the fallback copies, so pens passed in from another resource
+				// are taken over by this one.
+				mVBasicPen.Resource = this;
+				mVSelectedPen.Resource = this;
+				mVHoveringPen.Resource = this;
+				mVGroupedPen.Resource = this;
+			}
 
 			SetNotSelectablePen();
 
@@ -471,19 +470,19 @@ namespace VisualDrawing.Graphics
 		{
 			mVBasicBrush = pBasicBrush;
 
+			// With a null basic brush the state brushes are left as they were, as SetBrush does.
 			if (pBasicBrush != null)
 			{
 				// A given brush is stored, not copied.
 				mVSelectedBrush = pSelectedBrush == null ? mVBasicBrush.Copy() : pSelectedBrush;
 				mVHoveringBrush = pHoveringBrush == null ? mVBasicBrush.Copy() : pHoveringBrush;
 				mVGroupedBrush = pGroupedBrush == null ? mVBasicBrush.Copy() : pGroupedBrush;
-			}
 
-			// With a null basic brush this throws after the field has already been cleared.
-			mVBasicBrush.Resource = this;
-			mVSelectedBrush.Resource = this;
-			mVHoveringBrush.Resource = this;
-			mVGroupedBrush.Resource = this;
+				mVBasicBrush.Resource = this;
+				mVSelectedBrush.Resource = this;
+				mVHoveringBrush.Resource = this;
+				mVGroupedBrush.Resource = this;
+			}
 
 			SetNotSelectableBrush();
 

@@ -72,6 +72,18 @@ namespace Velranex.Tests.VisualDrawingTests
         }
 
         [Fact]
+        public void PensAndBrushesSetToNoneLeaveTheResourceWithoutThem()
+        {
+            VisualGraphicsResource rsc = _drawing.Factory.GetCachedVisualResource(new VisualPen(Vect4.Black), new VisualBrush(Vect4.White));
+
+            rsc.SetPens(null, null, null, null);
+            rsc.SetBrushes(null, null, null, null);
+
+            Assert.False(rsc.HasPen);
+            Assert.False(rsc.HasBrush);
+        }
+
+        [Fact]
         public void DraggingAnEndOfAClockwiseArcMovesThatEndOnly()
         {
             // A quarter arc drawn clockwise from the top (0,10) to the right (10,0).
