@@ -109,8 +109,7 @@ namespace VisualDrawing.Elements
 			Vect2 lDownRight = new Vect2(lPosition.x + lHalfSize, lPosition.y + lHalfSize);
 
 			pDevice.SelectResource(mResource, mIsSelected, mHovering, mIsGrouped, !mIsSelectable);
-			// FilledRectangle has no case and draws nothing. Any unlisted type falls through
-			// silently.
+			// Any unlisted type falls through silently and draws nothing.
 			switch (mType)
 			{
 				case DotType.Rectangle:
@@ -119,6 +118,10 @@ namespace VisualDrawing.Elements
 					pDevice.DrawLine(ref lDownRight, ref lDownLeft);
 					pDevice.DrawLine(ref lDownLeft, ref lUpLeft);
 					break;
+				case DotType.FilledRectangle:
+					pDevice.FillPoly(new List<Vect2> { lUpLeft, lUpRight, lDownRight, lDownLeft });
+					// As for the filled circle, the outline is drawn after the fill.
+					goto case DotType.Rectangle;
 				case DotType.Circle:
 					pDevice.DrawArc(lHalfSize, lHalfSize, 0, 2 * Math.PI, ref lPosition);
 					break;

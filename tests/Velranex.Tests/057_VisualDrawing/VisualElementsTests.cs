@@ -84,6 +84,19 @@ namespace Velranex.Tests.VisualDrawingTests
         }
 
         [Fact]
+        public void AFilledRectangleDotIsFilledOnScreen()
+        {
+            _drawing.AddElement(_drawing.Factory.GetVisualDot(_drawing.ActualLayer, 0, _rsc, new Vect2(0, 0), VisualDot.DotType.FilledRectangle, 10));
+            using (var device = new BitmapDrawingDevice(100, 100, new AABB2(new Vect2(-50, -50), new Vect2(50, 50))))
+            {
+                _drawing.DrawVisibleLayers(device);
+
+                Vect2 p = device.TransformToDevice.HomogeneTransform(new Vect2(0, 0));
+                Assert.True(device.Bitmap.GetPixel((int)p.x, (int)p.y).GetBrightness() < 0.5f);
+            }
+        }
+
+        [Fact]
         public void DraggingAnEndOfAClockwiseArcMovesThatEndOnly()
         {
             // A quarter arc drawn clockwise from the top (0,10) to the right (10,0).
