@@ -55,5 +55,33 @@ namespace Velranex.Tests.CADInteropTests
             Assert.Equal(0, dxfEllipse.MajorAxisEndPoint.Y, 6);
             Assert.Equal(0.5, dxfEllipse.MinorToMajorRatio, 6);
         }
+
+        /// <summary>
+        /// A filled ellipse, twice as wide as high and moved, is hatched within its own outline.
+        /// </summary>
+        [Fact]
+        public void AFilledEllipseIsHatchedWithinItsOwnOutline()
+        {
+            var drawing = new VisualDrawingDatabase(new GdiVisualDrawingFactory());
+            var rsc = drawing.Factory.GetCachedVisualResource(new global::VisualDrawing.Graphics.VisualPen(global::Welnevan.Math.LinearAlgebra.Vect4.Black),
+                new global::VisualDrawing.Graphics.VisualBrush(global::Welnevan.Math.LinearAlgebra.Vect4.Black));
+            VisualEllipse ellipse = drawing.Factory.GetVisualEllipse(drawing.ActualLayer, 0, null, global::Welnevan.Math.LinearAlgebra.Matrix3x3.Identity, rsc,
+                new global::Welnevan.Math.LinearAlgebra.Vect2(50, 30), 20, 10);
+            ellipse.Filled = true;
+            drawing.AddElement(ellipse);
+            ellipse.ExecuteTransform(global::Welnevan.Math.LinearAlgebra.Matrix3x3.CreateTranslation(10, 5));
+
+            var exported = new DxfModel();
+            ellipse.Accept(new VisualDrawingDxfExportVisitor(exported));
+
+            DxfHatch hatch = exported.Entities.OfType<DxfHatch>().Single();
+            var edge = Assert.IsType<DxfHatch.BoundaryPath.EllipseEdge>(Assert.Single(Assert.Single(hatch.BoundaryPaths).Edges));
+            Assert.Equal(60, edge.Center.X, 6);
+            Assert.Equal(35, edge.Center.Y, 6);
+            Assert.Equal(20, edge.MajorAxisEndPoint.X, 6);
+            Assert.Equal(0, edge.MajorAxisEndPoint.Y, 6);
+            Assert.Equal(0.5, edge.MinorToMajorRatio, 6);
+            Assert.Equal(2 * Math.PI, edge.EndAngle - edge.StartAngle, 6);
+        }
     }
 }

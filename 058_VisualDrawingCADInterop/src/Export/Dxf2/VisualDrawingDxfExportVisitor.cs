@@ -321,25 +321,18 @@ namespace VisualDrawing.CADInterop.Export.Dxf2
                     hatch.Pattern = Converter.Convert(ellipse.GraphicsResource.VBasicBrush.Style);
                 }
 
-                var boundaryPath = new DxfHatch.BoundaryPath(BoundaryPathType.External | BoundaryPathType.Polyline | BoundaryPathType.Derived);
+                var boundaryPath = new DxfHatch.BoundaryPath(BoundaryPathType.External | BoundaryPathType.Derived);
                 boundaryPath.BoundaryObjects.Add(dxfEllipse);
 
-                Vect2 center = ellipse.Center_MCS;
-                // As with the circle, but only XRadius is used, so the polyline is a circle
-                // through the ends of the X axis. For an ellipse whose Y radius differs, it does
-                // not follow the outline.
-                boundaryPath.PolylineData = new DxfHatch.BoundaryPath.Polyline(true,
-                                                                               new[]
-                                                                                   {
-                                                                                       new DxfHatch.BoundaryPath.Polyline
-                                                                                           .Vertex(
-                                                                                           center.x + ellipse.XRadius,
-                                                                                           center.y, 1),
-                                                                                       new DxfHatch.BoundaryPath.Polyline
-                                                                                           .Vertex(
-                                                                                           center.x - ellipse.XRadius,
-                                                                                           center.y, 1)
-                                                                                   });
+                // A bulged polyline holds only circular arcs, so the boundary is one full elliptic
+                // edge taken from the exported ellipse, with both radii and the element transform.
+                boundaryPath.Edges.Add(new DxfHatch.BoundaryPath.EllipseEdge
+                                           {
+                                               Center = new WW.Math.Point2D(dxfEllipse.Center.X, dxfEllipse.Center.Y),
+                                               MajorAxisEndPoint = new WW.Math.Vector2D(dxfEllipse.MajorAxisEndPoint.X, dxfEllipse.MajorAxisEndPoint.Y),
+                                               MinorToMajorRatio = dxfEllipse.MinorToMajorRatio,
+                                               EndAngle = 2 * System.Math.PI
+                                           });
                 hatch.BoundaryPaths.Add(boundaryPath);
 
                 StoreEntity(dxfEllipse);
