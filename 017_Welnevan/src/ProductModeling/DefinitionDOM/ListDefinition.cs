@@ -271,13 +271,15 @@ namespace Welnevan.ProductModeling.DefinitionDOM
 		}
 
 		/// <summary>
-		/// Neither the items' Index values nor any listener is updated by a swap.
+		/// The two items' Index values follow the swap; no listener is told of it.
 		/// </summary>
 		public void Swap(int indexA, int indexB)
 		{
 			var tmp = _items[indexA];
 			_items[indexA] = _items[indexB];
 			_items[indexB] = tmp;
+			_items[indexA].Index = indexA;
+			_items[indexB].Index = indexB;
 		}
     }
 

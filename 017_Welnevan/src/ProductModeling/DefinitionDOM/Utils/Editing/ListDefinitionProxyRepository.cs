@@ -547,8 +547,7 @@ namespace Welnevan.ProductModeling.DefinitionDOM.Utils.Editing
 			if (index == DestinationList.Count - 1)
 				return;
 
-			// After the swap, both items' stored indices are stale until they are renumbered
-			// below.
+			// The swap renumbers the two items; the whole list is renumbered below.
 			DestinationList.Swap(index, index + 1);
 
 			SetListDefinitionIndices();
