@@ -312,9 +312,9 @@ namespace Presentation.StaticConstruction.Utilities
                     }
                     else if (parts[0] == DEPTH)
                     {
-                        // Depth is taken from the width text box, and _oldWidth is not updated
-                        // here.
-                        _tbWidth.Invoke(new MethodInvoker(delegate { width = int.Parse(_tbWidth.Text); }));
+                        // Depth is taken from the height text box, as UpdateToTextBoxes reads it
+                        // back equal to the height, and _oldHeight is not updated here.
+                        _tbHeight.Invoke(new MethodInvoker(delegate { width = int.Parse(_tbHeight.Text); }));
                         width = (int)Math.Round(width * MM2M);
                         work.Append(width.ToString());
                         work.Append(DECSEP);

@@ -94,5 +94,19 @@ namespace Velranex.Tests.StaticsWizard
             Assert.Equal("COUNTRY:0$$MODE:AUTO$HEIGHT:1.$WIDTH:3.$DEPTH:1.$ALTITUDE:0.$TERRAINCATEGORY:0",
                 manager.UpdateWindLoadSettings("COUNTRY:0$$MODE:AUTO$HEIGHT:20.$WIDTH:10.$DEPTH:10.$ALTITUDE:0.$TERRAINCATEGORY:0"));
         }
+
+        [Fact]
+        public void WithoutAModelTheDepthGoesIntoTheSettingsAsTheHeightItIsReadBackAs()
+        {
+            using (var width = new System.Windows.Forms.TextBox { Text = "5000" })
+            using (var height = new System.Windows.Forms.TextBox { Text = "3000" })
+            {
+                width.CreateControl();
+                height.CreateControl();
+                WindLoadGeometryManager manager = new WindLoadGeometryManager(ShapeType.OnePane, width, height);
+                Assert.Equal("HEIGHT:3.$WIDTH:5.$DEPTH:3.$ALTITUDE:0.",
+                    manager.UpdateWindLoadSettings("HEIGHT:20.$WIDTH:10.$DEPTH:10.$ALTITUDE:0."));
+            }
+        }
     }
 }
