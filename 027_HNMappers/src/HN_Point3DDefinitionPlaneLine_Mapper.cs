@@ -43,20 +43,20 @@ namespace HN_Mappers
         }
 
         /// <summary>
-        /// Both pointers are rebound from the node first, then each sub-mapper writes into the
-        /// rebound object.
+        /// Both are set to copies of the node's objects first, then each sub-mapper writes into
+        /// its copy.
         /// </summary>
         unsafe public void GetObject(H_Point3DDefinitionPlaneLine* expr,HMerge.Base.ICompositeNode node)
         {
             IntPtr line_ptr1 = ((HMerge.Base.ICompositeNode)node.FindNode("Line")).Children[0].ObjectPointer;
             // The line pointer is set before the plane is handled, so the later read of
             // Line3DDefinition gets the new one.
-            expr->SetLine3DDefinition((H_Line3DDefinition*)line_ptr1.ToPointer());
+            expr->SetLine3DDefinition(Module1.eps((H_Line3DDefinition*)line_ptr1.ToPointer()));
 
             {
                 HN_Plane3DDefinition_Mapper planeMapper = new HN_Plane3DDefinition_Mapper();
                 IntPtr plane_ptr1 = ((HMerge.Base.ICompositeNode)node.FindNode("Plane")).Children[0].ObjectPointer;
-                expr->SetPlaneDefinition((H_Plane3DDefinition*)plane_ptr1.ToPointer());
+                expr->SetPlaneDefinition(Module1.end((H_Plane3DDefinition*)plane_ptr1.ToPointer()));
 
                 planeMapper.GetObject(expr->PlaneDefinition(), (HMerge.Base.ICompositeNode)((HMerge.Base.ICompositeNode)node.FindNode("Plane")).Children[0]);
 

@@ -34,9 +34,9 @@ namespace HN_Mappers
 
                 HN_Plane3DDefinition_Mapper planeMapper = new HN_Plane3DDefinition_Mapper();
                 IntPtr plane_ptr1 = ((ICompositeNode)node.FindNode("Plane")).Children[0].ObjectPointer;
-                // The plane is rebound from the node before its fields are written, so the writes
-                // reach the node's plane.
-                expr->SetPlane3Definition((H_Plane3DDefinition*)plane_ptr1.ToPointer());
+                // The plane is set to a copy of the node's plane before its fields are written, so
+                // the writes reach this expression's own plane.
+                expr->SetPlane3Definition(Module1.end((H_Plane3DDefinition*)plane_ptr1.ToPointer()));
 
                planeMapper.GetObject(expr->Plane3Definition(), (ICompositeNode)((ICompositeNode)node.FindNode("Plane")).Children[0]);
 

@@ -40,9 +40,9 @@ namespace HN_Mappers
             HN_Line3DDefinition_Mapper lineMapper = new HN_Line3DDefinition_Mapper();
             {
                 IntPtr line_ptr1 = ((ICompositeNode)node.Children[0]).Children[0].ObjectPointer;
-                // The line pointer is set from the node first, so the following GetObject writes
-                // into the structure that node holds.
-                expr->SetLine3D((H_Line3DDefinition*)line_ptr1.ToPointer());
+                // The line is set to a copy of the node's line first, so the following GetObject
+                // writes into this expression's own line, not into the tree's source.
+                expr->SetLine3D(Module1.eps((H_Line3DDefinition*)line_ptr1.ToPointer()));
 
                 lineMapper.GetObject(expr->Line3D(), (ICompositeNode)((ICompositeNode)node.Children[0]).Children[0]);
                 
