@@ -62,7 +62,7 @@ namespace RenviRen.Common.Content
             string id = Id;
             base.Deserialize(xml, ctx, args);
             Id = id;
-            Defaults = ctx.Deserialize<ManagedCollection<BrandDefault>>(xml, args);
+            Defaults = ctx.Deserialize<ManagedCollection<BrandDefault>>(xml, ProtectionLevel, SalesRegion);
         }
 
         protected override void CopyDataIntoClone(object clone, Welnevan.ProductModeling.DuplicationContext ctx)

@@ -250,9 +250,9 @@ namespace RenviRen.Common.Content
         protected override void Deserialize(XElement xml, ManagedDeserializationContext ctx, params object[] args)
         {
             base.Deserialize(xml, ctx, args);
-            // Child containers receive this container's args, not its own resolved ProtectionLevel
-            // and SalesRegion.
-            Elements = ctx.Deserialize<ManagedCollection<ContentElementContainer>>(xml, args);
+            // Child containers without their own attributes inherit this container's resolved
+            // ProtectionLevel and SalesRegion.
+            Elements = ctx.Deserialize<ManagedCollection<ContentElementContainer>>(xml, ProtectionLevel, SalesRegion);
         }
         protected override XElement Serialize(ManagedSerializationContext ctx, string name, params object[] args)
         {
@@ -369,7 +369,7 @@ namespace RenviRen.Common.Content
             string id = Id;
             base.Deserialize(xml, ctx, args);
             Id = id;
-            Series = ctx.Deserialize<ManagedCollection<T>>(xml, args);
+            Series = ctx.Deserialize<ManagedCollection<T>>(xml, ProtectionLevel, SalesRegion);
         }
 
         protected override XElement Serialize(ManagedSerializationContext ctx, string name, params object[] args)

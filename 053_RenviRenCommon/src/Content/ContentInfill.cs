@@ -120,7 +120,7 @@ namespace RenviRen.Common.Content
             string id = this.Id;
             base.Deserialize(xml, ctx, args);
             this.Id = id;
-            Series = ctx.Deserialize<ManagedCollection<ContentInfillSerie>>(xml, args);
+            Series = ctx.Deserialize<ManagedCollection<ContentInfillSerie>>(xml, ProtectionLevel, SalesRegion);
         }
 
         protected override void CopyDataIntoClone(object clone, DuplicationContext ctx)

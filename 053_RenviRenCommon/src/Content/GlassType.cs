@@ -28,7 +28,7 @@ namespace RenviRen.Common.Content
             base.Deserialize(xml, ctx, args);
             this.Id = id;
 
-            Types = ctx.Deserialize<ManagedCollection<GlassType>>(xml, args);
+            Types = ctx.Deserialize<ManagedCollection<GlassType>>(xml, ProtectionLevel, SalesRegion);
         }
 
         protected override XElement Serialize(ManagedSerializationContext ctx, string name, params object[] args)

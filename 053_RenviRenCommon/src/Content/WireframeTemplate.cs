@@ -22,7 +22,7 @@ namespace RenviRen.Common.Content {
             base.Deserialize(xml, ctx, args);
             Id = oldId;
 
-            Libraries = ctx.Deserialize<ManagedCollection<WireframeTemplateLibrary<T>>>(xml, args);
+            Libraries = ctx.Deserialize<ManagedCollection<WireframeTemplateLibrary<T>>>(xml, ProtectionLevel, SalesRegion);
         }
 
         protected override void CopyDataIntoClone(object clone, DuplicationContext ctx) {
@@ -38,7 +38,7 @@ namespace RenviRen.Common.Content {
         protected override void Deserialize(XElement xml, ManagedDeserializationContext ctx, params object[] args) {
             base.Deserialize(xml, ctx, args);
             
-            Templates = ctx.Deserialize<ManagedCollection<WireframeTemplate<T>>>(xml, args);
+            Templates = ctx.Deserialize<ManagedCollection<WireframeTemplate<T>>>(xml, ProtectionLevel, SalesRegion);
         }
 
         protected override void CopyDataIntoClone(object clone, DuplicationContext ctx) {
