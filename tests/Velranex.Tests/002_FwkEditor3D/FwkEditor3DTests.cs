@@ -136,14 +136,16 @@ namespace Velranex.Tests.FwkEditor3DPart
 
         private unsafe delegate List<IntPtr> ItemsOf(void* list);
 
-        private unsafe delegate void* Allocate(ulong size);
+        internal unsafe delegate void* Allocate(ulong size);
 
-        private unsafe delegate void SetValue<T>(void* owner, string key, T value);
+        internal unsafe delegate void SetValue<T>(void* owner, string key, T value);
+
+        internal unsafe delegate T GetValue<T>(void* owner, string key);
 
         private delegate List<int> ClassesOf(string kind, string typeName);
 
         /// <summary>A function of the kernel stand-in compiled into the assembly of the type.</summary>
-        private static T Native<T>(Type assemblyOf, string type, string name, Type valueType = null) where T : class
+        internal static T Native<T>(Type assemblyOf, string type, string name, Type valueType = null) where T : class
         {
             MethodInfo method = assemblyOf.Assembly.GetType(type).GetMethod(name, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
             return Delegate.CreateDelegate(typeof(T), valueType == null ? method : method.MakeGenericMethod(valueType)) as T;

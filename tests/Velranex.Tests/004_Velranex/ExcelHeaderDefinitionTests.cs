@@ -4,27 +4,13 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using static Velranex.Tests.FwkEditor3DPart.FwkEditor3DTests;
 
 namespace Velranex.Tests.VelranexPart
 {
     /// <summary>The dialog that chooses the cost lines and discounts an Excel header exports.</summary>
     public class ExcelHeaderDefinitionTests
     {
-        private static readonly Type NativeHeap = typeof(Dlg_WF_Main).Assembly.GetType("NativeHeap");
-
-        private unsafe delegate void* Allocate(ulong size);
-
-        private unsafe delegate void SetValue<T>(void* owner, string key, T value);
-
-        private unsafe delegate T GetValue<T>(void* owner, string key);
-
-        /// <summary>A function of the kernel stand-in's heap compiled into VELRANEX.</summary>
-        private static T Native<T>(string name, Type valueType = null) where T : class
-        {
-            MethodInfo method = NativeHeap.GetMethod(name);
-            return Delegate.CreateDelegate(typeof(T), valueType == null ? method : method.MakeGenericMethod(valueType)) as T;
-        }
-
         private static T Find<T>(Form form, string name) where T : Control
         {
             return (T)form.Controls.Find(name, true).Single();
@@ -34,16 +20,16 @@ namespace Velranex.Tests.VelranexPart
         public unsafe void ACostLineAddedWithItsSubgroupsAfterAnEntryKeepsTheTreesOrder()
         {
             // A calculation table with one top line, two subgroups and a line under the first.
-            void* calcTable = Native<Allocate>("Alloc")(8);
-            Native<SetValue<string[][]>>("Set", typeof(string[][]))(calcTable, "Lines", new[]
+            void* calcTable = Native<Allocate>(typeof(Dlg_WF_Main), "NativeHeap", "Alloc")(8);
+            Native<SetValue<string[][]>>(typeof(Dlg_WF_Main), "NativeHeap", "Set", typeof(string[][]))(calcTable, "Lines", new[]
             {
                 new[] { "", "AL", "Aluminium" },
                 new[] { "AL", "PR", "Profiles" },
                 new[] { "PR", "FR", "Frames" },
                 new[] { "AL", "FI", "Fittings" },
             });
-            void* header = Native<Allocate>("Alloc")(8);
-            Native<SetValue<List<string[]>>>("Set", typeof(List<string[]>))(header, "Entries", new List<string[]> { new[] { "T", "Total" }, new[] { "D", "Discount" } });
+            void* header = Native<Allocate>(typeof(Dlg_WF_Main), "NativeHeap", "Alloc")(8);
+            Native<SetValue<List<string[]>>>(typeof(Dlg_WF_Main), "NativeHeap", "Set", typeof(List<string[]>))(header, "Entries", new List<string[]> { new[] { "T", "Total" }, new[] { "D", "Discount" } });
 
             ConstructorInfo constructor = typeof(Dlg_WF_ExcelHeaderDefinition).GetConstructors().Single();
             using (var dialog = (Dlg_WF_ExcelHeaderDefinition)constructor.Invoke(new object[] { (IntPtr)header, (IntPtr)calcTable }))
@@ -56,7 +42,7 @@ namespace Velranex.Tests.VelranexPart
                 Find<Button>(dialog, "bOK").PerformClick();
             }
 
-            Assert.Equal(new[] { "T", "AL", "PR", "FR", "FI", "D" }, Native<GetValue<List<string[]>>>("Get", typeof(List<string[]>))(header, "Entries").Select(e => e[0]));
+            Assert.Equal(new[] { "T", "AL", "PR", "FR", "FI", "D" }, Native<GetValue<List<string[]>>>(typeof(Dlg_WF_Main), "NativeHeap", "Get", typeof(List<string[]>))(header, "Entries").Select(e => e[0]));
         }
     }
 }
