@@ -5,17 +5,13 @@ using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using static Velranex.Tests.FwkEditor3DPart.FwkEditor3DTests;
+using static Velranex.Tests.VelranexPart.ExtrasCommandTests;
 
 namespace Velranex.Tests.VelranexPart
 {
     /// <summary>The dialog that chooses the cost lines and discounts an Excel header exports.</summary>
     public class ExcelHeaderDefinitionTests
     {
-        private static T Find<T>(Form form, string name) where T : Control
-        {
-            return (T)form.Controls.Find(name, true).Single();
-        }
-
         [Fact]
         public unsafe void ACostLineAddedWithItsSubgroupsAfterAnEntryKeepsTheTreesOrder()
         {

@@ -9,7 +9,7 @@ namespace Velranex.Tests.VelranexPart
     /// <summary>The main window's commands that open the program's settings dialogs.</summary>
     public class ExtrasCommandTests
     {
-        private static T Find<T>(Form form, string name) where T : Control
+        internal static T Find<T>(Form form, string name) where T : Control
         {
             return (T)form.Controls.Find(name, true).Single();
         }
