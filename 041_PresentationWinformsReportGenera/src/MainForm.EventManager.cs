@@ -810,8 +810,11 @@ namespace Presentation.Winforms.ReportGenerator
             public void OnBorderButtonClick(DevComponents.DotNetBar.ButtonItem buttonItem)
             {
                 // The borders split button repeats the border type that SetTextBorder last stored
-                // in its Tag. That Tag must therefore hold a BorderButton value.
-                SetTextBorder((BorderButton)_mainForm._bordersButton.Tag, !_mainForm._leftBorderButton.Checked);
+                // in its Tag. That Tag must therefore hold a BorderButton value; the toggle comes
+                // from that type's own button, listed here in the enum's order.
+                BorderButton borderButton = (BorderButton)_mainForm._bordersButton.Tag;
+                DevComponents.DotNetBar.ButtonItem[] buttons = { _mainForm._leftBorderButton, _mainForm._topBorderButton, _mainForm._rightBorderButton, _mainForm._bottomBorderButton, _mainForm._outsideBordersButton, _mainForm._allBordersButton, _mainForm._insideHorizontalBorderButton, _mainForm._insideVerticalBorderButton, _mainForm._insideBordersButton, _mainForm._noBordersButton };
+                SetTextBorder(borderButton, !buttons[(int)borderButton].Checked);
             }
 
             public void OnLeftBorderButtonClick(DevComponents.DotNetBar.ButtonItem buttonItem)

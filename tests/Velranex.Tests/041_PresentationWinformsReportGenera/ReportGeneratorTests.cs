@@ -76,7 +76,25 @@ namespace Velranex.Tests.ReportGenerator041
 
         private static T Control<T>(System.Windows.Forms.Form form, string name)
         {
-            return (T)typeof(GoToForm).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
+            return (T)form.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
+        }
+
+        [Fact]
+        public void TheBordersButtonTogglesTheBorderTypeItShowsAndNotTheLeftBorder()
+        {
+            using (MainForm form = new MainForm(template(), "Offer"))
+            {
+                InputFormat format = form.TextControl.InputFormat;
+                DevComponents.DotNetBar.ButtonItem borders = Control<DevComponents.DotNetBar.ButtonItem>(form, "_bordersButton");
+                Control<DevComponents.DotNetBar.ButtonItem>(form, "_leftBorderButton").RaiseClick();
+                Assert.True(format.LeftFrameLine);
+
+                // The button shows All borders: All goes on, then off.
+                borders.RaiseClick();
+                Assert.True(format.AllFrameLines);
+                borders.RaiseClick();
+                Assert.False(format.AllFrameLines);
+            }
         }
 
         [Fact]
