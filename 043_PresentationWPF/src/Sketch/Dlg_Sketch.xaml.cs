@@ -127,14 +127,15 @@ namespace Presentation.WPF.Sketch
             var queryLinqProducts = SketchListView.Items.OfType<HN_SketchLengthPart>().ToList();
             if (i == 0)
             {
-                // Length and Angle are compared as strings, so "100" sorts before "20".
-                queryLinqProducts = queryLinqProducts.OrderBy(o => o.Length).ToList();
+                // The length text ("<number>mm") is compared by its number, so "20mm" sorts before
+                // "100mm". A length without "mm" throws in GetTextWithoutM.
+                queryLinqProducts = queryLinqProducts.OrderBy(o => GetTextWithoutM(o.Length)).ToList();
                 SketchListView.ItemsSource = queryLinqProducts;
                 i = 1;
             }
             else
             {
-                var queryLinqProductsDesc = queryLinqProducts.OrderByDescending(o => o.Length).ToList();
+                var queryLinqProductsDesc = queryLinqProducts.OrderByDescending(o => GetTextWithoutM(o.Length)).ToList();
                 SketchListView.ItemsSource = queryLinqProductsDesc;
                 i = 0;
             }
@@ -148,6 +149,7 @@ namespace Presentation.WPF.Sketch
             var queryLinqProducts = SketchListView.Items.OfType<HN_SketchLengthPart>().ToList();
             if (i == 0)
             {
+                // The angle text is compared as a string, so "100" sorts before "20".
                 queryLinqProducts = queryLinqProducts.OrderBy(o => o.Angle).ToList();
                 SketchListView.ItemsSource = queryLinqProducts;
                 i = 1;
