@@ -482,11 +482,18 @@ namespace VisualDrawing.Elements
             {
                 return new SnapResult(mId, SnapType.Vertex, GetEndVertex());
             }
-            Arc arc = new Arc(mCenter, mXRadius, mStartAngle, mSweepAngle);
+            // As in PickImpl, scaling the model point by the radii maps the ellipse onto the unit
+            // circle; the projection is scaled back onto the ellipse and mapped out by Transform.
+            Vect2 lPoint = InverseTransform.HomogeneTransform(pPoint);
+            Arc arc = new Arc(Vect2.Zero, 1, mStartAngle, mSweepAngle);
             Vect2 sp;
-            if (arc.ProjectPoint(pPoint, out sp) && BaseMath.NearZero(pPoint - sp, pSnapRange))
+            if (arc.ProjectPoint(new Vect2(lPoint.x / mXRadius, lPoint.y / mYRadius), out sp))
             {
-                return new SnapResult(mId, SnapType.Edge, sp);
+                sp = Transform.HomogeneTransform(new Vect2(sp.x * mXRadius, sp.y * mYRadius));
+                if (BaseMath.NearZero(pPoint - sp, pSnapRange))
+                {
+                    return new SnapResult(mId, SnapType.Edge, sp);
+                }
             }
             return SnapResult.Null;
         }

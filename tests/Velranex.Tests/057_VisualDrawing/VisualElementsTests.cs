@@ -112,6 +112,22 @@ namespace Velranex.Tests.VisualDrawingTests
             AssertNear(new Vect2(7.0711, -7.0711), arc.GetEndVertex());
         }
 
+        [Fact]
+        public void AnArcTwiceAsWideAsHighSnapsToItsOwnEdge()
+        {
+            // The upper half of an ellipse 10 wide and 5 high about (5,5).
+            VisualEllipticalArc arc = _drawing.Factory.GetVisualEllipticalArc(_drawing.ActualLayer, 0, null, Matrix3x3.Identity, _rsc, new Vect2(5, 5), 10, 5, 0, 180);
+            _drawing.AddElement(arc);
+            using (var device = new BitmapDrawingDevice(100, 100, new AABB2(new Vect2(-10, -10), new Vect2(20, 20))))
+            {
+                SnapResult top = _drawing.Snap(new Vect2(5, 10.2), 0.5, new[] { _drawing.ActualLayer }, device);
+                Assert.Equal(SnapType.Edge, top.Type);
+                AssertNear(new Vect2(5, 10), top.Location);
+                Vect2 onEdge = _drawing.Snap(new Vect2(10, 9.5), 0.5, new[] { _drawing.ActualLayer }, device).Location;
+                Assert.Equal(1, System.Math.Pow((onEdge.x - 5) / 10, 2) + System.Math.Pow((onEdge.y - 5) / 5, 2), 6);
+            }
+        }
+
         private static void AssertNear(Vect2 expected, Vect2 actual)
         {
             Assert.Equal(expected.x, actual.x, 3);
