@@ -4,6 +4,7 @@ using System.Linq;
 using Welnevan.Math;
 using Welnevan.Math.LinearAlgebra;
 using Welnevan.MathF.Extrusion;
+using Welnevan.MathF.Transformations;
 using VisualDrawing.CADInterop.Import.Dxf2;
 using WW.Cad.Model;
 using WW.Cad.Model.Entities;
@@ -83,28 +84,28 @@ namespace VisualDrawing.CADInterop
         public override void Visit(DxfEllipse ellipse)
         {
             if (!Filter.HasFlag(DxfEntityFilter.Ellipse)) return;
-            // Semi-major length is the distance from centre to the major-axis end point. Example:
-            // centre (1,1), end (4,5) gives 5; ratio 0.4 gives a minor of 2. The axis direction is
-            // not passed on, so the ellipse shape is built axis-aligned.
-            double semiMajorAxis = (new Vect2(
-                    ellipse.MajorAxisEndPoint.X - ellipse.Center.X,
-                    ellipse.MajorAxisEndPoint.Y - ellipse.Center.Y))
-                .Length;
+            // The major-axis end point is relative to the centre, so its length is the semi-major
+            // length. Example: end (3,4) gives 5; ratio 0.4 gives a minor of 2. The shape is built
+            // axis-aligned about the origin, then turned to the axis direction and moved to the
+            // centre.
+            Vect2 majorAxis = new Vect2(ellipse.MajorAxisEndPoint.X, ellipse.MajorAxisEndPoint.Y);
+            double semiMajorAxis = majorAxis.Length;
             Profiles.Add(
                 ellipse.Handle,
-                _smoothingTechnique == null
+                (_smoothingTechnique == null
                     ? new EllipseShape(
                         semiMajorAxis,
                         semiMajorAxis * ellipse.MinorToMajorRatio,
                         _ellipseResolution,
-                        new Vect2(ellipse.Center.X, ellipse.Center.Y),
+                        Vect2.Zero,
                         true)
                     : new EllipseShape(
                         semiMajorAxis,
                         semiMajorAxis * ellipse.MinorToMajorRatio,
                         _ellipseResolution,
-                        new Vect2(ellipse.Center.X, ellipse.Center.Y),
-                        _smoothingTechnique));
+                        Vect2.Zero,
+                        _smoothingTechnique))
+                .Transform(new CompositeTransform2D(1, majorAxis.Angle, new Vect2(ellipse.Center.X, ellipse.Center.Y))));
         }
 
         public override void Visit(DxfHatch hatch)

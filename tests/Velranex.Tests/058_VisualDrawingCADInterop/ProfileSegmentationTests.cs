@@ -16,10 +16,12 @@ namespace Velranex.Tests.CADInteropTests
             model.CheckAndSetHandles();
             var segmentator = new EntitySegmentator(new UniformArcSegmentationStrategy())
             {
-                Filter = DxfEntityFilter.LwPolyline | DxfEntityFilter.Hatch
+                Filter = DxfEntityFilter.LwPolyline | DxfEntityFilter.Hatch | DxfEntityFilter.Ellipse
             };
             entity.Accept(segmentator);
-            return (global::Welnevan.MathF.Extrusion.ProfileShape)segmentator.Profiles[entity.Handle];
+            var library = new global::Welnevan.ProductModeling.Library();
+            global::Welnevan.ProductModeling.Extensions.MathFExtensions.RegisterProfileAndPathManagers(library);
+            return global::Welnevan.MathF.Extrusion.ShapeExtensions.EvaluateProfile(segmentator.Profiles[entity.Handle], library);
         }
 
         /// <summary>
@@ -48,6 +50,19 @@ namespace Velranex.Tests.CADInteropTests
                 })
             });
             Assert.Equal(4, Segment(hatch).Contour.Vertices.Length);
+        }
+
+        /// <summary>
+        /// An ellipse about (50,30) whose major axis, 20 long, points along y, half as wide.
+        /// </summary>
+        [Fact]
+        public void AnEllipseKeepsTheDirectionOfItsMajorAxis()
+        {
+            var outline = Segment(new DxfEllipse(new Point3D(50, 30, 0), new Vector3D(0, 20, 0), 0.5)).Contour.Vertices;
+            Assert.Equal(40, outline.Min(v => v.x), 6);
+            Assert.Equal(60, outline.Max(v => v.x), 6);
+            Assert.Equal(10, outline.Min(v => v.y), 6);
+            Assert.Equal(50, outline.Max(v => v.y), 6);
         }
     }
 }
