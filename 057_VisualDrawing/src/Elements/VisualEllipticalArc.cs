@@ -302,9 +302,9 @@ namespace VisualDrawing.Elements
             endPoint.x /= mXRadius;
             endPoint.y /= mYRadius;
             double endAngle = endPoint.Angle;
-            // A full turn is added to the end angle when this interval test holds, so that the
-            // sweep comes out positive.
-            if (ApproximateComparer.Default.InInterval(0.0, mStartAngle, endAngle)) { endAngle += PI2; }
+            // A full turn is added to an end angle that lies in [0, start], so that the sweep comes
+            // out positive: start 300° with sweep 90° ends at 30°, which becomes 390°.
+            if (ApproximateComparer.Default.InInterval(endAngle, 0.0, mStartAngle)) { endAngle += PI2; }
             mSweepAngle = endAngle - mStartAngle;
             // Keeps the parametric sweep within one turn.
             if (mSweepAngle > PI2) { mSweepAngle -= PI2; }

@@ -128,6 +128,17 @@ namespace Velranex.Tests.VisualDrawingTests
             }
         }
 
+        [Fact]
+        public void AnArcOverAngleZeroRunsFromItsStartOverZeroToItsEnd()
+        {
+            // From 300 degrees over 90 to 30: the right of the circle, not the 270 degrees left of it.
+            VisualEllipticalArc arc = _drawing.Factory.GetVisualEllipticalArc(_drawing.ActualLayer, 0, null, Matrix3x3.Identity, _rsc, new Vect2(0, 0), 10, 10, 300, 90);
+            _drawing.AddElement(arc);
+
+            AABB2 box = arc.BoundingBox;
+            Assert.True(box.Min.x > 4.99 && box.Max.x > 9.9, box.ToString());
+        }
+
         private static void AssertNear(Vect2 expected, Vect2 actual)
         {
             Assert.Equal(expected.x, actual.x, 3);
