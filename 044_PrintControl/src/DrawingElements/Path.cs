@@ -86,7 +86,7 @@ namespace PrintControl.DrawingElements
 
         /// <summary>
         /// Arc from actPoint to (x, y) with radius r1. The center lies on the perpendicular
-        /// bisector of the chord, and sweepFlag chooses which side.
+        /// bisector of the chord, and largeArcFlag and sweepFlag together choose which side.
         /// </summary>
         private void AddArc(double x, double y, double r1, double r2, double angle, bool largeArcFlag, bool sweepFlag)
         {
@@ -98,7 +98,7 @@ namespace PrintControl.DrawingElements
             double d = Math.Sqrt((x_offset - x_ziel) * (x_offset - x_ziel) + (y_offset - y_ziel) * (y_offset - y_ziel));
             double m_x = (x_offset + x_ziel) / 2.0f;
             double m_y = (y_offset + y_ziel) / 2.0f;                
-            int sign = sweepFlag ? -1 : 1;//ist ein wichtiger Unterschied!!!   
+            int sign = largeArcFlag != sweepFlag ? 1 : -1;//ist ein wichtiger Unterschied!!!   
             //x, y bzw. cx, cy:
             double centerX = m_x + sign * Math.Sqrt(radius1 * radius1 - d / 2.0 * (d / 2.0)) * (y_offset - y_ziel) / d;
             double centerY = m_y + sign * Math.Sqrt(radius1 * radius1 - d / 2.0 * (d / 2.0)) * (x_ziel - x_offset) / d;
@@ -121,14 +121,16 @@ namespace PrintControl.DrawingElements
             }
 
             double sweepAngle;
-            double asin2 = Math.Asin(Vect2.Distance(new Vect2(x_ziel, y_ziel), new Vect2(centerX + radius1, centerY)) / (2.0 * radius1));
+            // sweepAngle is handed on as the start angle of an arc drawn towards rising angles.
+            // sweepFlag asks for rising angles from actPoint, so the arc starts there; without it,
+            // the arc starts at (x, y) and rises back to actPoint.
             if (sweepFlag)
             {
-                sweepAngle = 0.0 + (2.0 * asin2 * 180.0 / Math.PI);
+                sweepAngle = Math.Atan2(y_offset - centerY, x_offset - centerX) * 180.0 / Math.PI;
             }
             else
             {
-                sweepAngle = 180 + (2.0 * asin2 * 180.0 / Math.PI);
+                sweepAngle = Math.Atan2(y_ziel - centerY, x_ziel - centerX) * 180.0 / Math.PI;
             }
 
             // Center and radius are scaled like line points. The same radius is used for both

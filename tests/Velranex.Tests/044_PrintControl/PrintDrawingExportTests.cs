@@ -133,5 +133,26 @@ namespace Velranex.Tests.PrintControl044
             Assert.Equal(box.Min.y, baseLine.Min.y, 9);
             Assert.True(y("BOTTOM") < box.Min.y && box.Max.y < y("TOP"), $"BOTTOM {y("BOTTOM")}, triangle {box}, TOP {y("TOP")}");
         }
+            [Fact]
+        public void ThePrintPreviewDrawsSvgArcsOnTheirSide()
+        {
+            // A small and a large arc from the left to the right end of a chord of 10, radius 10,
+            // sweep flag 1: clockwise on the SVG's downward y, so in the preview both rise over
+            // the chord, the small one 1.34 high and 10 wide, the large one 18.66 high and 20 wide.
+            string svg = "<svg xmlns=\"http://www.w3.org/2000/svg\" width=\"100\" height=\"100\">"
+                + "<path d=\"M 0 50 A 10 10 0 0 1 10 50 Z\" stroke=\"black\" fill=\"none\"/>"
+                + "<path d=\"M 40 50 A 10 10 0 1 1 50 50 Z\" stroke=\"black\" fill=\"none\"/></svg>";
+            List<VisualDrawingElement> drawn = Preview(svg, out _);
+
+            var paths = drawn.OfType<VisualSymbol>().Where(e => e.Collection.OfType<VisualEllipticalArc>().Any()).OrderBy(e => e.BoundingBox.Min.x).ToList();
+            Assert.Equal(2, paths.Count);
+            for (int i = 0; i < 2; i++)
+            {
+                AABB2 chord = paths[i].Collection.OfType<VisualLine>().Single().BoundingBox, arc = paths[i].Collection.OfType<VisualEllipticalArc>().Single().BoundingBox;
+                Assert.Equal(chord.Min.y, arc.Min.y, 6);
+                Assert.Equal(new[] { 0.134, 1.866 }[i], arc.Height / chord.Width, 2);
+                Assert.Equal(new[] { 1.0, 2.0 }[i], arc.Width / chord.Width, 2);
+            }
+        }
     }
 }
