@@ -670,8 +670,7 @@ namespace Welnevan.LibraryManager
         /// <summary>
         /// Rebuilds the view combo from the style's views. Unless the view is locked, the style's
         /// default view is selected, or the first one if there is no match. When the view is
-        /// locked, no item is selected here, whether or not the locked view is among the style's
-        /// views.
+        /// locked, the locked view is selected if it is among the style's views, else no item.
         /// </summary>
         private void FillViewCombo(LibraryStyle pLibraryStyle)
         {
@@ -701,6 +700,7 @@ namespace Welnevan.LibraryManager
                     {
                         if (((View)(cbView.Items[j] as ComboBoxViewItem).Tag) == mLockedView)
                         {
+                            cbView.SelectedIndex = j;
                             return;
                         }
                     }

@@ -107,6 +107,21 @@ namespace Velranex.Tests.LibraryManagerTests
         }
 
         [Fact]
+        public void ALockedViewIsChosenAndShownWhenALibraryIsSelected()
+        {
+            using (var manager = new LibraryManagerUC(Path.Combine(_dir, "Libraries.xml")))
+            {
+                manager.LockedView = View.Details;
+                manager.Init();
+                manager.SetActiveLibraryGroup("Windows");
+
+                var views = Find<ToolStrip>(manager).Items.OfType<ToolStripComboBox>().Single(c => c.Name == "cbView");
+                Assert.Equal(View.Details, (View)((ComboBoxViewItem)views.SelectedItem)?.Tag);
+                Assert.Equal(View.Details, Find<CustomListViewUC>(manager).View);
+            }
+        }
+
+        [Fact]
         public void AnIconKeptInASubfolderOfTheIconsIsFound()
         {
             Directory.CreateDirectory(Path.Combine(_dir, "Icons", "Sliding"));
