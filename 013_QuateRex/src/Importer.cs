@@ -899,7 +899,7 @@ namespace QuateRex
                 }
                 else
                 {
-                    string tempConstructionPath = System.IO.Path.Combine(workingFillerPath, "tmp");
+                    string tempConstructionPath = System.IO.Path.Combine(workingFillerPath, "Tmp");
                     temppath = System.IO.Path.Combine(tempConstructionPath, fileName);
                     temppath += ".rfa";
                     System.IO.File.Copy(m_fillerFamilyFilename, temppath, true);
@@ -1204,7 +1204,7 @@ namespace QuateRex
             try
             {
                 string fileName = GetFamilyName(itemNumber, false);
-                string tempProfileDir = System.IO.Path.Combine(dir, "tmp");
+                string tempProfileDir = System.IO.Path.Combine(dir, "Tmp");
                 tempPath = System.IO.Path.Combine(tempProfileDir, fileName);
                 tempPath += ".rfa";
 
