@@ -415,7 +415,8 @@ namespace QuateRex
             attribs.Attributes &= ~System.IO.FileAttributes.ReadOnly;
 
             Document familyDocument = null;
-            if (document.LoadFamily(tempPath, out family))
+            // An update loads the template over the family of this name already in the document.
+            if (document.LoadFamily(tempPath, new FamilyLoadOptions(), out family))
             {
                 familyDocument = document.EditFamily(family);
             }

@@ -71,5 +71,12 @@ namespace Velranex.Tests.QuateRexTests
         {
             Assert.Equal(new[] { "F1" }, Import(Panel("F1"), false));
         }
+
+        [Fact]
+        public void AnUpdateRebuildsTheFamilyOfAPanelImportedBefore()
+        {
+            Import(Panel("F1"), true);
+            Assert.Equal(new[] { "F1", "F2" }, Import(Panel("F1", "F2"), true));
+        }
     }
 }
