@@ -561,6 +561,13 @@ namespace VisualDrawing.Elements
             {
                 b -= PI2;
             }
+            // An end wrapped below the start is taken a turn on, and so is a point before the
+            // start: 10° lies in 300° to 390°.
+            if (b < mStartAngle)
+            {
+                b += PI2;
+                a += a < mStartAngle ? PI2 : 0;
+            }
             if (!ApproximateComparer.Default.InInterval(a, mStartAngle, b))
             {
                 // Not picked, close to the ellipse, but outside the arc.

@@ -137,6 +137,14 @@ namespace Velranex.Tests.VisualDrawingTests
 
             AABB2 box = arc.BoundingBox;
             Assert.True(box.Min.x > 4.99 && box.Max.x > 9.9, box.ToString());
+            // Its edge is picked on both sides of angle 0.
+            using (var device = new BitmapDrawingDevice(100, 100, new AABB2(new Vect2(-20, -20), new Vect2(20, 20))))
+            {
+                foreach (Vect2 world in new[] { new Vect2(10, 0), new Vect2(8.66, -5), new Vect2(8.66, 5) })
+                {
+                    Assert.Same(arc, _drawing.PickVisibleFirst(device.TransformToDevice.HomogeneTransform(world), device)?.Top);
+                }
+            }
         }
 
         private static void AssertNear(Vect2 expected, Vect2 actual)
