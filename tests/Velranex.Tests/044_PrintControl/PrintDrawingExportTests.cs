@@ -133,7 +133,8 @@ namespace Velranex.Tests.PrintControl044
             Assert.Equal(box.Min.y, baseLine.Min.y, 9);
             Assert.True(y("BOTTOM") < box.Min.y && box.Max.y < y("TOP"), $"BOTTOM {y("BOTTOM")}, triangle {box}, TOP {y("TOP")}");
         }
-            [Fact]
+
+        [Fact]
         public void ThePrintPreviewDrawsSvgArcsOnTheirSide()
         {
             // A small and a large arc from the left to the right end of a chord of 10, radius 10,
