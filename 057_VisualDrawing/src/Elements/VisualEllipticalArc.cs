@@ -555,18 +555,11 @@ namespace VisualDrawing.Elements
             // mStartAngle and not with the polar angle.
             double a = p.Angle;
             double b = mStartAngle + mSweepAngle;
-            // The end is wrapped into one turn. For example, start 300° with sweep 90° gives an
-            // end of 30°.
-            while (b > PI2)
+            // A point before the start is taken a turn on, as the end may be. For example, start
+            // 300° with sweep 90° ends at 390°, and a point at 10° is compared as 370°.
+            while (ApproximateComparer.Default.IsLess(a, mStartAngle))
             {
-                b -= PI2;
-            }
-            // An end wrapped below the start is taken a turn on, and so is a point before the
-            // start: 10° lies in 300° to 390°.
-            if (b < mStartAngle)
-            {
-                b += PI2;
-                a += a < mStartAngle ? PI2 : 0;
+                a += PI2;
             }
             if (!ApproximateComparer.Default.InInterval(a, mStartAngle, b))
             {
